@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using Common;
+using GAME;
+using UnityEngine;
+namespace BellaZo
+{
+	public class CAttackListSheetEntry
+	{
+		public CAttackIDSheet ID;
+		public CAttackSheet Attack;
+	}
+
+	/// <summary>
+	/// List of attack entries, each pairing an attack identity with its visual and projectile
+	/// settings.
+	/// </summary>
+	public class AttackListSheet : EntitySheet
+	{
+		private DfnAttackList m2AttackList = new DfnAttackList();
+		public List<CAttackListSheetEntry> Attacks;
+
+        public override bool Serial(ref ZenraLix.MemStream memStream)
+        {
+            m2AttackList.Serial(ref memStream);
+            AfterSerial();
+            return true;
+        }
+
+        protected override bool BuildSheet()
+		{
+			// With no attacks in the data, Attacks stays null rather than empty.
+			if (this.m2AttackList.Attacks != null && this.m2AttackList.Attacks.Length > 0)
+			{
+				this.Attacks = new List<CAttackListSheetEntry>();
+				int num = this.m2AttackList.Attacks.Length;
+				for (int i = 0; i < num; i++)
+				{
+					CAttackListSheetEntry CAttackListSheetEntry = new CAttackListSheetEntry();
+					CAttackListSheetEntry.Attack = new CAttackSheet();
+					// Each entry is built from its own definition; the sheet builders replace
+					// their default definitions with these.
+					CAttackListSheetEntry.Attack.BuildSheet(this.m2AttackList.Attacks[i].Attack);
+					CAttackListSheetEntry.ID = new CAttackIDSheet();
+					CAttackListSheetEntry.ID.BuildSheet(this.m2AttackList.Attacks[i].ID);
+					this.Attacks.Add(CAttackListSheetEntry);
+				}
+			}
+			return true;
+		}
+	}
+}

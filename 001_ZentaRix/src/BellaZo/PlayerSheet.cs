@@ -1,0 +1,9 @@
+namespace BellaZo
+{
+    /// <summary>
+    /// Adds nothing to CharacterSheet.
+    /// </summary>
+    class PlayerSheet : CharacterSheet
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+using EResultType = Common.ResultType;
+
+// 装备鉴定数据结构
+public class EquipIdentifyData
+{
+    public INVENTORY.TInvLocation m_CurrLoc = null;
+    public Common.TItemClass m_PopListSelect = Common.TItemClass.UnKnown;
+}

@@ -1,0 +1,6 @@
+using System.Xml.Serialization;
+using ProtoBuf;
+
+namespace ZentaRix
+{
+}
