@@ -1,0 +1,47 @@
+// The start: does the engine's part and no more.
+//   Host game [FRAMES]  creates the first scene's GameObject with the game's entry behaviour and runs frames
+//   Host pack DIR       does the editor's part for the battle config packer
+using System;
+using System.Reflection;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string verb = args.Length > 0 ? args[0] : "game";
+        if (verb == "game")
+            return Game(args.Length > 1 ? int.Parse(args[1]) : int.MaxValue);
+        if (verb == "pack" && args.Length > 1)
+            return Pack(args[1]);
+        Console.Error.WriteLine("usage: Host game [FRAMES] | Host pack DIR");
+        return 2;
+    }
+
+    // The first scene holds one GameObject carrying the entry behaviour, found by its name as the engine does.
+    static int Game(int frames)
+    {
+        Type proxy = Type.GetType("xyjClientProxy, ZentaRix");
+        if (proxy == null)
+        {
+            Console.Error.WriteLine("xyjClientProxy is not in the build yet (README: Left out of the build)");
+            return 1;
+        }
+        UnityEngine.GameObject go = new UnityEngine.GameObject("xyjClientProxy");
+        go.AddComponent(proxy);
+        return UnityEngine.Engine.Run(frames);
+    }
+
+    static int Pack(string dir)
+    {
+        Type manager = Type.GetType("BattleCfgManager, ZentaRix");
+        if (manager == null)
+        {
+            Console.Error.WriteLine("BattleCfgManager is not in the build yet (README: Left out of the build)");
+            return 1;
+        }
+        object packer = Activator.CreateInstance(manager);
+        manager.GetMethod("LoadAllBattleConfig").Invoke(packer, new object[] { dir });
+        manager.GetMethod("GenerateCfgBinaryData").Invoke(packer, null);
+        return 0;
+    }
+}
