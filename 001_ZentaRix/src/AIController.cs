@@ -4,7 +4,6 @@ using Common;
 using ZentaRix;
 using T3GameClient;
 using BattleModule;
-using XmlConfig;
 using GalsaTix;
 using BellaZo;
 

@@ -38,7 +38,7 @@ public class ActiveItemConf
     public int m_OpenLevel;
     public bool m_ShowMultiUI;
     public int m_Liveness;
-    public EActivityStatus m_ActivityStatus;
+    public ZentaRix.PBEActivityStatus m_ActivityStatus;
     public ActivityItem m_AcItem;
 }
 

@@ -10,5 +10,5 @@ public class ActivityEntryItemInfo
     public int m_CurLiveness;
     public float m_Accumulation;
     public int m_ShowLevel;
-    public EActivityStatus m_ActivityStatus;
+    public ZentaRix.PBEActivityStatus m_ActivityStatus;
 }

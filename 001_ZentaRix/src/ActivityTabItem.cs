@@ -1,13 +1,8 @@
 using Common;
-using GameClient;
-using ProtoTable;
-using ScriptRuntime;
 using T3GameClient;
 using BellaZo;
 using GalsaTix;
 using UnityEngine;
-using Network;
-using ClientEvent = T3GameClient.ClientEvent;
 
 /// <summary>
 /// Tab of the event panel. It is bound either to a live event (mIEventBase set) or only to an

@@ -1,6 +1,4 @@
 using Common;
-using CSProtocol;
-using DataTable;
 using System;
 using System.Collections.Generic;
 using T3GameClient;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Xml;
 using T3GameClient;
 
 //config加载管理器

@@ -4,7 +4,6 @@ using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using UnityEngine;
-using UnitySelect;
 using Random = System.Random;
 
 /// <summary>

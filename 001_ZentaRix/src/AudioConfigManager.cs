@@ -4,7 +4,6 @@ using T3GameClient;
 using Common;
 using System.IO;
 using System.Xml;
-using Utility;
 using UnityEngine;
 
 public class AudioConfigInfo

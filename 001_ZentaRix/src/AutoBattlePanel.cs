@@ -1,8 +1,6 @@
 using UnityEngine;
 using T3GameClient;
 using Common;
-using T3GameClient.CommonData;
-using ActivityModule;
 
 /// <summary>
 /// 自动使用药物面板

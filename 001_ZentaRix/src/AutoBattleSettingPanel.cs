@@ -1,7 +1,6 @@
 using UnityEngine;
 using T3GameClient;
 using Common;
-using BattleCommon;
 
 /// <summary>
 /// Panel that toggles auto battle and opens its settings panel; the on/off state survives panel

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BellaZo;
 using T3GameClient;
-using ToolTable;
 using UnityEngine;
 
 /// <summary>

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using T3GameClient;
 using Common;
 using BellaZo;
-using T3Rand;
-using xyjClient;
 
 /// <summary>
 /// Info panel for one activity entry sheet, named by the string passed to OnShow. Layout is either

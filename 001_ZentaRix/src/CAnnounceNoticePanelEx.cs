@@ -1,5 +1,4 @@
 using UnityEngine;
-using GCGame.Table;
 using T3GameClient;
 
 /// <summary>

@@ -2,9 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using T3GameClient;
-using T3NetClient;
-using T3NetMessage;
-using xyjClient;
 
 /// <summary>
 /// 竞技场结束 统计面板（胜，平，负）

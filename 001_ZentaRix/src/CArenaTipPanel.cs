@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using T3GameClient;
-using T3NetMessage;
-using T3NetClient;
-using GameFramework;
 using System.Collections.Generic;
 
 public class CArenaTipPanel : GameUIPanelBase

@@ -1,6 +1,4 @@
-using TinyXmlDataTable;
 using UnityEngine;
-using ZJDataBase;
  
  
  

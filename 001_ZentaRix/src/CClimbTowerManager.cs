@@ -1,15 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Scripts.GUI;
-using Assets.Scripts.GUI.ActivityPanel;
-using Assets.Scripts.GUI.RandomShop;
-using Assets.Scripts.Logic.Utility;
-using Assets.Scripts.GUI.Pet;
-using Assets.Scripts.GUI.GemStatus;
-using Assets.Scripts.GUI.Component;
-using Assets.Scripts.GUI.GuideTask;
-using Assets.Scripts.GUI.Common;
-using Assets.Scripts.GUI.PayGiftPack;
 using LorvoNor;
 using T3GameClient;
 

@@ -1,8 +1,3 @@
-using Assets.Scripts.Common;
-using Assets.Scripts.Common.ConfigManager;
-using Assets.Scripts.Common.Utils;
-using Assets.Scripts.GUI;
-using Assets.Scripts.GUI.CommonComponent;
 using ZentaRix;
 using System;
 using System.Collections.Generic;
@@ -10,7 +5,6 @@ using LorvoNor;
 using UnityEngine;
 using BellaZo;
 using T3GameClient;
-using xyjClient;
 
 public partial class CClimbTowerPanel :GameUIPanelBase
 {

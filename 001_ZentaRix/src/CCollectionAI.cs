@@ -2,7 +2,6 @@ using UnityEngine;
 using Common;
 using T3GameClient;
 using BellaZo;
-using MathLib;
 
 public class CCollectionAI : CUserAIBase
 {

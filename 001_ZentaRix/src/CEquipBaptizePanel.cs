@@ -2,16 +2,10 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Common;
-using U3D_Render;
 using T3GameClient;
-using Common.Utils;
 using LorvoNor;
-using AssetPipeline;
 using GalsaTix;
-using T3ActionHandle;
-using T3WWise;
 using BellaZo;
-using T3UIHandle;
 
 class CEquipBaptizePanel:GameUIPanelBase
 {

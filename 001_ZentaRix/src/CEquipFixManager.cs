@@ -1,4 +1,3 @@
-using EResultType = Common.ResultType;
 
 /// <summary>
 /// Keeps the server's per-slot repair cost and durability list, raises or clears the low-durability

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameFramework;
 using T3GameClient;
 using BellaZo;
 using Common;

@@ -1,5 +1,4 @@
 using Common;
-using Module.Log;
 using System.Collections.Generic;
 using T3GameClient;
 using BellaZo;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameFramework;
 using T3GameClient;
 using BellaZo;
 using Common;

@@ -1,5 +1,4 @@
 using Common;
-using Mobile_gift;
 using System.IO;
 using T3GameClient;
 using GalsaTix;
@@ -9,7 +8,7 @@ using System.Xml;
 ///装备操作的管理器
 public class CEquipOperateManager : Singleton<CEquipOperateManager>
 {
-    public EquipOperateType m_OperateType;
+    internal EquipOperateType m_OperateType;
     public ZentaRix.PBMsgVitaInfo m_PBMsgVitaInfo; //装备洗练的信息
     public ZentaRix.PBMsgVitResponse m_PBMsgVitResponse; //洗练的结果
     public ItemSoulBallConfig m_ItemSoulBallConfig = new ItemSoulBallConfig();//装备魂石配置表

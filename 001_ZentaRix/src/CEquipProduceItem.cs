@@ -4,7 +4,6 @@ using UnityEngine;
 using BellaZo;
 using T3GameClient;
 using Common;
-using FormulaModule;
 
 /// <summary>
 /// Row of the forgeable-item list; shows one inventory location with its required level, selection

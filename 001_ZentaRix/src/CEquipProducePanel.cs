@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System;
 using ZentaRix;
-using T3MsgPipeline;
 using UnityEngine;
 using Common;
-using InventoryDef;
 
 using T3GameClient;
 using LorvoNor;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common;
-using Protocol;
 using INVENTORY;
 using T3GameClient;
 using BellaZo;

@@ -3,7 +3,6 @@ using UnityEngine;
 using ZentaRix;
 using Common;
 using T3GameClient;
-using T3MsgUtil;
 
 
 internal class CEquipResolvePanel : GameUIPanelBase

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZentaRix;
-using ResData;
-using UnityEngine.Events;
-using GCGame;
 
 /// <summary>
 /// One loadout slot showing an equipped active skill, or a locked skill with an overlay.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using T3GameClient;
-using wdUISpace.Customize;
 using Common;
 using ZentaRix;
 using GalsaTix;

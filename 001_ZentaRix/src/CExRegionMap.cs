@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using T3GameClient;
 using UnityEngine;
 using Common;
-using AGE;
 
 public class CExRegionMap : GameUIPanelBase
 {

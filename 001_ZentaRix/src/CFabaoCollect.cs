@@ -1,13 +1,9 @@
 using UnityEngine;
-using Engine.Utility;
 using Common;
 using BellaZo;
 using System.Collections.Generic;
-using Engine.AssetPipeline;
-using Engine;
 using T3GameClient;
 using GalsaTix;
-using xys.UI;
 using ZentaRix;
 using System;
 

@@ -7,7 +7,6 @@ using LorvoNor;
 using T3GameClient;
 using GalsaTix;
 using ZenraLix;
-using ResourceManager;
 
 //法宝[hms:时装]界面
 public class CFabaoDetails : MonoBehaviour

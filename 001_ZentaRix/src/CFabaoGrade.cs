@@ -1,5 +1,4 @@
 using Common;
-using PobDefinition;
 using System;
 using System.Collections.Generic;
 using T3GameClient;

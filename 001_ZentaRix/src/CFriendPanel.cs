@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using T3GameClient;
-using T3GameClient.GameMainPlayerController;
 using LorvoNor;
 using GalsaTix;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZentaRix;
 using Common;
-using DataCenter;
 using BellaZo;
 using INVENTORY;
 using T3GameClient;

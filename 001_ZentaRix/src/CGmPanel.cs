@@ -2,9 +2,6 @@ using System.Linq;
 using UnityEngine;
 using T3GameClient;
 using GalsaTix;
-using Assets.Scripts.Logic.Utility;
-using NetWork;
-using xyjClient;
 using Common;
 
 /// <summary>

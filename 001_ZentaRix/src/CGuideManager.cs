@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
 using Common;
-using Assets.Scripts.Logic.Utility;
-using xyjClient;
 using BattleModule;
 
 class CGuideManager : Singleton<CGuideManager>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using CSCommon.CoordinateSystem;
-using CSProtocol;
 using ZentaRix;
 using UnityEngine;
 

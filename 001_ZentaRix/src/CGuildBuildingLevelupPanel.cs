@@ -1,7 +1,6 @@
 using ZentaRix;
 using T3GameClient;
 using Common;
-using GameFramework;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using ZentaRix;
-using GCGame;
-using Sheet;
 using System;
-using GCGame.Table;
 using Common;
 using T3GameClient;
 using BellaZo;

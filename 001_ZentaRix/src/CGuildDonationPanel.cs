@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using ZentaRix;
-using Module.Log;
 using T3GameClient;
 using LorvoNor;
 using Common;

@@ -1,4 +1,4 @@
-using Module.Log; using UnityEngine;
+using UnityEngine;
 using T3GameClient;
 using System;
 using ZentaRix;

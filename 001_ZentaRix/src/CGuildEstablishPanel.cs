@@ -1,4 +1,4 @@
-using Module.Log; using UnityEngine;
+using UnityEngine;
 using ZentaRix;
 using T3GameClient;
 using GalsaTix;

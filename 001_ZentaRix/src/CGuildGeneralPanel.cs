@@ -3,6 +3,7 @@ using ZentaRix;
 using Common;
 using LorvoNor;
 using T3GameClient;
+using GuildType = GuildManager.GuildType;
 
 /// <summary>
 /// Hub window that hosts the join, create and search panels as separate windows and keeps the

@@ -3,7 +3,6 @@ using Common;
 using LorvoNor;
 using ZentaRix;
 using T3GameClient;
-using Common.ResData;
 using System.Collections.Generic;
 
 /// <summary>

@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using Common;
 using ZentaRix;
 using ProtoBuf;
-using T3;
 using T3GameClient;
-using T3Msg.OpCodeEngine;
 using LorvoNor;
-using T3Share;
 using GalsaTix;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Common;
-using Games.GlobeDefine;
-using Games.LogicObj;
 using ZentaRix;
 using T3GameClient;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
-using FenteDex;
-using Assets.Scripts.Logic.Utility;
+using T3GameClient;
 
 
 /// <summary>

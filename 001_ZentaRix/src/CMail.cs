@@ -6,7 +6,6 @@ using Common;
 using T3GameClient;
 using BellaZo;
 using GalsaTix;
-using xyjClient;
 
 /// <summary>
 /// Panel that lists the player's mail, shows the selected mail's text and attachments, and claims

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GameFramework;
 using T3GameClient;
 using BellaZo;
 using INVENTORY;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using GameForge;
 using Common;
 using System.Text;
 using T3GameClient;

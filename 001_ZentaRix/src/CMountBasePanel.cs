@@ -61,7 +61,7 @@ public class CMountBasePanel : GameUIPanelBase
     this.m_AttributeTab = ObjectCommon.GetChildExUITab(child4, "Tab0");
     if ((UnityEngine.Object) this.m_AttributeTab != (UnityEngine.Object) null)
     {
-      ((ExUIWidget) this.m_AttributeTab).data = (object) 0;
+      ((ExUIWidget) this.m_AttributeTab).data = 0;
       this.m_AttributeTab.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickTab);
       this.m_AttributeTab.mRelateObj = this.m_AttributeGo;
       // This gate only lets the tab open when the MountAttribute window is open. Otherwise it
@@ -71,7 +71,7 @@ public class CMountBasePanel : GameUIPanelBase
     this.m_RuneTab = ObjectCommon.GetChildExUITab(child4, "Tab1");
     if ((UnityEngine.Object) this.m_RuneTab != (UnityEngine.Object) null)
     {
-      ((ExUIWidget) this.m_RuneTab).data = (object) 1;
+      ((ExUIWidget) this.m_RuneTab).data = 1;
       this.m_RuneTab.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickTab);
       this.m_RuneTab.mRelateObj = this.m_RuneGo;
       this.m_RuneTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.OnFuncOpenHadler);
@@ -79,7 +79,7 @@ public class CMountBasePanel : GameUIPanelBase
     this.m_IllusionTab = ObjectCommon.GetChildExUITab(child4, "Tab2");
     if (!((UnityEngine.Object) this.m_IllusionTab != (UnityEngine.Object) null))
       return;
-    ((ExUIWidget) this.m_IllusionTab).data = (object) 2;
+    ((ExUIWidget) this.m_IllusionTab).data = 2;
     this.m_IllusionTab.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickTab);
     // The illusion tab has no open-state handler, so it is never locked.
     this.m_IllusionTab.mRelateObj = this.m_FashionGo;

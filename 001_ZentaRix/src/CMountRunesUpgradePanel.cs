@@ -1,12 +1,10 @@
 using ZentaRix;
 using Common;
 using INVENTORY;
-using BrivodorSerializerCfg;
 using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using UnityEngine;
-using xyjClient;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.Schema;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common;
 using T3GameClient;
-using T3GameClientDataManager;
 using BellaZo;
 using GalsaTix;
 using ZentaRix;

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
-using EntityNS;
-using GameMain;
 using Common;
-using SmartAssert;
 using GalsaTix;
 
 public class COptionPanel : GameUIPanelBase

@@ -6,7 +6,6 @@ using INVENTORY;
 using T3GameClient;
 using BellaZo;
 using GalsaTix;
-using T3Framework;
 using Common;
 using BattleModule;
 

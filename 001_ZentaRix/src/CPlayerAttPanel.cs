@@ -6,10 +6,6 @@ using Common;
 using T3GameClient;
 using GalsaTix;
 using LorvoNor;
-using WWWLoaderBatch;
-using AvatarData;
-using GC.Avatar;
-using CharacterAnimationData;
 
 #region 玩家信息面
 /// <summary>

@@ -3,7 +3,6 @@ using ZentaRix;
 using Common;
 using T3GameClient;
 using GalsaTix;
-using WWWLoaderBatch;
 using LorvoNor;
 
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using T3GameClient;
-using T3MapEvent.Utils;
-using Module.EventSystem.FightData.Enum;
 internal class CPropertyPropertyPanel : GameUIPanelBase
 {
     /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ResData = BellaZo.SheetResSimpleInfo;
 using DataSheet = BellaZo.TitleSheet;
-using T3.AAsset;
 using BellaZo;
 using T3GameClient;
 using System.Timers;

@@ -1,10 +1,8 @@
 using T3GameClient;
 using UnityEngine;
 using Common;
-using Module;
 using System;
 using System.Collections.Generic;
-using T3.PlayerPrefs;
 
 using ZentaRix;
 

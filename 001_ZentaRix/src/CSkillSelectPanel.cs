@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 using T3GameClient;
-using GameUI;
-using Module.ObjectPool;
 using Common;
 using INVENTORY;
 using ZentaRix;
-using Module.Sound;
 using BattleModule;
 
 /// <summary>

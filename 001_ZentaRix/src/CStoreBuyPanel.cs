@@ -1,16 +1,6 @@
 using Common;
-using DataCenter;
-using GameLogic;
-using Protocol;
-using ProtoTable;
-using ResData;
-using Skill;
-using Task;
 using T3GameClient;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using Mail;
-using GM;
 
 internal class CStoreBuyPanel : GameUIPanelBase
 {

@@ -1,7 +1,4 @@
-using Dalrotec.NotEngine;
 using ZentaRix;
-using ZentaRixCommand;
-using MessageID;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using GameUI;
 using T3GameClient;
 
 /// <summary>

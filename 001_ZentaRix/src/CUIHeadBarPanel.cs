@@ -3,7 +3,6 @@ using System;
 using Common;
 using UnityEngine;
 using T3GameClient;
-using t3;
 
 /// <summary>
 /// Overlay for floating head texts; live entries sit in mUIHeadDynamicWindows and retired ones in

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using T3GameClient;
 using Common;
-using GameUI;
-using Games.LogicObj;
  
 
 /// <summary>
@@ -18,8 +16,8 @@ public class CUILoading : GameUIPanelBase
     /// </summary>
     private const byte c_MaxWaitCount = 6;
     private float mTotalTime;
-    private GameUI.UILabel mLabel;
-    private GameUI.UILabel m_WaitLabel;
+    private UILabel mLabel;
+    private UILabel m_WaitLabel;
     
     private UIDynamicEffect m_DymicEffect;
     private BoxCollider mBoxCollider;

@@ -1,11 +1,6 @@
 using UnityEngine;
-using Games.GlobeDefine;
 using T3GameClient;
-using pbc;
-using pbm;
 using System;
-using Games.LogicObj;
-using Games.View;
 
 public class CUIMainMask : GameUIPanelBase
 {

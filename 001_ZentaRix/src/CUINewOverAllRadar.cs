@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Common;
-using DataCenter;
 using ZentaRix;
 using T3GameClient;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Common;
-using GameSchemeData;
 
 /// <summary>
 /// Popup with camera, photo and delete choices for the profile portrait. It closes on a tap outside

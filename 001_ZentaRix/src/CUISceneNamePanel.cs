@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Games.GlobeDefine;
 using System.Collections.Generic;
 using ZentaRix;
-using Games.LogicObj;
 
 /// <summary>
 /// Shows the map-name banner after a scene load. This happens only for main city, wild and BianJing

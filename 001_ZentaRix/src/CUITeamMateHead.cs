@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using ExpressionMath;
 
 using UnityEngine;
-using Assets.Scripts.Common;
-using GameCharacterCommon;
-using GameCenterCommon;
 using Common;
-using FenteDex;
+using T3GameClient;
 using GalsaTix;
 using BattleModule;
 
@@ -452,7 +448,7 @@ public class CUITeamMateHead
             return;
         }
 
-        BUFFData buffData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BC_BUFF_DATA, buffList[0]) as BUFFData;
+        BUFFData buffData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BUFF, buffList[0]) as BUFFData;
         if (buffData == null)
         {
             mBuffIcon.Clear();

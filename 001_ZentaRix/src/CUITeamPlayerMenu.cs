@@ -3,7 +3,6 @@ using LorvoNor;
 using T3GameClient;
 using BellaZo;
 using Common;
-using Capstones.UnityEngineEx;
 
 /// <summary>
 /// Menu shown for one team member, chosen by the member index passed to OnShow; buttons are rebuilt

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.LogicObj;
 using T3GameClient;
 using Common;
 

@@ -5,7 +5,6 @@ using Common;
 using T3GameClient;
 using LorvoNor;
 
-using InventoryUI;
 using GalsaTix;
 
 public class ChangeName : GameUIPanelBase

@@ -1,10 +1,5 @@
 using T3GameClient;
 using Common;
-using SGDefine;
-using Scripts.AudioSystem;
-using Assets.Scripts.Model;
-using Assets.Scripts.GameSystem;
-using tsf4g_tdr_csharp;
 
 /// <summary>
 ///  creatplayer ,chrsel and game run this game state

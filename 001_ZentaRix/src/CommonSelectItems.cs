@@ -2,7 +2,6 @@ using UnityEngine;
 using Common;
 using ZentaRix;
 using BellaZo;
-using ProtoTable;
 using T3GameClient;
 using GalsaTix;
 

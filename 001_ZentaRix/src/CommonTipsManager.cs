@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Common;
-using GleyLocalization;
 using ZentaRix;
 using INVENTORY;
-using Utility;
 using T3GameClient;
 using BellaZo;
 

@@ -7,7 +7,6 @@ using INVENTORY;
 using BattleModule;
 using T3GameClient;
 using GalsaTix;
-using Skill;
 
 public class CEquipMainProItem
 {

@@ -1,5 +1,4 @@
 using System;
-using ZentaRixCmd;
 using System.Collections.Generic;
 using T3GameClient;
 using Common;

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using T3GameClient;
 using INVENTORY;
-using ZenraLix.Impl;
 using Common;
-using ClientData;
 
 /// <summary>
 /// Lets the player pick a quantity between 1 and the caller's maximum for one inventory item, then

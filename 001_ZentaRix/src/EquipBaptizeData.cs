@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoTable;
 using Common;
 using T3GameClient;
 

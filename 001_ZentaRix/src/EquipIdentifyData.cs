@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using EResultType = Common.ResultType;
 
 // 装备鉴定数据结构
 public class EquipIdentifyData

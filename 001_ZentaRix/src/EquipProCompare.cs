@@ -1,5 +1,4 @@
 using Common;
-using Module.Log;
 using T3GameClient;
 using UnityEngine;
 

@@ -1,11 +1,9 @@
 using System;
 using Common;
-using GleyTechnique;
 using T3GameClient;
 using BellaZo;
 using UnityEngine;
 using System.Collections.Generic;
-using Cinematic;
 using System.Xml;
 using System.IO;
 

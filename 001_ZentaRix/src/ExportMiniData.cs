@@ -1,8 +1,8 @@
+using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Assets.Scripts.Logic.Utility;
-using FenteDex;
+using T3GameClient;
 using UnityEngine;
 
 public class ExportMiniData

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public class ExportMiniTools : FenteDex.Singleton<ExportMiniTools>
+public class ExportMiniTools : T3GameClient.Singleton<ExportMiniTools>
 {
     protected Dictionary<string, ExportMiniData> mAllData = new Dictionary<string, ExportMiniData>();
     /// <summary>

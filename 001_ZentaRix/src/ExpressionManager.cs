@@ -1,8 +1,8 @@
+using System.Text;
 using System;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
-using T3GameKernel;
 using Common;
 
 // Expression ==> XML

@@ -1,7 +1,7 @@
+using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 
 [XmlTypeAttribute(TypeName = "creatorInfo")]

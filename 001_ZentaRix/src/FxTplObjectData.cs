@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using System.Xml.Serialization;
-using Assets.Scripts.Logic.Utility;
 
 /// <summary>
 /// Holds a loaded effect template and counts a reference on each dependency loader, so they stay

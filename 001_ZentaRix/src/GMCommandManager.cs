@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using T3GameClient;
-using T3GameClient.Sheet;
-using WhiteCat;
 using Common;
 
 /// <summary>

@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
 using Common;
-using SGDefine;
-using tsf4g_tdr_csharp;
-using Scripts.AudioSystem;
-using Assets.Scripts.Logic;
-using Assets.Scripts.GameSystem;
-using GameClient;
 using LorvoNor;
 
 

@@ -1,8 +1,8 @@
+using System.Text;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Common;
 using System;
-using Module.Log;
 using System.Collections;
 using T3GameClient;
 using ZentaRix;
@@ -1699,7 +1699,7 @@ public class GameUIManager : MonoBehaviour
     }
 
     //display window without hide other windows
-    public WWWLoaderBatch ShowWindow(String name, bool active, object args = null, WWWLoaderBatch.BatchComplete fun = null)
+    public WWWLoaderBatch ShowWindow(String name, bool active = true, object args = null, WWWLoaderBatch.BatchComplete fun = null)
     {
         // Args are stored only when not null, so null never overwrites args stored earlier for the
         // same panel.
@@ -2420,7 +2420,7 @@ public class GameUIManager : MonoBehaviour
     }
 
     #region loading
-    public void ShowLoadingWindow(LoadingWord lw, bool show)
+    public void ShowLoadingWindow(LoadingWord lw, bool show = true)
     {
         CUILoading.S_LoadingWord = lw;
         ShowWindow("loading_panel", show);

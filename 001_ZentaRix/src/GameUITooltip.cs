@@ -1,13 +1,8 @@
+using System.Text;
 using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Common.Utility;
-using Config;
-using ExportOBJEnum;
-using Game.Utility.CoroutineJobNs;
-using Top.Peri.ECSInterface;
-using Game.Resource;
 
 public class GameUITooltip : GameUIPanelBase {
 	private class FirstTipInfo

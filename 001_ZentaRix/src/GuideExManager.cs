@@ -1,11 +1,10 @@
+using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using Common;
 using T3GameClient;
-using T3GateClientLib;
 using BellaZo;
-using Assets.Scripts.Logic.Utility;
 
 public class LinkInfo
 {

@@ -1,5 +1,4 @@
 using Common;
-using Assets.Scripts.GameLogic;
 using System;
 using UnityEngine;
 using T3GameClient;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using ZentaRix;
-using ReadingSheet;
-using Sheet;
 using System.Collections.Generic;
-using GCGame.Table;
 using Common;
 using T3GameClient;
 

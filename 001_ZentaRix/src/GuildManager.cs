@@ -7,9 +7,6 @@ using T3GameClient;
 using Common;
 using ZentaRix;
 using LorvoNor;
-using Loader;
-using T3GameCSharpAPIs;
-using Assets.Scripts.Logic.Utility;
 /// <summary>
 /// Singleton that holds the client's copy of clan state. Server replies arrive through the Dispose*
 /// methods, which overwrite this state and then raise a ClientEvent so the UI can redraw.
@@ -42,6 +39,7 @@ public class GuildManager : Singleton<GuildManager>
         GT_Apply,
         GT_AllGuild,
         GT_ApplyList,
+        GT_NUll,
         
     };
     public enum GuildRankType

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common;
 using ZentaRix;
-using Sheet;
 using BellaZo;
 using T3GameClient;
 using LorvoNor;

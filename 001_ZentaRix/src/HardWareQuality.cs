@@ -1,7 +1,7 @@
+using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 using Common;
 /// <summary>

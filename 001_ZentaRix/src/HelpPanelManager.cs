@@ -1,6 +1,6 @@
-using UnityEngine;
-using FenteDex;
 using Assets.Scripts.Logic.Utility;
+using UnityEngine;
+using T3GameClient;
 
 
 /// <summary>

@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
-using GameCenterCommon;
 using Common;
-using FenteDex;
+using T3GameClient;
 
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using GM_Package;
 using GalsaTix;
 using Object = UnityEngine.Object;
 using Common;

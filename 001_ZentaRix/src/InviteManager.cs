@@ -1,3 +1,4 @@
+using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -6,7 +7,6 @@ using System.Xml.Serialization;
 using Common;
 
 using ClientCommon = Common.Utility;
-using Assets.Scripts.Logic.Utility;
 using LitJson;
 using T3GameClient;
 using LorvoNor;

@@ -1,4 +1,3 @@
-using Protocol;
 using Common;
 using UnityEngine;
 using T3GameClient;

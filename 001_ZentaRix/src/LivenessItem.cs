@@ -1,10 +1,10 @@
+using System.Text;
 using UnityEngine;
 using T3GameClient;
 using Common;
 
 using System.Collections.Generic;
 using BellaZo;
-using member;
 
     /// <summary>
     /// One row of the daily-activities list, filled from the activity list of the current tab at

@@ -1,20 +1,10 @@
+using System.Text;
 using UnityEngine;
 
 using System;
 
 
-using U3D_Render.EntityView;
-using ASpeedGame.Data.GameMode;
 
-using GameFramework;
-using GameFramework.Action;
-using GameFramework.Region;
-using GameFramework.Map;
-using GameFramework.Scene;
-using GameFramework.ParticleFX;
-using GameFramework.Source;
-using GameFramework.Skill;
-using GameFramework.Version;
 
 
 /// <summary>

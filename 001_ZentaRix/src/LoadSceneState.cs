@@ -1,10 +1,6 @@
 using ZentaRix;
-using U3D_Render.EntityView;
 using UnityEngine;
 
-using GameFramework;
-using GameFramework.Map;
-using GameFramework.Scene;
 
 /// <summary>
 /// State used while a map loads. It keeps entities, effects, audio and cinema updating during the

@@ -1,8 +1,5 @@
 using UnityEngine;
 using ZentaRix;
-using U3D_Render.EntityView;
-using GameFramework;
-using GameFramework.Scene;
 
 /// <summary>
 /// Shows the login window, or logs in automatically for robot clients. It turns connection checks

@@ -1,4 +1,3 @@
-using GCGame.Table;
 using UnityEngine;
 using T3GameClient;
 

@@ -1,13 +1,7 @@
 using UnityEngine;
 using System;
 using Common;
-using ProtoTable;
-using T3Animation;
-using TFClient.AppDevice;
 using T3GameClient;
-using T3GameClient.SceneScript;
-using T3Ediation.SDK;
-using GameCmd;
 using BattleModule;
 
 public class MainGame : Singleton<MainGame>

@@ -1,16 +1,4 @@
 using ZentaRix;
-using U3D_Render.EntityView;
-using GameFramework;
-using GameFramework.CTriggerSystem;
-using GameFramework.Ctrl;
-using GameFramework.Map;
-using GameFramework.Network;
-using GameFramework.Region;
-using GameFramework.Scene;
-using GameFramework.ParticleFX;
-using GameFramework.Source;
-using GameFramework.Skill;
-using GameFramework.Version;
 
 /// <summary>
 /// The in-game state. Until GameStateManager.mIsEnter is set, each update retries EnterState.

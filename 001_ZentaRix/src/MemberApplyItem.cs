@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Common;
 using ZentaRix;
 using ProtoBuf;
-using T3;
 using T3GameClient;
-using T3Msg.OpCodeEngine;
 using LorvoNor;
 using UnityEngine;
 

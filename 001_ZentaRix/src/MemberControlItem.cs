@@ -1,9 +1,7 @@
 using Common;
 using ZentaRix;
 using ProtoBuf;
-using T3;
 using T3GameClient;
-using T3Msg.OpCodeEngine;
 using LorvoNor;
 using GalsaTix;
 using UnityEngine;

@@ -1,9 +1,6 @@
 //MountIllusionListItem-s幻化界面item
 using UnityEngine;
-using Games.Item;
-using Games.GlobeDefine;
 using T3GameClient;
-using Module.Log;
 
 //幻化界面item
 internal class MountIllusionListItem

@@ -1,5 +1,4 @@
 using Common;
-using Network;
 using UnityEngine;
 using System.Text;
 

@@ -1,3 +1,4 @@
+using System.Text;
 using Common;
 using ZentaRix;
 using T3GameClient;

@@ -1,7 +1,6 @@
 using System;
 using T3GameClient;
 using UnityEngine;
-using Battle;
 using Common;
 
 /// <summary>

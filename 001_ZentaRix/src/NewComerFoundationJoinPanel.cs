@@ -1,3 +1,4 @@
+using System.Text;
 using System;
 using T3GameClient;
 using UnityEngine;

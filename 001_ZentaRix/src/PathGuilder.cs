@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Common;
 using T3GameClient;
-using GameDefine;
 using SimpleAI.Navigation;
 /// <summary>
 /// Finds a path with the navigation agent and keeps a guide object on the player until the player

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Common;
-using GameClient;
-using ProtoTable;
 using T3GameClient;
 using BellaZo;
 using GalsaTix;

@@ -1,10 +1,9 @@
+using Assets.Scripts.Logic.Utility;
 using System;
-using ProtoTable;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml.Serialization;
 
-using Assets.Scripts.Logic.Utility;
 using BattleModule;
 using T3GameClient;
 
@@ -58,7 +57,7 @@ public class PetSkillAltasManager : Singleton<PetSkillAltasManager>
             dt = new SkillUIInfoDataForTips();
             // The lookup can return null or a different type; dt is still added with a null
             // m_UiInfo, because dt itself is never null.
-            dt.m_UiInfo = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.BCT_SkillInfo,
+            dt.m_UiInfo = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.SKILL_UI_INFO,
                                                                                         cfg.m_ID, 0) as SkillUIInfoData;
             dt.m_Level = cfg.m_Level;
             if (dt == null)

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using Common;
 using UnityEngine;
-using GleGoods;
 using ZentaRix;
 using INVENTORY;
 using GalsaTix;
 using BattleModule;
-using LoginProtocol;
 using BellaZo;
 
 public class PetTipsExPanel : GameUIPanelBase

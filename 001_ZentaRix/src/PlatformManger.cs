@@ -2,7 +2,6 @@ using System;
 using T3GameClient;
 using UnityEngine;
 using Common;
-using xys.UI;
 using LorvoNor;
 using LitJson;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Common;
 using ZentaRix;
-using Global;
-using T3;
 using T3GameClient;
 using LorvoNor;
 using BellaZo;

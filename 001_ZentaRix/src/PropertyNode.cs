@@ -1,9 +1,6 @@
 //PropertyNode-s属性值节点
 using UnityEngine;
-using Games.Item;
-using Games.GlobeDefine;
 using T3GameClient;
-using Module.Log;
 
 //属性值节点
 public class PropertyNode

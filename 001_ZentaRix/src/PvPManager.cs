@@ -5,9 +5,6 @@ using System.Xml;
 using UnityEngine;
 using Common;
 using LorvoNor;
-using Action;
-using Property;
-using Entity;
 using ZenraLix;
 using GalsaTix;
 

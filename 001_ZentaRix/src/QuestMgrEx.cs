@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using T3GameClient;
 using LorvoNor;
 using Common;
-using xyj;
 using System.Xml.Serialization;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using BehaviorCollection;
-using Pathfinding;
 using CinemaDirector;
 using ZentaRix;
-using GUInput;
 using BellaZo;
 
 class QuestMgrEx : Singleton<QuestMgrEx>

@@ -1,3 +1,4 @@
+using Assets.Scripts.Logic.Utility;
 using System.Collections.Generic;
 using T3GameClient;
 using ZenraLix;
@@ -5,7 +6,6 @@ using LorvoNor;
 using ZentaRix;
 using BellaZo;
 using Common;
-using Assets.Scripts.Logic.Utility;
 
 /// <summary>
 /// Client-side cache of rank lists, keyed by scope and type, filled from server responses and read

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Common;
 using T3GameClient;
-using T3GameClient.SmartCode.Tools;
 
 
 public class ReturnLoginManager : MonoBehaviour

@@ -1,3 +1,4 @@
+using System.Text;
 /// <summary>
 /// One rune slot on the mount, with three states: level too low, reached but locked (openable for a
 /// cost), or open.

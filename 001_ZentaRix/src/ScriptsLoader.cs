@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Text;
-using xyj;
-using xyj.table;
 using ZenraLix;
 using GalsaTix;
 using T3GameClient;

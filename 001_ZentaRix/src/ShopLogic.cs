@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
-using Client;
 using ZentaRix;
 using Common;
 using System;
-using ResData;
 using T3GameClient;
 
 //功能函数（神器商店以及其他商店），两边基本上是共用的

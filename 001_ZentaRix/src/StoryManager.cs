@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using T3GameClient;
 using Common;
-using C2GSGM;
 
 class CDialog
 {

@@ -1,10 +1,10 @@
+using System.Text;
 using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
 using T3GameClient;
-using Xml;
 
 using Common;
 

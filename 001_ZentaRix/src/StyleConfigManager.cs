@@ -1,4 +1,3 @@
-using Xml;
 using T3GameClient;
 //config加载管理器
 public class StyleConfigManager : Singleton<StyleConfigManager>

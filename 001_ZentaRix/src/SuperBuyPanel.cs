@@ -1,3 +1,4 @@
+using System.Text;
 using UnityEngine;
 using T3GameClient;
 using BellaZo;

@@ -3,7 +3,6 @@ using System;
 using T3GameClient;
 using LitJson;
 using UnityEngine;
-using Assets.Scripts.Logic.Utility;
 using System.Text;
 using System.Security.Cryptography;
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using FenteDex;
+using T3GameClient;
 using System.Xml;
 using System.IO;
 /// <summary>

@@ -4,7 +4,6 @@ using System.Text;
 using T3GameClient;
 using Common;
 using ZentaRix;
-using ResData;
 
 /// <summary>
 /// Developer panel that sends stored or typed test commands to the universe chat channel and keeps

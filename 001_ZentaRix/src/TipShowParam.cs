@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Module;
-using GameProtocol;
-using CLIENT;
 
 /// <summary>
 /// Settings for one item-tip show, read by the tip manager.

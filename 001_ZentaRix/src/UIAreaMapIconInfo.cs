@@ -1,6 +1,4 @@
 using UnityEngine;
-using MuGame;
-using Assets.Scripts.UI;
 using T3GameClient;
 
 /// <summary>

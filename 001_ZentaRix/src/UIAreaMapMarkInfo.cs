@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using T3GameClient;
-using GameFramework;
 
 /// <summary>
 /// 传送门、任务npc等

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using T3GameClient.Utility;
 using T3GameClient;
 
 

@@ -1,15 +1,10 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using T3;
-using T3.StringManager;
 using Common;
 using ZentaRix;
 using T3GameClient;
-using ClientDataModel;
-using ClientDataModel.Dungeon;
 using BellaZo;
-using DalrotecMessageCS;
 
 // 战役面板。
 class UIBattleDungeonPanel : GameUIPanelBase

@@ -2,7 +2,6 @@ using UnityEngine;
 using T3GameClient;
 using ZentaRix;
 using Common;
-using DalrotecMessageCS;
 
 //敌方玩家按钮
 class UIBattlefieldEnemy

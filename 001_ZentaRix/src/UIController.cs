@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Xml;
 using ZentaRix;
 using T3GameClient;
 

@@ -1,8 +1,6 @@
 using System;
 using Common;
 using T3GameClient;
-using Rentatec.MsgHandle;
-using Rentatec.UI;
 using UnityEngine;
 using LorvoNor;
 

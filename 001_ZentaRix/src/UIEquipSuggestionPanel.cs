@@ -5,7 +5,6 @@ using BellaZo;
 using GalsaTix;
 using INVENTORY;
 using Common;
-using OptimizeGameItem;
 using ZentaRix;
 
 

@@ -1,4 +1,3 @@
-using TelneTro.Data.FestivalSheet;
 using Common;
 using System;
 using System.Collections.Generic;

@@ -322,7 +322,7 @@ public class UIHeadInfoEx : MonoBehaviour
         //富文本拼字符串
         for (int i = 0; i < buffIDs.Length; i ++)
         {
-            tmpBuffData = BattleModule.BattleDataManager.GetInstance().GetConfigData(BattleModule.BattleCfgType.BUFF, buffIDs[i], 0) as BattleModule.BUFFData;
+            tmpBuffData = BattleModule.BattleDataManager.GetInstance().GetConfigData(BattleCfgType.BUFF, buffIDs[i], 0) as BattleModule.BUFFData;
             if (tmpBuffData == null)
                 continue;
             tmpSkillUIInfoData = tmpBuffData.m_SkillUIInfoData;

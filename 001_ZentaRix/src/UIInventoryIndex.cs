@@ -8,7 +8,7 @@ public struct UIInventoryIndex
 	/// <summary>
 	/// 容器类型
 	/// </summary>
-	public Common.TInventory gridtype;
+	public INVENTORY.TInventory gridtype;
 	/// <summary>
 	/// 格子索引
 	/// </summary>
@@ -16,7 +16,7 @@ public struct UIInventoryIndex
 	/// <summary>
 	/// 对象构造函数
 	/// </summary>
-	public UIInventoryIndex(Common.TInventory type, int idx)
+	public UIInventoryIndex(INVENTORY.TInventory type, int idx)
 	{
 		this.gridtype = type;
 		this.index = idx;
@@ -25,7 +25,7 @@ public struct UIInventoryIndex
 	/// <summary>
 	/// 默认值
 	/// </summary>
-	public static UIInventoryIndex DefaultValue = new UIInventoryIndex(Common.TInventory.MaxPetAnimal, ZenraLix.DBNodeCount.INVENTORY_BAG_INDEX__COUNT);
+	public static UIInventoryIndex DefaultValue = new UIInventoryIndex(INVENTORY.TInventory.enInvNone, ZenraLix.DBNodeCount.INVENTORY_BAG_INDEX__COUNT);
 
 	/// <summary>
 	/// 清除数据
@@ -34,7 +34,7 @@ public struct UIInventoryIndex
 	{
 		// Clear sets the index to 0, not to the count used by DefaultValue, so a cleared value
 		// does not equal DefaultValue.
-		this.gridtype = Common.TInventory.MaxPetAnimal;
+		this.gridtype = INVENTORY.TInventory.enInvNone;
 		this.index = 0;
 	}
 }

@@ -1,9 +1,5 @@
 using UnityEngine; 
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Games.Item;
-using Games.LogicObj;
-using T3SheetDefs;
 using BellaZo;
 
 public class UIItemBase : UIDragableIcon

@@ -1,7 +1,5 @@
 using System;
 using T3GameClient;
-using Rentatec.MsgHandle;
-using Rentatec.UI;
 using UnityEngine;
 
 //玩家PK结果面板

@@ -1,4 +1,3 @@
-using Assets.Scripts.Common;
 using Common;
 using T3GameClient;
 using UnityEngine;

@@ -1,10 +1,7 @@
 using UnityEngine;
 using Common;
 using T3GameClient;
-using Assets.Scripts.Logic.UIUtility;
 using ZentaRix;
-using xyjClient;
-using Assets.Scripts.Logic.Utility;
 
 /// <summary>
 /// Shows rewards for the current rank scope and type and lets the player claim the active present.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
 using Common;
-using T3GameClient.RankClassify;
 
 /// <summary>
 /// Leaderboard screen. Selection state (tab index, board index, scope, board type) lives on the

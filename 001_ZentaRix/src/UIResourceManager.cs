@@ -1,10 +1,10 @@
+using System.Text;
 using System;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
-using ClientCommonDefine;
 
 public class UIResourceManager : MonoBehaviour
 {

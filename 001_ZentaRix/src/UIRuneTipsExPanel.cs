@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common;
 using ZentaRix;
-using ResData;
 using BellaZo;
 using T3GameClient;
 using GalsaTix;

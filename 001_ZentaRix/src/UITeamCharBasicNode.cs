@@ -1,5 +1,4 @@
 using UnityEngine;
-using GleyDataSheet;
 using T3GameClient;
 using BellaZo;
 

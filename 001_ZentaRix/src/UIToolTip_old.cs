@@ -1,7 +1,6 @@
 using Common;
 using EasyTouch = HedgehogTeam.EasyTouch.EasyTouch;
 using Gesture = HedgehogTeam.EasyTouch.Gesture;
-using ResData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,13 +1,12 @@
+using Assets.Scripts.Logic.Utility;
 using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using T3MapSystem;
 using T3GameClient;
 using LitJson;
 using System.Diagnostics.Contracts;
-using Assets.Scripts.Logic.Utility;
 using Common;
 
 public class UpdateControllerEx : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using T3PatchClient;
 
 /// <summary>
 /// The patch and update state. Connection checks are off while updating.

@@ -1,18 +1,12 @@
 using UnityEngine;
 using Common;
 using T3GameClient;
-using Common.Task;
-using Game.Task;
 using LorvoNor;
 using ZentaRix;
 using BellaZo;
-using xys.UI;
 using System;
 using System.Text;
-using UI.Dungeon;
-using Utility;
 using GalsaTix;
-using Visitor;
 
 /// <summary>
 /// Panel that pages through membership levels one per page; page index i shows level i+1, its

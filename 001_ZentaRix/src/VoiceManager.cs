@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using T3GameClient;
 using Common;
-using Games.GlobeDefine;
 
 class VoiceManager : MonoBehaviour
 {

@@ -1,20 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
-using PrilaLorGame.Data.GameMode;
-using PrilaLorGame.Data.ScriptTable;
-using PrilaLorGame.Framework.ResourcesSystem;
-using PrilaLorGame.Framework.SoundSystem;
-using PrilaLorGame.Framework.UI;
-using PrilaLorGame.Framework.Utility;
-using PrilaLorGame.Presentation.Ski;
-using PrilaLorGame.Services.ResourcesService;
-using AssetBundles;
 using Common;
-using Global;
 using T3GameClient;
 using GalsaTix;
 using UnityEngine;
-using Assets.Scripts.UI;
 
 public class WelfarePanel : TempPanelBase
 {

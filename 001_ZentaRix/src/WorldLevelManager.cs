@@ -1,9 +1,8 @@
+using Assets.Scripts.Logic.Utility;
 using Common;
 using T3GameClient;
 using System.Collections.Generic;
-using Assets.Scripts.Logic.Utility;
 using GalsaTix;
-using PrilaLorGame.Data.ScriptTable;
 
 /// <summary>
 /// Holds the world level tiers from config and the per-tier ranking players sent by the server, and

@@ -1,17 +1,9 @@
+using Assets.Scripts.Logic.Utility;
 using UnityEngine;
 using System;
 using System.Xml.Serialization;
-using tsf4g_tdr_csharp;
-using Assets.Scripts.GameSystem;
-using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 using Common;
-using SGDefine;
-using xy3d.tstd.lib.manual;
-using Assets.Scripts.Script.Core.Character.AI;
-using Assets.Scripts.Sound;
-using xy3d.tstd.lib.assetMgr;
-using GameClient;
 
 
 

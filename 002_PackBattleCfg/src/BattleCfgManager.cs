@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Xml;
 using UnityEngine;
 using PackBattleCfg;
 
@@ -221,18 +222,70 @@ public class BattleCfgManager
     {
         if (dict == null) { return; }
         if (string.IsNullOrEmpty(xmlNodePath)) { return; }
+        List<string> fileList = GetXmlCfgFileByType(type, dict);
+        if (fileList == null) { return; }
+        //横向表: 每一行是一条配置, 数据在属性里
+        for (int i = 0; i < fileList.Count; ++i)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(fileList[i]);
+            XmlNodeList nodeList = xmlDoc.SelectNodes(xmlNodePath);
+            for (int j = 0; j < nodeList.Count; ++j)
+            {
+                ConfigData data = GenerateConfigData(type);
+                if (data == null) { return; }
+                data.InitWithHorizontalXmlNode(nodeList[j]);
+                AddConfigDataToManager(data, type);
+            }
+        }
     }
 
     private void GenerateVerticalData(Dictionary<BattleCfgType, List<string>> dict, BattleCfgType type, string xmlNodePath)
     {
         if (dict == null) { return; }
         if (string.IsNullOrEmpty(xmlNodePath)) { return; }
+        List<string> fileList = GetXmlCfgFileByType(type, dict);
+        if (fileList == null) { return; }
+        //纵向表: 一个文件是一条配置, 数据在子节点的value里
+        for (int i = 0; i < fileList.Count; ++i)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(fileList[i]);
+            XmlNodeList nodeList = xmlDoc.SelectNodes(xmlNodePath);
+            for (int j = 0; j < nodeList.Count; ++j)
+            {
+                ConfigData data = GenerateConfigData(type);
+                if (data == null) { return; }
+                data.InitWithVerticalXmlNode(nodeList[j]);
+                AddConfigDataToManager(data, type);
+            }
+        }
     }
 
     private void GenerateDataForPetSkillConfig(Dictionary<BattleCfgType, List<string>> dict, BattleCfgType type, string xmlNodePath)
     {
         if (dict == null) { return; }
         if (string.IsNullOrEmpty(xmlNodePath)) { return; }
+        List<string> fileList = GetXmlCfgFileByType(type, dict);
+        if (fileList == null) { return; }
+        //星灵技能: 同一个SkillID的所有行合成一条配置
+        for (int i = 0; i < fileList.Count; ++i)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(fileList[i]);
+            XmlNode listNode = xmlDoc.SelectSingleNode(xmlNodePath);
+            if (listNode == null) { continue; }
+            foreach (XmlNode node in listNode.ChildNodes)
+            {
+                XmlElement element = node as XmlElement;
+                if (element == null) { continue; }
+                int id = 0;
+                if (!int.TryParse(element.GetAttribute("SkillID"), out id)) { continue; }
+                ConfigData data = GenerateConfigDataForId(id, type);
+                if (data == null) { return; }
+                data.InitWithVerticalXmlNode(element);
+            }
+        }
     }
 
     private ConfigData GenerateConfigDataForId(int id,BattleCfgType type)
@@ -469,10 +522,39 @@ public class BattleCfgManager
             Debug.LogError("WriteSkillMaxLevelInfo error!!");
             return;
         }
+        int offset = 0;
+        PackBattleCfg.BattleCfgAssist.WriteInt(fs, m_SkillMaxLevelDict.Count, ref offset);
+        foreach (KeyValuePair<int, int> kvp in m_SkillMaxLevelDict)
+        {
+            SkillMaxLevelInfo info = new SkillMaxLevelInfo();
+            info.m_nSkillID = kvp.Key;
+            info.m_nMaxLevel = kvp.Value;
+            info.WriteFile(fs, ref offset);
+        }
     }
 
     private void WriteNormalConfigInfo(BattleCfgType type, FileStream nameFS, FileStream contentFS, ref int contentFSOffset)
     {
+        List<ConfigData> list = GetCfgDatasByType(type);
+        if (null == list || nameFS == null || contentFS == null)
+        {
+            return;
+        }
+        int nameOffset = 0;
+        for (int i = 0; i < list.Count; ++i)
+        {
+            //先写数据, 再写数据在content里的位置和大小
+            int size = 0;
+            list[i].WriteFile(contentFS, ref size);
+            BattleCfgDataIndexInfo indexInfo = new BattleCfgDataIndexInfo();
+            indexInfo.m_Type = type;
+            indexInfo.m_nKey = list[i].m_nID;
+            indexInfo.m_nKeyAdd = 0;
+            indexInfo.m_nOffset = contentFSOffset;
+            indexInfo.m_nSize = size;
+            indexInfo.WriteFile(nameFS, ref nameOffset);
+            contentFSOffset += size;
+        }
     }
 
 
@@ -538,6 +620,23 @@ public class BattleCfgManager
         if (null == m_SkillList || nameFS == null || contentFS == null)
         {
             return;
+        }
+        int nameOffset = 0;
+        for (int i = 0; i < m_SkillList.Count; ++i)
+        {
+            SkillCfgData data = m_SkillList[i] as SkillCfgData;
+            if (data == null) { continue; }
+            //技能按 技能ID + 等级 两个key索引
+            int size = 0;
+            data.WriteFile(contentFS, ref size);
+            BattleCfgDataIndexInfo indexInfo = new BattleCfgDataIndexInfo();
+            indexInfo.m_Type = BattleCfgType.SkillPhrase;
+            indexInfo.m_nKey = data.m_nSecialID;
+            indexInfo.m_nKeyAdd = data.m_nLevel;
+            indexInfo.m_nOffset = contentFSOffset;
+            indexInfo.m_nSize = size;
+            indexInfo.WriteFile(nameFS, ref nameOffset);
+            contentFSOffset += size;
         }
     }
 }

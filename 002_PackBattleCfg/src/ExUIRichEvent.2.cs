@@ -5,11 +5,9 @@ using UnityEngine;
 /// A link or command piece of rich text; its final command is built from the raw command by
 /// substituting each parameter in turn.
 /// </summary>
-public class ExUIRichEvent
+public partial class ExUIRichEvent
 {
     private int mEventFrameIndex;
-    public Rect mNodeRect;
-    public int mTagStart;
     public int mTagEnd;
     public string mCommand;
     public List<ExUIRichEventParam> mEventParamSet;

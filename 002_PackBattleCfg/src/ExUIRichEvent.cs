@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Clickable region: event id, tag position in the raw text, area and comma-split parameters.
 /// </summary>
-public class ExUIRichEvent
+public partial class ExUIRichEvent
 {
 	public int                      mEventID;
 	public int						mTagStart;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[AddComponentMenuAttribute("NGUIEx/Tween/ShowEffect")]
+[AddComponentMenu("NGUIEx/Tween/ShowEffect")]
 public class ExUITweenShowEffect : MonoBehaviour {
 
 	public float duration = 0.4f;

@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 [ExecuteInEditMode]
-[AddComponentMenuAttribute("NGUIEx/Tween/WindowEffect")]
+[AddComponentMenu("NGUIEx/Tween/WindowEffect")]
 public class ExUITweenWindowEffect : MonoBehaviour {
 	public delegate void VOIDDELEGATE ();
 	

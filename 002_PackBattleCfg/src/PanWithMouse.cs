@@ -4,7 +4,7 @@ using UnityEngine;
 /// Rotates the object it is attached to based on the position of the mouse -- doesn't require a collider.
 /// Simply attach this script to any object and it will start rotating it based on the position of the mouse.
 /// </summary>
-[AddComponentMenuAttribute("NGUIEx/Other/Pan With Mouse")]
+[AddComponentMenu("NGUIEx/Other/Pan With Mouse")]
 public class PanWithMouse : MonoBehaviour
 {
 	/// <summary>

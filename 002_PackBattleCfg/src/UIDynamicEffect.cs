@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [ExecuteInEditMode]
-[AddComponentMenuAttribute("NGUIEx/Tween/UIDynamicEffect")]
+[AddComponentMenu("NGUIEx/Tween/UIDynamicEffect")]
 public class UIDynamicEffect : MonoBehaviour {
 
 	/// <summary>

@@ -1,11 +1,8 @@
-using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 using UnityEngine;
 using BellaZo;
 using Common;
 using LorvoNor;
-using Assets.Scripts.Framework.Event.ClientEvent;
-using Assets.Scripts.Client.Event;
 using ZentaRix;
 
 namespace BattleModule

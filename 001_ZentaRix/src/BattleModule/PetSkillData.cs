@@ -1,4 +1,3 @@
-using GameTable;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using T3GameClient;
-using Assets.Scripts.Logic.Utility;
 using Common;
 using Object = UnityEngine.Object;
 

@@ -1,6 +1,4 @@
 using System;
-using Assets.Scripts.Logic.Utility;
-using Assets.Scripts.Client.Event;
 using Common;
 using T3GameClient;
 using Object = UnityEngine.Object;
@@ -31,7 +29,7 @@ namespace BattleModule
         private int m_nActualLevel = 0;//实际技能等级
 
         private SkillCfgData m_CfgData; //配置数据
-        private EmUseSkillEntity m_UserEntity = EmUseSkillEntity.eMainBody;
+        private EmUseSkillEntity m_UserEntity = EmUseSkillEntity.User;
         private bool m_bCostEnough = true;
 
         private int m_nSlot = -1; //快捷栏号
@@ -272,7 +270,7 @@ namespace BattleModule
                 // time; the value can go below zero.
                 m_fLeftCDTime -= Common.ClientTime.GetInstance().DeltaTime;
                 // Only the main body's skill reports the end of its action when the cooldown ends.
-                if (m_fLeftCDTime <= 0 && m_UserEntity == EmUseSkillEntity.eMainBody) //CD完成
+                if (m_fLeftCDTime <= 0 && m_UserEntity == EmUseSkillEntity.User) //CD完成
                 {
                     SkillManager.GetInstance().OnUserActionEnd(); //通知服务器ACTION完成
                 }

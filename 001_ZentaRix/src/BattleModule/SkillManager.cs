@@ -6,7 +6,6 @@ using UnityEngine;
 using T3GameClient;
 using BellaZo;
 using LorvoNor;
-using t3_helper;
 
 
 namespace BattleModule

@@ -31,7 +31,7 @@ namespace BattleModule
             {
                 if (_ExpressionData == null)
                 {
-                    _ExpressionData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_ExpressionData, m_nSkillExpressionID) as SkillExpression;
+                    _ExpressionData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.SKILL_FX, m_nSkillExpressionID) as SkillExpression;
                 }
                 return _ExpressionData;
             }

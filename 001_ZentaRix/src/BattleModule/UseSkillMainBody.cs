@@ -1,8 +1,6 @@
 using Common;
 using ZentaRix;
 using T3GameClient;
-using Assets.Scripts.Client.Event;
-using Assets.Scripts.Framework.Event.ClientEvent;
 
 namespace BattleModule
 {
@@ -12,6 +10,15 @@ namespace BattleModule
     /// </summary>
     public class UseSkillMainBody
     {
+        /// <summary>
+        /// Index of a skill user in SkillManager's two main bodies: the user, then the pet.
+        /// </summary>
+        public enum EUseSkillEntityIndex
+        {
+            EUSEI_User = 0,
+            EUSEI_Pet = 1,
+        }
+
         public CharacterEntity mCharacter = null; //角色载体
         public int m_nEntityIndex = 0; //目标下标
         public bool m_bAutoState = false; //自动挡Flag

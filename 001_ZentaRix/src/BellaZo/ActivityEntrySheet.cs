@@ -1,6 +1,5 @@
 using System;
 using ZenraLix;
-using sydavan.tstd.lib;
 
 namespace BellaZo
 {

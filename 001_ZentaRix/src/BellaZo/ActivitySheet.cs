@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common;
 using ZenraLix;
-using sydavan.tstd.lib;
 
 namespace BellaZo
 {

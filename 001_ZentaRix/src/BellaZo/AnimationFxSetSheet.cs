@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using sydavan.tstd.lib;
 using ZenraLix;
 using Common;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common;
-using GAME;
 using UnityEngine;
 namespace BellaZo
 {

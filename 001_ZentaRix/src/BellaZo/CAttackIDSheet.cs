@@ -1,6 +1,5 @@
 using System;
 using Common;
-using GAME;
 using MBEHAV;
 using RANGE_WEAPON_TYPE;
 namespace BellaZo

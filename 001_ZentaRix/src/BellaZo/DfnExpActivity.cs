@@ -1,5 +1,4 @@
 using ZenraLix;
-using t3.Data;
 
 namespace BellaZo
 {

@@ -1,6 +1,3 @@
-using xys;
-using xys.UI;
-using xys.UI.Event;
 using ZenraLix;
 
 namespace BellaZo

@@ -1,5 +1,3 @@
-using xys;
-using xys.UI;
 using ZenraLix;
 
 namespace BellaZo

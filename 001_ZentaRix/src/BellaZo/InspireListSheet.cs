@@ -1,5 +1,4 @@
 using Common;
-using xys;
 using ZenraLix;
 
 namespace BellaZo

@@ -1,6 +1,5 @@
 using Common;
 using ZenraLix;
-using xys;
 
 namespace BellaZo
 {

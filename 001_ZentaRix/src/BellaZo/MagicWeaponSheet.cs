@@ -1,5 +1,3 @@
-using T3GameClient.Sheets.Defines;
-using ClientCommon;
 using UnityEngine;
 using System;
 using Common;

@@ -489,7 +489,7 @@ namespace BellaZo
                 return _StaticFx;
             }
         }
-		Common.TOfficeLvl _officeLvl = Common.TOfficeLvl.General;
+		Common.TOfficeLvl _officeLvl = Common.TOfficeLvl.Normal;
 		public Common.TOfficeLvl mOfficeLvl
 		{
 			get
@@ -498,7 +498,7 @@ namespace BellaZo
 			}
 		}
 
-		Common.TMonsterType _monsterType = Common.TMonsterType.Normal;
+		Common.TMonsterType _monsterType = Common.TMonsterType.Herbivore;
 		public Common.TMonsterType mMonsterType
 		{
 			get

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using T3GameClient;
 using GalsaTix;
 using ZentaRix;
 using UnityEngine;
-using xyjClient;
 
 namespace Common
 {

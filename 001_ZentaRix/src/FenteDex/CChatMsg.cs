@@ -1,7 +1,6 @@
 using Common;
-using ResData;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Plain chat record; Clear resets to the same values as the default constructor so it can be

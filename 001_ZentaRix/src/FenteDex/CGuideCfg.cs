@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-namespace FenteDex
+namespace T3GameClient
 {
 	/// <summary>
 	/// Root element must be "guide_config"; any group element absent from the XML leaves its field

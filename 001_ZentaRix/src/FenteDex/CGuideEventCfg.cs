@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-namespace FenteDex
+namespace T3GameClient
 {
 	/// <summary>
 	/// An absent "type", "key" or "link_event" attribute leaves its field as an empty string, never

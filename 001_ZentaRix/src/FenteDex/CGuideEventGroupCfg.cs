@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-namespace FenteDex
+namespace T3GameClient
 {
 	/// <summary>
 	/// Each "guide_event" element adds one entry; duplicate ids are kept as separate entries.

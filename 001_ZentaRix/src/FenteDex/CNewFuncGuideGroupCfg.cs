@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-namespace FenteDex
+namespace T3GameClient
 {
 	/// <summary>
 	/// Each "new_func_guide" child element becomes one list entry, with no wrapper element.

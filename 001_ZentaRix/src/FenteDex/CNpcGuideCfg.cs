@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-namespace FenteDex
+namespace T3GameClient
 {
 	public class CNpcGuideCfg
 	{

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-namespace FenteDex
+namespace T3GameClient
 {
 	/// <summary>
 	/// "npc_guide" elements sit directly under the group; an absent group leaves this null.

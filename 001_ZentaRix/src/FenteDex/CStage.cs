@@ -3,7 +3,7 @@ using Common;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Buffer of property changes that the server scheduled for one game tick, recycled through

@@ -1,4 +1,4 @@
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Stages come from a pool, with 32 initial and a cap of 1000 judging by the call, so CStage

@@ -3,7 +3,7 @@ using Common;
 using UnityEngine;
 using BattleModule;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Stages are kept in insertion order, so index 0 is the oldest buffered tick, not necessarily

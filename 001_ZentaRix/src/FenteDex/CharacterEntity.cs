@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Security;
 using ZentaRix;
-using FenteDex;
+using T3GameClient;
 using UnityEngine;
 
-namespace FenteDex
+namespace T3GameClient
 {
     public partial class CharacterEntity : EntityCL
     {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// One ingredient line of a recipe: the material and the amount it needs.

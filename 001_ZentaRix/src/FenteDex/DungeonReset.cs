@@ -2,12 +2,11 @@ using System;
 using Common;
 using ZentaRix;
 using GameEventID = Common.GameEventID;
-using FenteDex;
+using T3GameClient;
 using U3D = UnityEngine;
-using GameData;
 using BellaZo;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Reset data for one dungeon: its sheet id and the number of times bought.

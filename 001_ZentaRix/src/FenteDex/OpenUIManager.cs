@@ -1,23 +1,21 @@
-using MessageBox;
-using Scripts.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameEventID = Common.GameEventID;
-using FenteDex;
+using T3GameClient;
 
 /// <summary>
 /// open ui manager
 /// </summary>
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Singleton that turns UI-open, UI-close and open-by-feature-number events into window calls.
     /// Init registers the handlers and Clear removes the same three, so call each once per lifetime
     /// to avoid duplicate or dangling handlers.
     /// </summary>
-    class OpenUIManager : FenteDex.Singleton<OpenUIManager>
+    class OpenUIManager : T3GameClient.Singleton<OpenUIManager>
     {
         /// <summary>
         /// Callback run once a dungeon request has passed its checks; result true means entry was
@@ -131,7 +129,7 @@ namespace FenteDex
             {
                 return;
             }
-            var act_ctrl = FenteDex.Singleton<UIController>.GetInstance().GetFuncOpenCtl(id);
+            var act_ctrl = T3GameClient.Singleton<UIController>.GetInstance().GetFuncOpenCtl(id);
             bool isShow = Singleton<UIController>.GetInstance().IsWindowOpened((Common.Window)id);
             // When the window is not already open and a function-open control exists for this id,
             // only its message is shown and the feature does not open. That control appears to

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using UnityEngine;
-using FenteDex;
+using T3GameClient;
 
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Header tabs for one panel, read from a "panel" element.

@@ -1,9 +1,8 @@
 using UnityEngine;
 using Common;
-using xyjClient;
 using BattleModule;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Base of the pet behaviour states. The controller keeps exactly one active instance, runs

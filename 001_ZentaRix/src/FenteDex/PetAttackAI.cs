@@ -3,7 +3,7 @@ using BattleModule;
 using System.Collections.Generic;
 using SimpleAI.Planning;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Chase helper. MoveToAttack plans an A* path to the selected entity's position, walks the

@@ -5,12 +5,11 @@ using ZentaRix;
 using BellaZo;
 using LorvoNor;
 using ProtoBuf;
-using xyj;
 using UnityEngine;
 using System.Xml;
 using System.Text;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// 组队管理器，负责队伍相关功能功能

@@ -2,7 +2,7 @@ using System;
 using System.Security;
 using ZentaRix;
 
-namespace FenteDex
+namespace T3GameClient
 {
 	/// <summary>
 	/// 位条

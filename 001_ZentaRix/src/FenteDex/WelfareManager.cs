@@ -1,24 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Assets.Scripts.GameSystem;
-using Assets.Scripts.Logic.DragonNestPayment.Payment;
-using Assets.Scripts.Logic.Utility;
-using Assets.Scripts.UI;
-using Assets.Scripts.UI.Tips;
 using Common;
-using gameconfig;
 using ZentaRix;
-using Pathfinding.Serialization.JsonFx;
-using FenteDex;
-using T3GameSystem;
-using T3Sdk.Account;
-using T3Sdk.Doraemon.Statistics;
-using T3Sdk.Model.Buy;
+using T3GameClient;
 using BellaZo;
 using UnityEngine;
 
-namespace FenteDex
+namespace T3GameClient
 {
     /// <summary>
     /// Singleton holding welfare-screen state: reward configs from the sign config message,

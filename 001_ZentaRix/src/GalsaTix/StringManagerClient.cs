@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Text;
 
 using  ZenraLix;
-using StaticDataType;
 
 using System.Xml.Serialization;
 
 using DebugLog = Common.DebugLog;
-using common;
 
 using T3GameClient;
-using T3GameClient.t3debug;
 
 using UnityEngine;
 

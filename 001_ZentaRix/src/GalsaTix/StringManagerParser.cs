@@ -5,7 +5,6 @@ using System.Text;
 using Common;
 
 using T3GameClient;
-using T3Base;
 
 namespace GalsaTix
 {

@@ -1,5 +1,3 @@
-using GameCmd;
-using Worldm=Obj_Manager;
 
 namespace LorvoNor
 {

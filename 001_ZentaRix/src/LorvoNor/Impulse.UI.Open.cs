@@ -1,8 +1,6 @@
 using ZentaRix;
 using System;
-using T3GameSystem;
 using T3GameClient;
-using T3AI;
 using id_t = System.UInt64;
 
 namespace LorvoNor

@@ -1,5 +1,4 @@
 using T3GameClient;
-using T3GameSystem;
 using ZentaRix;
 
 namespace LorvoNor

@@ -1,6 +1,4 @@
 using ZenraLix;
-using LorvoNor.Build;
-using T3GameSystem;
 using T3GameClient;
 
 

@@ -1,10 +1,8 @@
 using T3GameClient;
-using Assets.Scripts.Client.Event;
 using LorvoNor;
 using ZenraLix;
 using Common;
 using BattleModule;
-using Assets.Scripts.Logic.Utility;
 using ZentaRix;
 
 namespace LorvoNor

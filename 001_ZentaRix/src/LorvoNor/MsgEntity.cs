@@ -259,7 +259,7 @@ namespace LorvoNor
 
         public static void SelectTarget(byte slot)
         {
-            Singleton<GameClient>.GetInstance().GetNetManager().PushTargetSlot(slot, TargetType.None);
+            Singleton<GameClient>.GetInstance().GetNetManager().PushTargetSlot(slot, TTargetType.None);
         }
 
         public static void C2SStateSwitch(byte levelId, byte stateFrom, byte stateTo)

@@ -1,5 +1,6 @@
 using System;
 using T3GameClient;
+using ZenraLix;
 using ZentaRix;
 
 namespace LorvoNor

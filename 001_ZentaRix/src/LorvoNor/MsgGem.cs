@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using T3GameClient;
+using ZenraLix;
 using Common;
 
 namespace LorvoNor

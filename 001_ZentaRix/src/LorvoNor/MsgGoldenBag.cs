@@ -1,4 +1,5 @@
 using T3GameClient;
+using ZenraLix;
 using Common;
 
 namespace LorvoNor

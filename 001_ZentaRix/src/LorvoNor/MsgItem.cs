@@ -104,7 +104,7 @@ namespace LorvoNor
                 return;
             }
             // A bag-to-bag swap uses the same inventory id for source and target.
-            ushort inv = (ushort)Common.TInventory.enBag;
+            ushort inv = (ushort)INVENTORY.TInventory.enBag;
             SendSwapItem(inv, idxFrom, inv, idxTo);
         }
 
@@ -137,7 +137,7 @@ namespace LorvoNor
             }
         }
 
-        public static void SendTidyItem(Common.TInventory inventory)
+        public static void SendTidyItem(INVENTORY.TInventory inventory)
         {
             byte i = (byte)inventory;
             MsgClient.mOutMsg.Reset();

@@ -1,10 +1,8 @@
 using UnityEngine;
-using t4;
 using T3GameClient;
 using Common;
 using ZenraLix;
 using ZentaRix;
-using StringManager;
 
 namespace LorvoNor
 {
@@ -21,23 +19,23 @@ namespace LorvoNor
         {
             // Each response id must be paired with the handler that reads the matching PB type; a
             // mismatched pair makes ReadPB return the wrong shape or null.
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetPosClient_Notice, OnPetClientPosNotice);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetAcitve_Response, OnPetActiveResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetDeacitve_Response, OnPetDeactiveResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetList_Notice, OnPetListResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetDelete_Response, OnPetDeleteResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetRelive_Response, OnPetReliveResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetRename_Response, OnPetRenameResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetPosClient_Notice, OnPetClientPosNotice);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetAcitve_Response, OnPetActiveResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetDeacitve_Response, OnPetDeactiveResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetList_Notice, OnPetListResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetDelete_Response, OnPetDeleteResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetRelive_Response, OnPetReliveResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetRename_Response, OnPetRenameResponse);
             // OnPetGrowRequest handles the grow response despite its name.
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetGrow_Response, OnPetGrowRequest);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetSkillLearn_Response, OnPetSkillLearnResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetSkillForget_Response, OnPetSkillForgetResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetEvolve_Response, OnPetEvolveResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetDrug_Response, OnPetDrugResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetRenascence_Response, OnPetRenascenceResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetBuySlot_Response, OnPetBuySlotResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetContainer_Response, OnPetContainerResponse);
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_PetSkillReplace_Response, OnPetSkillReplaceResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetGrow_Response, OnPetGrowRequest);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetSkillLearn_Response, OnPetSkillLearnResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetSkillForget_Response, OnPetSkillForgetResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetEvolve_Response, OnPetEvolveResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetDrug_Response, OnPetDrugResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetRenascence_Response, OnPetRenascenceResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetBuySlot_Response, OnPetBuySlotResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetContainer_Response, OnPetContainerResponse);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_PetSkillReplace_Response, OnPetSkillReplaceResponse);
         }
 
         // 发送坐标位置更新
@@ -52,7 +50,7 @@ namespace LorvoNor
             msg.pos_next_y = destY;
             msg.head = org;
             msg.reason = cause;
-            SendToServer<PBPetPosUpdateReport>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetPosUpdate_Report, msg);
+            SendToServer<PBPetPosUpdateReport>(ZentaRix.EDalrotecMessageId.MSG_PetPosUpdate_Report, msg);
         }
 
         //宠物坐标
@@ -74,7 +72,7 @@ namespace LorvoNor
         {
             PBPetActiveRequest msg = new PBPetActiveRequest();
             msg.entity_id = entityId;
-            SendToServer<PBPetActiveRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetAcitve_Request, msg);
+            SendToServer<PBPetActiveRequest>(ZentaRix.EDalrotecMessageId.MSG_PetAcitve_Request, msg);
         }
 
         public static void OnPetActiveResponse(ref BitMemStream msg)
@@ -106,7 +104,7 @@ namespace LorvoNor
         {
             PBPetDeactiveRequest msg = new PBPetDeactiveRequest();
             msg.entity_id = entityId;
-            SendToServer<PBPetDeactiveRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetDeacitve_Request, msg);
+            SendToServer<PBPetDeactiveRequest>(ZentaRix.EDalrotecMessageId.MSG_PetDeacitve_Request, msg);
         }
 
         public static void OnPetDeactiveResponse(ref BitMemStream msg)
@@ -149,7 +147,7 @@ namespace LorvoNor
         {
             PBPetDeleteRequest msg = new PBPetDeleteRequest();
             msg.entity_id = entityId;
-            SendToServer<PBPetDeleteRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetDelete_Request, msg);
+            SendToServer<PBPetDeleteRequest>(ZentaRix.EDalrotecMessageId.MSG_PetDelete_Request, msg);
         }
 
         public static void OnPetDeleteResponse(ref BitMemStream msg)
@@ -180,7 +178,7 @@ namespace LorvoNor
         public static void SendPetReliveRequest()
         {
             PBPetReliveRequest msg = new PBPetReliveRequest();
-            SendToServer<PBPetReliveRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetRelive_Request, msg);
+            SendToServer<PBPetReliveRequest>(ZentaRix.EDalrotecMessageId.MSG_PetRelive_Request, msg);
         }
 
         public static void OnPetReliveResponse(ref BitMemStream msg)
@@ -205,7 +203,7 @@ namespace LorvoNor
             PBPetRenameRequest msg = new PBPetRenameRequest();
             msg.entity_id = entityId;
             msg.rename = entityName;
-            SendToServer<PBPetRenameRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetRename_Request, msg);
+            SendToServer<PBPetRenameRequest>(ZentaRix.EDalrotecMessageId.MSG_PetRename_Request, msg);
         }
 
 
@@ -233,7 +231,7 @@ namespace LorvoNor
             msg.entity_id = entityId;
             msg.item_id = sheetId;
             msg.item_number = num;
-            SendToServer<PBPetGrowRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetGrow_Request, msg);
+            SendToServer<PBPetGrowRequest>(ZentaRix.EDalrotecMessageId.MSG_PetGrow_Request, msg);
         }
 
         public static void OnPetGrowRequest(ref BitMemStream msg)
@@ -262,7 +260,7 @@ namespace LorvoNor
             PBPetSkillLearnRequest msg = new PBPetSkillLearnRequest();
             msg.entity_id = entityId;
             msg.book_id = bookId;
-            SendToServer<PBPetSkillLearnRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetSkillLearn_Request, msg);
+            SendToServer<PBPetSkillLearnRequest>(ZentaRix.EDalrotecMessageId.MSG_PetSkillLearn_Request, msg);
         }
 
         public static void OnPetSkillLearnResponse(ref BitMemStream msg)
@@ -291,7 +289,7 @@ namespace LorvoNor
             PBPetSkillForgetRequest msg = new PBPetSkillForgetRequest();
             msg.entity_id = entityId;
             msg.book_sheet_id = book_sheet_id;
-            SendToServer<PBPetSkillForgetRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetSkillForget_Request, msg);
+            SendToServer<PBPetSkillForgetRequest>(ZentaRix.EDalrotecMessageId.MSG_PetSkillForget_Request, msg);
         }
 
         public static void OnPetSkillForgetResponse(ref BitMemStream msg)
@@ -318,7 +316,7 @@ namespace LorvoNor
         {
             PBPetEvolveRequest msg = new PBPetEvolveRequest();
             msg.entity_id = entityId;
-            SendToServer<PBPetEvolveRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetEvolve_Request, msg);
+            SendToServer<PBPetEvolveRequest>(ZentaRix.EDalrotecMessageId.MSG_PetEvolve_Request, msg);
         }
 
         public static void OnPetEvolveResponse(ref BitMemStream msg)
@@ -344,7 +342,7 @@ namespace LorvoNor
             msg.entity_id = entityId;
             msg.item_id = itemId;
             msg.item_number = itemNum;
-            SendToServer<PBPetDrugRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetDrug_Request, msg);
+            SendToServer<PBPetDrugRequest>(ZentaRix.EDalrotecMessageId.MSG_PetDrug_Request, msg);
         }
 
         public static void OnPetDrugResponse(ref BitMemStream msg)
@@ -366,7 +364,7 @@ namespace LorvoNor
         {
             PBPetRenascenceRequest msg = new PBPetRenascenceRequest();
             msg.entity_id = entityId;
-            SendToServer<PBPetRenascenceRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetRenascence_Request, msg);
+            SendToServer<PBPetRenascenceRequest>(ZentaRix.EDalrotecMessageId.MSG_PetRenascence_Request, msg);
         }
 
         public static void OnPetRenascenceResponse(ref BitMemStream msg)
@@ -393,7 +391,7 @@ namespace LorvoNor
         public static void SendPetBuySlotRequest()
         {
             PBPetBuySlotRequest msg = new PBPetBuySlotRequest();
-            SendToServer<PBPetBuySlotRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetBuySlot_Request, msg);
+            SendToServer<PBPetBuySlotRequest>(ZentaRix.EDalrotecMessageId.MSG_PetBuySlot_Request, msg);
         }
 
         public static void OnPetBuySlotResponse(ref BitMemStream msg)
@@ -422,7 +420,7 @@ namespace LorvoNor
         {
             PBPetContainerRequest msg = new PBPetContainerRequest();
             msg.entity_id = entity_id;
-            SendToServer<PBPetContainerRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetContainer_Request, msg);
+            SendToServer<PBPetContainerRequest>(ZentaRix.EDalrotecMessageId.MSG_PetContainer_Request, msg);
         }
 
         public static void OnPetContainerResponse(ref BitMemStream msg)
@@ -444,7 +442,7 @@ namespace LorvoNor
         {
             PBPetSkillRelpaceRequest msg = new PBPetSkillRelpaceRequest();
             msg.entity_id = entity_id;
-            SendToServer<PBPetSkillRelpaceRequest>((ushort)ZentaRix.EDalrotecMessageId.MSG_PetSkillReplace_Request, msg);
+            SendToServer<PBPetSkillRelpaceRequest>(ZentaRix.EDalrotecMessageId.MSG_PetSkillReplace_Request, msg);
         }
 
         public static void OnPetSkillReplaceResponse(ref BitMemStream msg)

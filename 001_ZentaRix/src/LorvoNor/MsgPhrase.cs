@@ -1,11 +1,9 @@
 using System;
 using UnityEngine;
 using System.Net.Sockets;
-using t4;
 using T3GameClient;
 using Common;
 using ZenraLix;
-using T3Time;
 
 namespace LorvoNor {
     /// <summary>

@@ -1,4 +1,3 @@
-using t4;
 using T3GameClient;
 using ZenraLix;
 using ZentaRix;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using t4;
-using FSimRuntime;
 using T3GameClient;
 using Common;
 using ZenraLix;
@@ -17,7 +15,7 @@ namespace LorvoNor
         public override void RegisterMessageHandler()
         {
             // Property refreshes arrive as one protobuf notice.
-            AddDalrotecMessageHandler((ushort)ZentaRix.EDalrotecMessageId.MSG_RefreshProperty_Notice, OnRefreshPropertyNotice);
+            AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_RefreshProperty_Notice, OnRefreshPropertyNotice);
         }
 
         public static void OnRefreshPropertyNotice(ref BitMemStream msg)

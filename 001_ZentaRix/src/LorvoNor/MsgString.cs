@@ -2,6 +2,7 @@
 
 using ZentaRix;
 using GalsaTix;
+using System.Text;
 
 #endregion
 

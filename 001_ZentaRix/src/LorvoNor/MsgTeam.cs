@@ -3,6 +3,7 @@ using ZenraLix;
 using ZentaRix;
 using Common;
 using BellaZo;
+using T3GameClient;
 using System.Collections.Generic;
 
 namespace LorvoNor

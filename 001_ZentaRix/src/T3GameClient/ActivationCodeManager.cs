@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using GameSystem.Message;
 using T3GameClient;
 using Common;
-using xyjClient;
 namespace T3GameClient
 {
     /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using CameraRender;
+using static CameraRender;
 using Common;
-using Highlighter;
-using GameObjectPoolSpace;
 
 ///Avater菜单
 namespace T3GameClient

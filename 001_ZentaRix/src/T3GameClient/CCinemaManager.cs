@@ -2,13 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Common;
-using Utils;
-using Protocol;
-using SignalChain;
 using ZentaRix;
-using Assets.Scripts.Logic.Cfg;
-using Assets.Scripts.Logic.Utility;
-using Assets.Scripts.Logic.Managers;
 
 namespace T3GameClient
 {    

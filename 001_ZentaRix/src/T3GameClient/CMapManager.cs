@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZentaRix;
-using Assets.Scripts.Logic.Utility;
 
 
 namespace T3GameClient

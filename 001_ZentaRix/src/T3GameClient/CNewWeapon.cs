@@ -2,7 +2,6 @@ namespace T3GameClient
 {
     using System;
     using System.Collections.Generic;
-    using T3GameClient.Script.CL.Client.Particle;
     using UnityEngine;
 
     /// <summary>

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Xml;
 using ZentaRix;
 using UnityEngine;
-using GameDefine;
 using Common;
 using BellaZo;
-using DataMgr;
-using T3.AssetBundles;
 using System.IO;
 using LorvoNor;
 using T3GameClient;
 using GalsaTix;
-using T3GameClient.UI;
 
 namespace T3GameClient
 {

@@ -3,7 +3,6 @@ using System;
 using Common;
 using ZenraLix;
 using LorvoNor;
-using UIWidgets;
 
 namespace T3GameClient
 {

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using BellaZo;
-using FastBuf;
 using Common;
-using BehaviourMate;
 using BattleModule;
 
 namespace T3GameClient
@@ -466,6 +464,42 @@ namespace T3GameClient
 
         public virtual void ChangeCastShadow()
         {
+        }
+
+        /// <summary>
+        /// Runs when a weapon or wing model registered by ChangeWeaponInfo/ChangeWingInfo has
+        /// loaded; the handler is taken off again so it runs once per registration.
+        /// </summary>
+        public virtual void OnRefreshUI(WingEntity.ObjectType type)
+        {
+            if (type == WingEntity.ObjectType.Weapon && mWeapon != null)
+            {
+                mWeapon.UnRegisterLoadCompleteHanle(OnRefreshUI);
+            }
+            if (type == WingEntity.ObjectType.Wing && mWing != null)
+            {
+                mWing.UnRegisterLoadCompleteHanle(OnRefreshUI);
+            }
+        }
+
+        /// <summary>
+        /// Runs once when the entity's death effect starts (SetDeathEffect).
+        /// </summary>
+        public virtual void OnEntityDeath()
+        {
+            EntityLost();
+        }
+
+        /// <summary>
+        /// Text of the head label: the shown name, or empty without bars.
+        /// </summary>
+        public virtual string BuildHeadInfoString()
+        {
+            if (mBars == null)
+            {
+                return string.Empty;
+            }
+            return mBars.mShowName;
         }
 
         public void ChangeWingInfo(ItemSheet itemSheet, ItemSheet.S_StaticFX fx)

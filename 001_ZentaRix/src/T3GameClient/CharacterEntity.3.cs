@@ -1,25 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using U3D_Render.EntityComponent;
-using MsgHandle;
-using MsgDefine;
-using xys.battle;
-using xys.battle.action;
 using AnimationOrTween;
-using DataCenter;
 using MBEHAV;
 using Common;
-using GameCommonHandle;
-using GameDefine;
-using NiceTimer;
-using Define;
-using Skill;
-using Sound;
-using SkillData;
-using T3Msg;
 using LorvoNor;
-using T3MsgDefine;
 using BellaZo;
 
 namespace T3GameClient

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using BellaZo;
-using Protocol;
 using Common;
 using BattleModule;
 
@@ -235,7 +234,7 @@ namespace T3GameClient
             // below always runs in this method.
             float finalIntension = 1.0f;
             int curIndex = (int)HightLightType.ChangeColor;
-            int maxCount = (int)HightLightType.Count;
+            int maxCount = (int)HightLightType.MaxHightLightType;
             // HightLightIntension keeps one value per HightLightType. The ChangeColor slot is set
             // to 1 to mark the colour highlight as active.
             HightLightIntension[curIndex] = 1.0f;
@@ -294,7 +293,7 @@ namespace T3GameClient
             HightLightIntension[curIndex] = -1.0f;
 
             float finalIntension = -1.0f;
-            int maxCount = (int)HightLightType.Count;
+            int maxCount = (int)HightLightType.MaxHightLightType;
             for( int i = 0; i < maxCount; i++ )
             {
                 finalIntension = Mathf.Max( HightLightIntension[curIndex], finalIntension );
@@ -359,7 +358,7 @@ namespace T3GameClient
 
             float finalIntension = 1.0f;
             int curIndex = (int)highLightType;
-            int maxCount = (int)HightLightType.Count;
+            int maxCount = (int)HightLightType.MaxHightLightType;
 
             HightLightIntension[curIndex] = intension;
             for( int i = 0; i < maxCount; i++ )
@@ -787,7 +786,7 @@ namespace T3GameClient
             }
 
             int fxSetId = C_EQUIP_QUALITY_ANIMATIONFXSET_ID + maxEquipQuality;
-            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.eAnimationFxSetCfgType, fxSetId, 0 ) as AnimationFxSetData;
+            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.ANIMATION_FX, fxSetId, 0 ) as AnimationFxSetData;
             if( fxSetData != null )
             {
                 List<AttachedFX> fxList = PlayAnimationFxSet( fxSetData, AttachedFX.TAttachedFxType.StaticFx );
@@ -1113,7 +1112,7 @@ namespace T3GameClient
                         continue;
                     }
 
-                    SpecialEffectData data = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.eSpecialEffectCfgType, sheetID, 0 ) as SpecialEffectData;
+                    SpecialEffectData data = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.SPECIAL_EFFECT, sheetID, 0 ) as SpecialEffectData;
                     if( data == null )
                     {
                         continue;
@@ -1167,7 +1166,7 @@ namespace T3GameClient
                 return;
             }
 
-            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.eAnimationFxSetCfgType, sheetID, 0 ) as AnimationFxSetData;
+            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.ANIMATION_FX, sheetID, 0 ) as AnimationFxSetData;
             if( fxSetData != null )
             {
                 List<AttachedFX> fxList = PlayAnimationFxSet( fxSetData, AttachedFX.TAttachedFxType.SkillFx );

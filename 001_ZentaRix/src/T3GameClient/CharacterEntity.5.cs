@@ -1,15 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 using ZentaRix;
 using System;
 using T3GameClient;
 using BellaZo;
 using BattleModule;
-using Datanase;
-using DataCenter;
 using Common;
-using GameLogic;
 
 namespace T3GameClient
 {

@@ -1,16 +1,11 @@
-using xys.battle;
 using System;
 using System.Collections.Generic;
-using GameClient;
-using ProtoTable;
 using Common;
 using BellaZo;
 using UnityEngine;
 using Mathf = UnityEngine.Mathf;
-using T3;
 using T3GameClient;
 using BattleModule;
-using xyjClient;
 namespace T3GameClient
 {
     public partial class CharacterEntity : EntityCL

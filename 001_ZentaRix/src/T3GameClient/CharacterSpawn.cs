@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using BellaZo;
 using Common;
-using T3AssetBundles;
 using T3GameClient;
 
 //-----------------------------------------------------------------------------

@@ -1,6 +1,5 @@
 using System;
 using Common;
-using DataMgr;
 
 namespace T3GameClient
 {

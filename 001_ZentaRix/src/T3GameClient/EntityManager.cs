@@ -1,9 +1,6 @@
 using System;
 using Common;
 using UnityEngine;
-using GameCmd;
-using Client;
-using Mengzhu;
 using System.Collections.Generic;
 
 

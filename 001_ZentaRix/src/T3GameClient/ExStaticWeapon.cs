@@ -1,4 +1,3 @@
-using Package;
 using BellaZo;
 using T3GameClient;
 using Common;

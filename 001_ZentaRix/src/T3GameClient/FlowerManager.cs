@@ -1,7 +1,6 @@
 using System;
 using ZentaRix;
 using Common;
-using ProtoTable;
 
 namespace T3GameClient
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using ZenraLix;
 using LorvoNor;
 using Common;
-using GlobalDefine;
 using System.Collections.Generic;
 
 namespace T3GameClient

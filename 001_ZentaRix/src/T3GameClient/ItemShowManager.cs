@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using T3GameClient;
-using PROTO.COMMON;
 using BellaZo;
 
 namespace T3GameClient

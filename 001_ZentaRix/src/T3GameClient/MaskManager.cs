@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Logic.Utility;
 
 namespace T3GameClient
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Common;
 using System;
-using Data;
 using System.Collections.Generic;
 using BattleModule;
 using BufferType = System.Byte;
@@ -601,7 +600,7 @@ namespace T3GameClient
             if (fxNameID == 0)
                 return;
 
-            AnimationFxSetData tFxSetData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX_SET, fxNameID) as AnimationFxSetData;
+            AnimationFxSetData tFxSetData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, fxNameID) as AnimationFxSetData;
             if (tFxSetData == null)
                 return;
 

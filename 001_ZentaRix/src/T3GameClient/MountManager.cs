@@ -6,7 +6,6 @@ using UnityEngine;
 using System.Xml;
 using BellaZo;
 using System.IO;
-using Assets.Scripts.Logic.Utility;
 using INVENTORY;
 using LorvoNor;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using ZentaRix;
 using BellaZo;
-using Extensions;
 using GalsaTix;
 
 namespace T3GameClient

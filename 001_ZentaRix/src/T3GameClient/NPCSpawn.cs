@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
-using GameDefine;
 using BellaZo;
 
 namespace T3GameClient

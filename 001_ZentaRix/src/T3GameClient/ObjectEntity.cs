@@ -1,6 +1,5 @@
 using System;
 using Common;
-using PQ_Event;
 using ZenraLix;
 using BellaZo;
 using UnityEngine;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using Common;
 using ZentaRix;
-using Interface;
 using BellaZo;
 using UnityEngine;
 using GalsaTix;

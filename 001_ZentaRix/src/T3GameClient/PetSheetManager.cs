@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Common;
-using Combat;
-using GameSchemeData;
 using BellaZo;
 using GalsaTix;
 using T3GameClient;

@@ -1,12 +1,7 @@
 using Common;
-using Package;
 using T3GameClient;
 using BellaZo;
-using T3Server;
-using MessageID;
 using LorvoNor;
-using GambingSystem;
-using T3CSharpDLL;
 using UnityEngine;
 using ZenraLix;
 

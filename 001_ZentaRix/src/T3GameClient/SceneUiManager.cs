@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using T3CommonLib;
-using Assets.Scripts.Logic.Utility;
 
 //窗口管理
 

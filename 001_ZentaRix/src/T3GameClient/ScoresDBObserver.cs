@@ -1,6 +1,5 @@
 using Common;
 using ZenraLix;
-using LuaInterface;
 
 namespace T3GameClient
 {

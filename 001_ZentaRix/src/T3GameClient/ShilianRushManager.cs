@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using System.Text;
 using System.Linq;
 using BellaZo;
 using ZentaRix;
+using ZenraLix;
 using Common;
 
 namespace T3GameClient

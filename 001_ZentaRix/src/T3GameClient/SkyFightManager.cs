@@ -1,6 +1,5 @@
 using Common;
 using ZentaRix;
-using T3Framework.Runtime;
 using UnityEngine;
 
 namespace T3GameClient

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Common;
-using NewResourceSolution;
-using GameBadge;
-using ProtoObject;
 using System.Xml;
 
 namespace T3GameClient
@@ -691,12 +688,12 @@ namespace T3GameClient
             mBIsAutoTeamAI = value;
         }
                 
-        public void OnLoadSceneStar(global::ClientEvent eve)
+        public void OnLoadSceneStar(ClientEvent eve)
         {
             mBIsLoadingScene = true;
         }
 
-        public void OnLoadSceneEnd(global::ClientEvent eve)
+        public void OnLoadSceneEnd(ClientEvent eve)
         {
             // The state reaction runs while mBIsLoadingScene is still true, so updates during that
             // reaction still see the scene as loading.

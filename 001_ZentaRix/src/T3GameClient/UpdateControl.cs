@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Logic.Utility;
 using System.Xml.Serialization;
 namespace T3GameClient
 {

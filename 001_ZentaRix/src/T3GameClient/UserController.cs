@@ -1,10 +1,7 @@
 using Common;
 using System;
-using GXB;
 using UnityEngine;
-using T3GameData;
 using BattleModule;
-using xyjClient;
 
 namespace T3GameClient
 {

@@ -1,9 +1,7 @@
+using System.Text;
 using Common;
-using GleyEngine;
 using ZentaRix;
 using UnityEngine;
-using T3Frame;
-using xyjClient;
 
 namespace T3GameClient
 {

@@ -1,4 +1,3 @@
-using xyjClient;
 
 namespace T3GameClient{
 

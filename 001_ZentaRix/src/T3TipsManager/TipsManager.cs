@@ -4,7 +4,6 @@ using System.Xml;
 using UnityEngine;
 using T3GameClient;
 using Common;
-using T3Base;
 
 namespace T3TipsManager
 {

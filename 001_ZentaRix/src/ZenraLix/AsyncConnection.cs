@@ -210,7 +210,7 @@ namespace ZenraLix
         }
 
         //操作系统报告套接字可用于读或写
-        private void ProcessRecv(Object sender, SocketAsyncEventArgs e) {
+        private void ProcessRecv(object sender, SocketAsyncEventArgs e) {
             try {
                 if (e == null || e.SocketError != SocketError.Success || e.LastOperation != SocketAsyncOperation.Receive) {
                     InformDisconnected(NetState.State_DisconRecvErr2);

@@ -1,8 +1,6 @@
 using UnityEngine;
-using FenteDex;
+using T3GameClient;
 using System.Collections.Generic;
-using Vision.Collision;
-using WellaRa;
 
 namespace ZenraLix
 {
@@ -151,7 +149,7 @@ namespace ZenraLix
 					{
 						return;
 					}
-					FenteDex.Singleton<DBRoot>.GetInstance().SavePos3D(slot, positionAction.Position[0], positionAction.Position[1], positionAction.Position[2]);
+					T3GameClient.Singleton<DBRoot>.GetInstance().SavePos3D(slot, positionAction.Position[0], positionAction.Position[1], positionAction.Position[2]);
 					
                     bool isInterior = positionAction.Interior;
 					int predictedInterval = 0;
@@ -180,7 +178,7 @@ namespace ZenraLix
 						
 						// 首先要解包完才能用.....
 						_Changes.Enqueue(mTempChange);						
-						FenteDex.Singleton<DBRoot>.GetInstance().SaveOneEntityProperty(slot, (ushort)3, mainVisualAction.GetValue());
+						T3GameClient.Singleton<DBRoot>.GetInstance().SaveOneEntityProperty(slot, (ushort)3, mainVisualAction.GetValue());
 					}	
 					
                     // DecodeDiscreetProperty reads slot and timestamp from these static fields, so
@@ -199,7 +197,7 @@ namespace ZenraLix
         /// </summary>
         public void DecodeDiscreetProperty(ref BitMemStream msgin, byte propIndex)
         {
-            DBRoot DbRoot = FenteDex.Singleton<DBRoot>.GetInstance();
+            DBRoot DbRoot = T3GameClient.Singleton<DBRoot>.GetInstance();
             byte slot = TVPNodeClient.SlotContext.Slot; 
             
             if (propIndex == 6) // entity_name

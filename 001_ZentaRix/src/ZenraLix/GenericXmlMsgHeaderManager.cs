@@ -6,7 +6,7 @@ using UnityEngine;
 namespace ZenraLix
 {
     // 消息分发实现对象
-    public class GenericXmlMsgHeaderManager : FenteDex.Singleton<GenericXmlMsgHeaderManager>
+    public class GenericXmlMsgHeaderManager : T3GameClient.Singleton<GenericXmlMsgHeaderManager>
     {
         protected CMessageNode m_Root;
         protected Dictionary<uint, CMessageNode> m_NodesByID;

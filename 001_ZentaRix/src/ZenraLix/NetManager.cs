@@ -1,15 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using Game.VP;
 using Common;
 using System;
 using ZentaRix;
-using Battle;
 using UnityEngine;
 using GalsaTix;
 using T3GameClient;
-using Game.Network.Common;
 using ZenraLix;
 
 namespace ZenraLix {
@@ -17,7 +14,7 @@ namespace ZenraLix {
 /// Every outgoing message starts with a one-byte code, and OnNewMessage dispatches on the same
 /// code.
 /// </summary>
-public class NetManager : ThreadReviceConnection
+public class NetManager : Connection
 {
     public const byte		SYSTEM_LOGIN_CODE			    = 0;
     public const byte		SYSTEM_PING_CODE			    = 1;
@@ -170,7 +167,7 @@ public class NetManager : ThreadReviceConnection
 	/// One shared instance is overwritten on every call. It is only valid until SendAction has
 	/// packed it.
 	/// </summary>
-	public void PushTargetSlot(byte slot, TargetType targetType)
+	public void PushTargetSlot(byte slot, TTargetType targetType)
 	{
 		_TmpActionTargetSlot.Slot = slot;
 		_TmpActionTargetSlot.TargetType = (uint)targetType;

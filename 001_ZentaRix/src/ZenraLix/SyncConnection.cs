@@ -2,7 +2,6 @@ using Common;
 using System;
 using System.Net;
 using System.Net.Sockets;
-using TinyXmlDataTable;
 using UnityEngine;
  
 namespace ZenraLix

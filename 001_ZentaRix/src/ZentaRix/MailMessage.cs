@@ -71,6 +71,19 @@ namespace ZentaRix
     [Serializable, XmlType(TypeName = "PBMailRequire"), ProtoContract(Name = @"PBMailRequire")]
     public class PBMailRequire : IExtensible
     {
+        /// <summary>
+        /// What the request does with the listed mails.
+        /// </summary>
+        [ProtoContract(Name = @"MAIL_OP_TYPE")]
+        public enum MAIL_OP_TYPE
+        {
+            [ProtoEnum(Name = @"kRead", Value = 1)]
+            kRead = 1,
+            [ProtoEnum(Name = @"kDelete", Value = 2)]
+            kDelete = 2,
+            [ProtoEnum(Name = @"kGetAccessory", Value = 3)]
+            kGetAccessory = 3,
+        }
         private uint _op_type;
         private List<uint> _mail_list = new List<uint>();
         [DefaultValue(default(uint))]

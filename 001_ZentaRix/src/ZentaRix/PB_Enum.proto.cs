@@ -132,6 +132,9 @@ namespace ZentaRix {
     [global::System.Xml.Serialization.XmlEnum(Name="enDungeonStoryOpType_GuideEnd")]
     [global::ProtoBuf.ProtoEnum(Name=@"enDungeonStoryOpType_GuideEnd", Value=4)]
     enDungeonStoryOpType_GuideEnd = 4,
+    [global::System.Xml.Serialization.XmlEnum(Name="PBDUNGEON_STORYOP_CONTINUEPLAY")]
+    [global::ProtoBuf.ProtoEnum(Name=@"PBDUNGEON_STORYOP_CONTINUEPLAY", Value=5)]
+    PBDUNGEON_STORYOP_CONTINUEPLAY = 5,
   }
 
   [global::System.Xml.Serialization.XmlType(TypeName="PBEActivityStatus")]

@@ -15,7 +15,7 @@ namespace PackBattleCfg
         /// <summary>
         /// 根据得到的字符串解析数据
         /// </summary>
-        public static int GetIntByString(string str, int defaultValue)
+        public static int GetIntByString(string str, int defaultValue = 0)
         {
             int tempValue = 0;
             // TryParse fails on null, empty or out-of-range text, so a missing attribute or node
@@ -27,7 +27,7 @@ namespace PackBattleCfg
             return tempValue;
         }
 
-        public static bool GetBooleanByString(string str, bool defaultValue)
+        public static bool GetBooleanByString(string str, bool defaultValue = false)
         {
             // Flags are stored as integers in the XML, so "true" or "false" text fails to parse
             // and yields defaultValue; any non-zero number counts as true.
@@ -40,7 +40,7 @@ namespace PackBattleCfg
         }
 
 
-        public static float GetFloatByString(string str, float defaultValue)
+        public static float GetFloatByString(string str, float defaultValue = 0f)
         {
             float tempValue = 0f;
             // TryParse uses the current culture, so on a machine whose decimal separator is a

@@ -1,17 +1,9 @@
 using UnityEngine;
-using GCGame;
-using GCGame.Table;
-using GCGame.UI;
-using DataTable;
-using GCGame.Manager;
 using System.Collections.Generic;
 using Common;
 using T3GameClient;
 using System;
-using xyjClient.Component;
 
-namespace xyjClient.UI
-{
     /// <summary>
     /// Tabbed outfit screen. Each tab shows exactly one of four child panels, and a currency
     /// display stays refreshed while the screen is open.
@@ -380,4 +372,3 @@ namespace xyjClient.UI
         private CUserBalancePanel m_UserBalancePanel;
         
     } // class UIFashionPanel
-} // namespace xyjClient.UI

@@ -1,0 +1,11 @@
+namespace BellaZo
+{
+    /// <summary>
+    /// Sex that RaceClass.getMesh chooses the mesh lists by.
+    /// </summary>
+    public enum Sex
+    {
+        male,
+        female,
+    }
+}

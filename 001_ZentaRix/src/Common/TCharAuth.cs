@@ -1,0 +1,13 @@
+namespace Common
+{
+    /// <summary>
+    /// Display permission flags of a character, one bit each (ShowSthManager).
+    /// </summary>
+    public enum TCharAuth
+    {
+        Begin = 0,
+        FashionHead,
+        FashionWeapon,
+        Wing,
+    }
+}

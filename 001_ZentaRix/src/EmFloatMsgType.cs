@@ -1,0 +1,10 @@
+/// <summary>
+/// What a floating gain message reports.
+/// </summary>
+public enum EmFloatMsgType
+{
+    Exp,
+    Money,
+    LingQi,
+    ZhenQi,
+}

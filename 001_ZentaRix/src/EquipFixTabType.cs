@@ -1,0 +1,7 @@
+/// <summary>
+/// Tab of the equipment fix window.
+/// </summary>
+public enum EquipFixTabType
+{
+    EXianFuFixTab,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Which targets the player's attacks go for first.
+/// </summary>
+public enum TAttactTargetType
+{
+    AttactPlayers,
+    AttactMonster,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Operations on the player's portrait.
+/// </summary>
+public enum TPortraitOperate
+{
+    enUploadFromPhoto,
+    enUploadFromCamera,
+    enDeletePortrait,
+}

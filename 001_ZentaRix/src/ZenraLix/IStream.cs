@@ -1,0 +1,10 @@
+namespace ZenraLix
+{
+    /// <summary>
+    /// A stream that an action serials itself through, one call for both directions.
+    /// BitMemStream is one.
+    /// </summary>
+    public interface IStream
+    {
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the NGUI plug-in's UIBasicSprite: the base of sprite widgets, holding the sprite type; nothing is drawn.
+using UnityEngine;
+
+public abstract class UIBasicSprite : UIWidget
+{
+    public enum Type
+    {
+        Simple,
+        Sliced,
+        Tiled,
+        Filled,
+        Advanced,
+    }
+
+    protected Type mType = Type.Simple;
+
+    public virtual Type type
+    {
+        get { return mType; }
+        set { mType = value; }
+    }
+}

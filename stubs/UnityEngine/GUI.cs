@@ -1,0 +1,26 @@
+// Stand-in for the Unity engine's immediate-mode GUI (GUI, GUISkin, GUIStyle): holds colour and styles; nothing is drawn.
+namespace UnityEngine
+{
+    public class GUIStyle
+    {
+        public int fontSize { get; set; }
+        public FontStyle fontStyle { get; set; }
+    }
+
+    public sealed class GUISkin : Object
+    {
+        public GUIStyle[] customStyles { get; set; } = new GUIStyle[] { new GUIStyle() };
+        public GUIStyle label { get; set; } = new GUIStyle();
+    }
+
+    public static class GUI
+    {
+        public static Color color { get; set; } = Color.white;
+        public static GUISkin skin { get; set; } = new GUISkin();
+
+        public static void DrawTexture(Rect position, Texture image) { }
+        public static void Label(Rect position, string text) { }
+        public static void Label(Rect position, string text, GUIStyle style) { }
+        public static string TextArea(Rect position, string text) { return text; }
+    }
+}

@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds: text files as TextAsset, images as Texture2D; null where the art is missing.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes) { data = bytes; }
+
+        public byte[] bytes { get { return data; } }
+
+        public string text
+        {
+            get
+            {
+                int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(data, skip, data.Length - skip);
+            }
+        }
+
+        public override string ToString() { return text; }
+    }
+
+    public static class Resources
+    {
+        static readonly string[] TextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", ".ini", ".lua" };
+        static readonly string[] ImageExtensions = { ".png", ".jpg", ".jpeg" };
+
+        static string Root
+        {
+            get
+            {
+                string env = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
+                return !string.IsNullOrEmpty(env) ? env : Application.FindInRepository(Path.Combine("001_ZentaRix", "Resources"));
+            }
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string root = Root;
+            string dir = Path.GetDirectoryName(Path.Combine(root, path));
+            if (!Directory.Exists(dir)) return null;
+            string stem = Path.GetFileName(path);
+            foreach (string file in Directory.GetFiles(dir))
+            {
+                if (Path.GetFileNameWithoutExtension(file) != stem) continue;
+                Object asset = FromFile(file, systemTypeInstance);
+                if (asset != null) return asset;
+            }
+            return null;
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            List<Object> found = new List<Object>();
+            string dir = Path.Combine(Root, path ?? "");
+            if (!Directory.Exists(dir)) return found.ToArray();
+            foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            {
+                Object asset = FromFile(file, systemTypeInstance);
+                if (asset != null) found.Add(asset);
+            }
+            return found.ToArray();
+        }
+
+        static Object FromFile(string file, Type wanted)
+        {
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            Object asset = null;
+            if (Array.IndexOf(ImageExtensions, ext) >= 0)
+            {
+                Texture2D tex = new Texture2D(2, 2);
+                if (tex.LoadImage(File.ReadAllBytes(file))) asset = tex;
+            }
+            else if (Array.IndexOf(TextExtensions, ext) >= 0)
+                asset = new TextAsset(File.ReadAllBytes(file));
+            if (asset == null || !wanted.IsInstanceOfType(asset)) return null;
+            asset.name = Path.GetFileNameWithoutExtension(file);
+            return asset;
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            AsyncOperation op = new AsyncOperation();
+            op.Finish();
+            return op;
+        }
+    }
+}

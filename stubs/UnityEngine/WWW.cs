@@ -1,0 +1,208 @@
+// Stand-in for the Unity engine's UnityEngine.WWW and WWWForm: reads file:// URLs and local paths from disk, and http(s) only from a server on this machine; done once the read completes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+
+        // A form holding binary data is posted as multipart/form-data.
+        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, fieldName + ".dat", "application/octet-stream"); }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, "application/octet-stream"); }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+        {
+            files.Add(new BinaryField { name = fieldName, data = contents ?? new byte[0], fileName = fileName, mimeType = mimeType });
+        }
+
+        sealed class BinaryField { public string name, fileName, mimeType; public byte[] data; }
+
+        readonly List<BinaryField> files = new List<BinaryField>();
+        const string Boundary = "----ZentaRixFormBoundary7MA4YWxkTrZu0gW";
+
+        public Dictionary<string, string> headers
+        {
+            get { return new Dictionary<string, string> { { "Content-Type", files.Count > 0 ? "multipart/form-data; boundary=" + Boundary : "application/x-www-form-urlencoded" } }; }
+        }
+
+        // The fields url-encoded, as the form is posted.
+        public byte[] data
+        {
+            get
+            {
+                if (files.Count > 0) return Multipart();
+                StringBuilder sb = new StringBuilder();
+                foreach (KeyValuePair<string, string> f in fields)
+                {
+                    if (sb.Length > 0) sb.Append('&');
+                    sb.Append(WWW.EscapeURL(f.Key)).Append('=').Append(WWW.EscapeURL(f.Value));
+                }
+                return Encoding.UTF8.GetBytes(sb.ToString());
+            }
+        }
+
+        byte[] Multipart()
+        {
+            MemoryStream ms = new MemoryStream();
+            foreach (KeyValuePair<string, string> f in fields)
+                Write(ms, "--" + Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+            foreach (BinaryField f in files)
+            {
+                Write(ms, "--" + Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.name + "\"; filename=\"" + f.fileName + "\"\r\nContent-Type: " + f.mimeType + "\r\n\r\n");
+                ms.Write(f.data, 0, f.data.Length);
+                Write(ms, "\r\n");
+            }
+            Write(ms, "--" + Boundary + "--\r\n");
+            return ms.ToArray();
+        }
+
+        static void Write(Stream s, string text) { byte[] b = Encoding.UTF8.GetBytes(text); s.Write(b, 0, b.Length); }
+    }
+
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient http = new HttpClient();
+        readonly string address;
+        volatile bool finished;
+        byte[] data;
+        string failure;
+
+        public WWW(string url) : this(url, null, null) { }
+
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            address = url ?? "";
+            Uri uri;
+            bool isHttp = Uri.TryCreate(address, UriKind.Absolute, out uri) && (uri.Scheme == "http" || uri.Scheme == "https");
+            if (isHttp) StartHttp(uri, postData, headers);
+            else ReadFile();
+        }
+
+        public string url { get { return address; } }
+        public bool isDone { get { return finished; } }
+        public float progress { get { return finished ? 1f : 0f; } }
+        public string error { get { return finished ? failure : null; } }
+        public byte[] bytes { get { return finished && data != null ? data : new byte[0]; } }
+        public int bytesDownloaded { get { return bytes.Length; } }
+        public override bool keepWaiting { get { return !finished; } }
+
+        public string text
+        {
+            get
+            {
+                byte[] b = bytes;
+                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(b, skip, b.Length - skip);
+            }
+        }
+
+        public Texture2D texture
+        {
+            get
+            {
+                Texture2D tex = new Texture2D(2, 2);
+                tex.LoadImage(bytes);
+                return tex;
+            }
+        }
+
+        public Texture2D textureNonReadable { get { return texture; } }
+
+        public AudioClip audioClip { get { return AudioClip.FromData(Path.GetFileNameWithoutExtension(address), bytes); } }
+
+        public AudioClip GetAudioClip(bool threeD) { return audioClip; }
+
+        // The engine's bundle format is not read here: the bundle holds no assets.
+        public AssetBundle assetBundle { get { return finished && failure == null ? new AssetBundle { name = Path.GetFileName(address) } : null; } }
+
+        public void Dispose() { }
+
+        // Url-encoding as the engine does it: spaces become '+', other reserved bytes %xx.
+        public static string EscapeURL(string s) { return System.Web.HttpUtility.UrlEncode(s ?? "", Encoding.UTF8); }
+        public static string UnEscapeURL(string s) { return System.Web.HttpUtility.UrlDecode(s ?? "", Encoding.UTF8); }
+
+        void ReadFile()
+        {
+            string path = address;
+            if (path.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            {
+                path = path.Substring(7);
+                if (path.Length > 2 && path[0] == '/' && path[2] == ':') path = path.Substring(1);
+                path = Uri.UnescapeDataString(path);
+            }
+            try { data = File.ReadAllBytes(path); }
+            catch (Exception e) { failure = "Couldn't open file " + path + ": " + e.Message; }
+            finished = true;
+        }
+
+        static bool IsThisMachine(Uri uri)
+        {
+            if (uri.IsLoopback) return true;
+            IPAddress ip;
+            if (IPAddress.TryParse(uri.Host, out ip)) return IPAddress.IsLoopback(ip);
+            return string.Equals(uri.Host, Dns.GetHostName(), StringComparison.OrdinalIgnoreCase);
+        }
+
+        void StartHttp(Uri uri, byte[] postData, Dictionary<string, string> headers)
+        {
+            if (!IsThisMachine(uri))
+            {
+                failure = "Cannot connect to destination host " + uri.Host + " (only this machine is served)";
+                finished = true;
+                return;
+            }
+            HttpRequestMessage request = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, uri);
+            if (postData != null)
+            {
+                request.Content = new ByteArrayContent(postData);
+                request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                request.Content.Headers.Remove("Content-Type");
+                request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+            }
+            if (headers != null)
+                foreach (KeyValuePair<string, string> h in headers)
+                    if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
+                    {
+                        request.Content.Headers.Remove(h.Key);
+                        request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                    }
+            Task.Run(async () =>
+            {
+                try
+                {
+                    using (HttpResponseMessage response = await http.SendAsync(request).ConfigureAwait(false))
+                    {
+                        data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                        if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
+                }
+                catch (Exception e) { failure = e.Message; }
+                finished = true;
+            });
+        }
+    }
+
+    public class AssetBundle : Object
+    {
+        public Object mainAsset { get { return null; } }
+        public Object Load(string name) { return null; }
+        public Object Load(string name, Type type) { return null; }
+        public Object[] LoadAll() { return new Object[0]; }
+        public Object[] LoadAll(Type type) { return new Object[0]; }
+        public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
+    }
+}
