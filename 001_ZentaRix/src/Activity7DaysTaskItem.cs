@@ -5,6 +5,7 @@ using ZentaRix;
 using BellaZo;
 using LorvoNor;
 using Common;
+using System.Text;
 
 /// <summary>
 /// One row of the seven-day task list; it reads its data by mIndex from

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Text;
 
 //动画加载类
 public class AnimationBase

@@ -4,6 +4,7 @@ using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using UnityEngine;
+using System.Text;
 using Random = System.Random;
 
 /// <summary>

@@ -3,6 +3,7 @@ using System;
 using Common;
 using T3GameClient;
 using BattleModule;
+using System.Text;
 
 /// <summary>
 /// Wraps one pooled particle instance tied to an entity, with its stick mode, placement offset,

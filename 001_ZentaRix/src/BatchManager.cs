@@ -123,7 +123,7 @@ internal class BatchManager : MonoBehaviour
     }
 
     //===========================================================================================
-    public WWWLoaderBatch CreateBatchLoader(string sMainUrl, List<string> depends, List<object> batchParams = null, AssetPRI assetPRIType = AssetPRI.DownloadPRI_Common)
+    public WWWLoaderBatch CreateBatchLoader(string sMainUrl = null, List<string> depends = null, List<object> batchParams = null, AssetPRI assetPRIType = AssetPRI.DownloadPRI_Common)
     {
         WWWLoaderBatch batchEntity = GetBatchIfExist(sMainUrl, depends);
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using T3GameClient;
 using Common;
 using BellaZo;
+using static xyjClient;
 
 /// <summary>
 /// Info panel for one activity entry sheet, named by the string passed to OnShow. Layout is either

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using UnityEngine;
 using T3GameClient;
+using static xyjClient;
 
 /// <summary>
 /// 竞技场结束 统计面板（胜，平，负）

@@ -4,6 +4,7 @@ using Common;
 using ZentaRix;
 using T3GameClient;
 using UnityEngine;
+using System.Text;
 
 public class CBattleInterfacePanel : GameUIPanelBase
 {

@@ -5,6 +5,7 @@ using LorvoNor;
 using UnityEngine;
 using BellaZo;
 using T3GameClient;
+using static xyjClient;
 
 public partial class CClimbTowerPanel :GameUIPanelBase
 {

@@ -5,6 +5,7 @@ using T3GameClient;
 using BellaZo;
 using GameClient = T3GameClient;
 using Common;
+using System.Text;
 
 ///活动panel
 class CDailyActivityPanel : GameUIPanelBase

@@ -7,6 +7,7 @@ using LorvoNor;
 using T3GameClient;
 using GalsaTix;
 using ZenraLix;
+using System.Text;
 
 //法宝[hms:时装]界面
 public class CFabaoDetails : MonoBehaviour

@@ -6,6 +6,7 @@ using LorvoNor;
 using BellaZo;
 using GalsaTix;
 using UnityEngine;
+using System.Text;
 
 public class CFabaoGrade : GameUIPanelBase
 {

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using T3GameClient;
 using GalsaTix;
+using static xyjClient;
 using Common;
 
 /// <summary>

@@ -2,10 +2,22 @@ using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
 using Common;
+using static xyjClient;
 using BattleModule;
 
 class CGuideManager : Singleton<CGuideManager>
 {
+    /// <summary>
+    /// Where a guide step's tip stands beside its target; the focus panel has one tip sprite per
+    /// value below TypeTotal.
+    /// </summary>
+    public enum TipShowType
+    {
+        Normal = 0,
+        Left = 1,
+        TypeTotal = 2,
+    }
+
     List<CGuide> m_GuideCfgList = null;
 
     List<string> m_WaitingGuides = new List<string>();  //需要执行的引导数据

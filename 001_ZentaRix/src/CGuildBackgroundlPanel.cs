@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
 using Common;
+using GuildOperateType = GuildManager.GuildOperateType;
 
 /// <summary>
 /// Host panel for the guild pages: each tab closes every guild sub-window, records the page in

@@ -4,6 +4,7 @@ using Common;
 using ZentaRix;
 using T3GameClient;
 using UnityEngine;
+using GuildRankType = GuildManager.GuildRankType;
 
 
 /// <summary>

@@ -6,6 +6,7 @@ using Common;
 using T3GameClient;
 using BellaZo;
 using GalsaTix;
+using static xyjClient;
 
 /// <summary>
 /// Panel that lists the player's mail, shows the selected mail's text and attachments, and claims

@@ -203,7 +203,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     {
         ClearInfo();
 
-        if (CMapManager.Singleton.CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
+        if (CMapManager.GetInstance().CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
         {
             if (null != luanwindow)
             {
@@ -292,7 +292,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     /// </summary>
     void Update()
     {
-        if (CMapManager.Singleton.CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
+        if (CMapManager.GetInstance().CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
         {
             return;
         }
@@ -306,7 +306,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     /// </summary>
     private void FlushMeleeData(ClientEvent eve)
     {
-        List<KillRankInfo> killRanks = CangQiongPKManager.Singleton.GetKillRanks();
+        List<KillRankInfo> killRanks = CangQiongPKManager.GetInstance().GetKillRanks();
         if (null == killRanks || killRanks.Count == 0)
         {
             return;
@@ -416,15 +416,15 @@ public class CMeleeBattlePanel : GameUIPanelBase
         {
             // Scores are shown as time held, so the milliseconds are divided down to whole seconds
             // before formatting.
-            mLabMyScore.text = CountDownManager.Singleton.GetSecondMinuteStr(CangQiongPKManager.Singleton.mCampAScore / 1000);
-            mLabOtherScore.text = CountDownManager.Singleton.GetSecondMinuteStr(CangQiongPKManager.Singleton.mCampBScore / 1000);
+            mLabMyScore.text = CountDownManager.GetInstance().GetSecondMinuteStr(CangQiongPKManager.GetInstance().mCampAScore / 1000);
+            mLabOtherScore.text = CountDownManager.GetInstance().GetSecondMinuteStr(CangQiongPKManager.GetInstance().mCampBScore / 1000);
         }
         if (null != mMyIntergle && null != mOpIntergle)
         {
             // The bar fills as a fraction of the whole battle time. For example, 90000 ms of
             // holding with IMBattleTime 300 gives 90 / 300 = 0.3.
-            mMyIntergle.value = (float)CangQiongPKManager.Singleton.mCampAScore / 1000.0f / xyjClient.Setting.IMBattleTime;
-            mOpIntergle.value = (float)CangQiongPKManager.Singleton.mCampBScore / 1000.0f / xyjClient.Setting.IMBattleTime;
+            mMyIntergle.value = (float)CangQiongPKManager.GetInstance().mCampAScore / 1000.0f / xyjClient.Setting.IMBattleTime;
+            mOpIntergle.value = (float)CangQiongPKManager.GetInstance().mCampBScore / 1000.0f / xyjClient.Setting.IMBattleTime;
         }
 
         FlushHuFu();
@@ -467,43 +467,43 @@ public class CMeleeBattlePanel : GameUIPanelBase
     {
         float curtime = Time.time;
         // The cast truncates toward zero, so each frame can drop up to 1 ms of accumulated time.
-        int add = (int)((curtime - CangQiongPKManager.Singleton.mLastRealTime) * 1000.0f);
+        int add = (int)((curtime - CangQiongPKManager.GetInstance().mLastRealTime) * 1000.0f);
         if (mTokenCampA)
         {
-            CangQiongPKManager.Singleton.mCampAScore += add;
+            CangQiongPKManager.GetInstance().mCampAScore += add;
         }
         if (mTokenCampB)
         {
-            CangQiongPKManager.Singleton.mCampBScore += add;
+            CangQiongPKManager.GetInstance().mCampBScore += add;
         }
         FlushUI();
         // The timestamp must be stored after the scores are added. If it were stored first, the
         // next frame would measure its interval from the wrong point.
-        CangQiongPKManager.Singleton.mLastRealTime = curtime;
+        CangQiongPKManager.GetInstance().mLastRealTime = curtime;
     }
 
     private void RegisterEvent()
     {
-        IMBattleManager.Singleton.RegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
-        IMBattleManager.Singleton.RegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
-        IMBattleManager.Singleton.RegisterKillRankChanged(OnKillRankChanged);
+        IMBattleManager.GetInstance().RegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
+        IMBattleManager.GetInstance().RegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
+        IMBattleManager.GetInstance().RegisterKillRankChanged(OnKillRankChanged);
 
-        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
-        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
-        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
-        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
+        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
+        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
+        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
+        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
     }
 
     private void UnRegisterEvent()
     {
-        IMBattleManager.Singleton.UnRegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
-        IMBattleManager.Singleton.UnRegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
-        IMBattleManager.Singleton.UnRegisterKillRankChanged(OnKillRankChanged);
+        IMBattleManager.GetInstance().UnRegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
+        IMBattleManager.GetInstance().UnRegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
+        IMBattleManager.GetInstance().UnRegisterKillRankChanged(OnKillRankChanged);
 
-        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
-        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
-        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
-        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
+        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
+        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
+        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
+        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
     }
 
     private void OnClickEncourage()
@@ -512,7 +512,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
 
     private void OnKillRankChanged(ulong battleId)
     {
-        SIMKillInfo killInfo = IMBattleManager.Singleton.GetLastestKillRank();
+        SIMKillInfo killInfo = IMBattleManager.GetInstance().GetLastestKillRank();
         FlushKillRank(killInfo);
     }
 
@@ -528,7 +528,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
 
     private void OnBtnSelectTokenTaker()
     {
-        IMSyncBattlePVPInfo syncInfo = IMBattleManager.Singleton.GetLastSyncInfo();
+        IMSyncBattlePVPInfo syncInfo = IMBattleManager.GetInstance().GetLastSyncInfo();
         if (null == syncInfo)
         {
             return;
@@ -662,7 +662,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
         {
             return false;
         }
-        IMBattlePVPInfo battleInfo = IMBattleManager.Singleton.GetLastestPVPBattelInfo();
+        IMBattlePVPInfo battleInfo = IMBattleManager.GetInstance().GetLastestPVPBattelInfo();
         if (null == battleInfo)
         {
             return false;
@@ -678,15 +678,15 @@ public class CMeleeBattlePanel : GameUIPanelBase
     /// </summary>
     bool FlushSyncInfo()
     {
-        IMSyncBattlePVPInfo syncInfo = IMBattleManager.Singleton.GetLastSyncInfo();
+        IMSyncBattlePVPInfo syncInfo = IMBattleManager.GetInstance().GetLastSyncInfo();
         if (null == syncInfo)
         {
             return false;
         }
         mTokenCampA = syncInfo.tokenCampA;
-        CangQiongPKManager.Singleton.mCampAScore = syncInfo.campAScore;
+        CangQiongPKManager.GetInstance().mCampAScore = syncInfo.campAScore;
         mTokenCampB = syncInfo.tokenCampB;
-        CangQiongPKManager.Singleton.mCampBScore = syncInfo.campBScore;;
+        CangQiongPKManager.GetInstance().mCampBScore = syncInfo.campBScore;;
 
         mTokenPlayer = syncInfo.tokenPlayer;
 
@@ -808,7 +808,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
 
     private void onBtnShowEnemy()
     {
-        CommonSelectManager.Singleton.InitSelectInfo(CommonSelectType.CST_GuildBattle, null);
+        CommonSelectManager.GetInstance().InitSelectInfo(CommonSelectType.CST_GuildBattle, null);
         GameUIManager.instance.ShowWindow("skill_select_panel", true);
     }
 

@@ -5,6 +5,7 @@ using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using UnityEngine;
+using static xyjClient;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.Schema;

@@ -5,6 +5,7 @@ using ZentaRix;
 using Common;
 using T3GameClient;
 using BellaZo;
+using System.Text;
 
 
 internal class CPlayerJewelPanel : GameUIPanelBase

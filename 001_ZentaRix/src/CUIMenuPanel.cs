@@ -5,6 +5,7 @@ using ZentaRix;
 using Common;
 using T3GameClient;
 using UnityEngine;
+using System.Text;
 
 public class CUIMenuPanel : GameUIPanelBase
 {

@@ -5,6 +5,7 @@ using Common;
 using ZentaRix;
 using T3GameClient;
 using UnityEngine;
+using System.Text;
 
 public class CUINewOverAllRadar : GameUIPanelBase
 {

@@ -20,7 +20,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
 
     private ChargeFirstPanel mChargeFirstPanel;
     private ChargePerDayPanel mChargePerDayPanel;
-    private ChargeSumPanel mChargeSumPanel;
+    private ChargePerDayPanel mChargeSumPanel;
     private OthersActivityPanel mOthersActivityPanel;
     private VipRewardPanel mVipRewardPanel;
     private CExchangePanel mCExchangePanel;
@@ -70,7 +70,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
         if (mChargeSumObj != null)
         {
             mChargeSumObj.SetActive(false);
-            mChargeSumPanel = mChargeSumObj.AddComponent<ChargeSumPanel>();
+            mChargeSumPanel = mChargeSumObj.AddComponent<ChargePerDayPanel>();
         }
 
         mOthersObj = ObjectCommon.GetChild(goPayAward, "youhui", false);
@@ -560,7 +560,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
                 }
                 if (mChargeSumPanel != null)
                 {
-                    mChargeSumPanel.ShowActivityItem(payAwwardEvent);
+                    mChargeSumPanel.ShowInfo(payAwwardEvent);
                 }
                 break;
             case TActivityTypeEx.enTreasureBowl:

@@ -3,7 +3,7 @@
 /// </summary>
 public class EquipBackgroundData
 {
-	public EquipOperateType m_OperateType = EquipOperateType.EOT_Upgrade;
+	internal EquipOperateType m_OperateType = EquipOperateType.EOT_Upgrade;
 
 	public object m_ShowParam;
 }

@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using System.Collections.Generic;
 using T3GameClient;
-using ClientCommon = Common.Utility;
 using Common;
 
 public class facebook_reward

@@ -516,6 +516,7 @@ public class GameSirController : Singleton_Controller<GameSirController>
         /// JoystickDirection. The rest count up clockwise from left.
         /// </summary>
         center = 0,
+        None = center,
         left,
         topLeft,
         top,

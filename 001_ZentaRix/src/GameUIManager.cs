@@ -12,6 +12,24 @@ public class GameUIManager : MonoBehaviour
 {
     public const string UIRootName = "GUI/UI Root";
     const string UIScriptName = "GUI";
+    public const string welfare_panel = "welfare_panel";
+    public const string mall_panel = "mall_panel";
+
+    /// <summary>
+    /// Panels that are closed by name from outside: LS is the scene loading panel.
+    /// </summary>
+    public class ClosedPanel
+    {
+        public const string LS = "load_scene_panel";
+    }
+
+    /// <summary>
+    /// Pages of the welfare panel, by the tab index its show parameter takes.
+    /// </summary>
+    public enum enumWelfarePage
+    {
+        VIPCard = 0,
+    }
     static GameUIManager mInst = null;
     bool m_IsOverUI = false;
     bool m_canUseSkill = false;

@@ -8,6 +8,11 @@ class Global
     /// </summary>
     public const int c_maxClientNb = 1;
 
+    /// <summary>
+    /// "No value" for slots and ids that are bytes; 0 is a real slot.
+    /// </summary>
+    public const int INVALIDPARAM = 0xFF;
+
     public static int g_index = 0;
     public static int g_mainIndex = 0;
     public static int g_clientCount = Global.c_maxClientNb;

@@ -11,6 +11,21 @@ using Common;
 /// </summary>
 public class HardWareQuality
 {
+	/// <summary>
+	/// Hardware level numbers: 0 is the strongest hardware, higher numbers are weaker.
+	/// </summary>
+	public enum Level
+	{
+		L2 = 2,
+	}
+
+	/// <summary>
+	/// HIGH_LEVEL is the highest level number, the weakest hardware.
+	/// </summary>
+	public enum HardLevel
+	{
+		HIGH_LEVEL = 2,
+	}
 	#region SystemSetting
 	/// <summary>
 	/// Every key below except the two version keys is deleted by ClearAllPlayerPrefs. A new stored

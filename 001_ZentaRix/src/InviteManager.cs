@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 
 using Common;
 
-using ClientCommon = Common.Utility;
 using LitJson;
 using T3GameClient;
 using LorvoNor;

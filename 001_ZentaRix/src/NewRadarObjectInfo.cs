@@ -413,6 +413,19 @@ public class NewRadarObjectInfo
         return RadarIconType.RadarIconNeutral;
     }
 
+    /// <summary>
+    /// Removes the marker for good: its object is destroyed and its entity forgotten.
+    /// </summary>
+    public void Clear()
+    {
+        ClearIconInfo();
+        if (mGameObj != null)
+        {
+            Object.Destroy(mGameObj);
+            mGameObj = null;
+        }
+    }
+
     private void ClearIconInfo()
     {
         // Only resets the shared scratch vector; the marker's transform keeps its last position.

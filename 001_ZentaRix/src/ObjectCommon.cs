@@ -6,13 +6,13 @@ using UnityEngine;
 /// object at a slash-separated path under a parent and returns its X component (null when the child
 /// or the component is missing).
 /// </summary>
-public class ObjectCommon
+public static class ObjectCommon
 {
     /// <summary>
     /// The child at path under parent; null when parent is null or no such child exists. A missing
     /// child is logged unless logIfMissing is false.
     /// </summary>
-    public static GameObject GetChild(GameObject parent, string path, bool logIfMissing = true)
+    public static GameObject GetChild(this GameObject parent, string path, bool logIfMissing = true)
     {
         if (parent == null || path == null)
         {
@@ -30,7 +30,7 @@ public class ObjectCommon
         return child.gameObject;
     }
 
-    public static T GetChildComponent<T>(GameObject parent, string path) where T : Component
+    public static T GetChildComponent<T>(this GameObject parent, string path) where T : Component
     {
         GameObject child = GetChild(parent, path);
         if (child == null)
@@ -43,7 +43,7 @@ public class ObjectCommon
     /// <summary>
     /// The T of the child at path, added to the child when it has none.
     /// </summary>
-    public static T AddChildComponent<T>(GameObject parent, string path) where T : Component
+    public static T AddChildComponent<T>(this GameObject parent, string path) where T : Component
     {
         GameObject child = GetChild(parent, path);
         if (child == null)
@@ -67,97 +67,97 @@ public class ObjectCommon
         return component;
     }
 
-    public static SimpleIcon AddChildSimpleIcon(GameObject parent, string path)
+    public static SimpleIcon AddChildSimpleIcon(this GameObject parent, string path)
     {
         return AddChildComponent<SimpleIcon>(parent, path);
     }
 
-    public static UILabel GetChildUILabel(GameObject parent, string path)
+    public static UILabel GetChildUILabel(this GameObject parent, string path)
     {
         return GetChildComponent<UILabel>(parent, path);
     }
 
-    public static UIButton GetChildUIButton(GameObject parent, string path)
+    public static UIButton GetChildUIButton(this GameObject parent, string path)
     {
         return GetChildComponent<UIButton>(parent, path);
     }
 
-    public static UISprite GetChildUISprite(GameObject parent, string path)
+    public static UISprite GetChildUISprite(this GameObject parent, string path)
     {
         return GetChildComponent<UISprite>(parent, path);
     }
 
-    public static UISlicedSprite GetChildUISlicedSprite(GameObject parent, string path)
+    public static UISlicedSprite GetChildUISlicedSprite(this GameObject parent, string path)
     {
         return GetChildComponent<UISlicedSprite>(parent, path);
     }
 
-    public static UITexture GetChildUITexture(GameObject parent, string path)
+    public static UITexture GetChildUITexture(this GameObject parent, string path)
     {
         return GetChildComponent<UITexture>(parent, path);
     }
 
-    public static UISlider GetChildUISlider(GameObject parent, string path)
+    public static UISlider GetChildUISlider(this GameObject parent, string path)
     {
         return GetChildComponent<UISlider>(parent, path);
     }
 
-    public static UIToggle GetChildUIToggle(GameObject parent, string path)
+    public static UIToggle GetChildUIToggle(this GameObject parent, string path)
     {
         return GetChildComponent<UIToggle>(parent, path);
     }
 
-    public static UIInput GetChildUIInput(GameObject parent, string path)
+    public static UIInput GetChildUIInput(this GameObject parent, string path)
     {
         return GetChildComponent<UIInput>(parent, path);
     }
 
-    public static UIPopupList GetChildUIPopupList(GameObject parent, string path)
+    public static UIPopupList GetChildUIPopupList(this GameObject parent, string path)
     {
         return GetChildComponent<UIPopupList>(parent, path);
     }
 
-    public static UIScrollView GetChildUIScrollView(GameObject parent, string path)
+    public static UIScrollView GetChildUIScrollView(this GameObject parent, string path)
     {
         return GetChildComponent<UIScrollView>(parent, path);
     }
 
-    public static UIListView GetChildUIListView(GameObject parent, string path)
+    public static UIListView GetChildUIListView(this GameObject parent, string path)
     {
         return GetChildComponent<UIListView>(parent, path);
     }
 
-    public static UIRichLabel GetChildUIRichLabel(GameObject parent, string path)
+    public static UIRichLabel GetChildUIRichLabel(this GameObject parent, string path)
     {
         return GetChildComponent<UIRichLabel>(parent, path);
     }
 
-    public static ExUIRichLabel GetChildRichLabel(GameObject parent, string path)
+    public static ExUIRichLabel GetChildRichLabel(this GameObject parent, string path)
     {
         return GetChildComponent<ExUIRichLabel>(parent, path);
     }
 
-    public static ExUIRichLabel GetChildExUIRichLabel(GameObject parent, string path)
+    public static ExUIRichLabel GetChildExUIRichLabel(this GameObject parent, string path)
     {
         return GetChildComponent<ExUIRichLabel>(parent, path);
     }
 
-    public static ExUIButton GetChildExUIButton(GameObject parent, string path)
+    public static ExUIButton GetChildExUIButton(this GameObject parent, string path)
     {
         return GetChildComponent<ExUIButton>(parent, path);
     }
 
-    public static ExUITab GetChildExUITab(GameObject parent, string path)
+    public static ExUITab GetChildExUITab(this GameObject parent, string path)
     {
         return GetChildComponent<ExUITab>(parent, path);
     }
 
-    public static ExUICheckbox GetChildCheckBox(GameObject parent, string path)
+    public static ExUICheckbox GetChildCheckBox(this GameObject parent, string path)
     {
         return GetChildComponent<ExUICheckbox>(parent, path);
     }
 
-    public static ExUIListViewTest GetChildExUIListViewTest(GameObject parent, string path)
+    public static ExUIListViewTest GetChildExUIListViewTest(this GameObject parent, string path)
     {
         return GetChildComponent<ExUIListViewTest>(parent, path);
     }

@@ -7,6 +7,15 @@ using Common;
 /// </summary>
 public class PanelFxScript : MonoBehaviour
 {
+    /// <summary>
+    /// How the effect flies along its path; TouMing fades it out (transparent) on the way. Nested
+    /// here so that it does not hide System.IO.Path from other files.
+    /// </summary>
+    public enum Path
+    {
+        TouMing,
+    }
+
     ObjectDelegate mLifeEnd;
     Vector3 mBeginScreenPos;
     Vector3 mEndScreenPos;

@@ -12,6 +12,34 @@ using BellaZo;
 
 class QuestMgrEx : Singleton<QuestMgrEx>
 {
+    /// <summary>
+    /// Server state of a quest (quest_state): not available, completed, reward to take.
+    /// </summary>
+    public enum EQuestState
+    {
+        NOAVAILABLE = 0,
+        COMPLETED,
+        REWARD,
+    }
+
+    /// <summary>
+    /// Kind of quest (quest_type).
+    /// </summary>
+    public enum EQuestType
+    {
+        QUEST_NORMAL = 0,
+        QUEST_LIFE_CIRCLE,
+    }
+
+    /// <summary>
+    /// Why a travel tag leads to a quest NPC; the number goes into the tag.
+    /// </summary>
+    public enum EQuestPathState
+    {
+        PATH_ACCEPT = 2,
+        PATH_MONSTER_INVASION,
+    }
+
     private uint mCurQuestID = 0;
     private List<PBQuest> mOtherQuestList = null;
     public List<PBQuest> mCurAllQuestList = new List<PBQuest>();

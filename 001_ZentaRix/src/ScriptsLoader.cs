@@ -488,7 +488,7 @@ public class ScriptsLoader
     #region parse
 
     // 解析xml中的int
-    public static int ParseXMLToInt32(string strValue, int defaultValue)
+    public static int ParseXMLToInt32(string strValue, int defaultValue = 0)
     {
         // Empty or null input gives defaultValue without logging. Text that fails to parse logs an
         // error and also gives the default, so "abc" with default 5 returns 5.

@@ -1166,7 +1166,7 @@ using System.IO;
             }
         }
 
-        public Loader LoadResources(string path, Loader.LoadCompleteCallBack_UpLayer fun, AssetType assetType,
+        public Loader LoadResources(string path, Loader.LoadCompleteCallBack_UpLayer fun, AssetType assetType = AssetType.AssetType_AssetBundle,
             AssetPRI assetPRIType = AssetPRI.DownloadPRI_Common, AssetLoadType loadType = AssetLoadType.Default)
         {
             if (string.IsNullOrEmpty(path))

@@ -8,7 +8,7 @@ using T3GameClient;
 public class UILoading : GameUIPanelBase
 {
     private float mTotalTime;
-    private GameUI.UILabel mLabel;
+    private UILabel mLabel;
     private BoxCollider mBoxCollider;
     private bool mTimeOut;
     public static Common.LoadingWord S_LoadingWord;

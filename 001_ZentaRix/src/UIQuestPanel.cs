@@ -9,7 +9,6 @@ using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using GalsaTix;
-using ClientCommon = Common.Utility;
 using DataCommon = T3Data.Common;
 
 /// <summary>

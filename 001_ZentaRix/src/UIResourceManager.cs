@@ -588,7 +588,7 @@ public class UIResourceManager : MonoBehaviour
     /// are dropped, unused assets are unloaded and a GC runs. When force is set, both the rate
     /// limit and the idle-time limit are skipped.
     /// </summary>
-    public void TryUnloadUIResouceAndGC(bool force, bool removeWindow = false)
+    public void TryUnloadUIResouceAndGC(bool force = false, bool removeWindow = false)
     {
         try
         {
@@ -1299,7 +1299,7 @@ public class UIResourceManager : MonoBehaviour
         return default(T);
     }
 
-    public UIAtlas GetAtlasResource(string name, UISprite sprite, WWWLoaderBatch.BatchComplete fun)
+    public UIAtlas GetAtlasResource(string name, UISprite sprite = null, WWWLoaderBatch.BatchComplete fun = null)
     {
         UIAtlas atlas = this.GetResource<UIAtlas>(name, fun);
         if (atlas != null)

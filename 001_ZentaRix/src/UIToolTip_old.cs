@@ -1,6 +1,4 @@
 using Common;
-using EasyTouch = HedgehogTeam.EasyTouch.EasyTouch;
-using Gesture = HedgehogTeam.EasyTouch.Gesture;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

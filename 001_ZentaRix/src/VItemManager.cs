@@ -793,8 +793,8 @@ public class VItemManager : Singleton<VItemManager>
         return true;
     }
 
-    public void WantConsume(TConsumeFunction functionType, int count, VoidDelegate onOk,VoidDelegate onCancle, 
-                            VoidDelegate onCanNotAfford, bool vipAffirm = false, HandleGetConsumeTip handleConsumeTip = null, int additionalUBYB = 0)
+    public void WantConsume(TConsumeFunction functionType, int count, VoidDelegate onOk,VoidDelegate onCancle = null, 
+                            VoidDelegate onCanNotAfford = null, bool vipAffirm = false, HandleGetConsumeTip handleConsumeTip = null, int additionalUBYB = 0)
     {
         // With the VItem system off, onOk runs at once with no price or holdings check.
         if(!xyjClient.Setting.UseVItemConsume)

@@ -147,7 +147,7 @@ class VoiceManager : MonoBehaviour
     }
 
     // 录音开始
-    public void StartRecord(TChatChannel chatChannel, UInt64 entityID)
+    public void StartRecord(TChatChannel chatChannel, UInt64 entityID = 0)
     {
         // The record name is built from the user id and the current server time.
         string accountName = string.Format("sszj_{0}_{1}", LoginManager.GetInstance().UserId, ClientCommon.GetServerCurTime());

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's legacy animation (Animation, AnimationState, AnimationClip, AnimationCurve, Keyframe, WrapMode): states advance with frame time and stop at the clip's end; curves evaluate for real; nothing moves on screen.
+// Stand-in for the Unity engine's UnityEngine.Animation (with AnimationState, AnimationClip, AnimationCurve, Keyframe, WrapMode): states advance with frame time and stop at the clip's end; curves evaluate for real; nothing moves on screen.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,12 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
     public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
 
@@ -28,7 +22,6 @@ namespace UnityEngine
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
     }
 
@@ -45,7 +38,6 @@ namespace UnityEngine
         public float weight { get; set; }
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
 
         public float time { get { return t; } set { t = value; } }
@@ -54,12 +46,6 @@ namespace UnityEngine
         {
             get { return length > 0f ? t / length : 0f; }
             set { t = value * length; }
-        }
-
-        public float normalizedSpeed
-        {
-            get { return length > 0f ? speed / length : 0f; }
-            set { speed = value * length; }
         }
 
         internal WrapMode EffectiveWrap
@@ -92,8 +78,6 @@ namespace UnityEngine
         public Animation() { all.Add(this); }
 
         public WrapMode wrapMode { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public bool animatePhysics { get; set; }
         public AnimationCullingType cullingType { get; set; }
 
         public AnimationClip clip
@@ -112,8 +96,6 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-
-        public int GetClipCount() { return states.Count; }
 
         public AnimationClip GetClip(string name)
         {
@@ -145,25 +127,23 @@ namespace UnityEngine
             return s != null && s.enabled;
         }
 
-        public bool Play() { return defaultClip != null && Play(defaultClip.name, PlayMode.StopSameLayer); }
-        public bool Play(PlayMode mode) { return defaultClip != null && Play(defaultClip.name, mode); }
-        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+        public bool Play() { return defaultClip != null && Play(defaultClip.name); }
 
-        public bool Play(string animation, PlayMode mode)
+        // Starts the state from its beginning and stops the others of its layer.
+        public bool Play(string animation)
         {
             AnimationState target = this[animation];
             if (target == null) return false;
             foreach (AnimationState s in states)
-                if (s != target && (mode == PlayMode.StopAll || s.layer == target.layer)) { s.enabled = false; s.weight = 0f; }
+                if (s != target && s.layer == target.layer) { s.enabled = false; s.weight = 0f; }
             target.enabled = true;
             target.weight = 1f;
             target.time = target.speed < 0f ? target.length : 0f;
             return true;
         }
 
-        public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
+        public void CrossFade(string animation) { Play(animation); }
+        public void CrossFade(string animation, float fadeLength) { Play(animation); }
 
         public void Stop()
         {
@@ -177,20 +157,17 @@ namespace UnityEngine
             if (s != null) { s.enabled = false; s.weight = 0f; s.time = 0f; }
         }
 
-        // Plays the state once the others have finished; with QueueMode.PlayNow at once.
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
-
-        public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode)
+        // Plays the state once the others have finished.
+        public AnimationState PlayQueued(string animation)
         {
             AnimationState s = this[animation];
             if (s == null) return null;
-            if (queue == QueueMode.PlayNow || !isPlaying) Play(animation, mode);
-            else queued.Add(new KeyValuePair<AnimationState, PlayMode>(s, mode));
+            if (!isPlaying) Play(animation);
+            else queued.Add(s);
             return s;
         }
 
-        readonly List<KeyValuePair<AnimationState, PlayMode>> queued = new List<KeyValuePair<AnimationState, PlayMode>>();
+        readonly List<AnimationState> queued = new List<AnimationState>();
 
         // Fades the state toward a weight; with no blending here it plays at once at that weight.
         public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
@@ -205,8 +182,6 @@ namespace UnityEngine
             s.weight = targetWeight;
         }
 
-        public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
         public void Sample() { }
 
         internal override void DestroyNow() { all.Remove(this); base.DestroyNow(); }
@@ -220,9 +195,9 @@ namespace UnityEngine
                 foreach (AnimationState s in a.states.ToArray()) s.Advance(dt);
                 if (a.queued.Count > 0 && !a.isPlaying)
                 {
-                    KeyValuePair<AnimationState, PlayMode> next = a.queued[0];
+                    AnimationState next = a.queued[0];
                     a.queued.RemoveAt(0);
-                    a.Play(next.Key.name, next.Value);
+                    a.Play(next.name);
                 }
             }
         }
@@ -253,9 +228,6 @@ namespace UnityEngine
         public AnimationCurve() { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
-
         public Keyframe[] keys
         {
             get { return keyList.ToArray(); }
@@ -265,35 +237,12 @@ namespace UnityEngine
         public int length { get { return keyList.Count; } }
         public Keyframe this[int index] { get { return keyList[index]; } }
 
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            for (int i = 0; i < keyList.Count; i++)
-            {
-                if (keyList[i].time == key.time) return -1;
-                if (keyList[i].time > key.time) { keyList.Insert(i, key); return i; }
-            }
-            keyList.Add(key);
-            return keyList.Count - 1;
-        }
-
         public float Evaluate(float time)
         {
             int n = keyList.Count;
             if (n == 0) return 0f;
             if (n == 1) return keyList[0].value;
             Keyframe first = keyList[0], last = keyList[n - 1];
-            float span = last.time - first.time;
-            if (span > 0f && (time < first.time && (preWrapMode == WrapMode.Loop || preWrapMode == WrapMode.PingPong) || time > last.time && (postWrapMode == WrapMode.Loop || postWrapMode == WrapMode.PingPong)))
-            {
-                WrapMode m = time < first.time ? preWrapMode : postWrapMode;
-                float rel = (time - first.time) / span;
-                float cycles = (float)Math.Floor(rel);
-                float frac = rel - cycles;
-                if (m == WrapMode.PingPong && ((int)cycles & 1) != 0) frac = 1f - frac;
-                time = first.time + frac * span;
-            }
             if (time <= first.time) return first.value;
             if (time >= last.time) return last.value;
             for (int i = 0; i < n - 1; i++)

@@ -75,7 +75,6 @@ namespace UnityEngine
         public static void LoadLevel(string name)
         {
             Engine.UnloadScene();
-            Time.LevelLoaded();
         }
 
         public static AsyncOperation LoadLevelAsync(string name)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's inspector and script attributes (SerializeField, HideInInspector, ExecuteInEditMode, AddComponentMenu, RequireComponent, Range): markers; RequireComponent and SerializeField are honoured by AddComponent and Instantiate.
+// Stand-in for the Unity engine's UnityEngine.SerializeField and the other script attributes (HideInInspector, ExecuteInEditMode, AddComponentMenu, RequireComponent, Range): markers; AddComponent honours RequireComponent, Instantiate SerializeField.
 using System;
 
 namespace UnityEngine
@@ -15,10 +15,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-        public string componentMenu { get; private set; }
-        public int componentOrder { get; private set; }
+        public AddComponentMenu(string menuName) { }
+        public AddComponentMenu(string menuName, int order) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

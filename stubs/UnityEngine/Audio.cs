@@ -1,16 +1,13 @@
-// Stand-in for the Unity engine's audio (AudioSource, AudioClip, AudioListener, AudioType): hold clips and settings; a source "plays" for its clip's length of frame time and nothing is heard.
+// Stand-in for the Unity engine's UnityEngine.AudioSource (with AudioClip, AudioListener, AudioType): holds clips and settings; a source plays for its clip's length of frame time and nothing is heard.
 namespace UnityEngine
 {
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
-
-    public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
 
     public sealed class AudioClip : Object
     {
         public float length { get; private set; }
         public int samples { get; private set; }
         public int channels { get; private set; }
-        public int frequency { get; private set; }
 
         // Reads the length of a PCM WAV; other data holds no samples (no decoder).
         internal static AudioClip FromData(string name, byte[] data)
@@ -19,11 +16,11 @@ namespace UnityEngine
             if (data != null && data.Length >= 44 && data[0] == 'R' && data[1] == 'I' && data[2] == 'F' && data[3] == 'F' && data[8] == 'W')
             {
                 clip.channels = data[22] | (data[23] << 8);
-                clip.frequency = data[24] | (data[25] << 8) | (data[26] << 16) | (data[27] << 24);
+                int frequency = data[24] | (data[25] << 8) | (data[26] << 16) | (data[27] << 24);
                 int bits = data[34] | (data[35] << 8);
                 int bytesPerFrame = clip.channels * bits / 8;
                 if (bytesPerFrame > 0) clip.samples = (data.Length - 44) / bytesPerFrame;
-                if (clip.frequency > 0) clip.length = (float)clip.samples / clip.frequency;
+                if (frequency > 0) clip.length = (float)clip.samples / frequency;
             }
             return clip;
         }
@@ -43,10 +40,6 @@ namespace UnityEngine
         public int priority { get; set; } = 128;
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
-        public float panLevel { get; set; } = 1f;
-        public float dopplerLevel { get; set; } = 1f;
-        public AudioRolloffMode rolloffMode { get; set; }
-        public bool ignoreListenerVolume { get; set; }
 
         public float time
         {
@@ -73,8 +66,6 @@ namespace UnityEngine
         public void PlayDelayed(float delay) { startedAt = Time.time + delay; paused = false; }
         public void Stop() { startedAt = -1f; paused = false; }
         public void Pause() { paused = true; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public class AudioListener : Behaviour

@@ -42,7 +42,6 @@ namespace UnityEngine
         public RenderTexture targetTexture { get; set; }
         public DepthTextureMode depthTextureMode { get; set; }
         public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
-        public bool useOcclusionCulling { get; set; } = true;
         public bool hdr { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
@@ -51,7 +50,6 @@ namespace UnityEngine
         public string replacementTag { get; private set; }
 
         public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
-        public void ResetReplacementShader() { replacementShader = null; replacementTag = null; }
 
         public Rect pixelRect
         {
@@ -70,15 +68,13 @@ namespace UnityEngine
             set { fixedAspect = value; }
         }
 
-        public void ResetAspect() { fixedAspect = -1f; }
-
         public void CopyFrom(Camera other)
         {
             fieldOfView = other.fieldOfView; nearClipPlane = other.nearClipPlane; farClipPlane = other.farClipPlane;
             orthographic = other.orthographic; orthographicSize = other.orthographicSize; depth = other.depth;
             cullingMask = other.cullingMask; clearFlags = other.clearFlags; backgroundColor = other.backgroundColor;
             targetTexture = other.targetTexture; depthTextureMode = other.depthTextureMode; renderingPath = other.renderingPath;
-            useOcclusionCulling = other.useOcclusionCulling; hdr = other.hdr; rect = other.rect; fixedAspect = other.fixedAspect;
+            hdr = other.hdr; rect = other.rect; fixedAspect = other.fixedAspect;
             layerCullDistances = (float[])other.layerCullDistances.Clone();
             transform.position = other.transform.position;
             transform.rotation = other.transform.rotation;
@@ -97,8 +93,6 @@ namespace UnityEngine
         {
             get { return Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix; }
         }
-
-        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
 
         public Matrix4x4 projectionMatrix
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's object cloning behind Instantiate: copies a GameObject tree and its components' serialized fields, pointing references inside the tree at the clones.
+// Stand-in for the Unity engine's UnityEngine.Object.Instantiate cloning: copies a GameObject tree and its components' serialized fields, pointing references inside the tree at the clones.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,7 +25,6 @@ namespace UnityEngine
             GameObject dst = new GameObject(src.name);
             dst.tag = src.tag;
             dst.layer = src.layer;
-            dst.isStatic = src.isStatic;
             dst.SetActiveNoNotify(src.activeSelf);
             map[src] = dst;
             Transform st = src.transform, dt = dst.transform;
@@ -81,7 +80,7 @@ namespace UnityEngine
 
         static bool IsSerializedField(FieldInfo f)
         {
-            if (f.IsNotSerialized) return false;
+            if (f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
             if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) return false;
             return IsSerializableType(f.FieldType);
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's coroutine types (YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame, WaitForFixedUpdate, AsyncOperation, CustomYieldInstruction): what a coroutine can wait on.
+// Stand-in for the Unity engine's UnityEngine.Coroutine and what a coroutine can wait on (YieldInstruction, WaitForSeconds, WaitForEndOfFrame, AsyncOperation, CustomYieldInstruction).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -35,16 +35,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     // Something loading in the background; a coroutine yielding it resumes once isDone.
     public class AsyncOperation : YieldInstruction
@@ -54,7 +45,6 @@ namespace UnityEngine
 
         public virtual bool isDone { get { return finished; } }
         public virtual float progress { get { return finished ? 1f : progressValue; } }
-        public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
 
         internal void Finish() { finished = true; progressValue = 1f; }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: the host calls Run/Step to tick behaviours, coroutines, Invoke and Destroy frame by frame.
+// Stand-in for the Unity engine's UnityEngine player loop: the host calls Run/Step to tick behaviours, coroutines, Invoke and Destroy frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,7 +54,6 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 CallAll("FixedUpdate");
-                ResumeCoroutines(typeof(WaitForFixedUpdate));
                 FlushDestroys();
             }
             RunStarts();
@@ -138,8 +137,7 @@ namespace UnityEngine
         {
             object w = co.waitingOn;
             if (phase == typeof(WaitForEndOfFrame)) return w is WaitForEndOfFrame;
-            if (phase == typeof(WaitForFixedUpdate)) return w is WaitForFixedUpdate && Time.frameCount > co.yieldedFrame;
-            if (w is WaitForEndOfFrame || w is WaitForFixedUpdate) return false;
+            if (w is WaitForEndOfFrame) return false;
             if (Time.frameCount <= co.yieldedFrame) return false;
             if (w is WaitForSeconds) return Time.time >= co.resumeTime;
             Coroutine other = w as Coroutine;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's immediate-mode GUI (GUI, GUISkin, GUIStyle): holds colour and styles; nothing is drawn.
+// Stand-in for the Unity engine's UnityEngine.GUI (with GUISkin, GUIStyle): holds colour and styles; nothing is drawn.
 namespace UnityEngine
 {
     public class GUIStyle

@@ -1,9 +1,6 @@
 // Stand-in for the Unity engine's UnityEngine.Light and the lighting settings (RenderSettings, LightmapSettings, LightmapData, LightProbes, Skybox, StaticBatchingUtility): hold the values set on them; nothing is lit.
 namespace UnityEngine
 {
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
 
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
 
@@ -13,13 +10,9 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
-        public float spotAngle { get; set; } = 30f;
-        public LightShadows shadows { get; set; }
-        public float shadowStrength { get; set; } = 1f;
         public int cullingMask { get; set; } = -1;
     }
 

@@ -37,7 +37,6 @@ namespace UnityEngine
         public static void SetGlobalMatrix(string name, Matrix4x4 value) { globals[name] = value; }
         public static void EnableKeyword(string keyword) { globalKeywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { globalKeywords.Remove(keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return globalKeywords.Contains(keyword); }
     }
 
     public class Material : Object
@@ -63,14 +62,6 @@ namespace UnityEngine
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-
-        public string[] shaderKeywords
-        {
-            get { string[] k = new string[keywords.Count]; keywords.CopyTo(k); return k; }
-            set { keywords = new HashSet<string>(value ?? new string[0]); }
-        }
 
         T Get<T>(string key, T fallback)
         {
@@ -83,30 +74,18 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color value) { props[propertyName] = value; }
         public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
         public void SetVector(string propertyName, Vector4 value) { props[propertyName] = value; }
-        public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
         public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
         public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
         public void SetInt(string propertyName, int value) { props[propertyName] = (float)value; }
         public int GetInt(string propertyName) { return (int)Get(propertyName, 0f); }
         public void SetMatrix(string propertyName, Matrix4x4 value) { props[propertyName] = value; }
-        public Matrix4x4 GetMatrix(string propertyName) { return Get(propertyName, Matrix4x4.identity); }
         public void SetTexture(string propertyName, Texture value) { props[propertyName] = value; }
         public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
         public void SetTextureOffset(string propertyName, Vector2 value) { props[propertyName + "_ST.offset"] = value; }
-        public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST.offset", Vector2.zero); }
         public void SetTextureScale(string propertyName, Vector2 value) { props[propertyName + "_ST.scale"] = value; }
-        public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_ST.scale", Vector2.one); }
 
         public void EnableKeyword(string keyword) { keywords.Add(keyword); }
         public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
 
-        public void CopyPropertiesFromMaterial(Material mat)
-        {
-            props = new Dictionary<string, object>(mat.props);
-            keywords = new HashSet<string>(mat.keywords);
-        }
-
-        public bool SetPass(int pass) { return true; }
     }
 }

@@ -19,11 +19,8 @@ namespace UnityEngine
         public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = value != null ? (Vector3[])value.Clone() : new Vector3[0]; RecalculateBounds(); } }
         public int vertexCount { get { return verts.Length; } }
         public Vector3[] normals { get; set; } = new Vector3[0];
-        public Vector4[] tangents { get; set; } = new Vector4[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
-        public Vector2[] uv2 { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
-        public Color32[] colors32 { get; set; } = new Color32[0];
         public Bounds bounds { get; set; }
 
         public int[] triangles
@@ -37,31 +34,13 @@ namespace UnityEngine
             set { subMeshes = new List<int[]> { value != null ? (int[])value.Clone() : new int[0] }; }
         }
 
-        public int subMeshCount
-        {
-            get { return subMeshes.Count; }
-            set
-            {
-                while (subMeshes.Count < value) subMeshes.Add(new int[0]);
-                if (value >= 0 && subMeshes.Count > value) subMeshes.RemoveRange(value, subMeshes.Count - value);
-            }
-        }
-
-        public int[] GetTriangles(int submesh) { return (int[])subMeshes[submesh].Clone(); }
-
-        public void SetTriangles(int[] tris, int submesh)
-        {
-            if (submesh >= subMeshes.Count) subMeshCount = submesh + 1;
-            subMeshes[submesh] = (int[])tris.Clone();
-        }
-
         public void Clear() { Clear(true); }
 
         public void Clear(bool keepVertexLayout)
         {
             verts = new Vector3[0];
-            normals = new Vector3[0]; tangents = new Vector4[0]; uv = new Vector2[0]; uv2 = new Vector2[0];
-            colors = new Color[0]; colors32 = new Color32[0];
+            normals = new Vector3[0]; uv = new Vector2[0];
+            colors = new Color[0];
             subMeshes = new List<int[]> { new int[0] };
             bounds = new Bounds();
         }
@@ -74,20 +53,6 @@ namespace UnityEngine
             Bounds b = new Bounds(verts[0], Vector3.zero);
             foreach (Vector3 v in verts) b.Encapsulate(v);
             bounds = b;
-        }
-
-        // Each vertex normal: the normalised sum of the normals of the triangles using it.
-        public void RecalculateNormals()
-        {
-            Vector3[] n = new Vector3[verts.Length];
-            int[] tris = triangles;
-            for (int i = 0; i + 2 < tris.Length; i += 3)
-            {
-                Vector3 face = Vector3.Cross(verts[tris[i + 1]] - verts[tris[i]], verts[tris[i + 2]] - verts[tris[i]]);
-                n[tris[i]] += face; n[tris[i + 1]] += face; n[tris[i + 2]] += face;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            normals = n;
         }
 
         public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true); }
@@ -107,7 +72,7 @@ namespace UnityEngine
                 foreach (Vector3 p in ci.mesh.verts) v.Add(useMatrices ? ci.transform.MultiplyPoint3x4(p) : p);
                 Vector2[] srcUv = ci.mesh.uv;
                 for (int i = 0; i < ci.mesh.verts.Length; i++) uvs.Add(i < srcUv.Length ? srcUv[i] : Vector2.zero);
-                int[] tris = ci.mesh.GetTriangles(Math.Min(ci.subMeshIndex, ci.mesh.subMeshCount - 1));
+                int[] tris = ci.mesh.subMeshes[Math.Min(ci.subMeshIndex, ci.mesh.subMeshes.Count - 1)];
                 int[] shifted = new int[tris.Length];
                 for (int i = 0; i < tris.Length; i++) shifted[i] = tris[i] + offset;
                 if (mergeSubMeshes) merged.AddRange(shifted); else subs.Add(shifted);

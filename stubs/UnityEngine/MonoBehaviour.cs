@@ -33,8 +33,6 @@ namespace UnityEngine
     {
         internal bool awoken, started, onEnableCalled;
 
-        public bool useGUILayout { get; set; }
-
         public static void print(object message) { Debug.Log(message); }
 
         // Active object: Awake once, then OnEnable if the behaviour is enabled.
@@ -82,14 +80,16 @@ namespace UnityEngine
             CallMessage("Start", null, false);
         }
 
-        static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
         // Finds a message method declared on the script, whatever its visibility.
         internal static MethodInfo FindMessage(Type type, string message, object value)
         {
-            string key = type.AssemblyQualifiedName + "|" + message + "|" + (value == null ? "" : value.GetType().FullName);
+            string key = value == null ? message : message + "|" + value.GetType().FullName;
+            Dictionary<string, MethodInfo> byName;
+            if (!methodCache.TryGetValue(type, out byName)) methodCache[type] = byName = new Dictionary<string, MethodInfo>();
             MethodInfo found;
-            if (methodCache.TryGetValue(key, out found)) return found;
+            if (byName.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
             {
                 MethodInfo noArg = null, oneArg = null;
@@ -102,7 +102,7 @@ namespace UnityEngine
                 }
                 found = value != null ? (oneArg ?? noArg) : (noArg ?? oneArg);
             }
-            methodCache[key] = found;
+            byName[key] = found;
             return found;
         }
 
@@ -166,7 +166,5 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.ScheduleInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }
 }

@@ -85,6 +85,5 @@ namespace UnityEngine
 
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's image codec behind Texture2D.EncodeToPNG/LoadImage: plain PNG (8-bit RGB/RGBA) encoding and decoding; JPEG gives its size only.
+// Stand-in for the Unity engine's UnityEngine.Texture2D PNG codec (EncodeToPNG, LoadImage): plain PNG (8-bit grey/RGB/RGBA) encoding and decoding; JPEG gives its size only.
 using System;
 using System.IO;
 using System.IO.Compression;

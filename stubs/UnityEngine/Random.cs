@@ -7,9 +7,7 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(0);
 
-        public static void InitState(int seed) { rng = new System.Random(seed); }
-
-        public static int seed { set { InitState(value); } }
+        public static int seed { set { rng = new System.Random(value); } }
 
         public static float value { get { return (float)rng.NextDouble(); } }
 

@@ -38,9 +38,6 @@ namespace UnityEngine
             m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
-        public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(m_Normal, point) + m_Distance; }
-        public bool GetSide(Vector3 point) { return GetDistanceToPoint(point) > 0f; }
-
         // Where the ray meets the plane; false (enter = 0) when it runs parallel, false with a negative enter when the plane is behind.
         public bool Raycast(Ray ray, out float enter)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's renderers (Renderer, MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, TrailRenderer): hold their materials and settings; nothing is drawn.
+// Stand-in for the Unity engine's UnityEngine.Renderer (with MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, TrailRenderer): hold their materials and settings; nothing is drawn.
 using System;
 
 namespace UnityEngine
@@ -14,11 +14,6 @@ namespace UnityEngine
         public bool isVisible { get { return false; } }
         public bool castShadows { get; set; } = true;
         public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-        public bool useLightProbes { get; set; }
 
         public Material sharedMaterial
         {
@@ -80,9 +75,7 @@ namespace UnityEngine
     {
         public Mesh sharedMesh { get; set; }
         public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
         public SkinQuality quality { get; set; }
-        public bool updateWhenOffscreen { get; set; }
         public Bounds localBounds { get; set; }
 
         public override Bounds bounds { get { return WorldBounds(sharedMesh != null ? sharedMesh.bounds : localBounds); } }
@@ -97,7 +90,5 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's screen and device classes (Screen, SleepTimeout, SystemInfo, QualitySettings, Graphics, Handheld): a 1280x720 desktop window of this machine; nothing is drawn or played.
+// Stand-in for the Unity engine's UnityEngine.Screen and the device classes (SleepTimeout, SystemInfo, QualitySettings, Graphics, Handheld): a 1280x720 desktop window of this machine; nothing is drawn or played.
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -10,8 +10,6 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; }
-        public static float dpi { get { return 96f; } }
         public static bool showCursor { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
@@ -19,7 +17,6 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 
@@ -28,10 +25,6 @@ namespace UnityEngine
         public const int NeverSleep = -1;
         public const int SystemSetting = -2;
     }
-
-    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
-
-    public enum NPOTSupport { None = 0, Restricted = 1, Full = 2 }
 
     // This machine as the player sees it; there is no graphics device.
     public static class SystemInfo
@@ -99,9 +92,11 @@ namespace UnityEngine
         public static void BlitMultiTap(Texture source, RenderTexture dest, Material mat, params Vector2[] offsets) { if (mat != null) mat.mainTexture = source; }
     }
 
-    public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
 
-    public enum FullScreenMovieScalingMode { None = 0, AspectFit = 1, AspectFill = 2, Fill = 3 }
+    public enum NPOTSupport { None = 0, Restricted = 1, Full = 2 }
+
+    public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
 
     public static class Handheld
     {
@@ -109,7 +104,6 @@ namespace UnityEngine
         public static bool PlayFullScreenMovie(string path) { return false; }
         public static bool PlayFullScreenMovie(string path, Color bgColor) { return false; }
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return false; }
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return false; }
         public static void Vibrate() { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's textures (Texture, Texture2D, RenderTexture, Cubemap and their enums): hold size, settings and pixels; nothing is drawn.
+// Stand-in for the Unity engine's UnityEngine.Texture (with Texture2D, RenderTexture, Cubemap, TextureFormat, TextureWrapMode, FilterMode, RenderTextureFormat): hold size, settings and pixels; nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -25,7 +25,6 @@ namespace UnityEngine
         public virtual int height { get { return h; } set { h = value; } }
         public TextureWrapMode wrapMode { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -57,25 +56,6 @@ namespace UnityEngine
             pixels[y * w + x] = color;
         }
 
-        public Color[] GetPixels()
-        {
-            Color[] result = new Color[pixels.Length];
-            for (int i = 0; i < pixels.Length; i++) result[i] = pixels[i];
-            return result;
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            for (int i = 0; i < colors.Length && i < pixels.Length; i++) pixels[i] = colors[i];
-        }
-
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            for (int i = 0; i < colors.Length && i < pixels.Length; i++) pixels[i] = colors[i];
-        }
-
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -99,6 +79,8 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { ReadPixels(source, destX, destY); }
 
         public byte[] EncodeToPNG() { return Png.Encode(w, h, pixels); }
+        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
+        public byte[] EncodeToJPG(int quality) { return Jpeg.Encode(w, h, pixels, quality); }
 
         // Reads the size and pixels of a PNG; other data (JPEG) gives the size only.
         public bool LoadImage(byte[] data)

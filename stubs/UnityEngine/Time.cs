@@ -10,17 +10,11 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; private set; }
         public static int renderedFrameCount { get { return frameCount; } }
         public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
-
-        static float levelLoadTime;
 
         internal static void BeginFrame()
         {
@@ -28,11 +22,7 @@ namespace UnityEngine
             unscaledDeltaTime = FrameStep;
             deltaTime = FrameStep * scale;
             time += deltaTime;
-            fixedTime = time;
-            unscaledTime += FrameStep;
             realtimeSinceStartup += FrameStep;
         }
-
-        internal static void LevelLoaded() { levelLoadTime = time; }
     }
 }

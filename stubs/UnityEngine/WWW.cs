@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.WWW and WWWForm: reads file:// URLs and local paths from disk, and http(s) only from a server on this machine; done once the read completes.
+// Stand-in for the Unity engine's UnityEngine.WWW and WWWForm: reads file:// URLs, local paths and jar: entries of the player's package from disk, and http(s) only from a server on this machine; done once the read completes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,7 +97,6 @@ namespace UnityEngine
         public float progress { get { return finished ? 1f : 0f; } }
         public string error { get { return finished ? failure : null; } }
         public byte[] bytes { get { return finished && data != null ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
         public override bool keepWaiting { get { return !finished; } }
 
         public string text
@@ -135,18 +134,46 @@ namespace UnityEngine
         public static string EscapeURL(string s) { return System.Web.HttpUtility.UrlEncode(s ?? "", Encoding.UTF8); }
         public static string UnEscapeURL(string s) { return System.Web.HttpUtility.UrlDecode(s ?? "", Encoding.UTF8); }
 
+        static string FilePath(string url)
+        {
+            if (!url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) return url;
+            string path = url.Substring(7);
+            if (path.Length > 2 && path[0] == '/' && path[2] == ':') path = path.Substring(1);
+            return Uri.UnescapeDataString(path);
+        }
+
         void ReadFile()
         {
-            string path = address;
-            if (path.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            try
             {
-                path = path.Substring(7);
-                if (path.Length > 2 && path[0] == '/' && path[2] == ':') path = path.Substring(1);
-                path = Uri.UnescapeDataString(path);
+                if (address.StartsWith("jar:", StringComparison.OrdinalIgnoreCase)) data = ReadJar(address.Substring(4));
+                else data = File.ReadAllBytes(FilePath(address));
             }
-            try { data = File.ReadAllBytes(path); }
-            catch (Exception e) { failure = "Couldn't open file " + path + ": " + e.Message; }
+            catch (Exception e) { failure = "Couldn't open file " + address + ": " + e.Message; }
             finished = true;
+        }
+
+        // jar:file://ARCHIVE!/ENTRY, the packaged player's own files. The player's package is its
+        // data folder, whose "assets/" are the streaming assets; any other archive is read as a zip.
+        static byte[] ReadJar(string url)
+        {
+            int bang = url.IndexOf("!/", StringComparison.Ordinal);
+            if (bang < 0) throw new FileNotFoundException("no entry in " + url);
+            string archive = FilePath(url.Substring(0, bang)).TrimEnd('/');
+            string entry = url.Substring(bang + 2);
+            if (archive == Application.dataPath.TrimEnd('/') && entry.StartsWith("assets/", StringComparison.Ordinal))
+                return File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, entry.Substring(7)));
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(archive))
+            {
+                System.IO.Compression.ZipArchiveEntry e = zip.GetEntry(entry);
+                if (e == null) throw new FileNotFoundException(entry + " is not in " + archive);
+                using (Stream s = e.Open())
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    s.CopyTo(ms);
+                    return ms.ToArray();
+                }
+            }
         }
 
         static bool IsThisMachine(Uri uri)

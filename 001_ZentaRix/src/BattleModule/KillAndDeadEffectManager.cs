@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using T3GameClient;
+using Assets.Scripts.Logic.Utility;
 using Common;
 using UnityEngine;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using T3GameClient;
 using BellaZo;
 using Common;
+using Assets.Scripts.Logic.Utility;
 using UnityEngine;
 
 namespace BattleModule

@@ -197,7 +197,7 @@ namespace BellaZo
         public ItemSheet GetKeySheet()
         {
             // Looks up the item sheet by the Key text through SheetManager.
-            return Singleton<SheetManager>.GetInstance().GetItemSheet(mActivity.Key);
+            return T3GameClient.Singleton<SheetManager>.GetInstance().GetItemSheet(mActivity.Key);
         }
 
         public string GetKey()

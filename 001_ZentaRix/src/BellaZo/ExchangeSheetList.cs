@@ -88,7 +88,7 @@ namespace BellaZo
             // Resolves the debris sheet name through the item sheets; a name not found there also
             // yields 0, which callers read as "no debris item".
             ItemSheet itemSheet
-                = T3GameClient.Singleton<xys.SheetManager>.GetInstance().GetItemSheet(dfn.SpecialDebrisSheet);
+                = T3GameClient.Singleton<SheetManager>.GetInstance().GetItemSheet(dfn.SpecialDebrisSheet);
             if(null == itemSheet)
                 return 0;
 
@@ -109,7 +109,7 @@ namespace BellaZo
             // Resolves the same debris field through the magic weapon debris sheets instead of the
             // item sheets, so one entry can serve either kind of lookup.
             MagicWeaponDebrisSheet itemSheet
-                = T3GameClient.Singleton<xys.SheetManager>.GetInstance().GetMagicWeaponDebrisSheet(dfn.SpecialDebrisSheet);
+                = T3GameClient.Singleton<SheetManager>.GetInstance().GetMagicWeaponDebrisSheet(dfn.SpecialDebrisSheet);
             if (null == itemSheet)
                 return 0;
 

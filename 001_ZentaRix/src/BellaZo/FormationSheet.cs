@@ -125,10 +125,8 @@ namespace BellaZo
                     return unitInfo.Energy;
                 case Common.CharacteristicsType.CIntl:
                     return unitInfo.Intelligence;
-                // CStr returns the Intelligence value, so callers get the same number for CStr and
-                // CIntl.
                 case Common.CharacteristicsType.CStr:
-                    return unitInfo.Intelligence;
+                    return unitInfo.Strength;
                 default:
                     break;
             }

@@ -67,7 +67,7 @@ namespace BellaZo
             int price = dgInspire.MoneyPrice;
             Common.TConsumeType consumeType 
                 = GetInspireConsumeType(dgName, index);
-            return xys.ClientRTextSupport.GetMoneyRTextEx(consumeType, price);
+            return ClientRTextSupport.GetMoneyRTextEx(consumeType, price);
         }
 
         public int GetInspirePrice(string dgName, int index)

@@ -57,7 +57,7 @@ namespace BellaZo
             if (!mIsLoaded)
             {
                 string sheetName = xyjClient.Setting.CombineList2Name;
-                T3GameClient.Singleton<xys.SheetManager>.GetInstance().
+                T3GameClient.Singleton<SheetManager>.GetInstance().
                     GetSheetByName(sheetName);
             }
 

@@ -60,7 +60,11 @@ namespace Common
         DailyQuestion,
         WisdomQuestion,
         ldz,
-        Unknown
+        Unknown,
+        /// <summary>
+        /// The chest activity is KunLunJing: its daily cap is the VIP KunLun use count.
+        /// </summary>
+        Chest = KunLunJing,
     }
 
     /// <summary>
@@ -726,7 +730,9 @@ namespace Common
         LingYun,
         DianCang,
         QiXia,
-        NB_ROLES
+        NB_ROLES,
+        MAX = NB_ROLES,
+        eRole_Num = NB_ROLES,
     }
 
     public enum ESSCampType
@@ -750,7 +756,10 @@ namespace Common
     {
         Male,
         Female,
-        NoSex
+        NoSex,
+        MAX,
+        Max = MAX,
+        ESex_Male = Male,
     }
 
     public enum EShadowType

@@ -5,6 +5,7 @@ using T3GameClient;
 using GalsaTix;
 using ZentaRix;
 using UnityEngine;
+using static xyjClient;
 
 namespace Common
 {

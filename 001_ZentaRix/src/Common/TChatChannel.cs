@@ -1,8 +1,9 @@
 namespace Common
 {
     /// <summary>
-    /// Chat channel. The server sends it as a byte; the values up to HornNotice index the
-    /// eleven per-channel lists of ChatManager. all (the combined view) is speackChannelCount.
+    /// Chat channel. The server sends it as a byte (8 system, 9 horn notice, as ChatManager's
+    /// processContent reads them); the values up to all index the eleven per-channel lists of
+    /// ChatManager.
     /// </summary>
     public enum TChatChannel
     {
@@ -16,10 +17,10 @@ namespace Common
         callFriend = 6,
         p2p = 7,
         privateChat = p2p,
-        speackChannelCount = 8,
-        all = speackChannelCount,
-        system = 9,
-        HornNotice = 10,
-        clientChannelCount = 11,
+        system = 8,
+        HornNotice = 9,
+        all = 10,
+        speackChannelCount = 11,
+        clientChannelCount = 12,
     }
 }

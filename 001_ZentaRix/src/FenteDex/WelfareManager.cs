@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using Assets.Scripts.Logic.Utility;
 using Common;
 using ZentaRix;
 using T3GameClient;

@@ -942,7 +942,7 @@ namespace LorvoNor
         //Client to Server
         //10:副本
         //====================================================
-        public static void SendEnterDungeonEx(uint sheetId,bool force)
+        public static void SendEnterDungeonEx(uint sheetId,bool force = false)
         {
             PBMsgDungeonEnterRequest pb = new PBMsgDungeonEnterRequest();
             // The field name sheed_id is the proto's own spelling.

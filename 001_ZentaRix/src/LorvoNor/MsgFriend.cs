@@ -125,7 +125,7 @@ namespace LorvoNor
             {
                 // The event ID is set again on the returned event before the FriendInfo is
                 // attached as its only parameter.
-                evt.SetID((uint)Common.GameEventID.GEFindFriendAns);
+                evt.SetID(Common.GameEventID.GEFindFriendAns);
                 evt.AddParameter(info);
             }
         }

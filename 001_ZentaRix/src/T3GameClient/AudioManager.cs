@@ -26,6 +26,11 @@ namespace T3GameClient
             private float mDelay = 0f;
             private Transform mFollow = null;
 
+            /// <summary>
+            /// Set for a sound made only to load its clip: it is given back as soon as the clip is there.
+            /// </summary>
+            public bool mRemoveSelfWhenLoadFinished = false;
+
             public string AudioName
             {
                 get { return mAudioName; }
@@ -43,6 +48,7 @@ namespace T3GameClient
                 mWantPlay = false;
                 mDelay = 0f;
                 mFollow = null;
+                mRemoveSelfWhenLoadFinished = false;
                 GameObject go = new GameObject("audio_" + audioName);
                 Cast(go, false);
                 mSource = go.AddComponent<AudioSource>();
@@ -163,6 +169,7 @@ namespace T3GameClient
                 mWantPlay = false;
                 mDelay = 0f;
                 mFollow = null;
+                mRemoveSelfWhenLoadFinished = false;
             }
         }
 
@@ -486,7 +493,7 @@ namespace T3GameClient
                 bool done;
                 if (timed.mUntilEnd)
                 {
-                    done = !timed.mInfo.IsPlaying();
+                    done = !timed.mInfo.IsPlaying() && !timed.mInfo.mRemoveSelfWhenLoadFinished;
                 }
                 else
                 {
@@ -623,6 +630,13 @@ namespace T3GameClient
                 for (int i = 0; i < waiting.Count; ++i)
                 {
                     waiting[i].SetClip(clip);
+                }
+                for (int i = 0; i < waiting.Count; ++i)
+                {
+                    if (waiting[i].mRemoveSelfWhenLoadFinished)
+                    {
+                        GiveBackAudioInfo(waiting[i]);
+                    }
                 }
             }
             List<AudioSource> sources;

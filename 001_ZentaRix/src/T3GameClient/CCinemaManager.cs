@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Common;
 using ZentaRix;
+using Assets.Scripts.Logic.Utility;
 
 namespace T3GameClient
 {    

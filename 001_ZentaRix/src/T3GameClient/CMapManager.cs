@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZentaRix;
+using Assets.Scripts.Logic.Utility;
 
 
 namespace T3GameClient

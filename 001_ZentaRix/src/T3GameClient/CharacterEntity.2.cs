@@ -1259,7 +1259,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="gameCycle"></param>
         /// <param name="prop"></param>
-        public override void UpdateVisualPropertyVpa(uint gameCycle, long prop, long oldProp)
+        public override void UpdateVisualPropertyVpa(uint gameCycle, long prop, long oldProp = 0)
         {
             mVpInfo.UpdateVPA(this, (ulong)prop, (ulong)oldProp, mFirstUpdateVisual);
         }
@@ -1269,7 +1269,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="gameCycle"></param>
         /// <param name="prop"></param>
-        public override void UpdateVisualPropertyVpb(uint gameCycle, long prop, long oldProp)
+        public override void UpdateVisualPropertyVpb(uint gameCycle, long prop, long oldProp = 0)
         {
             mVpInfo.UpdateVPB(this, (ulong)prop, (ulong)oldProp, mFirstUpdateVisual);
         }
@@ -1279,7 +1279,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="gameCycle"></param>
         /// <param name="prop"></param>
-        public override void UpdateVisualPropertyVpc(uint gameCycle, long prop, long oldProp)
+        public override void UpdateVisualPropertyVpc(uint gameCycle, long prop, long oldProp = 0)
         {
             mVpInfo.UpdateVPC(this, (ulong)prop, (ulong)oldProp, mFirstUpdateVisual);
             // VPC clears the first-visual flag, so it must be handled after VPA and VPB for all

@@ -240,7 +240,7 @@ namespace T3GameClient
             HightLightIntension[curIndex] = 1.0f;
             for( int i = 0; i < maxCount; i++ )
             {
-                finalIntension = Mathf.Max( HightLightIntension[curIndex], finalIntension );
+                finalIntension = Mathf.Max( HightLightIntension[i], finalIntension );
             }
 
             for( int j = 0; j < mtrls.Length; j++ )
@@ -296,7 +296,7 @@ namespace T3GameClient
             int maxCount = (int)HightLightType.MaxHightLightType;
             for( int i = 0; i < maxCount; i++ )
             {
-                finalIntension = Mathf.Max( HightLightIntension[curIndex], finalIntension );
+                finalIntension = Mathf.Max( HightLightIntension[i], finalIntension );
             }
 
             for( int j = 0; j < mtrls.Length; j++ )
@@ -363,7 +363,7 @@ namespace T3GameClient
             HightLightIntension[curIndex] = intension;
             for( int i = 0; i < maxCount; i++ )
             {
-                finalIntension = Mathf.Max( HightLightIntension[curIndex], finalIntension );
+                finalIntension = Mathf.Max( HightLightIntension[i], finalIntension );
             }
 
             for( int j = 0; j < mtrls.Length; j++ )

@@ -8,6 +8,13 @@ namespace T3GameClient
 {
     class ChatManager : Singleton<ChatManager>
     {
+        /// <summary>
+        /// Channel byte of chat the client makes itself: server strings shown as a horn notice.
+        /// </summary>
+        public enum ChatType
+        {
+            CT_Trumpet_Special = 9,
+        }
 
         public class ChatInfo
         {

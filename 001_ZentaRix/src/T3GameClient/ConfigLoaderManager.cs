@@ -26,7 +26,7 @@ namespace T3GameClient
 
         }
 
-        public void AddLoadConfigFunction(EConfigID id, string name, LoadDelegate load, VoidDelegate clearConfigData)
+        public void AddLoadConfigFunction(EConfigID id, string name, LoadDelegate load, VoidDelegate clearConfigData = null)
         {
             mLoadConfigList[(int)id] = load;
             mConfigNameList[(int)id] = name;
@@ -34,7 +34,7 @@ namespace T3GameClient
             mClearConfigDataList[(int)id] = clearConfigData;
         }
 
-        public void AddLoadLangFunction(ELangConfigID id, string name, LoadLangDelegate load, VoidDelegate clearConfigData)
+        public void AddLoadLangFunction(ELangConfigID id, string name, LoadLangDelegate load, VoidDelegate clearConfigData = null)
         {
             mLoadLangList[(int)id] = load;
             mLangNameList[(int)id] = name;

@@ -662,7 +662,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="prop"></param>
         /// <param name="oldProp"></param>
-        public virtual void UpdateVisualPropertyVpa(uint gameCycle, long prop, long oldProp)
+        public virtual void UpdateVisualPropertyVpa(uint gameCycle, long prop, long oldProp = 0)
         {
         }
 
@@ -671,7 +671,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="prop"></param>
         /// <param name="oldProp"></param>
-        public virtual void UpdateVisualPropertyVpb(uint gameCycle, long prop, long oldProp)
+        public virtual void UpdateVisualPropertyVpb(uint gameCycle, long prop, long oldProp = 0)
         {
         }
 
@@ -680,7 +680,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="prop"></param>
         /// <param name="oldProp"></param>
-        public virtual void UpdateVisualPropertyVpc(uint gameCycle, long prop, long oldProp)
+        public virtual void UpdateVisualPropertyVpc(uint gameCycle, long prop, long oldProp = 0)
         {
         }
 
@@ -1556,6 +1556,14 @@ namespace T3GameClient
         public string GetHeadBarInfo()
         {
             return mHeadBarInfo;
+        }
+
+        /// <summary>
+        /// Text the head panel shows for this entity (read back through GetHeadBarInfo).
+        /// </summary>
+        public virtual void SetHeadInfo(string headInfo)
+        {
+            mHeadBarInfo = headInfo;
         }
 
         public virtual void OnUpdateHeadPos(Vector3 pos)

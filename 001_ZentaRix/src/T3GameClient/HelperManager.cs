@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 using Common;
 using System.Text;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.Scripts.Logic.Utility;
 
 namespace T3GameClient
 {

@@ -6,6 +6,7 @@ using UnityEngine;
 using System.Xml;
 using BellaZo;
 using System.IO;
+using Assets.Scripts.Logic.Utility;
 using INVENTORY;
 using LorvoNor;
 

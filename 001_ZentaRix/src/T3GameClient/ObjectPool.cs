@@ -14,6 +14,7 @@ namespace T3GameClient
         private Type mType;
         private object[] mCreateArgs;
         private int mMaxCount;
+        private int mInitCount;
         private Stack<object> mFreeObjects = new Stack<object>();
         private Dictionary<int, object> mRentedObjects = new Dictionary<int, object>();
 
@@ -22,9 +23,19 @@ namespace T3GameClient
             mType = type;
             mCreateArgs = createArgs;
             mMaxCount = maxCount;
+            mInitCount = initCount;
+            RestPool();
+        }
+
+        /// <summary>
+        /// Starts the pool over: every object it handed out or kept is forgotten and the first
+        /// ones are made again.
+        /// </summary>
+        public void RestPool()
+        {
             mFreeObjects.Clear();
             mRentedObjects.Clear();
-            for (int i = 0; i < initCount && i < maxCount; ++i)
+            for (int i = 0; i < mInitCount && i < mMaxCount; ++i)
             {
                 mFreeObjects.Push(CreateObject());
             }

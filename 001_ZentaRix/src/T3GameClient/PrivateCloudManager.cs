@@ -4,6 +4,7 @@ using System.IO;
 using Common;
 using ZentaRix;
 using ProtoBuf;
+using Assets.Scripts.Logic.Utility;
 using System.Security.Cryptography;
 
 //----------------自定义的设备信息已经用户ID对应信息类------------------------//

@@ -1,14 +1,52 @@
 using UnityEngine;
 using Common;
+using BellaZo;
 
 namespace T3GameClient
 {
     /// <summary>
     /// The local player's own character (slot 0 of EntityManager): a player entity that the
-    /// client steers itself.
+    /// client steers itself. It keeps what only the user has: the respawn offer, the battle score,
+    /// the score listeners, the remembered attack mode and target type, the highlight on the
+    /// selected entity, the character light and the name and position other screens read.
     /// </summary>
     public class UserEntity : PlayerEntity
     {
+        // Highlight strength on the selected entity; must be above 1 to change its material.
+        private const float c_SelectionHightLightIntension = 1.5f;
+
+        /// <summary>
+        /// Name of the local player, set when the user entity is built.
+        /// </summary>
+        public static string UserName = string.Empty;
+
+        /// <summary>
+        /// Last known position of the user, kept for entities that measure their distance to it.
+        /// </summary>
+        public static Vector3 UserPostion = Vector3.zero;
+
+        /// <summary>
+        /// Respawn offer of the last death, written field by field by MsgEntity.ImpulseRespawnInfo.
+        /// </summary>
+        public static RespawnInfo UserRespawnInfo = new RespawnInfo();
+
+        /// <summary>
+        /// Attack mode the player chose for scenes that use the default PK mode; -1 until one is
+        /// remembered.
+        /// </summary>
+        public int DefaultAttackMode = -1;
+
+        /// <summary>
+        /// Attack target type the player chose (1 players, 2 monsters); -1 until one is chosen.
+        /// </summary>
+        public int m_nDefaultAttackTargetType = -1;
+
+        private CUserBattleScore mUserBattleScore = new CUserBattleScore();
+        private UserTargetObserver mTargetObserver = null;
+        private Score.ScoresChanged mUserScoresChanged = null;
+        private bool mScoresCallbackRegistered = false;
+        private CharacterEntity mSelectionEffectTarget = null;
+
         public UserEntity()
         {
         }
@@ -16,6 +54,306 @@ namespace T3GameClient
         public override EntityType GetEntityType()
         {
             return EntityType.User;
+        }
+
+        public override bool BuildEntity(byte slot, EntitySheet entitySheet)
+        {
+            CharSummary selectChar = Singleton<GameClient>.GetInstance().GetSelectChar();
+            if (selectChar != null && !string.IsNullOrEmpty(selectChar.Name))
+            {
+                UserName = selectChar.Name;
+            }
+            bool ret = base.BuildEntity(slot, entitySheet);
+            UserPostion = GetPosition();
+            return ret;
+        }
+
+        public override void SetPosition(Vector3 clientPos)
+        {
+            base.SetPosition(clientPos);
+            UserPostion = mPosition;
+        }
+
+        public override void SetPosition(float x, float y, float z)
+        {
+            base.SetPosition(x, y, z);
+            UserPostion = mPosition;
+        }
+
+        public override bool OnUpdate(float deltaTime)
+        {
+            bool ret = base.OnUpdate(deltaTime);
+            UserPostion = GetPosition();
+            return ret;
+        }
+
+        /// <summary>
+        /// Changing the target moves the selection highlight from the old entity to the new one.
+        /// </summary>
+        public override byte Selection
+        {
+            get { return base.Selection; }
+            set
+            {
+                if (base.Selection == value)
+                {
+                    return;
+                }
+                if (mSelectionEffectTarget != null)
+                {
+                    RemoveSelectionEffect(mSelectionEffectTarget);
+                }
+                base.Selection = value;
+                CharacterEntity selection = GetSelection();
+                if (selection != null)
+                {
+                    AddSelectionEffect(selection);
+                }
+            }
+        }
+
+        public CharacterEntity GetSelection()
+        {
+            if (Selection == 255)
+            {
+                return null;
+            }
+            return Singleton<EntityManager>.GetInstance().GetEntity(Selection) as CharacterEntity;
+        }
+
+        public void AddSelectionEffect(CharacterEntity target)
+        {
+            if (target == null)
+            {
+                return;
+            }
+            target.ObjectMaterialChangeHightLight(HightLightType.AttackHightLight, c_SelectionHightLightIntension);
+            mSelectionEffectTarget = target;
+        }
+
+        public void RemoveSelectionEffect(CharacterEntity target)
+        {
+            if (target == null)
+            {
+                return;
+            }
+            target.RevertMaterial(HightLightType.AttackHightLight);
+            if (mSelectionEffectTarget == target)
+            {
+                mSelectionEffectTarget = null;
+            }
+        }
+
+        /// <summary>
+        /// Observer of the level of the server-side target; subscribed on first use.
+        /// </summary>
+        public UserTargetObserver GetTargetObserver()
+        {
+            if (mTargetObserver == null)
+            {
+                mTargetObserver = new UserTargetObserver();
+                mTargetObserver.Init();
+            }
+            return mTargetObserver;
+        }
+
+        public CUserBattleScore GetUserBattleScore()
+        {
+            return mUserBattleScore;
+        }
+
+        public int GetBattleScore()
+        {
+            return mUserBattleScore.BattleScore;
+        }
+
+        /// <summary>
+        /// The whole battle score: the base score plus the extra score.
+        /// </summary>
+        public int GetBatScore()
+        {
+            return mUserBattleScore.BattleScore + mUserBattleScore.ExternalScore;
+        }
+
+        public string GetBatScoreStr()
+        {
+            return GetBatScore().ToString();
+        }
+
+        /// <summary>
+        /// Adds a listener to the user's HP/MP/AP changes. ScoresManager keeps a single callback,
+        /// so the user entity passes every change on to all its listeners.
+        /// </summary>
+        public void RegisterUserScoresChanged(Score.ScoresChanged onScoresChanged)
+        {
+            if (onScoresChanged == null)
+            {
+                return;
+            }
+            mUserScoresChanged -= onScoresChanged;
+            mUserScoresChanged += onScoresChanged;
+            if (!mScoresCallbackRegistered)
+            {
+                Singleton<ScoresManager>.GetInstance().RegisterCallback(OnUserScoresChanged);
+                mScoresCallbackRegistered = true;
+            }
+        }
+
+        public void UnRegisterUserScoresChanged(Score.ScoresChanged onScoresChanged)
+        {
+            if (onScoresChanged == null)
+            {
+                return;
+            }
+            mUserScoresChanged -= onScoresChanged;
+        }
+
+        private void OnUserScoresChanged(ScoresInfo scoresInfo)
+        {
+            if (mUserScoresChanged != null)
+            {
+                mUserScoresChanged(scoresInfo);
+            }
+        }
+
+        /// <summary>
+        /// True while the user is gathering a collection.
+        /// </summary>
+        public bool IsCollectMode()
+        {
+            return Singleton<BattlefieldManager>.GetInstance().CollectStatus == EOpCollectType.enOpCollectType_Start;
+        }
+
+        /// <summary>
+        /// True when the user may leave the wild PvP dungeon: not while fighting (combat mode).
+        /// </summary>
+        public bool IsAbandonLeaveDungeon()
+        {
+            return GetMode() != MBEHAV.EMode.COMBAT;
+        }
+
+        /// <summary>
+        /// Walks to pos. A flag without bit 0 starts a new way (older steps are dropped); with
+        /// bit 0 the step follows the ones already queued.
+        /// </summary>
+        public void MoveToPosition(Vector3 pos, uint flag = 0)
+        {
+            if (EntityIsDead() || !JudgePropertiesIfCanMove())
+            {
+                return;
+            }
+            if ((flag & 0x1) == 0)
+            {
+                ForceStopMove();
+            }
+            AddStage(0, pos, ClientTime.GetInstance().SynServerTick, 0, EmMoveType.Normal, true);
+        }
+
+        /// <summary>
+        /// The user has sunk below the ground: it is put back on the ground where it stands and
+        /// the server is told of the jump.
+        /// </summary>
+        public void WantBreakLockAndTP()
+        {
+            Vector3 pos = GetPosition();
+            pos.y = SceneManager.GetInstance().GetHeight(pos);
+            ForceStopMove();
+            SetPosition(pos.x, pos.y, pos.z);
+            SendPosState(SendCause.PosTeleport, true);
+        }
+
+        /// <summary>
+        /// The server has offered a respawn (UserRespawnInfo); auto battle takes it by itself.
+        /// </summary>
+        public void OnRespawnInfoImpulse()
+        {
+            Singleton<AutoBattleManager>.GetInstance().AutoRespawn();
+        }
+
+        /// <summary>
+        /// Respawns at the respawn point (option 0).
+        /// </summary>
+        public void PointRespawnForAutoBattle()
+        {
+            LorvoNor.MsgEntity.WantT3Respawn(0);
+        }
+
+        /// <summary>
+        /// Pays to respawn where the user fell (option 1).
+        /// </summary>
+        public void PayRespawnForAutoBattle()
+        {
+            LorvoNor.MsgEntity.WantT3Respawn(1);
+        }
+
+        /// <summary>
+        /// The user has arrived in a new scene: old target, moves and position are dropped.
+        /// </summary>
+        public void ChangedScence()
+        {
+            Selection = 255;
+            ForceStopMove();
+            UserPostion = GetPosition();
+        }
+
+        public void DoSomethingAfterSceneLoaded()
+        {
+            UserPostion = GetPosition();
+            ChangeUserLight();
+            Singleton<ScoresManager>.GetInstance().ForceFlushAllScores();
+        }
+
+        /// <summary>
+        /// Lights the user's model as a player character.
+        /// </summary>
+        public void ChangeUserLight()
+        {
+            CharacterLight characterLight = GetCharacterLight(true);
+            if (characterLight != null)
+            {
+                characterLight.ShowType = CharacterLight.CharacterType.Player;
+                characterLight.enabled = true;
+            }
+        }
+
+        public void SetUserLightActive(bool active)
+        {
+            CharacterLight characterLight = GetCharacterLight(false);
+            if (characterLight != null)
+            {
+                characterLight.enabled = active;
+            }
+        }
+
+        private CharacterLight GetCharacterLight(bool create)
+        {
+            if (GetInstance() == null || GetInstance().InstanceObject == null)
+            {
+                return null;
+            }
+            GameObject go = GetInstance().InstanceObject;
+            CharacterLight characterLight = go.GetComponent<CharacterLight>();
+            if (characterLight == null && create)
+            {
+                characterLight = go.AddComponent<CharacterLight>();
+            }
+            return characterLight;
+        }
+
+        public override void Reset()
+        {
+            base.Reset();
+            DefaultAttackMode = -1;
+            m_nDefaultAttackTargetType = -1;
+            mUserBattleScore.clear();
+            if (mTargetObserver != null)
+            {
+                mTargetObserver.Reset();
+                mTargetObserver = null;
+            }
+            mUserScoresChanged = null;
+            mScoresCallbackRegistered = false;
+            mSelectionEffectTarget = null;
         }
     }
 }

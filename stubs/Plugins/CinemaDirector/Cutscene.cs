@@ -6,7 +6,7 @@ namespace CinemaDirector
 {
     public class Cutscene : MonoBehaviour
     {
-        public enum CutsceneState
+        enum CutsceneState
         {
             Inactive,
             Playing,
@@ -24,10 +24,6 @@ namespace CinemaDirector
         CutsceneItem[] mItems;
         readonly HashSet<CutsceneItem> mFired = new HashSet<CutsceneItem>();
         readonly HashSet<CutsceneItem> mEnded = new HashSet<CutsceneItem>();
-
-        public float RunningTime { get { return mRunningTime; } }
-
-        public CutsceneState State { get { return mState; } }
 
         // Collects the items once, so later plays need not search the hierarchy again.
         public void Optimize()

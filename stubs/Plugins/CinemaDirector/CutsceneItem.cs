@@ -9,7 +9,7 @@ namespace CinemaDirector
         public float Firetime = 0f;
 
         // The actors of the nearest track group above the item.
-        public List<GameObject> GetActors()
+        internal List<GameObject> GetActors()
         {
             List<GameObject> actors = new List<GameObject>();
             for (Transform t = transform; t != null; t = t.parent)

@@ -12,22 +12,10 @@ public class BMFont
         mDict.TryGetValue(index, out glyph);
         return glyph;
     }
-
-    public BMGlyph GetGlyph(int index, bool createIfMissing)
-    {
-        BMGlyph glyph = GetGlyph(index);
-        if (glyph == null && createIfMissing)
-        {
-            glyph = new BMGlyph { index = index };
-            mDict[index] = glyph;
-        }
-        return glyph;
-    }
 }
 
 public class BMGlyph
 {
-    public int index;
     public int advance;
     public List<int> kerning;
 

@@ -12,12 +12,6 @@ public class BetterList<T>
         set { buffer[i] = value; }
     }
 
-    public IEnumerator<T> GetEnumerator()
-    {
-        for (int i = 0; i < size; ++i)
-            yield return buffer[i];
-    }
-
     public void Add(T item)
     {
         if (buffer == null || size == buffer.Length)
@@ -34,7 +28,7 @@ public class BetterList<T>
         return IndexOf(item) >= 0;
     }
 
-    public int IndexOf(T item)
+    int IndexOf(T item)
     {
         if (buffer == null) return -1;
         EqualityComparer<T> cmp = EqualityComparer<T>.Default;
@@ -51,7 +45,7 @@ public class BetterList<T>
         return true;
     }
 
-    public void RemoveAt(int index)
+    void RemoveAt(int index)
     {
         if (buffer == null || index < 0 || index >= size) return;
         --size;
@@ -63,12 +57,5 @@ public class BetterList<T>
     public void Clear()
     {
         size = 0;
-    }
-
-    public T[] ToArray()
-    {
-        T[] arr = new T[size];
-        if (size > 0) System.Array.Copy(buffer, arr, size);
-        return arr;
     }
 }

@@ -23,7 +23,7 @@ public class EventDelegate
         mParam = param;
     }
 
-    public bool isValid { get { return mCallback != null || mParamCallback != null; } }
+    bool isValid { get { return mCallback != null || mParamCallback != null; } }
 
     public bool Execute()
     {
@@ -99,13 +99,6 @@ public class EventDelegate
         return del;
     }
 
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
-    }
-
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         return Add(list, callback, false);
@@ -126,17 +119,6 @@ public class EventDelegate
         return del;
     }
 
-    public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null || ev == null) return;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            EventDelegate d = list[i];
-            if (d != null && d.Equals(ev)) return;
-        }
-        list.Add(ev);
-    }
-
     public static bool Remove(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return false;
@@ -150,10 +132,5 @@ public class EventDelegate
             }
         }
         return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        return list != null && list.Remove(ev);
     }
 }

@@ -3,11 +3,8 @@ using UnityEngine;
 
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
-    public OnFinished onFinished;
 
     void Update()
     {
@@ -21,7 +18,6 @@ public class SpringPanel : MonoBehaviour
         if (done)
         {
             enabled = false;
-            if (onFinished != null) onFinished();
         }
     }
 
@@ -45,7 +41,6 @@ public class SpringPanel : MonoBehaviour
         if (sp == null) sp = go.AddComponent<SpringPanel>();
         sp.target = pos;
         sp.strength = strength;
-        sp.onFinished = null;
         if (strength <= 0f)
         {
             sp.Move(pos - go.transform.localPosition);

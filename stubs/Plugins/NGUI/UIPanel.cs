@@ -56,6 +56,17 @@ public class UIPanel : UIRect
         }
     }
 
+    // The visible region with the clip offset applied: centre (x, y) and size (z, w); the whole screen when not clipping.
+    public Vector4 finalClipRegion
+    {
+        get
+        {
+            if (clipping != UIDrawCall.Clipping.None)
+                return new Vector4(mClipRange.x + mClipOffset.x, mClipRange.y + mClipOffset.y, mClipRange.z, mClipRange.w);
+            return new Vector4(0f, 0f, UIRoot.mScale * Screen.width, UIRoot.mScale * Screen.height);
+        }
+    }
+
     public Vector2 clipSoftness
     {
         get { return mClipSoftness; }

@@ -29,7 +29,7 @@ public class UISprite : UIBasicSprite
     }
 
     // The atlas entry of the current sprite name, or null.
-    public UISpriteData GetAtlasSprite()
+    protected UISpriteData GetAtlasSprite()
     {
         if (mSprite == null && mAtlas != null && !string.IsNullOrEmpty(mSpriteName))
             mSprite = mAtlas.GetSprite(mSpriteName);

@@ -52,12 +52,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     public Direction direction { get { return amountPerDelta < 0f ? Direction.Reverse : Direction.Forward; } }
 
     void Start() { Update(); }
@@ -119,6 +113,11 @@ public abstract class UITweener : MonoBehaviour
             }
         }
         else Sample(mFactor, false);
+    }
+
+    public void AddOnFinished(EventDelegate.Callback del)
+    {
+        EventDelegate.Add(onFinished, del);
     }
 
     public void RemoveOnFinished(EventDelegate del)

@@ -90,7 +90,7 @@ public class UIWidget : UIRect
     }
 
     // The offset of the pivot inside the widget, (0,0) bottom-left to (1,1) top-right.
-    public Vector2 pivotOffset
+    Vector2 pivotOffset
     {
         get
         {

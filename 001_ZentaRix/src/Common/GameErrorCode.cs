@@ -1,0 +1,10 @@
+namespace Common
+{
+    /// <summary>
+    /// Result code of a reply; success is 1, as in TServerCode.
+    /// </summary>
+    public enum GameErrorCode
+    {
+        SUCCESS_RETURN = 1,
+    }
+}

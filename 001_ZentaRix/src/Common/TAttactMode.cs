@@ -1,0 +1,13 @@
+namespace Common
+{
+    /// <summary>
+    /// Attack (PK) mode of the player; the mode list rows follow these numbers (0 to 3).
+    /// </summary>
+    public enum TAttactMode
+    {
+        Peace = 0,
+        AllKill = 1,
+        Camp = 2,
+        Guide = 3,
+    }
+}

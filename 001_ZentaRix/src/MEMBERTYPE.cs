@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of a member that ReflectionScript describes.
+/// </summary>
+public enum MEMBERTYPE
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback that receives the object concerned, e.g. a panel effect whose life has ended.
+/// </summary>
+public delegate void ObjectDelegate(GameObject obj);

@@ -1,8 +1,0 @@
-/// <summary>
-/// Which targets the player's attacks go for first.
-/// </summary>
-public enum TAttactTargetType
-{
-    AttactPlayers,
-    AttactMonster,
-}

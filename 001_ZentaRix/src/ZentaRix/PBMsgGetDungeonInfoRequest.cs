@@ -1,0 +1,25 @@
+namespace ZentaRix
+{
+  /// <summary>
+  /// Asks for the entry information of a dungeon.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBMsgGetDungeonInfoRequest")]
+  [global::System.Xml.Serialization.XmlType(TypeName="PBMsgGetDungeonInfoRequest")]
+  public class PBMsgGetDungeonInfoRequest : global::ProtoBuf.IExtensible
+  {
+    public PBMsgGetDungeonInfoRequest() {}
+    
+    private uint _sheet_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"sheet_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(uint))]
+    [global::System.Xml.Serialization.XmlAttribute("sheet_id")]
+    public uint sheet_id
+    {
+      get { return _sheet_id; }
+      set { _sheet_id = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,25 @@
+namespace ZentaRix
+{
+  /// <summary>
+  /// Reply to the answer to entering the dungeon.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBMsgPlayerConfirmEnterDungeonResponse")]
+  [global::System.Xml.Serialization.XmlType(TypeName="PBMsgPlayerConfirmEnterDungeonResponse")]
+  public class PBMsgPlayerConfirmEnterDungeonResponse : global::ProtoBuf.IExtensible
+  {
+    public PBMsgPlayerConfirmEnterDungeonResponse() {}
+    
+    private int _ret_code;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"ret_code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    [global::System.Xml.Serialization.XmlAttribute("ret_code")]
+    public int ret_code
+    {
+      get { return _ret_code; }
+      set { _ret_code = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
