@@ -842,7 +842,7 @@ public class AIController
             mapname = npcinfo.npc_name;
         }
         //请求传送
-        LorvoNor.MsgEntity.SendNpcTeleportRequest(npcEntity.mEntityID, mapname, line);
+        LorvoNor.MsgEntity.SendNpcTeleportRequest((ulong)npcEntity.mEntityID, mapname, line);
     }
     /// <summary>
     /// 移动到围观点

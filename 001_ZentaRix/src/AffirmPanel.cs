@@ -85,7 +85,7 @@ class AffrimManager : T3GameClient.Singleton<AffrimManager>
     /// Close reuses the cancel callback, so both buttons report the same result unless IsCancle is
     /// set.
     /// </summary>
-    public void ShowAffrimWindow(string warningWords, Common.VoidDelegate onAffirmed, Common.VoidDelegate onCanceled = null, TConsumeFunction type = TConsumeFunction.None)
+    public void ShowAffrimWindow(string warningWords, Common.VoidDelegate onAffirmed = null, Common.VoidDelegate onCanceled = null, TConsumeFunction type = TConsumeFunction.None)
     {
         OnAffirmed = onAffirmed;
         OnCanceled = onCanceled;

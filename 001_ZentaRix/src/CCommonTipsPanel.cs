@@ -2363,7 +2363,7 @@ class CCommonTipsPanel : GameUIPanelBase
                 {
                     return;
                 }
-                ItemSheet itemSheet = SheetManager.GetInstance().GetItemSheet((uint)petSheet.mPetLootSrc);
+                ItemSheet itemSheet = SheetManager.GetInstance().GetItemSheet(petSheet.mPetLootSrc);
                 if (itemSheet == null)
                 {
                     return;
@@ -2371,7 +2371,7 @@ class CCommonTipsPanel : GameUIPanelBase
                 Go2ItemGuide(itemSheet);
                 break;
             case ECommonTipsDataType.ECTDT_PetSheet:
-                ItemSheet itemSheet2 = SheetManager.GetInstance().GetItemSheet((uint)m_CommonTipsData.m_PetSheet.mPetLootSrc);
+                ItemSheet itemSheet2 = SheetManager.GetInstance().GetItemSheet(m_CommonTipsData.m_PetSheet.mPetLootSrc);
                 if (itemSheet2 == null)
                 {
                     return;

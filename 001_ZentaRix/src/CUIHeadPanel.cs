@@ -1027,7 +1027,7 @@ public class CUIHeadPanel : GameUIPanelBase
             return;
         }
 
-        int cBranch = ServerBranchManager.GetInstance().GetBranchNum();
+        ServerBranchManager.GetInstance().GetBranchNum();
     }
 
     void RefreshPing()

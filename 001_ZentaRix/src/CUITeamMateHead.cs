@@ -406,7 +406,7 @@ public class CUITeamMateHead
         CreatePlayerManager createPlayerManager = Singleton<CreatePlayerManager>.GetInstance();
         // Only the background sprite name is used, for all four button states. The spritename
         // output is not used.
-        createPlayerManager.GetRoleHeadIconInfo(mData.Sex, mData.Role, ref spritename, ref headiconbgsrpite); 
+        createPlayerManager.GetRoleHeadIconInfo(mData.Sex, (int)mData.Role, ref spritename, ref headiconbgsrpite); 
 		if(mHeadIcon != null)
 		{
 			mHeadIcon.SetIconData(mData.Sex, mData.Role, mData.CustomIcon);

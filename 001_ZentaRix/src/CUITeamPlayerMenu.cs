@@ -350,7 +350,7 @@ class CUITeamPlayerMenu : GameUIPanelBase
         {
             mBtnChat.gameObject.SetActive(true);
             var entiy = EntityManager.GetInstance().GetUserEntity();
-            if (mData != null && entiy != null && mData.FullId == entiy.mEntityID)
+            if (mData != null && entiy != null && mData.FullId == (ulong)entiy.mEntityID)
             {
                 mBtnChat.isEnabled = false;
             }
@@ -364,7 +364,7 @@ class CUITeamPlayerMenu : GameUIPanelBase
         {
             mBtnAddFriend.gameObject.SetActive(true);
             var entiy = EntityManager.GetInstance().GetUserEntity();
-            if (mData != null && entiy != null && mData.FullId == entiy.mEntityID)
+            if (mData != null && entiy != null && mData.FullId == (ulong)entiy.mEntityID)
             {
                 mBtnAddFriend.isEnabled = false;
             }

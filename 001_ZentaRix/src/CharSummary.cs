@@ -24,6 +24,7 @@ public class CharSummary
     public int PosX;
     public int PosY;
     public UInt32 SheetID;
+    public UInt32 ClotheSheetId;
     public int Title;
     public VisualPropertyInfo.UnionVPA VisualPropA;
     public VisualPropertyInfo.UnionVPB VisualPropB;

@@ -49,6 +49,11 @@ public class ClientEvent
         mParameters.Add(param);
     }
 
+    public void AddParameter<T>(T param)
+    {
+        mParameters.Add(param);
+    }
+
     public int GetParametersCout()
     {
         return mParameters.Count;
@@ -57,7 +62,7 @@ public class ClientEvent
     /// <summary>
     /// The parameter at index when it is a T, else default(T).
     /// </summary>
-    public T GetParameter<T>(int index)
+    public T GetParameter<T>(int index = 0)
     {
         object param = GetParameterObject(index);
         if (param is T)

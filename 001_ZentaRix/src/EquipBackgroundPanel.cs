@@ -80,7 +80,7 @@ class CEquipBackgroundPanel : GameUIPanelBase
             m_IdentifyTab = ObjectCommon.GetChildExUITab(toptap, "Tab1");
             if (m_IdentifyTab != null)
             {
-                m_IdentifyDot = Common.ObjectCommon.GetChildUISprite(m_IdentifyTab.gameObject, "dot");
+                m_IdentifyDot = ObjectCommon.GetChildUISprite(m_IdentifyTab.gameObject, "dot");
                 if (m_IdentifyDot != null)
                 {
                     m_IdentifyDot.gameObject.SetActive(false);
@@ -93,7 +93,7 @@ class CEquipBackgroundPanel : GameUIPanelBase
             m_BaptizeTab = ObjectCommon.GetChildExUITab(toptap, "Tab2");
             if (m_BaptizeTab != null)
             {
-                m_BaptizeDot = Common.ObjectCommon.GetChildUISprite(m_BaptizeTab.gameObject, "dot");
+                m_BaptizeDot = ObjectCommon.GetChildUISprite(m_BaptizeTab.gameObject, "dot");
                 if (m_BaptizeDot != null)
                 {
                     m_BaptizeDot.gameObject.SetActive(false);
@@ -106,7 +106,7 @@ class CEquipBackgroundPanel : GameUIPanelBase
             m_ResolveTab = ObjectCommon.GetChildExUITab(toptap, "Tab3");
             if (m_ResolveTab != null)
             {
-                m_ResolveDot = Common.ObjectCommon.GetChildUISprite(m_ResolveTab.gameObject, "dot");
+                m_ResolveDot = ObjectCommon.GetChildUISprite(m_ResolveTab.gameObject, "dot");
                 if (m_ResolveDot != null)
                 {
                     m_ResolveDot.gameObject.SetActive(false);
@@ -119,7 +119,7 @@ class CEquipBackgroundPanel : GameUIPanelBase
             m_ProduceTab = ObjectCommon.GetChildExUITab(toptap, "Tab4");
             if (m_ProduceTab != null)
             {
-                m_ProduceDot = Common.ObjectCommon.GetChildUISprite(m_ProduceTab.gameObject, "dot");
+                m_ProduceDot = ObjectCommon.GetChildUISprite(m_ProduceTab.gameObject, "dot");
 				if (m_ProduceDot != null)
 				{
 					m_ProduceDot.gameObject.SetActive(false);

@@ -30,6 +30,21 @@ public class ExUIRichLineList
         return mLines[index];
     }
 
+    /// <summary>
+    /// The height from the top of line first to the bottom of line last (clamped to the lines
+    /// there are); 0 when there are none.
+    /// </summary>
+    public int GetHeight(int first, int last)
+    {
+        if (mLines.Count == 0)
+        {
+            return 0;
+        }
+        first = Mathf.Clamp(first, 0, mLines.Count - 1);
+        last = Mathf.Clamp(last, first, mLines.Count - 1);
+        return mLines[last].mY + mLines[last].mHeight - mLines[first].mY;
+    }
+
     public Line AddLine()
     {
         Line line = new Line();

@@ -154,9 +154,9 @@ public class GameItemSlot
         return Empty() ? 0 : mSlotInfo.dye_style_id;
     }
 
-    public int GetRuneExp()
+    public uint GetRuneExp()
     {
-        return Empty() ? 0 : mSlotInfo.rune_exp;
+        return Empty() ? 0 : (uint)mSlotInfo.rune_exp;
     }
 
     public void SetRuneExp(int runeExp)

@@ -47,6 +47,7 @@ public class GuildManager : Singleton<GuildManager>
         GRT_Battle,
         GRT_Level,
         GRT_Create,
+        GRT_Score,
     };
 
     #region All  Ui   

@@ -10,9 +10,9 @@ public class InvBag : InvBase
     /// <summary>
     /// Number of slots whose item is still marked new.
     /// </summary>
-    public int GetAllNewItemCount()
+    public uint GetAllNewItemCount()
     {
-        int count = 0;
+        uint count = 0;
         for (int i = 0; i < mSlotCount && i < mSlots.Count; i++)
         {
             if (!mSlots[i].Empty() && mSlots[i].IsNewItem())

@@ -9,22 +9,22 @@ using UnityEngine;
 public class CMarkInfo
 {
     [XmlAttributeAttribute("x")]
-    public double posX;
+    public float posX;
 
     [XmlAttributeAttribute("y")]
-    public double posY;
+    public float posY;
 
     [XmlAttributeAttribute("z")]
-    public double posZ;
+    public float posZ;
 
     [XmlAttributeAttribute("mapX")]
-    public double mapX;
+    public float mapX;
 
     [XmlAttributeAttribute("mapY")]
-    public double mapY;
+    public float mapY;
 
     [XmlAttributeAttribute("mapZ")]
-    public double mapZ;
+    public float mapZ;
 
     [XmlAttributeAttribute("sheet")]
     public string sheetName= string.Empty;
@@ -55,10 +55,10 @@ public class CMarkInfo
 public class CMarkUIInfo
 {
     [XmlAttributeAttribute("x")]
-    public double posX;
+    public float posX;
 
     [XmlAttributeAttribute("y")]
-    public double posY;
+    public float posY;
 
     [XmlAttributeAttribute("type")]
     public byte type = 1;
@@ -83,10 +83,10 @@ public class CMapMarkInfo
     public ushort id;
 
     [XmlAttributeAttribute("size")]
-    public double sceneSize ;
+    public float sceneSize ;
 
     [XmlAttributeAttribute("uiScale")]
-    public double uiScale ; // 主要用于ui缩放
+    public float uiScale ; // 主要用于ui缩放
 
     [XmlAttributeAttribute("offsetX")]
     public short offsetX;

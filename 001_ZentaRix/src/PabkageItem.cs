@@ -141,7 +141,7 @@ class PabkageItem : UIListItem
 			return;
 		}
 
-		T3GameClient.ClientEvent ce = T3GameClient.ClientEventManager.Instance.AddEvent(
+		ClientEvent ce = T3GameClient.ClientEventManager.Instance.AddEvent(
 			Common.GameEventID.GEPackageNewChange);
 	}
 

@@ -76,4 +76,13 @@ public class PanelInfoManager : Singleton<PanelInfoManager>
         PanelInfo info = GetPanelInfo(name);
         return info == null ? 0 : info.Layer;
     }
+
+    /// <summary>
+    /// The guide type of a panel the config does not name is 0.
+    /// </summary>
+    public int GetPanelGuideType(string name)
+    {
+        PanelInfo info = GetPanelInfo(name);
+        return info == null ? 0 : info.GuideType;
+    }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZentaRix;
+using GuildRankType = GuildManager.GuildRankType;
 
 public class RankItem : EXUIListItemTest
 {

@@ -1,3 +1,4 @@
+using T3GameClient;
 using UnityEngine;
 using Common;
 using BellaZo;

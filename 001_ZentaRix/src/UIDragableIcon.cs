@@ -21,7 +21,7 @@ public class UIDragableIcon : UIIconBase
     public ExUIDraggablePanel mDragPanel = null;
 
 
-    public void ChangeIndex(TInventory invType, int index)
+    public void ChangeIndex(INVENTORY.TInventory invType, int index)
     {
         // The previous slot is copied field by field, which lets subclasses see both old and new
         // positions in OnSetIndex.

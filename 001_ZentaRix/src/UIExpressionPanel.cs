@@ -41,7 +41,7 @@ class UIExpressionPanel : GameUIPanelBase
 
     void SetFaceIcon()
     {
-        List<FaceIcon> faceIconList = T3GameClient.Singleton<T3GameClient.ExpressionManager>.GetInstance().GetFaceIconList();
+        List<FaceIcon> faceIconList = T3GameClient.Singleton<ExpressionManager>.GetInstance().GetFaceIconList();
         if (faceIconList == null || mExpressionItemList == null)
         {
             return;

@@ -484,7 +484,7 @@ using UnityEngine;
             {
                 ControlSwitchBtnActive(false);
             }
-            else if (gameState.GetStateType() == EGameState.EGS_LoadScheme)
+            else if (gameState.GetStateType() == GameStateType.ELoadScene)
             {
                 ControlSwitchBtnActive(T3GameClient.Singleton<DiffManagerKorea>.GetInstance().Loading);
             }

@@ -215,7 +215,7 @@ class UIPetInfoItem : UIListItem
                 }
 
                 //获取宠物，根据宠物SheetNode显示
-                SheetNode = T3GameClient.SheetManager.GetInstance().GetPetSheet(petInfo.sheet_id);
+                SheetNode = SheetManager.GetInstance().GetPetSheet(petInfo.sheet_id);
                 if (SheetNode == null)
                 {
                     return;

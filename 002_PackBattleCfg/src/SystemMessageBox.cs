@@ -14,7 +14,7 @@ public class SystemMessageBox
 	/// <param name="message">消息正文</param>
 	/// <param name="button">按钮文字</param>
 	/// <param name="cancelDelegate">回调函数名.为null是，系统绑定QuitGame</param>
-	public static void ShowCancel( string title, string message, string button, string cancelDelegate )
+	public static void ShowCancel( string title, string message, string button, string cancelDelegate = null )
 	{
 		// A null cancelDelegate sends the button to "Main:OnQuitGame:". An empty string is not
 		// null and is passed through as given.
@@ -41,7 +41,7 @@ public class SystemMessageBox
 	    PluginTool.instance.AndroidMess(strTitle, message, strOK, null);
     }
 
-	public static void ShowCancelAndOther( string title, string message, string button, string other, string cancelDelegate, string otherDelegate )
+	public static void ShowCancelAndOther( string title, string message, string button, string other, string cancelDelegate = null, string otherDelegate = null )
 	{
 		// The quit fallback covers only the first button. otherDelegate is passed through even
 		// when it is null.

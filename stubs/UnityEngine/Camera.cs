@@ -57,14 +57,14 @@ namespace UnityEngine
             set { rect = new Rect(value.x / ScreenWidth, value.y / ScreenHeight, value.width / ScreenWidth, value.height / ScreenHeight); }
         }
 
-        public float pixelWidth { get { return pixelRect.width; } }
-        public float pixelHeight { get { return pixelRect.height; } }
+        public int pixelWidth { get { return (int)pixelRect.width; } }
+        public int pixelHeight { get { return (int)pixelRect.height; } }
         float fixedAspect = -1f;
 
         // The screen's aspect unless one was set.
         public float aspect
         {
-            get { return fixedAspect > 0f ? fixedAspect : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f); }
+            get { return fixedAspect > 0f ? fixedAspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
             set { fixedAspect = value; }
         }
 

@@ -33,11 +33,20 @@ namespace UnityEngine
         internal static void RequestQuit() { quit = true; }
 
         // Runs frames until the game quits or the frame count is reached; returns the exit code.
+        // Frames are paced to the wall clock (1/30 s each) so that the game's clock keeps step with
+        // real sockets and files; UNITY_FRAME_PACING=0 runs them back to back.
         public static int Run(int frames)
         {
             quit = false;
+            bool paced = Environment.GetEnvironmentVariable("UNITY_FRAME_PACING") != "0";
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < frames && !quit; i++)
+            {
                 Step();
+                if (!paced) continue;
+                double ahead = (i + 1) * Time.FrameStep * 1000.0 - clock.Elapsed.TotalMilliseconds;
+                if (ahead > 1) System.Threading.Thread.Sleep((int)ahead);
+            }
             if (quit)
                 foreach (MonoBehaviour b in behaviours.ToArray())
                     if (Object.IsAlive(b)) b.CallMessage("OnApplicationQuit", null, false);

@@ -23,12 +23,20 @@ namespace UnityEngine
             return s;
         }
 
+        static readonly List<string> idNames = new List<string>();
+
         public static int PropertyToID(string name)
         {
             int id;
-            if (!ids.TryGetValue(name, out id)) ids[name] = id = ids.Count + 1;
+            if (!ids.TryGetValue(name, out id))
+            {
+                idNames.Add(name);
+                ids[name] = id = idNames.Count;
+            }
             return id;
         }
+
+        internal static string NameOfID(int id) { return id >= 1 && id <= idNames.Count ? idNames[id - 1] : "#" + id; }
 
         public static void SetGlobalColor(string name, Color value) { globals[name] = value; }
         public static void SetGlobalVector(string name, Vector4 value) { globals[name] = value; }
@@ -74,6 +82,7 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color value) { props[propertyName] = value; }
         public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
         public void SetVector(string propertyName, Vector4 value) { props[propertyName] = value; }
+        public void SetVector(int nameID, Vector4 value) { SetVector(Shader.NameOfID(nameID), value); }
         public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
         public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
         public void SetInt(string propertyName, int value) { props[propertyName] = (float)value; }

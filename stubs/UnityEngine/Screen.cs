@@ -65,7 +65,7 @@ namespace UnityEngine
         public static bool supportsRenderTextures { get { return false; } }
         public static bool supportsRenderToCubemap { get { return false; } }
         public static bool supportsShadows { get { return false; } }
-        public static bool supportsStencil { get { return false; } }
+        public static int supportsStencil { get { return 0; } }
         public static bool supportsVertexPrograms { get { return false; } }
         public static bool supportsComputeShaders { get { return false; } }
         public static bool supportsInstancing { get { return false; } }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public const float FrameStep = 1f / 30f;
+        internal const float FrameStep = 1f / 30f;
         static float scale = 1f;
 
         public static float deltaTime { get; private set; }

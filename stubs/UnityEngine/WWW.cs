@@ -124,6 +124,8 @@ namespace UnityEngine
         public AudioClip audioClip { get { return AudioClip.FromData(Path.GetFileNameWithoutExtension(address), bytes); } }
 
         public AudioClip GetAudioClip(bool threeD) { return audioClip; }
+        public AudioClip GetAudioClip(bool threeD, bool stream) { return audioClip; }
+        public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return audioClip; }
 
         // The engine's bundle format is not read here: the bundle holds no assets.
         public AssetBundle assetBundle { get { return finished && failure == null ? new AssetBundle { name = Path.GetFileName(address) } : null; } }

@@ -149,7 +149,11 @@ namespace Common
     public enum EChestType
     {
         e_RegionChest,
-        e_RoadChest
+        e_RoadChest,
+        /// <summary>
+        /// The main (chapter) chest is the region chest; the other kind goes by route.
+        /// </summary>
+        EChestType_Main = e_RegionChest,
     }
 
     public enum EChrMoveMode
@@ -442,7 +446,8 @@ namespace Common
         e_Unload,
         e_LevelUp,
         e_Understand,
-        e_Exchange
+        e_Exchange,
+        e_Null = e_Default,
     }
 
     public enum EMailChangeType
@@ -552,7 +557,8 @@ namespace Common
         e_PetSkill_Master,
         enPetSkill_Normal,
         e_PetSkill_Num,
-        e_AutoBattle_Skill
+        e_AutoBattle_Skill,
+        EPST_Normal = enPetSkill_Normal,
     }
 
     public enum EPresentType
@@ -589,7 +595,17 @@ namespace Common
         RankPlayerJusticereward,
         RankPlayerEvilReward,
         RankPlayerDeathReward,
-        RankPlayerClimbTower
+        RankPlayerClimbTower,
+        /// <summary>
+        /// The rank rewards under the names PresentManager maps the rank types to: battle score,
+        /// pet battle score, justice, PvP score, killer and climb tower.
+        /// </summary>
+        RankOrcCurseReward = RankCombatReward,
+        RankPetReward = RankPetBattleScoreReward,
+        RankPlayerJusticeReward = RankPlayerJusticereward,
+        RankPvpReward = RankPVPReward,
+        RankPlayerKillerReward = RankKillReward,
+        RankTopRaiderReward = RankPlayerClimbTower,
     }
 
     public enum EProgressType
@@ -749,7 +765,14 @@ namespace Common
         /// </summary>
         NB_CAMP_TYPE,
         enMaxCampID = 3,
-        enMinCampID = 1
+        enMinCampID = 1,
+        ESSCampType_None = unknown,
+        ESSCampType_Max = NB_CAMP_TYPE,
+        /// <summary>
+        /// First and last camp (the range UICharacterSummary checks as above None and below Max).
+        /// </summary>
+        RENMIN = ZongHeng,
+        LUNGDI = BianJing,
     }
 
     public enum ESex

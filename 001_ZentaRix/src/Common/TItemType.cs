@@ -140,5 +140,14 @@ namespace Common
         /// NB_ITEM_TYPE equals UNDEFINED, so it works as an exclusive upper bound of 1024.
         /// </summary>
         NB_ITEM_TYPE = 1024,
+        /// <summary>
+        /// The equipment range by its first and last kinds (4 to 21, as BeginTotalEquip..EndTotalEquip).
+        /// </summary>
+        Clothes = BeginTotalEquip,
+        Totem = EndTotalEquip,
+        /// <summary>
+        /// The zero type, shown with the money icon like UnboundMoney.
+        /// </summary>
+        Nothing = 0,
     };
 }

@@ -13,6 +13,10 @@ namespace Common
         EReadHasAcs = 5,			//已读但还有附件未领取
         EDeleting = 6,				//删除中的邮件
         Unknown = 7,
+        /// <summary>
+        /// An unread mail without attachments.
+        /// </summary>
+        MSG_UNREAD = EUnreadNormal,
     };
 
     //邮件列表中的邮件类别

@@ -8,5 +8,6 @@ namespace Common
         CanSwallow,    //可吞噬
         CannotAdvance, //不能化形
         CanAdvance,	   //可化形
+        TMWS_Invalid,  //无效状态
     }
 }

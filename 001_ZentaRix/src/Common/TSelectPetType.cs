@@ -29,5 +29,6 @@ namespace Common
         /// Unknown is 18, after every screen flag.
         /// </summary>
         Unknown,
+        enDeputy = enFormation,	//副将阵型: the formation screen
     };
 }

@@ -249,19 +249,19 @@ namespace T3GameClient
                         bool isHaveOpenBoss = Singleton<GuildManager>.GetInstance().IsHaveOpenBoss();
                         if (isHaveOpenBoss)
                         {
-                            Singleton<GuildManager>.GetInstance().m_GuildOperateType = GuildManager.GuildOperateType.GOT_Active;
+                            Singleton<GuildManager>.GetInstance().m_GuildOperateType = GuildOperateType.GOT_Active;
                             GameUIManager.instance.ShowWindow("guild_background_panel", true);
                             return;
                         }
                         bool isHaveApplicant = Singleton<GuildManager>.GetInstance().IsHaveGuildApplicant();
                         if (isHaveApplicant)
                         {
-                            Singleton<GuildManager>.GetInstance().m_GuildOperateType = GuildManager.GuildOperateType.GOT_Examine;
+                            Singleton<GuildManager>.GetInstance().m_GuildOperateType = GuildOperateType.GOT_Examine;
                             GameUIManager.instance.ShowWindow("guild_background_panel", true);
                             return;
                         }
 
-                        Singleton<GuildManager>.GetInstance().m_GuildOperateType = GuildManager.GuildOperateType.GOT_Detial;
+                        Singleton<GuildManager>.GetInstance().m_GuildOperateType = GuildOperateType.GOT_Detial;
                         GameUIManager.instance.ShowWindow("guild_background_panel", true);
                     }
                     break;

@@ -272,7 +272,7 @@ namespace LorvoNor
             }
             else
             {
-                string rt = T3GameClient.GalsaTix.StringManagerParser.instance().GetStaticStringVal("callfriendinfo");
+                string rt = GalsaTix.StringManagerParser.instance().GetStaticStringVal("callfriendinfo");
                 MessageCodeMgr.Instance.ShowMsgText(rt);
             }
         }
@@ -291,7 +291,7 @@ namespace LorvoNor
                 {
                     MessageCodeMgr.Instance.ShowMessage(response.ret_code.ToString());
                 }
-                T3GameClient.ClientEvent t = T3GameClient.Singleton<ClientEventManager>.Instance.AddEvent(GameEventID.GERefreshMatchTeam);
+                ClientEvent t = T3GameClient.Singleton<ClientEventManager>.Instance.AddEvent(GameEventID.GERefreshMatchTeam);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using T3GameClient;
 using Common;
+using static xyjClient;
 namespace T3GameClient
 {
     /// <summary>

@@ -64,7 +64,7 @@ namespace T3GameClient
         /// </summary>
         /// <param name="animationSheet"></param>
         /// <returns>true则表示动作已加入播放队列，不保证一定会播放</returns>
-        public bool playAnim(CAnimationNameSheet animationSheet, TAnimStateStateId stateID, float speedMultifer, 
+        public bool playAnim(CAnimationNameSheet animationSheet, TAnimStateStateId stateID, float speedMultifer = 1.0f, 
             WrapMode animWrapMode = WrapMode.Default, EAnimCrossFadeType fadeType = EAnimCrossFadeType.Default)
         {
             if (animationSheet == null)

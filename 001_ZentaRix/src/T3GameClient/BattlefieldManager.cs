@@ -301,7 +301,7 @@ namespace T3GameClient
 						if (user == null)
 							break;
 						user.ChangeAnimation(TAnimStateStateId.Stand);
-						Singleton<QuestMgrEx>.GetInstance().mCollectTime = (float)time;
+						Singleton<QuestMgrEx>.GetInstance().mCollectTime = (int)time;
 						GameUIManager.instance.ShowWindow("collect_panel", true);
 					}
 					break;

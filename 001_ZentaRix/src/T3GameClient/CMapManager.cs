@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZentaRix;
+using Common;
 using Assets.Scripts.Logic.Utility;
 
 

@@ -154,7 +154,7 @@ namespace T3GameClient
                 OnBlackShadow("OthersShadow");
             }
 			CheckAllChildEntityAttach();
-            CDialogBtnShowController.GetInstance().FlushStatus();
+            CDialogBtnShowController.GetInstance().FlushStatus(false);
         }
 
         /// <summary>
@@ -472,7 +472,7 @@ namespace T3GameClient
         /// </summary>
         public virtual void OnRefreshUI(WingEntity.ObjectType type)
         {
-            if (type == WingEntity.ObjectType.Weapon && mWeapon != null)
+            if (type == WingEntity.ObjectType.StaticWeapon && mWeapon != null)
             {
                 mWeapon.UnRegisterLoadCompleteHanle(OnRefreshUI);
             }
@@ -480,6 +480,103 @@ namespace T3GameClient
             {
                 mWing.UnRegisterLoadCompleteHanle(OnRefreshUI);
             }
+        }
+
+        /// <summary>
+        /// The behaviour mode has changed (SetMode, SetTheoreticalMode): a standing entity takes the
+        /// stand of its new mode (Stand1 in combat, Stand otherwise).
+        /// </summary>
+        protected virtual void ChangeBehaviourMode(MBEHAV.EMode oldMode, MBEHAV.EMode newMode)
+        {
+            if (oldMode == newMode || EntityIsDead())
+            {
+                return;
+            }
+            TAnimStateStateId moveState = GetAnimState(TAnimationType.MOVE);
+            if (newMode == MBEHAV.EMode.COMBAT && moveState == TAnimStateStateId.Stand)
+            {
+                SetAnimation(TAnimStateStateId.Stand1, WrapMode.Default, EAnimCrossFadeType.Default);
+            }
+            else if (newMode != MBEHAV.EMode.COMBAT && moveState == TAnimStateStateId.Stand1)
+            {
+                SetAnimation(TAnimStateStateId.Stand, WrapMode.Default, EAnimCrossFadeType.Default);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the move animation in step with the stages: running while a normal move has a
+        /// point to reach, standing once it has none.
+        /// </summary>
+        protected void UpdateAnimationState()
+        {
+            if (EntityIsDead() || IsFallDownOrHitFlyOrQuickMove())
+            {
+                return;
+            }
+            TAnimStateStateId moveState = GetAnimState(TAnimationType.MOVE);
+            bool isRunning = moveState == TAnimStateStateId.Run || moveState == TAnimStateStateId.Walk ||
+                moveState == TAnimStateStateId.WithWeaponRun || moveState == TAnimStateStateId.FlyRun;
+            if (mDist2FirstPos > 0.0f && mCurMoveType == EmMoveType.Normal)
+            {
+                if (!isRunning)
+                {
+                    SetAnimation(TAnimStateStateId.Run, WrapMode.Loop, EAnimCrossFadeType.Default);
+                }
+            }
+            else if (isRunning)
+            {
+                SetAnimation(TAnimStateStateId.Stand1, WrapMode.Default, EAnimCrossFadeType.Default);
+            }
+        }
+
+        /// <summary>
+        /// A dead entity shown again lies in its death pose instead of standing.
+        /// </summary>
+        protected void AdjustDeathStatus()
+        {
+            if (!EntityIsDead())
+            {
+                return;
+            }
+            if (GetAnimState(TAnimationType.MOVE) != TAnimStateStateId.Death)
+            {
+                SetAnimation(TAnimStateStateId.Death, WrapMode.ClampForever, EAnimCrossFadeType.Default);
+            }
+        }
+
+        /// <summary>
+        /// Map position of a skill or map-editor point given as (units * 1000) >> 4, on the ground.
+        /// Example: x = 62500 is 62500 * 16 / 1000 = 1000 units.
+        /// </summary>
+        public static Vector3 GetSkillPosition(int x, int z)
+        {
+            Vector3 pos = new Vector3(x * 16 / 1000.0f, 0.0f, z * 16 / 1000.0f);
+            if (SceneManager.GetInstance() != null)
+            {
+                pos.y = SceneManager.GetInstance().GetHeight(pos);
+            }
+            return pos;
+        }
+
+        /// <summary>
+        /// True once the death effect has started (SetDeathEffect) until the entity is reset.
+        /// </summary>
+        public bool IsPlayDeath()
+        {
+            return mIsPlayDeath;
+        }
+
+        /// <summary>
+        /// Quest marker of a quest giver (a TNPCMissionGiverState value); the head info is rebuilt.
+        /// </summary>
+        public void SetQuestStateIcon(uint questState)
+        {
+            if (mBars == null)
+            {
+                return;
+            }
+            mBars.mQuestStateIcon = questState;
+            OnUpdateHeadInfo();
         }
 
         /// <summary>

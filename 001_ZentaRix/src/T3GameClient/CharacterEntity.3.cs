@@ -725,7 +725,7 @@ namespace T3GameClient
 
             if (bUpdate && IsUser())
             {
-                Singleton<CDialogBtnShowController>.GetInstance().FlushStatus();                
+                Singleton<CDialogBtnShowController>.GetInstance().FlushStatus(false);                
             }
         }
 
@@ -1471,7 +1471,7 @@ namespace T3GameClient
                 AttachMountEntity();
             }
             //切换动作后停止绑定特效播放
-            StopAttachedFXForCurrrentAnim();
+            StopAttachedFXForCurrrentAnim(true);
             
             if (mCurAnimationAudio != null && mCurAnimationAudio.Loop)
             {

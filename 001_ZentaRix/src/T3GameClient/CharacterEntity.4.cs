@@ -1484,9 +1484,9 @@ namespace T3GameClient
 
         public override bool SetMode( MBEHAV.EMode m )
         {
-            // Valid modes run from 1 to MODECOUNT inclusive. 0 or anything higher is rejected with
+            // Valid modes run from 1 to NUMBER_OF_MODES - 1. 0 or anything higher is rejected with
             // no state change.
-            if( (int)m == 0 || (int)m > (int)MBEHAV.EMode.MODECOUNT )
+            if( (int)m == 0 || (int)m >= (int)MBEHAV.EMode.NUMBER_OF_MODES )
             {
                 return false;
             }

@@ -6,6 +6,7 @@ using UnityEngine;
 using Mathf = UnityEngine.Mathf;
 using T3GameClient;
 using BattleModule;
+using static xyjClient;
 namespace T3GameClient
 {
     public partial class CharacterEntity : EntityCL

@@ -1,3 +1,4 @@
+using System.Text;
 using UnityEngine;
 using System.Collections.Generic;
 using ZenraLix;

@@ -106,8 +106,8 @@ namespace T3GameClient
         protected bool mIsFirstPos = true;
 
         protected float mPlayReliveEffectTime = 0.0f;
-        public static UnionBuffFX mUnionBF = null;
-        public static UnionMousePos mUnMousePos = null;
+        public static UnionBuffFX mUnionBF;
+        public static UnionMousePos mUnMousePos;
 
         protected CharacterSpawn mCharacterSpawn;
         protected VisualPropertyInfo mVpInfo;
@@ -2019,6 +2019,24 @@ namespace T3GameClient
         public virtual void StopCurAnimationAudio(bool removeAfterStop = true)
         {
 
+        }
+
+        /// <summary>
+        /// Stops every sound attached to this entity and gives them back to AudioManager.
+        /// </summary>
+        public void StopAttachedAudio()
+        {
+            for (int i = 0; i < mAttachedAudio.Count; ++i)
+            {
+                AudioManager.AudioInof audioInfo = mAttachedAudio[i];
+                if (audioInfo == null)
+                {
+                    continue;
+                }
+                audioInfo.StopAudio();
+                Singleton<AudioManager>.GetInstance().GiveBackAudioInfo(audioInfo);
+            }
+            mAttachedAudio.Clear();
         }
 
         public virtual void PlayAnimationAudio(BellaZo.AudioSheet audio,Common.TAnimStateStateId animState,  bool breakCurrent = false)

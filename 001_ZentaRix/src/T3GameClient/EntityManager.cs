@@ -759,12 +759,13 @@ namespace T3GameClient
                             {
                                 switch ((SimpleNpcType)Enum.Parse(typeof(SimpleNpcType), npcEntitySheet.NpcType))
                                 {
-                                    case SimpleNpcType.eSNT_Mine:
-                                    case SimpleNpcType.eSNT_Hide:
-                                    case SimpleNpcType.eSNT_Collection:
-                                    case SimpleNpcType.eSNT_Item:
-                                    case SimpleNpcType.eSNT_Teleport:
-                                    case SimpleNpcType.eSNT_Door:
+                                    case SimpleNpcType.Teleport:
+                                    case SimpleNpcType.Collection:
+                                    case SimpleNpcType.EnterDgTp:
+                                    case SimpleNpcType.LeaveDgTp:
+                                    case SimpleNpcType.EnterWildTp:
+                                    case SimpleNpcType.DynamicPlace:
+                                    case SimpleNpcType.ClimbTower:
                                         {
                                             mEntities[slot] = Singleton<SceneObjManager>.GetInstance().CreateEntity(EntityType.SimpleNpc);
                                             break;

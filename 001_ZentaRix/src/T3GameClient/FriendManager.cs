@@ -714,8 +714,8 @@ namespace T3GameClient
             }
             int x = 0;
             bool isEnergy = false;
-            if (response.friend_type == ZentaRix.EFriendType.EFriendType_Normal
-                || response.friend_type == ZentaRix.EFriendType.EFriendType_Positive)
+            if (response.friend_type == (int)ZentaRix.EFriendType.EFriendType_Normal
+                || response.friend_type == (int)ZentaRix.EFriendType.EFriendType_Positive)
             {
                 for (int i = 0; i < mCloseList.Count; i++)
                 {
@@ -807,7 +807,7 @@ namespace T3GameClient
                     Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GERefreshFriendList);
                 }
             }
-            else if (response.friend_type == ZentaRix.EFriendType.EFriendType_Black)
+            else if (response.friend_type == (int)ZentaRix.EFriendType.EFriendType_Black)
             {
                 if (mBlacklist == null)
                 {
@@ -846,7 +846,7 @@ namespace T3GameClient
                     eve.AddParameter(x);
                 }
             }
-            else if (response.friend_type == ZentaRix.EFriendType.EFriendType_Enemy)
+            else if (response.friend_type == (int)ZentaRix.EFriendType.EFriendType_Enemy)
             {
                 if (mEnemyList == null)
                 {
@@ -885,7 +885,7 @@ namespace T3GameClient
                     eve.AddParameter(x);
                 }
             }
-            else if (response.friend_type == ZentaRix.EFriendType.EFriendType_Contact)
+            else if (response.friend_type == (int)ZentaRix.EFriendType.EFriendType_Contact)
             {
                 if (mLastList == null)
                 {
@@ -1801,7 +1801,7 @@ namespace T3GameClient
             else
             {
                 string str = string.Format(StringManagerParser.instance().GetStaticStringVal("warning_get_freind_point"), mRecommandName, mFriendPoint);
-                Singleton<AffrimManager>.GetInstance().ShowAffrimWindow(str);
+                Singleton<AffrimManager>.GetInstance().ShowAffrimWindow(str, null);
             }
         }
         #endregion

@@ -60,11 +60,12 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// True on the lowest hardware level, where effects marked for it are created hidden.
+        /// True on low-quality hardware (QualityLevelType.Low and below), where effects marked for
+        /// it are created hidden.
         /// </summary>
         public bool IsLQDeviceToShutDownFx()
         {
-            return HardWareQuality.HardWareLevel <= 0;
+            return HardWareQuality.HardWareLevel >= (int)QualityLevelType.Low;
         }
 
         public bool IsSyncFxUp()

@@ -157,12 +157,12 @@ namespace T3GameClient
         private int GetResourceLevel()
         {
             int level = HardWareQuality.CurQualityLevel;
-            if (level == (int)GameQualityLevel.High)
-                return (int)ResourceLevel.High;
-            else if (level == (int)GameQualityLevel.Middle)
-                return (int)ResourceLevel.Middle;
+            if (level == (int)QualityLevelType.High)
+                return (int)ResourceLevel.eResource_height;
+            else if (level == (int)QualityLevelType.Medium)
+                return (int)ResourceLevel.eResource_medium;
             else
-                return (int)ResourceLevel.Low;
+                return (int)ResourceLevel.eResource_main;
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace T3GameClient
                 return;
             // Once set, low textures stay on for the whole load, and Release is what resets the
             // flag.
-            if (HardWareQuality.HardWareLevel >= (int)GameQualityLevel.Low)
+            if (HardWareQuality.HardWareLevel >= (int)QualityLevelType.Low)
                 mUseLowTexture = true;
             List<string> proList = mSceneData.GetProList(mUseLowTexture);
             for (int i = 0; i < proList.Count; i++)
@@ -214,7 +214,7 @@ namespace T3GameClient
                         depList.Clear();
                         dataPath = string.Empty;
                         mUseLowTexture = true;
-                        GetLoadDeps(ref dataPath, ref depList, (int)ResourceLevel.Low);
+                        GetLoadDeps(ref dataPath, ref depList, (int)ResourceLevel.eResource_main);
                     }
                 }
             }
@@ -223,9 +223,9 @@ namespace T3GameClient
         private string GetSceneNameForQuality(string sceneName)
         {
             int level = HardWareQuality.CurQualityLevel;
-            if (level == (int)GameQualityLevel.High)
+            if (level == (int)QualityLevelType.High)
                 return sceneName + "_high";
-            else if (level == (int)GameQualityLevel.Middle)
+            else if (level == (int)QualityLevelType.Medium)
                 return sceneName + "_medium";
             else
                 return sceneName + "_low";
@@ -484,8 +484,8 @@ namespace T3GameClient
                     RenderSettings.ambientLight = ambientLight;
                 }
 
-                RenderSettings.flareFadeSpeed = mMapRenderSet.flareFadeSpeed;
-                RenderSettings.flareStrength = mMapRenderSet.flareStrength;
+                RenderSettings.flareFadeSpeed = (float)mMapRenderSet.flareFadeSpeed;
+                RenderSettings.flareStrength = (float)mMapRenderSet.flareStrength;
                 RenderSettings.fog = mMapRenderSet.fog;
                 if (mMapRenderSet.fogColor != null)
                 {
@@ -497,11 +497,11 @@ namespace T3GameClient
                     RenderSettings.fogColor = fogColor;
                 }
 
-                RenderSettings.fogDensity = mMapRenderSet.fogDensity;
-                RenderSettings.fogEndDistance = mMapRenderSet.fogEndDistance;
+                RenderSettings.fogDensity = (float)mMapRenderSet.fogDensity;
+                RenderSettings.fogEndDistance = (float)mMapRenderSet.fogEndDistance;
                 RenderSettings.fogMode = (FogMode)mMapRenderSet.fogMode;
-                RenderSettings.fogStartDistance = mMapRenderSet.fogStartDistance;
-                RenderSettings.haloStrength = mMapRenderSet.haloStrength;
+                RenderSettings.fogStartDistance = (float)mMapRenderSet.fogStartDistance;
+                RenderSettings.haloStrength = (float)mMapRenderSet.haloStrength;
 
             }
 

@@ -1,3 +1,4 @@
+using System.Text;
 using System.Collections.Generic;
 using ZenraLix;
 using UnityEngine;

@@ -220,6 +220,8 @@ namespace T3GameClient
             ZLT_Check = 1,
             ZLT_Recommended = 2,
             ZLT_MyList = 3,
+            ZLT_Free = 4,
+            ZLT_Hot = 5,
         }
 
         public enum EShardState

@@ -2,6 +2,7 @@ using Common;
 using System;
 using UnityEngine;
 using BattleModule;
+using static xyjClient;
 
 namespace T3GameClient
 {
@@ -623,7 +624,7 @@ namespace T3GameClient
                     if (npcEntity.IsNPC() && npcEntity.CanSelect())
                     {
                         npcEntity.TalkToPlayer();
-                        AIController.GetInstance().MoveToTalk((int)Singleton<GameClient>.GetInstance().MapID, npcEntity.GetPosition(), npcEntity.GetNpcAlias(), 0u, -1);
+                        AIController.GetInstance().MoveToTalk(Singleton<GameClient>.GetInstance().MapID, npcEntity.GetPosition(), npcEntity.GetNpcAlias(), 0u, -1);
                     }
                 }
                 else if (entityCl.IsPlayer())

@@ -217,6 +217,14 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// Whether the player has chosen to show the VIP mark with the name (SS.VIP setting).
+        /// </summary>
+        public bool IsVipNameShow()
+        {
+            return Singleton<SysSetPlayerPrefsManager>.GetInstance().GetSysConfigBool(SysSetPlayerPrefsManager.SSVIPVisible);
+        }
+
+        /// <summary>
         /// True while the user is gathering a collection.
         /// </summary>
         public bool IsCollectMode()

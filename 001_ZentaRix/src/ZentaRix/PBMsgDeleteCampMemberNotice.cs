@@ -1,7 +1,26 @@
+using System.Collections.Generic;
+
 namespace ZentaRix
 {
+  /// <summary>
+  /// A member left the player's camp in a camp battle.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBMsgDeleteCampMemberNotice")]
+  [global::System.Xml.Serialization.XmlType(TypeName="PBMsgDeleteCampMemberNotice")]
   public class PBMsgDeleteCampMemberNotice : global::ProtoBuf.IExtensible
   {
+    public PBMsgDeleteCampMemberNotice() {}
+
+    private PBCampMember _member = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"member", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    [global::System.Xml.Serialization.XmlElement("member", Order=1)]
+    public PBCampMember member
+    {
+      get { return _member; }
+      set { _member = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

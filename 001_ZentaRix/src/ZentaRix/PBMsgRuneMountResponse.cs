@@ -1,7 +1,7 @@
 namespace ZentaRix
 {
   /// <summary>
-  /// A rune was put on the current mount: the rune item and the rune slot it went to.
+  /// A rune was put on the current mount: the rune item, the rune slot it went to and the mount battle score after it.
   /// </summary>
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBMsgRuneMountResponse")]
   [global::System.Xml.Serialization.XmlType(TypeName="PBMsgRuneMountResponse")]
@@ -26,6 +26,15 @@ namespace ZentaRix
     {
       get { return _rune_slot; }
       set { _rune_slot = value; }
+    }
+    private int _battle_score;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"battle_score", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    [global::System.Xml.Serialization.XmlAttribute("battle_score")]
+    public int battle_score
+    {
+      get { return _battle_score; }
+      set { _battle_score = value; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

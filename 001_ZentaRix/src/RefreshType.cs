@@ -1,0 +1,6 @@
+/// <summary>
+/// How a shop refreshes its goods.
+/// </summary>
+public enum RefreshType
+{
+}
