@@ -75,7 +75,7 @@ public class PartA_ProtocolTests
         try
         {
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Assert.True(conn.BeginConnectServer("127.0.0.1", port, true));
+            Assert.True(conn.BeginConnectServer("127.0.0.1", port, AddressFamily.InterNetwork, true));
             using (TcpClient peer = listener.AcceptTcpClient())
             {
                 // NetManager.SendProtoMessage: the code byte, then GameplayMessage.SerialTo.

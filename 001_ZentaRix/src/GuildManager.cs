@@ -28,6 +28,11 @@ public class GuildManager : Singleton<GuildManager>
         Got_Drink,
 		GOT_SmithShop,   //铁匠铺
         GOT_SkillTower, // 技能塔
+        GOT_Member,
+        GOT_Active,
+        GOT_Building,
+        GOT_Examine,
+        GOT_Setting,
     };
     public enum GuildType
     {

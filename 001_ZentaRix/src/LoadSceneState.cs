@@ -1,5 +1,6 @@
 using ZentaRix;
 using UnityEngine;
+using T3GameClient;
 
 
 /// <summary>

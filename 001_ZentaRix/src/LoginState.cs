@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZentaRix;
+using T3GameClient;
 
 /// <summary>
 /// Shows the login window, or logs in automatically for robot clients. It turns connection checks

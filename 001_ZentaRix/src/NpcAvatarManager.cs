@@ -143,7 +143,7 @@ public class NpcAvaterManager : Singleton<NpcAvaterManager>
     /// <summary>
     /// Does nothing when the sprite is null or no config entry matches.
     /// </summary>
-    public void SetAvaterUI(UISlicedSprite avaterSp, string uiName, int tabIndex, int itemIndex = -1)
+    public void SetAvaterUI(UISlicedSprite avaterSp, string uiName, int tabIndex = 0, int itemIndex = -1)
     {
         if(avaterSp == null)
         {

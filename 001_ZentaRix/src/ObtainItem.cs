@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using BellaZo;
 using T3GameClient;
 using Common;
+using GuildOperateType = GuildManager.GuildOperateType;
 
 /// <summary>
 /// One row in the list of places an item can be obtained; it jumps to the matching dungeon,

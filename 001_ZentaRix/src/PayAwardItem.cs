@@ -93,7 +93,7 @@ internal class PayAwardItem : EXUIListItemTest
         BellaZo.ItemSheet sheet = obj.GetSheet();
         if (sheet != null)
         {
-            GameClient.CommonTipsManager.GetInstance().ShowItemToolTip(sheet, GameClient.ShowTipsType.STT_ItemSheet);
+            CommonTipsManager.GetInstance().ShowItemToolTip(sheet, ShowTipsType.STT_ItemSheet);
         }
     }
 

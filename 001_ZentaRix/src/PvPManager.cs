@@ -402,7 +402,7 @@ public class PvPManager : T3GameClient.Singleton<PvPManager>
 				continue;
 			}
 			T3GameClient.RewarBoxItem extraAward = new T3GameClient.RewarBoxItem();
-			extraAward.m_sheetId = (int)response.ext_rewards[index].reward_sheed_id;
+			extraAward.m_sheetId = (uint)response.ext_rewards[index].reward_sheed_id;
 			extraAward.m_Count = (int)response.ext_rewards[index].num;
 			m_PvPExtraList.Add(extraAward);
 		}
@@ -416,7 +416,7 @@ public class PvPManager : T3GameClient.Singleton<PvPManager>
 				continue;
 			}
 			T3GameClient.RewarBoxItem extraAward = new T3GameClient.RewarBoxItem();
-			extraAward.m_sheetId = (int)response.participate_rewards[index].reward_sheed_id;
+			extraAward.m_sheetId = (uint)response.participate_rewards[index].reward_sheed_id;
 			extraAward.m_Count = (int)response.participate_rewards[index].num;
 			m_PvPFixList.Add(extraAward);
 		}

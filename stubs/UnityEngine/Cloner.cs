@@ -91,7 +91,7 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
             if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && IsSerializableType(t.GetGenericArguments()[0]);
-            if (t.IsAbstract || t.IsInterface || t.IsPointer) return false;
+            if (t.IsAbstract || t.IsInterface || t.IsPointer || typeof(Delegate).IsAssignableFrom(t)) return false;
             if (t.Namespace != null && t.Namespace.StartsWith("System")) return false;
             return t.IsDefined(typeof(SerializableAttribute), false);
         }

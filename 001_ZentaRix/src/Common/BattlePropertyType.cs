@@ -2,7 +2,7 @@ namespace Common
 {
     /// <summary>
     /// Battle property of a character, numbered as its BATTLEPROPERTY&lt;n&gt; database node and
-    /// as item modifiers' type index. UnKnow marks "none".
+    /// as item modifiers' type index (0 to 14, MAXBATTLEPROPERTY is their count). UnKnow marks "none".
     /// </summary>
     public enum BattlePropertyType
     {
@@ -11,7 +11,7 @@ namespace Common
         PhyMax = 1,
         MagMin = 2,
         MagMax = 3,
-        MAXBATTLEPROPERTY = 4,
+        MAXBATTLEPROPERTY = 15,
         Battle_PHY_ATK_MIN = PhyMin,
         Battle_PHY_ATK_MAX = PhyMax,
         Battle_Mag_ATK_MIN = MagMin,

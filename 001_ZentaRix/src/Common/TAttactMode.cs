@@ -5,9 +5,9 @@ namespace Common
     /// </summary>
     public enum TAttactMode
     {
-        Peace = 0,
-        AllKill = 1,
-        Camp = 2,
-        Guide = 3,
+        Peace,
+        AllKill,
+        Camp,
+        Guide,
     }
 }

@@ -146,6 +146,12 @@ namespace Common
         Clothes = BeginTotalEquip,
         Totem = EndTotalEquip,
         /// <summary>
+        /// The first weapon kind, and the pendant kinds by their first and last (necklace to ring).
+        /// </summary>
+        Weapon = BeginWeapon,
+        Talisman = BeginPendant,
+        Trinket = EndPendant,
+        /// <summary>
         /// The zero type, shown with the money icon like UnboundMoney.
         /// </summary>
         Nothing = 0,

@@ -301,6 +301,44 @@ namespace Common
             return GalsaTix.StringManagerParser.instance().GetStaticStringVal("SSCamp" + campType);
         }
 
+        /// <summary>
+        /// Acts on the first event tag (&lt;E=id,param,...&gt;) in the text as a click on it would:
+        /// the id and the non-empty parameters go to the rich-text event handler. False when the
+        /// text holds no well-formed tag or no handler is set.
+        /// </summary>
+        public static bool parseETag(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return false;
+            }
+            int start = text.IndexOf("<E=");
+            if (start < 0)
+            {
+                return false;
+            }
+            int end = text.IndexOf('>', start);
+            if (end < 0)
+            {
+                return false;
+            }
+            string[] fields = text.Substring(start + 3, end - start - 3).Split(',');
+            int eventId;
+            if (fields.Length < 1 || !int.TryParse(fields[0], out eventId))
+            {
+                return false;
+            }
+            System.Collections.Generic.List<string> param = new System.Collections.Generic.List<string>();
+            for (int i = 1; i < fields.Length; i++)
+            {
+                if (fields[i].Length > 0)
+                {
+                    param.Add(fields[i]);
+                }
+            }
+            return ExUIRichCommon.SendGameEvent(eventId, param);
+        }
+
         public static string ParseXMLToString(XmlReader reader, string attribute)
         {
             string value = reader.GetAttribute(attribute);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameEventID = Common.GameEventID;
+using GuildOperateType = GuildManager.GuildOperateType;
 using T3GameClient;
 
 /// <summary>

@@ -1,17 +1,25 @@
 using T3GameClient;
 using ZenraLix;
+using ZentaRix;
 
 namespace LorvoNor
 {
     /// <summary>
     /// NPC talk (BOTCHAT) requests: an NPC's function list, the NPC info around the player, the end
     /// of a story, the VIP-name flag and the UI-repair guide. Each goes out only when the message
-    /// table knows its name.
+    /// table knows its name. The NPC infos the server sends go to NPCManager.
     /// </summary>
     public class MsgBotChat : MsgSuperFather
     {
         public override void RegisterMessageHandler()
         {
+            AddDalrotecMessageHandler(EDalrotecMessageId.MSG_NPCInfo_Response, OnNPCInfoResponse);
+        }
+
+        public static void OnNPCInfoResponse(ref BitMemStream msg)
+        {
+            PBNPCInfoList pb = msg.ReadPB<PBNPCInfoList>();
+            NPCManager.GetInstance().SetNPCInfoList(pb);
         }
 
         private static void SendNamed(string name)

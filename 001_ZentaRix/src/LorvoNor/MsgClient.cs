@@ -40,6 +40,66 @@ namespace LorvoNor
         }
 
         /// <summary>
+        /// Sends a talk text (a FBTALK clause) to the dungeon instance instId. Goes out only when
+        /// the message table knows the name.
+        /// </summary>
+        public static void FBTalk(uint instId, ref string text)
+        {
+            mOutMsg.Reset();
+            BitMemStream outMsg = mOutMsg;
+            if (T3GameClient.Singleton<GenericXmlMsgHeaderManager>.Instance.PushNameToStream("DUNGN:FB_TALK", ref outMsg))
+            {
+                outMsg.Serial(ref instId);
+                outMsg.SerialUnicodeString(ref text);
+                PushToServer(outMsg, false);
+            }
+        }
+
+        /// <summary>
+        /// Tells the server that a platform purchase has finished. Goes out only when the message
+        /// table knows the name.
+        /// </summary>
+        public static void DoBuyNotify()
+        {
+            mOutMsg.Reset();
+            BitMemStream outMsg = mOutMsg;
+            if (T3GameClient.Singleton<GenericXmlMsgHeaderManager>.Instance.PushNameToStream("USER:BUY_NOTIFY", ref outMsg))
+            {
+                PushToServer(outMsg, false);
+            }
+        }
+
+        /// <summary>
+        /// Asks the login server (LoginCfg.RandomNameURL on the active login address) for count
+        /// random role names of the given sex. The answer is a JSON array of names, which
+        /// GameClient keeps for the role creation; an empty or broken answer keeps none.
+        /// </summary>
+        public static void GetRandomRoleNameByHttp(int sex, int count)
+        {
+            string host = T3GameClient.Singleton<T3GameClient.ServiceManager>.GetInstance().ActiveLoginAddr;
+            string url = string.Format(xyjClient.LoginCfg.RandomNameURL, host) + string.Format("?sex={0}&count={1}", sex, count);
+            int timeout = xyjClient.Setting.NetConfig != null ? xyjClient.Setting.NetConfig.HttpCheckTimeout : RandomNameTimeout;
+            HttpAccessorManager.GetInstance().StartRequestGet(url, delegate(string response)
+            {
+                System.Collections.Generic.List<string> names = null;
+                try
+                {
+                    names = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(response);
+                }
+                catch (System.Exception e)
+                {
+                    UnityEngine.Debug.LogWarning("random role names: " + e.Message);
+                }
+                if (names != null)
+                {
+                    T3GameClient.GameClient.GetInstance().SerialRandomRoleNameByList(names, sex);
+                }
+            }, timeout);
+        }
+
+        private const int RandomNameTimeout = 10000;
+
+        /// <summary>
         /// Asks the server to delete every role of the account.
         /// </summary>
         public static void SenDelAllRoleRequest()

@@ -1,5 +1,6 @@
 using ZentaRix;
 using Common;
+using T3GameClient;
 
 namespace LorvoNor
 {

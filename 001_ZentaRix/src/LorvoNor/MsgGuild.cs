@@ -1361,7 +1361,7 @@ namespace LorvoNor
             MsgSuperFather.SendToServer<ZentaRix.PBGuildRecruitAdRequest>(ZentaRix.EDalrotecMessageId.MSG_GuildRecruitAd_Request, pBMsg);
         }
 
-        public static void SendGuildSearchRequest(ulong guild_id, bool same_city)
+        public static void SendGuildSearchRequest(ulong guild_id = 0, bool same_city = false)
         {
             PBGuildSearchRequest pBMsg = new PBGuildSearchRequest();
             pBMsg.guild_id = guild_id;

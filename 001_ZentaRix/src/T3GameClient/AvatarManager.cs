@@ -299,7 +299,7 @@ namespace T3GameClient
         /// 添加或者新建的玩家头像sprite
         /// </summary>
         /// <param name="uiSprite">More.</param>
-        public UIAtlas AddUserAvatarSprite(UISprite uiSprite, string spriteName, bool isDrag)
+        public UIAtlas AddUserAvatarSprite(UISprite uiSprite, string spriteName, bool isDrag = false)
         {
             if (null == uiSprite)
             {

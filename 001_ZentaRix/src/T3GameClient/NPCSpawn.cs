@@ -211,7 +211,7 @@ namespace T3GameClient
                 {
                     if (npcPart != null)
                     {
-                        npcSpawnData.mCharacterAssetSO = npcPart.Instantiate((uint)PART_LOD.HIGH);
+                        npcSpawnData.mCharacterAssetSO = npcPart.Instantiate((int)PART_LOD.HIGH);
                     }
                     if (npcSpawnData.mCharacterAssetSO != null)
                     {

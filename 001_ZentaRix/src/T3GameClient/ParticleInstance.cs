@@ -92,6 +92,36 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// Time the effect still needs to fade out once stopped: the longest particle lifetime.
+        /// </summary>
+        public float RemainTime
+        {
+            get { return LifeTime; }
+        }
+
+        /// <summary>
+        /// Turns the effect to face target; keepLevel keeps it upright (height ignored).
+        /// </summary>
+        public void LookAtTarget(Vector3 target, bool keepLevel)
+        {
+            Transform trans = GetTransform();
+            if (trans == null)
+            {
+                return;
+            }
+            Vector3 dir = target - trans.position;
+            if (keepLevel)
+            {
+                dir.y = 0.0f;
+            }
+            if (dir.sqrMagnitude <= 0.0f)
+            {
+                return;
+            }
+            Rotate = Quaternion.LookRotation(dir);
+        }
+
+        /// <summary>
         /// Who made the effect, from the kind of entity it belongs to.
         /// </summary>
         public static EParticleCreatorType GetCreatorType(EntityCL entity)

@@ -4,6 +4,7 @@ using System;
 using System.Text;
 using System.Linq;
 using BellaZo;
+using GalsaTix;
 using ZentaRix;
 using ZenraLix;
 using Common;

@@ -108,12 +108,12 @@ namespace ZenraLix
             return true;
         }
 
-        public bool BeginConnectServer(string hostname, int port, bool quiet = false)
+        public bool BeginConnectServer(string hostname, int port, AddressFamily af, bool quiet = false)
         {
             try
             {
                 _NetState = NetState.State_Initialized;
-                _Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                _Socket = new Socket(af, SocketType.Stream, ProtocolType.Tcp);
 
                 if (_Socket != null)
                 {

@@ -122,13 +122,6 @@ namespace ZenraLix
         #region Serial
         // A read past the end of the data throws EndOfStreamException and leaves the value as it
         // was.
-        public void Serial(ref bool value)
-        {
-            byte b = (byte)(value ? 1 : 0);
-            Serial(ref b);
-            value = b != 0;
-        }
-
         public void Serial(ref byte value)
         {
             if (_IsReading)
@@ -142,20 +135,6 @@ namespace ZenraLix
                 _Buffer[_Pos++] = value;
                 Written();
             }
-        }
-
-        public void Serial(ref sbyte value)
-        {
-            byte b = (byte)value;
-            Serial(ref b);
-            value = (sbyte)b;
-        }
-
-        public void Serial(ref short value)
-        {
-            ulong v = (ushort)value;
-            SerialBytes(ref v, 2);
-            value = (short)(ushort)v;
         }
 
         public void Serial(ref ushort value)
@@ -177,25 +156,6 @@ namespace ZenraLix
             ulong v = value;
             SerialBytes(ref v, 4);
             value = (uint)v;
-        }
-
-        public void Serial(ref long value)
-        {
-            ulong v = (ulong)value;
-            SerialBytes(ref v, 8);
-            value = (long)v;
-        }
-
-        public void Serial(ref ulong value)
-        {
-            SerialBytes(ref value, 8);
-        }
-
-        public void Serial(ref float value)
-        {
-            ulong v = BitConverter.ToUInt32(BitConverter.GetBytes(value), 0);
-            SerialBytes(ref v, 4);
-            value = BitConverter.ToSingle(BitConverter.GetBytes((uint)v), 0);
         }
 
         public void Serial(ref double value)

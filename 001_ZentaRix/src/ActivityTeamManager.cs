@@ -1,0 +1,13 @@
+using T3GameClient;
+
+/// <summary>
+/// Teams of activities (team list).
+/// Holds only what the start and T3MemoryManager call (Init at start, the clears when
+/// session data is dropped); the members its panels and message handlers use come with them.
+/// </summary>
+public class ActivityTeamManager : Singleton<ActivityTeamManager>
+{
+    public void Init()
+    {
+    }
+}
