@@ -93,7 +93,7 @@ public class AutoBattleSettingPanel : GameUIPanelBase
     {
         // With no auto battle mode the panel shows nothing; if the battle interface is open it is
         // told hang-up is off.
-        if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode == AUTO_BATTLE_MODE.ABM_NULL)
+        if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode == BattleType.Unknown)
         {
             if (GameUIManager.instance.IsPanelVisible("battle_interface_panel"))
             {
@@ -200,7 +200,7 @@ public class AutoBattleSettingPanel : GameUIPanelBase
         // itself.
         if (!gameObject.activeSelf)
         {
-            if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode != AUTO_BATTLE_MODE.ABM_NULL &&
+            if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode != BattleType.Unknown &&
                 GameUIManager.instance.IsPanelVisible("battle_interface_panel"))
             {
                 ClientEvent evt = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEHungUpChange);

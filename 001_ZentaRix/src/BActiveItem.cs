@@ -237,7 +237,7 @@ public class BActiveItem : UIListItem
             {
                 return;
             }
-            ClientEvent eve = ClientEventManager.Instance.AddEvent(GameEventID.GEGActiveItemChanged);
+            ClientEvent eve = ClientEventManager.Instance.AddEvent(Common.GameEventID.GEGActiveItemChanged);
 
             if (null != eve)
             {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Assets.Scripts.Logic.Utility;
 using LorvoNor;
 using T3GameClient;
 

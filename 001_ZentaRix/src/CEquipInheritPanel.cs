@@ -144,7 +144,7 @@ class CEquipInheritPanel : GameUIPanelBase
     //刷新被遗承的装备的信息
     void HandleOldItemInfo(int retCode, int seqID, List<ZentaRix.PBMsgItem> itemList)
     {
-        if (retCode != (int)ProtoErrorCode.SUCCESS)
+        if (retCode != (int)Common.GameErrorCode.SUCCESS_RETURN)
         {
             return;
         }
@@ -201,7 +201,7 @@ class CEquipInheritPanel : GameUIPanelBase
     //刷新遗承的装备的信息
     void HandleNewItemInfo(int retCode, int seqID, List<ZentaRix.PBMsgItem> itemList)
     {
-        if (retCode != (int)ProtoErrorCode.SUCCESS)
+        if (retCode != (int)Common.GameErrorCode.SUCCESS_RETURN)
         {
             MessageCodeMgr.GetInstance().ShowMessage(retCode.ToString());
             UnityEngine.Debug.LogError("请求物品信息失败！");
@@ -513,7 +513,7 @@ class CEquipInheritPanel : GameUIPanelBase
         eve.GetParameter(ref reqMsg, 0);
         if (reqMsg == null)
             return;
-        if (reqMsg.ret_code != (int)ProtoErrorCode.SUCCESS)
+        if (reqMsg.ret_code != (int)Common.GameErrorCode.SUCCESS_RETURN)
         {
             MessageCodeMgr.GetInstance().ShowMessage(reqMsg.ret_code.ToString());
             return;

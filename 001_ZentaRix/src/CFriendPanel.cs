@@ -1967,7 +1967,7 @@ public class CFriendPanel :
 	private UISlicedSprite m_NpcAvaterSp = null;
 	private RightTab m_CurRightTab  = RightTab.Firend;
 	
-	private List<CFriendItem>     m_FriendItemList   = new List<CFriendItem>();
+	private List<UIFriendItem>     m_FriendItemList   = new List<UIFriendItem>();
 
 	private List<FriendDate>[] m_FriendMap;
 	List<List<FriendDate>> m_InstantiateMap = new List<List<FriendDate>>();

@@ -242,7 +242,7 @@ class GiftSelectableItem : UIListItem
                 }
             }
 
-            BellaZo.ItemSheet itemSheet = T3GameClient.SheetManager.GetInstance().GetItemSheet(itemId);
+            BellaZo.ItemSheet itemSheet = SheetManager.GetInstance().GetItemSheet(itemId);
             if (itemSheet == null)
             {
                 // An unknown item id leaves the row empty, but it can still be selected.

@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.Scripts.Logic.Utility;
 using UnityEngine;
 using T3GameClient;
 using GalsaTix;

@@ -71,15 +71,15 @@ class CGuildActiveOpenPanel : GameUIPanelBase
         {
             // Boss open and end events both redraw the whole list, since both change the row's
             // cost and button sprite.
-            Singleton<ClientEventManager>.GetInstance().AddProcessFunction(GameEventID.GEGuildBossOpen, OnUpdateActiveOpenList);
-            Singleton<ClientEventManager>.GetInstance().AddProcessFunction(GameEventID.GEGuildBossEnd, OnUpdateActiveOpenList);
+            Singleton<ClientEventManager>.GetInstance().AddProcessFunction(Common.GameEventID.GEGuildBossOpen, OnUpdateActiveOpenList);
+            Singleton<ClientEventManager>.GetInstance().AddProcessFunction(Common.GameEventID.GEGuildBossEnd, OnUpdateActiveOpenList);
             
             mEveListen = true;
         }
         else
         {
-            Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GEGuildBossOpen, OnUpdateActiveOpenList);
-            Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GEGuildBossEnd, OnUpdateActiveOpenList);
+            Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(Common.GameEventID.GEGuildBossOpen, OnUpdateActiveOpenList);
+            Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(Common.GameEventID.GEGuildBossEnd, OnUpdateActiveOpenList);
 
             mEveListen = false;
         }

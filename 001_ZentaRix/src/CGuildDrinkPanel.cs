@@ -119,12 +119,12 @@ internal class CGuildDrinkPanel : GameUIPanelBase
 
         if (bListen == true)
         {
-            ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEGuildDrinkResponse, OnGuildDrinkResponse);
+            ClientEventManager.GetInstance().AddProcessFunction(Common.GameEventID.GEGuildDrinkResponse, OnGuildDrinkResponse);
             mEveListen = true;
         }
         else
         {
-            ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEGuildDrinkResponse, OnGuildDrinkResponse);
+            ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GEGuildDrinkResponse, OnGuildDrinkResponse);
             mEveListen = false;
         }
     }

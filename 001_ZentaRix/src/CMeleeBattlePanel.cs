@@ -36,7 +36,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     GameObject warmenu;
     GameObject warRight;
 
-    UIEnemyButton[] mEnemyBtns;
+    UIBattlefieldEnemy[] mEnemyBtns;
     UIButton[] mNameBtn = new UIButton[MAXNUM];
     UILabel[] mNameLab = new UILabel[MAXNUM];
     PlayerInter[] mLuanArray = new PlayerInter[5];
@@ -160,12 +160,12 @@ public class CMeleeBattlePanel : GameUIPanelBase
         myScroe.mNamelab = ObjectCommon.GetChildUILabel(warwindow, "list/player/name");
         myScroe.mKilllab = ObjectCommon.GetChildUILabel(warwindow, "list/player/kill");
         myScroe.mDethlab = ObjectCommon.GetChildUILabel(warwindow, "list/player/score");
-        // Every slot gets a UIEnemyButton. Slots without a matching menu child are left
+        // Every slot gets a UIBattlefieldEnemy. Slots without a matching menu child are left
         // uninitialised.
-        mEnemyBtns = new UIEnemyButton[MAXNUM];
+        mEnemyBtns = new UIBattlefieldEnemy[MAXNUM];
         for (int i = 0; i < MAXNUM; i++)
         {
-            mEnemyBtns[i] = new UIEnemyButton();
+            mEnemyBtns[i] = new UIBattlefieldEnemy();
             GameObject childGoup = ObjectCommon.GetChild(warwindow, string.Format("menu/btn{0}", i));
             if (null == childGoup)
             {

@@ -314,12 +314,12 @@ public class CUIJoyStickPanel : GameUIPanelBase
         if (isshow)
         {
             m_TweenPos.transform.localPosition = m_TweenPosVec.m_To;
-            TweenPosition.Begin(m_TweenPos.gameObject, T3GameClient.Singleton<T3GameClient.MenuManager>.GetInstance().m_TopTweenTime, m_TweenPosVec.m_From);
+            TweenPosition.Begin(m_TweenPos.gameObject, T3GameClient.Singleton<MenuManager>.GetInstance().m_TopTweenTime, m_TweenPosVec.m_From);
         }
         else
         {
             m_TweenPos.transform.localPosition = m_TweenPosVec.m_From;
-            TweenPosition.Begin(m_TweenPos.gameObject, T3GameClient.Singleton<T3GameClient.MenuManager>.GetInstance().m_TopTweenTime, m_TweenPosVec.m_To);
+            TweenPosition.Begin(m_TweenPos.gameObject, T3GameClient.Singleton<MenuManager>.GetInstance().m_TopTweenTime, m_TweenPosVec.m_To);
         }
     }
     #endregion

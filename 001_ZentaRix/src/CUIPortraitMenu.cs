@@ -68,7 +68,7 @@ internal class CUIPortraitMenu : GameUIPanelBase
             EventDelegate.Set(mCameraBtn.onClick, new EventDelegate.Callback(OnUseCameraBtnClick));
         }
 
-        GameUIManager.SetUILayer("portrait_menu", (int)UIPanelLayerDetail.LAYER_10);
+        GameUIManager.SetUILayer("portrait_menu", (int)Common.UILayerLevel.Level_10);
         mShowTime = Time.realtimeSinceStartup;
         // Calls to CloseWindow are ignored for 0.2s after the menu opens, so the tap that opened
         // it cannot close it straight away.

@@ -182,7 +182,7 @@ class ConsignManager : T3GameClient.Singleton<ConsignManager>
         // The end flag is set once this page's request size plus its start offset covers the
         // total; for example a request size of 20 from index 40 with a total of 55 gives 60 >= 55,
         // so this is the last page.
-        if(ClientGame.xyjClient.Setting.ConsignRequestNb + response.start_index >= response.total_count)
+        if(xyjClient.Setting.ConsignRequestNb + response.start_index >= response.total_count)
         {
             mEndFlag = 1u;
         }

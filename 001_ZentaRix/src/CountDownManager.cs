@@ -45,6 +45,15 @@ public class CountDownManager : Singleton<CountDownManager>
         public TimeChangeType mChangeType;
         public TimeType mTimeType;
         public TimeTrendType mTrendType;
+
+        /// <summary>
+        /// Drops the handlers, so the registration runs on without calling anything.
+        /// </summary>
+        public void Clear()
+        {
+            mOnChange = null;
+            mOnTimeUp = null;
+        }
     }
 
     private List<CountDonwRegisterInfo> mRegisters = new List<CountDonwRegisterInfo>();

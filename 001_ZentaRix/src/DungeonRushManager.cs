@@ -6,6 +6,15 @@ using T3GameClient;
 /// </summary>
 public class DungeonRushManager : Singleton<DungeonRushManager>
 {
+    /// <summary>
+    /// One item got from a rush: its sheet and its count (shown as the number).
+    /// </summary>
+    public struct SLootItem
+    {
+        public uint sheetId;
+        public int quality;
+    }
+
     public void Reset()
     {
     }

@@ -82,6 +82,23 @@ public abstract class GameUIPanelBase : MonoBehaviour
     /// </summary>
     private float mInstantiateTime = Time.time;
 
+    private Transform mCachedTransform = null;
+
+    /// <summary>
+    /// The panel's own transform, looked up once.
+    /// </summary>
+    public Transform CachedTransform
+    {
+        get
+        {
+            if (mCachedTransform == null)
+            {
+                mCachedTransform = transform;
+            }
+            return mCachedTransform;
+        }
+    }
+
     /// <summary>
     /// Captured from Time.time when the field is initialised, which is used for the spawn-timeout
     /// check.

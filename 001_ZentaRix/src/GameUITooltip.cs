@@ -464,7 +464,7 @@ public class GameUITooltip : GameUIPanelBase {
 				Transform   background  	= mBackground.transform;
 				Transform 	uiRichTrans	= mUIRichLabel.transform;
 				Vector3     textOffset      = uiRichTrans.localPosition;
-				uint		lineCount		= lineLst.GetLineCount();
+				uint		lineCount		= (uint)lineLst.GetLineCount();
 				
 				//这要用(int)(lineCount-1)，因为不是最后一行，还要加间距
 				int lineHeight = lineLst.GetHeight(0, (int)(lineCount-1));

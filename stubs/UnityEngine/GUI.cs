@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.GUI (with GUISkin, GUIStyle): holds colour and styles; nothing is drawn.
+// Stand-in for the Unity engine's UnityEngine.GUI (with GUISkin, GUIStyle, GUIUtility): holds colour, styles and the copy buffer; nothing is drawn.
 namespace UnityEngine
 {
     public class GUIStyle
@@ -11,6 +11,14 @@ namespace UnityEngine
     {
         public GUIStyle[] customStyles { get; set; } = new GUIStyle[] { new GUIStyle() };
         public GUIStyle label { get; set; } = new GUIStyle();
+    }
+
+    // The clipboard: with no desktop session to share it with, the player keeps its own.
+    public static class GUIUtility
+    {
+        static string copyBuffer = "";
+
+        public static string systemCopyBuffer { get { return copyBuffer; } set { copyBuffer = value ?? ""; } }
     }
 
     public static class GUI

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's UnityEngine.Texture (with Texture2D, RenderTexture, Cubemap, TextureFormat, TextureWrapMode, FilterMode, RenderTextureFormat): hold size, settings and pixels; nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -78,18 +79,52 @@ namespace UnityEngine
 
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { ReadPixels(source, destX, destY); }
 
-        public byte[] EncodeToPNG() { return Png.Encode(w, h, pixels); }
-        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
-        public byte[] EncodeToJPG(int quality) { return Jpeg.Encode(w, h, pixels, quality); }
+        // Encoding and decoding are done by the stb image packages; their rows run top-down,
+        // a texture's bottom-up.
+        public byte[] EncodeToPNG()
+        {
+            MemoryStream ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WritePng(TopDownRgba(), w, h, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+            return ms.ToArray();
+        }
 
-        // Reads the size and pixels of a PNG; other data (JPEG) gives the size only.
+        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
+
+        public byte[] EncodeToJPG(int quality)
+        {
+            MemoryStream ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WriteJpg(TopDownRgba(), w, h, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms, quality);
+            return ms.ToArray();
+        }
+
+        byte[] TopDownRgba()
+        {
+            byte[] rgba = new byte[w * h * 4];
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    Color32 c = pixels[(h - 1 - y) * w + x];
+                    int o = (y * w + x) * 4;
+                    rgba[o] = c.r; rgba[o + 1] = c.g; rgba[o + 2] = c.b; rgba[o + 3] = c.a;
+                }
+            return rgba;
+        }
+
+        // Reads a PNG or JPEG into this texture; false (texture unchanged) when the data is not an image.
         public bool LoadImage(byte[] data)
         {
-            int width, height;
-            Color32[] decoded;
-            if (!Png.Decode(data, out width, out height, out decoded)) return false;
-            w = width; h = height;
-            pixels = decoded ?? new Color32[width * height];
+            StbImageSharp.ImageResult image;
+            try { image = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
+            if (image == null || image.Width <= 0 || image.Height <= 0) return false;
+            w = image.Width; h = image.Height;
+            pixels = new Color32[w * h];
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    int o = (y * w + x) * 4;
+                    pixels[(h - 1 - y) * w + x] = new Color32(image.Data[o], image.Data[o + 1], image.Data[o + 2], image.Data[o + 3]);
+                }
             return true;
         }
     }

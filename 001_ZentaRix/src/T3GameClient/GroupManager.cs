@@ -3,18 +3,71 @@ using T3GameClient;
 namespace T3GameClient
 {
     /// <summary>
-    /// The player's guild (group) data.
-    /// Holds only what the start and T3MemoryManager call (Init at start, the clears when
-    /// session data is dropped); the members its panels and message handlers use come with them.
+    /// The player's guild (group): whether the player is in one and leads it, the applications,
+    /// the guild chat already seen, and who is told when the guild capital changes. Not yet here:
+    /// the guild, member and application lists (GroupInfo, MemberInfo, ApproveMemberInfo,
+    /// MyGroupInfo) and the requests built from them.
     /// </summary>
     public class GroupManager : Singleton<GroupManager>
     {
+        public delegate void CapitalChangedDelegate();
+
+        public bool mIsLeader = false;
+        public bool mIsDeputyLeader = false;
+        // Guilds the player has applied to.
+        public int mHadApplyTotalCount = 0;
+        // Guild chat lines counted when the player last looked; the first count only sets it.
+        public uint mPreGroupChatCount = 0;
+        public bool isFirstGetGroupChatCount = true;
+        public CapitalChangedDelegate mCaptichanged = null;
+
+        private bool mHasIU = false;
+        private int mGuildLotteryTimes = 0;
+
         public void Init()
         {
         }
 
         public void Clear()
         {
+            mIsLeader = false;
+            mIsDeputyLeader = false;
+            mHadApplyTotalCount = 0;
+            mPreGroupChatCount = 0;
+            isFirstGetGroupChatCount = true;
+            mHasIU = false;
+            mGuildLotteryTimes = 0;
+        }
+
+        /// <summary>
+        /// Whether the player belongs to a guild (an immortal union).
+        /// </summary>
+        public void SetHasIU(bool hasIU)
+        {
+            mHasIU = hasIU;
+        }
+
+        public bool hasGroup()
+        {
+            return mHasIU;
+        }
+
+        /// <summary>
+        /// Guild lottery draws left, as the server last told.
+        /// </summary>
+        public void SetGuildLotteryTimes(int leftTimes)
+        {
+            mGuildLotteryTimes = leftTimes;
+        }
+
+        public void RegisterGroupCapitcalChanged(CapitalChangedDelegate func)
+        {
+            mCaptichanged += func;
+        }
+
+        public void UnRegisterGroupCapitcalChanged(CapitalChangedDelegate func)
+        {
+            mCaptichanged -= func;
         }
     }
 }

@@ -6,11 +6,14 @@ using Common;
 namespace T3GameClient
 {
     /// <summary>
-    /// Holds the logged-in account (name, user id, login cookie) and runs the login: the platform
-    /// SDK authenticates the account and hands back a token, which becomes the LoginCookie; the
-    /// client then connects to the active server's login address (ServiceManager.ActiveLoginAddr,
-    /// "host:port"), and NetManager sends the cookie as soon as the socket is up. The server list
-    /// and update-control addresses come from srvlist_url (DomainSettings).
+    /// Holds the logged-in account (name, user id, login cookie) and runs the login against the
+    /// login server of the active server (ServiceManager.ActiveLoginAddr, the {0} of the
+    /// LoginConfig URLs): LoginURL checks the account and answers a LoginResponse (JSON) with the
+    /// cookie ("addr|key|uid", hex) and the characters; CreateCharURL and EnterGameURL answer the
+    /// same way, EnterGameURL with the game server's "host:port" as first value, to which the
+    /// client then connects (NetManager sends the cookie once connected). A platform SDK login
+    /// hands over the account and its cookie instead. The server list and update-control
+    /// addresses come from srvlist_url (DomainSettings).
     /// </summary>
     public class LoginManager : Singleton<LoginManager>
     {
@@ -25,10 +28,12 @@ namespace T3GameClient
         public bool IsChangeServer = false;
         public bool ISQuickLoginIn = false;
 
+        private const int c_LoginTimeout = 10000;
+
         private string mPassword = string.Empty;
+        private string mNewCharName = string.Empty;
         private AccountPrefs mAccountPrefs = null;
         private VoidDelegate mLoginEndDelegate = null;
-        private CharSummary mNewChar = null;
 
         public LoginManager()
         {
@@ -89,8 +94,7 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Logs the last user in again: with a quick login and a cookie from an earlier login the
-        /// cookie is reused; otherwise the platform SDK authenticates the account first.
+        /// Logs the last user (the current account, else the one saved on this device) in again.
         /// </summary>
         public void LoginLastUser(LoginFrom from, bool quickLogin)
         {
@@ -104,12 +108,7 @@ namespace T3GameClient
                     mPassword = info.GetPwd();
                 }
             }
-            if (quickLogin && LoginCookie != null)
-            {
-                QuickLogin(Singleton<ServiceManager>.GetInstance().ActiveLoginAddr);
-                return;
-            }
-            LoginUseSDK("COMMON");
+            QuickLogin(Singleton<ServiceManager>.GetInstance().ActiveLoginAddr);
         }
 
         /// <summary>
@@ -126,82 +125,161 @@ namespace T3GameClient
             LoginLastUser(LoginFrom.LoginWindow, true);
         }
 
+        /// <summary>
+        /// A guest logs in through the platform SDK, which answers with the account and cookie;
+        /// the login server then lists the characters for that cookie.
+        /// </summary>
         public void LoginUseSDKFromGuest()
         {
-            LoginUseSDK("GUEST");
-        }
-
-        private void LoginUseSDK(string loginType)
-        {
             PlatformManger.instance.SetLoginFinishDelegate(OnSDKLoginFinished);
-            PlatformManger.instance.SDKLogin(loginType);
+            PlatformManger.instance.SDKLogin();
         }
 
-        /// <summary>
-        /// The SDK's token is the login cookie ("addr|key|uid", hex).
-        /// </summary>
         private void OnSDKLoginFinished(string userName, string token, string sdkVersion, string unixTime, string userType)
         {
             PlatformManger.instance.RemoveLoginFinishDelegate();
-            if (string.IsNullOrEmpty(token))
+            if (string.IsNullOrEmpty(userName) || string.IsNullOrEmpty(token))
             {
                 Singleton<MessageCodeMgr>.GetInstance().ShowMessage(MsgCode.Err_AccountInvalid);
                 return;
             }
-            if (!string.IsNullOrEmpty(userName))
-            {
-                UserAccount = userName;
-            }
+            UserAccount = userName;
             LoginCookie = new LoginCookie(token);
             UserId = LoginCookie.UserID.ToString();
-            QuickLogin(Singleton<ServiceManager>.GetInstance().ActiveLoginAddr);
+            RequestLoginServer(xyjClient.LoginCfg.LoginURL, Singleton<ServiceManager>.GetInstance().ActiveLoginAddr, CookieForm());
         }
 
         /// <summary>
-        /// Connects to the login address with the current cookie; NetManager sends it once connected.
+        /// Logs in with the current account and password at the login server loginAddr.
         /// </summary>
         public void QuickLogin(string loginAddr)
         {
-            if (string.IsNullOrEmpty(loginAddr) || LoginCookie == null)
+            if (string.IsNullOrEmpty(UserAccount))
+            {
+                Singleton<MessageCodeMgr>.GetInstance().ShowMessage(MsgCode.Err_AccountEmpty);
+                return;
+            }
+            WWWForm form = new WWWForm();
+            form.AddField("passportName", WWW.EscapeURL(UserAccount));
+            form.AddField("password", WWW.EscapeURL(EncodePassword(WWW.EscapeURL(UserAccount), WWW.EscapeURL(mPassword))));
+            RequestLoginServer(xyjClient.LoginCfg.LoginURL, loginAddr, form);
+        }
+
+        /// <summary>
+        /// Enters the game with the chosen role: the login server names the game server, which the
+        /// client connects to.
+        /// </summary>
+        public void MsgEnterGame(uint roleId)
+        {
+            Singleton<GameClient>.GetInstance().UserRoleId = roleId;
+            WWWForm form = CookieForm();
+            form.AddField("role_id", roleId.ToString());
+            RequestLoginServer(xyjClient.LoginCfg.EnterGameURL, Singleton<ServiceManager>.GetInstance().ActiveLoginAddr, form);
+        }
+
+        /// <summary>
+        /// Creates a character at the login server; the answer lists the characters, the new one
+        /// marked as new player.
+        /// </summary>
+        public void MsgCreateChar(CharSummary newChar)
+        {
+            if (newChar == null || IsChangeServer)
+            {
+                return;
+            }
+            mNewCharName = newChar.Name;
+            WWWForm form = CookieForm();
+            form.AddField("name", WWW.EscapeURL(newChar.Name ?? string.Empty));
+            form.AddField("visual_prop_a", newChar.VisualPropA.VProperty64.ToString());
+            form.AddField("visual_prop_b", newChar.VisualPropB.VProperty64.ToString());
+            form.AddField("visual_prop_c", newChar.VisualPropC.VProperty64.ToString());
+            form.AddField("sheet_id", newChar.ClotheSheetId.ToString());
+            RequestLoginServer(xyjClient.LoginCfg.CreateCharURL, Singleton<ServiceManager>.GetInstance().ActiveLoginAddr, form);
+        }
+
+        private WWWForm CookieForm()
+        {
+            WWWForm form = new WWWForm();
+            form.AddField("user_id", UserId);
+            form.AddField("token", LoginCookie != null && LoginCookie.TokenString != null ? LoginCookie.TokenString : string.Empty);
+            return form;
+        }
+
+        private void RequestLoginServer(string urlFormat, string loginAddr, WWWForm form)
+        {
+            if (string.IsNullOrEmpty(urlFormat) || string.IsNullOrEmpty(loginAddr))
             {
                 Singleton<MessageCodeMgr>.GetInstance().ShowMessage(MsgCode.Err_ConnectGameServer);
                 return;
             }
             GameUIManager.instance.ShowLoadingWindow(LoadingWord.Connecting, true);
-            if (!Singleton<GameClient>.GetInstance().BeginEnterGameService(loginAddr))
+            int timeout = xyjClient.Setting.NetConfig != null ? xyjClient.Setting.NetConfig.HttpCheckTimeout : c_LoginTimeout;
+            HttpAccessorManager.GetInstance().StartRequestGet(string.Format(urlFormat, loginAddr), OnLoginResponse, timeout, false, form);
+        }
+
+        /// <summary>
+        /// An empty or broken answer, or an error code, is shown through the message codes (the
+        /// code is the key; "0" shows nothing).
+        /// </summary>
+        private void OnLoginResponse(string response)
+        {
+            GameUIManager.instance.CloseWindowToRollback("loading_panel");
+            LoginResponse res = null;
+            try
             {
-                GameUIManager.instance.CloseWindowToRollback("loading_panel");
+                res = LitJson.JsonMapper.ToObject<LoginResponse>(response);
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("login response: " + e.Message);
+            }
+            if (res == null)
+            {
                 Singleton<MessageCodeMgr>.GetInstance().ShowMessage(MsgCode.Err_ConnectGameServer);
-            }
-        }
-
-        /// <summary>
-        /// Enters the game with the chosen role; connects first when the connection was lost.
-        /// </summary>
-        public void MsgEnterGame(uint roleId)
-        {
-            Singleton<GameClient>.GetInstance().UserRoleId = roleId;
-            if (!Singleton<GameClient>.GetInstance().ServiceConnected)
-            {
-                QuickLogin(Singleton<ServiceManager>.GetInstance().ActiveLoginAddr);
-            }
-        }
-
-        /// <summary>
-        /// Keeps the character to create; it is created on the server once the connection carrying
-        /// the login cookie is up.
-        /// </summary>
-        public void MsgCreateChar(CharSummary newChar)
-        {
-            if (newChar == null)
-            {
                 return;
             }
-            mNewChar = newChar;
-            if (!Singleton<GameClient>.GetInstance().ServiceConnected)
+            switch ((CtlCode)res.ctl_code)
             {
-                QuickLogin(Singleton<ServiceManager>.GetInstance().ActiveLoginAddr);
+                case CtlCode.LoginGame:
+                    OnLoginGame(res);
+                    break;
+                case CtlCode.UpdateSrvList:
+                    Return2UpdateState();
+                    break;
+                default:
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(res.ret_code.ToString());
+                    break;
             }
+        }
+
+        private void OnLoginGame(LoginResponse res)
+        {
+            if (!string.IsNullOrEmpty(res.token))
+            {
+                LoginCookie = new LoginCookie(res.token);
+                UserId = res.user_id.ToString();
+            }
+            // The enter-game answer names the game server to connect to.
+            if (res.values != null && res.values.Count > 0 && !string.IsNullOrEmpty(res.values[0]))
+            {
+                if (!Singleton<GameClient>.GetInstance().BeginEnterGameService(res.values[0]))
+                {
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(MsgCode.Err_ConnectGameServer);
+                }
+                return;
+            }
+            uint newRole = 0;
+            if (m_FromCharCreate && res.char_summary != null)
+            {
+                for (int i = 0; i < res.char_summary.Count; ++i)
+                {
+                    if (res.char_summary[i] != null && res.char_summary[i].name == mNewCharName)
+                    {
+                        newRole = res.char_summary[i].role_id;
+                    }
+                }
+            }
+            Singleton<GameClient>.GetInstance().SerialLoginCharSummarysEX(res.char_summary, newRole);
         }
 
         private void OnLoginGameEnd(ClientEvent eve)
@@ -229,7 +307,7 @@ namespace T3GameClient
         public void LoginOK()
         {
             m_FromCharCreate = false;
-            mNewChar = null;
+            mNewCharName = string.Empty;
             PlayerPrefs.SetString("T3SS.USER", UserAccount);
             if (!string.IsNullOrEmpty(mPassword))
             {
@@ -268,7 +346,7 @@ namespace T3GameClient
             m_FromCharCreate = false;
             m_ShowClause = false;
             IsChangeServer = false;
-            mNewChar = null;
+            mNewCharName = string.Empty;
             mLoginEndDelegate = null;
         }
     }

@@ -13,10 +13,18 @@ public abstract class UIBasicSprite : UIWidget
     }
 
     protected Type mType = Type.Simple;
+    protected float mFillAmount = 1.0f;
 
     public virtual Type type
     {
         get { return mType; }
         set { mType = value; }
+    }
+
+    // How much of a filled sprite is shown, 0..1.
+    public float fillAmount
+    {
+        get { return mFillAmount; }
+        set { mFillAmount = Mathf.Clamp01(value); }
     }
 }

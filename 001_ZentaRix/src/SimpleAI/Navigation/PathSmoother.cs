@@ -48,7 +48,7 @@ namespace SimpleAI.Navigation
                 // Tighten the right side of the funnel.
                 if (TriArea2(apex, right, newRight) <= 0.0f)
                 {
-                    if (SamePoint(apex, right) || TriArea2(apex, left, newRight) > 0.0f)
+                    if (SamePoint(apex, right) || TriArea2(apex, left, newRight) >= 0.0f)
                     {
                         right = newRight;
                         rightIndex = i;
@@ -71,7 +71,7 @@ namespace SimpleAI.Navigation
                 // Tighten the left side of the funnel.
                 if (TriArea2(apex, left, newLeft) >= 0.0f)
                 {
-                    if (SamePoint(apex, left) || TriArea2(apex, right, newLeft) < 0.0f)
+                    if (SamePoint(apex, left) || TriArea2(apex, right, newLeft) <= 0.0f)
                     {
                         left = newLeft;
                         leftIndex = i;
