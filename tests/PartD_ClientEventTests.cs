@@ -103,4 +103,23 @@ public class PartD_ClientEventTests
         Assert.True(ticks.Count >= 2);
         Assert.Equal(0f, ticks[ticks.Count - 1]);
     }
+
+    [Fact]
+    public void ClearedCountDownCallsNothingAtItsEnd()
+    {
+        // DungeonStatPanel releases its countdown with Clear when it is removed: the handlers
+        // must not run against the removed panel afterwards.
+        CountDownManager manager = Singleton<CountDownManager>.GetInstance();
+        int calls = 0;
+        CountDownManager.CountDonwRegisterInfo info = manager.RegisterCountDown(0.3f, delegate (float remain) { calls++; }, delegate { calls++; },
+            CountDownManager.TimeChangeType.EveryFrame, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
+        info.Clear();
+        float start = Time.time;
+        while (Time.time - start < 0.5f)
+        {
+            Engine.Step();
+            manager.Update();
+        }
+        Assert.Equal(0, calls);
+    }
 }

@@ -111,7 +111,7 @@ public class BActiveItem : UIListItem
 
             if (null != m_Num)
             {
-                if (entrySheet.GetCounterType() == CounterType.CTDuildBoss)
+                if (entrySheet.GetCounterType() == (int)T3GameClient.ECounterType.counter_guild_boss)
                 {
                     // For a guild boss the row shows guild openings out of the limit for the
                     // guild's level, not personal counts.

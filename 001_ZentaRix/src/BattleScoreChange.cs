@@ -1,13 +1,24 @@
 using T3GameClient;
 
 /// <summary>
-/// Change of the battle score shown to the player.
-/// Holds only what the start and T3MemoryManager call (Init at start, the clears when
-/// session data is dropped); the members its panels and message handlers use come with them.
+/// Change of the battle score shown to the player: CUserBattleScore reports each new score with
+/// the one before it (after the first report of a session); the change stays here until the
+/// session data is dropped.
 /// </summary>
 public class BattleScoreChange : Singleton<BattleScoreChange>
 {
+    private int mOldScore = 0;
+    private int mNewScore = 0;
+
+    public void SetBattleScore(int newScore, int oldScore)
+    {
+        mOldScore = oldScore;
+        mNewScore = newScore;
+    }
+
     public void Clear()
     {
+        mOldScore = 0;
+        mNewScore = 0;
     }
 }

@@ -639,7 +639,7 @@ class CEquipProducePanel : GameUIPanelBase
     private void SetEquipProduceInfo(INVENTORY.TInvLocation invLoc)
     {
         if (invLoc == null) return;
-        T3GameClient.GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
+        GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
         if (item == null || item.GetSheet() == null) return;
         BellaZo.ItemSheet itemSheet = item.GetSheet();
         // Set before the recipe lookup, so it keeps this location even when the recipe is missing.
@@ -696,7 +696,7 @@ class CEquipProducePanel : GameUIPanelBase
     private void SetItemProduceInfo(INVENTORY.TInvLocation invLoc)
     {
         if (invLoc == null) return;
-        T3GameClient.GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
+        GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
         if (item == null || item.GetSheet() == null) return;
         BellaZo.ItemSheet itemSheet = item.GetSheet();
         mDesignerLoc = invLoc;
@@ -747,7 +747,7 @@ class CEquipProducePanel : GameUIPanelBase
     private void SetDesignerProduceInfo(INVENTORY.TInvLocation invLoc)
     {
         if (invLoc == null) return;
-        T3GameClient.GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
+        GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
         if (item == null || item.GetSheet() == null) return;
         BellaZo.ItemSheet itemSheet = item.GetSheet();
         mDesignerLoc = invLoc;
@@ -944,7 +944,7 @@ class CEquipProducePanel : GameUIPanelBase
         {
             return 0;
         }
-        T3GameClient.GameItemSlot item = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
+        GameItemSlot item = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
         if (item == null)
         {
             return 0;
@@ -1086,7 +1086,7 @@ class CEquipProducePanel : GameUIPanelBase
             mUILegacyItem.SetInfo(null);
             return;
         }
-        T3GameClient.GameItemSlot item = null;
+        GameItemSlot item = null;
         BellaZo.ItemSheet sheet = null;
         int count = 0;
         item = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItem(mLegacyLoc);
@@ -1120,7 +1120,7 @@ class CEquipProducePanel : GameUIPanelBase
             return;
         }
 
-        T3GameClient.GameItemSlot item = null;
+        GameItemSlot item = null;
         BellaZo.ItemSheet sheet = null;
         int count = 0;
         item = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
@@ -1402,7 +1402,7 @@ class CEquipProducePanel : GameUIPanelBase
 
         if (mDesignerLoc != null)
         {
-            T3GameClient.GameItemSlot designerItem = Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
+            GameItemSlot designerItem = Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
             if (designerItem == null || designerItem.GetSheet() == null) return;
             BellaZo.ItemSheet designerSheet = designerItem.GetSheet();
             // ItemDesigner items are forged by a prop request for a single craft; the bind flag
@@ -1492,7 +1492,7 @@ class CEquipProducePanel : GameUIPanelBase
 
         if (mDesignerLoc != null)
         {
-            T3GameClient.GameItemSlot designerItem = Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
+            GameItemSlot designerItem = Singleton<PlayerInvManager>.GetInstance().GetItem(mDesignerLoc);
             if (designerItem == null || designerItem.GetSheet() == null) return;
             BellaZo.ItemSheet designerSheet = designerItem.GetSheet();
             if (designerSheet.m_ItemType == TItemType.ItemDesigner)

@@ -731,7 +731,7 @@ public class CMountIllusionPanel : GameUIPanelBase
 
     private  void ChargetMoney()
     {
-        T3GameClient.Singleton<ChargeManager>.GetInstance().Go2Charge();
+        T3GameClient.Singleton<T3GameClient.ChargeManager>.GetInstance().Go2Charge();
     }
 
     // 使用幻化

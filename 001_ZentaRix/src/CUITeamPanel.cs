@@ -141,7 +141,7 @@ public class CUITeamPanel : GameUIPanelBase
     {
         if (TeamManager.GetInstance().mTeamActive != null)
         {
-            TeamActiveData data = ActivityManager.GetInstance().GetSingleActiveData(TeamManager.GetInstance().mTeamActive.func_type, TeamManager.GetInstance().mTeamActive.func_id);
+            TeamActiveData data = ActivityManager.GetInstance().GetSingleActiveData((uint)TeamManager.GetInstance().mTeamActive.func_type, (uint)TeamManager.GetInstance().mTeamActive.func_id);
             if (data != null)
             {
                 SetTargetActiveLabel(data.mActivityName);

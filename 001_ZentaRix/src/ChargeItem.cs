@@ -33,7 +33,7 @@ class ChargeItem : UIListItem
 
     public override void OnInitItem()
     {
-        List<T3GameClient.ChargeInfo> charges = ChargeManager.Instance.GetChargeInfoList();
+        List<T3GameClient.ChargeInfo> charges = T3GameClient.ChargeManager.Instance.GetChargeInfoList();
         if (charges == null)
         {
             Debug.LogError("charge list null!!!");
@@ -59,7 +59,7 @@ class ChargeItem : UIListItem
 
     void OnBuyButtionClick()
     {
-        List<T3GameClient.ChargeInfo> charges = ChargeManager.Instance.GetChargeInfoList();
+        List<T3GameClient.ChargeInfo> charges = T3GameClient.ChargeManager.Instance.GetChargeInfoList();
         if (charges == null)
         {
             Debug.LogError("charge list null!!!");
@@ -90,7 +90,7 @@ class ChargeItem : UIListItem
                     chargeDesc = charge.ChargeDesc;
                 }
                 // All numeric fields are passed as strings.
-                ChargeManager.Instance.BuyCharge(charge.DouDou.ToString(), charge.Name, chargeDesc,
+                T3GameClient.ChargeManager.Instance.BuyCharge(charge.DouDou.ToString(), charge.Name, chargeDesc,
                                                               charge.RMB.ToString(),
                                                               charge.BlueDiamond.ToString(),
                                                               charge.Id.ToString());

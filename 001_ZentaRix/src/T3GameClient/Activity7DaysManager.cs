@@ -1,20 +1,208 @@
-using T3GameClient;
+using System.Collections.Generic;
+using Common;
+using ZentaRix;
 
 namespace T3GameClient
 {
     /// <summary>
-    /// The seven-days activity of new servers.
-    /// Holds only what the start and T3MemoryManager call (Init at start, the clears when
-    /// session data is dropped); the members its panels and message handlers use come with them.
+    /// The seven-days activity of new servers: the tasks of each day (1..DayCount) with their
+    /// progress and reward state as the server's state notices report them, the day the server
+    /// has reached (mNewserverActivityDay) and the red-dot count of rewards waiting to be taken.
     /// </summary>
     public class Activity7DaysManager : Singleton<Activity7DaysManager>
     {
+        /// <summary>
+        /// Kind of a task: arena-rank tasks take their reward through their own request.
+        /// </summary>
+        public enum Activity7DaysDataType
+        {
+            Normal = 0,
+            Arena = 1,
+        }
+
+        public const int DayCount = 7;
+
+        /// <summary>The activity day the server has reached (0 before any notice).</summary>
+        public int mNewserverActivityDay;
+
+        private bool mActivityClose;
+        private uint mDotNum;
+        private readonly Dictionary<int, List<Activity7DaysData>> mDayData = new Dictionary<int, List<Activity7DaysData>>();
+        private readonly Dictionary<int, string> mDayDesc = new Dictionary<int, string>();
+        private string mTaskProgressFormat = "{0}/{1}";
+
         public void Init()
         {
+            ClearSysData();
         }
 
         public void ClearSysData()
         {
+            mNewserverActivityDay = 0;
+            mActivityClose = false;
+            mDotNum = 0;
+            mDayData.Clear();
+            mDayDesc.Clear();
+        }
+
+        /// <summary>
+        /// A state notice of the server: its day and the state of each task it lists
+        /// (a task is found by day and id, and added when new). Refreshes the red dot and tells the panels.
+        /// </summary>
+        public void OnActivityStateNotice(PBMsgNewserverActivityStateNotice notice)
+        {
+            if (notice == null)
+            {
+                return;
+            }
+            if (notice.day > 0)
+            {
+                mNewserverActivityDay = notice.day;
+                mActivityClose = notice.day > DayCount;
+            }
+            List<PBMsgNewserverActivityStateList> states = notice.state_list;
+            if (states != null)
+            {
+                for (int i = 0; i < states.Count; i++)
+                {
+                    SetTaskState(states[i]);
+                }
+            }
+            RefreshNewServerDot();
+            Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GERefreshActivity7DaysTask);
+        }
+
+        /// <summary>
+        /// Adds a task (its kind, reward and text) or replaces the one of the same day and id.
+        /// </summary>
+        public Activity7DaysData AddTask(int day, int id, Activity7DaysDataType type, PBMsgNewserverItemList award, string desc)
+        {
+            Activity7DaysData data = FindTask(day, id);
+            if (data == null)
+            {
+                data = new Activity7DaysData();
+                data.mDay = day;
+                data.mId = id;
+                GetOrCreateDay(day).Add(data);
+            }
+            data.mType = type;
+            data.mAward = award;
+            data.SetDesc(desc);
+            return data;
+        }
+
+        public void SetTaskState(PBMsgNewserverActivityStateList state)
+        {
+            if (state == null)
+            {
+                return;
+            }
+            Activity7DaysData data = FindTask(state.days, state.id);
+            if (data == null)
+            {
+                data = new Activity7DaysData();
+                GetOrCreateDay(state.days).Add(data);
+            }
+            data.SetServerState(state);
+        }
+
+        public Activity7DaysData FindTask(int day, int id)
+        {
+            List<Activity7DaysData> list;
+            if (!mDayData.TryGetValue(day, out list))
+            {
+                return null;
+            }
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (list[i].mId == id)
+                {
+                    return list[i];
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The tasks of a day (an empty list when it has none).</summary>
+        public List<Activity7DaysData> GetActivity7DaysData(int day)
+        {
+            List<Activity7DaysData> list;
+            if (mDayData.TryGetValue(day, out list))
+            {
+                return list;
+            }
+            return new List<Activity7DaysData>();
+        }
+
+        public void SetDayDesc(int day, string desc)
+        {
+            mDayDesc[day] = desc == null ? string.Empty : desc;
+        }
+
+        public string GetDayDesc(int day)
+        {
+            string desc;
+            return mDayDesc.TryGetValue(day, out desc) ? desc : string.Empty;
+        }
+
+        public void SetTaskProgressFormat(string format)
+        {
+            if (!string.IsNullOrEmpty(format))
+            {
+                mTaskProgressFormat = format;
+            }
+        }
+
+        /// <summary>Format of a task's progress, {0} current and {1} goal.</summary>
+        public string GetTaskProgressFormat()
+        {
+            return mTaskProgressFormat;
+        }
+
+        /// <summary>True once the server's day is past the seventh (the activity has ended).</summary>
+        public bool IsActivityClose()
+        {
+            return mActivityClose;
+        }
+
+        /// <summary>
+        /// Counts the rewards waiting to be taken on the days reached so far.
+        /// </summary>
+        public void RefreshNewServerDot()
+        {
+            uint num = 0;
+            foreach (KeyValuePair<int, List<Activity7DaysData>> pair in mDayData)
+            {
+                if (mNewserverActivityDay > 0 && pair.Key > mNewserverActivityDay)
+                {
+                    continue;
+                }
+                List<Activity7DaysData> list = pair.Value;
+                for (int i = 0; i < list.Count; i++)
+                {
+                    if (list[i].GetServerStatus() == (int)Activity7DaysStauts.TAWARD_CAN_GET)
+                    {
+                        num++;
+                    }
+                }
+            }
+            mDotNum = mActivityClose ? 0u : num;
+        }
+
+        public uint GetNewServerActivityDotNum()
+        {
+            return mDotNum;
+        }
+
+        private List<Activity7DaysData> GetOrCreateDay(int day)
+        {
+            List<Activity7DaysData> list;
+            if (!mDayData.TryGetValue(day, out list))
+            {
+                list = new List<Activity7DaysData>();
+                mDayData[day] = list;
+            }
+            return list;
         }
     }
 }

@@ -60,7 +60,7 @@ namespace T3GameClient
     public enum ECounterType
     {
         /// <summary>
-        /// counter_none is -1, clear of every real type; 9, 10, 27 to 29 and 31 are unused, so
+        /// counter_none is -1, clear of every real type; 9, 10, 29 and 31 are unused, so
         /// values are not dense.
         /// </summary>
         counter_none = -1,
@@ -94,6 +94,10 @@ namespace T3GameClient
         counter_festival = 33,
         counter_wild_guaji = 34,
         counter_break = 35,
+        // The guild activities and the multi-match rooms; no caller or data gives their numbers,
+        // so they take free slots.
+        ECT_Guild = 27,
+        ECT_MultiMatchRoom = 28,
     }
 
     /// <summary>

@@ -28,6 +28,30 @@ namespace T3GameClient
         {
         }
 
+        /// <summary>
+        /// Sends a text to the guild chat channel.
+        /// </summary>
+        public void sendMsgToGuildIU(string text)
+        {
+            Singleton<ChatManager>.GetInstance().SendChannelChat(Common.TChatChannel.guild, text, false);
+        }
+
+        /// <summary>
+        /// Sends a text to the universe (world) chat channel.
+        /// </summary>
+        public void sendMsgToUniverseIU(string text)
+        {
+            Singleton<ChatManager>.GetInstance().SendChannelChat(Common.TChatChannel.universe, text, false);
+        }
+
+        /// <summary>
+        /// Pays amount (unbound yuanbao) to have the server invite members into the guild.
+        /// </summary>
+        public void Recruit(int amount)
+        {
+            LorvoNor.MsgGroup.InviteMembers(amount);
+        }
+
         public void Clear()
         {
             mIsLeader = false;

@@ -46,7 +46,7 @@ using System;
 
             // If the currency anchor is missing, the screen still works, only without the balance
             // display and quit button.
-            GameObject m_mainPartObj = T3GameClient.ObjectCommon.GetChild(this.gameObject, "trAnchor", false);
+            GameObject m_mainPartObj = ObjectCommon.GetChild(this.gameObject, "trAnchor", false);
             if (null != m_mainPartObj)
             {
                 m_UserBalancePanel = m_mainPartObj.GetComponent<CUserBalancePanel>();
