@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using GalsaTix;
+using Xunit;
+
+// Phrase strings as GalsaTix.StringManagerParser (an internal class, so reached by name) parses a
+// phrase file and looks a phrase up in the current language (the default client setting, zh-CN).
+public class PartB_StringTests
+{
+    static object Parser(out Type type)
+    {
+        type = typeof(BellaZo.EntitySheet).Assembly.GetType("GalsaTix.StringManagerParser", true);
+        return type.GetMethod("instance").Invoke(null, null);
+    }
+
+    static string Lookup(Type type, object parser, string key)
+    {
+        return (string)type.GetMethod("GetCClauseStr").Invoke(parser, new object[] { key });
+    }
+
+    [Fact]
+    public void LooksUpPhrasesOfAStringsFile()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !Directory.Exists(Path.Combine(dir, "tests", "data", "B")))
+            dir = Path.GetDirectoryName(dir);
+        string text = File.ReadAllText(Path.Combine(dir, "tests", "data", "B", "system.phrase"));
+
+        Type type;
+        object parser = Parser(out type);
+        type.GetMethod("Clear").Invoke(parser, null);
+        object[] args = { new StringBuilderEx(text), LangType.zhCN };
+        type.GetMethod("parsePhraseDoc").Invoke(parser, args);
+
+        Assert.Equal("Confirm", Lookup(type, parser, "SYSTEM_OK"));
+        // Conditions and labels before the text are skipped, "//" inside a text is no comment, and
+        // the first clause is the one returned.
+        Assert.Equal("Load failed // retry", Lookup(type, parser, "SYSTEM_ERROR"));
+        // A phrase the file does not hold comes back as its key.
+        Assert.Equal("SYSTEM_MISSING", Lookup(type, parser, "SYSTEM_MISSING"));
+    }
+}
