@@ -75,7 +75,7 @@ namespace T3GameClient
             mFreeObjects.Push(obj);
         }
 
-        private object CreateObject()
+        protected virtual object CreateObject()
         {
             return Activator.CreateInstance(mType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, mCreateArgs, null);
         }
