@@ -1751,7 +1751,7 @@ public class CUIMenuPanel : GameUIPanelBase
         }
 
         List<string> value = new List<string>();
-        value.Add(((int)EMallTabType.eNewJiaoYiShop).ToString());
+        value.Add(((int)MallTabType.MTT_JiaoYiShop).ToString());
         GameUIManager.instance.ShowWindow("mall_panel", true, value);
     }
 

@@ -223,7 +223,7 @@ class CangQiongPKManager : Singleton<CangQiongPKManager>
 			else
 			{
 				mLastMaxDeathNumber = mDeathNumber;
-				TipManager.Instance.AddTip(StringManager.Instance.GetStaticMessageString("CANGQIONG_ATTACKWARNING"), TipTypeDefine.PRIOR_NET, 5f, "15");
+				Singleton<MessagePromptMgr>.GetInstance().AddMessagePromptByStaticString("CANGQIONG_ATTACKWARNING", "Achievement", "CANGQIONG_ATTACKWARNING", null, EmMessagePopType.EmDonotAffectOthers, 5f);
 			}
 		}
 	}

@@ -43,6 +43,10 @@ public class DungeonStatistics
     // Time left when it was last reported, and when (engine time).
     private float mTimeRemaining = 0f;
     private float mTimeRemainingSetAt = 0f;
+    // Time left on the dynamic (second) timer of the dungeon panel, and when it was set. No notice
+    // of the server fills it yet, so it stays 0 and the panel keeps that timer hidden.
+    private float mTimeDynRemaining = 0f;
+    private float mTimeDynRemainingSetAt = 0f;
 
     /// <summary>
     /// The time left in the dungeon, in seconds, as the server reports it now.
@@ -59,6 +63,15 @@ public class DungeonStatistics
     public float GetTimeRemaining()
     {
         float left = mTimeRemaining - (Time.time - mTimeRemainingSetAt);
+        return left > 0f ? left : 0f;
+    }
+
+    /// <summary>
+    /// The time left on the dynamic timer now (never below 0).
+    /// </summary>
+    public float GetTimeDynRemaining()
+    {
+        float left = mTimeDynRemaining - (Time.time - mTimeDynRemainingSetAt);
         return left > 0f ? left : 0f;
     }
 

@@ -22,7 +22,7 @@ public class EffectTriggerSwitch : ITriggerSwitch
 		
 		List<string> eventlist = new List<string>();
         eventlist.Add(gameObject.name);
-        ExUIRichCommon.SendGameEvent((uint)ExUIRichCommon.GlobalEvent.PlayWaterFlag, eventlist);
+        ExUIRichCommon.SendGameEvent((int)ExUIRichCommon.GlobalEvent.PlayWaterFlag, eventlist);
     }
 	
     private void switchEffect(bool open)

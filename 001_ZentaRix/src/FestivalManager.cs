@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using BellaZo;
+using Common;
+using ZenraLix;
 using T3GameClient;
 
 /// <summary>
@@ -14,6 +16,30 @@ public class FestivalManager : Singleton<FestivalManager>
     public void Init()
     {
         mFestList.Clear();
+    }
+
+    /// <summary>
+    /// USER:FEST_RECEIVED: the festivals now running, as a count then that many festival sheet
+    /// ids, in tab order. Replaces the list and raises GEFestivalChange with the number of
+    /// festivals (0: none runs).
+    /// </summary>
+    public void OnFestActivityReceived(ref BitMemStream impulse)
+    {
+        mFestList.Clear();
+        uint count = 0;
+        impulse.Serial(ref count);
+        for (uint i = 0; i < count; ++i)
+        {
+            uint sheetId = 0;
+            impulse.Serial(ref sheetId);
+            FestActivitySheet sheet = Singleton<SheetManager>.GetInstance().GetSheetByID(sheetId) as FestActivitySheet;
+            if (sheet != null)
+            {
+                mFestList.Add(sheet);
+            }
+        }
+
+        Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEFestivalChange, (uint)mFestList.Count);
     }
 
     /// <summary>

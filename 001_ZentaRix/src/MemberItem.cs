@@ -190,22 +190,22 @@ public class MemberItem : UIListItem
             {
                 switch (mPBGuildMemberList[mIndex].occupation)
                 {
-                    case (ushort)ECareer.Career_TianMen:
+                    case (ushort)ERole.TianMen:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("TianMen");
                         break;
-                    case (ushort)ECareer.Career_BaiCao:
+                    case (ushort)ERole.BaiCao:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("BaiCao");
                         break;
-                    case (ushort)ECareer.Career_MiaoYin:
+                    case (ushort)ERole.MiaoYin:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("MiaoYin");
                         break;
-                    case (ushort)ECareer.Career_LingYun:
+                    case (ushort)ERole.LingYun:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("LingYun");
                         break;
-                    case (ushort)ECareer.Career_DianCang:
+                    case (ushort)ERole.DianCang:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("DianCang");
                         break;
-                    // Value 6 has no ECareer constant in use here and maps straight to the "QiXia"
+                    // Value 6 (ERole.QiXia) is matched by its number and maps to the "QiXia"
                     // string; unknown values show an empty label.
                     case 6:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("QiXia");

@@ -158,7 +158,7 @@ public class NewCharInfoManager : T3GameClient.Singleton<NewCharInfoManager>
 
     public void ChangeHeadResultCode(int retCode)
     {
-        if (retCode == (int)EChangePortraitResult.RET_SUCESS)
+        if (retCode == (int)GameErrorCode.SUCCESS_RETURN)
         {
             ClientEventManager.GetInstance().AddEvent(GameEventID.GEFlushPortraitInfo);
             string fID = NewCharInfoManager.GetInstance().GetSelfFileID();
@@ -198,7 +198,7 @@ public class NewCharInfoManager : T3GameClient.Singleton<NewCharInfoManager>
 
     public void PortraitIsInCheckingResult(int retCode, int operateType)
     {
-        if (retCode == (int)EIsInCheckResult.RET_SUCESS)
+        if (retCode == (int)GameErrorCode.SUCCESS_RETURN)
         {
             switch ((TPortraitOperate)operateType)
             {

@@ -286,7 +286,7 @@ internal class PayAwardItem : EXUIListItemTest
         // There are three states. A present waiting for this sub ID means claim through the mail
         // panel. The target being reached with no present means show the claimed marker. Otherwise
         // the button opens top-up.
-        bool isHasGetPresent = T3GameClient.PresentManager.GetInstance().HavePresent(cChargeActExContent.mSubId);
+        bool isHasGetPresent = PresentManager.GetInstance().HavePresent(cChargeActExContent.mSubId);
         // The comparison uses the parent event's total against this row's threshold. A sum of 500
         // reaches every row whose mValue is 500 or less.
         bool isHaveReached = parent.mChargeSum >= cChargeActExContent.mValue ? true : false;
@@ -491,7 +491,7 @@ internal class PayAwardItem : EXUIListItemTest
     {
         // Opens the mall panel with two string arguments: the ST_MALL shop type as an integer
         // string, then "0".
-        GameUIManager.instance.ShowWindow("mall_panel", true, new List<string> { ((int)ProtoTable.ShopType.ST_MALL).ToString(), "0" });
+        GameUIManager.instance.ShowWindow("mall_panel", true, new List<string> { ((int)Common.ShopType.ST_MALL).ToString(), "0" });
         HidePayActivity();
     }
 

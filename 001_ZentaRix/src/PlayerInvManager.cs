@@ -2284,7 +2284,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             }
             
 
-            Sheet sheet = Singleton<SheetManager>.GetInstance().GetSheetByName(showinfo.itemName);
+            EntitySheet sheet = Singleton<SheetManager>.GetInstance().GetSheetByName(showinfo.itemName);
             ItemSheet itemSheet = sheet as ItemSheet;
             if (itemSheet == null)
             {

@@ -13,13 +13,14 @@ using BellaZo;
 class QuestMgrEx : Singleton<QuestMgrEx>
 {
     /// <summary>
-    /// Server state of a quest (quest_state): not available, completed, reward to take.
+    /// Server state of a quest (quest_state) as the task tracker names it, in the numbers of
+    /// Common.enQuestState: not accepted yet, accepted (running), completed (to hand in).
     /// </summary>
     public enum EQuestState
     {
-        NOAVAILABLE = 0,
-        COMPLETED,
-        REWARD,
+        NOAVAILABLE = (int)enQuestState.enCanAccept,
+        REWARD = (int)enQuestState.enAccepted,
+        COMPLETED = (int)enQuestState.enCommitted,
     }
 
     /// <summary>
@@ -37,7 +38,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
     public enum EQuestPathState
     {
         PATH_ACCEPT = 2,
-        PATH_MONSTER_INVASION,
+        PATH_MONSTER_INVASION = 5,
     }
 
     private uint mCurQuestID = 0;
@@ -687,9 +688,9 @@ class QuestMgrEx : Singleton<QuestMgrEx>
         }
         Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GENewServerChange);
         ClientEvent eve_Other = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEOtherQuestChanged);
-        // Add and change events carry no parameters. Only a QCT_DEL_LIST operation attaches the op
+        // Add and change events carry no parameters. Only a removal (enRemove) operation attaches the op
         // type and the removed quests.
-        if (eve_Other != null && op_type == (uint)(TQUEST_CHANGE_TYPE.QCT_DEL_LIST))
+        if (eve_Other != null && op_type == (uint)(enQuestOpType.enRemove))
         {
             eve_Other.AddParameter(op_type);
             eve_Other.AddParameter(tb);
@@ -1805,7 +1806,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
                 continue;
             }
 
-            if (mCurAllQuestList[i].award_state == (uint)AWARD_STATE.CAS_CAN_GET)
+            if (mCurAllQuestList[i].award_state == (uint)enRewardState.enRewardState_UnGet)
             {
                 ++total;
             }
@@ -1835,7 +1836,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
             {
                 if (null == vipList[i]) continue;
 
-                if (vipList[i].award_state == (uint)AWARD_STATE.CAS_CAN_GET)//可领取
+                if (vipList[i].award_state == (uint)enRewardState.enRewardState_UnGet)//可领取
                 {
                     ++total;
                 }
@@ -1847,7 +1848,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
             {
                 if (null == vipList[i]) continue;
 
-                if (vipList[i].award_state == (uint)AWARD_STATE.CAS_CAN_GET)//可领取
+                if (vipList[i].award_state == (uint)enRewardState.enRewardState_UnGet)//可领取
                 {
                     ++total;
                 }
@@ -2285,7 +2286,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
                 continue;
             }
             info = mCurAllQuestList[i];
-            if (mCurAllQuestList[i].event_type == (uint)QuestEventType.QCT_CLICK_ENTITY)
+            if (mCurAllQuestList[i].event_type == (uint)EQuestEventType.BattleField)
             {
                 if (info.goal != null
                 && info.goal.dyn_str != null

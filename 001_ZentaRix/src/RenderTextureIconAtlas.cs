@@ -241,6 +241,60 @@ public partial class RenderTextureIconAtlas
 	}
 
 	/// <summary>
+	/// Gives the material (the named one, or the default for null) and the cell of the icon at path,
+	/// adding a reference. A current icon is shared; an unused one with the same path comes back
+	/// with its pixels; otherwise a new cell is taken and the loader draws the icon into it when the
+	/// texture arrives. Returns false for an unknown material or loader, or when no cell is free.
+	/// </summary>
+	private bool get_icon(string path, string loader, string mat, out Material material, out Rect uv)
+	{
+		uv = new Rect();
+		material = null;
+		if (string.IsNullOrEmpty(path))
+			return false;
+		if (mat == null)
+			material = mDefaultMaterial;
+		else if (!mMaterials.TryGetValue(mat, out material))
+			return false;
+
+		IconData data;
+		if (mCurrentIcons.TryGetValue(path, out data))
+		{
+			data.retain();
+			uv = data.uv;
+			return true;
+		}
+		if (mUnusedIcons.TryGetValue(path, out data))
+		{
+			mUnusedIcons.Remove(path);
+			mCurrentIcons.Add(path, data.retain());
+			uv = data.uv;
+			return true;
+		}
+
+		Texture2DLoaderDelegate loadMethod;
+		if (loader == null || !mLoaders.TryGetValue(loader, out loadMethod))
+		{
+			Debug.LogError("Cannot find loader : " + loader);
+			material = null;
+			return false;
+		}
+		int x, y;
+		if (!getNewIconPosition(out x, out y))
+		{
+			material = null;
+			return false;
+		}
+		data = IconData.create(path, loader, x, y, new Rect(x * mWidthDiv, y * mHeightDiv, mSizeX, mSizeY));
+		mCurrentIcons.Add(path, data.retain());
+		uv = data.uv;
+		loadMethod(path, (tex) => {
+			onImgLoaded(tex, data);
+		});
+		return true;
+	}
+
+	/// <summary>
 	/// Paths that are not current are ignored. When the last reference goes, the cell keeps its
 	/// pixels and becomes reusable from mUnusedIcons.
 	/// </summary>

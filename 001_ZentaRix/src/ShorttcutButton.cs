@@ -741,7 +741,7 @@ public class ShorttcutButton : MonoBehaviour
 
     private void CancelCannotPKStatus()
     {
-        LorvoNor.MsgBattle.SendCancelSpecialBattleStatusRequest((int)EmSpecialBattleStatus.CannotPK);
+        LorvoNor.MsgBattle.SendCancelSpecialBattleStatusRequest((int)TSpecialBattleStatus.TSpecialBattleStatus_PlayerCannotAttack);
     }
 
     /// <summary>

@@ -605,7 +605,7 @@ public class SpeedyBuyPanel : GameUIPanelBase
     /// </summary>
     private void OnShowChargePanel()
     {
-        T3GameClient.Singleton<ChargeManager>.Instance.Go2Charge();
+        T3GameClient.Singleton<T3GameClient.ChargeManager>.Instance.Go2Charge();
     }
 
 }

@@ -140,15 +140,15 @@ public class UIAreaMapPath
         switch (info.type)
         {
             //NPC
-            case (int)ePOINT_TYPE.ePOINT_NPCVISIBLE:
+            case (int)MarkType.MarkType_NPC:
                 MoveToNPC(mapInfo.id, mTempVec3, info);
                 break;
             //传送门
-            case (int)ePOINT_TYPE.ePOINT_AREAPORT:
+            case (int)MarkType.MarkType_Teleport:
                 Move2Pos(mapInfo.id, mTempVec3);
                 break;
             //怪物（AI打怪）
-            case (int)ePOINT_TYPE.ePOINT_MONSTERVISIBLE:
+            case (int)MarkType.MarkType_Monster:
 				{
 					Move2Pos(mapInfo.id, mTempVec3);
 				}

@@ -210,7 +210,7 @@ public class UIItemSelect : GameUIPanelBase
 				continue;
 			}
 			
-			if ( ei.ItemClass == ITEM_CLASS.ICLS_NORMAL )
+			if ( ei.ItemClass == Common.TItemClass.White )
 			{
 				tGet.SetCheck(true);
 			}				
@@ -352,7 +352,7 @@ public class UIItemSelect : GameUIPanelBase
 					continue;
 				}
 
-				if ( ei.ItemClass >= ITEM_CLASS.ICLS_RARE )
+				if ( ei.ItemClass >= Common.TItemClass.Blue )
 				{
 					AffrimManager.GetInstance().OnAffirmed = OnConfirmed;
 					AffrimManager.GetInstance().WarningWords = GalsaTix.StringManagerParser.instance().GetStaticStringVal("warning_pet_sell");

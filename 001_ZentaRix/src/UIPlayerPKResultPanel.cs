@@ -79,7 +79,7 @@ public class UIPlayerPKResultPanel : GameUIPanelBase
     /// </summary>
     private void FlushData2UI()
     {
-        switch (PvPManager.GetInstance().pkResult)
+        switch ((Common.PvPResult)PvPManager.GetInstance().pkResult)
         {
             case Common.PvPResult.Win:
                 c_SpriteTitle.gameObject.SetActive(true);

@@ -9,7 +9,6 @@ using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using GalsaTix;
-using DataCommon = T3Data.Common;
 
 /// <summary>
 /// Quest log window: category tabs on the right, a quest list, and a detail pane with progress,
@@ -599,7 +598,7 @@ internal class UIQuestPanel : GameUIPanelBase
             return;
         }
 
-        if (mQuest.quest_state == (uint)QuestState.QS_New)
+        if (mQuest.quest_state == (uint)enQuestState.enCanAccept)
         {
             mStrBuilder.Length = 0;
             PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mQuest.npc_accept);
@@ -607,18 +606,18 @@ internal class UIQuestPanel : GameUIPanelBase
             {
                 // Builds a travel tag to the accepting NPC. If that NPC is unknown, only the plain
                 // prompt text is passed to parseETag.
-                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_accept, StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
+                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_accept, StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
             }
             else
             {
                 mStrBuilder.AppendFormat(StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
             }
         }
-        else if (mQuest.quest_state == (uint)QuestState.QS_CanBeSumbit)
+        else if (mQuest.quest_state == (uint)enQuestState.enCommitted)
         {
             // Daily and border-daily quests are handed in from the panel, with no travel, and the
             // panel stays open.
-            if(mQuest.quest_type == (uint)DataCommon.QuestType.EveryDayActive ||mQuest.quest_type == (uint)DataCommon.QuestType.BianjingDaily)
+            if(mQuest.quest_type == (uint)enQuestType.MISSION_TYPE_DAILY ||mQuest.quest_type == (uint)enQuestType.MISSION_TYPE_DAILY_TRACE)
             {
                 Singleton<QuestMgrEx>.GetInstance().CommitDaily(mQuest.quest_id);
                 return;
@@ -629,7 +628,7 @@ internal class UIQuestPanel : GameUIPanelBase
             {
                 // The {8} to {10} arguments carry the NPC name key and the two camp values after
                 // the position fields. The visible link text is the localized NPC name ({7}).
-                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6},{8},{9},{10}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name), npcInfo.npc_name, mQuest.camp.ToString(), mQuest.npc_commit_camp.ToString());
+                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6},{8},{9},{10}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name), npcInfo.npc_name, mQuest.camp.ToString(), mQuest.npc_commit_camp.ToString());
             }
             else
             {
@@ -638,7 +637,7 @@ internal class UIQuestPanel : GameUIPanelBase
         }
         else
         {
-            if (mQuest.event_type == (uint)EGameEventTypes.SCREENSHOT)
+            if (mQuest.event_type == (uint)EQuestEventType.ShareWeChat)
             {
                 // Screenshot quests open the photo window and send the award request right away,
                 // without closing this panel.
@@ -647,7 +646,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 return; 
             }
 
-            if (mQuest.event_type == (uint)EGameEventTypes.SCRIPT)
+            if (mQuest.event_type == (uint)EQuestEventType.EClientEvent)
             {
                 if (null == mQuest)
                     return;
@@ -655,7 +654,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 Singleton<QuestMgrEx>.GetInstance().SetCurQuestID(mQuest.quest_id);
             }
 
-            if (mQuest.event_type == (uint)EGameEventTypes.CONVERSATION)
+            if (mQuest.event_type == (uint)EQuestEventType.BattleField)
             {
                 // conversation based delivery
                 if (null == mQuest || null == mQuest.goal || null == mQuest.goal.dyn_str || null == mQuest.goal.dyn_str.str_params)
@@ -667,7 +666,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 // are expected.
                 mStrBuilder.AppendFormat("\n<E=28,{0},{1},{2},{3},{4},{5},{6}>{7}</E>", mQuest.goal.dyn_str.str_params[0].param_str,
                        mQuest.goal.dyn_str.str_params[1].param_str, mQuest.goal.dyn_str.str_params[2].param_str,
-                        mQuest.goal.dyn_str.str_params[4].param_str, (int)ETAGSCENE.ConversationType, mQuest.npc_commit, GetNPCEntityStr(mQuest.goal.dyn_str.str_params[3].param_str),
+                        mQuest.goal.dyn_str.str_params[4].param_str, (int)TMoveToWorkType.PickMaterialTemp, mQuest.npc_commit, GetNPCEntityStr(mQuest.goal.dyn_str.str_params[3].param_str),
                         Singleton<StrMgrEx>.GetInstance().GetStr(mQuest.goal.dyn_str.str_params[3].param_str)
                         );
 
@@ -678,7 +677,7 @@ internal class UIQuestPanel : GameUIPanelBase
             }
 
             // normal nav-able quests
-            if ((mQuest.quest_type != (uint)DataCommon.QuestType.EveryDayActive)&&(mQuest.quest_type != (uint)DataCommon.QuestType.BianjingDaily))
+            if ((mQuest.quest_type != (uint)enQuestType.MISSION_TYPE_DAILY)&&(mQuest.quest_type != (uint)enQuestType.MISSION_TYPE_DAILY_TRACE))
             {
                 ClientEvent ecMapChange = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEChangeTrack);
                 if (ecMapChange != null)
@@ -696,13 +695,13 @@ internal class UIQuestPanel : GameUIPanelBase
             }
             
             // Item hand-in quests travel to the NPC who takes the items.
-            if (mQuest.event_type == (uint)EGameEventTypes.COMMIT_ITEM)
+            if (mQuest.event_type == (uint)EQuestEventType.ECollectItem)
             {
                 mStrBuilder.Length = 0;
                 PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mQuest.npc_commit);
                 if (npcInfo != null)
                 {
-                    mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name));
+                    mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name));
                 }
                 else
                 {
@@ -732,7 +731,7 @@ internal class UIQuestPanel : GameUIPanelBase
             return;
         }
 
-        if (mQuest.quest_state == (uint)QuestState.QS_New)
+        if (mQuest.quest_state == (uint)enQuestState.enCanAccept)
         {
             return;
         }
@@ -889,7 +888,7 @@ internal class UIQuestPanel : GameUIPanelBase
         if (mLabelProcess != null)
         {
             // Conversation goal text has its '$' characters removed before display.
-            if (mQuest.event_type == (uint)EGameEventTypes.CONVERSATION)
+            if (mQuest.event_type == (uint)EQuestEventType.BattleField)
             {
                 string _str = Singleton<StrMgrEx>.GetInstance().GetStr(mQuest.goal.dyn_str);
                 if(_str.Contains("$"))
@@ -946,7 +945,7 @@ internal class UIQuestPanel : GameUIPanelBase
 
         if (mButtonGiveup != null)
         {
-            mButtonGiveup.gameObject.SetActive(!(mQuest.quest_state == (uint)QuestState.QS_New));
+            mButtonGiveup.gameObject.SetActive(!(mQuest.quest_state == (uint)enQuestState.enCanAccept));
             mButtonGiveup.gameObject.SetActive(mQuest.may_giveup);
         }
 
@@ -956,13 +955,13 @@ internal class UIQuestPanel : GameUIPanelBase
             // Other states leave the label with its previous text.
             switch (mQuest.quest_state)
             {
-                case (uint)QuestState.QS_New:
+                case (uint)enQuestState.enCanAccept:
                     mButtonTrackLbl.text = Singleton<StrMgrEx>.GetInstance().GetStr("mis_accept");
                     break;
-                case (uint)QuestState.QS_Processing:
+                case (uint)enQuestState.enAccepted:
                     mButtonTrackLbl.text = Singleton<StrMgrEx>.GetInstance().GetStr("mis_track");
                     break;
-                case (uint)QuestState.QS_CanBeSumbit:
+                case (uint)enQuestState.enCommitted:
                     mButtonTrackLbl.text = Singleton<StrMgrEx>.GetInstance().GetStr("mis_commit");
                     break;
                 default:

@@ -160,7 +160,7 @@ public class UIRankAwardPanel : GameUIPanelBase
 		if (m_AwardListView != null)
 		{
 			m_AwardListView.Clear();
-            RankRewardSheet mRankRewardSheet = Singleton<RankNewManager>.GetInstance().GetNewRankRewardSheet(Singleton<RankNewManager>.GetInstance().mRankScopeType, Singleton<RankNewManager>.GetInstance().mRankRankType);
+            BellaZo.RankRewardSheet mRankRewardSheet = Singleton<RankNewManager>.GetInstance().GetNewRankRewardSheet(Singleton<RankNewManager>.GetInstance().mRankScopeType, Singleton<RankNewManager>.GetInstance().mRankRankType);
 			if (mRankRewardSheet == null)
 			{
 				return;

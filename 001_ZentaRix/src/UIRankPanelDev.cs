@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using T3GameClient;
 using Common;
+using static T3GameClient.RankClassify;
 
 /// <summary>
 /// Leaderboard screen. Selection state (tab index, board index, scope, board type) lives on the

@@ -511,7 +511,7 @@ class VipRewardPanel : TempPanelBase
             {
                 if (mDoneObj != null)
                 {
-                    mDoneObj.SetActive((mQuest.award_state == (uint)QUEST_STATE.QUEST_STATE_FINISH));
+                    mDoneObj.SetActive((mQuest.award_state == (uint)enRewardState.enRewardState_Get));
                 }
             }
             else
@@ -565,13 +565,13 @@ class VipRewardPanel : TempPanelBase
                     {
                         // After claiming, the button is hidden; before that it is visible and can
                         // only be pressed in the ready state.
-                        mStateButton.gameObject.SetActive(state != (uint)QUEST_STATE.QUEST_STATE_FINISH);
-                        mStateButton.isEnabled = state == (uint)QUEST_STATE.QUEST_STATE_READY;
+                        mStateButton.gameObject.SetActive(state != (uint)enRewardState.enRewardState_Get);
+                        mStateButton.isEnabled = state == (uint)enRewardState.enRewardState_UnGet;
                     }
 
                     if(mEffect != null)
                     {
-                        mEffect.gameObject.SetActive(state == (uint)QUEST_STATE.QUEST_STATE_READY);
+                        mEffect.gameObject.SetActive(state == (uint)enRewardState.enRewardState_UnGet);
                     }
                 }
             }

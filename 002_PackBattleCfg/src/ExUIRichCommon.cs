@@ -5,6 +5,14 @@ using UnityEngine;
 public class ExUIRichCommon
 {
 	public const int        InvalidGameEventID = -1;
+	/// <summary>
+	/// Game events scene objects send by id; the number is the Common.GameEventID the click handler
+	/// raises. PlayWaterFlag announces a door effect by name, so DoorManager can apply its stored state.
+	/// </summary>
+	public enum GlobalEvent
+	{
+		PlayWaterFlag = (int)Common.GameEventID.GEGetDefaultDoorState,
+	}
 	public delegate UIFont	DelegateGetFont(string name);
 	public delegate void    OnEventClick(int eventID, List<string> param); 
 	public static OnEventClick RichEventClickHandler;

@@ -8,6 +8,17 @@ namespace BellaZo
     /// </summary>
     public class ActivityEntrySheet : EntitySheet
     {
+        /// <summary>
+        /// Counter types of an entry (GetCounterType), in the numbers of T3GameClient.ECounterType.
+        /// Nothing numbers the time-cycled organised activities, so they take the next free value
+        /// after ECounterType's members (36).
+        /// </summary>
+        public enum enCounter
+        {
+            e_Counter_DuetsArena = (int)T3GameClient.ECounterType.counter_arena,
+            e_Counter_TupleOrganized = 36,
+        }
+
         DfnActivityEntry mActivityEntry = new DfnActivityEntry();
 
         public override bool Serial(ref MemStream memStream)

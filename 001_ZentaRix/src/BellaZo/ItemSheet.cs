@@ -22,6 +22,18 @@ namespace BellaZo
             public string name;     //字符串
         };
 
+        /// <summary>
+        /// Bounds of the item kinds (Common.TItemType) that are equipment: weapons to pendants, and
+        /// mount to wristband, the same ranges the mall counts as equipment.
+        /// </summary>
+        public static class TItemType
+        {
+            public const Common.TItemType EquipWeapon = Common.TItemType.BeginTotalEquip;
+            public const Common.TItemType EquipShoes = Common.TItemType.EndTotalEquip;
+            public const Common.TItemType EquipRing1 = Common.TItemType.Mount;
+            public const Common.TItemType EquipBarbarian = Common.TItemType.Shouhuan;
+        }
+
         private DfnSItem m2Sitem = new DfnSItem();
 
         private Common.TItemType _itemType;

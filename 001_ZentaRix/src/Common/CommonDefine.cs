@@ -606,6 +606,18 @@ namespace Common
         RankPvpReward = RankPVPReward,
         RankPlayerKillerReward = RankKillReward,
         RankTopRaiderReward = RankPlayerClimbTower,
+        /// <summary>
+        /// The kinds PresentManager.IsHideType keeps out of the present count. Nothing numbers
+        /// them, so they take the next free values after RankPlayerClimbTower (38 to 45).
+        /// </summary>
+        LevelPresent = 38,
+        GroupPresent,
+        TeamPresent,
+        StartPresent,
+        LoginTimePresent,
+        NetConfigNotify,
+        NewsNotify,
+        NewsNotifyNew,
     }
 
     public enum EProgressType

@@ -132,6 +132,12 @@ namespace Common
         LinkGood = 78,	//连连看奖品
         RuneExpItem = 79, //符文经验道具
         RuneClassUpItem = 80, //符文升阶道具
+        /// <summary>
+        /// Mount and Shouhuan (wristband) equipment; nothing numbers them, so they take the next free
+        /// values. The mall counts Mount..Shouhuan as equipment.
+        /// </summary>
+        Mount = 81,
+        Shouhuan = 82,
 
         //其他杂项
         Other = 1023,

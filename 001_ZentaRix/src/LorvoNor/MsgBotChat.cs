@@ -7,13 +7,21 @@ namespace LorvoNor
     /// <summary>
     /// NPC talk (BOTCHAT) requests: an NPC's function list, the NPC info around the player, the end
     /// of a story, the VIP-name flag and the UI-repair guide. Each goes out only when the message
-    /// table knows its name. The NPC infos the server sends go to NPCManager.
+    /// table knows its name. The NPC infos the server sends go to NPCManager, the function lists
+    /// to NpcFunctionManager.
     /// </summary>
     public class MsgBotChat : MsgSuperFather
     {
         public override void RegisterMessageHandler()
         {
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_NPCInfo_Response, OnNPCInfoResponse);
+            AddMessageHandler("BOTCHAT:NPC_FUNCTION_INFO", ImpulseNpcFunctionInfo);
+        }
+
+        // The function list of the NPC asked about in getNpcFunctionInfo.
+        public static void ImpulseNpcFunctionInfo(ref BitMemStream impulse)
+        {
+            Singleton<NpcFunctionManager>.GetInstance().OnNpcFunctionInfo(ref impulse);
         }
 
         public static void OnNPCInfoResponse(ref BitMemStream msg)

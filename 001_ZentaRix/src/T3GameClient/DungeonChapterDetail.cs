@@ -27,7 +27,7 @@ namespace T3GameClient
            {
                for (int i = 0; i < StaticSheet.LabelList.Length; i++)
                {
-                   DgListSheet ls = null;
+                   DgListSheet ls = SheetManager.GetInstance().GetDgListSheet(StaticSheet.LabelList[i]);
                    if (ls == null)
                        continue;
                    DungeonGroupDetail detail = new DungeonGroupDetail();

@@ -15,8 +15,7 @@ public class MiniClientControl : Singleton<MiniClientControl>
 
     private bool mMiniClient = false;
     private bool mPause = false;
-    private bool mOnlyWifi = false;
-    private bool mBackgroundUpdate = false;
+    private T3_MINI_UPDATE_LIMIT_TYPE mLimit = T3_MINI_UPDATE_LIMIT_TYPE.T3_UPDATE_NONE;
     private ulong mTotalSize = 0;
     private ulong mNeedDownSize = 0;
     private Dictionary<string, DataInfo> mDataInfos = new Dictionary<string, DataInfo>();
@@ -35,6 +34,14 @@ public class MiniClientControl : Singleton<MiniClientControl>
     public bool pause
     {
         get { return mPause; }
+    }
+
+    /// <summary>
+    /// How the player chose to fetch the rest.
+    /// </summary>
+    public T3_MINI_UPDATE_LIMIT_TYPE limit
+    {
+        get { return mLimit; }
     }
 
     public ulong totalSize
@@ -90,8 +97,7 @@ public class MiniClientControl : Singleton<MiniClientControl>
     /// </summary>
     public void SpringBackgroundUpdate()
     {
-        mBackgroundUpdate = true;
-        mOnlyWifi = false;
+        mLimit = T3_MINI_UPDATE_LIMIT_TYPE.T3_UPDATE_BACKGROUND;
         mPause = false;
     }
 
@@ -100,8 +106,7 @@ public class MiniClientControl : Singleton<MiniClientControl>
     /// </summary>
     public void SpringBackgroundUpdateOnlyWifi()
     {
-        mBackgroundUpdate = true;
-        mOnlyWifi = true;
+        mLimit = T3_MINI_UPDATE_LIMIT_TYPE.T3_UPDATE_ONLY_WIFI;
         mPause = false;
     }
 
@@ -110,7 +115,7 @@ public class MiniClientControl : Singleton<MiniClientControl>
     /// </summary>
     public void ForceUpdate()
     {
-        mBackgroundUpdate = false;
+        mLimit = T3_MINI_UPDATE_LIMIT_TYPE.T3_UPDATE_FORCE;
         mPause = false;
     }
 
@@ -124,6 +129,19 @@ public class MiniClientControl : Singleton<MiniClientControl>
             return;
         }
         GameUIManager.instance.ShowWindow("microclient_panel", show);
+    }
+
+    /// <summary>
+    /// Shows or hides the details of the download ("microclient_detail_panel"); a full client has
+    /// none.
+    /// </summary>
+    public void ShowMiniDetailUI(bool show)
+    {
+        if (!mMiniClient || GameUIManager.instance == null)
+        {
+            return;
+        }
+        GameUIManager.instance.ShowWindow("microclient_detail_panel", show);
     }
 
     /// <summary>

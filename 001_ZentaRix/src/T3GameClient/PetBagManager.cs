@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Common;
+using ZenraLix;
 
 namespace T3GameClient
 {
@@ -53,6 +55,46 @@ namespace T3GameClient
                 }
             }
             return canExchangeCount;
+        }
+
+        /// <summary>
+        /// SEND_DEBRIS_INFO: the debris held in full, as a count then per debris its item sheet id
+        /// and count. Replaces the list, as the Dalrotec debris reply does.
+        /// </summary>
+        public void LoadData(ref BitMemStream impulse)
+        {
+            SerialDebrisList(ref impulse);
+            ClientEventManager.GetInstance().AddEvent(GameEventID.GEFlushDebrisInfo);
+        }
+
+        /// <summary>
+        /// SEND_EXCHANGE_SUCCESS: an exchange went through; the debris left follows in full, in
+        /// the same form as SEND_DEBRIS_INFO.
+        /// </summary>
+        public void ExchangeSuccess(ref BitMemStream impulse)
+        {
+            SerialDebrisList(ref impulse);
+            ClientEventManager.GetInstance().AddEvent(GameEventID.GEFlushDebrisInfo);
+            ClientEventManager.GetInstance().AddEvent(GameEventID.GEMagicWeaponAdorn);
+        }
+
+        private void SerialDebrisList(ref BitMemStream impulse)
+        {
+            if (null == DebrisList)
+            {
+                DebrisList = new List<DebrisInfo>();
+            }
+            DebrisList.Clear();
+
+            uint count = 0;
+            impulse.Serial(ref count);
+            for (uint i = 0; i < count; ++i)
+            {
+                DebrisInfo debris = new DebrisInfo();
+                impulse.Serial(ref debris._SheetId);
+                impulse.Serial(ref debris._Count);
+                DebrisList.Add(debris);
+            }
         }
 
         private int GetDebrisCount(uint sheetId)

@@ -1,0 +1,45 @@
+using T3GameClient;
+using Common;
+
+/// <summary>
+/// Script of login_panel. Keeps which login dialog the panel is showing; GEOpenLoginUI with a
+/// dialog number switches to that dialog.
+/// </summary>
+public class CUILogin : GameUIPanelBase
+{
+    public TLoginDlgType m_CurShowType = TLoginDlgType.ServerDlg;
+
+    public override void OnShow(object showParam = null)
+    {
+        Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GEOpenLoginUI, OnOpenLoginUI);
+        Singleton<ClientEventManager>.GetInstance().AddProcessFunction(GameEventID.GEOpenLoginUI, OnOpenLoginUI);
+    }
+
+    public override void OnClose()
+    {
+        Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GEOpenLoginUI, OnOpenLoginUI);
+    }
+
+    public override void OnRemove()
+    {
+        Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GEOpenLoginUI, OnOpenLoginUI);
+    }
+
+    /// <summary>
+    /// Parameter 0 is the TLoginDlgType number of the dialog to show; a number outside the
+    /// dialogs keeps the current one.
+    /// </summary>
+    void OnOpenLoginUI(ClientEvent eve)
+    {
+        if (eve == null || eve.GetParametersCout() < 1)
+        {
+            return;
+        }
+        int dlg = eve.GetParameter<int>(0);
+        if (dlg < (int)TLoginDlgType.ServerDlg || dlg >= (int)TLoginDlgType.Max)
+        {
+            return;
+        }
+        m_CurShowType = (TLoginDlgType)dlg;
+    }
+}
