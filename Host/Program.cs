@@ -18,6 +18,7 @@ public static class Program
     }
 
     // The first scene holds one GameObject carrying the entry behaviour, found by its name as the engine does.
+    // The game finds that object as "Main" (GameObject.Find("Main") sends it OnQuitGame/OnQuitGameNow).
     static int Game(int frames)
     {
         Type proxy = Type.GetType("xyjClientProxy, ZentaRix");
@@ -26,7 +27,7 @@ public static class Program
             Console.Error.WriteLine("xyjClientProxy is not in the build yet (README: Left out of the build)");
             return 1;
         }
-        UnityEngine.GameObject go = new UnityEngine.GameObject("xyjClientProxy");
+        UnityEngine.GameObject go = new UnityEngine.GameObject("Main");
         go.AddComponent(proxy);
         return UnityEngine.Engine.Run(frames);
     }

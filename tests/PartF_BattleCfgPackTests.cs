@@ -5,6 +5,7 @@ using Xunit;
 
 // The battle config packer (BattleCfgManager, as `Host pack DIR` runs it) against the game's reader
 // of the same two files (BattleModule.BattleDataManager).
+[Collection("Engine")]
 public class PartF_BattleCfgPackTests
 {
     static string DataDir()

@@ -1,8 +1,8 @@
+// Stand-in for the device's platform SDK bridge (account sign-in, payment, sharing, event reporting).
 /// <summary>
-/// The client's bridge to the platform SDK of the device (account login, payment, sharing,
-/// event reporting). The SDK answers through messages to the named object ("onLoginFinish",
-/// "onPayFinish", ...). On a machine without the platform SDK there is nobody to answer: the
-/// calls go nowhere, no login or payment ever completes (a payment stays unpaid).
+/// The SDK answers through messages to the named object ("onLoginFinish", "onPayFinish", ...).
+/// No platform SDK is here: sign-in never completes, and a payment is answered unpaid
+/// (onPayFinish with a code other than 1).
 /// </summary>
 public class PlatformState
 {
@@ -43,6 +43,11 @@ public class PlatformState
 
     public void OKSDKPay(string objName, string amount, string customInfo, string productName, string productId, string ext)
     {
+        UnityEngine.GameObject receiver = UnityEngine.GameObject.Find(objName);
+        if (receiver != null)
+        {
+            receiver.SendMessage("onPayFinish", "{\"code\":0}", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     public void OKSDKEnterBBS(string ext)

@@ -10,6 +10,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> allObjects = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
         internal bool dontDestroyOnLoad;
+        // A prefab asset (Resources): outside the scene, its behaviours never run; Instantiate makes the live copy.
+        internal bool isAsset;
         bool selfActive = true;
         string objectTag = "Untagged";
 
@@ -116,7 +118,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             MonoBehaviour b = c as MonoBehaviour;
-            if (b != null)
+            if (b != null && !isAsset)
             {
                 Engine.Register(b);
                 if (activeInHierarchy) b.Activate();
@@ -310,6 +312,15 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
+        }
+
+        // A prefab asset: the object leaves the scene's list; components added later stay asleep.
+        internal static GameObject CreateAsset(string name)
+        {
+            GameObject go = new GameObject(name);
+            allObjects.Remove(go);
+            go.isAsset = true;
+            return go;
         }
 
         public static GameObject CreatePrimitive(PrimitiveType type)

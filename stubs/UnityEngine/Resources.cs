@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds: text files as TextAsset, images as Texture2D; null where the art is missing.
+// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component"); a path given with the file's extension finds it too; null where the art is missing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,15 +49,17 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path)) return null;
-            string root = Root;
-            string dir = Path.GetDirectoryName(Path.Combine(root, path));
-            if (!Directory.Exists(dir)) return null;
-            string stem = Path.GetFileName(path);
-            foreach (string file in Directory.GetFiles(dir))
+            foreach (string root in new[] { Root, Application.streamingAssetsPath })
             {
-                if (Path.GetFileNameWithoutExtension(file) != stem) continue;
-                Object asset = FromFile(file, systemTypeInstance);
-                if (asset != null) return asset;
+                string dir = Path.GetDirectoryName(Path.Combine(root, path));
+                if (!Directory.Exists(dir)) continue;
+                string stem = Path.GetFileName(path);
+                foreach (string file in Directory.GetFiles(dir))
+                {
+                    if (Path.GetFileNameWithoutExtension(file) != stem && Path.GetFileName(file) != stem) continue;
+                    Object asset = FromFile(file, systemTypeInstance);
+                    if (asset != null) return asset;
+                }
             }
             return null;
         }
@@ -81,7 +83,9 @@ namespace UnityEngine
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Object asset = null;
-            if (Array.IndexOf(ImageExtensions, ext) >= 0)
+            if (ext == ".prefab")
+                asset = LoadPrefab(file);
+            else if (Array.IndexOf(ImageExtensions, ext) >= 0)
             {
                 Texture2D tex = new Texture2D(2, 2);
                 if (tex.LoadImage(File.ReadAllBytes(file))) asset = tex;
@@ -91,6 +95,35 @@ namespace UnityEngine
             if (asset == null || !wanted.IsInstanceOfType(asset)) return null;
             asset.name = Path.GetFileNameWithoutExtension(file);
             return asset;
+        }
+
+        // The prefab's tree: each line an object, its indent (two spaces a level) making it a child of the
+        // nearest line above with less indent; after " : " the class names of its components.
+        static GameObject LoadPrefab(string file)
+        {
+            GameObject root = null;
+            List<GameObject> levels = new List<GameObject>();
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                if (raw.Trim().Length == 0) continue;
+                int indent = raw.Length - raw.TrimStart(' ').Length;
+                int level = indent / 2;
+                string[] parts = raw.Trim().Split(new[] { ':' }, 2);
+                GameObject go = GameObject.CreateAsset(parts[0].Trim());
+                if (parts.Length > 1)
+                    foreach (string type in parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                        go.AddComponent(type);
+                if (root == null) { root = go; level = 0; }
+                else
+                {
+                    if (level < 1) level = 1;
+                    if (level > levels.Count) level = levels.Count;
+                    go.transform.SetParentNoNotify(levels[level - 1].transform, false);
+                }
+                levels.RemoveRange(level, levels.Count - level);
+                levels.Add(go);
+            }
+            return root;
         }
 
         public static void UnloadAsset(Object assetToUnload) { }

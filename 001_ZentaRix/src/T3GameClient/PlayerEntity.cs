@@ -556,13 +556,13 @@ namespace T3GameClient
                 GetInstance().InstanceObject.layer = LayerMask.NameToLayer("SPC");
 
 
-                // The local user refreshes its own head UI. Any other player raises a PVP creation
-                // event that carries its slot.
+                // The local user refreshes its own head UI and tells the scene its model is in.
+                // Any other player raises a PVP creation event that carries its slot.
                 if (IsUser())
                 {
                     ClientEvent                             tmpEvent = ClientEventManager.GetInstance().
                         AddEvent(Common.GameEventID.GEUIFreshUserHead);
-
+                    SceneManager.GetInstance().OnUserComplete();
                 }
                 else
                 {

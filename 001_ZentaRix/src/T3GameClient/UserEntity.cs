@@ -65,6 +65,16 @@ namespace T3GameClient
             }
             bool ret = base.BuildEntity(slot, entitySheet);
             UserPostion = GetPosition();
+            if (ret)
+            {
+                // The user is in the scene: the move AI, the input, the main game and the skills
+                // take it from now on, then the panels waiting for it are told.
+                AIController.GetInstance().OnInit(this);
+                UserController.GetInstance().OnInit(this);
+                Singleton<MainGame>.GetInstance().SetUser(this);
+                Singleton<BattleModule.SkillManager>.GetInstance().UserCreatedSuccessed();
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEUserCreated);
+            }
             return ret;
         }
 
