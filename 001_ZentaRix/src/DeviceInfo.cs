@@ -12,7 +12,7 @@ using T3GameClient;
 public class DeviceInfo
 {
     /// <summary>
-    /// Against the limits of the platform (iOS or the Android setting for the rest): 1 allowed,
+    /// Against the limits of the platform (iOS or the Android setting for the rest): 0 allowed,
     /// -1 the OS version or device model is banned, -2 the memory (MB) is below the limit,
     /// -3 there is no limit setting to check against.
     /// </summary>
@@ -40,7 +40,7 @@ public class DeviceInfo
         {
             return -2;
         }
-        return 1;
+        return 0;
     }
 
     /// <summary>

@@ -131,7 +131,9 @@ namespace UnityEngine
                 if (!more) { co.stack.Pop(); continue; }
                 object yielded = top.Current;
                 IEnumerator nested = yielded as IEnumerator;
-                if (nested != null) { co.stack.Push(nested); continue; }
+                // A WWW is the engine's own wait object, not a nested routine: its download is seen
+                // done at the earliest in the next frame, even where it finished at once.
+                if (nested != null && !(yielded is WWW)) { co.stack.Push(nested); continue; }
                 co.waitingOn = yielded;
                 co.yieldedFrame = Time.frameCount;
                 WaitForSeconds wait = yielded as WaitForSeconds;
@@ -153,6 +155,8 @@ namespace UnityEngine
             if (other != null) return other.done;
             AsyncOperation op = w as AsyncOperation;
             if (op != null) return op.isDone;
+            WWW www = w as WWW;
+            if (www != null) return www.isDone;
             return true;
         }
 

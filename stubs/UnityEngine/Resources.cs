@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component"); a path given with the file's extension finds it too; null where the art is missing.
+// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.asset" JSON files as the ScriptableObject they name, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component"); a path given with the file's extension finds it too; null where the art is missing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,12 +79,14 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        static Object FromFile(string file, Type wanted)
+        internal static Object FromFile(string file, Type wanted)
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Object asset = null;
             if (ext == ".prefab")
                 asset = LoadPrefab(file);
+            else if (ext == ".asset")
+                asset = LoadScriptableObject(file);
             else if (Array.IndexOf(ImageExtensions, ext) >= 0)
             {
                 Texture2D tex = new Texture2D(2, 2);
@@ -124,6 +126,36 @@ namespace UnityEngine
                 levels.Add(go);
             }
             return root;
+        }
+
+        // A data asset: a JSON object naming the game's ScriptableObject class ("m_Script") and giving
+        // its public fields by name (text as strings, byte arrays as base64, lists as arrays).
+        static Object LoadScriptableObject(string file)
+        {
+            using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                System.Text.Json.JsonElement script;
+                if (!doc.RootElement.TryGetProperty("m_Script", out script)) return null;
+                Type type = FindScriptableObjectType(script.GetString());
+                if (type == null) { Debug.LogError("no ScriptableObject class named " + script.GetString() + " for " + file); return null; }
+                ScriptableObject asset = ScriptableObject.CreateInstance(type);
+                foreach (System.Text.Json.JsonProperty p in doc.RootElement.EnumerateObject())
+                {
+                    System.Reflection.FieldInfo field = type.GetField(p.Name);
+                    if (field != null) field.SetValue(asset, System.Text.Json.JsonSerializer.Deserialize(p.Value.GetRawText(), field.FieldType));
+                }
+                return asset;
+            }
+        }
+
+        static Type FindScriptableObjectType(string typeName)
+        {
+            foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = asm.GetType(typeName ?? "", false);
+                if (t != null && typeof(ScriptableObject).IsAssignableFrom(t)) return t;
+            }
+            return null;
         }
 
         public static void UnloadAsset(Object assetToUnload) { }

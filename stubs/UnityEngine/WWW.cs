@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.WWW and WWWForm: reads file:// URLs, local paths and jar: entries of the player's package from disk, and http(s) only from a server on this machine; done once the read completes.
+// Stand-in for the Unity engine's UnityEngine.WWW and WWWForm: reads file:// URLs, local paths and jar: entries of the player's package from disk (a folder read as an asset bundle), and http(s) only from a server on this machine; done once the read completes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -127,8 +127,18 @@ namespace UnityEngine
         public AudioClip GetAudioClip(bool threeD, bool stream) { return audioClip; }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return audioClip; }
 
-        // The engine's bundle format is not read here: the bundle holds no assets.
-        public AssetBundle assetBundle { get { return finished && failure == null ? new AssetBundle { name = Path.GetFileName(address) } : null; } }
+        // A bundle here is a folder of asset files, read in place, or a zip archive of them; any other
+        // bytes (the engine's own bundle format is not read) make a bundle holding no assets.
+        AssetBundle bundle;
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (!finished || failure != null) return null;
+                if (bundle == null) bundle = new AssetBundle(folder ?? AssetBundle.Unpack(data)) { name = Path.GetFileName(address.TrimEnd('/')) };
+                return bundle;
+            }
+        }
 
         public void Dispose() { }
 
@@ -144,11 +154,14 @@ namespace UnityEngine
             return Uri.UnescapeDataString(path);
         }
 
+        string folder;
+
         void ReadFile()
         {
             try
             {
-                if (address.StartsWith("jar:", StringComparison.OrdinalIgnoreCase)) data = ReadJar(address.Substring(4));
+                if (address.StartsWith("jar:", StringComparison.OrdinalIgnoreCase)) data = ReadJar(address.Substring(4), out folder);
+                else if (Directory.Exists(FilePath(address))) folder = FilePath(address);
                 else data = File.ReadAllBytes(FilePath(address));
             }
             catch (Exception e) { failure = "Couldn't open file " + address + ": " + e.Message; }
@@ -157,14 +170,19 @@ namespace UnityEngine
 
         // jar:file://ARCHIVE!/ENTRY, the packaged player's own files. The player's package is its
         // data folder, whose "assets/" are the streaming assets; any other archive is read as a zip.
-        static byte[] ReadJar(string url)
+        static byte[] ReadJar(string url, out string folder)
         {
+            folder = null;
             int bang = url.IndexOf("!/", StringComparison.Ordinal);
             if (bang < 0) throw new FileNotFoundException("no entry in " + url);
             string archive = FilePath(url.Substring(0, bang)).TrimEnd('/');
             string entry = url.Substring(bang + 2);
             if (archive == Application.dataPath.TrimEnd('/') && entry.StartsWith("assets/", StringComparison.Ordinal))
-                return File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, entry.Substring(7)));
+            {
+                string path = Path.Combine(Application.streamingAssetsPath, entry.Substring(7));
+                if (Directory.Exists(path)) { folder = path; return null; }
+                return File.ReadAllBytes(path);
+            }
             using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(archive))
             {
                 System.IO.Compression.ZipArchiveEntry e = zip.GetEntry(entry);
@@ -225,13 +243,51 @@ namespace UnityEngine
         }
     }
 
+    // Its assets are the files of its folder, each named by its file name without the extension and read as
+    // Resources reads them; the main asset is the one named as the bundle file (without its extension).
     public class AssetBundle : Object
     {
-        public Object mainAsset { get { return null; } }
-        public Object Load(string name) { return null; }
-        public Object Load(string name, Type type) { return null; }
-        public Object[] LoadAll() { return new Object[0]; }
-        public Object[] LoadAll(Type type) { return new Object[0]; }
+        readonly string folder;
+
+        public AssetBundle() { }
+        internal AssetBundle(string folder) { this.folder = folder; }
+
+        // A zip archive's entries, written out to a folder of their own under the temp dir.
+        internal static string Unpack(byte[] bytes)
+        {
+            if (bytes == null || bytes.Length < 4 || bytes[0] != 'P' || bytes[1] != 'K' || bytes[2] != 3 || bytes[3] != 4) return null;
+            string dir = Path.Combine(Path.GetTempPath(), "ZentaRix", "bundles", Guid.NewGuid().ToString("N"));
+            using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(new MemoryStream(bytes)))
+                System.IO.Compression.ZipFileExtensions.ExtractToDirectory(zip, dir);
+            return dir;
+        }
+
+        public Object mainAsset { get { return Load(Path.GetFileNameWithoutExtension(name)); } }
+        public Object Load(string name) { return Load(name, typeof(Object)); }
+
+        public Object Load(string name, Type type)
+        {
+            foreach (Object asset in LoadAll(type))
+                if (asset.name == name) return asset;
+            return null;
+        }
+
+        public Object[] LoadAll() { return LoadAll(typeof(Object)); }
+
+        public Object[] LoadAll(Type type)
+        {
+            List<Object> found = new List<Object>();
+            if (folder == null || destroyed || !Directory.Exists(folder)) return found.ToArray();
+            string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+            Array.Sort(files, StringComparer.Ordinal);
+            foreach (string file in files)
+            {
+                Object asset = Resources.FromFile(file, type);
+                if (asset != null) found.Add(asset);
+            }
+            return found.ToArray();
+        }
+
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 }
