@@ -27,6 +27,7 @@ public class LoginState : GameState
     }
     public override void EnterState(GameState preState)
     {
+        ClientCommon.Log("LoginState Enter");
         if (Global.IsRobot())
         {
             AutoLogin();
