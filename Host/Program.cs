@@ -2,7 +2,6 @@
 //   Host game [FRAMES]  creates the first scene's GameObject with the game's entry behaviour and runs frames
 //   Host pack DIR       does the editor's part for the battle config packer
 using System;
-using System.Reflection;
 
 public static class Program
 {
@@ -21,28 +20,16 @@ public static class Program
     // The game finds that object as "Main" (GameObject.Find("Main") sends it OnQuitGame/OnQuitGameNow).
     static int Game(int frames)
     {
-        Type proxy = Type.GetType("xyjClientProxy, ZentaRix");
-        if (proxy == null)
-        {
-            Console.Error.WriteLine("xyjClientProxy is not in the build yet (README: Left out of the build)");
-            return 1;
-        }
         UnityEngine.GameObject go = new UnityEngine.GameObject("Main");
-        go.AddComponent(proxy);
+        go.AddComponent<xyjClientProxy>();
         return UnityEngine.Engine.Run(frames);
     }
 
     static int Pack(string dir)
     {
-        Type manager = Type.GetType("BattleCfgManager, ZentaRix");
-        if (manager == null)
-        {
-            Console.Error.WriteLine("BattleCfgManager is not in the build yet (README: Left out of the build)");
-            return 1;
-        }
-        object packer = Activator.CreateInstance(manager);
-        manager.GetMethod("LoadAllBattleConfig").Invoke(packer, new object[] { dir });
-        manager.GetMethod("GenerateCfgBinaryData").Invoke(packer, null);
+        BattleCfgManager packer = new BattleCfgManager();
+        packer.LoadAllBattleConfig(dir);
+        packer.GenerateCfgBinaryData();
         return 0;
     }
 }

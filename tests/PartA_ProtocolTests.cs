@@ -95,10 +95,10 @@ public class PartA_ProtocolTests
                 // The peer gets one frame: a big-endian length, then that many bytes; it sends the
                 // frame back.
                 NetworkStream ns = peer.GetStream();
-                byte[] head = ReadExactly(ns, 4);
+                byte[] head = TestSupport.ReadExactly(ns, 4);
                 int length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0));
                 Assert.Equal((int)outmsg.Length(), length);
-                byte[] body = ReadExactly(ns, length);
+                byte[] body = TestSupport.ReadExactly(ns, length);
                 ns.Write(head, 0, 4);
                 ns.Write(body, 0, body.Length);
 
@@ -199,20 +199,5 @@ public class PartA_ProtocolTests
         Assert.Equal(997u, changes[1].GameCycle);
         // The whole record was read: only the padding of the last byte is left.
         Assert.True(w.Length() * 8 - w.GetPosInBit() < 8);
-    }
-
-    static byte[] ReadExactly(NetworkStream ns, int count)
-    {
-        byte[] buf = new byte[count];
-        int got = 0;
-        ns.ReadTimeout = 10000;
-        while (got < count)
-        {
-            int n = ns.Read(buf, got, count - got);
-            if (n <= 0)
-                throw new IOException("peer closed");
-            got += n;
-        }
-        return buf;
     }
 }

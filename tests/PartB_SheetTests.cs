@@ -14,10 +14,7 @@ public class PartB_SheetTests
 
     static byte[] SheetFile()
     {
-        string dir = AppContext.BaseDirectory;
-        while (dir != null && !Directory.Exists(Path.Combine(dir, "tests", "data", "B")))
-            dir = Path.GetDirectoryName(dir);
-        return File.ReadAllBytes(Path.Combine(dir, "tests", "data", "B", "callpet_list.sheet"));
+        return File.ReadAllBytes(Path.Combine(TestSupport.DataDir("B"), "callpet_list.sheet"));
     }
 
     [Fact]

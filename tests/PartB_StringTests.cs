@@ -23,10 +23,7 @@ public class PartB_StringTests
     [Fact]
     public void LooksUpPhrasesOfAStringsFile()
     {
-        string dir = AppContext.BaseDirectory;
-        while (dir != null && !Directory.Exists(Path.Combine(dir, "tests", "data", "B")))
-            dir = Path.GetDirectoryName(dir);
-        string text = File.ReadAllText(Path.Combine(dir, "tests", "data", "B", "system.phrase"));
+        string text = File.ReadAllText(Path.Combine(TestSupport.DataDir("B"), "system.phrase"));
 
         Type type;
         object parser = Parser(out type);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using System.Text;
 using BattleModule;
@@ -36,41 +35,6 @@ public class PartC_EntitySkillTests
             w.Serial(ref id);
             w.Serial(ref seq);
             return w.ReadPB<T>();
-        }
-    }
-
-    static string DataDir()
-    {
-        string dir = AppContext.BaseDirectory;
-        while (dir != null && !Directory.Exists(Path.Combine(dir, "tests", "data", "F")))
-            dir = Path.GetDirectoryName(dir);
-        return Path.Combine(dir, "tests", "data", "F");
-    }
-
-    static void CopyDir(string from, string to)
-    {
-        Directory.CreateDirectory(to);
-        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
-        foreach (string d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
-    }
-
-    // The battle config as the packer writes it and the game reads it back.
-    static void LoadBattleConfig()
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "partC-skill-" + Guid.NewGuid().ToString("N"));
-        CopyDir(DataDir(), dir);
-        try
-        {
-            BattleCfgManager packer = new BattleCfgManager();
-            packer.LoadAllBattleConfig(dir);
-            packer.GenerateCfgBinaryData();
-            BattleDataManager reader = BattleDataManager.GetInstance();
-            reader.Clear();
-            reader.InitCfg(File.ReadAllBytes(Path.Combine(dir, "name.bytes"))).Load(File.ReadAllBytes(Path.Combine(dir, "content.bytes")));
-        }
-        finally
-        {
-            Directory.Delete(dir, true);
         }
     }
 
@@ -214,7 +178,7 @@ public class PartC_EntitySkillTests
             grid.AddComponent<ObstacleGridComponent>();
             if (Singleton<CustomManager>.GetInstance().CustomJoystickInput == null)
                 Singleton<CustomManager>.GetInstance().Init();
-            LoadBattleConfig();
+            TestSupport.LoadBattleConfig();
             LoadRaceSheet();
             BuildScoresDatabase();
 

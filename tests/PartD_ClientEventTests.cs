@@ -10,6 +10,17 @@ using Xunit;
 [Collection("Engine")]
 public class PartD_ClientEventTests
 {
+    // Frames until the given time has passed since start, each followed by the manager's update as
+    // the game's main loop calls it.
+    static void StepUntil(float start, float seconds, System.Action update)
+    {
+        while (Time.time - start < seconds)
+        {
+            Engine.Step();
+            update();
+        }
+    }
+
     [Fact]
     public void RaisedEventReachesRegisteredHandlerWithItsParameters()
     {
@@ -59,17 +70,9 @@ public class PartD_ClientEventTests
             ClientEvent evt = manager.AddEvent(GameEventID.GELoadSceneEnd2);
             evt.SetTimeLapse(0.5f);
             float start = Time.time;
-            while (Time.time - start < 0.45f)
-            {
-                Engine.Step();
-                manager.OnUpdate();
-            }
+            StepUntil(start, 0.45f, manager.OnUpdate);
             Assert.Equal(0, calls);
-            while (Time.time - start < 0.55f)
-            {
-                Engine.Step();
-                manager.OnUpdate();
-            }
+            StepUntil(start, 0.55f, manager.OnUpdate);
             Assert.Equal(1, calls);
         }
         finally
@@ -87,17 +90,9 @@ public class PartD_ClientEventTests
         manager.RegisterCountDown(2f, delegate (float remain) { ticks.Add(remain); }, delegate { ended = true; },
             CountDownManager.TimeChangeType.Second, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
         float start = Time.time;
-        while (Time.time - start < 1.9f)
-        {
-            Engine.Step();
-            manager.Update();
-        }
+        StepUntil(start, 1.9f, manager.Update);
         Assert.False(ended);
-        while (Time.time - start < 2.1f)
-        {
-            Engine.Step();
-            manager.Update();
-        }
+        StepUntil(start, 2.1f, manager.Update);
         Assert.True(ended);
         // A report as each whole second is crossed, the last one at 0.
         Assert.True(ticks.Count >= 2);
@@ -115,11 +110,7 @@ public class PartD_ClientEventTests
             CountDownManager.TimeChangeType.EveryFrame, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
         info.Clear();
         float start = Time.time;
-        while (Time.time - start < 0.5f)
-        {
-            Engine.Step();
-            manager.Update();
-        }
+        StepUntil(start, 0.5f, manager.Update);
         Assert.Equal(0, calls);
     }
 }

@@ -21,13 +21,8 @@ public class PartD_PanelTests
     [Fact]
     public void GuildLevelupPanelOpensAndItsUpgradeButtonSendsTheRequest()
     {
-        string dir = Directory.GetCurrentDirectory();
-        while (dir != null && !Directory.Exists(Path.Combine(dir, "tests", "data", "D")))
-        {
-            dir = Path.GetDirectoryName(dir);
-        }
         string oldResources = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
-        Environment.SetEnvironmentVariable("UNITY_RESOURCES", Path.Combine(dir, "tests", "data", "D"));
+        Environment.SetEnvironmentVariable("UNITY_RESOURCES", TestSupport.DataDir("D"));
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         GameObject gui = new GameObject("GUI");
@@ -50,7 +45,6 @@ public class PartD_PanelTests
             using (TcpClient peer = listener.AcceptTcpClient())
             {
                 NetworkStream ns = peer.GetStream();
-                ns.ReadTimeout = 10000;
                 ReadFrame(ns); // the login message NetManager sends on connecting
 
                 GameUIManager.instance.ShowWindow("guild_levelup_panel");
@@ -93,20 +87,7 @@ public class PartD_PanelTests
     // One frame as Connection sends it: a big-endian length, then the message.
     static byte[] ReadFrame(NetworkStream ns)
     {
-        byte[] head = ReadExactly(ns, 4);
-        return ReadExactly(ns, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
-    }
-
-    static byte[] ReadExactly(NetworkStream ns, int count)
-    {
-        byte[] buf = new byte[count];
-        int got = 0;
-        while (got < count)
-        {
-            int n = ns.Read(buf, got, count - got);
-            if (n <= 0) throw new EndOfStreamException();
-            got += n;
-        }
-        return buf;
+        byte[] head = TestSupport.ReadExactly(ns, 4);
+        return TestSupport.ReadExactly(ns, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using BattleModule;
 using Xunit;
 
@@ -8,36 +6,13 @@ using Xunit;
 [Collection("Engine")]
 public class PartF_BattleCfgPackTests
 {
-    static string DataDir()
-    {
-        string dir = AppContext.BaseDirectory;
-        while (dir != null && !Directory.Exists(Path.Combine(dir, "tests", "data", "F")))
-            dir = Path.GetDirectoryName(dir);
-        return Path.Combine(dir, "tests", "data", "F");
-    }
-
-    static void CopyDir(string from, string to)
-    {
-        Directory.CreateDirectory(to);
-        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
-        foreach (string d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
-    }
-
     [Fact]
     public void PackedFolderReadsBackThroughBattleDataManager()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "partF-pack-" + Guid.NewGuid().ToString("N"));
-        CopyDir(DataDir(), dir);
         try
         {
-            BattleCfgManager packer = new BattleCfgManager();
-            packer.LoadAllBattleConfig(dir);
-            packer.GenerateCfgBinaryData();
-
+            TestSupport.LoadBattleConfig();
             BattleDataManager reader = BattleDataManager.GetInstance();
-            reader.Clear();
-            FileReadManager content = reader.InitCfg(File.ReadAllBytes(Path.Combine(dir, "name.bytes")));
-            content.Load(File.ReadAllBytes(Path.Combine(dir, "content.bytes")));
 
             // secial_skill.xml: two keys (id, level), rows out of order; the highest level is kept.
             Assert.Equal(2, reader.GetSkillMaxLevel(1001));
@@ -75,7 +50,6 @@ public class PartF_BattleCfgPackTests
         finally
         {
             BattleDataManager.GetInstance().Clear();
-            Directory.Delete(dir, true);
         }
     }
 }

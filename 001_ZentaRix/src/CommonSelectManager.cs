@@ -32,18 +32,19 @@ public enum CommonSelectType
     CST_ItemGiftShow,
     CST_ItemGiftUse,
     CST_LivenessGift,
-    CST_MountFood,
-    CST_PackageSell,
-    CST_RuneSelect,
     CST_FashionColorItem,
-    CST_FengMoEnemyList,
-    CST_GuildBattle,
-    CSTEnchantOneCostItem,
     Default,
 
     Count,
 
     None,
+    // The names the select panel and its callers use for the types above.
+    CST_GuildBattle = GuildEnemyStat,
+    CST_FengMoEnemyList = FengMoEnemyStat,
+    CST_PackageSell = PackageSell,
+    CST_RuneSelect = MountRune,
+    CST_MountFood = mount_food,
+    CSTEnchantOneCostItem = EnchantOneCost,
 };
 
 /// <summary>

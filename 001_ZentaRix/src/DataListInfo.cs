@@ -57,19 +57,7 @@ public class DataListInfo
         {
             return;
         }
-        for (int i = 0; i < server.mDataList.Count; i++)
-        {
-            DataInfo serverInfo = server.mDataList[i];
-            if (serverInfo == null)
-            {
-                continue;
-            }
-            DataInfo localInfo = local == null ? null : local.GetDataInfo(serverInfo.mType, serverInfo.mDataPath);
-            if (localInfo == null || localInfo.mDataMD5 != serverInfo.mDataMD5)
-            {
-                downList.Add(serverInfo);
-            }
-        }
+        AddChanged(downList, local, server);
         if (local == null)
         {
             return;
@@ -100,20 +88,28 @@ public class DataListInfo
         {
             return true;
         }
-        for (int i = 0; i < streaming.mDataList.Count; i++)
+        AddChanged(diffList, local, streaming);
+        return false;
+    }
+
+    /// <summary>
+    /// Adds the files of source that local (may be null) lacks or holds with another MD5.
+    /// </summary>
+    private static void AddChanged(List<DataInfo> list, DataListInfo local, DataListInfo source)
+    {
+        for (int i = 0; i < source.mDataList.Count; i++)
         {
-            DataInfo streamInfo = streaming.mDataList[i];
-            if (streamInfo == null)
+            DataInfo info = source.mDataList[i];
+            if (info == null)
             {
                 continue;
             }
-            DataInfo localInfo = local.GetDataInfo(streamInfo.mType, streamInfo.mDataPath);
-            if (localInfo == null || localInfo.mDataMD5 != streamInfo.mDataMD5)
+            DataInfo localInfo = local == null ? null : local.GetDataInfo(info.mType, info.mDataPath);
+            if (localInfo == null || localInfo.mDataMD5 != info.mDataMD5)
             {
-                diffList.Add(streamInfo);
+                list.Add(info);
             }
         }
-        return false;
     }
 
     /// <summary>

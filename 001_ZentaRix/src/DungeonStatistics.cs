@@ -43,10 +43,6 @@ public class DungeonStatistics
     // Time left when it was last reported, and when (engine time).
     private float mTimeRemaining = 0f;
     private float mTimeRemainingSetAt = 0f;
-    // Time left on the dynamic (second) timer of the dungeon panel, and when it was set. No notice
-    // of the server fills it yet, so it stays 0 and the panel keeps that timer hidden.
-    private float mTimeDynRemaining = 0f;
-    private float mTimeDynRemainingSetAt = 0f;
 
     /// <summary>
     /// The time left in the dungeon, in seconds, as the server reports it now.
@@ -67,12 +63,12 @@ public class DungeonStatistics
     }
 
     /// <summary>
-    /// The time left on the dynamic timer now (never below 0).
+    /// The time left on the dynamic (second) timer of the dungeon panel. No notice of the server
+    /// fills it yet, so it is 0 and the panel keeps that timer hidden.
     /// </summary>
     public float GetTimeDynRemaining()
     {
-        float left = mTimeDynRemaining - (Time.time - mTimeDynRemainingSetAt);
-        return left > 0f ? left : 0f;
+        return 0f;
     }
 
     public void SetDungeonInfoEx(PBMsgDungeonStatInfo info)

@@ -223,7 +223,10 @@ public class FashionAdvanceManager : Singleton<FashionAdvanceManager>
         LorvoNor.MsgFashion.sendFashionAdvanceRequest(ToPBMsgSlot(mMainInvLoc), ToPBMsgSlot(mViceInvLoc), legacyPro);
     }
 
-    static PBMsgSlot ToPBMsgSlot(INVENTORY.TInvLocation invLoc)
+    /// <summary>
+    /// The bag location as the fashion messages send it (FashionTransManager uses it too).
+    /// </summary>
+    internal static PBMsgSlot ToPBMsgSlot(INVENTORY.TInvLocation invLoc)
     {
         PBMsgSlot pbSlot = new PBMsgSlot();
         pbSlot.inv_type = (int)invLoc.InvType;

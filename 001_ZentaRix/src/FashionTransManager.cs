@@ -134,15 +134,7 @@ public class FashionTransManager : Singleton<FashionTransManager>
         {
             return;
         }
-        LorvoNor.MsgFashion.sendFashionTransRequest(ToPBMsgSlot(mainInvLoc), ToPBMsgSlot(viceInvLoc));
-    }
-
-    static PBMsgSlot ToPBMsgSlot(INVENTORY.TInvLocation invLoc)
-    {
-        PBMsgSlot pbSlot = new PBMsgSlot();
-        pbSlot.inv_type = (int)invLoc.InvType;
-        pbSlot.slot = invLoc.Slot;
-        return pbSlot;
+        LorvoNor.MsgFashion.sendFashionTransRequest(FashionAdvanceManager.ToPBMsgSlot(mainInvLoc), FashionAdvanceManager.ToPBMsgSlot(viceInvLoc));
     }
 
     /// <summary>

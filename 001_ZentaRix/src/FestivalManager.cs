@@ -47,30 +47,25 @@ public class FestivalManager : Singleton<FestivalManager>
     /// </summary>
     public List<string> GetNameList()
     {
-        List<string> list = new List<string>();
-        for (int i = 0; i < mFestList.Count; i++)
-        {
-            list.Add(mFestList[i] == null ? string.Empty : mFestList[i].NameTab);
-        }
-        return list;
+        return GetTextList(sheet => sheet.NameTab);
     }
 
     public List<string> GetLNameList()
     {
-        List<string> list = new List<string>();
-        for (int i = 0; i < mFestList.Count; i++)
-        {
-            list.Add(mFestList[i] == null ? string.Empty : mFestList[i].LongName);
-        }
-        return list;
+        return GetTextList(sheet => sheet.LongName);
     }
 
     public List<string> GetDesContentList()
     {
+        return GetTextList(sheet => sheet.DescContent);
+    }
+
+    private List<string> GetTextList(System.Func<FestActivitySheet, string> text)
+    {
         List<string> list = new List<string>();
         for (int i = 0; i < mFestList.Count; i++)
         {
-            list.Add(mFestList[i] == null ? string.Empty : mFestList[i].DescContent);
+            list.Add(mFestList[i] == null ? string.Empty : text(mFestList[i]));
         }
         return list;
     }

@@ -1,6 +1,6 @@
-using Assets.Scripts.Logic.Utility;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using Assets.Scripts.Logic.Utility;
 using Common;
 using T3GameClient;
 using UnityEngine;

@@ -70,13 +70,13 @@ public class MenuManager : Singleton<MenuManager>
         XmlElement setting = doc.SelectSingleNode("//setting") as XmlElement;
         if (setting != null)
         {
-            m_TopTweenTime = ReadFloat(setting, "top_tween_time", m_TopTweenTime);
-            m_BottomTweenTime = ReadFloat(setting, "bottom_tween_time", m_BottomTweenTime);
-            m_ShowTime = ReadFloat(setting, "show_time", m_ShowTime);
-            m_TopShowTime = ReadFloat(setting, "top_show_time", m_TopShowTime);
-            m_MenuTopDis = ReadFloat(setting, "top_dis", m_MenuTopDis);
-            m_MenuBottomDis = ReadFloat(setting, "bottom_dis", m_MenuBottomDis);
-            m_MenuFixDis = ReadFloat(setting, "fix_dis", m_MenuFixDis);
+            m_TopTweenTime = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("top_tween_time"), m_TopTweenTime);
+            m_BottomTweenTime = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("bottom_tween_time"), m_BottomTweenTime);
+            m_ShowTime = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("show_time"), m_ShowTime);
+            m_TopShowTime = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("top_show_time"), m_TopShowTime);
+            m_MenuTopDis = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("top_dis"), m_MenuTopDis);
+            m_MenuBottomDis = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("bottom_dis"), m_MenuBottomDis);
+            m_MenuFixDis = ScriptsLoader.ParseXMLToFloat(setting.GetAttribute("fix_dis"), m_MenuFixDis);
         }
         XmlNodeList breaks = doc.SelectNodes("//expbreak");
         for (int i = 0; i < breaks.Count; i++)
@@ -84,7 +84,7 @@ public class MenuManager : Singleton<MenuManager>
             XmlElement element = breaks[i] as XmlElement;
             if (element != null)
             {
-                m_ExpBreakList.Add(ReadFloat(element, "value", 0f));
+                m_ExpBreakList.Add(ScriptsLoader.ParseXMLToFloat(element.GetAttribute("value"), 0f));
             }
         }
         XmlNodeList menus = doc.SelectNodes("//menu");
@@ -96,15 +96,14 @@ public class MenuManager : Singleton<MenuManager>
                 continue;
             }
             MenuData data = new MenuData();
-            int.TryParse(element.GetAttribute("id"), out data.m_MenuId);
+            data.m_MenuId = ScriptsLoader.ParseXMLToInt32(element.GetAttribute("id"));
             data.m_MenuName = element.GetAttribute("name");
             data.m_SpriteName = element.GetAttribute("sprite");
-            int.TryParse(element.GetAttribute("tab"), out data.m_TabIndex);
-            int.TryParse(element.GetAttribute("line"), out data.m_ShowLine);
+            data.m_TabIndex = ScriptsLoader.ParseXMLToInt32(element.GetAttribute("tab"));
+            data.m_ShowLine = ScriptsLoader.ParseXMLToInt32(element.GetAttribute("line"));
             data.m_IsTopDefult = element.GetAttribute("topdefault") == "1";
             data.m_IsShowEffect = element.GetAttribute("effect") == "1";
-            int dir = 0;
-            int.TryParse(element.GetAttribute("dir"), out dir);
+            int dir = ScriptsLoader.ParseXMLToInt32(element.GetAttribute("dir"));
             List<MenuData> list;
             if (!mMenuDataDic.TryGetValue((EMenuDir)dir, out list))
             {
@@ -113,15 +112,5 @@ public class MenuManager : Singleton<MenuManager>
             }
             list.Add(data);
         }
-    }
-
-    private static float ReadFloat(XmlElement element, string name, float defaultValue)
-    {
-        float value;
-        if (float.TryParse(element.GetAttribute(name), out value))
-        {
-            return value;
-        }
-        return defaultValue;
     }
 }

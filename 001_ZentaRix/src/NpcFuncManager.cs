@@ -1,9 +1,9 @@
-using Assets.Scripts.Logic.Utility;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using T3GameClient;
 using LorvoNor;
 using Common;
+using Assets.Scripts.Logic.Utility;
 
 /// <summary>
 /// NPC系统类代码，加载npc_function配置文件，注册链接智能事件分发

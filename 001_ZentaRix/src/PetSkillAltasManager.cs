@@ -1,8 +1,8 @@
-using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml.Serialization;
+using Assets.Scripts.Logic.Utility;
 
 using BattleModule;
 using T3GameClient;

@@ -1,7 +1,7 @@
-using Assets.Scripts.Logic.Utility;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using Assets.Scripts.Logic.Utility;
 
 public class PushMsgManger : T3GameClient.Singleton<PushMsgManger>
 {

@@ -1,8 +1,8 @@
-using Assets.Scripts.Logic.Utility;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Common;
+using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 using BellaZo;
 

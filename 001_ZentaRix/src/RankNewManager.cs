@@ -1,4 +1,3 @@
-using Assets.Scripts.Logic.Utility;
 using System.Collections.Generic;
 using T3GameClient;
 using ZenraLix;
@@ -6,6 +5,7 @@ using LorvoNor;
 using ZentaRix;
 using BellaZo;
 using Common;
+using Assets.Scripts.Logic.Utility;
 
 /// <summary>
 /// Client-side cache of rank lists, keyed by scope and type, filled from server responses and read

@@ -48,6 +48,7 @@ public class RayObject : MonoBehaviour
             IsReverse = true;
         }
 
+        float before = mAlpha;
         if (IsReverse)
         {
             mAlpha = Mathf.Min(1f, mAlpha + FadeSpeed * Time.deltaTime);
@@ -56,7 +57,11 @@ public class RayObject : MonoBehaviour
         {
             mAlpha = Mathf.Max(MinAlpha, mAlpha - FadeSpeed * Time.deltaTime);
         }
-        SetAlpha(mAlpha);
+        // The materials are only touched while the alpha moves, not every frame it holds.
+        if (mAlpha != before)
+        {
+            SetAlpha(mAlpha);
+        }
 
         if (IsReverse && mAlpha >= 1f)
         {

@@ -1,9 +1,9 @@
-using Assets.Scripts.Logic.Utility;
 using System.Collections.Generic;
 using System.Text;
 using Common;
 using T3GameClient;
 using UnityEngine;
+using Assets.Scripts.Logic.Utility;
 
 /// <summary>
 /// Keeps story guides keyed by mKey. The begin, follow and show calls only set mCurrentStoryGuide,

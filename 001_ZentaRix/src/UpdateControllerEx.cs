@@ -1,4 +1,3 @@
-using Assets.Scripts.Logic.Utility;
 using System;
 using System.IO;
 using System.Collections;
@@ -7,6 +6,7 @@ using UnityEngine;
 using T3GameClient;
 using LitJson;
 using System.Diagnostics.Contracts;
+using Assets.Scripts.Logic.Utility;
 using Common;
 
 public class UpdateControllerEx : MonoBehaviour

@@ -7,15 +7,12 @@ using T3GameClient;
 /// World boss activity (opening, ranking and result notices). The DUNGN world boss messages
 /// (the name-based channel) come here: the damage list and the result are turned into the same
 /// notices the Dalrotec channel brings (PBMsgWorldBossRankNotice to the quest tracking panel,
-/// PBMsgWorldBossResultNotice to the boss summary window); the start and end mark whether the
+/// PBMsgWorldBossResultNotice to the boss summary window); the start and end mark which boss
 /// fight runs.
 /// </summary>
 public class WorldBossManager : Singleton<WorldBossManager>
 {
-    private bool mFighting = false;
     private uint mBossSheetId = 0;
-    // Seconds of the fight left when the start notice came.
-    private uint mTimeLeft = 0;
 
     public void Init()
     {
@@ -24,9 +21,7 @@ public class WorldBossManager : Singleton<WorldBossManager>
 
     public void Clear()
     {
-        mFighting = false;
         mBossSheetId = 0;
-        mTimeLeft = 0;
     }
 
     /// <summary>
@@ -53,7 +48,7 @@ public class WorldBossManager : Singleton<WorldBossManager>
 
     /// <summary>
     /// WB_RESULT: the result type, the player's own row, the lucky player's row, then a count and
-    /// that many rows; a row is name, damage, percent, money and experience won. The fight is over.
+    /// that many rows; a row is name, damage, percent, money and experience won.
     /// </summary>
     public void OnRecvResult(ref BitMemStream impulse)
     {
@@ -70,7 +65,6 @@ public class WorldBossManager : Singleton<WorldBossManager>
             notice.result_item.Add(SerialResultItem(ref impulse));
         }
 
-        mFighting = false;
         GameUIManager.instance.ShowWindow("boss_summary_panel", true, notice);
     }
 
@@ -80,9 +74,10 @@ public class WorldBossManager : Singleton<WorldBossManager>
     /// </summary>
     public void OnRecvStart(ref BitMemStream impulse)
     {
+        // Seconds of the fight left; nothing shows them.
+        uint timeLeft = 0;
         impulse.Serial(ref mBossSheetId);
-        impulse.Serial(ref mTimeLeft);
-        mFighting = true;
+        impulse.Serial(ref timeLeft);
     }
 
     /// <summary>

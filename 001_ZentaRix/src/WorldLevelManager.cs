@@ -1,7 +1,7 @@
-using Assets.Scripts.Logic.Utility;
 using Common;
 using T3GameClient;
 using System.Collections.Generic;
+using Assets.Scripts.Logic.Utility;
 using GalsaTix;
 
 /// <summary>

@@ -1,7 +1,7 @@
-using Assets.Scripts.Logic.Utility;
 using UnityEngine;
 using System;
 using System.Xml.Serialization;
+using Assets.Scripts.Logic.Utility;
 using T3GameClient;
 using Common;
 

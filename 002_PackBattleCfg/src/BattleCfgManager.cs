@@ -222,31 +222,26 @@ public class BattleCfgManager
     {
         if (dict == null) { return; }
         if (string.IsNullOrEmpty(xmlNodePath)) { return; }
-        List<string> fileList = GetXmlCfgFileByType(type, dict);
-        if (fileList == null) { return; }
         //横向表: 每一行是一条配置, 数据在属性里
-        for (int i = 0; i < fileList.Count; ++i)
-        {
-            XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(fileList[i]);
-            XmlNodeList nodeList = xmlDoc.SelectNodes(xmlNodePath);
-            for (int j = 0; j < nodeList.Count; ++j)
-            {
-                ConfigData data = GenerateConfigData(type);
-                if (data == null) { return; }
-                data.InitWithHorizontalXmlNode(nodeList[j]);
-                AddConfigDataToManager(data, type);
-            }
-        }
+        GenerateDataByNodes(dict, type, xmlNodePath, true);
     }
 
     private void GenerateVerticalData(Dictionary<BattleCfgType, List<string>> dict, BattleCfgType type, string xmlNodePath)
     {
         if (dict == null) { return; }
         if (string.IsNullOrEmpty(xmlNodePath)) { return; }
+        //纵向表: 一个文件是一条配置, 数据在子节点的value里
+        GenerateDataByNodes(dict, type, xmlNodePath, false);
+    }
+
+    /// <summary>
+    /// One config per node that xmlNodePath selects in each file of the type, read from the
+    /// node's attributes (horizontal) or from its child nodes (vertical).
+    /// </summary>
+    private void GenerateDataByNodes(Dictionary<BattleCfgType, List<string>> dict, BattleCfgType type, string xmlNodePath, bool horizontal)
+    {
         List<string> fileList = GetXmlCfgFileByType(type, dict);
         if (fileList == null) { return; }
-        //纵向表: 一个文件是一条配置, 数据在子节点的value里
         for (int i = 0; i < fileList.Count; ++i)
         {
             XmlDocument xmlDoc = new XmlDocument();
@@ -256,7 +251,10 @@ public class BattleCfgManager
             {
                 ConfigData data = GenerateConfigData(type);
                 if (data == null) { return; }
-                data.InitWithVerticalXmlNode(nodeList[j]);
+                if (horizontal)
+                    data.InitWithHorizontalXmlNode(nodeList[j]);
+                else
+                    data.InitWithVerticalXmlNode(nodeList[j]);
                 AddConfigDataToManager(data, type);
             }
         }
@@ -543,18 +541,25 @@ public class BattleCfgManager
         int nameOffset = 0;
         for (int i = 0; i < list.Count; ++i)
         {
-            //先写数据, 再写数据在content里的位置和大小
-            int size = 0;
-            list[i].WriteFile(contentFS, ref size);
-            BattleCfgDataIndexInfo indexInfo = new BattleCfgDataIndexInfo();
-            indexInfo.m_Type = type;
-            indexInfo.m_nKey = list[i].m_nID;
-            indexInfo.m_nKeyAdd = 0;
-            indexInfo.m_nOffset = contentFSOffset;
-            indexInfo.m_nSize = size;
-            indexInfo.WriteFile(nameFS, ref nameOffset);
-            contentFSOffset += size;
+            WriteIndexedData(list[i], type, list[i].m_nID, 0, nameFS, contentFS, ref nameOffset, ref contentFSOffset);
         }
+    }
+
+    /// <summary>
+    /// 先写数据, 再写数据在content里的位置和大小 (under the keys the reader looks it up by).
+    /// </summary>
+    private void WriteIndexedData(ConfigData data, BattleCfgType type, int key, int keyAdd, FileStream nameFS, FileStream contentFS, ref int nameOffset, ref int contentFSOffset)
+    {
+        int size = 0;
+        data.WriteFile(contentFS, ref size);
+        BattleCfgDataIndexInfo indexInfo = new BattleCfgDataIndexInfo();
+        indexInfo.m_Type = type;
+        indexInfo.m_nKey = key;
+        indexInfo.m_nKeyAdd = keyAdd;
+        indexInfo.m_nOffset = contentFSOffset;
+        indexInfo.m_nSize = size;
+        indexInfo.WriteFile(nameFS, ref nameOffset);
+        contentFSOffset += size;
     }
 
 
@@ -627,16 +632,7 @@ public class BattleCfgManager
             SkillCfgData data = m_SkillList[i] as SkillCfgData;
             if (data == null) { continue; }
             //技能按 技能ID + 等级 两个key索引
-            int size = 0;
-            data.WriteFile(contentFS, ref size);
-            BattleCfgDataIndexInfo indexInfo = new BattleCfgDataIndexInfo();
-            indexInfo.m_Type = BattleCfgType.SkillPhrase;
-            indexInfo.m_nKey = data.m_nSecialID;
-            indexInfo.m_nKeyAdd = data.m_nLevel;
-            indexInfo.m_nOffset = contentFSOffset;
-            indexInfo.m_nSize = size;
-            indexInfo.WriteFile(nameFS, ref nameOffset);
-            contentFSOffset += size;
+            WriteIndexedData(data, BattleCfgType.SkillPhrase, data.m_nSecialID, data.m_nLevel, nameFS, contentFS, ref nameOffset, ref contentFSOffset);
         }
     }
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
     public sealed class AnimationState : TrackedReference
     {
         internal Animation owner;
-        internal float startedAt;
         float t;
 
         public string name { get; set; }

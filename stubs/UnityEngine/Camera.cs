@@ -162,9 +162,8 @@ namespace UnityEngine
         public Ray ViewportPointToRay(Vector3 position)
         {
             Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-            Vector3 origin = orthographic ? near : transform.position;
             Vector3 dir = orthographic ? transform.forward : near - transform.position;
-            return new Ray(orthographic ? origin : near, dir);
+            return new Ray(near, dir);
         }
 
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Object
     {
         static int nextInstanceId;
-        readonly int instanceId = --nextInstanceId;
+        int instanceId = --nextInstanceId;
         internal bool destroyed;
         string objectName = "";
 
@@ -133,8 +133,7 @@ namespace UnityEngine
 
         void ResetIdentity()
         {
-            System.Reflection.FieldInfo f = typeof(Object).GetField("instanceId", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            f.SetValue(this, --nextInstanceId);
+            instanceId = --nextInstanceId;
             destroyed = false;
         }
 

@@ -16,13 +16,13 @@ namespace UnityEngine
 
         public byte[] bytes { get { return data; } }
 
-        public string text
+        public string text { get { return Decode(data); } }
+
+        // UTF-8 text without its byte order mark (WWW.text reads downloads the same way).
+        internal static string Decode(byte[] data)
         {
-            get
-            {
-                int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(data, skip, data.Length - skip);
-            }
+            int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
+            return Encoding.UTF8.GetString(data, skip, data.Length - skip);
         }
 
         public override string ToString() { return text; }

@@ -99,15 +99,7 @@ namespace UnityEngine
         public byte[] bytes { get { return finished && data != null ? data : new byte[0]; } }
         public override bool keepWaiting { get { return !finished; } }
 
-        public string text
-        {
-            get
-            {
-                byte[] b = bytes;
-                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(b, skip, b.Length - skip);
-            }
-        }
+        public string text { get { return TextAsset.Decode(bytes); } }
 
         public Texture2D texture
         {
@@ -217,8 +209,6 @@ namespace UnityEngine
             {
                 request.Content = new ByteArrayContent(postData);
                 request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
-                request.Content.Headers.Remove("Content-Type");
-                request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
             }
             if (headers != null)
                 foreach (KeyValuePair<string, string> h in headers)
@@ -265,10 +255,15 @@ namespace UnityEngine
         public Object mainAsset { get { return Load(Path.GetFileNameWithoutExtension(name)); } }
         public Object Load(string name) { return Load(name, typeof(Object)); }
 
+        // Only the files of that name are read.
         public Object Load(string name, Type type)
         {
-            foreach (Object asset in LoadAll(type))
-                if (asset.name == name) return asset;
+            foreach (string file in Files())
+            {
+                if (Path.GetFileNameWithoutExtension(file) != name) continue;
+                Object asset = Resources.FromFile(file, type);
+                if (asset != null) return asset;
+            }
             return null;
         }
 
@@ -277,15 +272,20 @@ namespace UnityEngine
         public Object[] LoadAll(Type type)
         {
             List<Object> found = new List<Object>();
-            if (folder == null || destroyed || !Directory.Exists(folder)) return found.ToArray();
-            string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
-            Array.Sort(files, StringComparer.Ordinal);
-            foreach (string file in files)
+            foreach (string file in Files())
             {
                 Object asset = Resources.FromFile(file, type);
                 if (asset != null) found.Add(asset);
             }
             return found.ToArray();
+        }
+
+        string[] Files()
+        {
+            if (folder == null || destroyed || !Directory.Exists(folder)) return new string[0];
+            string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+            Array.Sort(files, StringComparer.Ordinal);
+            return files;
         }
 
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }

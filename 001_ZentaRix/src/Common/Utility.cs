@@ -366,12 +366,7 @@ namespace Common
 
         public static int ParseXMLToInt32(XmlReader reader, string attribute)
         {
-            int result;
-            if (int.TryParse(reader.GetAttribute(attribute), out result))
-            {
-                return result;
-            }
-            return 0;
+            return ScriptsLoader.ParseXMLToInt32(reader.GetAttribute(attribute), 0);
         }
     }
 }

@@ -25,7 +25,6 @@ namespace T3GameClient
         /// <summary>The activity day the server has reached (0 before any notice).</summary>
         public int mNewserverActivityDay;
 
-        private bool mActivityClose;
         private uint mDotNum;
         private readonly Dictionary<int, List<Activity7DaysData>> mDayData = new Dictionary<int, List<Activity7DaysData>>();
         private readonly Dictionary<int, string> mDayDesc = new Dictionary<int, string>();
@@ -39,7 +38,6 @@ namespace T3GameClient
         public void ClearSysData()
         {
             mNewserverActivityDay = 0;
-            mActivityClose = false;
             mDotNum = 0;
             mDayData.Clear();
             mDayDesc.Clear();
@@ -58,7 +56,6 @@ namespace T3GameClient
             if (notice.day > 0)
             {
                 mNewserverActivityDay = notice.day;
-                mActivityClose = notice.day > DayCount;
             }
             List<PBMsgNewserverActivityStateList> states = notice.state_list;
             if (states != null)
@@ -162,7 +159,7 @@ namespace T3GameClient
         /// <summary>True once the server's day is past the seventh (the activity has ended).</summary>
         public bool IsActivityClose()
         {
-            return mActivityClose;
+            return mNewserverActivityDay > DayCount;
         }
 
         /// <summary>
@@ -186,7 +183,7 @@ namespace T3GameClient
                     }
                 }
             }
-            mDotNum = mActivityClose ? 0u : num;
+            mDotNum = IsActivityClose() ? 0u : num;
         }
 
         public uint GetNewServerActivityDotNum()

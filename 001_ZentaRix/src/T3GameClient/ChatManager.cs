@@ -13,7 +13,7 @@ namespace T3GameClient
         /// </summary>
         public enum ChatType
         {
-            CT_Trumpet_Special = 9,
+            CT_Trumpet_Special = (int)Common.TChatChannel.HornNotice,
         }
 
         public class ChatInfo

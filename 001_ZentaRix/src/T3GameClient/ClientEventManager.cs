@@ -19,6 +19,8 @@ namespace T3GameClient
         private Dictionary<GameEventID, VoidDelegate> mProcessFunctions = new Dictionary<GameEventID, VoidDelegate>();
         private List<ClientEvent> mEvents = new List<ClientEvent>();
         private Stack<ClientEvent> mIdleEvents = new Stack<ClientEvent>();
+        // Events whose time has come in the current OnUpdate; kept to spare a list each frame.
+        private List<ClientEvent> mReadyEvents = new List<ClientEvent>();
 
         public void AddProcessFunction(GameEventID id, VoidDelegate func)
         {
@@ -127,7 +129,8 @@ namespace T3GameClient
                 return;
             }
             float now = UnityEngine.Time.time;
-            List<ClientEvent> ready = new List<ClientEvent>();
+            List<ClientEvent> ready = mReadyEvents;
+            ready.Clear();
             for (int i = 0; i < mEvents.Count; i++)
             {
                 if (mEvents[i].GetActiveTime() <= now)

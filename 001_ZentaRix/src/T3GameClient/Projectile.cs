@@ -158,10 +158,11 @@ namespace T3GameClient
                 // Highest at mid flight: 4h * t * (1 - t).
                 pos.y += 4f * ParabolaHight * t * (1f - t);
             }
+            Quaternion rotate = targetPos != mStartPos ? Quaternion.LookRotation(targetPos - mStartPos) : Quaternion.identity;
             for (int i = 0; i < mFlyingFx.Count; ++i)
             {
                 mFlyingFx[i].Pos = pos;
-                mFlyingFx[i].Rotate = targetPos != mStartPos ? Quaternion.LookRotation(targetPos - mStartPos) : Quaternion.identity;
+                mFlyingFx[i].Rotate = rotate;
             }
             if (mGhost != null)
             {

@@ -18,14 +18,10 @@ namespace T3GameClient
             mProjectilePool.Initialize(typeof(Projectile), null, 16, 512);
         }
 
+        // The pool resets a projectile when it is given back, and a new one starts reset.
         public Projectile CreateProjectile()
         {
-            Projectile projectile = mProjectilePool.RentObject() as Projectile;
-            if (projectile != null)
-            {
-                projectile.Reset();
-            }
-            return projectile;
+            return mProjectilePool.RentObject() as Projectile;
         }
 
         public void AddProjectileToQueue(Projectile projectile)

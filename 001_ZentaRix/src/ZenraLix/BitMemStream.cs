@@ -134,7 +134,7 @@ namespace ZenraLix
         /// </summary>
         public void Clone(BitMemStream other)
         {
-            int bytes = (int)(other._IsReading ? other._Length : (other._BitPos + 7) >> 3);
+            int bytes = (int)other.Length();
             Reserve(bytes);
             System.Buffer.BlockCopy(other._Buffer, HEADER_SIZE, _Buffer, HEADER_SIZE, bytes);
             _Length = other._Length;

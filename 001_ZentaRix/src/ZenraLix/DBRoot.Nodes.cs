@@ -92,7 +92,7 @@ namespace ZenraLix
                 {
                     if (depth == 1)
                     {
-                        MapFirstLevelNode(child.mBank, child.mIsClientOnly, c);
+                        MapNodeByBank(child.mBank, child.mIsClientOnly, c);
                     }
                     DBNodeEx* childNode = GetNextNode(first, c);
                     string childName = child.mCount > 0 ? child.mName + k : child.mName;
@@ -110,7 +110,7 @@ namespace ZenraLix
                 {
                     if (depth == 1)
                     {
-                        MapFirstLevelNode(child.mBank, false, c);
+                        MapNodeByBank(child.mBank, false, c);
                     }
                     DBNodeEx* childNode = GetNextNode(first, c);
                     string childName = child.mCount > 0 ? child.mName + k : child.mName;
@@ -119,15 +119,6 @@ namespace ZenraLix
                 }
             }
             return true;
-        }
-
-        private void MapFirstLevelNode(uint bank, bool clientOnly, int childIndex)
-        {
-            if (bank < (uint)TDBBank.BankCount)
-            {
-                _UnifiedIndexToChild.Add(childIndex);
-            }
-            MapNodeByBank(bank, clientOnly, childIndex);
         }
 
         public unsafe long GetChildNodeId(long parentID, long childIndex)

@@ -208,6 +208,7 @@ namespace ZenraLix
             if (bank < (uint)TDBBank.BankCount)
             {
                 _CDBBankToUnifiedIndexMapping[bank].Add(_CDBLastUnifiedIndex);
+                _UnifiedIndexToChild.Add(nodeIndex);
 	            ++_CDBLastUnifiedIndex;
             }
 

@@ -89,18 +89,17 @@ namespace CinemaDirector
             foreach (CutsceneItem item in mItems)
             {
                 if (item == null || !item.gameObject.activeInHierarchy) continue;
+                CinemaActorAction action = item as CinemaActorAction;
                 if (!mFired.Contains(item))
                 {
                     if (item.Firetime > mRunningTime) continue;
                     mFired.Add(item);
                     CinemaActorEvent ev = item as CinemaActorEvent;
-                    CinemaActorAction act = item as CinemaActorAction;
                     CinemaAudio audio = item as CinemaAudio;
                     if (ev != null) foreach (GameObject actor in ActorsOf(item)) ev.Trigger(actor);
-                    else if (act != null) foreach (GameObject actor in ActorsOf(item)) act.Trigger(actor);
+                    else if (action != null) foreach (GameObject actor in ActorsOf(item)) action.Trigger(actor);
                     else if (audio != null) audio.Trigger();
                 }
-                CinemaActorAction action = item as CinemaActorAction;
                 if (action == null || mEnded.Contains(action)) continue;
                 if (mRunningTime < action.EndTime)
                 {

@@ -90,19 +90,9 @@ public class UIPanel : UIRect
     {
         get
         {
-            float x0, y0, x1, y1;
-            if (clipping == UIDrawCall.Clipping.None)
-            {
-                float h = UIRoot.mScale * Screen.height, w = UIRoot.mScale * Screen.width;
-                x0 = -0.5f * w; y0 = -0.5f * h; x1 = x0 + w; y1 = y0 + h;
-            }
-            else
-            {
-                x0 = mClipOffset.x + mClipRange.x - 0.5f * mClipRange.z;
-                y0 = mClipOffset.y + mClipRange.y - 0.5f * mClipRange.w;
-                x1 = x0 + mClipRange.z;
-                y1 = y0 + mClipRange.w;
-            }
+            Vector4 cr = finalClipRegion;
+            float x0 = cr.x - 0.5f * cr.z, y0 = cr.y - 0.5f * cr.w;
+            float x1 = x0 + cr.z, y1 = y0 + cr.w;
             return new Vector3[] { new Vector3(x0, y0, 0f), new Vector3(x0, y1, 0f), new Vector3(x1, y1, 0f), new Vector3(x1, y0, 0f) };
         }
     }

@@ -15,11 +15,7 @@ public class UIToggle : MonoBehaviour
     public bool value
     {
         get { return mStarted ? mIsActive : startsActive; }
-        set
-        {
-            if (!mStarted) startsActive = value;
-            Set(value);
-        }
+        set { Set(value); }
     }
 
     void Start()
@@ -47,10 +43,9 @@ public class UIToggle : MonoBehaviour
         mIsActive = state;
         if (current == null)
         {
-            UIToggle tog = current;
             current = this;
             try { EventDelegate.Execute(onChange); }
-            finally { current = tog; }
+            finally { current = null; }
         }
     }
 }

@@ -101,7 +101,6 @@ public abstract class UITweener : MonoBehaviour
             enabled = false;
             if (current == null)
             {
-                UITweener before = current;
                 current = this;
                 try
                 {
@@ -109,7 +108,7 @@ public abstract class UITweener : MonoBehaviour
                     if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
                         eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
                 }
-                finally { current = before; }
+                finally { current = null; }
             }
         }
         else Sample(mFactor, false);
