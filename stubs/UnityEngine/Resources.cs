@@ -129,7 +129,8 @@ namespace UnityEngine
         }
 
         // A data asset: a JSON object naming the game's ScriptableObject class ("m_Script") and giving
-        // its public fields by name (text as strings, byte arrays as base64, lists as arrays).
+        // its public fields by name (text as strings, byte arrays as base64, lists as arrays; {"file": "name"} for a
+        // file's contents).
         static Object LoadScriptableObject(string file)
         {
             using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
@@ -142,10 +143,33 @@ namespace UnityEngine
                 foreach (System.Text.Json.JsonProperty p in doc.RootElement.EnumerateObject())
                 {
                     System.Reflection.FieldInfo field = type.GetField(p.Name);
-                    if (field != null) field.SetValue(asset, System.Text.Json.JsonSerializer.Deserialize(p.Value.GetRawText(), field.FieldType));
+                    if (field == null) continue;
+                    System.Text.Json.Nodes.JsonNode value = System.Text.Json.Nodes.JsonNode.Parse(p.Value.GetRawText());
+                    bool text = field.FieldType == typeof(string) || typeof(IEnumerable<string>).IsAssignableFrom(field.FieldType);
+                    value = FromFiles(value, Path.GetDirectoryName(file), text);
+                    field.SetValue(asset, value == null ? null : System.Text.Json.JsonSerializer.Deserialize(value.ToJsonString(), field.FieldType));
                 }
                 return asset;
             }
+        }
+
+        // {"file": "name"} stands for the contents of that file beside the asset: its text where the field
+        // holds text, else its bytes (as base64, the way byte arrays are given).
+        static System.Text.Json.Nodes.JsonNode FromFiles(System.Text.Json.Nodes.JsonNode node, string dir, bool text)
+        {
+            System.Text.Json.Nodes.JsonArray list = node as System.Text.Json.Nodes.JsonArray;
+            if (list != null)
+            {
+                System.Text.Json.Nodes.JsonArray resolved = new System.Text.Json.Nodes.JsonArray();
+                foreach (System.Text.Json.Nodes.JsonNode item in list)
+                    resolved.Add(FromFiles(item == null ? null : item.DeepClone(), dir, text));
+                return resolved;
+            }
+            System.Text.Json.Nodes.JsonObject obj = node as System.Text.Json.Nodes.JsonObject;
+            System.Text.Json.Nodes.JsonNode name;
+            if (obj == null || obj.Count != 1 || !obj.TryGetPropertyValue("file", out name)) return node;
+            byte[] bytes = File.ReadAllBytes(Path.Combine(dir, name.GetValue<string>()));
+            return System.Text.Json.Nodes.JsonValue.Create(text ? TextAsset.Decode(bytes) : Convert.ToBase64String(bytes));
         }
 
         static Type FindScriptableObjectType(string typeName)
