@@ -44,14 +44,15 @@ public class MenuManager : Singleton<MenuManager>
     }
 
     /// <summary>
-    /// The entries of one side of the screen, in configuration order; null when it has none.
+    /// The entries of one side of the screen, in configuration order, as a list of the caller's
+    /// own (CUIMenuPanel keeps it and clears it on show); null when it has none.
     /// </summary>
     public List<MenuData> GetMenuDataListByType(EMenuDir dir)
     {
         List<MenuData> list;
         if (mMenuDataDic.TryGetValue(dir, out list))
         {
-            return list;
+            return new List<MenuData>(list);
         }
         return null;
     }

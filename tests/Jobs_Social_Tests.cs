@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZenraLix;
+using ZentaRix;
+
+// Dev harness (temporary until TestSupport.EnterWorld lands).
+static class SocialWorld
+{
+    static bool sStarted;
+    static GameObject sGui;
+    public static TcpListener Listener;
+    public static TcpClient Peer;
+    public static NetworkStream Stream;
+
+    public static void Enter()
+    {
+        if (sStarted)
+            return;
+        sStarted = true;
+        sGui = new GameObject("GUI");
+        GameObject uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        uiRoot.transform.parent = sGui.transform;
+        GameObject cam = new GameObject("Camera");
+        cam.AddComponent<Camera>();
+        cam.AddComponent<UICamera>();
+        cam.transform.parent = uiRoot.transform;
+
+        GameStateManager states = Singleton<GameStateManager>.GetInstance();
+        PlatformSysInfo.GetSysInfos();
+        PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
+            + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
+        GameObject main = new GameObject("Main");
+        main.AddComponent<xyjClientProxy>();
+        for (int i = 0; i < 800 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
+        {
+            Engine.Step();
+            Thread.Sleep(5);
+        }
+        Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
+
+        Listener = new TcpListener(IPAddress.Loopback, 0);
+        Listener.Start();
+        Singleton<LoginManager>.GetInstance().LoginCookie = new LoginCookie(1, 2, 3);
+        NetManager net = Singleton<GameClient>.GetInstance().GetNetManager();
+        Assert.True(net.BeginConnectServer("127.0.0.1", ((IPEndPoint)Listener.LocalEndpoint).Port, AddressFamily.InterNetwork, true));
+        Peer = Listener.AcceptTcpClient();
+        Stream = Peer.GetStream();
+        ReadFrame();
+        new LorvoNor.MsgChat().RegisterMessageHandler();
+        new LorvoNor.MsgFriend().RegisterMessageHandler();
+        new LorvoNor.MsgMail().RegisterMessageHandler();
+        new LorvoNor.MsgTeam().RegisterMessageHandler();
+        new LorvoNor.MsgGuild().RegisterMessageHandler();
+        new LorvoNor.MsgEntity().RegisterMessageHandler();
+        new LorvoNor.MsgGroupWar().RegisterMessageHandler();
+    }
+
+    public static byte[] ReadFrame()
+    {
+        byte[] head = TestSupport.ReadExactly(Stream, 4);
+        return TestSupport.ReadExactly(Stream, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
+    }
+
+    // The next proto request: its id and body.
+    public static T Request<T>(EDalrotecMessageId expect) where T : class
+    {
+        for (int n = 0; n < 20; n++)
+        {
+            byte[] body = ReadFrame();
+            BitMemStream msgin = new BitMemStream(true);
+            msgin.LoadBytes(body, 0, body.Length);
+            byte code = 0;
+            uint id = 0, seq = 0;
+            msgin.Serial(ref code);
+            if (code != 3) continue;
+            msgin.Serial(ref id);
+            msgin.Serial(ref seq);
+            if (id != (uint)expect) continue;
+            return msgin.ReadPB<T>();
+        }
+        return null;
+    }
+
+    public static void Deliver<T>(EDalrotecMessageId id, T pb) where T : class
+    {
+        BitMemStream outmsg = new BitMemStream(false);
+        byte code = 3;
+        outmsg.Serial(ref code);
+        uint mid = (uint)id;
+        outmsg.Serial(ref mid);
+        outmsg.WirtePB(pb);
+        outmsg.FixMsg();
+        Stream.Write(outmsg.Buffer(), 0, 4 + (int)outmsg.Length());
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Step();
+            Thread.Sleep(5);
+        }
+    }
+
+    // TEMP: the main screen's menu as CUIMainWindowPanel scripts it (the other main-screen views are the start's).
+    public static GameUIPanelBase MainMenu()
+    {
+        GameUIPanelBase menu = GameUIManager.instance.GetWindow("menu_panel");
+        if (menu != null)
+            return menu;
+        GameUIManager.instance.ShowWindow("main_interface_panel", true);
+        Steps(5);
+        GameUIPanelBase main = GameUIManager.instance.GetWindow("main_interface_panel");
+        GameObject child = main.transform.Find("menu_panel").gameObject;
+        menu = child.AddComponent(GameUIManager.instance.GetPanelScripts("menu_panel")) as GameUIPanelBase;
+        GameUIManager.instance.AddUIWindow("menu_panel", menu);
+        menu.OnShow();
+        Steps(2);
+        return menu;
+    }
+
+    public static void Steps(int n = 5)
+    {
+        for (int i = 0; i < n; i++) Engine.Step();
+    }
+
+    public static GameUIPanelBase Open(string name, string script)
+    {
+        GameUIPanelBase panel = null;
+        for (int i = 0; i < 20 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
+        {
+            Engine.Step();
+            panel = GameUIManager.instance.GetWindow(name);
+        }
+        Assert.NotNull(panel);
+        Assert.Equal(script, panel.GetType().Name);
+        Assert.True(panel.gameObject.activeInHierarchy);
+        return panel;
+    }
+
+    public static void Click(GameObject root, string path)
+    {
+        Transform t = root.transform.Find(path);
+        Assert.True(t != null, path);
+        UICamera.Notify(t.gameObject, "OnClick", null);
+        Steps(2);
+    }
+}
+
+[Collection("Engine")]
+public class Jobs_Social_Tests
+{
+    [Fact]
+    public void ChatOpensFromTheMainScreenSendsAndShowsTheReply()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
+
+        // The chat opens on the guild channel; without a guild, a line sent there is refused.
+        UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
+        input.value = "hello guild";
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        Assert.Equal(string.Empty, input.value);
+
+        // On the world tab the line typed is sent (the refused one never reached the server).
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        input.value = "hello all";
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        PBChatRequire sent = SocialWorld.Request<PBChatRequire>(EDalrotecMessageId.MSG_Chat_Require);
+        Assert.Equal((uint)Common.TChatChannel.universe, sent.chat_channel);
+        Assert.Equal("hello all", sent.chat_content);
+
+        // The server passes another player's line on; it shows in the chat list's rich-text label.
+        PBChatContent line = new PBChatContent();
+        line.chat_channel = (uint)Common.TChatChannel.universe;
+        line.sender_id = 77;
+        line.sender_name = "Ann";
+        line.chat_content = new PBStr();
+        line.chat_content.original_str = "hi there";
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_Chat_Response, line);
+        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
+        Transform item = grid.GetChild(grid.childCount - 1);
+        Assert.Contains("hi there", item.Find("l0").GetComponent<ExUIRichLabel>().text);
+    }
+}
