@@ -188,4 +188,44 @@ public class Jobs_Social_Tests
         Transform item = grid.GetChild(grid.childCount - 1);
         Assert.Contains("hi there", item.Find("l0").GetComponent<ExUIRichLabel>().text);
     }
+
+    [Fact]
+    public void FriendsFindAPlayerByNameAndAskToAddThem()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = SocialWorld.Open("friends_panel", "CFriendPanel");
+        SocialWorld.Click(friends.gameObject, "Anchor/Friends/Tab4");
+
+        // An empty name is refused before anything is sent.
+        UIInput input = friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>();
+        input.value = string.Empty;
+        SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        input.value = "Bob";
+        SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        PBMsgFriendSearchFriendRequest search = SocialWorld.Request<PBMsgFriendSearchFriendRequest>(EDalrotecMessageId.MSG_SearchFriend_Request);
+        Assert.Equal("Bob", search.info);
+
+        PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
+        found.ret_code = 1;
+        found.char_base = new PBCharFriendBase();
+        found.char_base.char_id = 4242;
+        found.char_base.char_name = "Bob";
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
+        Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
+        Transform row = list.Find("it1");
+        Assert.True(row.gameObject.activeSelf);
+        Assert.Equal("Bob", row.Find("l0").GetComponent<UILabel>().text);
+
+        // The found player's add button asks them to be friends; once they are, the row goes.
+        SocialWorld.Click(row.gameObject, "btn0");
+        PBMsgFriendAddFriendWithAckRequest add = SocialWorld.Request<PBMsgFriendAddFriendWithAckRequest>(EDalrotecMessageId.MSG_AddFriendWithAckReuqest);
+        Assert.Equal(4242ul, add.char_id);
+        PBMsgFriendAddFriendWithAckResponse added = new PBMsgFriendAddFriendWithAckResponse();
+        added.ret_code = 1;
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
+        Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
+        Assert.False(row.gameObject.activeSelf);
+    }
 }
