@@ -228,4 +228,42 @@ public class Jobs_Social_Tests
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void MailShowsTheMailboxReadsTheFirstMailAndDeletesIt()
+    {
+        SocialWorld.Enter();
+        // The server hands over the mailbox: one unread mail without attachments.
+        PBMailResponse box = new PBMailResponse();
+        box.change_type = 0;
+        PBMail mail = new PBMail();
+        mail.mail_id = 5;
+        mail.title = "Welcome";
+        mail.send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        box.mail_list.Add(mail);
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
+
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/mail");
+        GameUIPanelBase panel = SocialWorld.Open("mail_panel", "CMailPanel");
+        SocialWorld.Steps(3);
+
+        // The first row is shown and chosen; being unread, it is reported read.
+        Transform row = panel.transform.Find("Anchor/Mail/List0/ListView").GetChild(1);
+        Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
+        PBMailRequire read = SocialWorld.Request<PBMailRequire>(EDalrotecMessageId.MSG_MailBox_Require);
+        Assert.Equal((uint)PBMailRequire.MAIL_OP_TYPE.kRead, read.op_type);
+        Assert.Equal(new List<uint> { 5 }, read.mail_list);
+
+        // With nothing attached, its button deletes it; the server's deletion empties the box.
+        SocialWorld.Click(panel.gameObject, "Anchor/Mail/btn0");
+        PBMailRequire delete = SocialWorld.Request<PBMailRequire>(EDalrotecMessageId.MSG_MailBox_Require);
+        Assert.Equal((uint)PBMailRequire.MAIL_OP_TYPE.kDelete, delete.op_type);
+        Assert.Equal(new List<uint> { 5 }, delete.mail_list);
+        PBMailResponse gone = new PBMailResponse();
+        gone.change_type = 3;
+        gone.mail_list.Add(mail);
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_MailBox_Response, gone);
+        Assert.True(panel.transform.Find("Anchor/Mail/none").gameObject.activeSelf);
+    }
 }
