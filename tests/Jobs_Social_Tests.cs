@@ -45,6 +45,9 @@ static class SocialWorld
             Thread.Sleep(5);
         }
         Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
+        // TEMP: the start's missing-config boxes.
+        GameUIManager.instance.CloseWindowToRollback("affirm_panel");
+        GameUIManager.instance.RemoveWindow("affirm_panel");
 
         Listener = new TcpListener(IPAddress.Loopback, 0);
         Listener.Start();
@@ -107,17 +110,20 @@ static class SocialWorld
     }
 
     // TEMP: the main screen's menu as CUIMainWindowPanel scripts it (the other main-screen views are the start's).
-    public static GameUIPanelBase MainMenu()
+    public static GameUIPanelBase MainMenu(string name = "menu_panel")
     {
-        GameUIPanelBase menu = GameUIManager.instance.GetWindow("menu_panel");
+        GameUIPanelBase menu = GameUIManager.instance.GetWindow(name);
         if (menu != null)
             return menu;
-        GameUIManager.instance.ShowWindow("main_interface_panel", true);
-        Steps(5);
+        if (GameUIManager.instance.GetWindow("main_interface_panel") == null)
+        {
+            GameUIManager.instance.ShowWindow("main_interface_panel", true);
+            Steps(5);
+        }
         GameUIPanelBase main = GameUIManager.instance.GetWindow("main_interface_panel");
-        GameObject child = main.transform.Find("menu_panel").gameObject;
-        menu = child.AddComponent(GameUIManager.instance.GetPanelScripts("menu_panel")) as GameUIPanelBase;
-        GameUIManager.instance.AddUIWindow("menu_panel", menu);
+        GameObject child = main.transform.Find(name).gameObject;
+        menu = child.AddComponent(GameUIManager.instance.GetPanelScripts(name)) as GameUIPanelBase;
+        GameUIManager.instance.AddUIWindow(name, menu);
         menu.OnShow();
         Steps(2);
         return menu;
@@ -131,9 +137,10 @@ static class SocialWorld
     public static GameUIPanelBase Open(string name, string script)
     {
         GameUIPanelBase panel = null;
-        for (int i = 0; i < 20 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
+        for (int i = 0; i < 100 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
         {
             Engine.Step();
+            Thread.Sleep(5);
             panel = GameUIManager.instance.GetWindow(name);
         }
         Assert.NotNull(panel);
@@ -265,5 +272,37 @@ public class Jobs_Social_Tests
         gone.mail_list.Add(mail);
         SocialWorld.Deliver(EDalrotecMessageId.MSG_MailBox_Response, gone);
         Assert.True(panel.transform.Find("Anchor/Mail/none").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TeamIsBuiltFromTheMainScreenAndShowsItsLeader()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+
+        // Out of a team, the team button asks first; confirmed, the team is built.
+        SocialWorld.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
+        GameUIPanelBase affirm = SocialWorld.Open("affirm_panel", "CAffirmPanel");
+        SocialWorld.Click(affirm.gameObject, "Anchor/Window/b2");
+        PBMsgTeamBuildRequest build = SocialWorld.Request<PBMsgTeamBuildRequest>(EDalrotecMessageId.MSG_TeamBuild_Request);
+        Assert.False(build.is_force);
+
+        // The server makes the player the leader of a new team and sends the member's data.
+        PBMsgTeamFlagUpdateNotice flag = new PBMsgTeamFlagUpdateNotice();
+        flag.is_in_team = true;
+        flag.leader_id = 1;
+        flag.my_id = 1;
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, flag);
+        PBMsgTeamBaseDataUpdateNotice member = new PBMsgTeamBaseDataUpdateNotice();
+        member.role_id = 1;
+        member.base_data = new PBMsgTeamBaseData();
+        member.base_data.present = true;
+        member.base_data.full_id = 1001;
+        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Leader");
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
+        Assert.True(Singleton<TeamManager>.GetInstance().IsInTeam());
+
+        // The main screen shows the member's head; the player's own head opens the team panel.
+        Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
     }
 }
