@@ -280,6 +280,12 @@ namespace T3GameClient
                 }
             }
             Singleton<GameClient>.GetInstance().SerialLoginCharSummarysEX(res.char_summary, newRole);
+            // The created character (GameClient marks it the new player and answers no summary to
+            // the create window) is selected at once: join its shard and enter the game.
+            if (newRole != 0)
+            {
+                Singleton<CreatePlayerManager>.GetInstance().EnterChrSelect(newRole);
+            }
         }
 
         private void OnLoginGameEnd(ClientEvent eve)
