@@ -1,5 +1,5 @@
 // The start: does the engine's part and no more.
-//   Host game [FRAMES]  creates the first scene's GameObject with the game's entry behaviour and runs frames
+//   Host game [FRAMES]  creates the first scene's objects (FirstScene) and runs frames
 //   Host pack DIR       does the editor's part for the battle config packer
 using System;
 
@@ -16,12 +16,10 @@ public static class Program
         return 2;
     }
 
-    // The first scene holds one GameObject carrying the entry behaviour, found by its name as the engine does.
-    // The game finds that object as "Main" (GameObject.Find("Main") sends it OnQuitGame/OnQuitGameNow).
+    // The first scene's objects (FirstScene), then frames.
     static int Game(int frames)
     {
-        UnityEngine.GameObject go = new UnityEngine.GameObject("Main");
-        go.AddComponent<xyjClientProxy>();
+        FirstScene.Load();
         return UnityEngine.Engine.Run(frames);
     }
 

@@ -27,10 +27,9 @@ public class Start_GameTests
         PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
             + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
 
-        GameObject main = new GameObject("Main");
+        GameObject main = FirstScene.Load();
         try
         {
-            main.AddComponent<xyjClientProxy>();
             for (int i = 0; i < 10 && states.GetCurrentStateType() != GameStateType.EGameUpdate; i++)
             {
                 Engine.Step();

@@ -71,10 +71,14 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
-        // ---- Levels: there are no scene files; loading one destroys every root object not kept by DontDestroyOnLoad.
+        // ---- Levels: there are no scene files; loading one destroys every root object not kept by DontDestroyOnLoad,
+        // then the level holds what a new scene holds: its main camera.
         public static void LoadLevel(string name)
         {
             Engine.UnloadScene();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
         }
 
         public static AsyncOperation LoadLevelAsync(string name)

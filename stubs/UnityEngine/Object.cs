@@ -146,6 +146,7 @@ namespace UnityEngine
             return result;
         }
 
+        // An array of that type (callers cast it, as the engine's is).
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
@@ -161,7 +162,9 @@ namespace UnityEngine
                     found.Add(c);
                 }
             }
-            return found.ToArray();
+            Object[] result = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(result);
+            return result;
         }
     }
 }
