@@ -42,7 +42,7 @@ public class Start_LoginPanelTests
         {
             GameUIManager.instance.RemoveWindow("others_account_panel");
             GameUIManager.instance.RemoveWindow("login_panel");
-            Object.DestroyImmediate(gui);
+            CloseUI(gui);
         }
     }
 
@@ -81,7 +81,7 @@ public class Start_LoginPanelTests
         {
             login.m_FromCharCreate = false;
             GameUIManager.instance.RemoveWindow("char_create_panel");
-            Object.DestroyImmediate(gui);
+            CloseUI(gui);
         }
     }
 
@@ -119,14 +119,16 @@ public class Start_LoginPanelTests
         {
             client.SerialNoCharSummarys();
             GameUIManager.instance.RemoveWindow("char_select_panel");
-            Object.DestroyImmediate(gui);
+            CloseUI(gui);
         }
     }
 
     // The scene's UI root, the shipped panel list read from its bundle (allconfig.ab) as the game
-    // reads it at start, and GameUIManager finding the root.
+    // reads it at start (the panel list UIResourceManager keeps is dropped, so it is read again),
+    // and GameUIManager finding the root.
     static GameObject OpenUI()
     {
+        UIResourceManager.instance.panelData = null;
         GameObject gui = new GameObject("GUI");
         GameObject uiRoot = new GameObject("UI Root");
         uiRoot.transform.parent = gui.transform;
@@ -141,6 +143,12 @@ public class Start_LoginPanelTests
         ResourceConfigManager.instance.LoadAllConfig(allConfig);
         GameUIManager.instance.Init();
         return gui;
+    }
+
+    static void CloseUI(GameObject gui)
+    {
+        Object.DestroyImmediate(gui);
+        UIResourceManager.instance.panelData = null;
     }
 
     static GameUIPanelBase ShowWindow(string name)
