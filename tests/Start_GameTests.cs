@@ -15,44 +15,13 @@ using Xunit;
 public class Start_GameTests
 {
     [Fact]
-    public void ClientStartsAndReachesTheUpdateStateThenLogin()
+    public void ClientStartsAndEntersTheWorld()
     {
-        GameStateManager states = Singleton<GameStateManager>.GetInstance();
-        Assert.NotEqual(GameStateType.EGameUpdate, states.GetCurrentStateType());
-        // A first start on this machine (no installed file list), and an update control, as the game
-        // caches it, that lists this client's version with the shipped data's version: nothing to update.
-        string fileList = Application.persistentDataPath + "/DataAndroid/FileList.t3lk";
-        if (System.IO.File.Exists(fileList)) System.IO.File.Delete(fileList);
-        PlatformSysInfo.GetSysInfos();
-        PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
-            + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
+        GameServer server = TestSupport.EnterWorld();
 
-        GameObject main = FirstScene.Load();
-        try
-        {
-            for (int i = 0; i < 10 && states.GetCurrentStateType() != GameStateType.EGameUpdate; i++)
-            {
-                Engine.Step();
-            }
-
-            Assert.Equal(GameStateType.EGameUpdate, states.GetCurrentStateType());
-            Assert.IsType<UpdateState>(states.GetCurrentState());
-            // The settings were read on the way: the server list address points at this machine.
-            Assert.Equal("http://127.0.0.1/serverlist/server_list.xml", Singleton<LoginManager>.GetInstance().DomainSettings.SrvListUrl);
-
-            // The shipped data is installed from StreamingAssets, found up to date, its configs loaded: login.
-            for (int i = 0; i < 500 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
-            {
-                Engine.Step();
-                Thread.Sleep(10);
-            }
-            Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
-        }
-        finally
-        {
-            Object.DestroyImmediate(main);
-            Object.DestroyImmediate(UpdateControllerEx.instance.gameObject);
-        }
+        Assert.Equal(GameStateType.EMainGame, Singleton<GameStateManager>.GetInstance().GetCurrentStateType());
+        Assert.NotNull(Singleton<EntityManager>.GetInstance().GetUserEntity());
+        Assert.Contains(server.Received, l => l.StartsWith("LOGIN account=" + TestSupport.Account));
     }
 
     [Fact]
@@ -75,7 +44,7 @@ public class Start_GameTests
 
         ServerInfo server = services.GetServerInfoByID(1);
         Assert.NotNull(server);
-        Assert.Equal("127.0.0.1", server.m_LoginAddr);
+        Assert.Equal("127.0.0.1:18080", server.m_LoginAddr);
         Assert.Contains("<server_list", PlayerPrefs.GetString("serverlist"));
     }
 }

@@ -1,12 +1,121 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Threading;
 using BattleModule;
+using T3GameClient;
+using UnityEngine;
 
 // Setup the tests share: the data folders under tests/data, the battle config as the packer writes
-// it and the game reads it back, and reading a peer's bytes off a socket.
+// it and the game reads it back, reading a peer's bytes off a socket, and the game entered into its
+// world with the stand-in server in this process.
 static class TestSupport
 {
+    static GameServer server;
+    static int seen;
+
+    public const string Account = "tester";
+    public const string CharacterName = "Hero";
+
+    // Runs frames until done() holds or the frames run out (real time passes for the sockets).
+    public static bool StepUntil(Func<bool> done, int frames = 1000)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            if (done()) return true;
+            Engine.Step();
+            Thread.Sleep(5);
+        }
+        return done();
+    }
+
+    static GameStateType State { get { return Singleton<GameStateManager>.GetInstance().GetCurrentStateType(); } }
+
+    // The game entered into its world once per process: the stand-in server started here (on free ports,
+    // named to the game by the server list as it caches it), the first scene loaded, then Update, Login
+    // (the saved account logged in), ChrSelect (a character created, then selected), LoadScene, MainGame.
+    public static GameServer EnterWorld()
+    {
+        if (server != null)
+        {
+            Assert(State == GameStateType.EMainGame, "the game left MainGame");
+            return server;
+        }
+        string assets = Application.streamingAssetsPath;
+        server = new GameServer(File.ReadAllBytes(Path.Combine(assets, "DataAndroid", "game", "config.ab", "msg.bytes")), 0, 0);
+        try
+        {
+            // A first start (no installed file list); an update control, as the game caches it, listing this
+            // client's version with the shipped data's version; the shipped server list, as cached, naming
+            // this server's login address. Where the game asks for them (its server-list settings, once read)
+            // is this server, which serves neither: the game falls back to what it cached.
+            string fileList = Application.persistentDataPath + "/DataAndroid/FileList.t3lk";
+            if (File.Exists(fileList)) File.Delete(fileList);
+            PlatformSysInfo.GetSysInfos();
+            PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
+                + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
+            string list = File.ReadAllText(Path.Combine(assets, "serverlist", "server_list.xml"));
+            PlayerPrefs.SetString("serverlist", list.Replace("login=\"127.0.0.1:18080\"", "login=\"" + server.LoginAddress + "\""));
+            PlayerPrefs.SetInt("T3SS.SERVERID", 0);
+
+            FirstScene.Load();
+            LoginManager login = Singleton<LoginManager>.GetInstance();
+            Assert(StepUntil(() => login.DomainSettings != null), "no server-list settings");
+            login.DomainSettings.UpdateControlUrl = "http://" + server.LoginAddress + "/serverlist/update_control.xml";
+            login.DomainSettings.SrvListUrl = "http://" + server.LoginAddress + "/serverlist/server_list.xml";
+            Assert(StepUntil(() => State == GameStateType.ELogin), "no login state");
+
+            login.UserAccount = Account;
+            login.LoginLastUser(Common.LoginFrom.LoginWindow, false);
+            Assert(StepUntil(() => State == GameStateType.EChrSelect), "no character select state");
+
+            VisualPropertyInfo.UnionVPA vpa = new VisualPropertyInfo.UnionVPA();
+            VisualPropertyInfo.UnionVPB vpb = new VisualPropertyInfo.UnionVPB();
+            VisualPropertyInfo.UnionVPC vpc = new VisualPropertyInfo.UnionVPC();
+            Singleton<CreatePlayerManager>.GetInstance().SendCreateRole(0, 1, CharacterName, 0, Common.ESSCampType.ZongHeng, vpa, vpb, vpc);
+            Assert(StepUntil(() => Singleton<GameClient>.GetInstance().GetSummaryCount() > 0), "no character created");
+
+            Singleton<CreatePlayerManager>.GetInstance().EnterChrSelect(Singleton<GameClient>.GetInstance().GetCharSummary(0).RoleID);
+            Assert(StepUntil(() => State == GameStateType.EMainGame, 3000), "no main game state");
+            Assert(StepUntil(() => Singleton<EntityManager>.GetInstance().GetUserEntity() != null), "no user entity");
+        }
+        catch (Exception)
+        {
+            server.Stop();
+            server = null;
+            throw;
+        }
+        return server;
+    }
+
+    static void Assert(bool ok, string what)
+    {
+        if (!ok) throw new InvalidOperationException("EnterWorld: " + what + " (state " + State + "; the server got: " + string.Join(" | ", server.Received) + ")");
+    }
+
+    // Steps the engine until the server prints a line for that message (its name or id first), after the
+    // lines an earlier WaitFor took; returns the line.
+    public static string WaitFor(this GameServer s, string nameOrId, int frames = 1000)
+    {
+        string found = null;
+        StepUntil(() =>
+        {
+            System.Collections.Generic.List<string> lines = s.Received;
+            for (int i = seen; i < lines.Count; i++)
+            {
+                if (lines[i] == nameOrId || lines[i].StartsWith(nameOrId + " "))
+                {
+                    found = lines[i];
+                    seen = i + 1;
+                    return true;
+                }
+            }
+            return false;
+        }, frames);
+        if (found == null) throw new TimeoutException("the server got no " + nameOrId);
+        return found;
+    }
+
     // tests/data/<part>, found from the test run's folder upwards.
     public static string DataDir(string part)
     {

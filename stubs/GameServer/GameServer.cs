@@ -25,10 +25,11 @@ public class GameServer
     public const int RetNameEmpty = 101;
     public const int RetNameTaken = 102;
 
-    // Where a new character stands: map 1, server units (x, y on the ground, z the height).
+    // Where a new character stands: map 1, server units (x, y on the ground, z the height), which the client
+    // places at (50, 0, 50) of that map.
     public const uint StartMap = 1;
     public const int StartX = 1074000;
-    public const int StartY = 50000;
+    public const int StartY = -50000;
     public const int StartZ = 0;
     // The player sheet that the visual-property record names (tianmen.race_stats in the shipped sheets).
     public const uint PlayerSheetId = 1;
