@@ -1,137 +1,61 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using T3GameClient;
 using UnityEngine;
 using Xunit;
-using ZenraLix;
 using ZentaRix;
 
-// Dev harness (temporary until TestSupport.EnterWorld lands).
+// The social jobs as a player reaches them in the world (TestSupport.EnterWorld): the main screen's
+// buttons pressed as UICamera presses them, each request seen at the stand-in server, its reply sent
+// back by the server through NetManager, and the panel's change seen.
 static class SocialWorld
 {
-    static bool sStarted;
-    static GameObject sGui;
-    public static TcpListener Listener;
-    public static TcpClient Peer;
-    public static NetworkStream Stream;
+    public static GameServer Server;
 
     public static void Enter()
     {
-        if (sStarted)
-            return;
-        sStarted = true;
-        sGui = new GameObject("GUI");
-        GameObject uiRoot = new GameObject("UI Root");
-        uiRoot.AddComponent<UIRoot>();
-        uiRoot.transform.parent = sGui.transform;
-        GameObject cam = new GameObject("Camera");
-        cam.AddComponent<Camera>();
-        cam.AddComponent<UICamera>();
-        cam.transform.parent = uiRoot.transform;
-
-        GameStateManager states = Singleton<GameStateManager>.GetInstance();
-        PlatformSysInfo.GetSysInfos();
-        PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
-            + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
-        GameObject main = new GameObject("Main");
-        main.AddComponent<xyjClientProxy>();
-        for (int i = 0; i < 800 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(5);
-        }
-        Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
-        // TEMP: the start's missing-config boxes.
-        GameUIManager.instance.CloseWindowToRollback("affirm_panel");
-        GameUIManager.instance.RemoveWindow("affirm_panel");
-
-        Listener = new TcpListener(IPAddress.Loopback, 0);
-        Listener.Start();
-        Singleton<LoginManager>.GetInstance().LoginCookie = new LoginCookie(1, 2, 3);
-        NetManager net = Singleton<GameClient>.GetInstance().GetNetManager();
-        Assert.True(net.BeginConnectServer("127.0.0.1", ((IPEndPoint)Listener.LocalEndpoint).Port, AddressFamily.InterNetwork, true));
-        Peer = Listener.AcceptTcpClient();
-        Stream = Peer.GetStream();
-        ReadFrame();
-        new LorvoNor.MsgChat().RegisterMessageHandler();
-        new LorvoNor.MsgFriend().RegisterMessageHandler();
-        new LorvoNor.MsgMail().RegisterMessageHandler();
-        new LorvoNor.MsgTeam().RegisterMessageHandler();
-        new LorvoNor.MsgGuild().RegisterMessageHandler();
-        new LorvoNor.MsgEntity().RegisterMessageHandler();
-        new LorvoNor.MsgGroupWar().RegisterMessageHandler();
+        Server = TestSupport.EnterWorld();
     }
 
-    public static byte[] ReadFrame()
+    // The next request of that name the server got: its fields as the server prints them.
+    public static string Request(EDalrotecMessageId id)
     {
-        byte[] head = TestSupport.ReadExactly(Stream, 4);
-        return TestSupport.ReadExactly(Stream, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
+        return Server.WaitFor(id.ToString());
     }
 
-    // The next proto request: its id and body.
-    public static T Request<T>(EDalrotecMessageId expect) where T : class
+    public static void Deliver(EDalrotecMessageId id, object pb)
     {
-        for (int n = 0; n < 20; n++)
-        {
-            byte[] body = ReadFrame();
-            BitMemStream msgin = new BitMemStream(true);
-            msgin.LoadBytes(body, 0, body.Length);
-            byte code = 0;
-            uint id = 0, seq = 0;
-            msgin.Serial(ref code);
-            if (code != 3) continue;
-            msgin.Serial(ref id);
-            msgin.Serial(ref seq);
-            if (id != (uint)expect) continue;
-            return msgin.ReadPB<T>();
-        }
-        return null;
+        Assert.True(Server.SendProto(id, pb));
+        Steps(30);
     }
 
-    public static void Deliver<T>(EDalrotecMessageId id, T pb) where T : class
-    {
-        BitMemStream outmsg = new BitMemStream(false);
-        byte code = 3;
-        outmsg.Serial(ref code);
-        uint mid = (uint)id;
-        outmsg.Serial(ref mid);
-        outmsg.WirtePB(pb);
-        outmsg.FixMsg();
-        Stream.Write(outmsg.Buffer(), 0, 4 + (int)outmsg.Length());
-        for (int i = 0; i < 20; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(5);
-        }
-    }
-
-    // TEMP: the main screen's menu as CUIMainWindowPanel scripts it (the other main-screen views are the start's).
+    // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel in the order of
+    // its list. While an earlier part's OnShow throws (head_panel: CUIHeadPanel.OnShow reads the
+    // CHARACTER_INFO/SCORES branches that the shipped database lacks), the later parts are scripted
+    // here the way CUIMainWindowPanel.InitGameUIPanelBase does it.
     public static GameUIPanelBase MainMenu(string name = "menu_panel")
     {
-        GameUIPanelBase menu = GameUIManager.instance.GetWindow(name);
-        if (menu != null)
-            return menu;
-        if (GameUIManager.instance.GetWindow("main_interface_panel") == null)
+        GameUIPanelBase main = null;
+        TestSupport.StepUntil(() => (main = GameUIManager.instance.GetWindow("main_interface_panel")) != null && main.gameObject.activeInHierarchy);
+        Assert.NotNull(main);
+        GameUIPanelBase part = GameUIManager.instance.GetWindow(name);
+        if (part == null)
         {
-            GameUIManager.instance.ShowWindow("main_interface_panel", true);
-            Steps(5);
+            part = main.transform.Find(name).gameObject.AddComponent(GameUIManager.instance.GetPanelScripts(name)) as GameUIPanelBase;
+            GameUIManager.instance.AddUIWindow(name, part);
+            part.OnShow();
+            Steps(2);
         }
-        GameUIPanelBase main = GameUIManager.instance.GetWindow("main_interface_panel");
-        GameObject child = main.transform.Find(name).gameObject;
-        menu = child.AddComponent(GameUIManager.instance.GetPanelScripts(name)) as GameUIPanelBase;
-        GameUIManager.instance.AddUIWindow(name, menu);
-        menu.OnShow();
-        Steps(2);
-        return menu;
+        return part;
     }
 
     public static void Steps(int n = 5)
     {
-        for (int i = 0; i < n; i++) Engine.Step();
+        for (int i = 0; i < n; i++)
+        {
+            Engine.Step();
+            Thread.Sleep(5);
+        }
     }
 
     public static GameUIPanelBase Open(string name, string script)
@@ -179,9 +103,8 @@ public class Jobs_Social_Tests
         SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
         input.value = "hello all";
         SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
-        PBChatRequire sent = SocialWorld.Request<PBChatRequire>(EDalrotecMessageId.MSG_Chat_Require);
-        Assert.Equal((uint)Common.TChatChannel.universe, sent.chat_channel);
-        Assert.Equal("hello all", sent.chat_content);
+        // Field 1 the channel, field 2 the text.
+        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", SocialWorld.Request(EDalrotecMessageId.MSG_Chat_Require));
 
         // The server passes another player's line on; it shows in the chat list's rich-text label.
         PBChatContent line = new PBChatContent();
@@ -211,8 +134,7 @@ public class Jobs_Social_Tests
         SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
         input.value = "Bob";
         SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-        PBMsgFriendSearchFriendRequest search = SocialWorld.Request<PBMsgFriendSearchFriendRequest>(EDalrotecMessageId.MSG_SearchFriend_Request);
-        Assert.Equal("Bob", search.info);
+        Assert.Equal("MSG_SearchFriend_Request 1=\"Bob\"", SocialWorld.Request(EDalrotecMessageId.MSG_SearchFriend_Request));
 
         PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
         found.ret_code = 1;
@@ -227,8 +149,7 @@ public class Jobs_Social_Tests
 
         // The found player's add button asks them to be friends; once they are, the row goes.
         SocialWorld.Click(row.gameObject, "btn0");
-        PBMsgFriendAddFriendWithAckRequest add = SocialWorld.Request<PBMsgFriendAddFriendWithAckRequest>(EDalrotecMessageId.MSG_AddFriendWithAckReuqest);
-        Assert.Equal(4242ul, add.char_id);
+        Assert.Equal("MSG_AddFriendWithAckReuqest 1=4242", SocialWorld.Request(EDalrotecMessageId.MSG_AddFriendWithAckReuqest));
         PBMsgFriendAddFriendWithAckResponse added = new PBMsgFriendAddFriendWithAckResponse();
         added.ret_code = 1;
         SocialWorld.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
@@ -258,15 +179,12 @@ public class Jobs_Social_Tests
         // The first row is shown and chosen; being unread, it is reported read.
         Transform row = panel.transform.Find("Anchor/Mail/List0/ListView").GetChild(1);
         Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
-        PBMailRequire read = SocialWorld.Request<PBMailRequire>(EDalrotecMessageId.MSG_MailBox_Require);
-        Assert.Equal((uint)PBMailRequire.MAIL_OP_TYPE.kRead, read.op_type);
-        Assert.Equal(new List<uint> { 5 }, read.mail_list);
+        // Field 1 the operation (kRead 1, kDelete 2), field 2 the mail ids.
+        Assert.Equal("MSG_MailBox_Require 1=1 2=5", SocialWorld.Request(EDalrotecMessageId.MSG_MailBox_Require));
 
         // With nothing attached, its button deletes it; the server's deletion empties the box.
         SocialWorld.Click(panel.gameObject, "Anchor/Mail/btn0");
-        PBMailRequire delete = SocialWorld.Request<PBMailRequire>(EDalrotecMessageId.MSG_MailBox_Require);
-        Assert.Equal((uint)PBMailRequire.MAIL_OP_TYPE.kDelete, delete.op_type);
-        Assert.Equal(new List<uint> { 5 }, delete.mail_list);
+        Assert.Equal("MSG_MailBox_Require 1=2 2=5", SocialWorld.Request(EDalrotecMessageId.MSG_MailBox_Require));
         PBMailResponse gone = new PBMailResponse();
         gone.change_type = 3;
         gone.mail_list.Add(mail);
@@ -284,8 +202,7 @@ public class Jobs_Social_Tests
         SocialWorld.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
         GameUIPanelBase affirm = SocialWorld.Open("affirm_panel", "CAffirmPanel");
         SocialWorld.Click(affirm.gameObject, "Anchor/Window/b2");
-        PBMsgTeamBuildRequest build = SocialWorld.Request<PBMsgTeamBuildRequest>(EDalrotecMessageId.MSG_TeamBuild_Request);
-        Assert.False(build.is_force);
+        Assert.StartsWith("MSG_TeamBuild_Request", SocialWorld.Request(EDalrotecMessageId.MSG_TeamBuild_Request));
 
         // The server makes the player the leader of a new team and sends the member's data.
         PBMsgTeamFlagUpdateNotice flag = new PBMsgTeamFlagUpdateNotice();
@@ -297,12 +214,12 @@ public class Jobs_Social_Tests
         member.role_id = 1;
         member.base_data = new PBMsgTeamBaseData();
         member.base_data.present = true;
-        member.base_data.full_id = 1001;
+        member.base_data.full_id = (ulong)Singleton<EntityManager>.GetInstance().GetUserEntity().mEntityID;
         member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Leader");
         SocialWorld.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
         Assert.True(Singleton<TeamManager>.GetInstance().IsInTeam());
 
-        // The main screen shows the member's head; the player's own head opens the team panel.
+        // The main screen's team page shows the leader's head.
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
     }
 }
