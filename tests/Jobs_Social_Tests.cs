@@ -222,4 +222,40 @@ public class Jobs_Social_Tests
         // The main screen's team page shows the leader's head.
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
     }
+
+    [Fact]
+    public void GuildCreatedFromTheMainMenuOpensTheGuildWindow()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+
+        // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub.
+        SocialWorld.Click(menu.gameObject, "MLAnchor/Window/group/guild");
+        Assert.StartsWith("MSG_GuildSearch_Request", SocialWorld.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        GameUIPanelBase hub = SocialWorld.Open("guild_general_panel", "CGuildGeneralPanel");
+        SocialWorld.Click(hub.gameObject, "rAnchor/Tab1");
+        GameUIPanelBase create = SocialWorld.Open("guild_establish_panel", "CGuildEstablishPanel");
+
+        // A guild without a name is refused before anything is sent; named, it is asked for.
+        SocialWorld.Click(create.gameObject, "Anchor/Window/Btn1");
+        create.transform.Find("Anchor/Window/Input0").GetComponent<UIInput>().value = "Wolves";
+        create.transform.Find("Anchor/Window/Input1").GetComponent<UIInput>().value = "Hunt";
+        SocialWorld.Click(create.gameObject, "Anchor/Window/Btn1");
+        string sent = SocialWorld.Request(EDalrotecMessageId.MSG_GuildCreate_Request);
+        Assert.Contains("\"Wolves\"", sent);
+        Assert.Contains("\"Hunt\"", sent);
+
+        // The server creates it: the player's guild is set and the guild window replaces the hub.
+        PBGuildCreateResponse created = new PBGuildCreateResponse();
+        created.guild_info = new PBGuildSummary();
+        created.guild_info.guild_id = 9;
+        created.guild_info.guild_name = "Wolves";
+        created.guild_info.detail = new PBGuildDetail();
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
+        SocialWorld.Steps(30);
+        Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
+        Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
+        SocialWorld.Open("guild_background_panel", "CGuildBackgroundlPanel");
+        SocialWorld.Open("guild_detail_panel", "CGuildDetailPanel");
+    }
 }

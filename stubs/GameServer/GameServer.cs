@@ -399,6 +399,24 @@ public class GameServer
     }
 
     /// <summary>
+    /// A proto message whose id carries the 0xC000 bits: after the id, the message code that
+    /// DalrotecMessageManager reads for such ids (1 success), then the message's bytes.
+    /// </summary>
+    public bool SendProto(EDalrotecMessageId id, int messageCode, object pbMessage)
+    {
+        BitMemStream s = new BitMemStream(false);
+        byte code = NetManager.SYSTEM_PROTO_CODE;
+        s.Serial(ref code);
+        uint msgId = (uint)id;
+        s.Serial(ref msgId);
+        s.Serial(ref messageCode);
+        MemoryStream data = new MemoryStream();
+        if (pbMessage != null) ProtoBuf.Serializer.NonGeneric.Serialize(data, pbMessage);
+        s.Serial(ref data);
+        return Send(s);
+    }
+
+    /// <summary>
     /// A generic message by its name in the message tree, its fields written by write, inside the generic action
     /// (code 6) that NetManager.DecodeActions hands to the message-name tree.
     /// </summary>
