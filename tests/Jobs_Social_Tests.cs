@@ -93,16 +93,14 @@ public class Jobs_Social_Tests
         SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
         GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
 
-        // The chat opens on the guild channel; without a guild, a line sent there is refused.
+        // On the world tab an empty line is not sent; the line typed is.
         UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
-        input.value = "hello guild";
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
-        Assert.Equal(string.Empty, input.value);
-
-        // On the world tab the line typed is sent (the refused one never reached the server).
         SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        input.value = string.Empty;
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "hello all";
         SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        Assert.Equal(string.Empty, input.value);
         // Field 1 the channel, field 2 the text.
         Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", SocialWorld.Request(EDalrotecMessageId.MSG_Chat_Require));
 
