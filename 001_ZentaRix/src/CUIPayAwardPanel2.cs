@@ -20,7 +20,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
 
     private ChargeFirstPanel mChargeFirstPanel;
     private ChargePerDayPanel mChargePerDayPanel;
-    private ChargePerDayPanel mChargeSumPanel;
+    private ChargeSumPanel mChargeSumPanel;
     private OthersActivityPanel mOthersActivityPanel;
     private VipRewardPanel mVipRewardPanel;
     private CExchangePanel mCExchangePanel;
@@ -70,7 +70,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
         if (mChargeSumObj != null)
         {
             mChargeSumObj.SetActive(false);
-            mChargeSumPanel = mChargeSumObj.AddComponent<ChargePerDayPanel>();
+            mChargeSumPanel = mChargeSumObj.AddComponent<ChargeSumPanel>();
         }
 
         mOthersObj = ObjectCommon.GetChild(goPayAward, "youhui", false);
@@ -560,7 +560,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
                 }
                 if (mChargeSumPanel != null)
                 {
-                    mChargeSumPanel.ShowInfo(payAwwardEvent);
+                    mChargeSumPanel.ShowActivityItem(payAwwardEvent);
                 }
                 break;
             case TActivityTypeEx.enTreasureBowl:

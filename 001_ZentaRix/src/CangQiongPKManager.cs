@@ -6,6 +6,7 @@ using LorvoNor;
 using ZenraLix;
 using BellaZo;
 using UnityEngine;
+using StringManager = GalsaTix.StringManagerParser;
 
 /// <summary>
 /// 玩家击杀数据
@@ -223,7 +224,7 @@ class CangQiongPKManager : Singleton<CangQiongPKManager>
 			else
 			{
 				mLastMaxDeathNumber = mDeathNumber;
-				Singleton<MessagePromptMgr>.GetInstance().AddMessagePromptByStaticString("CANGQIONG_ATTACKWARNING", "Achievement", "CANGQIONG_ATTACKWARNING", null, EmMessagePopType.EmDonotAffectOthers, 5f);
+				TipManager.Instance.AddTip(StringManager.Instance.GetStaticMessageString("CANGQIONG_ATTACKWARNING"), TipTypeDefine.PRIOR_NET, 5f, "15");
 			}
 		}
 	}

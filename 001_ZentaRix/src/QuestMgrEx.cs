@@ -2286,7 +2286,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
                 continue;
             }
             info = mCurAllQuestList[i];
-            if (mCurAllQuestList[i].event_type == (uint)EQuestEventType.BattleField)
+            if (mCurAllQuestList[i].event_type == (uint)QuestEventType.QCT_CLICK_ENTITY)
             {
                 if (info.goal != null
                 && info.goal.dyn_str != null

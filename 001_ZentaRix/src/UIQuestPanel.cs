@@ -637,7 +637,7 @@ internal class UIQuestPanel : GameUIPanelBase
         }
         else
         {
-            if (mQuest.event_type == (uint)EQuestEventType.ShareWeChat)
+            if (mQuest.event_type == (uint)EGameEventTypes.SCREENSHOT)
             {
                 // Screenshot quests open the photo window and send the award request right away,
                 // without closing this panel.
@@ -646,7 +646,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 return; 
             }
 
-            if (mQuest.event_type == (uint)EQuestEventType.EClientEvent)
+            if (mQuest.event_type == (uint)EGameEventTypes.SCRIPT)
             {
                 if (null == mQuest)
                     return;
@@ -654,7 +654,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 Singleton<QuestMgrEx>.GetInstance().SetCurQuestID(mQuest.quest_id);
             }
 
-            if (mQuest.event_type == (uint)EQuestEventType.BattleField)
+            if (mQuest.event_type == (uint)EGameEventTypes.CONVERSATION)
             {
                 // conversation based delivery
                 if (null == mQuest || null == mQuest.goal || null == mQuest.goal.dyn_str || null == mQuest.goal.dyn_str.str_params)
@@ -666,7 +666,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 // are expected.
                 mStrBuilder.AppendFormat("\n<E=28,{0},{1},{2},{3},{4},{5},{6}>{7}</E>", mQuest.goal.dyn_str.str_params[0].param_str,
                        mQuest.goal.dyn_str.str_params[1].param_str, mQuest.goal.dyn_str.str_params[2].param_str,
-                        mQuest.goal.dyn_str.str_params[4].param_str, (int)TMoveToWorkType.PickMaterialTemp, mQuest.npc_commit, GetNPCEntityStr(mQuest.goal.dyn_str.str_params[3].param_str),
+                        mQuest.goal.dyn_str.str_params[4].param_str, (int)ETAGSCENE.ConversationType, mQuest.npc_commit, GetNPCEntityStr(mQuest.goal.dyn_str.str_params[3].param_str),
                         Singleton<StrMgrEx>.GetInstance().GetStr(mQuest.goal.dyn_str.str_params[3].param_str)
                         );
 
@@ -695,7 +695,7 @@ internal class UIQuestPanel : GameUIPanelBase
             }
             
             // Item hand-in quests travel to the NPC who takes the items.
-            if (mQuest.event_type == (uint)EQuestEventType.ECollectItem)
+            if (mQuest.event_type == (uint)EGameEventTypes.COMMIT_ITEM)
             {
                 mStrBuilder.Length = 0;
                 PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mQuest.npc_commit);
@@ -888,7 +888,7 @@ internal class UIQuestPanel : GameUIPanelBase
         if (mLabelProcess != null)
         {
             // Conversation goal text has its '$' characters removed before display.
-            if (mQuest.event_type == (uint)EQuestEventType.BattleField)
+            if (mQuest.event_type == (uint)EGameEventTypes.CONVERSATION)
             {
                 string _str = Singleton<StrMgrEx>.GetInstance().GetStr(mQuest.goal.dyn_str);
                 if(_str.Contains("$"))

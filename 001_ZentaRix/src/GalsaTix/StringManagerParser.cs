@@ -64,6 +64,14 @@ namespace GalsaTix
             return _Instance;
         }
 
+        /// <summary>
+        /// The same parser under the name the callers of StringManager use.
+        /// </summary>
+        public static StringManagerParser Instance
+        {
+            get { return instance(); }
+        }
+
         #endregion
 
         #region member variabless
@@ -166,6 +174,14 @@ namespace GalsaTix
 
             return key;
         }
+        /// <summary>
+        /// A message string is a static string: its key's entry, or the key when missing.
+        /// </summary>
+        public string GetStaticMessageString(string key)
+        {
+            return GetStaticStringVal(key);
+        }
+
         /// <summary>
         /// Only keys prefixed with "^" are looked up; "^abc" looks up "abc" and returns "abc" when
         /// missing, while "abc" comes back unchanged.

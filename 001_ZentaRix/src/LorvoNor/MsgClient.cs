@@ -56,6 +56,14 @@ namespace LorvoNor
         }
 
         /// <summary>
+        /// Asks the server to start the running dungeon (its AI): the dungeon start request.
+        /// </summary>
+        public static void RequestFbStart()
+        {
+            MsgDungeon.SendActivateAI();
+        }
+
+        /// <summary>
         /// Tells the server that a platform purchase has finished. Goes out only when the message
         /// table knows the name.
         /// </summary>

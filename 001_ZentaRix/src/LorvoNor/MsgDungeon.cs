@@ -152,7 +152,7 @@ namespace LorvoNor
                 {
                     // A start request goes out on every running notice the main client receives,
                     // not only on the first one.
-                    SendActivateAI();
+                    MsgClient.RequestFbStart();
                 }
             }
 

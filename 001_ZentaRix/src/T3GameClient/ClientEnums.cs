@@ -60,7 +60,7 @@ namespace T3GameClient
     public enum ECounterType
     {
         /// <summary>
-        /// counter_none is -1, clear of every real type; 9, 10, 29 and 31 are unused, so
+        /// counter_none is -1, clear of every real type; 9, 10, 27 to 29 and 31 are unused, so
         /// values are not dense.
         /// </summary>
         counter_none = -1,
@@ -95,9 +95,9 @@ namespace T3GameClient
         counter_wild_guaji = 34,
         counter_break = 35,
         // The guild activities and the multi-match rooms; no caller or data gives their numbers,
-        // so they take free slots.
-        ECT_Guild = 27,
-        ECT_MultiMatchRoom = 28,
+        // so they take the values after counter_break and ActivityEntrySheet's 36.
+        ECT_Guild = 37,
+        ECT_MultiMatchRoom = 38,
     }
 
     /// <summary>
@@ -418,6 +418,17 @@ namespace T3GameClient
         /// Unknown, 9, follows the last real type.
         /// </summary>
         Unknown = 9,
+        /// <summary>
+        /// The names EntityManager gives the simple NPC kinds (a sheet's NpcType may be either
+        /// name): collection and teleport are the kinds above; mine, hide, item and door have no
+        /// number here and take the values after Unknown.
+        /// </summary>
+        eSNT_Collection = Collection,
+        eSNT_Teleport = Teleport,
+        eSNT_Mine = 10,
+        eSNT_Hide = 11,
+        eSNT_Item = 12,
+        eSNT_Door = 13,
     }
 
     public enum T3MoneyType

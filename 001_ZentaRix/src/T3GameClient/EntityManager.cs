@@ -759,13 +759,12 @@ namespace T3GameClient
                             {
                                 switch ((SimpleNpcType)Enum.Parse(typeof(SimpleNpcType), npcEntitySheet.NpcType))
                                 {
-                                    case SimpleNpcType.Teleport:
-                                    case SimpleNpcType.Collection:
-                                    case SimpleNpcType.EnterDgTp:
-                                    case SimpleNpcType.LeaveDgTp:
-                                    case SimpleNpcType.EnterWildTp:
-                                    case SimpleNpcType.DynamicPlace:
-                                    case SimpleNpcType.ClimbTower:
+                                    case SimpleNpcType.eSNT_Mine:
+                                    case SimpleNpcType.eSNT_Hide:
+                                    case SimpleNpcType.eSNT_Collection:
+                                    case SimpleNpcType.eSNT_Item:
+                                    case SimpleNpcType.eSNT_Teleport:
+                                    case SimpleNpcType.eSNT_Door:
                                         {
                                             mEntities[slot] = Singleton<SceneObjManager>.GetInstance().CreateEntity(EntityType.SimpleNpc);
                                             break;
