@@ -81,7 +81,7 @@ public class LandAnimal : MonoBehaviour
 		
 		if(transform.parent)
 		{
-			components = transform.parent.GetComponentsInChildren<LandAnimal>();
+			components = transform.parent.GetComponentsInChildren<Bird>();
 		}
 		
 		objects = new Transform[components.Length];

@@ -270,6 +270,11 @@ namespace T3GameClient
         /// Unknown, 10, lies past the last real entity type.
         /// </summary>
         Unknown = 10,
+        /// <summary>
+        /// A player model that stands for a player (its visual properties are read like a
+        /// player's); nothing numbers it, so it takes the value after Unknown.
+        /// </summary>
+        Dummy = 11,
     }
 
     public enum IUState

@@ -472,8 +472,8 @@ namespace T3GameClient
 			{
 				return;
 			}
-			// Only Player and User pass. The cast to PlayerEntity below depends on this.
-			if (characterEntity.GetEntityType() != EntityType.Player && characterEntity.GetEntityType() != EntityType.User)
+			// Only Player and Dummy pass. The cast to PlayerEntity below depends on this.
+			if (characterEntity.GetEntityType() != EntityType.Player && characterEntity.GetEntityType() != EntityType.Dummy)
 			{
 				return;
 			}
