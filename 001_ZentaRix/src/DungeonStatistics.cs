@@ -27,12 +27,8 @@ public class DungeonStatistics
     public int PvpHonor = 0;
     public int BoundYuanbao = 0;
 
-    // Running statistics (PBMsgDungeonStatInfo).
-    private int mTotalDamage = 0;
-    private int mDeathTimes = 0;
-    private int mPayRespawnTime = 0;
-    private int mTotalInjured = 0;
-    private int mCreatureKilled = 0;
+    // Running statistics (PBMsgDungeonStatInfo): the gains; the damage, death and kill counts
+    // are shown nowhere.
     private int mMoneyGained = 0;
     private long mExpGained = 0;
     private long mZhenQiGained = 0;
@@ -77,11 +73,6 @@ public class DungeonStatistics
         {
             return;
         }
-        mTotalDamage = info.total_damage;
-        mDeathTimes = info.death_times;
-        mPayRespawnTime = info.pay_respawn_time;
-        mTotalInjured = info.total_injured;
-        mCreatureKilled = info.creature_killed;
         mMoneyGained = info.money_gained;
         mExpGained = info.exp_gained;
         mZhenQiGained = info.zhenqi_gained;
@@ -125,15 +116,16 @@ public class DungeonStatistics
     }
 
     /// <summary>
-    /// The statistics impulse: the fields of PBMsgDungeonStatInfo in their order.
+    /// The statistics impulse: the fields of PBMsgDungeonStatInfo in their order (the counts
+    /// before the gains are read past).
     /// </summary>
     public void SerialStatInfo(ref BitMemStream impulse)
     {
-        impulse.Serial(ref mTotalDamage);
-        impulse.Serial(ref mDeathTimes);
-        impulse.Serial(ref mPayRespawnTime);
-        impulse.Serial(ref mTotalInjured);
-        impulse.Serial(ref mCreatureKilled);
+        int count = 0;
+        for (int i = 0; i < 5; i++)
+        {
+            impulse.Serial(ref count);
+        }
         impulse.Serial(ref mMoneyGained);
         impulse.Serial(ref mExpGained);
         impulse.Serial(ref mZhenQiGained);

@@ -62,7 +62,7 @@ public class MiniClientUpdater
 
     /// <summary>
     /// Takes out of the files to download now those the conf leaves for later, keeping them in
-    /// the order of the list.
+    /// the order of the list; their bytes are the mini client's sizes, all still to fetch.
     /// </summary>
     public void CheckUpdateRes(ref List<DataInfo> downData)
     {
@@ -76,6 +76,8 @@ public class MiniClientUpdater
                 downData.RemoveAt(i);
             }
         }
+        ulong size = GetLaterSize();
+        MiniClientControl.GetInstance().SetDownSize(size, size);
     }
 
     /// <summary>
@@ -99,10 +101,21 @@ public class MiniClientUpdater
                 mLaterData.RemoveAt(i);
             }
         }
+        MiniClientControl.GetInstance().SetDownSize(MiniClientControl.GetInstance().totalSize, GetLaterSize());
         if (mLaterData.Count == 0)
         {
             MiniClientControl.GetInstance().SetMiniClientTag(false, true);
         }
+    }
+
+    private ulong GetLaterSize()
+    {
+        ulong size = 0;
+        for (int i = 0; i < mLaterData.Count; i++)
+        {
+            size += mLaterData[i].mSize;
+        }
+        return size;
     }
 
     private bool IsLaterRes(string dataPath)

@@ -1,9 +1,8 @@
 using T3GameClient;
 
 /// <summary>
-/// Special properties of the player; read from config once it is loaded (ConfigLoaded).
-/// Holds only what the start and T3MemoryManager call (Init at start, the clears when
-/// session data is dropped); the members its panels and message handlers use come with them.
+/// Special properties of the player. Holds only what T3MemoryManager calls (Init once the configs
+/// are loaded); no config, message or caller in the tree gives it data, so Init has nothing to read.
 /// </summary>
 public class SpecialPropertyManager : Singleton<SpecialPropertyManager>
 {

@@ -7,7 +7,8 @@ using T3GameClient;
 /// game runs. bMiniClient is remembered in the player settings (SetMiniClientTag); a full client
 /// never waits for resources. Entities that still lack files register the paths they wait for
 /// (RegisterUpdateDel, through MiniUpdateRegister, one DataInfo per path) and say which of them
-/// to fetch first (AddPriorRes); the background download can be paused and tells its sizes.
+/// to fetch first (AddPriorRes); the background download can be paused and tells its sizes
+/// (those of the files the update held back for later, SetDownSize).
 /// </summary>
 public class MiniClientControl : Singleton<MiniClientControl>
 {
@@ -67,6 +68,15 @@ public class MiniClientControl : Singleton<MiniClientControl>
             }
             return (float)(mTotalSize - mNeedDownSize) / mTotalSize;
         }
+    }
+
+    /// <summary>
+    /// Bytes of the files held back for later, and of those of them still missing.
+    /// </summary>
+    public void SetDownSize(ulong totalSize, ulong needDownSize)
+    {
+        mTotalSize = totalSize;
+        mNeedDownSize = needDownSize;
     }
 
     public void SetMiniClientTag(bool isMiniClient, bool save)
@@ -156,7 +166,7 @@ public class MiniClientControl : Singleton<MiniClientControl>
         }
         if (mMiniClient && mDataInfos.Count > 0)
         {
-            UpdateControllerEx.instance.DownMiniClient(new List<DataInfo>(mDataInfos.Values));
+            UpdateControllerEx.instance.DownMiniClient(GetDownList());
             return;
         }
         UpdateControllerEx.instance.UpdateEnd(saveResVer);
@@ -218,6 +228,38 @@ public class MiniClientControl : Singleton<MiniClientControl>
             prior.Remove(path);
             prior.Insert(0, path);
         }
+    }
+
+    /// <summary>
+    /// The files waited for, those named to fetch first at the head (kinds in EResType order).
+    /// </summary>
+    private List<DataInfo> GetDownList()
+    {
+        List<DataInfo> downList = new List<DataInfo>();
+        foreach (EResType resType in System.Enum.GetValues(typeof(EResType)))
+        {
+            List<string> prior;
+            if (!mPriorRes.TryGetValue(resType, out prior))
+            {
+                continue;
+            }
+            for (int i = 0; i < prior.Count; ++i)
+            {
+                DataInfo dataInfo;
+                if (mDataInfos.TryGetValue(prior[i], out dataInfo) && !downList.Contains(dataInfo))
+                {
+                    downList.Add(dataInfo);
+                }
+            }
+        }
+        foreach (DataInfo dataInfo in mDataInfos.Values)
+        {
+            if (!downList.Contains(dataInfo))
+            {
+                downList.Add(dataInfo);
+            }
+        }
+        return downList;
     }
 
     private DataInfo GetDataInfo(string resPath)

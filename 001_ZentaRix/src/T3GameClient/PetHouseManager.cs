@@ -333,6 +333,10 @@ namespace T3GameClient
             Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEFlushPetPlayPanel);
         }
 
+        /// <summary>
+        /// The hatching effect of the house's eggs. No effect of the tree is named for hatching
+        /// (no config, sheet or view gives one), so nothing plays.
+        /// </summary>
         public void PlayHatchFx(float deltaTime)
         {
         }
