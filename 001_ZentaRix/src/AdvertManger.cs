@@ -1,10 +1,10 @@
 /// <summary>
-/// Advertising tracking of the platform; told once the client has started (ClientActived).
+/// Advertising tracking of the platform; told once the client has started (ClientActived). No
+/// platform tracker is part of the tree, so nothing is told or kept.
 /// </summary>
 public class AdvertManger
 {
     private static AdvertManger mInstance = null;
-    private bool mActived = false;
 
     public static AdvertManger instance
     {
@@ -20,6 +20,5 @@ public class AdvertManger
 
     public void ClientActived()
     {
-        mActived = true;
     }
 }

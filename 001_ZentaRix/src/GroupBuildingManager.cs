@@ -4,14 +4,13 @@ using ZenraLix;
 using Common;
 
 /// <summary>
-/// Guild buildings (levels, build cool-downs), as the server's building messages give them.
+/// Guild buildings (levels), as the server's building messages give them; no panel shows the
+/// build cool-down, so it is not kept.
 /// </summary>
 public class GroupBuildingManager : Singleton<GroupBuildingManager>
 {
     // Level of each building type the server has told of.
     private Dictionary<EGroupBuildingType, uint> mBuildingLevels = new Dictionary<EGroupBuildingType, uint>();
-    // Seconds left of the guild's building cool-down.
-    private uint mBuildCd = 0;
 
     public void Init()
     {
@@ -20,7 +19,6 @@ public class GroupBuildingManager : Singleton<GroupBuildingManager>
     public void Clear()
     {
         mBuildingLevels.Clear();
-        mBuildCd = 0;
     }
 
     /// <summary>
@@ -45,7 +43,6 @@ public class GroupBuildingManager : Singleton<GroupBuildingManager>
         {
             ReadBuilding(ref impulse);
         }
-        impulse.Serial(ref mBuildCd);
     }
 
     /// <summary>
@@ -54,7 +51,6 @@ public class GroupBuildingManager : Singleton<GroupBuildingManager>
     public void ReceiveLevelUpBuild(ref BitMemStream impulse)
     {
         ReadBuilding(ref impulse);
-        impulse.Serial(ref mBuildCd);
     }
 
     /// <summary>
@@ -62,7 +58,6 @@ public class GroupBuildingManager : Singleton<GroupBuildingManager>
     /// </summary>
     public void ReceiKillBuildCd(ref BitMemStream impulse)
     {
-        impulse.Serial(ref mBuildCd);
     }
 
     private void ReadBuilding(ref BitMemStream impulse)

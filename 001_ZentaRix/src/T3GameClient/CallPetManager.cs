@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Common;
 using ZenraLix;
 
@@ -7,13 +6,12 @@ namespace T3GameClient
     /// <summary>
     /// Pet summoning (CALL_PET messages): the free calls used per call type, against the free
     /// calls the call pet list sheet (GameSetting.PetCallPetListSheet) allows; the expensive calls
-    /// made per type; the pets the last call brought.
+    /// made per type.
     /// </summary>
     public class CallPetManager : Singleton<CallPetManager>
     {
         private int[] mUsedFreeCalls = new int[(int)TCallType.CALL_MAX];
         private int[] mExpensiveCalls = new int[(int)TCallType.CALL_MAX];
-        private List<uint> mCalledPets = new List<uint>();
 
         /// <summary>
         /// Free calls still open over all call types: per type the sheet's free calls less those
@@ -77,7 +75,8 @@ namespace T3GameClient
 
         /// <summary>
         /// SEND_SUCCESS: the call type, whether the call was free, then a count and the sheet ids
-        /// of the pets it brought. A free call uses one of the free calls of its type.
+        /// of the pets it brought (shown nowhere, so not read). A free call uses one of the free
+        /// calls of its type.
         /// </summary>
         public void GetCallPetSuccess(ref BitMemStream impulse)
         {
@@ -85,16 +84,6 @@ namespace T3GameClient
             bool free = false;
             impulse.Serial(ref callType);
             impulse.Serial(ref free);
-
-            uint count = 0;
-            impulse.Serial(ref count);
-            mCalledPets.Clear();
-            for (uint i = 0; i < count; ++i)
-            {
-                uint sheetId = 0;
-                impulse.Serial(ref sheetId);
-                mCalledPets.Add(sheetId);
-            }
 
             if (free && IsCallType(callType))
             {

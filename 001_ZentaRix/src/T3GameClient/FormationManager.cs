@@ -20,22 +20,21 @@ namespace T3GameClient
         }
 
         private Dictionary<int, FormationInfo> mFormations = new Dictionary<int, FormationInfo>();
-        private int mUseFormationId = 0;
 
         public void Clear()
         {
             mFormations.Clear();
-            mUseFormationId = 0;
         }
 
         /// <summary>
-        /// ALL_FORMATION_INFOS: the formation in use, then a count and that many formations (id,
-        /// level, activated flag, member list). Replaces all that was known.
+        /// ALL_FORMATION_INFOS: the formation in use (shown nowhere), then a count and that many
+        /// formations (id, level, activated flag, member list). Replaces all that was known.
         /// </summary>
         public void LoadData(ref BitMemStream impulse)
         {
             Clear();
-            impulse.Serial(ref mUseFormationId);
+            int useFormationId = 0;
+            impulse.Serial(ref useFormationId);
             uint count = 0;
             impulse.Serial(ref count);
             for (uint i = 0; i < count; ++i)
@@ -81,11 +80,11 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// SEND_USE_FORMATION: the id of the formation the player now uses.
+        /// SEND_USE_FORMATION: the id of the formation the player now uses; no panel shows it, so
+        /// it is not kept.
         /// </summary>
         public void StartUseFormation(ref BitMemStream impulse)
         {
-            impulse.Serial(ref mUseFormationId);
         }
 
         private FormationInfo GetFormation(int id)

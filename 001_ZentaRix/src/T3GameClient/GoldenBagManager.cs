@@ -4,13 +4,12 @@ using ZentaRix;
 namespace T3GameClient
 {
     /// <summary>
-    /// 黄金宝箱: how many golden chests the player has opened today, and the server's answer to
-    /// the last opening, which the golden bag panel is told of through GEFlushGoldenBag.
+    /// 黄金宝箱: how many golden chests the player has opened today; the golden bag panel is told
+    /// of each opening the server answered through GEFlushGoldenBag.
     /// </summary>
     public class GoldenBagManager : Singleton<GoldenBagManager>
     {
         private uint mUseTimes;
-        private PBMsgGoldenBagUseResponse mLastUseResponse;
 
         public void Init()
         {
@@ -20,7 +19,6 @@ namespace T3GameClient
         public void OnClear()
         {
             mUseTimes = 0;
-            mLastUseResponse = null;
         }
 
         public void SetGoldenBagUseTimes(uint useTimes)
@@ -37,7 +35,6 @@ namespace T3GameClient
             {
                 return;
             }
-            mLastUseResponse = response;
             mUseTimes++;
             Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEFlushGoldenBag);
         }

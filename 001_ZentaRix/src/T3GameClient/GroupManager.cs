@@ -31,7 +31,6 @@ namespace T3GameClient
         public byte mCurPageIndex = 0;
 
         private bool mHasIU = false;
-        private int mGuildLotteryTimes = 0;
 
         public void Init()
         {
@@ -69,7 +68,6 @@ namespace T3GameClient
             mPreGroupChatCount = 0;
             isFirstGetGroupChatCount = true;
             mHasIU = false;
-            mGuildLotteryTimes = 0;
             mGroupInfo = new GroupInfo();
             mAllMemberList.Clear();
             mApproveMemberList.Clear();
@@ -91,11 +89,11 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Guild lottery draws left, as the server last told.
+        /// Guild lottery draws left, as the server last told; no panel shows them, so they are not
+        /// kept.
         /// </summary>
         public void SetGuildLotteryTimes(int leftTimes)
         {
-            mGuildLotteryTimes = leftTimes;
         }
 
         public void RegisterGroupCapitcalChanged(CapitalChangedDelegate func)

@@ -41,9 +41,6 @@ namespace T3GameClient
         private long mActiveIdLeaf = 0;
         private long mViceIdLeaf = 0;
 
-        // The weapons other players lend, as the last FAKEMWLIST_EX reply listed them.
-        private List<MagicWeapon> mFakeMWList = new List<MagicWeapon>();
-
         public void Init()
         {
             Load();
@@ -54,7 +51,6 @@ namespace T3GameClient
             m_CurWeapon = null;
             m_IsHostOrVice = false;
             m_SelectList.Clear();
-            mFakeMWList.Clear();
         }
 
         /// <summary>
@@ -322,13 +318,10 @@ namespace T3GameClient
 
         /// <summary>
         /// Reads the reply to MsgMagicWeapon.SendRequirHelp: a count, then per lent weapon its sheet
-        /// id, level and owner id, the same fields SendRequirInfo asks about one of them with.
-        /// The list replaces the previous one.
+        /// id, level and owner id. No panel shows the lent weapons, so none is kept.
         /// </summary>
         public void BuildFakeMWListEx(ref BitMemStream impulse)
         {
-            mFakeMWList.Clear();
-
             uint count = 0;
             impulse.Serial(ref count);
             for (uint i = 0; i < count; ++i)
@@ -339,8 +332,6 @@ namespace T3GameClient
                 impulse.Serial(ref sheetId);
                 impulse.Serial(ref level);
                 impulse.SerialUInt64(ref owner);
-
-                mFakeMWList.Add(new MagicWeapon(sheetId, level));
             }
         }
 

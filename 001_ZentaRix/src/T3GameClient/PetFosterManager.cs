@@ -4,13 +4,11 @@ namespace T3GameClient
 {
     /// <summary>
     /// Pet fostering at the preacher (the Dalrotec foster replies, all decoded as
-    /// PBMagicWeaponFosterInfoResponse): the foster state of the pet asked about, and the result of
-    /// a foster that waits for the player to affirm it.
+    /// PBMagicWeaponFosterInfoResponse): the result of a foster that waits for the player to affirm
+    /// it. No panel shows a pet's foster state, so it is not kept.
     /// </summary>
     public class PetFosterManager : Singleton<PetFosterManager>
     {
-        // The last foster state the server told, and the pet it belongs to.
-        private PBMagicWeaponFosterInfoResponse mFosterInfo = null;
         // A foster result not yet affirmed; null when none waits.
         private PBMagicWeaponFosterInfoResponse mPendingFoster = null;
 
@@ -27,7 +25,6 @@ namespace T3GameClient
             {
                 mPendingFoster = null;
             }
-            mFosterInfo = response;
         }
 
         /// <summary>
@@ -51,7 +48,6 @@ namespace T3GameClient
             {
                 return;
             }
-            mFosterInfo = response;
             mPendingFoster = null;
         }
     }
