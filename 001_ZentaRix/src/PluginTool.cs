@@ -1,3 +1,4 @@
+// Stand-in for the device plug-in bridge (storage paths, packaged data files, network state, app identity, installer, system message boxes).
 using System;
 using System.Collections.Generic;
 using System.IO;
