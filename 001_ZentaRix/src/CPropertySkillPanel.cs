@@ -709,7 +709,7 @@ class CSkillItem
 	{
 		if (m_Effect != null)
 		{
-			m_Effect.OnPlay (-1);
+			m_Effect.OnPlay (-1, false);
 		}
 		
 		// The prompt uses EmDonotAffectOthers so it is shown without displacing other prompts;

@@ -142,6 +142,25 @@ public class UIDynamicEffect : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// As OnPlay, with the cached systems played with or without their children (as
+	/// ParticleSystem.Play takes it); without cached systems it plays through the handler as
+	/// OnPlay does.
+	/// </summary>
+	public void OnPlay(int fxWeight, bool withChildren)
+	{
+		if ( this.IsParticleSystem && m_ParticleSystem != null)
+		{
+			for ( int index = m_ParticleSystem.Length - 1; index >= 0; index --)
+			{
+				m_ParticleSystem[index].enableEmission = true;
+				m_ParticleSystem[index].Play(withChildren);
+			}
+			return;
+		}
+		OnPlay(fxWeight);
+	}
+
 	void LoadHashCode(int code)
 	{
 		m_hashCode = code;
