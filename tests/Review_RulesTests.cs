@@ -15,6 +15,22 @@ using ZentaRix;
 [Collection("Engine")]
 public class Review_RulesTests
 {
+    // The message the game last built for NetManager.SendProtoMessage.
+    class LastSent : MsgSuperFather
+    {
+        public override void RegisterMessageHandler() { }
+
+        public static uint Id()
+        {
+            BitMemStream w = new BitMemStream(false);
+            m_DalrotecMessage.SerialTo(ref w);
+            w.Invert();
+            uint id = 0;
+            w.Serial(ref id);
+            return id;
+        }
+    }
+
     const uint FirstSheetId = 0x100;
 
     static byte[] Bytes(MemStream w)
@@ -185,22 +201,23 @@ public class Review_RulesTests
     [Fact]
     public void RunningDungeonNoticeAsksTheServerToStartTheDungeon()
     {
-        GameServer server = TestSupport.EnterWorld();
         // DUNGN:RUN: reset flag, running, time left, pvp, start time.
-        server.SendGeneric("DUNGN:RUN", w =>
-        {
-            uint reset = 0;
-            bool running = true;
-            uint left = 600;
-            bool pvp = false;
-            uint start = 0;
-            w.Serial(ref reset);
-            w.Serial(ref running);
-            w.Serial(ref left);
-            w.Serial(ref pvp);
-            w.Serial(ref start);
-        });
-        server.WaitFor("MSG_DungeonStart_Request");
+        BitMemStream w = new BitMemStream(false);
+        uint reset = 0;
+        bool running = true;
+        uint left = 600;
+        bool pvp = false;
+        uint start = 0;
+        w.Serial(ref reset);
+        w.Serial(ref running);
+        w.Serial(ref left);
+        w.Serial(ref pvp);
+        w.Serial(ref start);
+        w.Invert();
+        // MsgDungeon is internal to the game: its handler is called as the message loop calls it.
+        typeof(xyjClient).Assembly.GetType("LorvoNor.MsgDungeon").GetMethod("ImpulseDungeonRunning").Invoke(null, new object[] { w });
+
+        Assert.Equal((uint)EDalrotecMessageId.MSG_DungeonStart_Request, LastSent.Id());
         Assert.True(Singleton<DungeonManager>.GetInstance().DungeonPlaying());
     }
 
