@@ -606,7 +606,7 @@ internal class UIQuestPanel : GameUIPanelBase
             {
                 // Builds a travel tag to the accepting NPC. If that NPC is unknown, only the plain
                 // prompt text is passed to parseETag.
-                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_accept, StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
+                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_accept, StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
             }
             else
             {
@@ -628,7 +628,7 @@ internal class UIQuestPanel : GameUIPanelBase
             {
                 // The {8} to {10} arguments carry the NPC name key and the two camp values after
                 // the position fields. The visible link text is the localized NPC name ({7}).
-                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6},{8},{9},{10}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name), npcInfo.npc_name, mQuest.camp.ToString(), mQuest.npc_commit_camp.ToString());
+                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6},{8},{9},{10}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name), npcInfo.npc_name, mQuest.camp.ToString(), mQuest.npc_commit_camp.ToString());
             }
             else
             {
@@ -701,7 +701,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mQuest.npc_commit);
                 if (npcInfo != null)
                 {
-                    mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name));
+                    mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name));
                 }
                 else
                 {
