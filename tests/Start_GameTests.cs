@@ -15,13 +15,36 @@ using Xunit;
 public class Start_GameTests
 {
     [Fact]
-    public void ClientStartsAndEntersTheWorld()
+    public void ClientStartsAndEntersTheWorldThenWalks()
     {
         GameServer server = TestSupport.EnterWorld();
 
+        // In the world: the user, created by the server's record, and the main screen.
         Assert.Equal(GameStateType.EMainGame, Singleton<GameStateManager>.GetInstance().GetCurrentStateType());
-        Assert.NotNull(Singleton<EntityManager>.GetInstance().GetUserEntity());
-        Assert.Contains(server.Received, l => l.StartsWith("LOGIN account=" + TestSupport.Account));
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        Assert.NotNull(user);
+        Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("main_interface_panel")));
+        // On the way the create window refused an empty name, sending nothing.
+        Assert.True(TestSupport.EmptyNameRefused);
+
+        // The stick held forward for a few frames, as EasyTouch reports it: the walk is reported.
+        Vector3 from = user.GetPosition();
+        for (int i = 0; i < 20; i++)
+        {
+            EasyJoystick.On_JoystickMove(new MovingJoystick { joystickValue = new Vector2(0, 1) });
+            Engine.Step();
+        }
+        EasyJoystick.On_JoystickMoveEnd(new MovingJoystick());
+        string report = server.WaitFor("POS_R2");
+        Assert.NotEqual(from, user.GetPosition());
+        Assert.Equal(8, report.Split(' ').Length - 1);
+
+        // The device check passed, and nothing on the way logged an exception.
+        lock (TestSupport.Log)
+        {
+            Assert.DoesNotContain(TestSupport.Log, l => l.Contains("DEVICE_OS_ISSUE"));
+            Assert.DoesNotContain(TestSupport.Log, l => l.Contains("Exception"));
+        }
     }
 
     [Fact]

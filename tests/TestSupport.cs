@@ -33,7 +33,8 @@ static class TestSupport
 
     // The game entered into its world once per process: the stand-in server started here (on free ports,
     // named to the game by the server list as it caches it), the first scene loaded, then Update, Login
-    // (the saved account logged in), ChrSelect (a character created, then selected), LoadScene, MainGame.
+    // (the login window's action pressed), ChrSelect (an empty name refused, then a character created,
+    // which enters the world), LoadScene, MainGame.
     public static GameServer EnterWorld()
     {
         if (server != null)
@@ -58,6 +59,7 @@ static class TestSupport
             PlayerPrefs.SetString("serverlist", list.Replace("login=\"127.0.0.1:18080\"", "login=\"" + server.LoginAddress + "\""));
             PlayerPrefs.SetInt("T3SS.SERVERID", 0);
 
+            Application.logMessageReceived += (text, stack, type) => { lock (Log) Log.Add(type + ": " + text); };
             FirstScene.Load();
             LoginManager login = Singleton<LoginManager>.GetInstance();
             Assert(StepUntil(() => login.DomainSettings != null), "no server-list settings");
@@ -65,17 +67,23 @@ static class TestSupport
             login.DomainSettings.SrvListUrl = "http://" + server.LoginAddress + "/serverlist/server_list.xml";
             Assert(StepUntil(() => State == GameStateType.ELogin), "no login state");
 
+            // The login window's action logs the current account in; it has no characters yet, so the
+            // create window opens. Created, the character enters the world at once (LoginManager.OnLoginGame).
             login.UserAccount = Account;
-            login.LoginLastUser(Common.LoginFrom.LoginWindow, false);
-            Assert(StepUntil(() => State == GameStateType.EChrSelect), "no character select state");
+            Assert(StepUntil(() => GameUIManager.instance.IsPanelVisible("login_panel")), "no login window");
+            Press("login_panel", "Anchor/Window/b1");
+            Assert(StepUntil(() => State == GameStateType.EChrSelect && GameUIManager.instance.IsPanelVisible("char_create_panel")), "no create window");
 
-            VisualPropertyInfo.UnionVPA vpa = new VisualPropertyInfo.UnionVPA();
-            VisualPropertyInfo.UnionVPB vpb = new VisualPropertyInfo.UnionVPB();
-            VisualPropertyInfo.UnionVPC vpc = new VisualPropertyInfo.UnionVPC();
-            Singleton<CreatePlayerManager>.GetInstance().SendCreateRole(0, 1, CharacterName, 0, Common.ESSCampType.ZongHeng, vpa, vpb, vpc);
-            Assert(StepUntil(() => Singleton<GameClient>.GetInstance().GetSummaryCount() > 0), "no character created");
+            UIInput name = Find("char_create_panel", "Anchor/Window/Input0").GetComponent<UIInput>();
+            name.value = "";
+            Press("char_create_panel", "Anchor/Window/b1");
+            StepUntil(() => false, 20);
+            EmptyNameRefused = !server.Received.Exists(l => l.StartsWith("CREATE_ROLE")) && GameUIManager.instance.IsPanelVisible("char_create_panel");
 
-            Singleton<CreatePlayerManager>.GetInstance().EnterChrSelect(Singleton<GameClient>.GetInstance().GetCharSummary(0).RoleID);
+            name.value = CharacterName;
+            Press("char_create_panel", "Anchor/Window/b1");
+            server.WaitFor("CREATE_ROLE");
+            server.WaitFor("JOIN_SHARD");
             Assert(StepUntil(() => State == GameStateType.EMainGame, 3000), "no main game state");
             Assert(StepUntil(() => Singleton<EntityManager>.GetInstance().GetUserEntity() != null), "no user entity");
         }
@@ -86,6 +94,27 @@ static class TestSupport
             throw;
         }
         return server;
+    }
+
+    // What the game logged from the first scene on (type: text).
+    public static readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+
+    // Whether, on the way in, the create window refused an empty name without sending it.
+    public static bool EmptyNameRefused;
+
+    // A child of an open window, by its path below the window.
+    public static GameObject Find(string panel, string path)
+    {
+        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
+        GameObject go = window == null ? null : ObjectCommon.GetChild(window.gameObject, path, false);
+        if (go == null) throw new InvalidOperationException(panel + " has no " + path);
+        return go;
+    }
+
+    // A button of an open window pressed as UICamera presses it.
+    public static void Press(string panel, string path)
+    {
+        UICamera.Notify(Find(panel, path), "OnClick", null);
     }
 
     static void Assert(bool ok, string what)

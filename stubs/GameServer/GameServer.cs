@@ -377,8 +377,11 @@ public class GameServer
         SendProto(EDalrotecMessageId.MSG_Teleport_Inform, pos);
 
         Dictionary<byte, long> props = new Dictionary<byte, long>();
-        // Property 4: the sheet id in the low 32 bits (data set index 0 above).
+        // Property 4: the sheet id in the low 32 bits (data set index 0 above); 10-12 its looks (VPA, VPB, VPC).
         props[4] = PlayerSheetId;
+        props[10] = (long)c.VisualPropA;
+        props[11] = (long)c.VisualPropB;
+        props[12] = (long)c.VisualPropC;
         SendVisualProperties(0, props, c.Name);
     }
 

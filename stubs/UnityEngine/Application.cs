@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Application: the player's paths (streaming assets of the repository, a persistent folder of the host), platform, level loading, Quit.
+// Stand-in for the Unity engine's UnityEngine.Application: the player's paths (streaming assets of the repository, a persistent folder of the host), platform, level loading, Quit, the log callback.
 using System;
 using System.IO;
 
@@ -68,6 +68,16 @@ namespace UnityEngine
         }
 
         public static void Quit() { Engine.RequestQuit(); }
+
+        // Every line logged through Debug, as it is logged.
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+
+        internal static void CallLogCallback(string text, LogType type)
+        {
+            LogCallback callback = logMessageReceived;
+            if (callback != null) callback(text, "", type);
+        }
 
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Debug and LogType: writes the game's log lines to the console.
+// Stand-in for the Unity engine's UnityEngine.Debug and LogType: writes the game's log lines to the console (and to Application.logMessageReceived).
 using System;
 
 namespace UnityEngine
@@ -25,6 +25,7 @@ namespace UnityEngine
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
+            Application.CallLogCallback(text, type);
             switch (type)
             {
                 case LogType.Log: Console.WriteLine(text); break;

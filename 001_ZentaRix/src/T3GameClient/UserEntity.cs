@@ -90,6 +90,21 @@ namespace T3GameClient
             UserPostion = mPosition;
         }
 
+        /// <summary>
+        /// The user's walk is reported to the server (POS_R2) in server units: where it goes, its
+        /// heading in radians (the wanted orientation less 90 degrees, as the bots send it), where
+        /// it comes from and why.
+        /// </summary>
+        protected override void SendPos(Vector3 srcPos, Vector3 destPos, float org, SendCause cause, bool sendNow = false)
+        {
+            int srcX = 0, srcY = 0, srcZ = 0;
+            int destX = 0, destY = 0, destZ = 0;
+            GameClient.ClientPosToServerPos(srcPos.x, srcPos.y, srcPos.z, ref srcX, ref srcY, ref srcZ);
+            GameClient.ClientPosToServerPos(destPos.x, destPos.y, destPos.z, ref destX, ref destY, ref destZ);
+            float heading = (org - 90) / 180f * 3.1415925f;
+            LorvoNor.MsgEntity.C2SUpdatePosition(destX, destY, destZ, heading, srcX, srcY, (byte)cause, sendNow);
+        }
+
         public override bool OnUpdate(float deltaTime)
         {
             bool ret = base.OnUpdate(deltaTime);
