@@ -30,13 +30,17 @@ static class SocialWorld
     }
 
     // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel in the order of
-    // its list. While an earlier part's OnShow throws (head_panel: CUIHeadPanel.OnShow reads the
-    // CHARACTER_INFO/SCORES branches that the shipped database lacks), the later parts are scripted
-    // here the way CUIMainWindowPanel.InitGameUIPanelBase does it.
+    // its list. While the world leaves the main screen hidden (Start_GameTests waits for it), it is
+    // shown as GameUIManager.ShowMainWindow shows it; while an earlier part's OnShow throws, the
+    // later parts are scripted here the way CUIMainWindowPanel.InitGameUIPanelBase does it.
     public static GameUIPanelBase MainMenu(string name = "menu_panel")
     {
         GameUIPanelBase main = null;
-        TestSupport.StepUntil(() => (main = GameUIManager.instance.GetWindow("main_interface_panel")) != null && main.gameObject.activeInHierarchy);
+        if (!TestSupport.StepUntil(() => (main = GameUIManager.instance.GetWindow("main_interface_panel")) != null && main.gameObject.activeInHierarchy, 100))
+        {
+            GameUIManager.instance.ShowMainWindow(true);
+            TestSupport.StepUntil(() => (main = GameUIManager.instance.GetWindow("main_interface_panel")) != null && main.gameObject.activeInHierarchy);
+        }
         Assert.NotNull(main);
         GameUIPanelBase part = GameUIManager.instance.GetWindow(name);
         if (part == null)
