@@ -260,4 +260,53 @@ public class Jobs_Social_Tests
         SocialWorld.Open("guild_background_panel", "CGuildBackgroundlPanel");
         SocialWorld.Open("guild_detail_panel", "CGuildDetailPanel");
     }
+
+    [Fact]
+    public void InspectAFoundPlayerFromTheirMenu()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = SocialWorld.Open("friends_panel", "CFriendPanel");
+        SocialWorld.Click(friends.gameObject, "Anchor/Friends/Tab4");
+        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
+        SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        SocialWorld.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
+        PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
+        found.ret_code = 1;
+        found.char_base = new PBCharFriendBase();
+        found.char_base.char_id = 5151;
+        found.char_base.char_name = "Cid";
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
+
+        // The found player's menu button asks for the player's base information (eGetCharInfo_Base, 1).
+        Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
+        Transform row = null;
+        foreach (Transform child in list)
+            if (child.gameObject.activeSelf && child.name != "template") row = child;
+        SocialWorld.Click(row.gameObject, "it1/b1");
+        Assert.Equal("MSG_CharInfo_Request 1=5151 2=1", SocialWorld.Request(EDalrotecMessageId.MSG_CharInfo_Request));
+
+        // Its answer opens the menu on that player, one row for each configured entry.
+        PBMsgCharInfoResponse info = new PBMsgCharInfoResponse();
+        info.ret_code = 1;
+        info.char_info = new PBMsgCharInfo();
+        info.char_info.char_base = new PBMsgCharBase();
+        info.char_info.char_base.char_id = 5151;
+        info.char_info.char_base.char_name = "Cid";
+        info.char_info.char_base.visual_prop = new PBMsgVPInfo();
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
+        GameUIPanelBase playerMenu = SocialWorld.Open("function_menu_panel", "UIPlayerMenu");
+        Transform lookInfo = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
+        Assert.True(lookInfo.gameObject.activeSelf);
+
+        // Its look-info entry asks for everything about the player; the answer opens the player's window.
+        UICamera.Notify(lookInfo.gameObject, "OnClick", null);
+        string all = SocialWorld.Request(EDalrotecMessageId.MSG_CharInfo_Request);
+        Assert.StartsWith("MSG_CharInfo_Request 1=5151 2=1 ", all);
+        Assert.Equal(5, all.Split(" 2=").Length - 1);
+        Assert.False(GameUIManager.instance.IsPanelVisible("function_menu_panel"));
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
+        SocialWorld.Open("player_background_panel", "CPlayerBgPanel");
+    }
 }

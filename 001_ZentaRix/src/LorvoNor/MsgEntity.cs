@@ -42,6 +42,16 @@ namespace LorvoNor
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_FriendCheckIconState_Response, new MsgHeaderDelegate(onPortraitIsInCheckingResponse));
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerBaseInfo_Notice, new MsgHeaderDelegate(OnNewCharInfoInform));
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_ItemTeleport_Response, new MsgHeaderDelegate(onItemTeleportResponse));
+            AddDalrotecMessageHandler(EDalrotecMessageId.MSG_CharInfo_Response, new MsgHeaderDelegate(OnCharInfoResponse));
+        }
+
+        /// <summary>
+        /// The reply to SendCharInfoGet: another player's information, read by OtherCharManager
+        /// through GameClient.SerialOtherChar.
+        /// </summary>
+        static public void OnCharInfoResponse(ref BitMemStream msg)
+        {
+            GameClient.GetInstance().SerialOtherChar(ref msg);
         }
 
 
