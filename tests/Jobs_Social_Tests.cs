@@ -309,4 +309,37 @@ public class Jobs_Social_Tests
         SocialWorld.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
         SocialWorld.Open("player_background_panel", "CPlayerBgPanel");
     }
+
+    [Fact]
+    public void GuildBattleListOpensFromTheMainMenu()
+    {
+        SocialWorld.Enter();
+        // The server tells the player's guild.
+        PBGuildIdInform inGuild = new PBGuildIdInform();
+        inGuild.guild_id = 9;
+        inGuild.guild_info = new PBGuildSummary();
+        inGuild.guild_info.guild_id = 9;
+        inGuild.guild_info.detail = new PBGuildDetail();
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, inGuild);
+        Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
+
+        // In a guild, the menu's guild battle entry opens the battle list, which asks for the battles.
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        SocialWorld.Click(menu.gameObject, "TopAnchor/parent/Topmenu/guild_battle");
+        GameUIPanelBase bidding = SocialWorld.Open("bidding_time_panel", "CGuildBiddingPanel");
+        Assert.Equal("MSG_GetBattleLord_Request", SocialWorld.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
+
+        // The server's battles are listed.
+        PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse();
+        battles.ret_code = 1;
+        PBIMBattle north = new PBIMBattle();
+        north.battle_id = 77;
+        north.show_name = "North";
+        battles.guild_battle.Add(north);
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
+        SocialWorld.Steps(30);
+        Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
+        Assert.True(row.gameObject.activeSelf);
+        Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
+    }
 }
