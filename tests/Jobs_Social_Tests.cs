@@ -229,6 +229,10 @@ public class Jobs_Social_Tests
     public void GuildCreatedFromTheMainMenuOpensTheGuildWindow()
     {
         SocialWorld.Enter();
+        // The server tells the player is in no guild.
+        PBGuildIdInform noGuild = new PBGuildIdInform();
+        noGuild.guild_info = new PBGuildSummary();
+        SocialWorld.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
         GameUIPanelBase menu = SocialWorld.MainMenu();
 
         // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub.
