@@ -346,4 +346,18 @@ public class Jobs_Social_Tests
         Assert.True(row.gameObject.activeSelf);
         Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
     }
+
+    [Fact]
+    public void MainMenuShownAgainKeepsItsEntries()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        // The main screen hidden and shown again, as a map change does: the menu panel clears the
+        // list it kept at its last show, which must not be MenuManager's own.
+        GameUIManager.instance.ShowMainWindow(false);
+        SocialWorld.Steps(5);
+        menu = SocialWorld.MainMenu();
+        Assert.Single(MenuManager.Instance.GetMenuDataListByType(EMenuDir.eBottom));
+        Assert.True(menu.transform.Find("MLAnchor/Window/group/guild").gameObject.activeSelf);
+    }
 }
