@@ -4,7 +4,7 @@ using Xunit;
 // The game's UICameraUtil run as the engine runs it: added with AddComponent, it subscribes to
 // NGUI's press event in Start, counts presses and releases, and a coroutine waiting for the end
 // of the frame clears its "UI handled this frame" flag.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class Engine_BehaviourTests
 {
     [Fact]

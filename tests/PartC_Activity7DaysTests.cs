@@ -6,7 +6,7 @@ using ZentaRix;
 // The new-server seven-days activity as the game drives it: the server's state notice fills the
 // tasks of each day, the red dot counts the rewards waiting on the days reached, and the
 // activity closes after the seventh day.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartC_Activity7DaysTests
 {
     private static PBMsgNewserverActivityStateList Task(int day, int id, Activity7DaysStauts state, int cur, int max)

@@ -5,7 +5,7 @@ using Xunit;
 // The character state word of T3GameClient.Propertis, as the entity gets it from the server
 // (64 flag bits, SetValue each time it changes): the state checks read their bits and the
 // change callback fires once for each bit that moved.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartC_CharacterStateTests
 {
     [Fact]

@@ -14,7 +14,7 @@ using ZentaRix;
 // sheet id and data set index, decoded by NetManager.DecodeVPTree into GameClient.UpdateChanges and
 // EntityManager.AddEntity), then its skills as the skill notice gives them (MsgSkill, the battle
 // config packed from tests/data/F), used through SkillManager.UseSkill.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartC_EntitySkillTests
 {
     const uint RaceSheetId = 0x10;
@@ -181,6 +181,8 @@ public class PartC_EntitySkillTests
             TestSupport.LoadBattleConfig();
             LoadRaceSheet();
             BuildScoresDatabase();
+            // No entity left from an earlier test (the entered world's user among them).
+            Singleton<EntityManager>.GetInstance().RemoveAllEntity();
 
             Singleton<ClientEventManager>.GetInstance().AddProcessFunction(GameEventID.GEUserCreated, onUserCreated);
             ServerCreatesUser();

@@ -8,7 +8,7 @@ using ZenraLix;
 // The player's magic weapons (法宝) as the fabao panels read them: the server database branch
 // MAGIC_WEAPON holds one entry per weapon and the ids of the host and vice weapons; the manager
 // finds the weapons by id and hands the choose screens the weapons each one may offer.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartC_MagicWeaponTests
 {
     private static DbLeaf Leaf(string name, string type)

@@ -7,7 +7,7 @@ using Xunit;
 // The client event queue of part D: events raised with AddEvent and their parameters reach the
 // functions registered for their id when GameStateManager's frame calls OnUpdate, as the panels
 // rely on; delayed events wait for their time; countdowns end on time.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartD_ClientEventTests
 {
     // Frames until the given time has passed since start, each followed by the manager's update as

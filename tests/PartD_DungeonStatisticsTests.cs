@@ -3,7 +3,7 @@ using Xunit;
 
 // The dungeon statistics of part D: the time left that the server reports counts down with the
 // engine's clock until the next report, as the dungeon timer panels read it.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartD_DungeonStatisticsTests
 {
     [Fact]

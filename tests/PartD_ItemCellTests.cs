@@ -4,7 +4,7 @@ using Xunit;
 // The item cell that part D's windows put on their "itN" children (UIGameItemEx2), reached the way
 // the windows reach it (ObjectCommon.AddChildComponent), and pressed the way NGUI presses it (an
 // OnClick message to the cell's object).
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartD_ItemCellTests
 {
     private static GameObject MakeWindowWithCell()

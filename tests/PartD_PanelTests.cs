@@ -13,7 +13,7 @@ using ZentaRix;
 // GameUIManager gives it its script; then its NGUI button is pressed and the panel's handler sends
 // its request through the game's NetManager to the peer.
 // Data: tests/data/D (the resources folder: datares/resconfig/uipanel.json, gui/*.prefab).
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartD_PanelTests
 {
     const byte SYSTEM_PROTO_CODE = 3;
@@ -29,9 +29,14 @@ public class PartD_PanelTests
         NetManager net = Singleton<GameClient>.GetInstance().GetNetManager();
         try
         {
-            // The scene's UI root, and the configs as the game loads them at start.
-            GameObject uiRoot = new GameObject("UI Root");
-            uiRoot.transform.parent = gui.transform;
+            // The scene's UI root (the entered world's where the game is in it), and the configs as the
+            // game loads them at start.
+            GameObject uiRoot = GameObject.Find("UI Root");
+            if (uiRoot == null)
+            {
+                uiRoot = new GameObject("UI Root");
+                uiRoot.transform.parent = gui.transform;
+            }
             ResourceConfigManager.instance.Init();
             ResourceConfigManager.instance.LoadAllConfig((Loader)null);
             // The manager finds the scene's UI root in Init (it may exist already from an earlier start).

@@ -4,7 +4,7 @@ using Xunit;
 // GameStateManager driven through the game's own states as the start does: xyjClientProxy
 // switches to the update state once its settings are loaded, and UpdateControllerEx switches to
 // the login state when the update is complete.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartE_GameStateTests
 {
     [Fact]

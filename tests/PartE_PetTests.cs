@@ -7,7 +7,7 @@ using ZentaRix;
 // Pets: the pet list notices the server sends (op_type 0 init, 1 add, 2 delete, 3 modify, the
 // numbers of Common.EPetOpType) as PetManager applies them, and the pet house list that the
 // MAGIC_WEAPON pet house messages fill and the main loop counts down for PetPlayPanel.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class PartE_PetTests
 {
     private static PBPetInfo Pet(ulong id, uint level)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // Presses the game's own NGUI widgets the way NGUI's camera does (an OnClick message to the object).
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class Plugins_NguiTests
 {
     [Fact]

@@ -6,6 +6,26 @@ using BattleModule;
 using T3GameClient;
 using UnityEngine;
 
+// The tests run one after another: first the collection "Engine" (the game entered into its world once,
+// EnterWorld), then the tests that set up the engine's state themselves ("Engine, own setup"), then the rest.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.TestCollectionOrderer("WorldFirst", "Tests")]
+
+public class WorldFirst : Xunit.ITestCollectionOrderer
+{
+    public System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> collections)
+    {
+        System.Collections.Generic.List<Xunit.Abstractions.ITestCollection> list = new System.Collections.Generic.List<Xunit.Abstractions.ITestCollection>(collections);
+        list.Sort((a, b) => Rank(a).CompareTo(Rank(b)));
+        return list;
+    }
+
+    static int Rank(Xunit.Abstractions.ITestCollection c)
+    {
+        return c.DisplayName.Contains("own setup") ? 1 : c.DisplayName.EndsWith("Engine") ? 0 : 2;
+    }
+}
+
 // Setup the tests share: the data folders under tests/data, the battle config as the packer writes
 // it and the game reads it back, reading a peer's bytes off a socket, and the game entered into its
 // world with the stand-in server in this process.

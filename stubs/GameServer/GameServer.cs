@@ -382,7 +382,7 @@ public class GameServer
         props[10] = (long)c.VisualPropA;
         props[11] = (long)c.VisualPropB;
         props[12] = (long)c.VisualPropC;
-        SendVisualProperties(0, props, c.Name);
+        SendVisualProperties(0, c.X, c.Y, props, c.Name);
     }
 
     /// <summary>
@@ -421,11 +421,11 @@ public class GameServer
     }
 
     /// <summary>
-    /// One visual-property record (code 7) for a slot, read as DecodeProperties.DecodeVisualProperties reads it: no
-    /// position, no main visual, then the discreet properties down the game's own property tree (TVPNodeClient), a
-    /// name (property 6) when given.
+    /// One visual-property record (code 7) for a slot, read as DecodeProperties.DecodeVisualProperties reads it: the
+    /// position (x, y in server units, on the map of the last teleport), no main visual, then the discreet properties
+    /// down the game's own property tree (TVPNodeClient), a name (property 6) when given.
     /// </summary>
-    public bool SendVisualProperties(byte slot, Dictionary<byte, long> props, string name)
+    public bool SendVisualProperties(byte slot, int x, int y, Dictionary<byte, long> props, string name)
     {
         BitMemStream s = new BitMemStream(false);
         byte code = NetManager.SYSTEM_VPTREE_CODE;
@@ -437,8 +437,15 @@ public class GameServer
         s.SerialAndLog(ref association, 2);
         bool hasTime = false;
         s.Serial(ref hasTime);
-        bool hasPosition = false;
+        bool hasPosition = true;
         s.Serial(ref hasPosition);
+        // Each coordinate as its 16-bit step (1 << 4 server units) that the client adds to its reference, the
+        // teleport's position (its height fixed at 126 there, PropertyDecoder.POS_SHIFT = 4).
+        ActionPosition position = new ActionPosition();
+        position.Position16[0] = (ushort)(x >> 4);
+        position.Position16[1] = (ushort)(y >> 4);
+        position.Position16[2] = (ushort)(126000 >> 4);
+        position.Pack(ref s);
         bool hasRest = true;
         s.Serial(ref hasRest);
         bool hasMainVisual = false;
@@ -493,7 +500,7 @@ public class GameServer
         }
     }
 
-    // A protobuf message's fields by number: varints as numbers, 32-bit values as floats, text quoted, nested messages in braces.
+    // A protobuf message's fields by number: varints as (signed) numbers, 32-bit values as floats, text quoted, nested messages in braces.
     static string ProtoFields(byte[] data)
     {
         StringBuilder sb = new StringBuilder();
@@ -508,7 +515,7 @@ public class GameServer
                 sb.Append(field).Append('=');
                 switch ((int)(key & 7))
                 {
-                    case 0: sb.Append(Varint(data, ref pos)); break;
+                    case 0: sb.Append((long)Varint(data, ref pos)); break;
                     case 1: sb.Append(BitConverter.ToInt64(data, pos)); pos += 8; break;
                     case 5: sb.Append(BitConverter.ToSingle(data, pos)); pos += 4; break;
                     case 2:

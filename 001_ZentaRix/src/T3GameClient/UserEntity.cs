@@ -91,6 +91,17 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// The stick held in a direction (UserController.MoveDirectionImpl, each frame it is held):
+        /// the user walks on that way, a tenth of a second's run ahead (the step SendNewPos
+        /// reports), without stopping the walk it is already on.
+        /// </summary>
+        public override void FaceToDirMove(Vector3 dir)
+        {
+            dir.y = 0;
+            MoveToPosition(mPosition + dir.normalized * mSpeedModifer * mRunSpeed * 0.1f, 0x00000001);
+        }
+
+        /// <summary>
         /// The user's walk is reported to the server (POS_R2) in server units: where it goes, its
         /// heading in radians (the wanted orientation less 90 degrees, as the bots send it), where
         /// it comes from and why.
