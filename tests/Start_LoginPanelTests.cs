@@ -11,7 +11,7 @@ using Xunit;
 // script from GameUIManager's map), their buttons pressed as NGUI's camera presses them. The
 // rules they rest on that the start into the world does not pass: the saved accounts listed, an
 // empty character name refused, the account's characters listed and the chosen one entered.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class Start_LoginPanelTests
 {
     [Fact]

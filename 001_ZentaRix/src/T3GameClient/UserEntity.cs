@@ -91,6 +91,21 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// The user's model is built once its first looks are in: VisualPropertyInfo.UpdateVPC
+        /// builds it only for other players, and the scene load waits for it (PlayerEntity
+        /// OnCharacterCreated tells SceneManager.OnUserComplete).
+        /// </summary>
+        public override void UpdateVisualPropertyVpc(uint gameCycle, long prop, long oldProp = 0)
+        {
+            bool first = mFirstUpdateVisual;
+            base.UpdateVisualPropertyVpc(gameCycle, prop, oldProp);
+            if (first)
+            {
+                OnCharacterGenerate();
+            }
+        }
+
+        /// <summary>
         /// The stick held in a direction (UserController.MoveDirectionImpl, each frame it is held):
         /// the user walks on that way, a tenth of a second's run ahead (the step SendNewPos
         /// reports), without stopping the walk it is already on.
