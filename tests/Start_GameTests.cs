@@ -36,6 +36,17 @@ public class Start_GameTests
         EasyJoystick.On_JoystickMoveEnd(new MovingJoystick());
         Assert.True(Vector3.Distance(from, user.GetPosition()) > 1f);
 
+        // A teleport on the map, delivered by the server through the socket to NetManager: the user
+        // stands there and the client reports its new place (POS_R2, cause 3), which the server prints.
+        ZentaRix.PBCharPosition to = new ZentaRix.PBCharPosition();
+        to.map_id = 1;
+        to.x = 1080000;
+        to.y = -60000;
+        server.SendProto(ZentaRix.EDalrotecMessageId.MSG_Teleport_Inform, to);
+        Assert.EndsWith(" 1080000 -60000 0 0 1080000 -60000 3", server.WaitFor("POS_R2"));
+        Assert.Equal(56f, user.GetPosition().x, 3);
+        Assert.Equal(60f, user.GetPosition().z, 3);
+
         // The device check passed, and nothing on the way logged an exception.
         lock (TestSupport.Log)
         {
