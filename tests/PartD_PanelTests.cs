@@ -68,13 +68,17 @@ public class PartD_PanelTests
                 // NGUI's camera delivers a click as an OnClick message to the pressed object.
                 UICamera.Notify(panel.transform.Find("Anchor/Window/Btn1").gameObject, "OnClick", null);
 
-                BitMemStream msgin = new BitMemStream(true);
-                byte[] body = ReadFrame(ns);
-                msgin.LoadBytes(body, 0, body.Length);
-                byte code = 0;
+                // Pings (code 1) may come in between, as NetManager sends them on its own clock.
+                byte code = 1;
                 uint id = 0;
-                msgin.Serial(ref code);
-                msgin.Serial(ref id);
+                while (code == 1)
+                {
+                    BitMemStream msgin = new BitMemStream(true);
+                    byte[] body = ReadFrame(ns);
+                    msgin.LoadBytes(body, 0, body.Length);
+                    msgin.Serial(ref code);
+                    if (code != 1) msgin.Serial(ref id);
+                }
                 Assert.Equal(SYSTEM_PROTO_CODE, code);
                 Assert.Equal((uint)EDalrotecMessageId.MSG_GuildLevelup_Request, id);
             }
