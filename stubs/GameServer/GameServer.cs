@@ -334,6 +334,14 @@ public class GameServer
                     uint timestamp = 0;
                     msg.Serial(ref timestamp);
                     Line("PING timestamp=" + timestamp);
+                    // The pong NetManager reads: the echoed stamp, then the server clock (Unix seconds).
+                    BitMemStream pong = new BitMemStream(false);
+                    byte pongCode = NetManager.SYSTEM_PING_CODE;
+                    pong.Serial(ref pongCode);
+                    pong.Serial(ref timestamp);
+                    uint now = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    pong.Serial(ref now);
+                    Send(pong);
                     break;
                 }
             case NetManager.SYSTEM_PROTO_CODE:
