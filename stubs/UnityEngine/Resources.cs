@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.asset" JSON files as the ScriptableObject they name, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component"); a path given with the file's extension finds it too; null where the art is missing.
+// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.asset" JSON files as the ScriptableObject they name, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component", a component's serialized fields as "Component{json}"); a path given with the file's extension finds it too; null where the art is missing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -105,6 +105,7 @@ namespace UnityEngine
         {
             GameObject root = null;
             List<GameObject> levels = new List<GameObject>();
+            List<KeyValuePair<Component, string>> fields = new List<KeyValuePair<Component, string>>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 if (raw.Trim().Length == 0) continue;
@@ -113,8 +114,14 @@ namespace UnityEngine
                 string[] parts = raw.Trim().Split(new[] { ':' }, 2);
                 GameObject go = GameObject.CreateAsset(parts[0].Trim());
                 if (parts.Length > 1)
-                    foreach (string type in parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-                        go.AddComponent(type);
+                    foreach (string type in ComponentTokens(parts[1]))
+                    {
+                        // "Class{json}": the component's serialized fields, set once the whole tree is built.
+                        int brace = type.IndexOf('{');
+                        Component c = go.AddComponent(brace < 0 ? type : type.Substring(0, brace));
+                        if (brace >= 0 && c != null)
+                            fields.Add(new KeyValuePair<Component, string>(c, type.Substring(brace)));
+                    }
                 if (root == null) { root = go; level = 0; }
                 else
                 {
@@ -125,7 +132,75 @@ namespace UnityEngine
                 levels.RemoveRange(level, levels.Count - level);
                 levels.Add(go);
             }
+            foreach (KeyValuePair<Component, string> f in fields)
+                using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(f.Value))
+                    SetSerializedFields(root, f.Key, doc.RootElement);
             return root;
+        }
+
+        // The component names of a prefab line, split at spaces outside a "{...}" field list.
+        static List<string> ComponentTokens(string text)
+        {
+            List<string> tokens = new List<string>();
+            int depth = 0, start = 0;
+            bool quoted = false;
+            for (int i = 0; i <= text.Length; i++)
+            {
+                char ch = i < text.Length ? text[i] : ' ';
+                if (ch == '"' && depth > 0) quoted = !quoted;
+                else if (!quoted && (ch == '{' || ch == '[')) depth++;
+                else if (!quoted && (ch == '}' || ch == ']')) depth--;
+                else if (ch == ' ' && depth == 0 && !quoted)
+                {
+                    if (i > start) tokens.Add(text.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            return tokens;
+        }
+
+        // Serialized fields as Unity keeps them: text, numbers, flags and enum names as written; an
+        // object, transform or component as its path below the prefab's root ("." is the root itself);
+        // arrays and serializable classes of these.
+        static void SetSerializedFields(GameObject root, object target, System.Text.Json.JsonElement json)
+        {
+            foreach (System.Text.Json.JsonProperty p in json.EnumerateObject())
+            {
+                System.Reflection.FieldInfo field = target.GetType().GetField(p.Name,
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                if (field != null)
+                    field.SetValue(target, SerializedValue(root, field.FieldType, p.Value));
+            }
+        }
+
+        static object SerializedValue(GameObject root, Type t, System.Text.Json.JsonElement v)
+        {
+            if (v.ValueKind == System.Text.Json.JsonValueKind.Null) return null;
+            if (t == typeof(GameObject) || t == typeof(Transform) || typeof(Component).IsAssignableFrom(t))
+            {
+                Transform found = v.GetString() == "." ? root.transform : root.transform.Find(v.GetString());
+                if (found == null) return null;
+                if (t == typeof(GameObject)) return found.gameObject;
+                if (t == typeof(Transform)) return found;
+                return found.gameObject.GetComponent(t);
+            }
+            if (t.IsArray)
+            {
+                Array items = Array.CreateInstance(t.GetElementType(), v.GetArrayLength());
+                int i = 0;
+                foreach (System.Text.Json.JsonElement e in v.EnumerateArray())
+                    items.SetValue(SerializedValue(root, t.GetElementType(), e), i++);
+                return items;
+            }
+            if (t.IsEnum) return Enum.Parse(t, v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetRawText());
+            if (v.ValueKind == System.Text.Json.JsonValueKind.Object)
+            {
+                object obj = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+                SetSerializedFields(root, obj, v);
+                return obj;
+            }
+            string text = v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetRawText();
+            return t == typeof(string) ? text : Convert.ChangeType(text, t, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         // A data asset: a JSON object naming the game's ScriptableObject class ("m_Script") and giving

@@ -1,0 +1,173 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZenraLix;
+using ZentaRix;
+
+// TEMP harness until TestSupport.EnterWorld lands: the start up to the login state, the scene's UI root,
+// NetManager connected to a local peer, a selected character.
+static class ItemsWorld
+{
+    static bool sStarted;
+    public static TcpListener Listener;
+    public static TcpClient Peer;
+    public static NetworkStream Stream;
+
+    public static void Enter()
+    {
+        if (sStarted)
+            return;
+        sStarted = true;
+        GameObject gui = new GameObject("GUI");
+        GameObject uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        uiRoot.transform.parent = gui.transform;
+        GameObject cam = new GameObject("Camera");
+        cam.AddComponent<Camera>();
+        cam.AddComponent<UICamera>();
+        cam.transform.parent = uiRoot.transform;
+
+        GameStateManager states = Singleton<GameStateManager>.GetInstance();
+        PlatformSysInfo.GetSysInfos();
+        PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
+            + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
+        GameObject main = new GameObject("Main");
+        main.AddComponent<xyjClientProxy>();
+        for (int i = 0; i < 800 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
+        {
+            Engine.Step();
+            Thread.Sleep(5);
+        }
+        Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
+
+        Listener = new TcpListener(IPAddress.Loopback, 0);
+        Listener.Start();
+        Singleton<LoginManager>.GetInstance().LoginCookie = new LoginCookie(1, 2, 3);
+        NetManager net = Singleton<GameClient>.GetInstance().GetNetManager();
+        Assert.True(net.BeginConnectServer("127.0.0.1", ((IPEndPoint)Listener.LocalEndpoint).Port, AddressFamily.InterNetwork, true));
+        Peer = Listener.AcceptTcpClient();
+        Stream = Peer.GetStream();
+        ReadFrame();
+        CharSummary me = new CharSummary();
+        me.RoleID = 7;
+        me.Level = 10;
+        ((System.Collections.Generic.List<CharSummary>)typeof(GameClient).GetField("CharSummarys",
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Singleton<GameClient>.GetInstance())).Add(me);
+        Singleton<GameClient>.GetInstance().UserRoleId = 7;
+        foreach (string h in new[] { "MsgTrade", "MsgItem", "MsgGem", "MsgQuest" })
+            ((LorvoNor.MsgSuperFather)Activator.CreateInstance(typeof(GameClient).Assembly.GetType("LorvoNor." + h))).RegisterMessageHandler();
+    }
+
+    public static byte[] ReadFrame()
+    {
+        byte[] head = TestSupport.ReadExactly(Stream, 4);
+        return TestSupport.ReadExactly(Stream, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
+    }
+
+    public static T Request<T>(EDalrotecMessageId expect) where T : class
+    {
+        for (int n = 0; n < 20; n++)
+        {
+            byte[] body = ReadFrame();
+            BitMemStream msgin = new BitMemStream(true);
+            msgin.LoadBytes(body, 0, body.Length);
+            byte code = 0;
+            uint id = 0, seq = 0;
+            msgin.Serial(ref code);
+            if (code != 3) continue;
+            msgin.Serial(ref id);
+            msgin.Serial(ref seq);
+            if (id != (uint)expect) continue;
+            return msgin.ReadPB<T>();
+        }
+        return null;
+    }
+
+    public static void Deliver<T>(EDalrotecMessageId id, T pb) where T : class
+    {
+        BitMemStream outmsg = new BitMemStream(false);
+        byte code = 3;
+        outmsg.Serial(ref code);
+        uint mid = (uint)id;
+        outmsg.Serial(ref mid);
+        outmsg.WirtePB(pb);
+        byte[] body = outmsg.Buffer();
+        byte[] head = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)outmsg.Length()));
+        Stream.Write(head, 0, 4);
+        Stream.Write(body, 0, (int)outmsg.Length());
+        Steps(20);
+    }
+
+    public static void Steps(int n = 5)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Engine.Step();
+            Thread.Sleep(2);
+        }
+    }
+
+    // A main-screen menu button: OnClickFunBtn raises GEUIOPENByID with the menu id.
+    public static void Menu(int id)
+    {
+        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
+        eve.AddParameter(id.ToString());
+        Steps(3);
+    }
+
+    public static GameUIPanelBase Open(string name, string script)
+    {
+        GameUIPanelBase panel = null;
+        for (int i = 0; i < 20 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
+        {
+            Engine.Step();
+            panel = GameUIManager.instance.GetWindow(name);
+        }
+        Assert.NotNull(panel);
+        Assert.Equal(script, panel.GetType().Name);
+        Assert.True(panel.gameObject.activeInHierarchy);
+        return panel;
+    }
+
+    public static void Click(GameObject root, string path)
+    {
+        Transform t = root.transform.Find(path);
+        Assert.True(t != null, path);
+        UICamera.Notify(t.gameObject, "OnClick", null);
+        Steps(2);
+    }
+}
+
+[Collection("Engine")]
+public class Jobs_Items_Tests
+{
+    [Fact]
+    public void RechargeOpensFromTheMallAndItsOfferIsAnsweredUnpaid()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Menu(9);
+        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        PBMallInfoRequest info = ItemsWorld.Request<PBMallInfoRequest>(EDalrotecMessageId.MSG_MallInfo_Request);
+        Assert.Equal(8, info.shop_id);
+        ItemsWorld.Click(mall.gameObject, "Anchor/Window/add");
+        GameUIPanelBase recharge = ItemsWorld.Open("recharge_panel", "UIChargePanel");
+        System.IO.TextWriter console = Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            ItemsWorld.Click(recharge.gameObject, "Anchor/Window/ListView/0/btn0");
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        // The platform's payment was asked for the offer and answered unpaid.
+        Assert.Contains("productId:: 1 ", log.ToString());
+        Assert.Contains("onPayFinish ==== {\"code\":0}", log.ToString());
+    }
+}
