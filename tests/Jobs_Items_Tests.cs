@@ -95,10 +95,8 @@ static class ItemsWorld
         uint mid = (uint)id;
         outmsg.Serial(ref mid);
         outmsg.WirtePB(pb);
-        byte[] body = outmsg.Buffer();
-        byte[] head = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)outmsg.Length()));
-        Stream.Write(head, 0, 4);
-        Stream.Write(body, 0, (int)outmsg.Length());
+        outmsg.FixMsg();
+        Stream.Write(outmsg.Buffer(), 0, (int)outmsg.Length() + 4);
         Steps(20);
     }
 
@@ -169,5 +167,26 @@ public class Jobs_Items_Tests
         // The platform's payment was asked for the offer and answered unpaid.
         Assert.Contains("productId:: 1 ", log.ToString());
         Assert.Contains("onPayFinish ==== {\"code\":0}", log.ToString());
+    }
+
+    [Fact]
+    public void BagOpensFromTheMainScreenAndShowsTheServersBag()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Menu(1);
+        GameUIPanelBase bag = ItemsWorld.Open("package_panel", "CPackagePanel");
+
+        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
+        inv.bag_gird = new PBMsgInvGrid();
+        inv.bag_gird.cur_grid = 2;
+        inv.bag_gird.max_grid = 4;
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+
+        // Two open slots, then the two the bag can still buy, locked.
+        Transform grid = bag.transform.Find("Anchor/Window/ListView");
+        Assert.False(grid.Find("1/lock").gameObject.activeSelf);
+        Assert.True(grid.Find("2/lock").gameObject.activeSelf);
+        Assert.True(grid.Find("3/lock").gameObject.activeSelf);
+        Assert.Null(grid.Find("4"));
     }
 }

@@ -89,6 +89,9 @@ public class T3MemoryManager
         Singleton<CangQiongPKManager>.GetInstance().Init();
         Singleton<FashionAdvanceManager>.GetInstance().Init();
         Singleton<ChargeManager>.GetInstance().Init();
+        // Registers the everyday_reward loader before the configs load; ConfigLoaded runs Init again
+        // for the VIP sheets.
+        Singleton<VipManager>.GetInstance().Init();
         Singleton<FestivalManager>.GetInstance().Init();
         Singleton<BattlefieldManager>.GetInstance().Init();
         Singleton<GoldenBagManager>.GetInstance().Init();
