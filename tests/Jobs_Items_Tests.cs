@@ -22,21 +22,11 @@ static class ItemsWorld
         if (sStarted)
             return;
         sStarted = true;
-        GameObject gui = new GameObject("GUI");
-        GameObject uiRoot = new GameObject("UI Root");
-        uiRoot.AddComponent<UIRoot>();
-        uiRoot.transform.parent = gui.transform;
-        GameObject cam = new GameObject("Camera");
-        cam.AddComponent<Camera>();
-        cam.AddComponent<UICamera>();
-        cam.transform.parent = uiRoot.transform;
-
         GameStateManager states = Singleton<GameStateManager>.GetInstance();
         PlatformSysInfo.GetSysInfos();
         PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
             + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
-        GameObject main = new GameObject("Main");
-        main.AddComponent<xyjClientProxy>();
+        FirstScene.Load();
         for (int i = 0; i < 800 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
         {
             Engine.Step();
@@ -58,8 +48,6 @@ static class ItemsWorld
         ((System.Collections.Generic.List<CharSummary>)typeof(GameClient).GetField("CharSummarys",
             System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Singleton<GameClient>.GetInstance())).Add(me);
         Singleton<GameClient>.GetInstance().UserRoleId = 7;
-        foreach (string h in new[] { "MsgTrade", "MsgItem", "MsgGem", "MsgQuest" })
-            ((LorvoNor.MsgSuperFather)Activator.CreateInstance(typeof(GameClient).Assembly.GetType("LorvoNor." + h))).RegisterMessageHandler();
     }
 
     public static byte[] ReadFrame()
