@@ -121,7 +121,7 @@ static class ItemsWorld
 
     public static void Click(GameObject root, string path)
     {
-        Transform t = root.transform.Find(path);
+        Transform t = path == "." ? root.transform : root.transform.Find(path);
         Assert.True(t != null, path);
         UICamera.Notify(t.gameObject, "OnClick", null);
         Steps(2);
@@ -176,5 +176,38 @@ public class Jobs_Items_Tests
         Assert.True(grid.Find("2/lock").gameObject.activeSelf);
         Assert.True(grid.Find("3/lock").gameObject.activeSelf);
         Assert.Null(grid.Find("4"));
+    }
+
+    [Fact]
+    public void GemsOpenFromTheMainScreenAndAPickedSlotIsUnlocked()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Menu(31);
+        GameUIPanelBase jewel = ItemsWorld.Open("jewel_panel", "CJewelPanel");
+        Assert.NotNull(ItemsWorld.Request<PBMsgGemStateRequest>(EDalrotecMessageId.MSG_GemState_Request));
+
+        // The weapon's second slot can be unlocked.
+        PBGemStateResponse state = new PBGemStateResponse();
+        PBGemState locked = new PBGemState();
+        locked.gem_type = (uint)Common.TGemSlotType.GemSlotWeapon;
+        locked.gem_index = 1;
+        locked.gem_unlockable = true;
+        state.statelist.Add(locked);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_GemState_Response, state);
+        Transform slot = jewel.transform.Find("Anchor/Window/slot1");
+        Assert.True(slot.Find("lock").gameObject.activeSelf);
+
+        ItemsWorld.Click(slot.gameObject, ".");
+        ItemsWorld.Click(jewel.gameObject, "Anchor/Window/b_unlock");
+        PBGemUnlockRequest unlock = ItemsWorld.Request<PBGemUnlockRequest>(EDalrotecMessageId.MSG_GemUnlock_Request);
+        Assert.Equal((uint)Common.TGemSlotType.GemSlotWeapon, (uint)unlock.gem_type);
+        Assert.Equal(1u, (uint)unlock.gem_index);
+
+        PBGemUnlockResponse unlocked = new PBGemUnlockResponse();
+        unlocked.ret_code = 1;
+        unlocked.gem_type = locked.gem_type;
+        unlocked.gem_index = 1;
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
+        Assert.False(slot.Find("lock").gameObject.activeSelf);
     }
 }
