@@ -20,7 +20,10 @@ static class ItemsWorld
     public static void Enter()
     {
         if (sStarted)
+        {
+            CloseAll();
             return;
+        }
         sStarted = true;
         GameStateManager states = Singleton<GameStateManager>.GetInstance();
         PlatformSysInfo.GetSysInfos();
@@ -102,6 +105,44 @@ static class ItemsWorld
     {
         ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
         eve.AddParameter(id.ToString());
+        Steps(3);
+    }
+
+    // The ids of the proto requests that reached the peer so far and were not read yet.
+    public static System.Collections.Generic.List<uint> Pending()
+    {
+        Steps(5);
+        System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>();
+        while (Peer.Available > 0)
+        {
+            byte[] body = ReadFrame();
+            BitMemStream msgin = new BitMemStream(true);
+            msgin.LoadBytes(body, 0, body.Length);
+            byte code = 0;
+            uint id = 0;
+            msgin.Serial(ref code);
+            if (code != 3) continue;
+            msgin.Serial(ref id);
+            ids.Add(id);
+        }
+        return ids;
+    }
+
+    // The mall's shops as the server answers its open (an empty mall): the mall opens on its default tab.
+    public static void MallOpened()
+    {
+        PBMallInfoResponse mallInfo = new PBMallInfoResponse();
+        mallInfo.ret_code = 1;
+        mallInfo.shop = new PBGoodsShopAll();
+        Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
+    }
+
+    // Each test leaves the main screen as it found it.
+    public static void CloseAll()
+    {
+        foreach (string name in new[] { "recharge_panel", "mall_panel", "package_panel", "jewel_panel" })
+            if (GameUIManager.instance.IsPanelVisible(name))
+                GameUIManager.instance.CloseWindowToRollback(name);
         Steps(3);
     }
 
@@ -209,5 +250,39 @@ public class Jobs_Items_Tests
         unlocked.gem_index = 1;
         ItemsWorld.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
         Assert.False(slot.Find("lock").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ConsignMarketOpensInTheMallAndListsTheServersGoods()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Menu(9);
+        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        ItemsWorld.MallOpened();
+        ItemsWorld.Click(mall.gameObject, "rAnchor/tabs/tab4");
+        PBMsgConsignListRequest list = ItemsWorld.Request<PBMsgConsignListRequest>(EDalrotecMessageId.MSG_Consign_List_Request);
+        Assert.Equal((int)Common.TConsignType.Equipment, list.type_key);
+        Assert.Equal(0, list.start_index);
+
+        PBMsgConsignListResponse reply = new PBMsgConsignListResponse();
+        reply.ret_code = 1;
+        reply.total_count = 45;
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_Consign_List_Response, reply);
+        // 45 goods at the shipped page size: page 1 of 3.
+        Assert.Contains("1/3", mall.transform.Find("Anchor/consign/buy/page").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void ConsignMarketRefusesAPageBeforeTheFirst()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Menu(9);
+        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        ItemsWorld.MallOpened();
+        ItemsWorld.Click(mall.gameObject, "rAnchor/tabs/tab4");
+        ItemsWorld.Pending();
+
+        ItemsWorld.Click(mall.gameObject, "Anchor/consign/buy/pre");
+        Assert.DoesNotContain((uint)EDalrotecMessageId.MSG_Consign_List_Request, ItemsWorld.Pending());
     }
 }
