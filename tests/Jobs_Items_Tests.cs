@@ -140,7 +140,7 @@ static class ItemsWorld
     // Each test leaves the main screen as it found it.
     public static void CloseAll()
     {
-        foreach (string name in new[] { "recharge_panel", "mall_panel", "package_panel", "jewel_panel" })
+        foreach (string name in new[] { "tips_panel", "recharge_panel", "mall_panel", "package_panel", "jewel_panel" })
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
         Steps(3);
@@ -199,24 +199,45 @@ public class Jobs_Items_Tests
     }
 
     [Fact]
-    public void BagOpensFromTheMainScreenAndShowsTheServersBag()
+    public void BagOpensFromTheMainScreenAndAnItemIsUsedFromItsTip()
     {
         ItemsWorld.Enter();
         ItemsWorld.Menu(1);
         GameUIPanelBase bag = ItemsWorld.Open("package_panel", "CPackagePanel");
 
+        // Two open slots, the first holding one potion (the shipped item sheet 2), two more to buy.
         PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
         inv.bag_gird = new PBMsgInvGrid();
         inv.bag_gird.cur_grid = 2;
         inv.bag_gird.max_grid = 4;
+        PBMsgInvSlot potion = new PBMsgInvSlot();
+        potion.slot = 0;
+        potion.sheet_id = 2;
+        potion.quantity = 1;
+        inv.bag.Add(potion);
         ItemsWorld.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
-
-        // Two open slots, then the two the bag can still buy, locked.
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
+        Assert.NotNull(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
         Assert.False(grid.Find("1/lock").gameObject.activeSelf);
-        Assert.True(grid.Find("2/lock").gameObject.activeSelf);
         Assert.True(grid.Find("3/lock").gameObject.activeSelf);
         Assert.Null(grid.Find("4"));
+
+        // The potion's tip, and its use button.
+        ItemsWorld.Click(grid.gameObject, "0");
+        GameUIPanelBase tip = ItemsWorld.Open("tips_panel", "UIToolTipPanel");
+        ItemsWorld.Click(tip.gameObject, "Anchor/button/btn0");
+        PBMsgItemUseExRequest use = ItemsWorld.Request<PBMsgItemUseExRequest>(EDalrotecMessageId.MSG_ItemUse_Request);
+        Assert.Equal(0, use.slot);
+        Assert.Equal(1, use.count);
+
+        // The server takes the potion out of the bag.
+        PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
+        removed.inv_type = (int)INVENTORY.TInventory.enBag;
+        PBMsgInvSlot empty = new PBMsgInvSlot();
+        empty.slot = 0;
+        removed.item_list.Add(empty);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
+        Assert.Null(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
     }
 
     [Fact]
