@@ -137,10 +137,46 @@ static class ItemsWorld
         Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
     }
 
+    // The mall's shops as the server answers its open: the blue and red shops, and the VIP shop
+    // (the third, the mall's default tab) selling the potion (item sheet 2) at 50 money.
+    public static void MallOpenedWithGoods()
+    {
+        PBMallInfoResponse mallInfo = new PBMallInfoResponse();
+        mallInfo.ret_code = 1;
+        mallInfo.shop = new PBGoodsShopAll();
+        foreach (string name in new[] { "shopblue", "shopred", "shopvip" })
+        {
+            PBGoodsShopType shop = new PBGoodsShopType();
+            shop.type_name = name;
+            PBGoodsShelfTmpl shelf = new PBGoodsShelfTmpl();
+            shelf.shelf_name = "shelf";
+            if (name == "shopvip")
+            {
+                PBGoodsTmpl potion = new PBGoodsTmpl();
+                potion.goods_id = 31;
+                potion.item_sheet_id = 2;
+                potion.price_type = (uint)Common.TConsumeType.Money;
+                potion.price = 50;
+                potion.pack_unit_num = 1;
+                shelf.goods_list.Add(potion);
+            }
+            shop.shelf_list.Add(shelf);
+            mallInfo.shop.shop_list.Add(shop);
+        }
+        Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
+    }
+
+    public static void Money(int money)
+    {
+        PBMsgUpdateCharMoneyNotice notice = new PBMsgUpdateCharMoneyNotice();
+        notice.unbound_money = money;
+        Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, notice);
+    }
+
     // Each test leaves the main screen as it found it.
     public static void CloseAll()
     {
-        foreach (string name in new[] { "tips_panel", "recharge_panel", "mall_panel", "package_panel", "jewel_panel" })
+        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "mall_panel", "package_panel", "jewel_panel" })
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
         Steps(3);
@@ -306,4 +342,40 @@ public class Jobs_Items_Tests
         ItemsWorld.Click(mall.gameObject, "Anchor/consign/buy/pre");
         Assert.DoesNotContain((uint)EDalrotecMessageId.MSG_Consign_List_Request, ItemsWorld.Pending());
     }
+
+    [Fact]
+    public void MallSellsTheGoodsOfItsShelfAndRefusesThemWithoutMoney()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Money(120);
+        ItemsWorld.Menu(9);
+        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        ItemsWorld.MallOpenedWithGoods();
+        Transform goods = mall.transform.Find("Anchor/Window/ListView/0");
+        Assert.NotNull(goods);
+
+        // Two potions at 50 each out of 120.
+        ItemsWorld.Click(goods.gameObject, "b_buy_M");
+        GameUIPanelBase buy = ItemsWorld.Open("mallbuy_panel", "SuperBuyPanel");
+        UIInput count = buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();
+        count.value = "2";
+        ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+        PBMallGoodsBuyRequest request = ItemsWorld.Request<PBMallGoodsBuyRequest>(EDalrotecMessageId.MSG_MallGoodsBuy_Request);
+        Assert.Equal((int)Common.TSHOPTYPE.NewShop, request.shop_id);
+        Assert.Equal(31u, request.goods_id);
+        Assert.Equal(2, request.quantity);
+
+        PBMallGoodsBuyResponse bought = new PBMallGoodsBuyResponse();
+        bought.ret_code = 1;
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_MallGoodsBuy_Response, bought);
+        ItemsWorld.Money(20);
+        Assert.False(GameUIManager.instance.IsPanelVisible("mallbuy_panel"));
+
+        // 20 left: a potion is refused before anything is sent.
+        ItemsWorld.Click(goods.gameObject, "b_buy_M");
+        buy = ItemsWorld.Open("mallbuy_panel", "SuperBuyPanel");
+        ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+        Assert.DoesNotContain((uint)EDalrotecMessageId.MSG_MallGoodsBuy_Request, ItemsWorld.Pending());
+    }
 }
+
