@@ -1,106 +1,23 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using T3GameClient;
 using UnityEngine;
 using Xunit;
-using ZenraLix;
 using ZentaRix;
 
-// TEMP harness until TestSupport.EnterWorld lands: the start up to the login state, the scene's UI root,
-// NetManager connected to a local peer, a selected character.
+// The item and money jobs from the main game state (TestSupport.EnterWorld): a main-screen menu
+// button as MenuNodeClass presses it, requests as the stand-in server prints them (proto fields by
+// number; a ZigZag field shows twice its value), the server's replies through NetManager.
 static class ItemsWorld
 {
-    static bool sStarted;
-    public static TcpListener Listener;
-    public static TcpClient Peer;
-    public static NetworkStream Stream;
+    public static GameServer Server;
 
     public static void Enter()
     {
-        if (sStarted)
-        {
-            CloseAll();
-            return;
-        }
-        sStarted = true;
-        GameStateManager states = Singleton<GameStateManager>.GetInstance();
-        PlatformSysInfo.GetSysInfos();
-        PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
-            + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
-        FirstScene.Load();
-        for (int i = 0; i < 800 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(5);
-        }
-        Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
-
-        Listener = new TcpListener(IPAddress.Loopback, 0);
-        Listener.Start();
-        Singleton<LoginManager>.GetInstance().LoginCookie = new LoginCookie(1, 2, 3);
-        NetManager net = Singleton<GameClient>.GetInstance().GetNetManager();
-        Assert.True(net.BeginConnectServer("127.0.0.1", ((IPEndPoint)Listener.LocalEndpoint).Port, AddressFamily.InterNetwork, true));
-        Peer = Listener.AcceptTcpClient();
-        Stream = Peer.GetStream();
-        ReadFrame();
-        CharSummary me = new CharSummary();
-        me.RoleID = 7;
-        me.Level = 10;
-        ((System.Collections.Generic.List<CharSummary>)typeof(GameClient).GetField("CharSummarys",
-            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Singleton<GameClient>.GetInstance())).Add(me);
-        Singleton<GameClient>.GetInstance().UserRoleId = 7;
+        Server = TestSupport.EnterWorld();
+        CloseAll();
     }
 
-    public static byte[] ReadFrame()
-    {
-        byte[] head = TestSupport.ReadExactly(Stream, 4);
-        return TestSupport.ReadExactly(Stream, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
-    }
-
-    public static T Request<T>(EDalrotecMessageId expect) where T : class
-    {
-        for (int n = 0; n < 20; n++)
-        {
-            byte[] body = ReadFrame();
-            BitMemStream msgin = new BitMemStream(true);
-            msgin.LoadBytes(body, 0, body.Length);
-            byte code = 0;
-            uint id = 0, seq = 0;
-            msgin.Serial(ref code);
-            if (code != 3) continue;
-            msgin.Serial(ref id);
-            msgin.Serial(ref seq);
-            if (id != (uint)expect) continue;
-            return msgin.ReadPB<T>();
-        }
-        return null;
-    }
-
-    public static void Deliver<T>(EDalrotecMessageId id, T pb) where T : class
-    {
-        BitMemStream outmsg = new BitMemStream(false);
-        byte code = 3;
-        outmsg.Serial(ref code);
-        uint mid = (uint)id;
-        outmsg.Serial(ref mid);
-        outmsg.WirtePB(pb);
-        outmsg.FixMsg();
-        Stream.Write(outmsg.Buffer(), 0, (int)outmsg.Length() + 4);
-        Steps(20);
-    }
-
-    public static void Steps(int n = 5)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(2);
-        }
-    }
-
-    // A main-screen menu button: OnClickFunBtn raises GEUIOPENByID with the menu id.
+    // The menu button's OnClickFunBtn: GEUIOPENByID with the menu id.
     public static void Menu(int id)
     {
         ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
@@ -108,24 +25,41 @@ static class ItemsWorld
         Steps(3);
     }
 
-    // The ids of the proto requests that reached the peer so far and were not read yet.
-    public static System.Collections.Generic.List<uint> Pending()
+    // The next request of that name the server got, as it printed it.
+    public static string Request(EDalrotecMessageId id)
     {
-        Steps(5);
-        System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>();
-        while (Peer.Available > 0)
-        {
-            byte[] body = ReadFrame();
-            BitMemStream msgin = new BitMemStream(true);
-            msgin.LoadBytes(body, 0, body.Length);
-            byte code = 0;
-            uint id = 0;
-            msgin.Serial(ref code);
-            if (code != 3) continue;
-            msgin.Serial(ref id);
-            ids.Add(id);
-        }
-        return ids;
+        return Server.WaitFor(id.ToString());
+    }
+
+    // A field of a printed request by its number; 0 when the message left it out (its default).
+    public static ulong Field(string line, int number)
+    {
+        foreach (string part in line.Split(' '))
+            if (part.StartsWith(number + "="))
+                return ulong.Parse(part.Substring(number.ToString().Length + 1));
+        return 0;
+    }
+
+    // Whether the server gets a request of that name while the engine runs a few frames.
+    public static bool Sent(EDalrotecMessageId id)
+    {
+        int before = Server.Received.Count;
+        Steps(20);
+        for (int i = before; i < Server.Received.Count; i++)
+            if (Server.Received[i].StartsWith(id.ToString()))
+                return true;
+        return false;
+    }
+
+    public static void Deliver(EDalrotecMessageId id, object pb)
+    {
+        Assert.True(Server.SendProto(id, pb));
+        Steps(20);
+    }
+
+    public static void Steps(int n = 5)
+    {
+        TestSupport.StepUntil(() => false, n);
     }
 
     // The mall's shops as the server answers its open (an empty mall): the mall opens on its default tab.
@@ -185,11 +119,11 @@ static class ItemsWorld
     public static GameUIPanelBase Open(string name, string script)
     {
         GameUIPanelBase panel = null;
-        for (int i = 0; i < 20 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
+        TestSupport.StepUntil(() =>
         {
-            Engine.Step();
             panel = GameUIManager.instance.GetWindow(name);
-        }
+            return panel != null && panel.gameObject.activeInHierarchy;
+        }, 50);
         Assert.NotNull(panel);
         Assert.Equal(script, panel.GetType().Name);
         Assert.True(panel.gameObject.activeInHierarchy);
@@ -214,8 +148,8 @@ public class Jobs_Items_Tests
         ItemsWorld.Enter();
         ItemsWorld.Menu(9);
         GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
-        PBMallInfoRequest info = ItemsWorld.Request<PBMallInfoRequest>(EDalrotecMessageId.MSG_MallInfo_Request);
-        Assert.Equal(8, info.shop_id);
+        // shop_id 8 (ZigZag).
+        Assert.Equal(16ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_MallInfo_Request), 1));
         ItemsWorld.Click(mall.gameObject, "Anchor/Window/add");
         GameUIPanelBase recharge = ItemsWorld.Open("recharge_panel", "UIChargePanel");
         System.IO.TextWriter console = Console.Out;
@@ -262,9 +196,9 @@ public class Jobs_Items_Tests
         ItemsWorld.Click(grid.gameObject, "0");
         GameUIPanelBase tip = ItemsWorld.Open("tips_panel", "UIToolTipPanel");
         ItemsWorld.Click(tip.gameObject, "Anchor/button/btn0");
-        PBMsgItemUseExRequest use = ItemsWorld.Request<PBMsgItemUseExRequest>(EDalrotecMessageId.MSG_ItemUse_Request);
-        Assert.Equal(0, use.slot);
-        Assert.Equal(1, use.count);
+        string use = ItemsWorld.Request(EDalrotecMessageId.MSG_ItemUse_Request);
+        Assert.Equal(0ul, ItemsWorld.Field(use, 1));
+        Assert.Equal(1ul, ItemsWorld.Field(use, 2));
 
         // The server takes the potion out of the bag.
         PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
@@ -282,7 +216,7 @@ public class Jobs_Items_Tests
         ItemsWorld.Enter();
         ItemsWorld.Menu(31);
         GameUIPanelBase jewel = ItemsWorld.Open("jewel_panel", "CJewelPanel");
-        Assert.NotNull(ItemsWorld.Request<PBMsgGemStateRequest>(EDalrotecMessageId.MSG_GemState_Request));
+        ItemsWorld.Request(EDalrotecMessageId.MSG_GemState_Request);
 
         // The weapon's second slot can be unlocked.
         PBGemStateResponse state = new PBGemStateResponse();
@@ -297,9 +231,9 @@ public class Jobs_Items_Tests
 
         ItemsWorld.Click(slot.gameObject, ".");
         ItemsWorld.Click(jewel.gameObject, "Anchor/Window/b_unlock");
-        PBGemUnlockRequest unlock = ItemsWorld.Request<PBGemUnlockRequest>(EDalrotecMessageId.MSG_GemUnlock_Request);
-        Assert.Equal((uint)Common.TGemSlotType.GemSlotWeapon, (uint)unlock.gem_type);
-        Assert.Equal(1u, (uint)unlock.gem_index);
+        string unlock = ItemsWorld.Request(EDalrotecMessageId.MSG_GemUnlock_Request);
+        Assert.Equal((ulong)Common.TGemSlotType.GemSlotWeapon, ItemsWorld.Field(unlock, 1));
+        Assert.Equal(1ul, ItemsWorld.Field(unlock, 2));
 
         PBGemUnlockResponse unlocked = new PBGemUnlockResponse();
         unlocked.ret_code = 1;
@@ -317,9 +251,10 @@ public class Jobs_Items_Tests
         GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpened();
         ItemsWorld.Click(mall.gameObject, "rAnchor/tabs/tab4");
-        PBMsgConsignListRequest list = ItemsWorld.Request<PBMsgConsignListRequest>(EDalrotecMessageId.MSG_Consign_List_Request);
-        Assert.Equal((int)Common.TConsignType.Equipment, list.type_key);
-        Assert.Equal(0, list.start_index);
+        // The equipment kind from its first page (type_key and start_index ZigZag).
+        string list = ItemsWorld.Request(EDalrotecMessageId.MSG_Consign_List_Request);
+        Assert.Equal(2ul * (ulong)Common.TConsignType.Equipment, ItemsWorld.Field(list, 2));
+        Assert.Equal(0ul, ItemsWorld.Field(list, 3));
 
         PBMsgConsignListResponse reply = new PBMsgConsignListResponse();
         reply.ret_code = 1;
@@ -337,10 +272,10 @@ public class Jobs_Items_Tests
         GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpened();
         ItemsWorld.Click(mall.gameObject, "rAnchor/tabs/tab4");
-        ItemsWorld.Pending();
+        ItemsWorld.Request(EDalrotecMessageId.MSG_Consign_List_Request);
 
         ItemsWorld.Click(mall.gameObject, "Anchor/consign/buy/pre");
-        Assert.DoesNotContain((uint)EDalrotecMessageId.MSG_Consign_List_Request, ItemsWorld.Pending());
+        Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_Consign_List_Request));
     }
 
     [Fact]
@@ -360,10 +295,11 @@ public class Jobs_Items_Tests
         UIInput count = buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();
         count.value = "2";
         ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
-        PBMallGoodsBuyRequest request = ItemsWorld.Request<PBMallGoodsBuyRequest>(EDalrotecMessageId.MSG_MallGoodsBuy_Request);
-        Assert.Equal((int)Common.TSHOPTYPE.NewShop, request.shop_id);
-        Assert.Equal(31u, request.goods_id);
-        Assert.Equal(2, request.quantity);
+        // shop_id and quantity ZigZag.
+        string request = ItemsWorld.Request(EDalrotecMessageId.MSG_MallGoodsBuy_Request);
+        Assert.Equal(2ul * (ulong)Common.TSHOPTYPE.NewShop, ItemsWorld.Field(request, 1));
+        Assert.Equal(31ul, ItemsWorld.Field(request, 2));
+        Assert.Equal(4ul, ItemsWorld.Field(request, 3));
 
         PBMallGoodsBuyResponse bought = new PBMallGoodsBuyResponse();
         bought.ret_code = 1;
@@ -375,7 +311,7 @@ public class Jobs_Items_Tests
         ItemsWorld.Click(goods.gameObject, "b_buy_M");
         buy = ItemsWorld.Open("mallbuy_panel", "SuperBuyPanel");
         ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
-        Assert.DoesNotContain((uint)EDalrotecMessageId.MSG_MallGoodsBuy_Request, ItemsWorld.Pending());
+        Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_MallGoodsBuy_Request));
     }
 }
 
