@@ -107,10 +107,24 @@ static class ItemsWorld
         Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, notice);
     }
 
+    // The top-up window from its menu button, on its VIP page (the VIP tab is always the last one).
+    public static GameUIPanelBase TopUpVipPage(out Transform vipTab)
+    {
+        Menu(45);
+        GameUIPanelBase topUp = Open("top_up_panel", "CUIPayAwardPanel2");
+        vipTab = null;
+        foreach (Transform tab in topUp.transform.Find("rAnchor/sv/ExUIGrid/ExUIDragPanelContents/mission"))
+            if (tab.gameObject.activeSelf)
+                vipTab = tab;
+        Click(vipTab.gameObject, ".");
+        Assert.True(topUp.transform.Find("Anchor/Window/vip").gameObject.activeSelf);
+        return topUp;
+    }
+
     // Each test leaves the main screen as it found it.
     public static void CloseAll()
     {
-        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "mall_panel", "package_panel", "jewel_panel" })
+        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "top_up_panel", "mall_panel", "package_panel", "jewel_panel" })
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
         Steps(3);
@@ -143,14 +157,16 @@ static class ItemsWorld
 public class Jobs_Items_Tests
 {
     [Fact]
-    public void RechargeOpensFromTheMallAndItsOfferIsAnsweredUnpaid()
+    public void RechargeOpensFromTheVipPageOfTopUpAndItsOfferIsAnsweredUnpaid()
     {
         ItemsWorld.Enter();
-        ItemsWorld.Menu(9);
-        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
-        // shop_id 8 (ZigZag).
+        Transform vipTab;
+        GameUIPanelBase topUp = ItemsWorld.TopUpVipPage(out vipTab);
+        // shop_id 8 (ZigZag): the shop tab the top-up window may add.
         Assert.Equal(16ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_MallInfo_Request), 1));
-        ItemsWorld.Click(mall.gameObject, "Anchor/Window/add");
+        Transform vip = topUp.transform.Find("Anchor/Window/vip");
+
+        ItemsWorld.Click(vip.gameObject, "lv1/b1");
         GameUIPanelBase recharge = ItemsWorld.Open("recharge_panel", "UIChargePanel");
         System.IO.TextWriter console = Console.Out;
         System.IO.StringWriter log = new System.IO.StringWriter();
@@ -163,9 +179,10 @@ public class Jobs_Items_Tests
         {
             Console.SetOut(console);
         }
-        // The platform's payment was asked for the offer and answered unpaid.
+        // The platform's payment was asked for the offer and answered unpaid; the server hears of no purchase.
         Assert.Contains("productId:: 1 ", log.ToString());
         Assert.Contains("onPayFinish ==== {\"code\":0}", log.ToString());
+        Assert.DoesNotContain(ItemsWorld.Server.Received, l => l.StartsWith("USER:BUY_NOTIFY"));
     }
 
     [Fact]
@@ -313,5 +330,40 @@ public class Jobs_Items_Tests
         ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
         Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_MallGoodsBuy_Request));
     }
-}
 
+    [Fact]
+    public void VipRewardOfALevelIsClaimedOnTheVipPage()
+    {
+        ItemsWorld.Enter();
+        Transform vipTab;
+        GameUIPanelBase topUp = ItemsWorld.TopUpVipPage(out vipTab);
+        Transform vip = topUp.transform.Find("Anchor/Window/vip");
+
+        // The server's VIP quests: the first level's reward (the first VipQuestID), ready to claim.
+        PBQuestChangeResponse quests = new PBQuestChangeResponse();
+        quests.op_type = 0;
+        PBQuest levelOne = new PBQuest();
+        levelOne.quest_id = 8000031;
+        levelOne.quest_type = 6;
+        levelOne.award_state = (uint)enRewardState.enRewardState_UnGet;
+        quests.quest_list.Add(levelOne);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, quests);
+        Assert.True(vipTab.Find("prompt/s1").gameObject.activeSelf);
+
+        // The first level's page, and its claim button.
+        ItemsWorld.Click(vip.gameObject, "lv1/b_right");
+        Assert.True(vip.Find("it1/item/b_ok").gameObject.activeSelf);
+        ItemsWorld.Click(vip.gameObject, "it1/item/b_ok");
+        Assert.Equal(8000031ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
+
+        // Claimed: nothing is left to claim on the VIP tab.
+        PBQuestChangeResponse claimed = new PBQuestChangeResponse();
+        claimed.op_type = 3;
+        PBQuest done = new PBQuest();
+        done.quest_id = 8000031;
+        done.award_state = (uint)enRewardState.enRewardState_Get;
+        claimed.quest_list.Add(done);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, claimed);
+        Assert.False(vipTab.Find("prompt/s1").gameObject.activeSelf);
+    }
+}

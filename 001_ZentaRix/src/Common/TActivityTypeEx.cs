@@ -15,6 +15,12 @@ namespace Common
         enChargeSum,
         enChargeEach,
         enExpBonus,
+        // The tabs the client adds itself come before enWebEvent: ActivityTabItem.Fill takes a type
+        // only below enWebEvent.
+        enClientVip,
+        enClientFavorableAct,
+        enClientFirstCharge,
+        enClientTimeLimitedShop,
         enWebEvent,
         enTreasureBowl,
         enConsumeFirst,
@@ -31,9 +37,5 @@ namespace Common
         enGuide,
         enChallenge,
         enNbActType,
-        enClientVip,
-        enClientFavorableAct,
-        enClientFirstCharge,
-        enClientTimeLimitedShop,
     }
 }
