@@ -606,7 +606,7 @@ internal class UIQuestPanel : GameUIPanelBase
             {
                 // Builds a travel tag to the accepting NPC. If that NPC is unknown, only the plain
                 // prompt text is passed to parseETag.
-                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_accept, StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
+                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_accept, StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
             }
             else
             {
@@ -628,7 +628,7 @@ internal class UIQuestPanel : GameUIPanelBase
             {
                 // The {8} to {10} arguments carry the NPC name key and the two camp values after
                 // the position fields. The visible link text is the localized NPC name ({7}).
-                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6},{8},{9},{10}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name), npcInfo.npc_name, mQuest.camp.ToString(), mQuest.npc_commit_camp.ToString());
+                mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6},{8},{9},{10}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name), npcInfo.npc_name, mQuest.camp.ToString(), mQuest.npc_commit_camp.ToString());
             }
             else
             {
@@ -637,7 +637,7 @@ internal class UIQuestPanel : GameUIPanelBase
         }
         else
         {
-            if (mQuest.event_type == (uint)EQuestEventType.ShareWeChat)
+            if (mQuest.event_type == (uint)EGameEventTypes.SCREENSHOT)
             {
                 // Screenshot quests open the photo window and send the award request right away,
                 // without closing this panel.
@@ -646,7 +646,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 return; 
             }
 
-            if (mQuest.event_type == (uint)EQuestEventType.EClientEvent)
+            if (mQuest.event_type == (uint)EGameEventTypes.SCRIPT)
             {
                 if (null == mQuest)
                     return;
@@ -654,7 +654,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 Singleton<QuestMgrEx>.GetInstance().SetCurQuestID(mQuest.quest_id);
             }
 
-            if (mQuest.event_type == (uint)EQuestEventType.BattleField)
+            if (mQuest.event_type == (uint)EGameEventTypes.CONVERSATION)
             {
                 // conversation based delivery
                 if (null == mQuest || null == mQuest.goal || null == mQuest.goal.dyn_str || null == mQuest.goal.dyn_str.str_params)
@@ -666,7 +666,7 @@ internal class UIQuestPanel : GameUIPanelBase
                 // are expected.
                 mStrBuilder.AppendFormat("\n<E=28,{0},{1},{2},{3},{4},{5},{6}>{7}</E>", mQuest.goal.dyn_str.str_params[0].param_str,
                        mQuest.goal.dyn_str.str_params[1].param_str, mQuest.goal.dyn_str.str_params[2].param_str,
-                        mQuest.goal.dyn_str.str_params[4].param_str, (int)TMoveToWorkType.PickMaterialTemp, mQuest.npc_commit, GetNPCEntityStr(mQuest.goal.dyn_str.str_params[3].param_str),
+                        mQuest.goal.dyn_str.str_params[4].param_str, (int)ETAGSCENE.ConversationType, mQuest.npc_commit, GetNPCEntityStr(mQuest.goal.dyn_str.str_params[3].param_str),
                         Singleton<StrMgrEx>.GetInstance().GetStr(mQuest.goal.dyn_str.str_params[3].param_str)
                         );
 
@@ -695,13 +695,13 @@ internal class UIQuestPanel : GameUIPanelBase
             }
             
             // Item hand-in quests travel to the NPC who takes the items.
-            if (mQuest.event_type == (uint)EQuestEventType.ECollectItem)
+            if (mQuest.event_type == (uint)EGameEventTypes.COMMIT_ITEM)
             {
                 mStrBuilder.Length = 0;
                 PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mQuest.npc_commit);
                 if (npcInfo != null)
                 {
-                    mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)TMoveToWorkType.Talk, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name));
+                    mStrBuilder.AppendFormat("{0}\n<E=28,{1},{2},{3},{4},{5},{6}>{7}</E>", "useless", npcInfo.map_id, npcInfo.pos_x, npcInfo.pos_y, mQuest.quest_id, (int)ETAGSCENE.TundraType, mQuest.npc_commit, Singleton<StrMgrEx>.GetInstance().GetStr(npcInfo.npc_name));
                 }
                 else
                 {
@@ -888,7 +888,7 @@ internal class UIQuestPanel : GameUIPanelBase
         if (mLabelProcess != null)
         {
             // Conversation goal text has its '$' characters removed before display.
-            if (mQuest.event_type == (uint)EQuestEventType.BattleField)
+            if (mQuest.event_type == (uint)EGameEventTypes.CONVERSATION)
             {
                 string _str = Singleton<StrMgrEx>.GetInstance().GetStr(mQuest.goal.dyn_str);
                 if(_str.Contains("$"))
