@@ -338,6 +338,8 @@ public class Jobs_Items_Tests
         Transform vipTab;
         GameUIPanelBase topUp = ItemsWorld.TopUpVipPage(out vipTab);
         Transform vip = topUp.transform.Find("Anchor/Window/vip");
+        // The VIP card's daily reward was read with the configs at the start (everyday_reward).
+        Assert.Contains(VipManager.GetInstance().GetVipCardReward(), r => r.name == "yuanbao" && r.number == "10");
 
         // The server's VIP quests: the first level's reward (the first VipQuestID), ready to claim.
         PBQuestChangeResponse quests = new PBQuestChangeResponse();
