@@ -315,7 +315,7 @@ public class Jobs_Social_Tests
     }
 
     [Fact]
-    public void GuildBattleListOpensFromTheMainMenu()
+    public void GuildBattleListOpensFromTheMainMenuAndABidSignsUp()
     {
         SocialWorld.Enter();
         // The server tells the player's guild.
@@ -345,6 +345,18 @@ public class Jobs_Social_Tests
         Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
+
+        // Its sign-up button asks for the bid; a bid that is no number is refused, a number is sent.
+        SocialWorld.Click(row.gameObject, "btn");
+        GameUIPanelBase bid = SocialWorld.Open("bidding_panel", "CGuildBidTipPanel");
+        UIInput amount = bid.transform.Find("Anchor/Window/l4value").GetComponent<UIInput>();
+        amount.value = "lots";
+        SocialWorld.Click(bid.gameObject, "Anchor/Window/b2");
+        Assert.Equal(string.Empty, amount.value);
+        amount.value = "500";
+        SocialWorld.Click(bid.gameObject, "Anchor/Window/b2");
+        // Field 1 the battle, field 2 the bid (zigzag-coded: 500 is 1000 on the wire).
+        Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", SocialWorld.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
     }
 
     [Fact]
