@@ -195,12 +195,18 @@ public class Jobs_Social_Tests
     }
 
     [Fact]
-    public void TeamIsBuiltFromTheMainScreenAndShowsItsLeader()
+    public void TeamWindowAndTeamBuiltFromTheMainScreen()
     {
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
 
-        // Out of a team, the team button asks first; confirmed, the team is built.
+        // Out of a team, the join button opens the team window on its nearby page, which asks for
+        // the players nearby.
+        SocialWorld.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn1");
+        SocialWorld.Open("team_panel", "CUITeamPanel");
+        Assert.StartsWith("MSG_ScreenPlayerInfo_Request", SocialWorld.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
+
+        // The team button asks first; confirmed, the team is built.
         SocialWorld.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
         GameUIPanelBase affirm = SocialWorld.Open("affirm_panel", "CAffirmPanel");
         SocialWorld.Click(affirm.gameObject, "Anchor/Window/b2");
@@ -216,7 +222,7 @@ public class Jobs_Social_Tests
         member.role_id = 1;
         member.base_data = new PBMsgTeamBaseData();
         member.base_data.present = true;
-        member.base_data.full_id = (ulong)Singleton<EntityManager>.GetInstance().GetUserEntity().mEntityID;
+        member.base_data.full_id = 1001;
         member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Leader");
         SocialWorld.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
         Assert.True(Singleton<TeamManager>.GetInstance().IsInTeam());
