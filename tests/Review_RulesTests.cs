@@ -12,7 +12,7 @@ using ZentaRix;
 // The rules the review put back as the first commit wrote them: which NPC kinds of a creature
 // sheet become simple NPCs, which quest goal makes a scene NPC a quest target, the dungeon start
 // request a running notice sends, and the mini client's sizes from the files held back.
-[Collection("Engine")]
+[Collection("Engine, own setup")]
 public class Review_RulesTests
 {
     // The message the game last built for NetManager.SendProtoMessage.
