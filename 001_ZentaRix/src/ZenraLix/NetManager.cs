@@ -487,7 +487,7 @@ public class NetManager : Connection
 
     public void SetCheckConnection(bool check)
     {
-        _CheckNetConnection = false;
+        _CheckNetConnection = check;
     }
 }
 }
