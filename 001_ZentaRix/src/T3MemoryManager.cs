@@ -134,6 +134,7 @@ public class T3MemoryManager
         Singleton<GuildManager>.GetInstance().Init();
         Singleton<CRegionMapManager>.GetInstance().Init();
         Singleton<CBubbleSpeakManager>.GetInstance().Init();
+        Singleton<BubbleSpeakConfManager>.GetInstance().Init();
         Singleton<CCinemaManager>.GetInstance().Init();
         Singleton<CEquipOperateManager>.GetInstance().Init();
         Singleton<PlotManager>.GetInstance().Init();
@@ -150,6 +151,7 @@ public class T3MemoryManager
         Singleton<AudioConfigManager>.GetInstance().Init();
         Singleton<WelfareManager>.GetInstance().Init();
         Singleton<EquipAtlasManager>.GetInstance().Init();
+        Singleton<EquipeGuideManager>.GetInstance().Init();
 
         Singleton<UIController>.GetInstance().Init();
         Singleton<MapMarkManager>.GetInstance().Init();

@@ -430,6 +430,7 @@ namespace T3GameClient
             RegisterMessageHandler(new MsgActivity7days());
             RegisterMessageHandler(new MsgWorldLevel());
             RegisterMessageHandler(new MsgRedPack());
+            RegisterMessageHandler(new MsgImpulsePanel());
         }
 
         public void InitServerDatabase()

@@ -281,11 +281,15 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// The server has offered a respawn (UserRespawnInfo); auto battle takes it by itself.
+        /// The server has offered a respawn (UserRespawnInfo); auto battle takes it by itself,
+        /// else the user chooses on resurrection_panel.
         /// </summary>
         public void OnRespawnInfoImpulse()
         {
-            Singleton<AutoBattleManager>.GetInstance().AutoRespawn();
+            if (!Singleton<AutoBattleManager>.GetInstance().AutoRespawn())
+            {
+                GameUIManager.instance.ShowWindow("resurrection_panel", true);
+            }
         }
 
         /// <summary>
