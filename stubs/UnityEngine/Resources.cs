@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.asset" JSON files as the ScriptableObject they name, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component"); a path given with the file's extension finds it too; null where the art is missing.
+// Stand-in for the Unity engine's UnityEngine.Resources and TextAsset: loads what the resources folder (001_ZentaRix/Resources, or UNITY_RESOURCES) holds, then the player's StreamingAssets (where the startup settings ship): text files as TextAsset, images as Texture2D, "name.asset" JSON files as the ScriptableObject they name, "name.prefab" files as prefab GameObjects (one object a line, two spaces of indent a level, "name : Component Component", a word "Component.field=value" setting a serialized field); a path given with the file's extension finds it too; null where the art is missing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -100,11 +100,14 @@ namespace UnityEngine
         }
 
         // The prefab's tree: each line an object, its indent (two spaces a level) making it a child of the
-        // nearest line above with less indent; after " : " the class names of its components.
+        // nearest line above with less indent; after " : " the class names of its components. A word
+        // "Component.field=value" sets a serialized field of that component: a GameObject, Transform or
+        // component field to the object at that path under the prefab's root, other fields to the value.
         static GameObject LoadPrefab(string file)
         {
             GameObject root = null;
             List<GameObject> levels = new List<GameObject>();
+            List<KeyValuePair<Component, string>> fields = new List<KeyValuePair<Component, string>>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 if (raw.Trim().Length == 0) continue;
@@ -114,7 +117,13 @@ namespace UnityEngine
                 GameObject go = GameObject.CreateAsset(parts[0].Trim());
                 if (parts.Length > 1)
                     foreach (string type in parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-                        go.AddComponent(type);
+                    {
+                        int eq = type.IndexOf('=');
+                        if (eq < 0) { go.AddComponent(type); continue; }
+                        string setting = type.Substring(0, eq);
+                        int dot = setting.LastIndexOf('.');
+                        fields.Add(new KeyValuePair<Component, string>(go.GetComponent(setting.Substring(0, dot)), setting.Substring(dot + 1) + type.Substring(eq)));
+                    }
                 if (root == null) { root = go; level = 0; }
                 else
                 {
@@ -124,6 +133,21 @@ namespace UnityEngine
                 }
                 levels.RemoveRange(level, levels.Count - level);
                 levels.Add(go);
+            }
+            foreach (KeyValuePair<Component, string> f in fields)
+            {
+                string[] kv = f.Value.Split(new[] { '=' }, 2);
+                System.Reflection.FieldInfo field = f.Key.GetType().GetField(kv[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                Type ft = field.FieldType;
+                object value;
+                if (ft == typeof(GameObject) || ft == typeof(Transform) || typeof(Component).IsAssignableFrom(ft))
+                {
+                    Transform t = root.transform.Find(kv[1]);
+                    value = ft == typeof(GameObject) ? (object)t.gameObject : ft == typeof(Transform) ? (object)t : t.gameObject.GetComponent(ft);
+                }
+                else
+                    value = ft.IsEnum ? Enum.Parse(ft, kv[1]) : Convert.ChangeType(kv[1], ft, System.Globalization.CultureInfo.InvariantCulture);
+                field.SetValue(f.Key, value);
             }
             return root;
         }
