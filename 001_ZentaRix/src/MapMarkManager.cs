@@ -103,7 +103,7 @@ public class CMapMarkInfo
     [XmlElementAttribute("mark", Order = 3)]
     public List<CMarkInfo> markList = new List<CMarkInfo>();
 
-    [XmlElementAttribute("markui", Order = 3)]
+    [XmlElementAttribute("markui", Order = 4)]
     public List<CMarkUIInfo> markuiList = new List<CMarkUIInfo>();
 
     /// <summary>
@@ -251,10 +251,10 @@ public class CMapMark
     [XmlElementAttribute("wolrd_map", Order = 1)]
     public CWorldMap mCWorldMap = new CWorldMap();
 
-    [XmlElementAttribute("country_map", Order = 1)]
+    [XmlElementAttribute("country_map", Order = 2)]
     public CCountryMap mCCountryMap = new CCountryMap();
 
-    [XmlElementAttribute("map_marker", Order = 1)]
+    [XmlElementAttribute("map_marker", Order = 3)]
     public CMapList mCMapList = new CMapList();
 }
 
