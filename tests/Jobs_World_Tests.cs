@@ -1,0 +1,225 @@
+using System.Collections.Generic;
+using Common;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZenraLix;
+using ZentaRix;
+
+// The jobs of the world (issue 16), each from the main game state as the start test reaches it: the
+// panel opened as the game opens it, its action pressed as UICamera presses it, the request read off
+// the stand-in server, the server's reply delivered over the connection (NetManager.OnNewMessage).
+[Collection("Engine")]
+public class Jobs_World_Tests
+{
+    static GameObject Child(string panel, string path)
+    {
+        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
+        Assert.NotNull(window);
+        GameObject go = ObjectCommon.GetChild(window.gameObject, path);
+        Assert.NotNull(go);
+        return go;
+    }
+
+    static void Press(string panel, string path)
+    {
+        UICamera.Notify(Child(panel, path), "OnClick", null);
+    }
+
+    static bool Visible(string panel)
+    {
+        // Listed as shown, loaded and active (IsPanelVisible alone holds while the view still loads).
+        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
+        return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
+    }
+
+    // The texts queued for the screen's message panel (MsgPanelManager.ShowMsgPanel).
+    static List<string> Messages()
+    {
+        object list = typeof(MsgPanelManager).GetField("mMsgTextList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(MsgPanelManager.GetInstance());
+        return list == null ? new List<string>() : new List<string>((List<string>)list);
+    }
+
+    static int ListedQuests()
+    {
+        return Child("task_panel", "cAnchor/List/sv/ListView/items").transform.childCount;
+    }
+
+    static void OpenById(int id)
+    {
+        // As a menu button does (MenuNodeClass.OnClickFunBtn): GEUIOPENByID with the window id.
+        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(GameEventID.GEUIOPENByID);
+        eve.AddParameter(id.ToString());
+    }
+
+    // The server offers a respawn (DEATH:T3_RESPAWN_INFO); without auto battle the user chooses on
+    // resurrection_panel, whose choice goes out as Respawn_Request; a refused respawn is reported.
+    [Fact]
+    public void DeathOffersRespawnAndTheChoiceReachesTheServer()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        server.SendGeneric("DEATH:T3_RESPAWN_INFO", s =>
+        {
+            uint sheet = 0; byte count = 0, payed = 1, total = 3, point = 1, moneyType = 1; int money = 20;
+            s.Serial(ref sheet); s.Serial(ref count); s.Serial(ref payed); s.Serial(ref total);
+            s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
+        });
+        Assert.True(TestSupport.StepUntil(() => Visible("resurrection_panel")));
+        Assert.Equal("20", Child("resurrection_panel", "Anchor/Window/cost").GetComponent<UILabel>().text);
+        Assert.Equal("1/3", Child("resurrection_panel", "Anchor/Window/times").GetComponent<UILabel>().text);
+
+        Press("resurrection_panel", "Anchor/Window/b_backcity");
+        Assert.Equal("MSG_Respawn_Request 1=1", server.WaitFor("MSG_Respawn_Request"));
+        Assert.False(Visible("resurrection_panel"));
+
+        server.SendProto(EDalrotecMessageId.MSG_Respawn_Response, new PBMsgRespawnResponse { ret_code = 0 });
+        Assert.True(TestSupport.StepUntil(() => Messages().Exists(m => m.Contains("Respawn Error"))));
+    }
+
+    static PBQuest Quest(uint id, bool mayGiveUp)
+    {
+        return new PBQuest
+        {
+            quest_id = id,
+            quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN,
+            quest_state = (uint)enQuestState.enAccepted,
+            may_giveup = mayGiveUp,
+            goal = new PBGoal(),
+        };
+    }
+
+    static void SendQuests(GameServer server, uint op, params PBQuest[] quests)
+    {
+        PBQuestChangeResponse rsp = new PBQuestChangeResponse { ret_code = 1, op_type = op };
+        rsp.quest_list.AddRange(quests);
+        server.SendProto(EDalrotecMessageId.MSG_QuestAccepted_Response, rsp);
+    }
+
+    // The quest list comes from the server; task_panel (window 2) lists it and selects the first;
+    // giving it up sends QuestAbandon_Request, and the server's delete empties the list.
+    [Fact]
+    public void TaskPanelListsTheQuestsAndGivesUpTheChosenOne()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        SendQuests(server, 0, Quest(101, true));
+        OpenById(2);
+        Assert.True(TestSupport.StepUntil(() => Visible("task_panel") && ListedQuests() == 1 && Child("task_panel", "cAnchor/P0/Btn1").activeSelf));
+        Press("task_panel", "cAnchor/P0/Btn1");
+        Assert.Equal("MSG_QuestAbandon_Request 1=101", server.WaitFor("MSG_QuestAbandon_Request"));
+
+        SendQuests(server, 2, Quest(101, true));
+        Assert.True(TestSupport.StepUntil(() => Child("task_panel", "cAnchor/none").activeSelf));
+        GameUIManager.instance.CloseWindowToRollback("task_panel");
+    }
+
+    // A quest the server marks as not to be given up: its give-up button is hidden and a press sends nothing.
+    [Fact]
+    public void AQuestThatMayNotBeGivenUpIsKept()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        SendQuests(server, 0, Quest(102, false));
+        OpenById(2);
+        Assert.True(TestSupport.StepUntil(() => Visible("task_panel") && Child("task_panel", "cAnchor/P0").activeSelf));
+        Assert.False(Child("task_panel", "cAnchor/P0/Btn1").activeSelf);
+        Press("task_panel", "cAnchor/P0/Btn1");
+        Assert.Throws<System.TimeoutException>(() => server.WaitFor("MSG_QuestAbandon_Request", 50));
+        SendQuests(server, 2, Quest(102, false));
+        GameUIManager.instance.CloseWindowToRollback("task_panel");
+    }
+
+    // The skills come from the server (SkillInfo_Notice) over the shipped battle config's school list;
+    // the head button opens property_background_panel (window 0), its skill tab the skill rows; a
+    // row's level-up sends SkillLvUp_Request, the reply raises the level; the next level costs more
+    // money than the user has, so its button sends nothing.
+    [Fact]
+    public void SkillPanelLevelsUpASkillUntilMoneyRunsShort()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        BattleModule.SkillManager skills = Singleton<BattleModule.SkillManager>.GetInstance();
+        PBSkillInfoNotice notice = new PBSkillInfoNotice { school = 1, skills = new PBAllSkill() };
+        notice.skills.initiative.Add(new PBSkillInfo { skill_secial_id = 1001, level = 0 });
+        server.SendProto(EDalrotecMessageId.MSG_SkillInfo_Notice, notice);
+        Assert.True(TestSupport.StepUntil(() => skills.m_InitiativeSkillList.Count == 1));
+
+        OpenById(0);
+        Assert.True(TestSupport.StepUntil(() => Visible("property_background_panel")));
+        Press("property_background_panel", "rAnchor/Tab2");
+        const string row = "Anchor/Window1/LIst/Tasble/Skill0";
+        Assert.True(TestSupport.StepUntil(() => Visible("property_skill_panel") && ObjectCommon.GetChild(GameUIManager.instance.GetWindow("property_skill_panel").gameObject, row, false) != null));
+        Press("property_skill_panel", row + "/Btn0");
+        Assert.Equal("MSG_SkillLvUp_Request 1=1001", server.WaitFor("MSG_SkillLvUp_Request"));
+
+        server.SendProto(EDalrotecMessageId.MSG_SkillLvUp_Response, new PBMsgSkillLvUpResponse { ret_code = 1, info = new PBSkillInfo { skill_secial_id = 1001, level = 1 } });
+        Assert.True(TestSupport.StepUntil(() => skills.m_InitiativeSkillList[0].level == 1));
+        Assert.True(TestSupport.StepUntil(() => !Child("property_skill_panel", row + "/Btn0").GetComponent<BoxCollider>().enabled));
+        Press("property_skill_panel", row + "/Btn0");
+        Assert.Throws<System.TimeoutException>(() => server.WaitFor("MSG_SkillLvUp_Request", 50));
+        GameUIManager.instance.CloseWindowToRollback("property_background_panel");
+    }
+
+    // The radar's map picture opens the area map of the map the user stands on (MapMarkManager.OpenAreaMap,
+    // from the mapmark config).
+    [Fact]
+    public void RadarOpensTheAreaMapOfTheCurrentMap()
+    {
+        TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+        Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
+        Assert.True(TestSupport.StepUntil(() => Visible("activity_map_panel")));
+        Assert.Equal(Singleton<GameClient>.GetInstance().MapID, Singleton<MapMarkManager>.GetInstance().curMapInfo.id);
+        GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
+    }
+
+    // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
+    // and tells the server; a respawn offered then is taken by auto battle (respawn at the point, the default
+    // setting) instead of opening resurrection_panel; a second press stops it.
+    [Fact]
+    public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        Press("battle_interface_panel", "menu_panel/Btn0");
+        Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request 1=1", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
+        try
+        {
+            server.SendGeneric("DEATH:T3_RESPAWN_INFO", s =>
+            {
+                uint sheet = 0; byte count = 0, payed = 0, total = 3, point = 1, moneyType = 1; int money = 20;
+                s.Serial(ref sheet); s.Serial(ref count); s.Serial(ref payed); s.Serial(ref total);
+                s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
+            });
+            Assert.Equal("DEATH:T3_RESPAWN 0", server.WaitFor("DEATH:T3_RESPAWN", 5000));
+            Assert.False(Visible("resurrection_panel"));
+        }
+        finally
+        {
+            Press("battle_interface_panel", "menu_panel/Btn0");
+        }
+        Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
+    }
+
+    // PANEL:IMPULSE_ACTION from the server is handed on as GEUIAction ("panel-id action") to GameUIManager.
+    [Fact]
+    public void ServerPanelImpulseRaisesTheUIAction()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        List<string> seen = new List<string>();
+        ClientEventManager.VoidDelegate listen = e => { string p = string.Empty; e.GetParameterString(ref p); seen.Add(p); };
+        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUIAction, listen);
+        try
+        {
+            server.SendGeneric("PANEL:IMPULSE_ACTION", s =>
+            {
+                ulong panel = 4; uint action = (uint)TClientPanelAction.OpenPanel;
+                s.Serial(ref panel); s.Serial(ref action);
+            });
+            Assert.True(TestSupport.StepUntil(() => seen.Count > 0));
+            Assert.Equal("4 0", seen[0]);
+        }
+        finally
+        {
+            ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUIAction, listen);
+        }
+    }
+}
