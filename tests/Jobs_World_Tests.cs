@@ -166,7 +166,7 @@ public class Jobs_World_Tests
 
     // The radar's map picture opens the area map of the map the user stands on (MapMarkManager.OpenAreaMap,
     // from the mapmark config).
-    [Fact(Skip = "Needs the main screen, which the start issue leaves hidden (load_scene_panel stays up) and whose head_panel fails without the database branches CHARACTER_INFO/SCORES0-2")]
+    [Fact(Skip = "Needs the main screen, still hidden behind load_scene_panel after EnterWorld (Start_GameTests stops at the same point)")]
     public void RadarOpensTheAreaMapOfTheCurrentMap()
     {
         TestSupport.EnterWorld();
@@ -180,7 +180,7 @@ public class Jobs_World_Tests
     // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
     // and tells the server; a respawn offered then is taken by auto battle (respawn at the point, the default
     // setting) instead of opening resurrection_panel; a second press stops it.
-    [Fact(Skip = "Needs the main screen, which the start issue leaves hidden (load_scene_panel stays up) and whose head_panel fails without the database branches CHARACTER_INFO/SCORES0-2")]
+    [Fact(Skip = "Needs the main screen, still hidden behind load_scene_panel after EnterWorld (Start_GameTests stops at the same point)")]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
