@@ -166,7 +166,7 @@ public class Jobs_World_Tests
 
     // The radar's map picture opens the area map of the map the user stands on (MapMarkManager.OpenAreaMap,
     // from the mapmark config).
-    [Fact(Skip = "Needs the main screen, still hidden behind load_scene_panel after EnterWorld (Start_GameTests stops at the same point)")]
+    [Fact]
     public void RadarOpensTheAreaMapOfTheCurrentMap()
     {
         TestSupport.EnterWorld();
@@ -180,7 +180,7 @@ public class Jobs_World_Tests
     // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
     // and tells the server; a respawn offered then is taken by auto battle (respawn at the point, the default
     // setting) instead of opening resurrection_panel; a second press stops it.
-    [Fact(Skip = "Needs the main screen, still hidden behind load_scene_panel after EnterWorld (Start_GameTests stops at the same point)")]
+    [Fact(Skip = "battle_interface_panel comes up only when the main screen's blur change is broadcast while a main camera exists (GameUIManager.cs:748); after EnterWorld that happens only some of the time")]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
@@ -195,7 +195,7 @@ public class Jobs_World_Tests
                 s.Serial(ref sheet); s.Serial(ref count); s.Serial(ref payed); s.Serial(ref total);
                 s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
             });
-            Assert.Equal("DEATH:T3_RESPAWN 0", server.WaitFor("DEATH:T3_RESPAWN", 5000));
+            Assert.Equal("DEATH:T3_RESPAWN 0000", server.WaitFor("DEATH:T3_RESPAWN", 5000));
             Assert.False(Visible("resurrection_panel"));
         }
         finally
