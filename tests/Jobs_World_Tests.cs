@@ -43,7 +43,17 @@ public class Jobs_World_Tests
 
     static int ListedQuests()
     {
-        return Child("task_panel", "cAnchor/List/sv/ListView/items").transform.childCount;
+        int shown = 0;
+        foreach (Transform row in Child("task_panel", "cAnchor/List/sv/ListView/items").transform)
+            if (row.gameObject.activeSelf) shown++;
+        return shown;
+    }
+
+    static bool QuestRowSelected()
+    {
+        foreach (Transform row in Child("task_panel", "cAnchor/List/sv/ListView/items").transform)
+            if (row.gameObject.activeSelf && row.Find("select").gameObject.activeSelf) return true;
+        return false;
     }
 
     static void OpenById(int id)
@@ -107,7 +117,7 @@ public class Jobs_World_Tests
         OpenById(2);
         Assert.True(TestSupport.StepUntil(() => Visible("task_panel")));
         Press("task_panel", "rAnchor/Tab0");
-        Assert.True(TestSupport.StepUntil(() => ListedQuests() == 1 && Child("task_panel", "cAnchor/List/sv/ListView/items/0/select").activeSelf));
+        Assert.True(TestSupport.StepUntil(() => ListedQuests() == 1 && QuestRowSelected()));
         TestSupport.StepUntil(() => false, 5); // the row's selection reaches the panel as GERefreshTaskUI
         Assert.True(Child("task_panel", "cAnchor/P0/Btn1").activeSelf);
         Press("task_panel", "cAnchor/P0/Btn1");
@@ -203,6 +213,24 @@ public class Jobs_World_Tests
             Press("battle_interface_panel", "menu_panel/Btn0");
         }
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
+    }
+
+    // A quest accepted with a story (acc_cinema_id) plays its cutscene (cinema_config, the cutscene
+    // bundle) over story_panel; the story's skip button ends it and the end goes to the server as
+    // DungeonStoryOp_Request (op Finish).
+    [Fact]
+    public void AcceptedQuestPlaysItsStoryAndSkippingItReportsTheEnd()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBQuest quest = Quest(103, true);
+        quest.acc_cinema_id = 1;
+        SendQuests(server, 1, quest);
+        Assert.True(TestSupport.StepUntil(() => Visible("story_panel")));
+        Press("story_panel", "Anchor_TopRight/Window/btn");
+        // op 2 (Finish); the story's id goes as -1, EndCutscene having dropped the config before Clear reads it.
+        Assert.Equal("MSG_DungeonStoryOp_Request 1=2 2=-1", server.WaitFor("MSG_DungeonStoryOp_Request"));
+        Assert.True(TestSupport.StepUntil(() => !Visible("story_panel")));
+        SendQuests(server, 2, quest);
     }
 
     // PANEL:IMPULSE_ACTION from the server is handed on as GEUIAction ("panel-id action") to GameUIManager.
