@@ -252,6 +252,14 @@ public class WorldLevelManager : Singleton<WorldLevelManager>
         return mWorldLevelPlayInfoDict[wordId];
     }
 
+    /// <summary>
+    /// The configured world level ids, for asking the server about each tier.
+    /// </summary>
+    public List<int> GetWorldLevelIdList()
+    {
+        return mWorldLevelIDList;
+    }
+
     private int GetWorldLevelIdByIndex(int index)
     {
         if (mWorldLevelIDList == null || index < 0 || index >= mWorldLevelIDList.Count)

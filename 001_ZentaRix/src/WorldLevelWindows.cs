@@ -541,6 +541,7 @@ public class WorldLevelPanel : GameUIPanelBase
         // Listening starts before the first refresh so that the player-list event raised by the
         // tab's self-click is received.
         SetEventListen(true);
+        LorvoNor.MsgWorldLevel.SendGetWorldLevelInfoRequest(Singleton<WorldLevelManager>.GetInstance().GetWorldLevelIdList());
         FlushWorldLevelInfo(null);
         FlushWorldLevelNameList(null);
     }

@@ -28,6 +28,11 @@ namespace T3GameClient
             mUseTimes = useTimes;
         }
 
+        public uint GetGoldenBagUseTimes()
+        {
+            return mUseTimes;
+        }
+
         /// <summary>
         /// An opening the server has answered counts as one more use.
         /// </summary>

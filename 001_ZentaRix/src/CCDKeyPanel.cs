@@ -2,7 +2,7 @@ using UnityEngine;
 
 using T3GameClient;
 
-internal class ActiveCodePanel : GameUIPanelBase {
+internal class CCDKeyPanel : GameUIPanelBase {
     private ExUIButton mActiveBtn;
     private UIInput mKeyCode;
 
