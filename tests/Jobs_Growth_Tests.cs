@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZenraLix;
+using ZentaRix;
+
+// Growth and activity jobs (issue 19) as a player reaches them: the panel opens the way the game
+// opens it, its button is pressed as NGUI's camera presses it, the request reaches the server
+// peer, and the server's reply comes back through NetManager.OnNewMessage to the handler that
+// GameClient.InitMsg registered, changing the manager and the panel.
+[Collection("Engine")]
+public class Jobs_Growth_Tests
+{
+    const byte SYSTEM_PROTO_CODE = 3;
+
+    // The game state the jobs start from: the start run up to the login state (the shipped data
+    // loaded, uipanel list included), the scene's UI root, the message handlers registered by
+    // GameClient.InitMsg, and NetManager connected to a server peer on this machine.
+    // (To be replaced by TestSupport.EnterWorld() once the start into the world lands.)
+    sealed class World : IDisposable
+    {
+        readonly TcpListener listener;
+        readonly TcpClient peer;
+        readonly NetworkStream ns;
+        readonly GameObject gui;
+
+        public World()
+        {
+            GameStateManager states = Singleton<GameStateManager>.GetInstance();
+            if (states.GetCurrentStateType() != GameStateType.ELogin)
+            {
+                string fileList = Application.persistentDataPath + "/DataAndroid/FileList.t3lk";
+                if (File.Exists(fileList)) File.Delete(fileList);
+                PlatformSysInfo.GetSysInfos();
+                PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
+                    + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
+                GameObject main = new GameObject("Main");
+                main.AddComponent<xyjClientProxy>();
+                for (int i = 0; i < 600 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
+                {
+                    Engine.Step();
+                    Thread.Sleep(10);
+                }
+                Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
+            }
+
+            gui = new GameObject("GUI");
+            new GameObject("UI Root").transform.parent = gui.transform;
+            GameUIManager.instance.Init();
+
+            // The message handlers, registered over an empty message header tree.
+            GenericXmlMsgHeaderManager.CMessageNode.isInput = false;
+            BitMemStream tree = new BitMemStream(false);
+            new GenericXmlMsgHeaderManager.CMessageNode().Serialize(ref tree);
+            byte[] msg = new byte[tree.Length()];
+            Array.Copy(tree.Buffer(), msg, msg.Length);
+            Singleton<GameClient>.GetInstance().InitMsg(msg);
+
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            xyjClient.LoadADID(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "ad_id.xml")));
+            Singleton<LoginManager>.GetInstance().LoginCookie = new LoginCookie(1, 2, 3);
+            Assert.True(Net.BeginConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, AddressFamily.InterNetwork, true));
+            peer = listener.AcceptTcpClient();
+            ns = peer.GetStream();
+            ReadFrame(); // the login message NetManager sends on connecting
+        }
+
+        public NetManager Net { get { return Singleton<GameClient>.GetInstance().GetNetManager(); } }
+
+        public T Open<T>(string panelName) where T : GameUIPanelBase
+        {
+            GameUIPanelBase panel = null;
+            for (int i = 0; i < 20 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
+            {
+                Engine.Step();
+                panel = GameUIManager.instance.GetWindow(panelName);
+            }
+            Assert.NotNull(panel);
+            Assert.True(GameUIManager.instance.IsPanelVisible(panelName));
+            return Assert.IsType<T>(panel);
+        }
+
+        // NGUI's camera delivers a click as an OnClick message to the pressed object.
+        public void Click(GameUIPanelBase panel, string path)
+        {
+            UICamera.Notify(panel.transform.Find(path).gameObject, "OnClick", null);
+        }
+
+        // The next Dalrotec request the client sent: its id, and its body read as T.
+        public T Request<T>(EDalrotecMessageId expected) where T : class
+        {
+            BitMemStream msgin = new BitMemStream(true);
+            byte[] body = ReadFrame();
+            msgin.LoadBytes(body, 0, body.Length);
+            byte code = 0;
+            uint id = 0, seq = 0;
+            msgin.Serial(ref code);
+            msgin.Serial(ref id);
+            msgin.Serial(ref seq);
+            Assert.Equal(SYSTEM_PROTO_CODE, code);
+            Assert.Equal(expected, (EDalrotecMessageId)id);
+            return msgin.ReadPB<T>();
+        }
+
+        // The server's reply, framed as the game's connection reads it; frames run until it is handled.
+        public void Reply<T>(EDalrotecMessageId id, T pb) where T : class
+        {
+            BitMemStream outs = new BitMemStream(false);
+            byte code = SYSTEM_PROTO_CODE;
+            uint uid = (uint)id;
+            outs.Serial(ref code);
+            outs.Serial(ref uid);
+            outs.WirtePB(pb);
+            // The length goes in the four bytes in front of the message, as the game frames its own.
+            outs.FixMsg();
+            ns.Write(outs.Buffer(), 0, 4 + (int)outs.Length());
+            for (int i = 0; i < 20; i++)
+            {
+                Thread.Sleep(10);
+                Engine.Step();
+            }
+        }
+
+        byte[] ReadFrame()
+        {
+            byte[] head = TestSupport.ReadExactly(ns, 4);
+            return TestSupport.ReadExactly(ns, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0)));
+        }
+
+        public void Dispose()
+        {
+            Net.DisconnectServer(0);
+            peer.Close();
+            listener.Stop();
+            GameUIManager.instance.HideAllActivePanel(false);
+            UnityEngine.Object.DestroyImmediate(gui);
+        }
+    }
+
+    static void RaiseOpenById(int id)
+    {
+        // As a menu button does it (MenuNodeClass.OnClickFunBtn).
+        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
+        eve.AddParameter(id.ToString());
+    }
+
+    [Fact]
+    public void TowerSweepPanelAsksTheSweepStateAndShowsTheFloorsLeft()
+    {
+        using (World world = new World())
+        {
+            // The tower panel's sweep button opens the sweep panel.
+            GameUIManager.instance.ShowWindow("pata_panel", true);
+            CClimbTowerPanel tower = world.Open<CClimbTowerPanel>("pata_panel");
+            world.Request<PBTowerInfoRequest>(EDalrotecMessageId.MSG_TowerInfo_Request);
+            world.Click(tower, "Anchor/Window/Btn1");
+            ShilianRushPanel sweep = world.Open<ShilianRushPanel>("patasweep_panel");
+            world.Request<PBMsgTowerRushStateRequest>(EDalrotecMessageId.MSG_TowerRushState_Request);
+
+            PBMsgTowerRushStateResponse state = new PBMsgTowerRushStateResponse();
+            state.ret_code = 1;
+            state.max_layer = 12;
+            state.cur_layer = 5;
+            state.client_layer = 0;
+            state.rush_state = 0;
+            world.Reply(EDalrotecMessageId.MSG_TowerRushState_Response, state);
+
+            // Floors 6 to 12 are left to sweep.
+            Assert.Equal("7", sweep.transform.Find("Anchor/Window/wave").GetComponent<UILabel>().text);
+        }
+    }
+}
