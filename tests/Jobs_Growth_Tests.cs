@@ -176,4 +176,46 @@ public class Jobs_Growth_Tests
             Assert.Equal("7", sweep.transform.Find("Anchor/Window/wave").GetComponent<UILabel>().text);
         }
     }
+
+    [Fact]
+    public void GoldenBagPanelShowsTodaysOpeningsAndOpensTheBagOfItsSlot()
+    {
+        using (World world = new World())
+        {
+            // Using a golden bag item opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
+            GameUIManager.instance.ShowWindow("goldbag_panel", true, new List<string> { "3" });
+            CGoldenBag panel = world.Open<CGoldenBag>("goldbag_panel");
+            world.Request<PBMsgGoldenBagTimesRequest>(EDalrotecMessageId.MSG_GoldenBagTimes_Request);
+            PBMsgGoldenBagTimesResponse times = new PBMsgGoldenBagTimesResponse();
+            times.times = 2;
+            world.Reply(EDalrotecMessageId.MSG_GoldenBagTimes_Response, times);
+            Assert.Equal("2", panel.transform.Find("Anchor/Window/times").GetComponent<UILabel>().text);
+
+            world.Click(panel, "Anchor/Window/Btn1");
+            PBMsgItemUseSpecialRequest use = world.Request<PBMsgItemUseSpecialRequest>(EDalrotecMessageId.MSG_ItemUse_Special_Request);
+            Assert.Equal(3, use.slot);
+            Assert.Equal(1, use.count);
+            world.Reply(EDalrotecMessageId.MSG_GoldenBagUse_Response, new PBMsgGoldenBagUseResponse());
+            Assert.Equal("3", panel.transform.Find("Anchor/Window/times").GetComponent<UILabel>().text);
+        }
+    }
+
+    [Fact]
+    public void WorldLevelPanelAsksTheConfiguredTiersAndShowsTheWorldLevel()
+    {
+        using (World world = new World())
+        {
+            RaiseOpenById(123);
+            WorldLevelPanel panel = world.Open<WorldLevelPanel>("worldlv_panel");
+            PBMsgWorldLevelInfoRequest ask = world.Request<PBMsgWorldLevelInfoRequest>(EDalrotecMessageId.MSG_WorldLevelInfo_Request);
+            Assert.Equal(new List<int> { 1 }, ask.wl_ids);
+
+            PBMsgWorldLevelInfoResponse info = new PBMsgWorldLevelInfoResponse();
+            info.current_id = 1;
+            world.Reply(EDalrotecMessageId.MSG_WorldLevelInfo_Response, info);
+            Assert.Equal(30, Singleton<WorldLevelManager>.GetInstance().FinishWorldLevel);
+            Assert.Equal(Singleton<WorldLevelManager>.GetInstance().CurWorldLevel.ToString(),
+                panel.transform.Find("Anchor/Window/right/num").GetComponent<UILabel>().text);
+        }
+    }
 }
