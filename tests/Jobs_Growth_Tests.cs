@@ -97,11 +97,15 @@ public class Jobs_Growth_Tests
         public T Request<T>(EDalrotecMessageId expected) where T : class
         {
             BitMemStream msgin = new BitMemStream(true);
-            byte[] body = ReadFrame();
-            msgin.LoadBytes(body, 0, body.Length);
             byte code = 0;
             uint id = 0, seq = 0;
-            msgin.Serial(ref code);
+            // The pings NetManager sends on its own are passed over.
+            do
+            {
+                byte[] body = ReadFrame();
+                msgin.LoadBytes(body, 0, body.Length);
+                msgin.Serial(ref code);
+            } while (code != SYSTEM_PROTO_CODE);
             msgin.Serial(ref id);
             msgin.Serial(ref seq);
             Assert.Equal(SYSTEM_PROTO_CODE, code);
@@ -216,6 +220,33 @@ public class Jobs_Growth_Tests
             Assert.Equal(30, Singleton<WorldLevelManager>.GetInstance().FinishWorldLevel);
             Assert.Equal(Singleton<WorldLevelManager>.GetInstance().CurWorldLevel.ToString(),
                 panel.transform.Find("Anchor/Window/right/num").GetComponent<UILabel>().text);
+        }
+    }
+
+    [Fact]
+    public void DungeonMenuAsksTheDungeonListOnceAndTheEliteTabSwitchesTheGroup()
+    {
+        using (World world = new World())
+        {
+            DungeonManager dungeons = DungeonManager.GetInstance();
+            dungeons.mDungeonListSuccess = false;
+            RaiseOpenById(10);
+            CFubenPanel panel = world.Open<CFubenPanel>("fuben_panel");
+            world.Request<PBMsgDungeonListRequest>(EDalrotecMessageId.MSG_DungeonList_Request);
+
+            // A refused answer leaves the list unloaded.
+            PBMsgDungeonListResponse list = new PBMsgDungeonListResponse();
+            list.ret_code = 0;
+            world.Reply(EDalrotecMessageId.MSG_DungeonList_Response, list);
+            Assert.False(dungeons.mDungeonListSuccess);
+            list.ret_code = 1;
+            world.Reply(EDalrotecMessageId.MSG_DungeonList_Response, list);
+            Assert.True(dungeons.mDungeonListSuccess);
+
+            world.Click(panel, "blAnchor/window/btn2");
+            Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
+            world.Click(panel, "blAnchor/window/btn1");
+            Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
         }
     }
 }
