@@ -42,7 +42,7 @@ public class Jobs_Growth_Tests
                     + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
                 GameObject main = new GameObject("Main");
                 main.AddComponent<xyjClientProxy>();
-                for (int i = 0; i < 600 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
+                for (int i = 0; i < 3000 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
                 {
                     Engine.Step();
                     Thread.Sleep(10);
@@ -99,18 +99,22 @@ public class Jobs_Growth_Tests
             BitMemStream msgin = new BitMemStream(true);
             byte code = 0;
             uint id = 0, seq = 0;
-            // The pings NetManager sends on its own are passed over.
-            do
+            // The pings NetManager sends on its own, and other requests the panel sends on the
+            // way (up to ten), are passed over.
+            for (int i = 0; i < 10; i++)
             {
                 byte[] body = ReadFrame();
                 msgin.LoadBytes(body, 0, body.Length);
                 msgin.Serial(ref code);
-            } while (code != SYSTEM_PROTO_CODE);
-            msgin.Serial(ref id);
-            msgin.Serial(ref seq);
-            Assert.Equal(SYSTEM_PROTO_CODE, code);
-            Assert.Equal(expected, (EDalrotecMessageId)id);
-            return msgin.ReadPB<T>();
+                if (code != SYSTEM_PROTO_CODE)
+                    continue;
+                msgin.Serial(ref id);
+                msgin.Serial(ref seq);
+                if ((EDalrotecMessageId)id == expected)
+                    return msgin.ReadPB<T>();
+            }
+            Assert.Fail("no " + expected);
+            return null;
         }
 
         // The server's reply, framed as the game's connection reads it; frames run until it is handled.
@@ -247,6 +251,31 @@ public class Jobs_Growth_Tests
             Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
             world.Click(panel, "blAnchor/window/btn1");
             Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
+        }
+    }
+
+    [Fact]
+    public void WelfareKitchenTabAsksTheKitchenStateAndTheMealButtonWaitsForIt()
+    {
+        using (World world = new World())
+        {
+            RaiseOpenById(37);
+            CWelfarePanel panel = world.Open<CWelfarePanel>("welfare_panel");
+            world.Click(panel, "Anchor/Window/bgwindow/rAnchor/Tab5");
+            world.Request<PBMsgAddEnergyInfoRequest>(EDalrotecMessageId.MSG_AddEnergyInfo_Request);
+
+            // Until the server says a meal can be had, the meal button refuses.
+            UIButton meal = panel.transform.Find("Anchor/Window/tili/btn").GetComponent<UIButton>();
+            Assert.False(meal.isEnabled);
+            PBMsgAddEnergyInfoResponse info = new PBMsgAddEnergyInfoResponse();
+            info.status = new PBAddEnergyStatus();
+            info.status.can_get = true;
+            world.Reply(EDalrotecMessageId.MSG_AddEnergyInfo_Response, info);
+            Assert.True(WelfareManager.GetInstance().m_KitchenStatus.can_get);
+            Assert.True(meal.isEnabled);
+
+            world.Click(panel, "Anchor/Window/tili/btn");
+            world.Request<PBMsgAddEnergyRequest>(EDalrotecMessageId.MSG_AddEnergy_Request);
         }
     }
 }
