@@ -29,26 +29,43 @@ public class Jobs_Growth_Tests
         readonly TcpClient peer;
         readonly NetworkStream ns;
         readonly GameObject gui;
+        readonly GameObject main;
 
         public World()
         {
+            // The start, as Host game runs it (the first scene's "Main" and its frames), up to the login state.
             GameStateManager states = Singleton<GameStateManager>.GetInstance();
-            if (states.GetCurrentStateType() != GameStateType.ELogin)
+            string fileList = Application.persistentDataPath + "/DataAndroid/FileList.t3lk";
+            if (File.Exists(fileList)) File.Delete(fileList);
+            PlatformSysInfo.GetSysInfos();
+            PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
+                + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
+            main = new GameObject("Main");
+            main.AddComponent<xyjClientProxy>();
+            for (int i = 0; i < 10 && states.GetCurrentStateType() != GameStateType.EGameUpdate; i++)
             {
-                string fileList = Application.persistentDataPath + "/DataAndroid/FileList.t3lk";
-                if (File.Exists(fileList)) File.Delete(fileList);
-                PlatformSysInfo.GetSysInfos();
-                PlayerPrefs.SetString("updatecontrol", "<update_control enable_mini=\"false\"><version_control><available><version_info client_version=\""
-                    + PlatformSysInfo.GetBundleVersionToInt() + "\" data_version=\"10000000\" /></available></version_control></update_control>");
-                GameObject main = new GameObject("Main");
-                main.AddComponent<xyjClientProxy>();
-                for (int i = 0; i < 3000 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
-                {
-                    Engine.Step();
-                    Thread.Sleep(10);
-                }
-                Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
+                Engine.Step();
             }
+            for (int i = 0; i < 3000 && states.GetCurrentStateType() != GameStateType.ELogin; i++)
+            {
+                Engine.Step();
+                Thread.Sleep(10);
+            }
+            Assert.Equal(GameStateType.ELogin, states.GetCurrentStateType());
+
+            // The panel list as the start loads it, alone (a test before may have put its own in place).
+            ResourceConfigManager.instance.Init();
+            Loader allConfig = null;
+            StreamingLoader.useLocalPath = true;
+            WWWLoaderManager.instance.LoadResources(PkgSetting.PkgAllSceneAsset, loaded => allConfig = loaded);
+            for (int i = 0; i < 500 && allConfig == null; i++)
+            {
+                Engine.Step();
+                Thread.Sleep(10);
+            }
+            Assert.NotNull(allConfig);
+            ResourceConfigManager.instance.LoadAllConfig(allConfig);
+            UIResourceManager.instance.panelData = null; // read anew from the list loaded
 
             gui = new GameObject("GUI");
             new GameObject("UI Root").transform.parent = gui.transform;
@@ -149,6 +166,8 @@ public class Jobs_Growth_Tests
             listener.Stop();
             GameUIManager.instance.HideAllActivePanel(false);
             UnityEngine.Object.DestroyImmediate(gui);
+            UnityEngine.Object.DestroyImmediate(main);
+            UnityEngine.Object.DestroyImmediate(UpdateControllerEx.instance.gameObject);
         }
     }
 
