@@ -176,28 +176,16 @@ public class ShilianRushPanel : GameUIPanelBase
 
     void OnClickStart()
     {
-        if (ShilianRushManager.Instance.GetShilianRushStatus() == ShilianRushStatu.IsInRush)
-        {
-            return;
-        }
         ShilianRushManager.Instance.StartRushShilian(ShilianRushManager.Instance.GetRushWave());
     }
 
     void OnClickClearCD()
     {
-        if (ShilianRushManager.Instance.GetShilianRushStatus() != ShilianRushStatu.IsInRush)
-        {
-            return;
-        }
         MsgShilianRush.SendTowerRushClearCDRequest();
     }
 
     void OnClickCancel()
     {
-        if (ShilianRushManager.Instance.GetShilianRushStatus() != ShilianRushStatu.IsInRush)
-        {
-            return;
-        }
         MsgShilianRush.SendTowerRushCancelRequest();
     }
 }
