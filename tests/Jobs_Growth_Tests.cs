@@ -77,7 +77,6 @@ public class Jobs_Growth_Tests
         // Using a golden bag item opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
         GameUIManager.instance.ShowWindow("goldbag_panel", true, new List<string> { "3" });
         CGoldenBag panel = Open<CGoldenBag>("goldbag_panel");
-        TestSupport.StepUntil(() => false, 50); System.Console.WriteLine("RECEIVED: " + string.Join(" | ", server.Received));
         server.WaitFor("MSG_GoldenBagTimes_Request");
         PBMsgGoldenBagTimesResponse times = new PBMsgGoldenBagTimesResponse();
         times.times = 2;
