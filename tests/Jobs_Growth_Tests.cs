@@ -16,7 +16,7 @@ public class Jobs_Growth_Tests
     {
         Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.GetWindow(panelName) != null
             && GameUIManager.instance.GetWindow(panelName).gameObject.activeInHierarchy), panelName + " did not open");
-        return Assert.IsType<T>(GameUIManager.instance.GetWindow(panelName));
+        return Assert.IsAssignableFrom<T>(GameUIManager.instance.GetWindow(panelName));
     }
 
     // NGUI's camera delivers a click as an OnClick message to the pressed object.
@@ -157,5 +157,46 @@ public class Jobs_Growth_Tests
         Click(panel, "Anchor/Window/tili/btn");
         server.WaitFor("MSG_AddEnergy_Request");
         Close("welfare_panel");
+    }
+
+    [Fact]
+    public void DailyActivityPanelAsksTheLivenessAndShowsIt()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(54);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("activity_panel");
+        Assert.Equal("CDailyActivityPanel", panel.GetType().Name);
+        server.WaitFor("MSG_EventLivenessInfo_Request");
+
+        // A refused answer keeps nothing.
+        PBEventLivenessInfoResponse info = new PBEventLivenessInfoResponse();
+        info.ret_code = 0;
+        info.daily_score = 40;
+        info.max_daily_score = 100;
+        server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.Equal(0, ActivityManager.GetInstance().CurAllLiveness);
+        info.ret_code = 1;
+        server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/l_nunmber") == "40/100"));
+        Close("activity_panel");
+    }
+
+    [Fact]
+    public void WorldBossMenuAsksToEnter()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(111);
+        server.WaitFor("MSG_WorldBossEnterRequest");
+    }
+
+    [Fact]
+    public void ArenaMenuIsRefusedBelowLevelNine()
+    {
+        TestSupport.EnterWorld();
+        Assert.True(((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue() < 9);
+        OpenById(12);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.False(GameUIManager.instance.IsPanelVisible("arena_panel"));
     }
 }
