@@ -46,8 +46,9 @@ public class Jobs_Growth_Tests
     public void TowerSweepPanelAsksTheSweepStateAndShowsTheFloorsLeft()
     {
         GameServer server = TestSupport.EnterWorld();
-        // The tower panel's sweep button opens the sweep panel.
-        GameUIManager.instance.ShowWindow("pata_panel", true);
+        // An activity's go button raises the event its sheet names (GoExploreItem.Go2ActivityEvent):
+        // the UI-open event with the tower panel. The tower panel's sweep button opens the sweep panel.
+        ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPEN).AddParameter("pata_panel");
         CClimbTowerPanel tower = Open<CClimbTowerPanel>("pata_panel");
         server.WaitFor("MSG_TowerInfo_Request");
         Click(tower, "Anchor/Window/Btn1");
