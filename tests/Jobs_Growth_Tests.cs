@@ -200,4 +200,25 @@ public class Jobs_Growth_Tests
         TestSupport.StepUntil(() => false, 20);
         Assert.False(GameUIManager.instance.IsPanelVisible("arena_panel"));
     }
+
+    [Fact]
+    public void RedPacketPanelAsksTheEventAndShowsTheCashWon()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(118);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("shake_red_pack_panel");
+        server.WaitFor("MSG_RedPacketInfo_Request");
+
+        // A refused answer changes nothing; a granted one shows the cash in hundredths.
+        PBMsgRedpacketInfoResponse info = new PBMsgRedpacketInfoResponse();
+        info.ret_code = 0;
+        info.jifen = 250;
+        server.SendProto(EDalrotecMessageId.MSG_RedPacketInfo_Response, info);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.NotEqual("\uFFE52.50", Text(panel, "Anchor/Window/jilu/r/l_get_value"));
+        info.ret_code = 1;
+        server.SendProto(EDalrotecMessageId.MSG_RedPacketInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/jilu/r/l_get_value") == "\uFFE52.50"));
+        Close("shake_red_pack_panel");
+    }
 }
