@@ -16,6 +16,7 @@ public class Jobs_Growth_Tests
     {
         Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.GetWindow(panelName) != null
             && GameUIManager.instance.GetWindow(panelName).gameObject.activeInHierarchy), panelName + " did not open");
+        TestSupport.StepUntil(() => false, 3); // its widgets' first frame (Start)
         return Assert.IsAssignableFrom<T>(GameUIManager.instance.GetWindow(panelName));
     }
 
@@ -121,7 +122,7 @@ public class Jobs_Growth_Tests
 
         // A refused answer leaves the list unloaded, so the next opening asks again.
         PBMsgDungeonListResponse list = new PBMsgDungeonListResponse();
-        list.ret_code = 0;
+        list.ret_code = 2;
         server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
         TestSupport.StepUntil(() => false, 20);
         Assert.False(dungeons.mDungeonListSuccess);
