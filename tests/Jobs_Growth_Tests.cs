@@ -222,4 +222,53 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/jilu/r/l_get_value") == "\uFFE52.50"));
         Close("shake_red_pack_panel");
     }
+
+    [Fact]
+    public void WelfareSignInSignsTheDayThatCanBeSignedAndRefusesOneNotYetDue()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The month's sign-in days as the server configures them, and the player's state of each.
+        PBSignBaseConfig config = new PBSignBaseConfig();
+        config.monthsign_list = new PBMonthSign();
+        foreach (int day in new[] { 1, 2 })
+        {
+            PBMonthsignReward reward = new PBMonthsignReward();
+            reward.id = day;
+            config.monthsign_list.monthsign_reward.Add(reward);
+        }
+        server.SendProto(EDalrotecMessageId.MSG_Sign_Config_Response, config);
+        PBMsgSignInfo info = new PBMsgSignInfo();
+        info.month_day = 2;
+        info.dailysign_list.Add(new PBMsgDailySignStateList { id = 1, state = (int)eDailySignState.eDailySign_CanSign });
+        info.dailysign_list.Add(new PBMsgDailySignStateList { id = 2, state = (int)eDailySignState.eDailySign_NotDate });
+        server.SendProto(EDalrotecMessageId.Msg_sign_PlayerInfo_Notice, info);
+        Assert.True(TestSupport.StepUntil(() => WelfareManager.GetInstance().m_DailySignDaysCount == 2));
+
+        OpenById(37);
+        CWelfarePanel panel = Open<CWelfarePanel>("welfare_panel");
+        if (!panel.transform.Find("Anchor/Window/qiandao").gameObject.activeSelf)
+        {
+            Click(panel, "Anchor/Window/bgwindow/rAnchor/Tab1");
+        }
+        TestSupport.StepUntil(() => false, 3);
+        Transform list = panel.transform.Find("Anchor/Window/qiandao/List");
+        List<UIListItem> days = new List<UIListItem>(list.GetComponentsInChildren<UIListItem>());
+        Assert.Equal(2, days.Count);
+        days.Sort((a, b) => a.index.CompareTo(b.index));
+
+        // A day not yet due is refused: nothing is sent.
+        UICamera.Notify(days[1].transform.Find("tag_get").gameObject, "OnClick", null);
+        UICamera.Notify(days[0].transform.Find("tag_get").gameObject, "OnClick", null);
+        Assert.Equal("MSG_Sign_DailyReward_Request 1=1", server.WaitFor("MSG_Sign_DailyReward_Request"));
+        Assert.DoesNotContain(server.Received, l => l == "MSG_Sign_DailyReward_Request 1=2");
+
+        PBMsgDailySignRewardResponse signed = new PBMsgDailySignRewardResponse();
+        signed.ret_code = 1;
+        signed.id = 1;
+        signed.state = (uint)eDailySignState.eDailySign_AllSign;
+        server.SendProto(EDalrotecMessageId.MSG_Sign_DailyReward_Response, signed);
+        Assert.True(TestSupport.StepUntil(() => WelfareManager.GetInstance().GetDailySignStatusById(1) == (int)eDailySignState.eDailySign_AllSign));
+        Assert.True(TestSupport.StepUntil(() => days[0].transform.Find("ss2").gameObject.activeSelf));
+        Close("welfare_panel");
+    }
 }
