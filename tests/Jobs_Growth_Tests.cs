@@ -271,4 +271,36 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => days[0].transform.Find("ss2").gameObject.activeSelf));
         Close("welfare_panel");
     }
+
+    [Fact]
+    public void PetChosenFromThePetListIsSentToFight()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBPetListNotice pets = new PBPetListNotice();
+        pets.op_type = 0;
+        PBPetInfo pet = new PBPetInfo();
+        pet.entity_id = 11;
+        pet.level = 1;
+        pet.name = string.Empty;
+        pets.pet_list.Add(pet);
+        server.SendProto(EDalrotecMessageId.MSG_PetList_Notice, pets);
+        Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().GetPetList().Count == 1));
+
+        // The pet menu opens the pets' window on its first page, the pet's details and fight button.
+        OpenById(5);
+        CPetBackgroundPanel background = Open<CPetBackgroundPanel>("pet_background_panel");
+        GameUIPanelBase train = Open<GameUIPanelBase>("pet_train_panel");
+
+        // The pet's row in the list is chosen, then its fight button pressed.
+        UICamera.Notify(background.transform.Find("Anchor/Bgwindow/listview/ListView/0").gameObject, "OnClick", null);
+        Click(train, "Anchor/zizhi/P1/btn0");
+        Assert.Equal("MSG_PetAcitve_Request 1=11", server.WaitFor("MSG_PetAcitve_Request"));
+        PBPetActiveResponse active = new PBPetActiveResponse();
+        active.ret_code = 1;
+        active.entity_id = 11;
+        server.SendProto(EDalrotecMessageId.MSG_PetAcitve_Response, active);
+        Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 11));
+        Close("pet_train_panel");
+        Close("pet_background_panel");
+    }
 }
