@@ -303,4 +303,27 @@ public class Jobs_Growth_Tests
         Close("pet_train_panel");
         Close("pet_background_panel");
     }
+
+    [Fact]
+    public void RankMenuAsksTheFirstBoardOfTheConfiguredListAndShowsItsPlayers()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(103);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("rank_panel");
+        // client_rank_config lists one board, the level board (ERank_PlayerLevel, 1): opening the rank
+        // window asks for it, world-wide (scope 0).
+        Assert.Equal("MSG_RankInfo_Request 2=2", server.WaitFor("MSG_RankInfo_Request"));
+
+        PBMsgCharRankResponse ranks = new PBMsgCharRankResponse();
+        ranks.rank_scope = 0;
+        ranks.rank_ty = (int)ERankType.ERank_PlayerLevel;
+        PBMsgRankCharNode first = new PBMsgRankCharNode();
+        first.char_id = 7;
+        first.char_name = "Top";
+        ranks.rank_chars.Add(first);
+        server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
+        Transform rows = panel.transform.Find("Anchor/Window/listview2/ListView");
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+        Close("rank_panel");
+    }
 }
