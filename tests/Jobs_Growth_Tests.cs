@@ -65,9 +65,14 @@ public class Jobs_Growth_Tests
         // Floors 6 to 12 are left to sweep.
         Assert.True(TestSupport.StepUntil(() => Text(sweep, "Anchor/Window/wave") == "7"));
 
-        // The minus button takes a floor off the sweep.
+        // The minus button takes a floor off the sweep; the start button asks to sweep up to floor
+        // 11 (5 cleared and 6 more), the cancel button to stop.
         Click(sweep, "Anchor/Window/Btn0");
         Assert.Equal("6", Text(sweep, "Anchor/Window/wave"));
+        Click(sweep, "Anchor/Window/Btn3");
+        Assert.EndsWith(" 2=22", server.WaitFor("MSG_TowerRush_Request")); // zigzag-coded
+        Click(sweep, "Anchor/Window/Btn5");
+        server.WaitFor("MSG_TowerRushCancel_Request");
         Close("patasweep_panel");
         Close("pata_panel");
     }
