@@ -331,4 +331,37 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
         Close("rank_panel");
     }
+
+    [Fact]
+    public void SevenDayEventClaimsTheRewardOfATaskOfTheDay()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The server's state of the new-server event: day 1, one task whose reward can be had.
+        PBMsgNewserverActivityStateNotice notice = new PBMsgNewserverActivityStateNotice();
+        notice.day = 1;
+        PBMsgNewserverActivityStateList task = new PBMsgNewserverActivityStateList();
+        task.days = 1;
+        task.id = 11;
+        task.state = (int)Activity7DaysStauts.TAWARD_CAN_GET;
+        task.cur = 5;
+        task.max = 5;
+        notice.state_list.Add(task);
+        server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
+        Activity7DaysManager days = Singleton<Activity7DaysManager>.GetInstance();
+        Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11) != null));
+
+        OpenById(104);
+        CActivity7DaysPanel panel = Open<CActivity7DaysPanel>("7day_activity_panel");
+        Transform list = panel.transform.Find("Anchor/window/listview/ListView");
+        Assert.True(TestSupport.StepUntil(() => list.Find("0") != null));
+        UICamera.Notify(list.Find("0/btn1").gameObject, "OnClick", null);
+        Assert.Equal("MSG_NewServer_Activity_Request 1=2 2=22", server.WaitFor("MSG_NewServer_Activity_Request"));
+
+        // The reward taken, the server's next state notice marks it had.
+        server.SendProto(EDalrotecMessageId.MSG_NewServer_Activity_Response, new PBMsgNewserverActivityResponse { ret_code = 1 });
+        task.state = (int)Activity7DaysStauts.TAWARD_HAS_GOT;
+        server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
+        Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11).GetServerStatus() == (int)Activity7DaysStauts.TAWARD_HAS_GOT));
+        Close("7day_activity_panel");
+    }
 }
