@@ -364,4 +364,24 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11).GetServerStatus() == (int)Activity7DaysStauts.TAWARD_HAS_GOT));
         Close("7day_activity_panel");
     }
+
+    [Fact]
+    public void CultivationPanelAsksTheCultivationStateAndShowsItsCooldown()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(35);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("xiuxian_panel");
+        Assert.Equal("CXiuxianPanel", panel.GetType().Name);
+        server.WaitFor("MSG_XiuXianInfo_Request");
+
+        PBMsgXiuXianInfoResponse info = new PBMsgXiuXianInfoResponse();
+        info.info = new PBXiuXianInfo();
+        info.info.cd_time = 90;
+        // The cooldown the server gives is shown, counting down.
+        Assert.Equal("", Text(panel, "Anchor/Window/P1/top/cdtime/Label0"));
+        server.SendProto(EDalrotecMessageId.MSG_XiuXianInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/P1/top/cdtime/Label0") != ""));
+        Assert.True(panel.transform.Find("Anchor/Window/P1/top/cdtime").gameObject.activeSelf);
+        Close("xiuxian_panel");
+    }
 }
