@@ -190,11 +190,24 @@ public class Jobs_Growth_Tests
     }
 
     [Fact]
-    public void WorldBossMenuAsksToEnter()
+    public void WorldBossMenuAsksToEnterAndTheResultOpensTheSummary()
     {
         GameServer server = TestSupport.EnterWorld();
         OpenById(111);
         server.WaitFor("MSG_WorldBossEnterRequest");
+
+        // The fight over, the server's result opens the summary: the player's own line and a row
+        // for each fighter.
+        PBMsgWorldBossResultNotice result = new PBMsgWorldBossResultNotice();
+        result.result_ty = 1;
+        result.result_mine = new PBMsgWorldBossResultItem { item_name = "Hero", item_damge = 12000, item_percent = 35 };
+        result.result_item.Add(result.result_mine);
+        server.SendProto(EDalrotecMessageId.MSG_WorldBossResult_Notice, result);
+        GameUIPanelBase summary = Open<GameUIPanelBase>("boss_summary_panel");
+        Assert.Equal("12000(35%)", Text(summary, "Anchor/window/mine/l1"));
+        Transform rows = summary.transform.Find("Anchor/window/listview/ListView");
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+        Close("boss_summary_panel");
     }
 
     [Fact]
