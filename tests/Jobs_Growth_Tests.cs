@@ -1,0 +1,400 @@
+using System.Collections.Generic;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// Growth and activity jobs (issue 19) as a player reaches them from the world: the panel opens the
+// way the game opens it, its button is pressed as NGUI's camera presses it, the request reaches the
+// stand-in server (which prints it: name, then field=value), and the server's reply comes back
+// through NetManager.OnNewMessage to the handler GameClient.InitMsg registered, changing the manager
+// and the panel.
+[Collection("Engine")]
+public class Jobs_Growth_Tests
+{
+    static T Open<T>(string panelName) where T : GameUIPanelBase
+    {
+        Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.GetWindow(panelName) != null
+            && GameUIManager.instance.GetWindow(panelName).gameObject.activeInHierarchy), panelName + " did not open");
+        TestSupport.StepUntil(() => false, 3); // its widgets' first frame (Start)
+        return Assert.IsAssignableFrom<T>(GameUIManager.instance.GetWindow(panelName));
+    }
+
+    // NGUI's camera delivers a click as an OnClick message to the pressed object.
+    static void Click(GameUIPanelBase panel, string path)
+    {
+        UICamera.Notify(panel.transform.Find(path).gameObject, "OnClick", null);
+    }
+
+    static string Text(GameUIPanelBase panel, string path)
+    {
+        return panel.transform.Find(path).GetComponent<UILabel>().text;
+    }
+
+    // As a menu button raises it (MenuNodeClass.OnClickFunBtn).
+    static void OpenById(int id)
+    {
+        ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID).AddParameter(id.ToString());
+    }
+
+    static void Close(string panelName)
+    {
+        GameUIManager.instance.CloseWindowToRollback(panelName);
+        TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible(panelName), 20);
+    }
+
+    [Fact]
+    public void TowerSweepPanelAsksTheSweepStateAndShowsTheFloorsLeft()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // An activity's go button raises the event its sheet names (GoExploreItem.Go2ActivityEvent):
+        // the UI-open event with the tower panel. The tower panel's sweep button opens the sweep panel.
+        ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPEN).AddParameter("pata_panel");
+        CClimbTowerPanel tower = Open<CClimbTowerPanel>("pata_panel");
+        server.WaitFor("MSG_TowerInfo_Request");
+        Click(tower, "Anchor/Window/Btn1");
+        ShilianRushPanel sweep = Open<ShilianRushPanel>("patasweep_panel");
+        server.WaitFor("MSG_TowerRushState_Request");
+
+        PBMsgTowerRushStateResponse state = new PBMsgTowerRushStateResponse();
+        state.ret_code = 1;
+        state.max_layer = 12;
+        state.cur_layer = 5;
+        state.rush_state = 0;
+        server.SendProto(EDalrotecMessageId.MSG_TowerRushState_Response, state);
+        // Floors 6 to 12 are left to sweep.
+        Assert.True(TestSupport.StepUntil(() => Text(sweep, "Anchor/Window/wave") == "7"));
+
+        // The minus button takes a floor off the sweep; the start button asks to sweep up to floor
+        // 11 (5 cleared and 6 more), the cancel button to stop.
+        Click(sweep, "Anchor/Window/Btn0");
+        Assert.Equal("6", Text(sweep, "Anchor/Window/wave"));
+        Click(sweep, "Anchor/Window/Btn3");
+        Assert.EndsWith(" 2=22", server.WaitFor("MSG_TowerRush_Request")); // zigzag-coded
+        Click(sweep, "Anchor/Window/Btn5");
+        server.WaitFor("MSG_TowerRushCancel_Request");
+        Close("patasweep_panel");
+        Close("pata_panel");
+    }
+
+    [Fact]
+    public void GoldenBagPanelShowsTodaysOpeningsAndOpensTheBagOfItsSlot()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // Using a golden bag item opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
+        GameUIManager.instance.ShowWindow("goldbag_panel", true, new List<string> { "3" });
+        CGoldenBag panel = Open<CGoldenBag>("goldbag_panel");
+        server.WaitFor("MSG_GoldenBagTimes_Request");
+        PBMsgGoldenBagTimesResponse times = new PBMsgGoldenBagTimesResponse();
+        times.times = 2;
+        server.SendProto(EDalrotecMessageId.MSG_GoldenBagTimes_Response, times);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "2"));
+
+        Click(panel, "Anchor/Window/Btn1");
+        Assert.Equal("MSG_ItemUse_Special_Request 1=3 2=1 3=1", server.WaitFor("MSG_ItemUse_Special_Request"));
+        server.SendProto(EDalrotecMessageId.MSG_GoldenBagUse_Response, new PBMsgGoldenBagUseResponse());
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "3"));
+        Close("goldbag_panel");
+    }
+
+    [Fact]
+    public void WorldLevelPanelAsksTheConfiguredTiersAndShowsTheWorldLevel()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(123);
+        WorldLevelPanel panel = Open<WorldLevelPanel>("worldlv_panel");
+        // The one tier of world_level_cfg, id 1 (zigzag-coded on the wire).
+        Assert.Equal("MSG_WorldLevelInfo_Request 1=2", server.WaitFor("MSG_WorldLevelInfo_Request"));
+
+        PBMsgWorldLevelInfoResponse info = new PBMsgWorldLevelInfoResponse();
+        info.current_id = 1;
+        server.SendProto(EDalrotecMessageId.MSG_WorldLevelInfo_Response, info);
+        WorldLevelManager levels = Singleton<WorldLevelManager>.GetInstance();
+        Assert.True(TestSupport.StepUntil(() => levels.FinishWorldLevel == 30));
+        Assert.Equal(levels.CurWorldLevel.ToString(), Text(panel, "Anchor/Window/right/num"));
+        Close("worldlv_panel");
+    }
+
+    [Fact]
+    public void DungeonMenuAsksTheDungeonListUntilItHasLoadedAndTheTabsSwitchTheGroup()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        DungeonManager dungeons = DungeonManager.GetInstance();
+        dungeons.mDungeonListSuccess = false;
+        OpenById(10);
+        CFubenPanel panel = Open<CFubenPanel>("fuben_panel");
+        server.WaitFor("MSG_DungeonList_Request");
+
+        // A refused answer leaves the list unloaded, so the next opening asks again.
+        PBMsgDungeonListResponse list = new PBMsgDungeonListResponse();
+        list.ret_code = 2;
+        server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.False(dungeons.mDungeonListSuccess);
+        list.ret_code = 1;
+        server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
+        Assert.True(TestSupport.StepUntil(() => dungeons.mDungeonListSuccess));
+
+        Click(panel, "blAnchor/window/btn2");
+        Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
+        Click(panel, "blAnchor/window/btn1");
+        Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
+        Close("fuben_panel");
+    }
+
+    [Fact]
+    public void WelfareKitchenTabAsksTheKitchenStateAndTheMealButtonWaitsForIt()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(37);
+        CWelfarePanel panel = Open<CWelfarePanel>("welfare_panel");
+        Click(panel, "Anchor/Window/bgwindow/rAnchor/Tab5");
+        server.WaitFor("MSG_AddEnergyInfo_Request");
+
+        // Until the server says a meal can be had, the meal button refuses.
+        UIButton meal = panel.transform.Find("Anchor/Window/tili/btn").GetComponent<UIButton>();
+        Assert.False(meal.isEnabled);
+        PBMsgAddEnergyInfoResponse info = new PBMsgAddEnergyInfoResponse();
+        info.status = new PBAddEnergyStatus();
+        info.status.can_get = true;
+        server.SendProto(EDalrotecMessageId.MSG_AddEnergyInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => meal.isEnabled));
+        Assert.True(WelfareManager.GetInstance().m_KitchenStatus.can_get);
+
+        Click(panel, "Anchor/Window/tili/btn");
+        server.WaitFor("MSG_AddEnergy_Request");
+        Close("welfare_panel");
+    }
+
+    [Fact]
+    public void DailyActivityPanelAsksTheLivenessAndShowsIt()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(54);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("activity_panel");
+        Assert.Equal("CDailyActivityPanel", panel.GetType().Name);
+        server.WaitFor("MSG_EventLivenessInfo_Request");
+
+        // A refused answer keeps nothing.
+        PBEventLivenessInfoResponse info = new PBEventLivenessInfoResponse();
+        info.ret_code = 0;
+        info.daily_score = 40;
+        info.max_daily_score = 100;
+        server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.Equal(0, ActivityManager.GetInstance().CurAllLiveness);
+        info.ret_code = 1;
+        server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/l_nunmber") == "40/100"));
+        Close("activity_panel");
+    }
+
+    [Fact]
+    public void WorldBossMenuAsksToEnterAndTheResultOpensTheSummary()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(111);
+        server.WaitFor("MSG_WorldBossEnterRequest");
+
+        // The fight over, the server's result opens the summary: the player's own line and a row
+        // for each fighter.
+        PBMsgWorldBossResultNotice result = new PBMsgWorldBossResultNotice();
+        result.result_ty = 1;
+        result.result_mine = new PBMsgWorldBossResultItem { item_name = "Hero", item_damge = 12000, item_percent = 35 };
+        result.result_item.Add(result.result_mine);
+        server.SendProto(EDalrotecMessageId.MSG_WorldBossResult_Notice, result);
+        GameUIPanelBase summary = Open<GameUIPanelBase>("boss_summary_panel");
+        Assert.Equal("12000(35%)", Text(summary, "Anchor/window/mine/l1"));
+        Transform rows = summary.transform.Find("Anchor/window/listview/ListView");
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+        Close("boss_summary_panel");
+    }
+
+    [Fact]
+    public void ArenaMenuIsRefusedBelowLevelNine()
+    {
+        TestSupport.EnterWorld();
+        Assert.True(((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue() < 9);
+        OpenById(12);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.False(GameUIManager.instance.IsPanelVisible("arena_panel"));
+    }
+
+    [Fact]
+    public void RedPacketPanelAsksTheEventAndShowsTheCashWon()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(118);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("shake_red_pack_panel");
+        server.WaitFor("MSG_RedPacketInfo_Request");
+
+        // A refused answer changes nothing; a granted one shows the cash in hundredths.
+        PBMsgRedpacketInfoResponse info = new PBMsgRedpacketInfoResponse();
+        info.ret_code = 0;
+        info.jifen = 250;
+        server.SendProto(EDalrotecMessageId.MSG_RedPacketInfo_Response, info);
+        TestSupport.StepUntil(() => false, 20);
+        Assert.NotEqual("\uFFE52.50", Text(panel, "Anchor/Window/jilu/r/l_get_value"));
+        info.ret_code = 1;
+        server.SendProto(EDalrotecMessageId.MSG_RedPacketInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/jilu/r/l_get_value") == "\uFFE52.50"));
+        Close("shake_red_pack_panel");
+    }
+
+    [Fact]
+    public void WelfareSignInSignsTheDayThatCanBeSignedAndRefusesOneNotYetDue()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The month's sign-in days as the server configures them, and the player's state of each.
+        PBSignBaseConfig config = new PBSignBaseConfig();
+        config.monthsign_list = new PBMonthSign();
+        foreach (int day in new[] { 1, 2 })
+        {
+            PBMonthsignReward reward = new PBMonthsignReward();
+            reward.id = day;
+            config.monthsign_list.monthsign_reward.Add(reward);
+        }
+        server.SendProto(EDalrotecMessageId.MSG_Sign_Config_Response, config);
+        PBMsgSignInfo info = new PBMsgSignInfo();
+        info.month_day = 2;
+        info.dailysign_list.Add(new PBMsgDailySignStateList { id = 1, state = (int)eDailySignState.eDailySign_CanSign });
+        info.dailysign_list.Add(new PBMsgDailySignStateList { id = 2, state = (int)eDailySignState.eDailySign_NotDate });
+        server.SendProto(EDalrotecMessageId.Msg_sign_PlayerInfo_Notice, info);
+        Assert.True(TestSupport.StepUntil(() => WelfareManager.GetInstance().m_DailySignDaysCount == 2));
+
+        OpenById(37);
+        CWelfarePanel panel = Open<CWelfarePanel>("welfare_panel");
+        if (!panel.transform.Find("Anchor/Window/qiandao").gameObject.activeSelf)
+        {
+            Click(panel, "Anchor/Window/bgwindow/rAnchor/Tab1");
+        }
+        TestSupport.StepUntil(() => false, 3);
+        Transform list = panel.transform.Find("Anchor/Window/qiandao/List");
+        List<UIListItem> days = new List<UIListItem>(list.GetComponentsInChildren<UIListItem>());
+        Assert.Equal(2, days.Count);
+        days.Sort((a, b) => a.index.CompareTo(b.index));
+
+        // A day not yet due is refused: nothing is sent.
+        UICamera.Notify(days[1].transform.Find("tag_get").gameObject, "OnClick", null);
+        UICamera.Notify(days[0].transform.Find("tag_get").gameObject, "OnClick", null);
+        Assert.Equal("MSG_Sign_DailyReward_Request 1=1", server.WaitFor("MSG_Sign_DailyReward_Request"));
+        Assert.DoesNotContain(server.Received, l => l == "MSG_Sign_DailyReward_Request 1=2");
+
+        PBMsgDailySignRewardResponse signed = new PBMsgDailySignRewardResponse();
+        signed.ret_code = 1;
+        signed.id = 1;
+        signed.state = (uint)eDailySignState.eDailySign_AllSign;
+        server.SendProto(EDalrotecMessageId.MSG_Sign_DailyReward_Response, signed);
+        Assert.True(TestSupport.StepUntil(() => WelfareManager.GetInstance().GetDailySignStatusById(1) == (int)eDailySignState.eDailySign_AllSign));
+        Assert.True(TestSupport.StepUntil(() => days[0].transform.Find("ss2").gameObject.activeSelf));
+        Close("welfare_panel");
+    }
+
+    [Fact]
+    public void PetChosenFromThePetListIsSentToFight()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBPetListNotice pets = new PBPetListNotice();
+        pets.op_type = 0;
+        PBPetInfo pet = new PBPetInfo();
+        pet.entity_id = 11;
+        pet.level = 1;
+        pet.name = string.Empty;
+        pets.pet_list.Add(pet);
+        server.SendProto(EDalrotecMessageId.MSG_PetList_Notice, pets);
+        Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().GetPetList().Count == 1));
+
+        // The pet menu opens the pets' window on its first page, the pet's details and fight button.
+        OpenById(5);
+        CPetBackgroundPanel background = Open<CPetBackgroundPanel>("pet_background_panel");
+        GameUIPanelBase train = Open<GameUIPanelBase>("pet_train_panel");
+
+        // The pet's row in the list is chosen, then its fight button pressed.
+        UICamera.Notify(background.transform.Find("Anchor/Bgwindow/listview/ListView/0").gameObject, "OnClick", null);
+        Click(train, "Anchor/zizhi/P1/btn0");
+        Assert.Equal("MSG_PetAcitve_Request 1=11", server.WaitFor("MSG_PetAcitve_Request"));
+        PBPetActiveResponse active = new PBPetActiveResponse();
+        active.ret_code = 1;
+        active.entity_id = 11;
+        server.SendProto(EDalrotecMessageId.MSG_PetAcitve_Response, active);
+        Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 11));
+        Close("pet_train_panel");
+        Close("pet_background_panel");
+    }
+
+    [Fact]
+    public void RankMenuAsksTheFirstBoardOfTheConfiguredListAndShowsItsPlayers()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(103);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("rank_panel");
+        // client_rank_config lists one board, the level board (ERank_PlayerLevel, 1): opening the rank
+        // window asks for it, world-wide (scope 0).
+        Assert.Equal("MSG_RankInfo_Request 2=2", server.WaitFor("MSG_RankInfo_Request"));
+
+        PBMsgCharRankResponse ranks = new PBMsgCharRankResponse();
+        ranks.rank_scope = 0;
+        ranks.rank_ty = (int)ERankType.ERank_PlayerLevel;
+        PBMsgRankCharNode first = new PBMsgRankCharNode();
+        first.char_id = 7;
+        first.char_name = "Top";
+        ranks.rank_chars.Add(first);
+        server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
+        Transform rows = panel.transform.Find("Anchor/Window/listview2/ListView");
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+        Close("rank_panel");
+    }
+
+    [Fact]
+    public void SevenDayEventClaimsTheRewardOfATaskOfTheDay()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The server's state of the new-server event: day 1, one task whose reward can be had.
+        PBMsgNewserverActivityStateNotice notice = new PBMsgNewserverActivityStateNotice();
+        notice.day = 1;
+        PBMsgNewserverActivityStateList task = new PBMsgNewserverActivityStateList();
+        task.days = 1;
+        task.id = 11;
+        task.state = (int)Activity7DaysStauts.TAWARD_CAN_GET;
+        task.cur = 5;
+        task.max = 5;
+        notice.state_list.Add(task);
+        server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
+        Activity7DaysManager days = Singleton<Activity7DaysManager>.GetInstance();
+        Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11) != null));
+
+        OpenById(104);
+        CActivity7DaysPanel panel = Open<CActivity7DaysPanel>("7day_activity_panel");
+        Transform list = panel.transform.Find("Anchor/window/listview/ListView");
+        Assert.True(TestSupport.StepUntil(() => list.Find("0") != null));
+        UICamera.Notify(list.Find("0/btn1").gameObject, "OnClick", null);
+        Assert.Equal("MSG_NewServer_Activity_Request 1=2 2=22", server.WaitFor("MSG_NewServer_Activity_Request"));
+
+        // The reward taken, the server's next state notice marks it had.
+        server.SendProto(EDalrotecMessageId.MSG_NewServer_Activity_Response, new PBMsgNewserverActivityResponse { ret_code = 1 });
+        task.state = (int)Activity7DaysStauts.TAWARD_HAS_GOT;
+        server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
+        Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11).GetServerStatus() == (int)Activity7DaysStauts.TAWARD_HAS_GOT));
+        Close("7day_activity_panel");
+    }
+
+    [Fact]
+    public void CultivationPanelAsksTheCultivationStateAndShowsItsCooldown()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        OpenById(35);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("xiuxian_panel");
+        Assert.Equal("CXiuxianPanel", panel.GetType().Name);
+        server.WaitFor("MSG_XiuXianInfo_Request");
+
+        PBMsgXiuXianInfoResponse info = new PBMsgXiuXianInfoResponse();
+        info.info = new PBXiuXianInfo();
+        info.info.cd_time = 90;
+        // The cooldown the server gives is shown, counting down.
+        Assert.Equal("", Text(panel, "Anchor/Window/P1/top/cdtime/Label0"));
+        server.SendProto(EDalrotecMessageId.MSG_XiuXianInfo_Response, info);
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/P1/top/cdtime/Label0") != ""));
+        Assert.True(panel.transform.Find("Anchor/Window/P1/top/cdtime").gameObject.activeSelf);
+        Close("xiuxian_panel");
+    }
+}
