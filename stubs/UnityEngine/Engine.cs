@@ -37,11 +37,19 @@ namespace UnityEngine
         // real sockets and files; UNITY_FRAME_PACING=0 runs them back to back.
         public static int Run(int frames)
         {
+            return Run(frames, null);
+        }
+
+        // The same, with the host's input applied before each frame (as the engine reads its input
+        // devices between frames).
+        public static int Run(int frames, Action beforeFrame)
+        {
             quit = false;
             bool paced = Environment.GetEnvironmentVariable("UNITY_FRAME_PACING") != "0";
             System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < frames && !quit; i++)
             {
+                if (beforeFrame != null) beforeFrame();
                 Step();
                 if (!paced) continue;
                 double ahead = (i + 1) * Time.FrameStep * 1000.0 - clock.Elapsed.TotalMilliseconds;
