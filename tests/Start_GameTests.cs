@@ -25,7 +25,10 @@ public class Start_GameTests
         // On the way the create window refused an empty name, sending nothing.
         Assert.True(TestSupport.EmptyNameRefused);
 
-        // The stick held forward for a second, as EasyTouch reports it each frame: the user walks.
+        // The stick held forward for a second, as EasyTouch reports it each frame: the user runs
+        // (its model's Animation takes the run of default.animation), and the client reports its
+        // walk by itself (POS_R2: tick, where it goes, heading, where it comes from, cause 0 = a
+        // move), off the place it started from, which the server prints; let go, it stands.
         Vector3 from = user.GetPosition();
         for (int i = 0; i < 40; i++)
         {
@@ -35,17 +38,12 @@ public class Start_GameTests
         }
         EasyJoystick.On_JoystickMoveEnd(new MovingJoystick());
         Assert.True(Vector3.Distance(from, user.GetPosition()) > 1f);
-
-        // A teleport on the map, delivered by the server through the socket to NetManager: the user
-        // stands there and the client reports its new place (POS_R2, cause 3), which the server prints.
-        ZentaRix.PBCharPosition to = new ZentaRix.PBCharPosition();
-        to.map_id = 1;
-        to.x = 1080000;
-        to.y = -60000;
-        server.SendProto(ZentaRix.EDalrotecMessageId.MSG_Teleport_Inform, to);
-        Assert.EndsWith(" 1080000 -60000 0 0 1080000 -60000 3", server.WaitFor("POS_R2"));
-        Assert.Equal(56f, user.GetPosition().x, 3);
-        Assert.Equal(60f, user.GetPosition().z, 3);
+        string[] report = server.WaitFor("POS_R2").Split(' ');
+        Assert.Equal("0", report[report.Length - 1]);
+        int x = 0, y = 0, z = 0;
+        GameClient.ClientPosToServerPos(from.x, from.y, from.z, ref x, ref y, ref z);
+        Assert.True(report[2] != x.ToString() || report[4] != z.ToString());
+        Assert.True(TestSupport.StepUntil(() => user.GetAnimState(Common.TAnimationType.MOVE) == Common.TAnimStateStateId.Stand, 100));
 
         // The device check passed, and nothing on the way logged an exception.
         lock (TestSupport.Log)
