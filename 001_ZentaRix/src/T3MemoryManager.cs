@@ -89,6 +89,9 @@ public class T3MemoryManager
         Singleton<CangQiongPKManager>.GetInstance().Init();
         Singleton<FashionAdvanceManager>.GetInstance().Init();
         Singleton<ChargeManager>.GetInstance().Init();
+        // Registers the everyday_reward loader before the configs load; ConfigLoaded runs Init again
+        // for the VIP sheets.
+        Singleton<VipManager>.GetInstance().Init();
         Singleton<FestivalManager>.GetInstance().Init();
         Singleton<BattlefieldManager>.GetInstance().Init();
         Singleton<GoldenBagManager>.GetInstance().Init();
@@ -134,6 +137,7 @@ public class T3MemoryManager
         Singleton<GuildManager>.GetInstance().Init();
         Singleton<CRegionMapManager>.GetInstance().Init();
         Singleton<CBubbleSpeakManager>.GetInstance().Init();
+        Singleton<BubbleSpeakConfManager>.GetInstance().Init();
         Singleton<CCinemaManager>.GetInstance().Init();
         Singleton<CEquipOperateManager>.GetInstance().Init();
         Singleton<PlotManager>.GetInstance().Init();
@@ -150,6 +154,7 @@ public class T3MemoryManager
         Singleton<AudioConfigManager>.GetInstance().Init();
         Singleton<WelfareManager>.GetInstance().Init();
         Singleton<EquipAtlasManager>.GetInstance().Init();
+        Singleton<EquipeGuideManager>.GetInstance().Init();
 
         Singleton<UIController>.GetInstance().Init();
         Singleton<MapMarkManager>.GetInstance().Init();
