@@ -1,0 +1,118 @@
+using System;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// The shop, mount, rune and equipment jobs from the main game state, with the helpers of
+// Jobs_Items_Tests (ItemsWorld); each test closes the windows it opened.
+[Collection("Engine")]
+public class Jobs_Items2_Tests
+{
+    static readonly string[] Panels = { "buy_panel", "store_panel" };
+
+    static void CloseMine()
+    {
+        foreach (string name in Panels)
+            if (GameUIManager.instance.IsPanelVisible(name))
+                GameUIManager.instance.CloseWindowToRollback(name);
+        ItemsWorld.Steps(3);
+    }
+
+    // The store as a shop button opens it (ArenaPanel.OnCilckShopBtn's arguments: store type 0,
+    // its first tab), through the window-open event that UI links raise.
+    static GameUIPanelBase OpenStore()
+    {
+        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPEN);
+        eve.AddParameter("store_panel");
+        eve.AddParameter("0");
+        eve.AddParameter("0");
+        ItemsWorld.Steps(3);
+        return ItemsWorld.Open("store_panel", "CStorePanel");
+    }
+
+    // The shop's goods as the server answers: a shop that is never refreshed (refresh_type 0)
+    // selling the potion (item sheet 2) at 30 money, so many left.
+    static PBShopInfoResponse ShopInfo(int left, int charLevel)
+    {
+        PBShopInfoResponse info = new PBShopInfoResponse();
+        info.ret_code = 1;
+        info.shop = new PBShop();
+        info.shop.shop_id = 1;
+        info.shop.shop_tmpl = new PBShopTmpl();
+        info.shop.shop_tmpl.shop_id = 1;
+        PBShopGoods goods = new PBShopGoods();
+        goods.goods_tmpl = new PBGoodsTmpl();
+        goods.goods_tmpl.goods_id = 7;
+        goods.goods_tmpl.item_sheet_id = 2;
+        goods.goods_tmpl.price_type = (uint)Common.TConsumeType.Money;
+        goods.goods_tmpl.price = 30;
+        goods.goods_tmpl.pack_unit_num = 1;
+        goods.goods_tmpl.left_quantity = left;
+        goods.goods_tmpl.sale_condition = new PBGoodsLimitCondition();
+        goods.goods_tmpl.sale_condition.char_level = charLevel;
+        info.shop.goods_list.Add(goods);
+        return info;
+    }
+
+    [Fact]
+    public void ShopOpensOnItsFirstTabAndSellsItsGoods()
+    {
+        ItemsWorld.Enter();
+        try
+        {
+            GameUIPanelBase store = OpenStore();
+            // The first tab of store type 0 (shop_tpye) asks for its shop.
+            Assert.Equal("Shop", store.transform.Find("Anchor/Window/tabs/tab0/l1").GetComponent<UILabel>().text);
+            Assert.Equal(2ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_ShopInfo_Request), 1));
+
+            ItemsWorld.Money(100);
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 0));
+            Transform goods = store.transform.Find("Anchor/Window/ListView/0");
+            Assert.Equal("30", goods.Find("price").GetComponent<UILabel>().text);
+            Assert.False(goods.Find("sell").gameObject.activeSelf);
+
+            // Two potions: the goods' id, count and price go to the server.
+            ItemsWorld.Click(goods.gameObject, "b_buy_M");
+            GameUIPanelBase buy = ItemsWorld.Open("buy_panel", "CStoreBuyPanel");
+            buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>().value = "2";
+            ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+            // shop_id ZigZag; goods: id 7, count 2, price 30.
+            Assert.Equal("MSG_ShopGoodsBuy_Request 1=2 2={2=7 3=2 5=30}", ItemsWorld.Request(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
+            Assert.False(GameUIManager.instance.IsPanelVisible("buy_panel"));
+
+            // The server takes the purchase and sends the shop again, none left.
+            PBShopGoodsBuyResponse bought = new PBShopGoodsBuyResponse();
+            bought.ret_code = 1;
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopGoodsBuy_Response, bought);
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(0, 0));
+            goods = store.transform.Find("Anchor/Window/ListView/0");
+            Assert.True(goods.Find("sell").gameObject.activeSelf);
+            Assert.False(goods.Find("b_buy_M").gameObject.activeSelf);
+        }
+        finally
+        {
+            CloseMine();
+        }
+    }
+
+    [Fact]
+    public void ShopRefusesGoodsAboveTheUsersLevel()
+    {
+        ItemsWorld.Enter();
+        try
+        {
+            GameUIPanelBase store = OpenStore();
+            ItemsWorld.Request(EDalrotecMessageId.MSG_ShopInfo_Request);
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 99));
+
+            ItemsWorld.Click(store.transform.Find("Anchor/Window/ListView/0").gameObject, "b_buy_M");
+            Assert.False(GameUIManager.instance.IsPanelVisible("buy_panel"));
+            Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
+        }
+        finally
+        {
+            CloseMine();
+        }
+    }
+}
