@@ -9,7 +9,7 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_Items2_Tests
 {
-    static readonly string[] Panels = { "buy_panel", "store_panel" };
+    static readonly string[] Panels = { "buy_panel", "store_panel", "mount_panel" };
 
     static void CloseMine()
     {
@@ -109,6 +109,39 @@ public class Jobs_Items2_Tests
             ItemsWorld.Click(store.transform.Find("Anchor/Window/ListView/0").gameObject, "b_buy_M");
             Assert.False(GameUIManager.instance.IsPanelVisible("buy_panel"));
             Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
+        }
+        finally
+        {
+            CloseMine();
+        }
+    }
+
+    [Fact]
+    public void MountsOpenFromTheMainScreenWithTheServersMount()
+    {
+        ItemsWorld.Enter();
+        try
+        {
+            // The menu asks for the mounts; the window opens with the server's answer.
+            ItemsWorld.Menu(55);
+            ItemsWorld.Request(EDalrotecMessageId.MSG_MountInfo_Request);
+            Assert.False(GameUIManager.instance.IsPanelVisible("mount_panel"));
+
+            // The user's horse (mount sheet 4) at level 3: the shipped kind (mount, slot 1) is owned.
+            PBMsgMountInfoResponse info = new PBMsgMountInfoResponse();
+            PBMsgMount horse = new PBMsgMount();
+            horse.sheet_id = 4;
+            horse.level = 3;
+            info.mount_list.Add(horse);
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_MountInfo_Response, info);
+            GameUIPanelBase mounts = ItemsWorld.Open("mount_panel", "CMountBasePanel");
+            MountUnit unit = MountManager.GetInstance().GetMountUnitBySlotID(1);
+            Assert.True(unit.m_OwnFlag);
+            Assert.Equal(3, unit.m_level);
+            Assert.Equal("Horse", unit.m_Sheet.mName);
+
+            ItemsWorld.Click(mounts.gameObject, "trAnchor/Btn0");
+            Assert.False(GameUIManager.instance.IsPanelVisible("mount_panel"));
         }
         finally
         {
