@@ -32,7 +32,7 @@ public class Jobs_Items2_Tests
     }
 
     // The shop's goods as the server answers: a shop that is never refreshed (refresh_type 0)
-    // selling the potion (item sheet 2) at 30 money, so many left.
+    // selling the potion (item sheet 2) at 30 money, that many left.
     static PBShopInfoResponse ShopInfo(int left, int charLevel)
     {
         PBShopInfoResponse info = new PBShopInfoResponse();
