@@ -15,11 +15,6 @@ public class UIPlayerMenu : GameUIPanelBase
     void Awake()
     {
         mMenuList = ObjectCommon.GetChildExUIListViewTest(gameObject, "Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-        UIButton closeBtn = ObjectCommon.GetChildUIButton(gameObject, "CloseBtn");
-        if (closeBtn != null)
-        {
-            EventDelegate.Set(closeBtn.onClick, OnClickClose);
-        }
     }
 
     public override void OnShow(System.Object showParam = null)
@@ -47,10 +42,5 @@ public class UIPlayerMenu : GameUIPanelBase
     public override void OnRemove()
     {
         mMenuList = null;
-    }
-
-    private void OnClickClose()
-    {
-        GameUIManager.instance.CloseWindowToRollback("function_menu_panel");
     }
 }
