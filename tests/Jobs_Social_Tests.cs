@@ -65,12 +65,7 @@ static class SocialWorld
     public static GameUIPanelBase Open(string name, string script)
     {
         GameUIPanelBase panel = null;
-        for (int i = 0; i < 100 && (panel == null || !panel.gameObject.activeInHierarchy); i++)
-        {
-            Engine.Step();
-            Thread.Sleep(5);
-            panel = GameUIManager.instance.GetWindow(name);
-        }
+        TestSupport.StepUntil(() => (panel = GameUIManager.instance.GetWindow(name)) != null && panel.gameObject.activeInHierarchy, 100);
         Assert.NotNull(panel);
         Assert.Equal(script, panel.GetType().Name);
         Assert.True(panel.gameObject.activeInHierarchy);
