@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using Common;
 using T3GameClient;
 using UnityEngine;
@@ -134,11 +133,7 @@ public class Start_LoginPanelTests
         uiRoot.transform.parent = gui.transform;
         Loader allConfig = null;
         WWWLoaderManager.instance.LoadResources(PkgSetting.PkgAllSceneAsset, l => allConfig = l, AssetType.AssetType_AssetBundle, AssetPRI.DownloadPRI_Common);
-        for (int i = 0; i < 200 && allConfig == null; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(10);
-        }
+        TestSupport.StepUntil(() => allConfig != null, 400);
         ResourceConfigManager.instance.Init();
         ResourceConfigManager.instance.LoadAllConfig(allConfig);
         GameUIManager.instance.Init();
@@ -160,12 +155,7 @@ public class Start_LoginPanelTests
     static GameUIPanelBase WaitWindow(string name)
     {
         GameUIPanelBase panel = null;
-        for (int i = 0; i < 200 && panel == null; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(10);
-            panel = GameUIManager.instance.GetWindow(name);
-        }
+        TestSupport.StepUntil(() => (panel = GameUIManager.instance.GetWindow(name)) != null, 400);
         Assert.NotNull(panel);
         Assert.True(panel.gameObject.activeInHierarchy);
         return panel;
