@@ -59,7 +59,7 @@ public class invite_reward
 }
 
 
-[XmlType(TypeName = "award")]
+[XmlType(TypeName = "invitee_award")]
 public class invitee_reward
 {
     [XmlAttribute("count")]
