@@ -233,6 +233,44 @@ public class Jobs_World_Tests
         SendQuests(server, 2, quest);
     }
 
+    // A quest not yet taken is tracked on the main screen with a travel link to its giver (<E=28,…>, GEUIFindPath);
+    // the giver stands on another map, so a click on the row asks the server for the way (PathFind_Request),
+    // and the way's option on this map sends the user walking there.
+    [Fact]
+    public void TrackedQuestLinkAsksTheWayAndTheAnswerMovesTheUser()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+        PBNPCInfoList npcs = new PBNPCInfoList();
+        npcs.npc_info.Add(new PBNPCInfo { npc_alias = 7001, map_id = 2, pos_x = 5000, pos_y = 6000, npc_name = "Giver" });
+        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, npcs);
+        PBQuest quest = Quest(104, true);
+        quest.quest_state = (uint)enQuestState.enCanAccept;
+        quest.npc_accept = 7001;
+        SendQuests(server, 0, quest);
+        const string row = "quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1";
+        Assert.True(TestSupport.StepUntil(() => ObjectCommon.GetChild(GameUIManager.instance.GetWindow("main_interface_panel").gameObject, row, false) != null));
+        Vector3 from = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        try
+        {
+            Press("main_interface_panel", row);
+            // Zigzag fields, shown as sent: path type 2, from map 1 to map 2.
+            Assert.Equal("MSG_PathFind_Request 1=4 2=2 3=4", server.WaitFor("MSG_PathFind_Request"));
+
+            PBMsgPathFindNode node = new PBMsgPathFindNode { map_id = (int)GameServer.StartMap };
+            node.path_options.Add(new PBMsgPathFindOption { npc_id = 7002, pos_x = GameServer.StartX + 4000, pos_y = GameServer.StartY });
+            PBMsgPathFindResponse way = new PBMsgPathFindResponse { ret_code = 1 };
+            way.path_nodes.Add(node);
+            server.SendProto(EDalrotecMessageId.MSG_PathFind_Response, way);
+            Assert.True(TestSupport.StepUntil(() => (Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition() - from).magnitude > 0.5f));
+        }
+        finally
+        {
+            AIController.GetInstance().Stop();
+            SendQuests(server, 2, quest);
+        }
+    }
+
     // PANEL:IMPULSE_ACTION from the server is handed on as GEUIAction ("panel-id action") to GameUIManager.
     [Fact]
     public void ServerPanelImpulseRaisesTheUIAction()

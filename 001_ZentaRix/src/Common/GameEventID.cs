@@ -2,11 +2,23 @@ namespace Common
 {
     /// <summary>
     /// Events of the client event manager: handlers are registered per id and fired by id. Ids
-    /// also come from config text as numbers, so the order of the members sets those numbers.
+    /// also come from text as numbers: the first members carry the numbers the game's own rich-text
+    /// tags give them (<E=n,…>); the order of the others sets theirs.
     /// GEIdCount, one past the last id, serves as "no event".
     /// </summary>
     public enum GameEventID
     {
+        // <E=28,map,x,y,…> travel links (UITaskItem, UIQuestPanel, CTalkPanel): AIController.OnUIFindPath reads map, x, y, sheet, type
+        GEUIFindPath = 28,
+        // <E=29,id,name,team> player names (ChatManager, HornInfomationManager): GameUIManager.OnShowChatMenu reads id, name
+        GEUIShowMenuPanel = 29,
+        // <E=42,char,inventory,slot> item links (ChatManager.ItLinkSty): PlayerInvManager.GetLinkItemInfo reads those three
+        GEREQUIREITEMINFO = 42,
+        // <E=43,sheet> drops (ShilianRushManager): SuperTradeManager.OnMysteryToolTip shows the sheet's item tip
+        GEMysteryToolTip = 43,
+        // <E=560,sheet> item icons (ItemSheet, ClientRTextSupport): UIToolTipManagerEx.OnItemTipShow shows the sheet's item tip
+        GEItemTip = 560,
+        // The others in name order, numbered on from the last fixed one.
         CEFriendPanelStateChanged,
         GEADDHEADFX,
         GEAPPROVECOUNTCHANGED,
@@ -226,7 +238,6 @@ namespace Common
         GEInterfaceShowChange,
         GEInviteCodeChange,
         GEItemGiftUseRefreshList,
-        GEItemTip,
         GEJOINCANGQIONGOK,
         GEJewelSelectedChange,
         GEKaKaoCodeChange,
@@ -292,7 +303,6 @@ namespace Common
         GEMyConsignFlus,
         GEMysteryLuckyChanged,
         GEMysteryShopInfoChanged,
-        GEMysteryToolTip,
         GENBConsgin,
         GENBItemUse,
         GENEWFUNCTIONADD,
@@ -349,7 +359,6 @@ namespace Common
         GEQuickJoin,
         GEQuickTeam,
         GERECEIVEPVPRANK,
-        GEREQUIREITEMINFO,
         GERankObtainRewardChange,
         GERedPackInfoReady,
         GERefreshActivity7DaysTask,
@@ -469,7 +478,6 @@ namespace Common
         GEUIEXPRESSION,
         GEUIEntityDeath,
         GEUIFBInfo,
-        GEUIFindPath,
         GEUIFreshUserHead,
         GEUIGOTOPICKQUEST,
         GEUIHeadBarChanged,
@@ -491,7 +499,6 @@ namespace Common
         GEUIRadarChangeEntityIcon,
         GEUIRadarChangeSceneMap,
         GEUIShowHelpTips,
-        GEUIShowMenuPanel,
         GEUIShowMsgText,
         GEUIShowPLYMsgText,
         GEUITeamApplyerChanged,
