@@ -41,6 +41,17 @@ public class Jobs_World_Tests
         return list == null ? new List<string>() : new List<string>((List<string>)list);
     }
 
+    // The shown row of a main-screen list whose link label (l1) holds the given text.
+    static GameObject TrackedRow(string list, string text)
+    {
+        foreach (Transform row in Child("main_interface_panel", list).transform)
+        {
+            ExUIRichLabel label = row.gameObject.activeSelf ? ObjectCommon.GetChildComponent<ExUIRichLabel>(row.gameObject, "l1") : null;
+            if (label != null && label.text != null && label.text.Contains(text)) return row.gameObject;
+        }
+        return null;
+    }
+
     static int ListedQuests()
     {
         int shown = 0;
@@ -190,7 +201,7 @@ public class Jobs_World_Tests
     // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
     // and tells the server; a respawn offered then is taken by auto battle (respawn at the point, the default
     // setting) instead of opening resurrection_panel; a second press stops it.
-    [Fact(Skip = "battle_interface_panel comes up only when the main screen's blur change is broadcast while a main camera exists (GameUIManager.cs:748); after EnterWorld that happens only some of the time")]
+    [Fact]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
@@ -248,12 +259,12 @@ public class Jobs_World_Tests
         quest.quest_state = (uint)enQuestState.enCanAccept;
         quest.npc_accept = 7001;
         SendQuests(server, 0, quest);
-        const string row = "quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1";
-        Assert.True(TestSupport.StepUntil(() => ObjectCommon.GetChild(GameUIManager.instance.GetWindow("main_interface_panel").gameObject, row, false) != null));
+        GameObject row = null;
+        Assert.True(TestSupport.StepUntil(() => (row = TrackedRow("quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1", "<E=28,2,5000,6000,104,")) != null));
         Vector3 from = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
         try
         {
-            Press("main_interface_panel", row);
+            UICamera.Notify(row, "OnClick", null);
             // Zigzag fields, shown as sent: path type 2, from map 1 to map 2.
             Assert.Equal("MSG_PathFind_Request 1=4 2=2 3=4", server.WaitFor("MSG_PathFind_Request"));
 

@@ -80,6 +80,9 @@ public class LoadSceneState : GameState
             T3GameClient.SceneManager.GetInstance().mSceneLoaded = false;
         // The scene load starts only in the callback, after the load panel is ready.
         GameUIManager.instance.ShowWindow("load_scene_panel", true, OnUILoadSceneEnable);
+        // The talk and main windows load hidden behind the load panel, so the main window is there
+        // to answer the interface change that the panel's close broadcasts.
+        GameUIManager.instance.PreDownloadWindow2();
 
 
         T3GameClient.GameClient.GetInstance().GetNetManager().SetCheckConnection(true);
