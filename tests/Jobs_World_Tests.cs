@@ -226,6 +226,35 @@ public class Jobs_World_Tests
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
     }
 
+    // A skill the server lists as equipped in slot 1 (SkillInfo_Notice) sits on the battle interface's
+    // second skill button (Skill1, "it1"); pressing it uses the skill, which goes to the server as
+    // UseSkill_Request with the skill's id (suite 1001).
+    [Fact]
+    public void SkillButtonUsesTheEquippedSkill()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        PBSkillInfoNotice notice = new PBSkillInfoNotice { school = 1, skills = new PBAllSkill() };
+        notice.skills.initiative.Add(new PBSkillInfo { skill_secial_id = 1001, level = 1 });
+        notice.skills.equips.Add(new PBSkillEquip { skill_secial_id = 1001, slot_idx = 1 });
+        server.SendProto(EDalrotecMessageId.MSG_SkillInfo_Notice, notice);
+        try
+        {
+            Assert.True(TestSupport.StepUntil(() => Singleton<BattleModule.SkillManager>.GetInstance().GetSingleSkillLogic(1) != null));
+            TestSupport.StepUntil(() => false, 5); // the skill reaches its button as GEShortcutDBInitFinish
+            Press("battle_interface_panel", "menu_panel/SAnchor/Window/dungeon/it1/b1");
+            // suite_id is a zigzag field: 2002 is 1001.
+            Assert.StartsWith("MSG_UseSkill_Request 1=2002 ", server.WaitFor("MSG_UseSkill_Request"));
+        }
+        finally
+        {
+            // An empty equip list keeps the last one (SkillManager.Init): the skill goes back off the buttons to slot 0.
+            notice.skills.equips[0].slot_idx = 0;
+            server.SendProto(EDalrotecMessageId.MSG_SkillInfo_Notice, notice);
+            TestSupport.StepUntil(() => Singleton<BattleModule.SkillManager>.GetInstance().GetSingleSkillLogic(1) == null);
+        }
+    }
+
     // A quest accepted with a story (acc_cinema_id) plays its cutscene (cinema_config, the cutscene
     // bundle) over story_panel; the story's skip button ends it and the end goes to the server as
     // DungeonStoryOp_Request (op Finish).
