@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.AndroidJavaObject (with AndroidJavaException): the bridge to Java objects, which only an Android player has; here, as on any desktop player, making one fails with AndroidJavaException.
+// Stand-in for the Unity engine's UnityEngine.AndroidJavaObject (with AndroidJavaException): the bridge to the device's Java plug-ins, which are not here; an object is made for any class name and its calls do nothing.
 using System;
 
 namespace UnityEngine
@@ -10,10 +10,7 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            throw new AndroidJavaException("JNI: no Java VM on this player, cannot create " + className);
-        }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public void Call(string methodName, params object[] args) { }
         public void Dispose() { }
