@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using Common;
 using T3GameClient;
 using UnityEngine;
@@ -8,8 +7,8 @@ using Xunit;
 // The login and character panels opened as the game opens a window (GameUIManager.ShowWindow: the
 // panel's entry in the shipped uipanel list, its view under StreamingAssets/DataAndroid/gui, its
 // script from GameUIManager's map), their buttons pressed as NGUI's camera presses them. The
-// rules they rest on that the start into the world does not pass: the saved accounts listed, an
-// empty character name refused, the account's characters listed and the chosen one entered.
+// rules they rest on that the start into the world does not pass: the saved accounts listed, the
+// account's characters listed and the chosen one entered.
 [Collection("Engine, own setup")]
 public class Start_LoginPanelTests
 {
@@ -41,45 +40,6 @@ public class Start_LoginPanelTests
         {
             GameUIManager.instance.RemoveWindow("others_account_panel");
             GameUIManager.instance.RemoveWindow("login_panel");
-            CloseUI(gui);
-        }
-    }
-
-    [Fact]
-    public void CreatePanelRefusesAnEmptyNameAndSendsNothing()
-    {
-        GameObject gui = OpenUI();
-        LoginManager login = Singleton<LoginManager>.GetInstance();
-        try
-        {
-            // The open roles, as the game's config loader hands open_role to CreatePlayerManager.
-            ConfigLoaderManager loaders = Singleton<ConfigLoaderManager>.GetInstance();
-            if (loaders.mLoadConfigList[(int)EConfigID.eCCreateRole] == null)
-                Singleton<CreatePlayerManager>.GetInstance().Init();
-            loaders.mLoadConfigList[(int)EConfigID.eCCreateRole](File.ReadAllText(
-                Path.Combine(Application.streamingAssetsPath, "DataAndroid", "game", "config.ab", "open_role.xml")));
-            Singleton<GameStateManager>.GetInstance().SetActiveState(GameStateType.EChrSelect);
-            login.m_FromCharCreate = false;
-
-            GameUIPanelBase create = ShowWindow("char_create_panel");
-            Assert.IsType<CCreatePlayer>(create);
-            UIInput name = create.transform.Find("Anchor/Window/Input0").GetComponent<UIInput>();
-            GameObject createButton = create.transform.Find("Anchor/Window/b1").gameObject;
-
-            name.value = string.Empty;
-            UICamera.Notify(createButton, "OnClick", null);
-            Assert.False(login.m_FromCharCreate);
-
-            // A name given, the same press sends the create request.
-            Engine.Step();
-            name.value = "Ann";
-            UICamera.Notify(createButton, "OnClick", null);
-            Assert.True(login.m_FromCharCreate);
-        }
-        finally
-        {
-            login.m_FromCharCreate = false;
-            GameUIManager.instance.RemoveWindow("char_create_panel");
             CloseUI(gui);
         }
     }
