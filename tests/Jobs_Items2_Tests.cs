@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// The shop, mount, rune and equipment jobs from the main game state, with the helpers of
-// Jobs_Items_Tests (ItemsWorld); each test closes the windows it opened.
+// The shop, mount, rune and equipment jobs from the main game state, with the helpers of TestSupport
+// and Jobs_Items_Tests (ItemsWorld); each test closes the windows it opened.
 [Collection("Engine")]
 public class Jobs_Items2_Tests
 {
@@ -16,7 +16,7 @@ public class Jobs_Items2_Tests
         foreach (string name in Panels)
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
-        ItemsWorld.Steps(3);
+        TestSupport.Steps(3);
     }
 
     // The store as a shop button opens it (ArenaPanel.OnCilckShopBtn's arguments: store type 0,
@@ -27,8 +27,8 @@ public class Jobs_Items2_Tests
         eve.AddParameter("store_panel");
         eve.AddParameter("0");
         eve.AddParameter("0");
-        ItemsWorld.Steps(3);
-        return ItemsWorld.Open("store_panel", "CStorePanel");
+        TestSupport.Steps(3);
+        return TestSupport.Open("store_panel", "CStorePanel");
     }
 
     // The shop's goods as the server answers: a shop that is never refreshed (refresh_type 0)
@@ -64,28 +64,28 @@ public class Jobs_Items2_Tests
             GameUIPanelBase store = OpenStore();
             // The first tab of store type 0 (shop_tpye) asks for its shop.
             Assert.Equal("Shop", store.transform.Find("Anchor/Window/tabs/tab0/l1").GetComponent<UILabel>().text);
-            Assert.Equal(2ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_ShopInfo_Request), 1));
+            Assert.Equal(2ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_ShopInfo_Request), 1));
 
             ItemsWorld.Money(100);
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 0));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 0));
             Transform goods = store.transform.Find("Anchor/Window/ListView/0");
             Assert.Equal("30", goods.Find("price").GetComponent<UILabel>().text);
             Assert.False(goods.Find("sell").gameObject.activeSelf);
 
             // Two potions: the goods' id, count and price go to the server.
-            ItemsWorld.Click(goods.gameObject, "b_buy_M");
-            GameUIPanelBase buy = ItemsWorld.Open("buy_panel", "CStoreBuyPanel");
+            TestSupport.Click(goods.gameObject, "b_buy_M");
+            GameUIPanelBase buy = TestSupport.Open("buy_panel", "CStoreBuyPanel");
             buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>().value = "2";
-            ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+            TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
             // shop_id ZigZag; goods: id 7, count 2, price 30.
-            Assert.Equal("MSG_ShopGoodsBuy_Request 1=2 2={2=7 3=2 5=30}", ItemsWorld.Request(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
+            Assert.Equal("MSG_ShopGoodsBuy_Request 1=2 2={2=7 3=2 5=30}", TestSupport.Request(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
             Assert.False(GameUIManager.instance.IsPanelVisible("buy_panel"));
 
             // The server takes the purchase and sends the shop again, none left.
             PBShopGoodsBuyResponse bought = new PBShopGoodsBuyResponse();
             bought.ret_code = 1;
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopGoodsBuy_Response, bought);
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(0, 0));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ShopGoodsBuy_Response, bought);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(0, 0));
             goods = store.transform.Find("Anchor/Window/ListView/0");
             Assert.True(goods.Find("sell").gameObject.activeSelf);
             Assert.False(goods.Find("b_buy_M").gameObject.activeSelf);
@@ -103,10 +103,10 @@ public class Jobs_Items2_Tests
         try
         {
             GameUIPanelBase store = OpenStore();
-            ItemsWorld.Request(EDalrotecMessageId.MSG_ShopInfo_Request);
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 99));
+            TestSupport.Request(EDalrotecMessageId.MSG_ShopInfo_Request);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 99));
 
-            ItemsWorld.Click(store.transform.Find("Anchor/Window/ListView/0").gameObject, "b_buy_M");
+            TestSupport.Click(store.transform.Find("Anchor/Window/ListView/0").gameObject, "b_buy_M");
             Assert.False(GameUIManager.instance.IsPanelVisible("buy_panel"));
             Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
         }
@@ -124,7 +124,7 @@ public class Jobs_Items2_Tests
         {
             // The menu asks for the mounts; the window opens with the server's answer.
             ItemsWorld.Menu(55);
-            ItemsWorld.Request(EDalrotecMessageId.MSG_MountInfo_Request);
+            TestSupport.Request(EDalrotecMessageId.MSG_MountInfo_Request);
             Assert.False(GameUIManager.instance.IsPanelVisible("mount_panel"));
 
             // The user's horse (mount sheet 4) at level 3: the shipped kind (mount, slot 1) is owned.
@@ -133,14 +133,14 @@ public class Jobs_Items2_Tests
             horse.sheet_id = 4;
             horse.level = 3;
             info.mount_list.Add(horse);
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_MountInfo_Response, info);
-            GameUIPanelBase mounts = ItemsWorld.Open("mount_panel", "CMountBasePanel");
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MountInfo_Response, info);
+            GameUIPanelBase mounts = TestSupport.Open("mount_panel", "CMountBasePanel");
             MountUnit unit = MountManager.GetInstance().GetMountUnitBySlotID(1);
             Assert.True(unit.m_OwnFlag);
             Assert.Equal(3, unit.m_level);
             Assert.Equal("Horse", unit.m_Sheet.mName);
 
-            ItemsWorld.Click(mounts.gameObject, "trAnchor/Btn0");
+            TestSupport.Click(mounts.gameObject, "trAnchor/Btn0");
             Assert.False(GameUIManager.instance.IsPanelVisible("mount_panel"));
         }
         finally

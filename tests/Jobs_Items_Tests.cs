@@ -22,13 +22,7 @@ static class ItemsWorld
     {
         ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
         eve.AddParameter(id.ToString());
-        Steps(3);
-    }
-
-    // The next request of that name the server got, as it printed it.
-    public static string Request(EDalrotecMessageId id)
-    {
-        return Server.WaitFor(id.ToString());
+        TestSupport.Steps(3);
     }
 
     // A field of a printed request by its number; 0 when the message left it out (its default).
@@ -44,22 +38,11 @@ static class ItemsWorld
     public static bool Sent(EDalrotecMessageId id)
     {
         int before = Server.Received.Count;
-        Steps(20);
+        TestSupport.Steps(20);
         for (int i = before; i < Server.Received.Count; i++)
             if (Server.Received[i].StartsWith(id.ToString()))
                 return true;
         return false;
-    }
-
-    public static void Deliver(EDalrotecMessageId id, object pb)
-    {
-        Assert.True(Server.SendProto(id, pb));
-        Steps(20);
-    }
-
-    public static void Steps(int n = 5)
-    {
-        TestSupport.StepUntil(() => false, n);
     }
 
     // The mall's shops as the server answers its open (an empty mall): the mall opens on its default tab.
@@ -68,7 +51,7 @@ static class ItemsWorld
         PBMallInfoResponse mallInfo = new PBMallInfoResponse();
         mallInfo.ret_code = 1;
         mallInfo.shop = new PBGoodsShopAll();
-        Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
     }
 
     // The mall's shops as the server answers its open: the blue and red shops, and the VIP shop
@@ -97,26 +80,26 @@ static class ItemsWorld
             shop.shelf_list.Add(shelf);
             mallInfo.shop.shop_list.Add(shop);
         }
-        Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MallInfo_Response, mallInfo);
     }
 
     public static void Money(int money)
     {
         PBMsgUpdateCharMoneyNotice notice = new PBMsgUpdateCharMoneyNotice();
         notice.unbound_money = money;
-        Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, notice);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, notice);
     }
 
     // The top-up window from its menu button, on its VIP page (the VIP tab is always the last one).
     public static GameUIPanelBase TopUpVipPage(out Transform vipTab)
     {
         Menu(45);
-        GameUIPanelBase topUp = Open("top_up_panel", "CUIPayAwardPanel2");
+        GameUIPanelBase topUp = TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
         vipTab = null;
         foreach (Transform tab in topUp.transform.Find("rAnchor/sv/ExUIGrid/ExUIDragPanelContents/mission"))
             if (tab.gameObject.activeSelf)
                 vipTab = tab;
-        Click(vipTab.gameObject, ".");
+        TestSupport.Click(vipTab.gameObject, ".");
         Assert.True(topUp.transform.Find("Anchor/Window/vip").gameObject.activeSelf);
         return topUp;
     }
@@ -127,30 +110,9 @@ static class ItemsWorld
         foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "top_up_panel", "mall_panel", "package_panel", "jewel_panel" })
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
-        Steps(3);
+        TestSupport.Steps(3);
     }
 
-    public static GameUIPanelBase Open(string name, string script)
-    {
-        GameUIPanelBase panel = null;
-        TestSupport.StepUntil(() =>
-        {
-            panel = GameUIManager.instance.GetWindow(name);
-            return panel != null && panel.gameObject.activeInHierarchy;
-        }, 50);
-        Assert.NotNull(panel);
-        Assert.Equal(script, panel.GetType().Name);
-        Assert.True(panel.gameObject.activeInHierarchy);
-        return panel;
-    }
-
-    public static void Click(GameObject root, string path)
-    {
-        Transform t = path == "." ? root.transform : root.transform.Find(path);
-        Assert.True(t != null, path);
-        UICamera.Notify(t.gameObject, "OnClick", null);
-        Steps(2);
-    }
 }
 
 [Collection("Engine")]
@@ -163,17 +125,17 @@ public class Jobs_Items_Tests
         Transform vipTab;
         GameUIPanelBase topUp = ItemsWorld.TopUpVipPage(out vipTab);
         // shop_id 8 (ZigZag): the shop tab the top-up window may add.
-        Assert.Equal(16ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_MallInfo_Request), 1));
+        Assert.Equal(16ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_MallInfo_Request), 1));
         Transform vip = topUp.transform.Find("Anchor/Window/vip");
 
-        ItemsWorld.Click(vip.gameObject, "lv1/b1");
-        GameUIPanelBase recharge = ItemsWorld.Open("recharge_panel", "UIChargePanel");
+        TestSupport.Click(vip.gameObject, "lv1/b1");
+        GameUIPanelBase recharge = TestSupport.Open("recharge_panel", "UIChargePanel");
         System.IO.TextWriter console = Console.Out;
         System.IO.StringWriter log = new System.IO.StringWriter();
         Console.SetOut(log);
         try
         {
-            ItemsWorld.Click(recharge.gameObject, "Anchor/Window/ListView/0/btn0");
+            TestSupport.Click(recharge.gameObject, "Anchor/Window/ListView/0/btn0");
         }
         finally
         {
@@ -190,7 +152,7 @@ public class Jobs_Items_Tests
     {
         ItemsWorld.Enter();
         ItemsWorld.Menu(1);
-        GameUIPanelBase bag = ItemsWorld.Open("package_panel", "CPackagePanel");
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
 
         // Two open slots, the first holding one potion (the shipped item sheet 2), two more to buy.
         PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
@@ -202,7 +164,7 @@ public class Jobs_Items_Tests
         potion.sheet_id = 2;
         potion.quantity = 1;
         inv.bag.Add(potion);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
         Assert.NotNull(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
         Assert.False(grid.Find("1/lock").gameObject.activeSelf);
@@ -210,10 +172,10 @@ public class Jobs_Items_Tests
         Assert.Null(grid.Find("4"));
 
         // The potion's tip, and its use button.
-        ItemsWorld.Click(grid.gameObject, "0");
-        GameUIPanelBase tip = ItemsWorld.Open("tips_panel", "UIToolTipPanel");
-        ItemsWorld.Click(tip.gameObject, "Anchor/button/btn0");
-        string use = ItemsWorld.Request(EDalrotecMessageId.MSG_ItemUse_Request);
+        TestSupport.Click(grid.gameObject, "0");
+        GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
+        TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+        string use = TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request);
         Assert.Equal(0ul, ItemsWorld.Field(use, 1));
         Assert.Equal(1ul, ItemsWorld.Field(use, 2));
 
@@ -223,7 +185,7 @@ public class Jobs_Items_Tests
         PBMsgInvSlot empty = new PBMsgInvSlot();
         empty.slot = 0;
         removed.item_list.Add(empty);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
         Assert.Null(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
     }
 
@@ -232,8 +194,8 @@ public class Jobs_Items_Tests
     {
         ItemsWorld.Enter();
         ItemsWorld.Menu(31);
-        GameUIPanelBase jewel = ItemsWorld.Open("jewel_panel", "CJewelPanel");
-        ItemsWorld.Request(EDalrotecMessageId.MSG_GemState_Request);
+        GameUIPanelBase jewel = TestSupport.Open("jewel_panel", "CJewelPanel");
+        TestSupport.Request(EDalrotecMessageId.MSG_GemState_Request);
 
         // The weapon's second slot can be unlocked.
         PBGemStateResponse state = new PBGemStateResponse();
@@ -242,13 +204,13 @@ public class Jobs_Items_Tests
         locked.gem_index = 1;
         locked.gem_unlockable = true;
         state.statelist.Add(locked);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_GemState_Response, state);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GemState_Response, state);
         Transform slot = jewel.transform.Find("Anchor/Window/slot1");
         Assert.True(slot.Find("lock").gameObject.activeSelf);
 
-        ItemsWorld.Click(slot.gameObject, ".");
-        ItemsWorld.Click(jewel.gameObject, "Anchor/Window/b_unlock");
-        string unlock = ItemsWorld.Request(EDalrotecMessageId.MSG_GemUnlock_Request);
+        TestSupport.Click(slot.gameObject, ".");
+        TestSupport.Click(jewel.gameObject, "Anchor/Window/b_unlock");
+        string unlock = TestSupport.Request(EDalrotecMessageId.MSG_GemUnlock_Request);
         Assert.Equal((ulong)Common.TGemSlotType.GemSlotWeapon, ItemsWorld.Field(unlock, 1));
         Assert.Equal(1ul, ItemsWorld.Field(unlock, 2));
 
@@ -256,7 +218,7 @@ public class Jobs_Items_Tests
         unlocked.ret_code = 1;
         unlocked.gem_type = locked.gem_type;
         unlocked.gem_index = 1;
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
         Assert.False(slot.Find("lock").gameObject.activeSelf);
     }
 
@@ -265,18 +227,18 @@ public class Jobs_Items_Tests
     {
         ItemsWorld.Enter();
         ItemsWorld.Menu(9);
-        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpened();
-        ItemsWorld.Click(mall.gameObject, "rAnchor/tabs/tab4");
+        TestSupport.Click(mall.gameObject, "rAnchor/tabs/tab4");
         // The equipment kind from its first page (type_key and start_index ZigZag).
-        string list = ItemsWorld.Request(EDalrotecMessageId.MSG_Consign_List_Request);
+        string list = TestSupport.Request(EDalrotecMessageId.MSG_Consign_List_Request);
         Assert.Equal(2ul * (ulong)Common.TConsignType.Equipment, ItemsWorld.Field(list, 2));
         Assert.Equal(0ul, ItemsWorld.Field(list, 3));
 
         PBMsgConsignListResponse reply = new PBMsgConsignListResponse();
         reply.ret_code = 1;
         reply.total_count = 45;
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_Consign_List_Response, reply);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_List_Response, reply);
         // 45 goods at the shipped page size: page 1 of 3.
         Assert.Contains("1/3", mall.transform.Find("Anchor/consign/buy/page").GetComponent<UILabel>().text);
     }
@@ -286,12 +248,12 @@ public class Jobs_Items_Tests
     {
         ItemsWorld.Enter();
         ItemsWorld.Menu(9);
-        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpened();
-        ItemsWorld.Click(mall.gameObject, "rAnchor/tabs/tab4");
-        ItemsWorld.Request(EDalrotecMessageId.MSG_Consign_List_Request);
+        TestSupport.Click(mall.gameObject, "rAnchor/tabs/tab4");
+        TestSupport.Request(EDalrotecMessageId.MSG_Consign_List_Request);
 
-        ItemsWorld.Click(mall.gameObject, "Anchor/consign/buy/pre");
+        TestSupport.Click(mall.gameObject, "Anchor/consign/buy/pre");
         Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_Consign_List_Request));
     }
 
@@ -301,33 +263,33 @@ public class Jobs_Items_Tests
         ItemsWorld.Enter();
         ItemsWorld.Money(120);
         ItemsWorld.Menu(9);
-        GameUIPanelBase mall = ItemsWorld.Open("mall_panel", "CMallPanel");
+        GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpenedWithGoods();
         Transform goods = mall.transform.Find("Anchor/Window/ListView/0");
         Assert.NotNull(goods);
 
         // Two potions at 50 each out of 120.
-        ItemsWorld.Click(goods.gameObject, "b_buy_M");
-        GameUIPanelBase buy = ItemsWorld.Open("mallbuy_panel", "SuperBuyPanel");
+        TestSupport.Click(goods.gameObject, "b_buy_M");
+        GameUIPanelBase buy = TestSupport.Open("mallbuy_panel", "SuperBuyPanel");
         UIInput count = buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();
         count.value = "2";
-        ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+        TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
         // shop_id and quantity ZigZag.
-        string request = ItemsWorld.Request(EDalrotecMessageId.MSG_MallGoodsBuy_Request);
+        string request = TestSupport.Request(EDalrotecMessageId.MSG_MallGoodsBuy_Request);
         Assert.Equal(2ul * (ulong)Common.TSHOPTYPE.NewShop, ItemsWorld.Field(request, 1));
         Assert.Equal(31ul, ItemsWorld.Field(request, 2));
         Assert.Equal(4ul, ItemsWorld.Field(request, 3));
 
         PBMallGoodsBuyResponse bought = new PBMallGoodsBuyResponse();
         bought.ret_code = 1;
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_MallGoodsBuy_Response, bought);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MallGoodsBuy_Response, bought);
         ItemsWorld.Money(20);
         Assert.False(GameUIManager.instance.IsPanelVisible("mallbuy_panel"));
 
         // 20 left: a potion is refused before anything is sent.
-        ItemsWorld.Click(goods.gameObject, "b_buy_M");
-        buy = ItemsWorld.Open("mallbuy_panel", "SuperBuyPanel");
-        ItemsWorld.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+        TestSupport.Click(goods.gameObject, "b_buy_M");
+        buy = TestSupport.Open("mallbuy_panel", "SuperBuyPanel");
+        TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
         Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_MallGoodsBuy_Request));
     }
 
@@ -349,14 +311,14 @@ public class Jobs_Items_Tests
         levelOne.quest_type = 6;
         levelOne.award_state = (uint)enRewardState.enRewardState_UnGet;
         quests.quest_list.Add(levelOne);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, quests);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, quests);
         Assert.True(vipTab.Find("prompt/s1").gameObject.activeSelf);
 
         // The first level's page, and its claim button.
-        ItemsWorld.Click(vip.gameObject, "lv1/b_right");
+        TestSupport.Click(vip.gameObject, "lv1/b_right");
         Assert.True(vip.Find("it1/item/b_ok").gameObject.activeSelf);
-        ItemsWorld.Click(vip.gameObject, "it1/item/b_ok");
-        Assert.Equal(8000031ul, ItemsWorld.Field(ItemsWorld.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
+        TestSupport.Click(vip.gameObject, "it1/item/b_ok");
+        Assert.Equal(8000031ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
 
         // Claimed: nothing is left to claim on the VIP tab.
         PBQuestChangeResponse claimed = new PBQuestChangeResponse();
@@ -365,7 +327,7 @@ public class Jobs_Items_Tests
         done.quest_id = 8000031;
         done.award_state = (uint)enRewardState.enRewardState_Get;
         claimed.quest_list.Add(done);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, claimed);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, claimed);
         Assert.False(vipTab.Find("prompt/s1").gameObject.activeSelf);
     }
 }

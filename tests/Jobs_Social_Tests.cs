@@ -17,18 +17,6 @@ static class SocialWorld
         Server = TestSupport.EnterWorld();
     }
 
-    // The next request of that name the server got: its fields as the server prints them.
-    public static string Request(EDalrotecMessageId id)
-    {
-        return Server.WaitFor(id.ToString());
-    }
-
-    public static void Deliver(EDalrotecMessageId id, object pb)
-    {
-        Assert.True(Server.SendProto(id, pb));
-        Steps(30);
-    }
-
     // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel in the order of
     // its list. While the world leaves the main screen hidden (Start_GameTests waits for it), it is
     // shown as GameUIManager.ShowMainWindow shows it; while an earlier part's OnShow throws, the
@@ -48,36 +36,9 @@ static class SocialWorld
             part = main.transform.Find(name).gameObject.AddComponent(GameUIManager.instance.GetPanelScripts(name)) as GameUIPanelBase;
             GameUIManager.instance.AddUIWindow(name, part);
             part.OnShow();
-            Steps(2);
+            TestSupport.Steps(2);
         }
         return part;
-    }
-
-    public static void Steps(int n = 5)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            Engine.Step();
-            Thread.Sleep(5);
-        }
-    }
-
-    public static GameUIPanelBase Open(string name, string script)
-    {
-        GameUIPanelBase panel = null;
-        TestSupport.StepUntil(() => (panel = GameUIManager.instance.GetWindow(name)) != null && panel.gameObject.activeInHierarchy, 100);
-        Assert.NotNull(panel);
-        Assert.Equal(script, panel.GetType().Name);
-        Assert.True(panel.gameObject.activeInHierarchy);
-        return panel;
-    }
-
-    public static void Click(GameObject root, string path)
-    {
-        Transform t = root.transform.Find(path);
-        Assert.True(t != null, path);
-        UICamera.Notify(t.gameObject, "OnClick", null);
-        Steps(2);
     }
 }
 
@@ -89,19 +50,19 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase menu = SocialWorld.MainMenu();
-        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
-        GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
+        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
 
         // On the world tab an empty line is not sent; the line typed is.
         UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
         input.value = string.Empty;
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "hello all";
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         Assert.Equal(string.Empty, input.value);
         // Field 1 the channel, field 2 the text.
-        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", SocialWorld.Request(EDalrotecMessageId.MSG_Chat_Require));
+        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
 
         // The server passes another player's line on; it shows in the chat list's rich-text label.
         PBChatContent line = new PBChatContent();
@@ -110,7 +71,7 @@ public class Jobs_Social_Tests
         line.sender_name = "Ann";
         line.chat_content = new PBStr();
         line.chat_content.original_str = "hi there";
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_Chat_Response, line);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, line);
         Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
         Transform item = grid.GetChild(grid.childCount - 1);
         Assert.Contains("hi there", item.Find("l0").GetComponent<ExUIRichLabel>().text);
@@ -121,35 +82,35 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase menu = SocialWorld.MainMenu();
-        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
-        GameUIPanelBase friends = SocialWorld.Open("friends_panel", "CFriendPanel");
-        SocialWorld.Click(friends.gameObject, "Anchor/Friends/Tab4");
+        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
 
         // An empty name is refused before anything is sent.
         UIInput input = friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>();
         input.value = string.Empty;
-        SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
         input.value = "Bob";
-        SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-        Assert.Equal("MSG_SearchFriend_Request 1=\"Bob\"", SocialWorld.Request(EDalrotecMessageId.MSG_SearchFriend_Request));
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        Assert.Equal("MSG_SearchFriend_Request 1=\"Bob\"", TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request));
 
         PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
         found.ret_code = 1;
         found.char_base = new PBCharFriendBase();
         found.char_base.char_id = 4242;
         found.char_base.char_name = "Bob";
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
         Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
         Transform row = list.Find("it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Equal("Bob", row.Find("l0").GetComponent<UILabel>().text);
 
         // The found player's add button asks them to be friends; once they are, the row goes.
-        SocialWorld.Click(row.gameObject, "btn0");
-        Assert.Equal("MSG_AddFriendWithAckReuqest 1=4242", SocialWorld.Request(EDalrotecMessageId.MSG_AddFriendWithAckReuqest));
+        TestSupport.Click(row.gameObject, "btn0");
+        Assert.Equal("MSG_AddFriendWithAckReuqest 1=4242", TestSupport.Request(EDalrotecMessageId.MSG_AddFriendWithAckReuqest));
         PBMsgFriendAddFriendWithAckResponse added = new PBMsgFriendAddFriendWithAckResponse();
         added.ret_code = 1;
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
     }
@@ -166,26 +127,26 @@ public class Jobs_Social_Tests
         mail.title = "Welcome";
         mail.send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         box.mail_list.Add(mail);
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
 
         GameUIPanelBase menu = SocialWorld.MainMenu();
-        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/mail");
-        GameUIPanelBase panel = SocialWorld.Open("mail_panel", "CMailPanel");
-        SocialWorld.Steps(3);
+        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/mail");
+        GameUIPanelBase panel = TestSupport.Open("mail_panel", "CMailPanel");
+        TestSupport.Steps(3);
 
         // The first row is shown and chosen; being unread, it is reported read.
         Transform row = panel.transform.Find("Anchor/Mail/List0/ListView").GetChild(1);
         Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
         // Field 1 the operation (kRead 1, kDelete 2), field 2 the mail ids.
-        Assert.Equal("MSG_MailBox_Require 1=1 2=5", SocialWorld.Request(EDalrotecMessageId.MSG_MailBox_Require));
+        Assert.Equal("MSG_MailBox_Require 1=1 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
 
         // With nothing attached, its button deletes it; the server's deletion empties the box.
-        SocialWorld.Click(panel.gameObject, "Anchor/Mail/btn0");
-        Assert.Equal("MSG_MailBox_Require 1=2 2=5", SocialWorld.Request(EDalrotecMessageId.MSG_MailBox_Require));
+        TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
+        Assert.Equal("MSG_MailBox_Require 1=2 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
         PBMailResponse gone = new PBMailResponse();
         gone.change_type = 3;
         gone.mail_list.Add(mail);
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_MailBox_Response, gone);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, gone);
         Assert.True(panel.transform.Find("Anchor/Mail/none").gameObject.activeSelf);
     }
 
@@ -197,29 +158,29 @@ public class Jobs_Social_Tests
 
         // Out of a team, the join button opens the team window on its nearby page, which asks for
         // the players nearby.
-        SocialWorld.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn1");
-        SocialWorld.Open("team_panel", "CUITeamPanel");
-        Assert.StartsWith("MSG_ScreenPlayerInfo_Request", SocialWorld.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn1");
+        TestSupport.Open("team_panel", "CUITeamPanel");
+        Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
 
         // The team button asks first; confirmed, the team is built.
-        SocialWorld.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
-        GameUIPanelBase affirm = SocialWorld.Open("affirm_panel", "CAffirmPanel");
-        SocialWorld.Click(affirm.gameObject, "Anchor/Window/b2");
-        Assert.StartsWith("MSG_TeamBuild_Request", SocialWorld.Request(EDalrotecMessageId.MSG_TeamBuild_Request));
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
+        GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+        TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+        Assert.StartsWith("MSG_TeamBuild_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamBuild_Request));
 
         // The server makes the player the leader of a new team and sends the member's data.
         PBMsgTeamFlagUpdateNotice flag = new PBMsgTeamFlagUpdateNotice();
         flag.is_in_team = true;
         flag.leader_id = 1;
         flag.my_id = 1;
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, flag);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, flag);
         PBMsgTeamBaseDataUpdateNotice member = new PBMsgTeamBaseDataUpdateNotice();
         member.role_id = 1;
         member.base_data = new PBMsgTeamBaseData();
         member.base_data.present = true;
         member.base_data.full_id = 1001;
         member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Leader");
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
         Assert.True(Singleton<TeamManager>.GetInstance().IsInTeam());
 
         // The main screen's team page shows the leader's head.
@@ -233,22 +194,22 @@ public class Jobs_Social_Tests
         // The server tells the player is in no guild.
         PBGuildIdInform noGuild = new PBGuildIdInform();
         noGuild.guild_info = new PBGuildSummary();
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
         GameUIPanelBase menu = SocialWorld.MainMenu();
 
         // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub.
-        SocialWorld.Click(menu.gameObject, "MLAnchor/Window/group/guild");
-        Assert.StartsWith("MSG_GuildSearch_Request", SocialWorld.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
-        GameUIPanelBase hub = SocialWorld.Open("guild_general_panel", "CGuildGeneralPanel");
-        SocialWorld.Click(hub.gameObject, "rAnchor/Tab1");
-        GameUIPanelBase create = SocialWorld.Open("guild_establish_panel", "CGuildEstablishPanel");
+        TestSupport.Click(menu.gameObject, "MLAnchor/Window/group/guild");
+        Assert.StartsWith("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        GameUIPanelBase hub = TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
+        TestSupport.Click(hub.gameObject, "rAnchor/Tab1");
+        GameUIPanelBase create = TestSupport.Open("guild_establish_panel", "CGuildEstablishPanel");
 
         // A guild without a name is refused before anything is sent; named, it is asked for.
-        SocialWorld.Click(create.gameObject, "Anchor/Window/Btn1");
+        TestSupport.Click(create.gameObject, "Anchor/Window/Btn1");
         create.transform.Find("Anchor/Window/Input0").GetComponent<UIInput>().value = "Wolves";
         create.transform.Find("Anchor/Window/Input1").GetComponent<UIInput>().value = "Hunt";
-        SocialWorld.Click(create.gameObject, "Anchor/Window/Btn1");
-        string sent = SocialWorld.Request(EDalrotecMessageId.MSG_GuildCreate_Request);
+        TestSupport.Click(create.gameObject, "Anchor/Window/Btn1");
+        string sent = TestSupport.Request(EDalrotecMessageId.MSG_GuildCreate_Request);
         Assert.Contains("\"Wolves\"", sent);
         Assert.Contains("\"Hunt\"", sent);
 
@@ -259,11 +220,11 @@ public class Jobs_Social_Tests
         created.guild_info.guild_name = "Wolves";
         created.guild_info.detail = new PBGuildDetail();
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
-        SocialWorld.Steps(30);
+        TestSupport.Steps(30);
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
-        SocialWorld.Open("guild_background_panel", "CGuildBackgroundlPanel");
-        SocialWorld.Open("guild_detail_panel", "CGuildDetailPanel");
+        TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
+        TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
     }
 
     [Fact]
@@ -271,26 +232,26 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase menu = SocialWorld.MainMenu();
-        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
-        GameUIPanelBase friends = SocialWorld.Open("friends_panel", "CFriendPanel");
-        SocialWorld.Click(friends.gameObject, "Anchor/Friends/Tab4");
+        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
         friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
-        SocialWorld.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-        SocialWorld.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
         PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
         found.ret_code = 1;
         found.char_base = new PBCharFriendBase();
         found.char_base.char_id = 5151;
         found.char_base.char_name = "Cid";
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
 
         // The found player's menu button asks for the player's base information (eGetCharInfo_Base, 1).
         Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
         Transform row = null;
         foreach (Transform child in list)
             if (child.gameObject.activeSelf && child.name != "template") row = child;
-        SocialWorld.Click(row.gameObject, "it1/b1");
-        Assert.Equal("MSG_CharInfo_Request 1=5151 2=1", SocialWorld.Request(EDalrotecMessageId.MSG_CharInfo_Request));
+        TestSupport.Click(row.gameObject, "it1/b1");
+        Assert.Equal("MSG_CharInfo_Request 1=5151 2=1", TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request));
 
         // Its answer opens the menu on that player, one row for each configured entry.
         PBMsgCharInfoResponse info = new PBMsgCharInfoResponse();
@@ -300,19 +261,19 @@ public class Jobs_Social_Tests
         info.char_info.char_base.char_id = 5151;
         info.char_info.char_base.char_name = "Cid";
         info.char_info.char_base.visual_prop = new PBMsgVPInfo();
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-        GameUIPanelBase playerMenu = SocialWorld.Open("function_menu_panel", "UIPlayerMenu");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
+        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
         Transform lookInfo = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(lookInfo.gameObject.activeSelf);
 
         // Its look-info entry asks for everything about the player; the answer opens the player's window.
         UICamera.Notify(lookInfo.gameObject, "OnClick", null);
-        string all = SocialWorld.Request(EDalrotecMessageId.MSG_CharInfo_Request);
+        string all = TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
         Assert.StartsWith("MSG_CharInfo_Request 1=5151 2=1 ", all);
         Assert.Equal(5, all.Split(" 2=").Length - 1);
         Assert.False(GameUIManager.instance.IsPanelVisible("function_menu_panel"));
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-        SocialWorld.Open("player_background_panel", "CPlayerBgPanel");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
+        TestSupport.Open("player_background_panel", "CPlayerBgPanel");
     }
 
     [Fact]
@@ -325,14 +286,14 @@ public class Jobs_Social_Tests
         inGuild.guild_info = new PBGuildSummary();
         inGuild.guild_info.guild_id = 9;
         inGuild.guild_info.detail = new PBGuildDetail();
-        SocialWorld.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, inGuild);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, inGuild);
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
 
         // In a guild, the menu's guild battle entry opens the battle list, which asks for the battles.
         GameUIPanelBase menu = SocialWorld.MainMenu();
-        SocialWorld.Click(menu.gameObject, "TopAnchor/parent/Topmenu/guild_battle");
-        GameUIPanelBase bidding = SocialWorld.Open("bidding_time_panel", "CGuildBiddingPanel");
-        Assert.Equal("MSG_GetBattleLord_Request", SocialWorld.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
+        TestSupport.Click(menu.gameObject, "TopAnchor/parent/Topmenu/guild_battle");
+        GameUIPanelBase bidding = TestSupport.Open("bidding_time_panel", "CGuildBiddingPanel");
+        Assert.Equal("MSG_GetBattleLord_Request", TestSupport.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
 
         // The server's battles are listed.
         PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse();
@@ -342,22 +303,22 @@ public class Jobs_Social_Tests
         north.show_name = "North";
         battles.guild_battle.Add(north);
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
-        SocialWorld.Steps(30);
+        TestSupport.Steps(30);
         Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
 
         // Its sign-up button asks for the bid; a bid that is no number is refused, a number is sent.
-        SocialWorld.Click(row.gameObject, "btn");
-        GameUIPanelBase bid = SocialWorld.Open("bidding_panel", "CGuildBidTipPanel");
+        TestSupport.Click(row.gameObject, "btn");
+        GameUIPanelBase bid = TestSupport.Open("bidding_panel", "CGuildBidTipPanel");
         UIInput amount = bid.transform.Find("Anchor/Window/l4value").GetComponent<UIInput>();
         amount.value = "lots";
-        SocialWorld.Click(bid.gameObject, "Anchor/Window/b2");
+        TestSupport.Click(bid.gameObject, "Anchor/Window/b2");
         Assert.Equal(string.Empty, amount.value);
         amount.value = "500";
-        SocialWorld.Click(bid.gameObject, "Anchor/Window/b2");
+        TestSupport.Click(bid.gameObject, "Anchor/Window/b2");
         // Field 1 the battle, field 2 the bid (zigzag-coded: 500 is 1000 on the wire).
-        Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", SocialWorld.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
+        Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", TestSupport.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
     }
 
     [Fact]
@@ -368,7 +329,7 @@ public class Jobs_Social_Tests
         // The main screen hidden and shown again, as a map change does: the menu panel clears the
         // list it kept at its last show, which must not be MenuManager's own.
         GameUIManager.instance.ShowMainWindow(false);
-        SocialWorld.Steps(5);
+        TestSupport.Steps(5);
         menu = SocialWorld.MainMenu();
         Assert.Single(MenuManager.Instance.GetMenuDataListByType(EMenuDir.eBottom));
         Assert.True(menu.transform.Find("MLAnchor/Window/group/guild").gameObject.activeSelf);

@@ -3,8 +3,11 @@ using System.IO;
 using System.Net.Sockets;
 using System.Threading;
 using BattleModule;
+using LorvoNor;
 using T3GameClient;
 using UnityEngine;
+using ZenraLix;
+using ZentaRix;
 
 // The tests run one after another: first the collection "Engine" (the game entered into its world once,
 // EnterWorld), then the tests that set up the engine's state themselves ("Engine, own setup"), then the rest.
@@ -163,6 +166,44 @@ static class TestSupport
         }, frames);
         if (found == null) throw new TimeoutException("the server got no " + nameOrId);
         return found;
+    }
+
+    // The next request of that name the server got: its fields as the server prints them.
+    public static string Request(EDalrotecMessageId id)
+    {
+        return server.WaitFor(id.ToString());
+    }
+
+    // The server's reply sent back to the game, then frames for NetManager to hand it on.
+    public static void Deliver(EDalrotecMessageId id, object pb)
+    {
+        Xunit.Assert.True(server.SendProto(id, pb));
+        Steps(30);
+    }
+
+    public static void Steps(int n = 5)
+    {
+        StepUntil(() => false, n);
+    }
+
+    // A window once it is open and shown, scripted by that class.
+    public static GameUIPanelBase Open(string name, string script)
+    {
+        GameUIPanelBase panel = null;
+        StepUntil(() => (panel = GameUIManager.instance.GetWindow(name)) != null && panel.gameObject.activeInHierarchy, 100);
+        Xunit.Assert.NotNull(panel);
+        Xunit.Assert.Equal(script, panel.GetType().Name);
+        Xunit.Assert.True(panel.gameObject.activeInHierarchy);
+        return panel;
+    }
+
+    // A child of root (or root itself, ".") pressed as UICamera presses it.
+    public static void Click(GameObject root, string path)
+    {
+        Transform t = path == "." ? root.transform : root.transform.Find(path);
+        Xunit.Assert.True(t != null, path);
+        UICamera.Notify(t.gameObject, "OnClick", null);
+        Steps(2);
     }
 
     // tests/data/<part>, found from the test run's folder upwards.
