@@ -20,31 +20,6 @@ public class PartC_EntitySkillTests
     const uint RaceSheetId = 0x10;
     const uint UserDatasetId = 777;
 
-    // The message the game last built for NetManager.SendProtoMessage.
-    class LastSent : MsgSuperFather
-    {
-        public override void RegisterMessageHandler() { }
-
-        public static T Read<T>(out uint id, out uint seq) where T : class
-        {
-            BitMemStream w = new BitMemStream(false);
-            m_DalrotecMessage.SerialTo(ref w);
-            w.Invert();
-            seq = 0;
-            id = 0;
-            w.Serial(ref id);
-            w.Serial(ref seq);
-            return w.ReadPB<T>();
-        }
-    }
-
-    static byte[] Bytes(MemStream w)
-    {
-        byte[] b = new byte[4 + w.Length()];
-        Array.Copy(w.Buffer(), b, b.Length);
-        return b;
-    }
-
     // One race sheet (a record with empty race stats) and its id and name index.
     static void LoadRaceSheet()
     {
@@ -59,7 +34,7 @@ public class PartC_EntitySkillTests
         sheet.Serial(ref name);
         for (int i = 0; i < 4; i++)
             sheet.Serial(ref zero);
-        SheetByteContainer.GetInstance().LoadSheetBytes(Bytes(sheet));
+        SheetByteContainer.GetInstance().LoadSheetBytes(TestSupport.Bytes(sheet));
 
         MemStream index = new MemStream(false);
         byte[] nameBytes = Encoding.UTF8.GetBytes(name);
@@ -73,7 +48,7 @@ public class PartC_EntitySkillTests
         index.Serial(ref zero);
         index.Serial(ref id);
         SheetIndexManager.GetInstance().Clear();
-        Assert.True(SheetIndexManager.GetInstance().LoadSheetIndex(Bytes(index)));
+        Assert.True(SheetIndexManager.GetInstance().LoadSheetIndex(TestSupport.Bytes(index)));
     }
 
     static DbLeaf Leaf(string name)

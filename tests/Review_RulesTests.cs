@@ -15,30 +15,7 @@ using ZentaRix;
 [Collection("Engine, own setup")]
 public class Review_RulesTests
 {
-    // The message the game last built for NetManager.SendProtoMessage.
-    class LastSent : MsgSuperFather
-    {
-        public override void RegisterMessageHandler() { }
-
-        public static uint Id()
-        {
-            BitMemStream w = new BitMemStream(false);
-            m_DalrotecMessage.SerialTo(ref w);
-            w.Invert();
-            uint id = 0;
-            w.Serial(ref id);
-            return id;
-        }
-    }
-
     const uint FirstSheetId = 0x100;
-
-    static byte[] Bytes(MemStream w)
-    {
-        byte[] b = new byte[4 + w.Length()];
-        Array.Copy(w.Buffer(), b, b.Length);
-        return b;
-    }
 
     // One creature sheet per NPC kind (id FirstSheetId + i, name "<kind>.creature"): its record
     // holds no sub-record but the entity type; then the id and name index of them all.
@@ -68,7 +45,7 @@ public class Review_RulesTests
             for (int d = 0; d < 2; d++)
                 sheets.Serial(ref zero);
         }
-        SheetByteContainer.GetInstance().LoadSheetBytes(Bytes(sheets));
+        SheetByteContainer.GetInstance().LoadSheetBytes(TestSupport.Bytes(sheets));
 
         // Names are listed in byte order, as the index requires.
         List<int> byName = new List<int>();
@@ -97,7 +74,7 @@ public class Review_RulesTests
             index.Serial(ref id);
         }
         SheetIndexManager.GetInstance().Clear();
-        Assert.True(SheetIndexManager.GetInstance().LoadSheetIndex(Bytes(index)));
+        Assert.True(SheetIndexManager.GetInstance().LoadSheetIndex(TestSupport.Bytes(index)));
     }
 
     // The server adds an entity of each kind in slots 10, 11, ...; body sees the entity manager.
@@ -217,7 +194,9 @@ public class Review_RulesTests
         // MsgDungeon is internal to the game: its handler is called as the message loop calls it.
         typeof(xyjClient).Assembly.GetType("LorvoNor.MsgDungeon").GetMethod("ImpulseDungeonRunning").Invoke(null, new object[] { w });
 
-        Assert.Equal((uint)EDalrotecMessageId.MSG_DungeonStart_Request, LastSent.Id());
+        uint id, seq;
+        LastSent.Read<PBMsgDungeonStartRequest>(out id, out seq);
+        Assert.Equal((uint)EDalrotecMessageId.MSG_DungeonStart_Request, id);
         Assert.True(Singleton<DungeonManager>.GetInstance().DungeonPlaying());
     }
 

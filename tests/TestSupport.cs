@@ -30,8 +30,10 @@ public class WorldFirst : Xunit.ITestCollectionOrderer
 }
 
 // Setup the tests share: the data folders under tests/data, the battle config as the packer writes
-// it and the game reads it back, reading a peer's bytes off a socket, and the game entered into its
-// world with the stand-in server in this process.
+// it and the game reads it back, reading a peer's bytes off a socket, the bytes of a written sheet
+// stream and the message the game last built (LastSent), and the game entered into its world with
+// the stand-in server in this process: its windows opened and pressed, the requests the server got
+// and the replies it sends back.
 static class TestSupport
 {
     static GameServer server;
@@ -206,6 +208,14 @@ static class TestSupport
         Steps(2);
     }
 
+    // The bytes a stream wrote (from its buffer), as the sheet loaders take them.
+    public static byte[] Bytes(MemStream w)
+    {
+        byte[] b = new byte[4 + w.Length()];
+        Array.Copy(w.Buffer(), b, b.Length);
+        return b;
+    }
+
     // tests/data/<part>, found from the test run's folder upwards.
     public static string DataDir(string part)
     {
@@ -256,5 +266,23 @@ static class TestSupport
             got += n;
         }
         return buf;
+    }
+}
+
+// The message the game last built for NetManager.SendProtoMessage.
+class LastSent : MsgSuperFather
+{
+    public override void RegisterMessageHandler() { }
+
+    public static T Read<T>(out uint id, out uint seq) where T : class
+    {
+        BitMemStream w = new BitMemStream(false);
+        m_DalrotecMessage.SerialTo(ref w);
+        w.Invert();
+        seq = 0;
+        id = 0;
+        w.Serial(ref id);
+        w.Serial(ref seq);
+        return w.ReadPB<T>();
     }
 }
