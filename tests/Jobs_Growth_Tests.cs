@@ -20,21 +20,9 @@ public class Jobs_Growth_Tests
         return Assert.IsAssignableFrom<T>(GameUIManager.instance.GetWindow(panelName));
     }
 
-    // NGUI's camera delivers a click as an OnClick message to the pressed object.
-    static void Click(GameUIPanelBase panel, string path)
-    {
-        UICamera.Notify(panel.transform.Find(path).gameObject, "OnClick", null);
-    }
-
     static string Text(GameUIPanelBase panel, string path)
     {
         return panel.transform.Find(path).GetComponent<UILabel>().text;
-    }
-
-    // As a menu button raises it (MenuNodeClass.OnClickFunBtn).
-    static void OpenById(int id)
-    {
-        ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID).AddParameter(id.ToString());
     }
 
     static void Close(string panelName)
@@ -52,7 +40,7 @@ public class Jobs_Growth_Tests
         ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPEN).AddParameter("pata_panel");
         CClimbTowerPanel tower = Open<CClimbTowerPanel>("pata_panel");
         server.WaitFor("MSG_TowerInfo_Request");
-        Click(tower, "Anchor/Window/Btn1");
+        TestSupport.Click(tower.gameObject, "Anchor/Window/Btn1");
         ShilianRushPanel sweep = Open<ShilianRushPanel>("patasweep_panel");
         server.WaitFor("MSG_TowerRushState_Request");
 
@@ -67,11 +55,11 @@ public class Jobs_Growth_Tests
 
         // The minus button takes a floor off the sweep; the start button asks to sweep up to floor
         // 11 (5 cleared and 6 more), the cancel button to stop.
-        Click(sweep, "Anchor/Window/Btn0");
+        TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn0");
         Assert.Equal("6", Text(sweep, "Anchor/Window/wave"));
-        Click(sweep, "Anchor/Window/Btn3");
+        TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn3");
         Assert.EndsWith(" 2=22", server.WaitFor("MSG_TowerRush_Request")); // zigzag-coded
-        Click(sweep, "Anchor/Window/Btn5");
+        TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn5");
         server.WaitFor("MSG_TowerRushCancel_Request");
         Close("patasweep_panel");
         Close("pata_panel");
@@ -90,7 +78,7 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_GoldenBagTimes_Response, times);
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "2"));
 
-        Click(panel, "Anchor/Window/Btn1");
+        TestSupport.Click(panel.gameObject, "Anchor/Window/Btn1");
         Assert.Equal("MSG_ItemUse_Special_Request 1=3 2=1 3=1", server.WaitFor("MSG_ItemUse_Special_Request"));
         server.SendProto(EDalrotecMessageId.MSG_GoldenBagUse_Response, new PBMsgGoldenBagUseResponse());
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "3"));
@@ -101,7 +89,7 @@ public class Jobs_Growth_Tests
     public void WorldLevelPanelAsksTheConfiguredTiersAndShowsTheWorldLevel()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(123);
+        TestSupport.Menu(123);
         WorldLevelPanel panel = Open<WorldLevelPanel>("worldlv_panel");
         // The one tier of world_level_cfg, id 1 (zigzag-coded on the wire).
         Assert.Equal("MSG_WorldLevelInfo_Request 1=2", server.WaitFor("MSG_WorldLevelInfo_Request"));
@@ -121,7 +109,7 @@ public class Jobs_Growth_Tests
         GameServer server = TestSupport.EnterWorld();
         DungeonManager dungeons = DungeonManager.GetInstance();
         dungeons.mDungeonListSuccess = false;
-        OpenById(10);
+        TestSupport.Menu(10);
         CFubenPanel panel = Open<CFubenPanel>("fuben_panel");
         server.WaitFor("MSG_DungeonList_Request");
 
@@ -135,9 +123,9 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
         Assert.True(TestSupport.StepUntil(() => dungeons.mDungeonListSuccess));
 
-        Click(panel, "blAnchor/window/btn2");
+        TestSupport.Click(panel.gameObject, "blAnchor/window/btn2");
         Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
-        Click(panel, "blAnchor/window/btn1");
+        TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
         Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
         Close("fuben_panel");
     }
@@ -146,9 +134,9 @@ public class Jobs_Growth_Tests
     public void WelfareKitchenTabAsksTheKitchenStateAndTheMealButtonWaitsForIt()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(37);
+        TestSupport.Menu(37);
         CWelfarePanel panel = Open<CWelfarePanel>("welfare_panel");
-        Click(panel, "Anchor/Window/bgwindow/rAnchor/Tab5");
+        TestSupport.Click(panel.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab5");
         server.WaitFor("MSG_AddEnergyInfo_Request");
 
         // Until the server says a meal can be had, the meal button refuses.
@@ -161,7 +149,7 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => meal.isEnabled));
         Assert.True(WelfareManager.GetInstance().m_KitchenStatus.can_get);
 
-        Click(panel, "Anchor/Window/tili/btn");
+        TestSupport.Click(panel.gameObject, "Anchor/Window/tili/btn");
         server.WaitFor("MSG_AddEnergy_Request");
         Close("welfare_panel");
     }
@@ -170,7 +158,7 @@ public class Jobs_Growth_Tests
     public void DailyActivityPanelAsksTheLivenessAndShowsIt()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(54);
+        TestSupport.Menu(54);
         GameUIPanelBase panel = Open<GameUIPanelBase>("activity_panel");
         Assert.Equal("CDailyActivityPanel", panel.GetType().Name);
         server.WaitFor("MSG_EventLivenessInfo_Request");
@@ -193,7 +181,7 @@ public class Jobs_Growth_Tests
     public void WorldBossMenuAsksToEnterAndTheResultOpensTheSummary()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(111);
+        TestSupport.Menu(111);
         server.WaitFor("MSG_WorldBossEnterRequest");
 
         // The fight over, the server's result opens the summary: the player's own line and a row
@@ -215,7 +203,7 @@ public class Jobs_Growth_Tests
     {
         TestSupport.EnterWorld();
         Assert.True(((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue() < 9);
-        OpenById(12);
+        TestSupport.Menu(12);
         TestSupport.StepUntil(() => false, 20);
         Assert.False(GameUIManager.instance.IsPanelVisible("arena_panel"));
     }
@@ -224,7 +212,7 @@ public class Jobs_Growth_Tests
     public void RedPacketPanelAsksTheEventAndShowsTheCashWon()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(118);
+        TestSupport.Menu(118);
         GameUIPanelBase panel = Open<GameUIPanelBase>("shake_red_pack_panel");
         server.WaitFor("MSG_RedPacketInfo_Request");
 
@@ -262,11 +250,11 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.Msg_sign_PlayerInfo_Notice, info);
         Assert.True(TestSupport.StepUntil(() => WelfareManager.GetInstance().m_DailySignDaysCount == 2));
 
-        OpenById(37);
+        TestSupport.Menu(37);
         CWelfarePanel panel = Open<CWelfarePanel>("welfare_panel");
         if (!panel.transform.Find("Anchor/Window/qiandao").gameObject.activeSelf)
         {
-            Click(panel, "Anchor/Window/bgwindow/rAnchor/Tab1");
+            TestSupport.Click(panel.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab1");
         }
         TestSupport.StepUntil(() => false, 3);
         Transform list = panel.transform.Find("Anchor/Window/qiandao/List");
@@ -305,13 +293,13 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().GetPetList().Count == 1));
 
         // The pet menu opens the pets' window on its first page, the pet's details and fight button.
-        OpenById(5);
+        TestSupport.Menu(5);
         CPetBackgroundPanel background = Open<CPetBackgroundPanel>("pet_background_panel");
         GameUIPanelBase train = Open<GameUIPanelBase>("pet_train_panel");
 
         // The pet's row in the list is chosen, then its fight button pressed.
         UICamera.Notify(background.transform.Find("Anchor/Bgwindow/listview/ListView/0").gameObject, "OnClick", null);
-        Click(train, "Anchor/zizhi/P1/btn0");
+        TestSupport.Click(train.gameObject, "Anchor/zizhi/P1/btn0");
         Assert.Equal("MSG_PetAcitve_Request 1=11", server.WaitFor("MSG_PetAcitve_Request"));
         PBPetActiveResponse active = new PBPetActiveResponse();
         active.ret_code = 1;
@@ -326,7 +314,7 @@ public class Jobs_Growth_Tests
     public void RankMenuAsksTheFirstBoardOfTheConfiguredListAndShowsItsPlayers()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(103);
+        TestSupport.Menu(103);
         GameUIPanelBase panel = Open<GameUIPanelBase>("rank_panel");
         // client_rank_config lists one board, the level board (ERank_PlayerLevel, 1): opening the rank
         // window asks for it, world-wide (scope 0).
@@ -363,7 +351,7 @@ public class Jobs_Growth_Tests
         Activity7DaysManager days = Singleton<Activity7DaysManager>.GetInstance();
         Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11) != null));
 
-        OpenById(104);
+        TestSupport.Menu(104);
         CActivity7DaysPanel panel = Open<CActivity7DaysPanel>("7day_activity_panel");
         Transform list = panel.transform.Find("Anchor/window/listview/ListView");
         Assert.True(TestSupport.StepUntil(() => list.Find("0") != null));
@@ -382,7 +370,7 @@ public class Jobs_Growth_Tests
     public void CultivationPanelAsksTheCultivationStateAndShowsItsCooldown()
     {
         GameServer server = TestSupport.EnterWorld();
-        OpenById(35);
+        TestSupport.Menu(35);
         GameUIPanelBase panel = Open<GameUIPanelBase>("xiuxian_panel");
         Assert.Equal("CXiuxianPanel", panel.GetType().Name);
         server.WaitFor("MSG_XiuXianInfo_Request");

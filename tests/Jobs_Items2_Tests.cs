@@ -123,7 +123,7 @@ public class Jobs_Items2_Tests
         try
         {
             // The menu asks for the mounts; the window opens with the server's answer.
-            ItemsWorld.Menu(55);
+            TestSupport.Menu(55);
             TestSupport.Request(EDalrotecMessageId.MSG_MountInfo_Request);
             Assert.False(GameUIManager.instance.IsPanelVisible("mount_panel"));
 

@@ -17,14 +17,6 @@ static class ItemsWorld
         CloseAll();
     }
 
-    // The menu button's OnClickFunBtn: GEUIOPENByID with the menu id.
-    public static void Menu(int id)
-    {
-        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
-        eve.AddParameter(id.ToString());
-        TestSupport.Steps(3);
-    }
-
     // A field of a printed request by its number; 0 when the message left it out (its default).
     public static ulong Field(string line, int number)
     {
@@ -93,7 +85,7 @@ static class ItemsWorld
     // The top-up window from its menu button, on its VIP page (the VIP tab is always the last one).
     public static GameUIPanelBase TopUpVipPage(out Transform vipTab)
     {
-        Menu(45);
+        TestSupport.Menu(45);
         GameUIPanelBase topUp = TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
         vipTab = null;
         foreach (Transform tab in topUp.transform.Find("rAnchor/sv/ExUIGrid/ExUIDragPanelContents/mission"))
@@ -151,7 +143,7 @@ public class Jobs_Items_Tests
     public void BagOpensFromTheMainScreenAndAnItemIsUsedFromItsTip()
     {
         ItemsWorld.Enter();
-        ItemsWorld.Menu(1);
+        TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
 
         // Two open slots, the first holding one potion (the shipped item sheet 2), two more to buy.
@@ -193,7 +185,7 @@ public class Jobs_Items_Tests
     public void GemsOpenFromTheMainScreenAndAPickedSlotIsUnlocked()
     {
         ItemsWorld.Enter();
-        ItemsWorld.Menu(31);
+        TestSupport.Menu(31);
         GameUIPanelBase jewel = TestSupport.Open("jewel_panel", "CJewelPanel");
         TestSupport.Request(EDalrotecMessageId.MSG_GemState_Request);
 
@@ -226,7 +218,7 @@ public class Jobs_Items_Tests
     public void ConsignMarketOpensInTheMallAndListsTheServersGoods()
     {
         ItemsWorld.Enter();
-        ItemsWorld.Menu(9);
+        TestSupport.Menu(9);
         GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpened();
         TestSupport.Click(mall.gameObject, "rAnchor/tabs/tab4");
@@ -247,7 +239,7 @@ public class Jobs_Items_Tests
     public void ConsignMarketRefusesAPageBeforeTheFirst()
     {
         ItemsWorld.Enter();
-        ItemsWorld.Menu(9);
+        TestSupport.Menu(9);
         GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpened();
         TestSupport.Click(mall.gameObject, "rAnchor/tabs/tab4");
@@ -262,7 +254,7 @@ public class Jobs_Items_Tests
     {
         ItemsWorld.Enter();
         ItemsWorld.Money(120);
-        ItemsWorld.Menu(9);
+        TestSupport.Menu(9);
         GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
         ItemsWorld.MallOpenedWithGoods();
         Transform goods = mall.transform.Find("Anchor/Window/ListView/0");

@@ -188,6 +188,14 @@ static class TestSupport
         StepUntil(() => false, n);
     }
 
+    // A main-screen menu button's OnClickFunBtn (MenuNodeClass): GEUIOPENByID with the menu id.
+    public static void Menu(int id)
+    {
+        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
+        eve.AddParameter(id.ToString());
+        Steps(3);
+    }
+
     // A window once it is open and shown, scripted by that class.
     public static GameUIPanelBase Open(string name, string script)
     {
