@@ -51,21 +51,14 @@ public class PartC_EntitySkillTests
         Assert.True(SheetIndexManager.GetInstance().LoadSheetIndex(TestSupport.Bytes(index)));
     }
 
-    static DbLeaf Leaf(string name)
-    {
-        DbLeaf leaf = new DbLeaf(name);
-        leaf.Init("I32");
-        return leaf;
-    }
-
     // The server database with the user's scores (CHARACTER_INFO:SCORES0-2), read by ScoresManager
     // once the config is loaded.
     static void BuildScoresDatabase()
     {
         DbBranch scores = new DbBranch("SCORES");
         scores.mCount = 3;
-        scores.mLeafChildren.Add(Leaf("Base"));
-        scores.mLeafChildren.Add(Leaf("OriginMax"));
+        scores.mLeafChildren.Add(TestSupport.Leaf("Base", "I32"));
+        scores.mLeafChildren.Add(TestSupport.Leaf("OriginMax", "I32"));
         DbBranch info = new DbBranch("CHARACTER_INFO");
         info.mBank = (uint)TDBBank.PLR;
         info.mBranchChildren.Add(scores);

@@ -11,13 +11,6 @@ using ZenraLix;
 [Collection("Engine, own setup")]
 public class PartC_MagicWeaponTests
 {
-    private static DbLeaf Leaf(string name, string type)
-    {
-        DbLeaf leaf = new DbLeaf(name);
-        leaf.Init(type);
-        return leaf;
-    }
-
     private static DbBranch Repeated(string name, int count, params DbLeaf[] leaves)
     {
         DbBranch branch = new DbBranch(name);
@@ -46,15 +39,15 @@ public class PartC_MagicWeaponTests
         try
         {
             DbBranch entry = Repeated(string.Empty, 3,
-                Leaf("ID", "U64"), Leaf("SHEET", "U32"), Leaf("LEVEL", "U16"), Leaf("EXP", "I64"),
-                Leaf("TOTAL_EXP", "I64"), Leaf("SCORE", "I32"), Leaf("SKILL_CD", "I32"));
-            entry.mBranchChildren.Add(Repeated("ATTRIBUTE", 5, Leaf("VALUE", "I32"), Leaf("GROW", "I32")));
-            entry.mBranchChildren.Add(Repeated("PHRASE", 1, Leaf("SHEET", "U32")));
-            entry.mBranchChildren.Add(Repeated("LEARNEDSKILL", 2, Leaf("SHEET", "U32")));
+                TestSupport.Leaf("ID", "U64"), TestSupport.Leaf("SHEET", "U32"), TestSupport.Leaf("LEVEL", "U16"), TestSupport.Leaf("EXP", "I64"),
+                TestSupport.Leaf("TOTAL_EXP", "I64"), TestSupport.Leaf("SCORE", "I32"), TestSupport.Leaf("SKILL_CD", "I32"));
+            entry.mBranchChildren.Add(Repeated("ATTRIBUTE", 5, TestSupport.Leaf("VALUE", "I32"), TestSupport.Leaf("GROW", "I32")));
+            entry.mBranchChildren.Add(Repeated("PHRASE", 1, TestSupport.Leaf("SHEET", "U32")));
+            entry.mBranchChildren.Add(Repeated("LEARNEDSKILL", 2, TestSupport.Leaf("SHEET", "U32")));
             DbBranch magicWeapon = new DbBranch("MAGIC_WEAPON");
             magicWeapon.mBank = (uint)TDBBank.PLR;
-            magicWeapon.mLeafChildren.Add(Leaf("ACTIVE_ID", "U64"));
-            magicWeapon.mLeafChildren.Add(Leaf("VICE_ID", "U64"));
+            magicWeapon.mLeafChildren.Add(TestSupport.Leaf("ACTIVE_ID", "U64"));
+            magicWeapon.mLeafChildren.Add(TestSupport.Leaf("VICE_ID", "U64"));
             magicWeapon.mBranchChildren.Add(entry);
 
             DBXMLManager xml = Singleton<DBXMLManager>.GetInstance();

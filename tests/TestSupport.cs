@@ -224,6 +224,14 @@ static class TestSupport
         return b;
     }
 
+    // A leaf of the server database, of that type.
+    public static DbLeaf Leaf(string name, string type)
+    {
+        DbLeaf leaf = new DbLeaf(name);
+        leaf.Init(type);
+        return leaf;
+    }
+
     // tests/data/<part>, found from the test run's folder upwards.
     public static string DataDir(string part)
     {
