@@ -397,4 +397,33 @@ public class Jobs_Growth_Tests
         Assert.True(panel.transform.Find("Anchor/Window/P1/top/cdtime").gameObject.activeSelf);
         Close("xiuxian_panel");
     }
+    [Fact]
+    public void SettingsOpenTheGmPanelAndAGmCommandTypedInChatReachesTheServer()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The settings menu opens the settings window; its GM button the GM window.
+        OpenById(108);
+        COptionPanel options = Open<COptionPanel>("option_panel");
+        Click(options, "Anchor/Window/p1/btn5");
+        Assert.Equal("CGmPanel", Open<GameUIPanelBase>("gm_panel").GetType().Name);
+        Close("gm_panel");
+        Close("option_panel");
+
+        // A line typed in chat after "/sys" is a GM command: one the command table (cmd) does not
+        // hold is not sent; "additem" goes to the server the table names, with its parameter.
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
+        UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        input.value = "/sys nosuch 1";
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        input.value = "/sys additem 1001";
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        // Field 1 the command kind (2, a raw message), then the server, the command, on the
+        // player ("1") and the parameter.
+        Assert.Equal("MSG_DoCmd_Request 1=2 2=\"EGS\" 2=\"addItem\" 2=\"1\" 2=\"1001\"", server.WaitFor("MSG_DoCmd_Request"));
+        Assert.DoesNotContain(server.Received, l => l.Contains("nosuch"));
+        Close("chat_panel");
+    }
 }
