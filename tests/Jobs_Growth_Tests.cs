@@ -426,4 +426,44 @@ public class Jobs_Growth_Tests
         Assert.DoesNotContain(server.Received, l => l.Contains("nosuch"));
         Close("chat_panel");
     }
+
+    [Fact]
+    public void TitleChosenOnThePropertyPanelIsWornAsTheServerAnswers()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The head menu opens the property window; its property tab the property page, whose
+        // title button the title window. Its one growth title (title.novice, 1901) is not owned.
+        OpenById(0);
+        GameUIPanelBase background = Open<GameUIPanelBase>("property_background_panel");
+        Click(background, "rAnchor/Tab1");
+        GameUIPanelBase property = Open<GameUIPanelBase>("property_property_panel");
+        Click(property, "cAnchor/Window/information/Btn1");
+        GameUIPanelBase titles = Open<GameUIPanelBase>("property_title_panel");
+        Assert.Equal("CPropertyTitlePanel", titles.GetType().Name);
+        Transform row = titles.transform.Find("Anchor/Window/ListView/0");
+        Assert.NotNull(row);
+        UICamera.Notify(row.gameObject, "OnClick", null);
+        TestSupport.StepUntil(() => false, 3);
+        Assert.Equal("Deactive", Text(titles, "Anchor/Window/use/Label"));
+
+        // The use button asks to wear it; the server's state of the title (owned, worn, no time
+        // limit) turns the button into the one that hides it.
+        Click(titles, "Anchor/Window/use");
+        // The server prints the bytes: the sheet id (1901, 0x76D), then a zero byte.
+        Assert.Equal("TITLE:USE 0000076d00", server.WaitFor("TITLE:USE"));
+        server.SendGeneric("TITLE:ACTIVE", w =>
+        {
+            uint sheetId = 1901, remain = 0;
+            bool active = true, worn = true;
+            w.Serial(ref sheetId);
+            w.Serial(ref active);
+            w.Serial(ref worn);
+            w.Serial(ref remain);
+        });
+        Assert.True(TestSupport.StepUntil(() => Text(titles, "Anchor/Window/use/Label") == "Hide"));
+        Assert.True(TitleManager.GetInstance().GetTitleStateInfoBySheetId(1901).mIsUse);
+        Close("property_title_panel");
+        Close("property_property_panel");
+        Close("property_background_panel");
+    }
 }
