@@ -411,8 +411,13 @@ public class Jobs_Growth_Tests
 
         // A line typed in chat after "/sys" is a GM command: one the command table (cmd) does not
         // hold is not sent; "additem" goes to the server the table names, with its parameter.
+        // (The chat button toggles the chat window, which an earlier test may have left open.)
+        bool chatWasOpen = GameUIManager.instance.IsPanelVisible("chat_panel");
         GameUIPanelBase menu = SocialWorld.MainMenu();
-        SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        if (!chatWasOpen)
+        {
+            SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        }
         GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
         UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
         SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
@@ -424,7 +429,10 @@ public class Jobs_Growth_Tests
         // player ("1") and the parameter.
         Assert.Equal("MSG_DoCmd_Request 1=2 2=\"EGS\" 2=\"addItem\" 2=\"1\" 2=\"1001\"", server.WaitFor("MSG_DoCmd_Request"));
         Assert.DoesNotContain(server.Received, l => l.Contains("nosuch"));
-        Close("chat_panel");
+        if (!chatWasOpen)
+        {
+            Close("chat_panel");
+        }
     }
 
     [Fact]
