@@ -385,4 +385,81 @@ public class Jobs_Growth_Tests
         Assert.True(panel.transform.Find("Anchor/Window/P1/top/cdtime").gameObject.activeSelf);
         Close("xiuxian_panel");
     }
+    [Fact]
+    public void SettingsOpenTheGmPanelAndAGmCommandTypedInChatReachesTheServer()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The settings menu opens the settings window; its GM button the GM window.
+        OpenById(108);
+        COptionPanel options = Open<COptionPanel>("option_panel");
+        Click(options, "Anchor/Window/p1/btn5");
+        Assert.Equal("CGmPanel", Open<GameUIPanelBase>("gm_panel").GetType().Name);
+        Close("gm_panel");
+        Close("option_panel");
+
+        // A line typed in chat after "/sys" is a GM command: one the command table (cmd) does not
+        // hold is not sent; "additem" goes to the server the table names, with its parameter.
+        // (The chat button toggles the chat window, which an earlier test may have left open.)
+        bool chatWasOpen = GameUIManager.instance.IsPanelVisible("chat_panel");
+        GameUIPanelBase menu = SocialWorld.MainMenu();
+        if (!chatWasOpen)
+        {
+            SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        }
+        GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
+        UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        input.value = "/sys nosuch 1";
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        input.value = "/sys additem 1001";
+        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        // Field 1 the command kind (2, a raw message), then the server, the command, on the
+        // player ("1") and the parameter.
+        Assert.Equal("MSG_DoCmd_Request 1=2 2=\"EGS\" 2=\"addItem\" 2=\"1\" 2=\"1001\"", server.WaitFor("MSG_DoCmd_Request"));
+        Assert.DoesNotContain(server.Received, l => l.Contains("nosuch"));
+        if (!chatWasOpen)
+        {
+            Close("chat_panel");
+        }
+    }
+
+    [Fact]
+    public void TitleChosenOnThePropertyPanelIsWornAsTheServerAnswers()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        // The head menu opens the property window; its property tab the property page, whose
+        // title button the title window. Its one growth title (title.novice, 1901) is not owned.
+        OpenById(0);
+        GameUIPanelBase background = Open<GameUIPanelBase>("property_background_panel");
+        Click(background, "rAnchor/Tab1");
+        GameUIPanelBase property = Open<GameUIPanelBase>("property_property_panel");
+        Click(property, "cAnchor/Window/information/Btn1");
+        GameUIPanelBase titles = Open<GameUIPanelBase>("property_title_panel");
+        Assert.Equal("CPropertyTitlePanel", titles.GetType().Name);
+        Transform row = titles.transform.Find("Anchor/Window/ListView/0");
+        Assert.NotNull(row);
+        UICamera.Notify(row.gameObject, "OnClick", null);
+        TestSupport.StepUntil(() => false, 3);
+        Assert.Equal("Deactive", Text(titles, "Anchor/Window/use/Label"));
+
+        // The use button asks to wear it; the server's state of the title (owned, worn, no time
+        // limit) turns the button into the one that hides it.
+        Click(titles, "Anchor/Window/use");
+        // The server prints the bytes: the sheet id (1901, 0x76D), then a zero byte.
+        Assert.Equal("TITLE:USE 0000076d00", server.WaitFor("TITLE:USE"));
+        server.SendGeneric("TITLE:ACTIVE", w =>
+        {
+            uint sheetId = 1901, remain = 0;
+            bool active = true, worn = true;
+            w.Serial(ref sheetId);
+            w.Serial(ref active);
+            w.Serial(ref worn);
+            w.Serial(ref remain);
+        });
+        Assert.True(TestSupport.StepUntil(() => Text(titles, "Anchor/Window/use/Label") == "Hide"));
+        Assert.True(TitleManager.GetInstance().GetTitleStateInfoBySheetId(1901).mIsUse);
+        Close("property_title_panel");
+        Close("property_property_panel");
+        Close("property_background_panel");
+    }
 }
