@@ -41,6 +41,17 @@ public class Jobs_World_Tests
         return list == null ? new List<string>() : new List<string>((List<string>)list);
     }
 
+    // The shown row of a main-screen list whose link label (l1) holds the given text.
+    static GameObject TrackedRow(string list, string text)
+    {
+        foreach (Transform row in Child("main_interface_panel", list).transform)
+        {
+            ExUIRichLabel label = row.gameObject.activeSelf ? ObjectCommon.GetChildComponent<ExUIRichLabel>(row.gameObject, "l1") : null;
+            if (label != null && label.text != null && label.text.Contains(text)) return row.gameObject;
+        }
+        return null;
+    }
+
     static int ListedQuests()
     {
         int shown = 0;
@@ -190,7 +201,7 @@ public class Jobs_World_Tests
     // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
     // and tells the server; a respawn offered then is taken by auto battle (respawn at the point, the default
     // setting) instead of opening resurrection_panel; a second press stops it.
-    [Fact(Skip = "battle_interface_panel comes up only when the main screen's blur change is broadcast while a main camera exists (GameUIManager.cs:748); after EnterWorld that happens only some of the time")]
+    [Fact]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
@@ -215,6 +226,35 @@ public class Jobs_World_Tests
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
     }
 
+    // A skill the server lists as equipped in slot 1 (SkillInfo_Notice) sits on the battle interface's
+    // second skill button (Skill1, "it1"); pressing it uses the skill, which goes to the server as
+    // UseSkill_Request with the skill's id (suite 1001).
+    [Fact]
+    public void SkillButtonUsesTheEquippedSkill()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        PBSkillInfoNotice notice = new PBSkillInfoNotice { school = 1, skills = new PBAllSkill() };
+        notice.skills.initiative.Add(new PBSkillInfo { skill_secial_id = 1001, level = 1 });
+        notice.skills.equips.Add(new PBSkillEquip { skill_secial_id = 1001, slot_idx = 1 });
+        server.SendProto(EDalrotecMessageId.MSG_SkillInfo_Notice, notice);
+        try
+        {
+            Assert.True(TestSupport.StepUntil(() => Singleton<BattleModule.SkillManager>.GetInstance().GetSingleSkillLogic(1) != null));
+            TestSupport.StepUntil(() => false, 5); // the skill reaches its button as GEShortcutDBInitFinish
+            Press("battle_interface_panel", "menu_panel/SAnchor/Window/dungeon/it1/b1");
+            // suite_id is a zigzag field: 2002 is 1001.
+            Assert.StartsWith("MSG_UseSkill_Request 1=2002 ", server.WaitFor("MSG_UseSkill_Request"));
+        }
+        finally
+        {
+            // An empty equip list keeps the last one (SkillManager.Init): the skill goes back off the buttons to slot 0.
+            notice.skills.equips[0].slot_idx = 0;
+            server.SendProto(EDalrotecMessageId.MSG_SkillInfo_Notice, notice);
+            TestSupport.StepUntil(() => Singleton<BattleModule.SkillManager>.GetInstance().GetSingleSkillLogic(1) == null);
+        }
+    }
+
     // A quest accepted with a story (acc_cinema_id) plays its cutscene (cinema_config, the cutscene
     // bundle) over story_panel; the story's skip button ends it and the end goes to the server as
     // DungeonStoryOp_Request (op Finish).
@@ -231,6 +271,44 @@ public class Jobs_World_Tests
         Assert.Equal("MSG_DungeonStoryOp_Request 1=2 2=-1", server.WaitFor("MSG_DungeonStoryOp_Request"));
         Assert.True(TestSupport.StepUntil(() => !Visible("story_panel")));
         SendQuests(server, 2, quest);
+    }
+
+    // A quest not yet taken is tracked on the main screen with a travel link to its giver (<E=28,…>, GEUIFindPath);
+    // the giver stands on another map, so a click on the row asks the server for the way (PathFind_Request),
+    // and the way's option on this map sends the user walking there.
+    [Fact]
+    public void TrackedQuestLinkAsksTheWayAndTheAnswerMovesTheUser()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+        PBNPCInfoList npcs = new PBNPCInfoList();
+        npcs.npc_info.Add(new PBNPCInfo { npc_alias = 7001, map_id = 2, pos_x = 5000, pos_y = 6000, npc_name = "Giver" });
+        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, npcs);
+        PBQuest quest = Quest(104, true);
+        quest.quest_state = (uint)enQuestState.enCanAccept;
+        quest.npc_accept = 7001;
+        SendQuests(server, 0, quest);
+        GameObject row = null;
+        Assert.True(TestSupport.StepUntil(() => (row = TrackedRow("quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1", "<E=28,2,5000,6000,104,")) != null));
+        Vector3 from = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        try
+        {
+            UICamera.Notify(row, "OnClick", null);
+            // Zigzag fields, shown as sent: path type 2, from map 1 to map 2.
+            Assert.Equal("MSG_PathFind_Request 1=4 2=2 3=4", server.WaitFor("MSG_PathFind_Request"));
+
+            PBMsgPathFindNode node = new PBMsgPathFindNode { map_id = (int)GameServer.StartMap };
+            node.path_options.Add(new PBMsgPathFindOption { npc_id = 7002, pos_x = GameServer.StartX + 4000, pos_y = GameServer.StartY });
+            PBMsgPathFindResponse way = new PBMsgPathFindResponse { ret_code = 1 };
+            way.path_nodes.Add(node);
+            server.SendProto(EDalrotecMessageId.MSG_PathFind_Response, way);
+            Assert.True(TestSupport.StepUntil(() => (Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition() - from).magnitude > 0.5f));
+        }
+        finally
+        {
+            AIController.GetInstance().Stop();
+            SendQuests(server, 2, quest);
+        }
     }
 
     // PANEL:IMPULSE_ACTION from the server is handed on as GEUIAction ("panel-id action") to GameUIManager.

@@ -3,8 +3,11 @@ using System.IO;
 using System.Net.Sockets;
 using System.Threading;
 using BattleModule;
+using LorvoNor;
 using T3GameClient;
 using UnityEngine;
+using ZenraLix;
+using ZentaRix;
 
 // The tests run one after another: first the collection "Engine" (the game entered into its world once,
 // EnterWorld), then the tests that set up the engine's state themselves ("Engine, own setup"), then the rest.
@@ -27,8 +30,10 @@ public class WorldFirst : Xunit.ITestCollectionOrderer
 }
 
 // Setup the tests share: the data folders under tests/data, the battle config as the packer writes
-// it and the game reads it back, reading a peer's bytes off a socket, and the game entered into its
-// world with the stand-in server in this process.
+// it and the game reads it back, reading a peer's bytes off a socket, the bytes of a written sheet
+// stream and the message the game last built (LastSent), and the game entered into its world with
+// the stand-in server in this process: its windows opened and pressed, the requests the server got
+// and the replies it sends back.
 static class TestSupport
 {
     static GameServer server;
@@ -165,6 +170,68 @@ static class TestSupport
         return found;
     }
 
+    // The next request of that name the server got: its fields as the server prints them.
+    public static string Request(EDalrotecMessageId id)
+    {
+        return server.WaitFor(id.ToString());
+    }
+
+    // The server's reply sent back to the game, then frames for NetManager to hand it on.
+    public static void Deliver(EDalrotecMessageId id, object pb)
+    {
+        Xunit.Assert.True(server.SendProto(id, pb));
+        Steps(30);
+    }
+
+    public static void Steps(int n = 5)
+    {
+        StepUntil(() => false, n);
+    }
+
+    // A main-screen menu button's OnClickFunBtn (MenuNodeClass): GEUIOPENByID with the menu id.
+    public static void Menu(int id)
+    {
+        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
+        eve.AddParameter(id.ToString());
+        Steps(3);
+    }
+
+    // A window once it is open and shown, scripted by that class.
+    public static GameUIPanelBase Open(string name, string script)
+    {
+        GameUIPanelBase panel = null;
+        StepUntil(() => (panel = GameUIManager.instance.GetWindow(name)) != null && panel.gameObject.activeInHierarchy, 100);
+        Xunit.Assert.NotNull(panel);
+        Xunit.Assert.Equal(script, panel.GetType().Name);
+        Xunit.Assert.True(panel.gameObject.activeInHierarchy);
+        return panel;
+    }
+
+    // A child of root (or root itself, ".") pressed as UICamera presses it.
+    public static void Click(GameObject root, string path)
+    {
+        Transform t = path == "." ? root.transform : root.transform.Find(path);
+        Xunit.Assert.True(t != null, path);
+        UICamera.Notify(t.gameObject, "OnClick", null);
+        Steps(2);
+    }
+
+    // The bytes a stream wrote (from its buffer), as the sheet loaders take them.
+    public static byte[] Bytes(MemStream w)
+    {
+        byte[] b = new byte[4 + w.Length()];
+        Array.Copy(w.Buffer(), b, b.Length);
+        return b;
+    }
+
+    // A leaf of the server database, of that type.
+    public static DbLeaf Leaf(string name, string type)
+    {
+        DbLeaf leaf = new DbLeaf(name);
+        leaf.Init(type);
+        return leaf;
+    }
+
     // tests/data/<part>, found from the test run's folder upwards.
     public static string DataDir(string part)
     {
@@ -215,5 +282,23 @@ static class TestSupport
             got += n;
         }
         return buf;
+    }
+}
+
+// The message the game last built for NetManager.SendProtoMessage.
+class LastSent : MsgSuperFather
+{
+    public override void RegisterMessageHandler() { }
+
+    public static T Read<T>(out uint id, out uint seq) where T : class
+    {
+        BitMemStream w = new BitMemStream(false);
+        m_DalrotecMessage.SerialTo(ref w);
+        w.Invert();
+        seq = 0;
+        id = 0;
+        w.Serial(ref id);
+        w.Serial(ref seq);
+        return w.ReadPB<T>();
     }
 }
