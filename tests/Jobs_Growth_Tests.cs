@@ -390,9 +390,9 @@ public class Jobs_Growth_Tests
     {
         GameServer server = TestSupport.EnterWorld();
         // The settings menu opens the settings window; its GM button the GM window.
-        OpenById(108);
+        TestSupport.Menu(108);
         COptionPanel options = Open<COptionPanel>("option_panel");
-        Click(options, "Anchor/Window/p1/btn5");
+        TestSupport.Click(options.gameObject, "Anchor/Window/p1/btn5");
         Assert.Equal("CGmPanel", Open<GameUIPanelBase>("gm_panel").GetType().Name);
         Close("gm_panel");
         Close("option_panel");
@@ -404,15 +404,15 @@ public class Jobs_Growth_Tests
         GameUIPanelBase menu = SocialWorld.MainMenu();
         if (!chatWasOpen)
         {
-            SocialWorld.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+            TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
         }
-        GameUIPanelBase chat = SocialWorld.Open("chat_panel", "UIChatPanel2");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
         UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
         input.value = "/sys nosuch 1";
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "/sys additem 1001";
-        SocialWorld.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         // Field 1 the command kind (2, a raw message), then the server, the command, on the
         // player ("1") and the parameter.
         Assert.Equal("MSG_DoCmd_Request 1=2 2=\"EGS\" 2=\"addItem\" 2=\"1\" 2=\"1001\"", server.WaitFor("MSG_DoCmd_Request"));
@@ -429,11 +429,11 @@ public class Jobs_Growth_Tests
         GameServer server = TestSupport.EnterWorld();
         // The head menu opens the property window; its property tab the property page, whose
         // title button the title window. Its one growth title (title.novice, 1901) is not owned.
-        OpenById(0);
+        TestSupport.Menu(0);
         GameUIPanelBase background = Open<GameUIPanelBase>("property_background_panel");
-        Click(background, "rAnchor/Tab1");
+        TestSupport.Click(background.gameObject, "rAnchor/Tab1");
         GameUIPanelBase property = Open<GameUIPanelBase>("property_property_panel");
-        Click(property, "cAnchor/Window/information/Btn1");
+        TestSupport.Click(property.gameObject, "cAnchor/Window/information/Btn1");
         GameUIPanelBase titles = Open<GameUIPanelBase>("property_title_panel");
         Assert.Equal("CPropertyTitlePanel", titles.GetType().Name);
         Transform row = titles.transform.Find("Anchor/Window/ListView/0");
@@ -444,7 +444,7 @@ public class Jobs_Growth_Tests
 
         // The use button asks to wear it; the server's state of the title (owned, worn, no time
         // limit) turns the button into the one that hides it.
-        Click(titles, "Anchor/Window/use");
+        TestSupport.Click(titles.gameObject, "Anchor/Window/use");
         // The server prints the bytes: the sheet id (1901, 0x76D), then a zero byte.
         Assert.Equal("TITLE:USE 0000076d00", server.WaitFor("TITLE:USE"));
         server.SendGeneric("TITLE:ACTIVE", w =>
