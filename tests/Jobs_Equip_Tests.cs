@@ -1,0 +1,129 @@
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// Equipment from the main screen (menu 3): the workshop window on its upgrade page, where the
+// chosen piece's soul balls (vita) are lit one by one.
+[Collection("Engine")]
+public class Jobs_Equip_Tests
+{
+    // A sword (item sheet 20) in the bag's first slot, not worn: the workshop opens on its upgrade page.
+    static GameUIPanelBase OpenUpgradeWithSword()
+    {
+        ItemsWorld.Enter();
+        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
+        inv.bag_gird = new PBMsgInvGrid();
+        inv.bag_gird.cur_grid = 2;
+        inv.bag_gird.max_grid = 4;
+        PBMsgInvSlot sword = new PBMsgInvSlot();
+        sword.slot = 0;
+        sword.sheet_id = 20;
+        sword.quantity = 1;
+        inv.bag.Add(sword);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+
+        ItemsWorld.Menu(3);
+        ItemsWorld.Open("equip_background_panel", "CEquipBackgroundPanel");
+        GameUIPanelBase upgrade = ItemsWorld.Open("equip_upgrade_panel", "CEquipUpgradeExPanel");
+        // The sword's row, picked as a user picks it.
+        ItemsWorld.Steps(3);
+        ItemsWorld.Click(upgrade.gameObject, "Anchor/ListView/0");
+        return upgrade;
+    }
+
+    // The sword's soul balls as the server gives them: one ball, lit at the given rate for 10 lingqi.
+    static PBMsgVitaInfo Balls(int state, int rate)
+    {
+        PBMsgVitaInfo info = new PBMsgVitaInfo();
+        info.item_slot = new PBMsgSlot();
+        info.item_slot.inv_type = (int)INVENTORY.TInventory.enBag;
+        info.item_slot.slot = 0;
+        PBMsgVitBall ball = new PBMsgVitBall();
+        ball.slot = 0;
+        ball.state = state;
+        ball.sus_ration = rate;
+        ball.cost_lq = 10;
+        info.ball_info.Add(ball);
+        return info;
+    }
+
+    static void VitaInfo(int state)
+    {
+        PBMsgVitInfoResponse info = new PBMsgVitInfoResponse();
+        info.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
+        info.vita_info = Balls(state, 30);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_VitaInfo_Response, info);
+    }
+
+    static void Leave()
+    {
+        if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
+            GameUIManager.instance.CloseWindowToRollback("affirm_panel");
+        if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
+            ItemsWorld.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "trAnchor/Btn0");
+        PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
+        removed.inv_type = (int)INVENTORY.TInventory.enBag;
+        PBMsgInvSlot empty = new PBMsgInvSlot();
+        empty.slot = 0;
+        removed.item_list.Add(empty);
+        ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
+        ItemsWorld.Steps(3);
+    }
+
+    [Fact]
+    public void EquipmentOpensOnItsUpgradePageAndLightsASoulBall()
+    {
+        GameUIPanelBase upgrade = OpenUpgradeWithSword();
+        try
+        {
+            // The picked sword's soul balls are asked for.
+            string ask = ItemsWorld.Request(EDalrotecMessageId.MSG_VitaInfo_Request);
+            // Its slot: the bag (inv_type 2), slot 0 (the default, left out).
+            Assert.Equal("MSG_VitaInfo_Request 1={1=2}", ask);
+            VitaInfo(0);
+            Assert.Equal("0/1", upgrade.transform.Find("Anchor/lv").GetComponent<UILabel>().text);
+            Assert.Equal("30%", upgrade.transform.Find("Anchor/rate").GetComponent<UILabel>().text);
+
+            // With no consume table loaded, the price asks to be confirmed; confirmed, ball 0 is lit.
+            ItemsWorld.Click(upgrade.gameObject, "Anchor/up");
+            GameUIPanelBase affirm = ItemsWorld.Open("affirm_panel", "CAffirmPanel");
+            ItemsWorld.Click(affirm.gameObject, "Anchor/Window/b2");
+            string vita = ItemsWorld.Request(EDalrotecMessageId.MSG_Vita_Request);
+            // The sword's bag slot, and the ball's own slot 0 (left out).
+            Assert.Equal("MSG_Vita_Request 1={1=2}", vita);
+
+            // The server lights it and sends the balls anew: the page shows the ball's new rate.
+            PBMsgVitResponse lit = new PBMsgVitResponse();
+            lit.ret_code = 1;
+            lit.vit_slot = 0;
+            lit.ration_hit = 1;
+            lit.vita_info = Balls(0, 50);
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_Vita_Response, lit);
+            Assert.Equal("50%", upgrade.transform.Find("Anchor/rate").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void UpgradeRefusesASwordWithNoBallLeftToLight()
+    {
+        GameUIPanelBase upgrade = OpenUpgradeWithSword();
+        try
+        {
+            ItemsWorld.Request(EDalrotecMessageId.MSG_VitaInfo_Request);
+            // Its one ball is closed (state 200): the sword is at its highest level, 0 of 0.
+            VitaInfo(200);
+            Assert.Equal("0/0", upgrade.transform.Find("Anchor/lv").GetComponent<UILabel>().text);
+            ItemsWorld.Click(upgrade.gameObject, "Anchor/up");
+            Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_Vita_Request));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+}
