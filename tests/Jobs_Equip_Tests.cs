@@ -4,7 +4,7 @@ using Xunit;
 using ZentaRix;
 
 // Equipment from the main screen (menu 3): the workshop window on its upgrade page, where the
-// chosen piece's soul balls (vita) are lit one by one.
+// chosen piece's soul balls (vita) are lit one by one, and its repair page.
 [Collection("Engine")]
 public class Jobs_Equip_Tests
 {
@@ -120,6 +120,45 @@ public class Jobs_Equip_Tests
             Assert.Equal("0/0", upgrade.transform.Find("Anchor/lv").GetComponent<UILabel>().text);
             ItemsWorld.Click(upgrade.gameObject, "Anchor/up");
             Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_Vita_Request));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void RepairTabRepairsTheWornDownSword()
+    {
+        OpenUpgradeWithSword();
+        try
+        {
+            ItemsWorld.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab5");
+            GameUIPanelBase repair = ItemsWorld.Open("equip_repair_panel", "CEquipFixPanel");
+            // The window asks the cost and wear of the sword (slot 0, the bag: slot_type 2, ZigZag 4).
+            Assert.Equal("MSG_ItemEndurance_Cost_Request 1={2=4}", ItemsWorld.Request(EDalrotecMessageId.MSG_ItemEndurance_Cost_Request));
+            PBMsgItemEnduranceCostResponse cost = new PBMsgItemEnduranceCostResponse();
+            cost.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
+            PBEnduranceCostInfo worn = new PBEnduranceCostInfo();
+            worn.slot = 0;
+            worn.money = 5;
+            worn.cur_endurance = 10;
+            worn.max_endurance = 100;
+            cost.cost_list.Add(worn);
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemEndurance_Cost_Response, cost);
+            Transform tip = repair.transform.Find("Anchor/ListView/0/tip");
+            Assert.True(tip.gameObject.activeSelf);
+
+            // Repaired (the sword's row picked as the list opens): the server answers it whole again.
+            ItemsWorld.Click(repair.gameObject, "Anchor/BtnFix");
+            // bag_type 2 (ZigZag 4), slot 0 (left out).
+            Assert.Equal("MSG_ItemEnduranceNormal_Request 1=4", ItemsWorld.Request(EDalrotecMessageId.MSG_ItemEnduranceNormal_Request));
+            PBMsgItemEnduranceResponse fixedUp = new PBMsgItemEnduranceResponse();
+            fixedUp.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
+            fixedUp.slot = 0;
+            fixedUp.endurance = 100;
+            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemEnduranceNormal_Response, fixedUp);
+            Assert.False(tip.gameObject.activeSelf);
         }
         finally
         {
