@@ -21,14 +21,14 @@ public class Jobs_Equip_Tests
         sword.sheet_id = 20;
         sword.quantity = 1;
         inv.bag.Add(sword);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
 
-        ItemsWorld.Menu(3);
-        ItemsWorld.Open("equip_background_panel", "CEquipBackgroundPanel");
-        GameUIPanelBase upgrade = ItemsWorld.Open("equip_upgrade_panel", "CEquipUpgradeExPanel");
+        TestSupport.Menu(3);
+        TestSupport.Open("equip_background_panel", "CEquipBackgroundPanel");
+        GameUIPanelBase upgrade = TestSupport.Open("equip_upgrade_panel", "CEquipUpgradeExPanel");
         // The sword's row, picked as a user picks it.
-        ItemsWorld.Steps(3);
-        ItemsWorld.Click(upgrade.gameObject, "Anchor/ListView/0");
+        TestSupport.Steps(3);
+        TestSupport.Click(upgrade.gameObject, "Anchor/ListView/0");
         return upgrade;
     }
 
@@ -53,7 +53,7 @@ public class Jobs_Equip_Tests
         PBMsgVitInfoResponse info = new PBMsgVitInfoResponse();
         info.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
         info.vita_info = Balls(state, 30);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_VitaInfo_Response, info);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_VitaInfo_Response, info);
     }
 
     static void Leave()
@@ -61,14 +61,14 @@ public class Jobs_Equip_Tests
         if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
             GameUIManager.instance.CloseWindowToRollback("affirm_panel");
         if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
-            ItemsWorld.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "trAnchor/Btn0");
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "trAnchor/Btn0");
         PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
         removed.inv_type = (int)INVENTORY.TInventory.enBag;
         PBMsgInvSlot empty = new PBMsgInvSlot();
         empty.slot = 0;
         removed.item_list.Add(empty);
-        ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
-        ItemsWorld.Steps(3);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
+        TestSupport.Steps(3);
     }
 
     [Fact]
@@ -78,7 +78,7 @@ public class Jobs_Equip_Tests
         try
         {
             // The picked sword's soul balls are asked for.
-            string ask = ItemsWorld.Request(EDalrotecMessageId.MSG_VitaInfo_Request);
+            string ask = TestSupport.Request(EDalrotecMessageId.MSG_VitaInfo_Request);
             // Its slot: the bag (inv_type 2), slot 0 (the default, left out).
             Assert.Equal("MSG_VitaInfo_Request 1={1=2}", ask);
             VitaInfo(0);
@@ -86,10 +86,10 @@ public class Jobs_Equip_Tests
             Assert.Equal("30%", upgrade.transform.Find("Anchor/rate").GetComponent<UILabel>().text);
 
             // With no consume table loaded, the price asks to be confirmed; confirmed, ball 0 is lit.
-            ItemsWorld.Click(upgrade.gameObject, "Anchor/up");
-            GameUIPanelBase affirm = ItemsWorld.Open("affirm_panel", "CAffirmPanel");
-            ItemsWorld.Click(affirm.gameObject, "Anchor/Window/b2");
-            string vita = ItemsWorld.Request(EDalrotecMessageId.MSG_Vita_Request);
+            TestSupport.Click(upgrade.gameObject, "Anchor/up");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            string vita = TestSupport.Request(EDalrotecMessageId.MSG_Vita_Request);
             // The sword's bag slot, and the ball's own slot 0 (left out).
             Assert.Equal("MSG_Vita_Request 1={1=2}", vita);
 
@@ -99,7 +99,7 @@ public class Jobs_Equip_Tests
             lit.vit_slot = 0;
             lit.ration_hit = 1;
             lit.vita_info = Balls(0, 50);
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_Vita_Response, lit);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Vita_Response, lit);
             Assert.Equal("50%", upgrade.transform.Find("Anchor/rate").GetComponent<UILabel>().text);
         }
         finally
@@ -114,11 +114,11 @@ public class Jobs_Equip_Tests
         GameUIPanelBase upgrade = OpenUpgradeWithSword();
         try
         {
-            ItemsWorld.Request(EDalrotecMessageId.MSG_VitaInfo_Request);
+            TestSupport.Request(EDalrotecMessageId.MSG_VitaInfo_Request);
             // Its one ball is closed (state 200): the sword is at its highest level, 0 of 0.
             VitaInfo(200);
             Assert.Equal("0/0", upgrade.transform.Find("Anchor/lv").GetComponent<UILabel>().text);
-            ItemsWorld.Click(upgrade.gameObject, "Anchor/up");
+            TestSupport.Click(upgrade.gameObject, "Anchor/up");
             Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_Vita_Request));
         }
         finally
@@ -133,10 +133,10 @@ public class Jobs_Equip_Tests
         OpenUpgradeWithSword();
         try
         {
-            ItemsWorld.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab5");
-            GameUIPanelBase repair = ItemsWorld.Open("equip_repair_panel", "CEquipFixPanel");
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab5");
+            GameUIPanelBase repair = TestSupport.Open("equip_repair_panel", "CEquipFixPanel");
             // The window asks the cost and wear of the sword (slot 0, the bag: slot_type 2, ZigZag 4).
-            Assert.Equal("MSG_ItemEndurance_Cost_Request 1={2=4}", ItemsWorld.Request(EDalrotecMessageId.MSG_ItemEndurance_Cost_Request));
+            Assert.Equal("MSG_ItemEndurance_Cost_Request 1={2=4}", TestSupport.Request(EDalrotecMessageId.MSG_ItemEndurance_Cost_Request));
             PBMsgItemEnduranceCostResponse cost = new PBMsgItemEnduranceCostResponse();
             cost.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
             PBEnduranceCostInfo worn = new PBEnduranceCostInfo();
@@ -145,19 +145,19 @@ public class Jobs_Equip_Tests
             worn.cur_endurance = 10;
             worn.max_endurance = 100;
             cost.cost_list.Add(worn);
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemEndurance_Cost_Response, cost);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemEndurance_Cost_Response, cost);
             Transform tip = repair.transform.Find("Anchor/ListView/0/tip");
             Assert.True(tip.gameObject.activeSelf);
 
             // Repaired (the sword's row picked as the list opens): the server answers it whole again.
-            ItemsWorld.Click(repair.gameObject, "Anchor/BtnFix");
+            TestSupport.Click(repair.gameObject, "Anchor/BtnFix");
             // bag_type 2 (ZigZag 4), slot 0 (left out).
-            Assert.Equal("MSG_ItemEnduranceNormal_Request 1=4", ItemsWorld.Request(EDalrotecMessageId.MSG_ItemEnduranceNormal_Request));
+            Assert.Equal("MSG_ItemEnduranceNormal_Request 1=4", TestSupport.Request(EDalrotecMessageId.MSG_ItemEnduranceNormal_Request));
             PBMsgItemEnduranceResponse fixedUp = new PBMsgItemEnduranceResponse();
             fixedUp.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
             fixedUp.slot = 0;
             fixedUp.endurance = 100;
-            ItemsWorld.Deliver(EDalrotecMessageId.MSG_ItemEnduranceNormal_Response, fixedUp);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemEnduranceNormal_Response, fixedUp);
             Assert.False(tip.gameObject.activeSelf);
         }
         finally
