@@ -12,20 +12,6 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_World_Tests
 {
-    static GameObject Child(string panel, string path)
-    {
-        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
-        Assert.NotNull(window);
-        GameObject go = ObjectCommon.GetChild(window.gameObject, path);
-        Assert.NotNull(go);
-        return go;
-    }
-
-    static void Press(string panel, string path)
-    {
-        UICamera.Notify(Child(panel, path), "OnClick", null);
-    }
-
     static bool Visible(string panel)
     {
         // Listed as shown, loaded and active (IsPanelVisible alone holds while the view still loads).
@@ -44,7 +30,7 @@ public class Jobs_World_Tests
     // The shown row of a main-screen list whose link label (l1) holds the given text.
     static GameObject TrackedRow(string list, string text)
     {
-        foreach (Transform row in Child("main_interface_panel", list).transform)
+        foreach (Transform row in TestSupport.Find("main_interface_panel", list).transform)
         {
             ExUIRichLabel label = row.gameObject.activeSelf ? ObjectCommon.GetChildComponent<ExUIRichLabel>(row.gameObject, "l1") : null;
             if (label != null && label.text != null && label.text.Contains(text)) return row.gameObject;
@@ -55,23 +41,16 @@ public class Jobs_World_Tests
     static int ListedQuests()
     {
         int shown = 0;
-        foreach (Transform row in Child("task_panel", "cAnchor/List/sv/ListView/items").transform)
+        foreach (Transform row in TestSupport.Find("task_panel", "cAnchor/List/sv/ListView/items").transform)
             if (row.gameObject.activeSelf) shown++;
         return shown;
     }
 
     static bool QuestRowSelected()
     {
-        foreach (Transform row in Child("task_panel", "cAnchor/List/sv/ListView/items").transform)
+        foreach (Transform row in TestSupport.Find("task_panel", "cAnchor/List/sv/ListView/items").transform)
             if (row.gameObject.activeSelf && row.Find("select").gameObject.activeSelf) return true;
         return false;
-    }
-
-    static void OpenById(int id)
-    {
-        // As a menu button does (MenuNodeClass.OnClickFunBtn): GEUIOPENByID with the window id.
-        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(GameEventID.GEUIOPENByID);
-        eve.AddParameter(id.ToString());
     }
 
     // The server offers a respawn (DEATH:T3_RESPAWN_INFO); without auto battle the user chooses on
@@ -87,10 +66,10 @@ public class Jobs_World_Tests
             s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
         });
         Assert.True(TestSupport.StepUntil(() => Visible("resurrection_panel")));
-        Assert.Equal("20", Child("resurrection_panel", "Anchor/Window/cost").GetComponent<UILabel>().text);
-        Assert.Equal("1/3", Child("resurrection_panel", "Anchor/Window/times").GetComponent<UILabel>().text);
+        Assert.Equal("20", TestSupport.Find("resurrection_panel", "Anchor/Window/cost").GetComponent<UILabel>().text);
+        Assert.Equal("1/3", TestSupport.Find("resurrection_panel", "Anchor/Window/times").GetComponent<UILabel>().text);
 
-        Press("resurrection_panel", "Anchor/Window/b_backcity");
+        TestSupport.Press("resurrection_panel", "Anchor/Window/b_backcity");
         Assert.Equal("MSG_Respawn_Request 1=1", server.WaitFor("MSG_Respawn_Request"));
         Assert.False(Visible("resurrection_panel"));
 
@@ -125,17 +104,17 @@ public class Jobs_World_Tests
     {
         GameServer server = TestSupport.EnterWorld();
         SendQuests(server, 0, Quest(101, true));
-        OpenById(2);
+        TestSupport.Menu(2);
         Assert.True(TestSupport.StepUntil(() => Visible("task_panel")));
-        Press("task_panel", "rAnchor/Tab0");
+        TestSupport.Press("task_panel", "rAnchor/Tab0");
         Assert.True(TestSupport.StepUntil(() => ListedQuests() == 1 && QuestRowSelected()));
         TestSupport.StepUntil(() => false, 5); // the row's selection reaches the panel as GERefreshTaskUI
-        Assert.True(Child("task_panel", "cAnchor/P0/Btn1").activeSelf);
-        Press("task_panel", "cAnchor/P0/Btn1");
+        Assert.True(TestSupport.Find("task_panel", "cAnchor/P0/Btn1").activeSelf);
+        TestSupport.Press("task_panel", "cAnchor/P0/Btn1");
         Assert.Equal("MSG_QuestAbandon_Request 1=101", server.WaitFor("MSG_QuestAbandon_Request"));
 
         SendQuests(server, 2, Quest(101, true));
-        Assert.True(TestSupport.StepUntil(() => Child("task_panel", "cAnchor/none").activeSelf));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Find("task_panel", "cAnchor/none").activeSelf));
         GameUIManager.instance.CloseWindowToRollback("task_panel");
     }
 
@@ -145,11 +124,11 @@ public class Jobs_World_Tests
     {
         GameServer server = TestSupport.EnterWorld();
         SendQuests(server, 0, Quest(102, false));
-        OpenById(2);
+        TestSupport.Menu(2);
         Assert.True(TestSupport.StepUntil(() => Visible("task_panel")));
-        Press("task_panel", "rAnchor/Tab0");
-        Assert.True(TestSupport.StepUntil(() => Child("task_panel", "cAnchor/P0").activeSelf && !Child("task_panel", "cAnchor/P0/Btn1").activeSelf));
-        Press("task_panel", "cAnchor/P0/Btn1");
+        TestSupport.Press("task_panel", "rAnchor/Tab0");
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Find("task_panel", "cAnchor/P0").activeSelf && !TestSupport.Find("task_panel", "cAnchor/P0/Btn1").activeSelf));
+        TestSupport.Press("task_panel", "cAnchor/P0/Btn1");
         Assert.Throws<System.TimeoutException>(() => server.WaitFor("MSG_QuestAbandon_Request", 50));
         SendQuests(server, 2, Quest(102, false));
         GameUIManager.instance.CloseWindowToRollback("task_panel");
@@ -169,18 +148,18 @@ public class Jobs_World_Tests
         server.SendProto(EDalrotecMessageId.MSG_SkillInfo_Notice, notice);
         Assert.True(TestSupport.StepUntil(() => skills.m_InitiativeSkillList.Count == 1));
 
-        OpenById(0);
+        TestSupport.Menu(0);
         Assert.True(TestSupport.StepUntil(() => Visible("property_background_panel")));
-        Press("property_background_panel", "rAnchor/Tab2");
+        TestSupport.Press("property_background_panel", "rAnchor/Tab2");
         const string row = "Anchor/Window1/LIst/Tasble/Skill0";
         Assert.True(TestSupport.StepUntil(() => Visible("property_skill_panel") && ObjectCommon.GetChild(GameUIManager.instance.GetWindow("property_skill_panel").gameObject, row, false) != null));
-        Press("property_skill_panel", row + "/Btn0");
+        TestSupport.Press("property_skill_panel", row + "/Btn0");
         Assert.Equal("MSG_SkillLvUp_Request 1=1001", server.WaitFor("MSG_SkillLvUp_Request"));
 
         server.SendProto(EDalrotecMessageId.MSG_SkillLvUp_Response, new PBMsgSkillLvUpResponse { ret_code = 1, info = new PBSkillInfo { skill_secial_id = 1001, level = 1 } });
         Assert.True(TestSupport.StepUntil(() => skills.m_InitiativeSkillList[0].level == 1));
-        Assert.True(TestSupport.StepUntil(() => !Child("property_skill_panel", row + "/Btn0").GetComponent<BoxCollider>().enabled));
-        Press("property_skill_panel", row + "/Btn0");
+        Assert.True(TestSupport.StepUntil(() => !TestSupport.Find("property_skill_panel", row + "/Btn0").GetComponent<BoxCollider>().enabled));
+        TestSupport.Press("property_skill_panel", row + "/Btn0");
         Assert.Throws<System.TimeoutException>(() => server.WaitFor("MSG_SkillLvUp_Request", 50));
         GameUIManager.instance.CloseWindowToRollback("property_background_panel");
     }
@@ -192,7 +171,7 @@ public class Jobs_World_Tests
     {
         TestSupport.EnterWorld();
         Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
-        Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
+        TestSupport.Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
         Assert.True(TestSupport.StepUntil(() => Visible("activity_map_panel")));
         Assert.Equal(Singleton<GameClient>.GetInstance().MapID, Singleton<MapMarkManager>.GetInstance().curMapInfo.id);
         GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
@@ -206,7 +185,7 @@ public class Jobs_World_Tests
     {
         GameServer server = TestSupport.EnterWorld();
         Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
-        Press("battle_interface_panel", "menu_panel/Btn0");
+        TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request 1=1", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
         try
         {
@@ -221,7 +200,7 @@ public class Jobs_World_Tests
         }
         finally
         {
-            Press("battle_interface_panel", "menu_panel/Btn0");
+            TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
         }
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
     }
@@ -242,7 +221,7 @@ public class Jobs_World_Tests
         {
             Assert.True(TestSupport.StepUntil(() => Singleton<BattleModule.SkillManager>.GetInstance().GetSingleSkillLogic(1) != null));
             TestSupport.StepUntil(() => false, 5); // the skill reaches its button as GEShortcutDBInitFinish
-            Press("battle_interface_panel", "menu_panel/SAnchor/Window/dungeon/it1/b1");
+            TestSupport.Press("battle_interface_panel", "menu_panel/SAnchor/Window/dungeon/it1/b1");
             // suite_id is a zigzag field: 2002 is 1001.
             Assert.StartsWith("MSG_UseSkill_Request 1=2002 ", server.WaitFor("MSG_UseSkill_Request"));
         }
@@ -266,7 +245,7 @@ public class Jobs_World_Tests
         quest.acc_cinema_id = 1;
         SendQuests(server, 1, quest);
         Assert.True(TestSupport.StepUntil(() => Visible("story_panel")));
-        Press("story_panel", "Anchor_TopRight/Window/btn");
+        TestSupport.Press("story_panel", "Anchor_TopRight/Window/btn");
         // op 2 (Finish); the story's id goes as -1, EndCutscene having dropped the config before Clear reads it.
         Assert.Equal("MSG_DungeonStoryOp_Request 1=2 2=-1", server.WaitFor("MSG_DungeonStoryOp_Request"));
         Assert.True(TestSupport.StepUntil(() => !Visible("story_panel")));
