@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using T3GameClient;
 using UnityEngine;
 
@@ -84,22 +83,7 @@ public class CTeamApplyPanel : GameUIPanelBase
         }
         SetApplyerTip1Label(false);
 
-        List<CTMBasicData> listData = new List<CTMBasicData>();
-        for (int i = 0; i < 20; ++i)
-        {
-            if (!TeamManager.GetInstance().IsInTeam())
-            {
-                break;
-            }
-            CTMBasicData applyer = TeamManager.GetInstance().GetTeamApplyer(i);
-            if (applyer == null || !applyer.Present)
-            {
-                continue;
-            }
-            listData.Add(applyer);
-        }
-        UITeamApplyerNodeData.GetInstance().m_ListViewDataList = listData;
-        mApplyerListView.AddItem<UITeamApplyerNode>(listData.Count, false);
+        CUITeamPanel.FillApplyerList(mApplyerListView);
     }
 
     private void SetApplyerTip1Label(bool show)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using T3GameClient;
 using UnityEngine;
 
@@ -73,20 +72,7 @@ public class CTeamInvitePanel : GameUIPanelBase
 
     private void FlushNearbyData()
     {
-        if (mNearbyMemberListView == null)
-        {
-            return;
-        }
-        mNearbyMemberListView.Clear();
-        List<TeamManager.ScreenPlayer> nearData = TeamManager.GetInstance().GetServerScreenPlayersData();
-        if (nearData == null || nearData.Count <= 0)
-        {
-            SetNearByTip1Label(true);
-            return;
-        }
-        SetNearByTip1Label(false);
-        UINearbyPlayerNodeData.GetInstance().m_ListViewDataList = nearData;
-        mNearbyMemberListView.AddItem<UINearbyPlayerNode>(nearData.Count, false);
+        CUITeamPanel.FlushNearbyList(mNearbyMemberListView, SetNearByTip1Label);
     }
 
     private void SetNearByTip1Label(bool show)

@@ -662,6 +662,13 @@ public class CUITeamPanel : GameUIPanelBase
             mLisApplyers = new List<UITeamApplyerNode>();
         }
 
+        FillApplyerList(mApplyerListView);
+    }
+
+    // The applicant rows (team_panel's applicant tab and team_apply_panel): the present applicants
+    // of slots 0 to 19, while the player is in a team.
+    internal static void FillApplyerList(UIListView listView)
+    {
         List<CTMBasicData> listData = new List<CTMBasicData>();
         // Scans applicant indices 0 to 19. Empty or not-present entries are skipped, and the loop
         // stops once the player is no longer in a team.
@@ -681,7 +688,7 @@ public class CUITeamPanel : GameUIPanelBase
         // The node data singleton must hold the rows before AddItem creates that many nodes.
         UITeamApplyerNodeData.GetInstance().m_ListViewDataList = listData;
         int count = listData.Count;
-        mApplyerListView.AddItem<UITeamApplyerNode>(count, false);
+        listView.AddItem<UITeamApplyerNode>(count, false);
     }
 
     //附近界面
@@ -737,25 +744,32 @@ public class CUITeamPanel : GameUIPanelBase
 
     private void FlushNeaarByData()
     {
-        if (mNearbyMemberListView == null)
+        FlushNearbyList(mNearbyMemberListView, SetNearByTip1Label);
+    }
+
+    // The nearby players' rows (team_panel's nearby tab and team_invite_panel), setTip showing the
+    // empty-list tip.
+    internal static void FlushNearbyList(UIListView listView, System.Action<bool> setTip)
+    {
+        if (listView == null)
         {
             return;
         }
-        mNearbyMemberListView.Clear();
+        listView.Clear();
 
         List<TeamManager.ScreenPlayer> nearData = TeamManager.GetInstance().GetServerScreenPlayersData();//获取服务器传过的数据
         if (nearData == null || nearData.Count <= 0)
         {
-            SetNearByTip1Label(true);
+            setTip(true);
             return;
         }
-        SetNearByTip1Label(false);
+        setTip(false);
 
         // Same order as the applicant list: the data is stored in the singleton first, then the
         // item count is added.
         UINearbyPlayerNodeData.GetInstance().m_ListViewDataList = nearData;
         int count = nearData.Count;
-        mNearbyMemberListView.AddItem<UINearbyPlayerNode>(count, false);
+        listView.AddItem<UINearbyPlayerNode>(count, false);
     }
 
     private void SetCreateBtnStatus()
