@@ -49,8 +49,6 @@ public class Start_GameTests
         lock (TestSupport.Log)
         {
             Assert.DoesNotContain(TestSupport.Log, l => l.Contains("DEVICE_OS_ISSUE"));
-            // Only the game's own report that this player has no Java VM for the device plug-in
-            // (PluginUtilManager.SDKQCloudInit catches and logs it on any desktop player).
             Assert.DoesNotContain(TestSupport.Log, l => l.Contains("Exception"));
         }
     }
