@@ -1,3 +1,4 @@
+using ZentaRix;
 using T3GameClient;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,8 @@ public class Panels_Tests
         end.campB_info.btl_score = 20;
         end.campB_info.member_infos.Add(new ZentaRix.PBBtlEndMember { member_name = "Ann" });
         end.campB_info.member_infos.Add(new ZentaRix.PBBtlEndMember { member_name = "Bob" });
+        // The notice hides the open windows; they are shown again afterwards.
+        System.Collections.Generic.List<string> shown = GameUIManager.instance.mShowActionWindow.FindAll(n => GameUIManager.instance.IsPanelVisible(n));
         try
         {
             // The end notice stores the result, hides the open panels and opens the summary (GEUIOPEN).
@@ -64,7 +67,7 @@ public class Panels_Tests
         {
             Singleton<IMBattleManager>.GetInstance().SetIMBattleResultData(null);
             GameUIManager.instance.CloseWindowToRollback("bangpai_summary_panel");
-            GameUIManager.instance.ShowMainWindow(true);
+            foreach (string name in shown) GameUIManager.instance.ShowWindow(name, true);
             TestSupport.Steps(2);
         }
     }
