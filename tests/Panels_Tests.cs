@@ -71,4 +71,31 @@ public class Panels_Tests
             TestSupport.Steps(2);
         }
     }
+
+    [Fact]
+    public void TeamTargetPickerOpensFromTheTeamWindowWithTheMultiPlayerActivities()
+    {
+        TestSupport.EnterWorld();
+        try
+        {
+            // The team window's modify button opens the picker, one row per multi-player activity.
+            GameUIManager.instance.ShowWindow("team_panel", true);
+            GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
+            TestSupport.Click(team.gameObject, "Anchor/Window/lv0/b_modify");
+            GameUIPanelBase picker = TestSupport.Open("target_active_panel", "CTargetActivePanel");
+            int rows = ActivityManager.GetInstance().m_MultiSheetNameList.Count;
+            UIListView list = TestSupport.Find("target_active_panel", "Anchor/list/ListView").GetComponent<UIListView>();
+            Assert.Equal(rows, list.dataCount);
+            // The stand-in world's sheets hold no multi-player activity, so the list is empty; the close
+            // button closes the picker.
+            TestSupport.Click(picker.gameObject, "Anchor/Btn0");
+            Assert.False(GameUIManager.instance.IsPanelVisible("target_active_panel"));
+        }
+        finally
+        {
+            GameUIManager.instance.CloseWindowToRollback("target_active_panel");
+            GameUIManager.instance.CloseWindowToRollback("team_panel");
+            TestSupport.Steps(2);
+        }
+    }
 }
