@@ -507,6 +507,11 @@ namespace T3GameClient
             return mBars.mShowName;
         }
 
+        public override EnttityBars GetBars()
+        {
+            return mBars;
+        }
+
         public string GetRealName()
         {
             if (mBars == null)
@@ -1460,7 +1465,7 @@ namespace T3GameClient
         /// <summary>
         /// The order is: layer change, remount after leaving FlyUp, stop attached effects, then
         /// audio. Looping audio always stops, and the sheet's audio replaces whatever is playing.
-        /// The weapon trail is switched only when the weapon has one.
+        /// The weapon trail is switched only when the weapon has one. Listeners are told last.
         /// </summary>
         public override void OnAnimationChanged(TAnimStateStateId stateFrom, TAnimStateStateId stateTo)
         {
@@ -1506,6 +1511,9 @@ namespace T3GameClient
                     }
                 }
             }
+
+            if (m_OnAnimitionChanged != null)
+                m_OnAnimitionChanged(stateFrom, stateTo);
         }
         #region 动画资源
 
