@@ -9,7 +9,7 @@ using ZentaRix;
 public class Jobs_Equip_Tests
 {
     // A sword (item sheet 20) in the bag's first slot, not worn: the workshop opens on its upgrade page.
-    static GameUIPanelBase OpenUpgradeWithSword()
+    internal static GameUIPanelBase OpenUpgradeWithSword()
     {
         ItemsWorld.Enter();
         PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
@@ -48,7 +48,7 @@ public class Jobs_Equip_Tests
         return info;
     }
 
-    static void VitaInfo(int state)
+    internal static void VitaInfo(int state)
     {
         PBMsgVitInfoResponse info = new PBMsgVitInfoResponse();
         info.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
@@ -56,8 +56,17 @@ public class Jobs_Equip_Tests
         TestSupport.Deliver(EDalrotecMessageId.MSG_VitaInfo_Response, info);
     }
 
-    static void Leave()
+    // The user's lingqi as the server's money notice gives it.
+    internal static void Lingqi(int lingqi)
     {
+        PBMsgUpdateCharMoneyNotice notice = new PBMsgUpdateCharMoneyNotice();
+        notice.lingqi = lingqi;
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, notice);
+    }
+
+    internal static void Leave()
+    {
+        Lingqi(0);
         if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
             GameUIManager.instance.CloseWindowToRollback("affirm_panel");
         if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
@@ -85,7 +94,9 @@ public class Jobs_Equip_Tests
             Assert.Equal("0/1", upgrade.transform.Find("Anchor/lv").GetComponent<UILabel>().text);
             Assert.Equal("30%", upgrade.transform.Find("Anchor/rate").GetComponent<UILabel>().text);
 
-            // With no consume table loaded, the price asks to be confirmed; confirmed, ball 0 is lit.
+            // The consume table prices the ball in lingqi, to be confirmed; with 10 lingqi held,
+            // confirmed, ball 0 is lit.
+            Lingqi(10);
             TestSupport.Click(upgrade.gameObject, "Anchor/up");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
             TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");

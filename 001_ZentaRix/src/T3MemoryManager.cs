@@ -194,6 +194,7 @@ public class T3MemoryManager
         Singleton<BattlePropertyManager>.GetInstance().Init();
         Singleton<SpecialPropertyManager>.GetInstance().Init();
         Singleton<PlayerInvManager>.GetInstance().Init();
+        Singleton<VItemManager>.GetInstance().Build();
         // Dungeon lists are built from sheet data, which exists only after configuration has
         // loaded.
         Singleton<DungeonManager>.GetInstance().InitAllListBySheetEx();
