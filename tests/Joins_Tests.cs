@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using T3GameClient;
 using UnityEngine;
@@ -9,6 +11,38 @@ using ZentaRix;
 [Collection("Engine")]
 public class Joins_Tests
 {
+    // The user's HP bar (property 17: the current value in the high 32 bits, the most in the
+    // low) in a visual-property record from the server, at the place the user stands.
+    static void ServerGivesUserHp(GameServer server, UserEntity user, int cur, int max)
+    {
+        int x = 0, y = 0, z = 0;
+        Vector3 at = user.GetPosition();
+        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+        Dictionary<byte, long> props = new Dictionary<byte, long>();
+        props[(byte)EntityPropertyID.BarsHp] = ((long)cur << 32) | (uint)max;
+        Assert.True(server.SendVisualProperties(0, x, y, props, null));
+    }
+
+    [Fact]
+    public void UserShowsTheHpTheServerGivesIt()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        // Its bar not shown over it, the user's shown HP is its bars' (CharacterEntity.GetBars).
+        int cur = user.GetCurShowHp(), max = user.GetCurShowMaxHp();
+        try
+        {
+            ServerGivesUserHp(server, user, 950, 1000);
+            Assert.True(TestSupport.StepUntil(() => user.GetCurShowHp() == 950, 100));
+            Assert.Equal(1000, user.GetCurShowMaxHp());
+        }
+        finally
+        {
+            ServerGivesUserHp(server, user, cur, max);
+            TestSupport.StepUntil(() => user.GetCurShowHp() == cur, 100);
+        }
+    }
+
     // The stick held one way, as EasyTouch reports it each frame, then let go.
     static void Walk(float dir)
     {
@@ -30,11 +64,12 @@ public class Joins_Tests
         {
             // Let go, the user stands (MainGame.AnimitionChanged) and reports where it stopped:
             // POS_R2 ending in cause 1 (SendCause.Stop), from where it stands to where it stands.
+            int before = server.Received.Count;
             Walk(1);
             Assert.True(TestSupport.StepUntil(() => user.GetAnimState(Common.TAnimationType.MOVE) == Common.TAnimStateStateId.Stand, 100));
-            string[] stop = server.WaitFor("POS_R2").Split(' ');
-            while (stop[stop.Length - 1] != "1")
-                stop = server.WaitFor("POS_R2").Split(' ');
+            string line = null;
+            Assert.True(TestSupport.StepUntil(() => (line = server.Received.Skip(before).FirstOrDefault(l => l.StartsWith("POS_R2 ") && l.EndsWith(" 1"))) != null, 100));
+            string[] stop = line.Split(' ');
             int x = 0, y = 0, z = 0;
             Vector3 at = user.GetPosition();
             GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
