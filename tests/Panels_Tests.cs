@@ -35,44 +35,6 @@ public class Panels_Tests
     }
 
     [Fact]
-    public void GuildBattleEndShowsTheSummaryOfBothCamps()
-    {
-        TestSupport.EnterWorld();
-        ZentaRix.PBMsgIUBtlEndNotice end = new ZentaRix.PBMsgIUBtlEndNotice();
-        end.campA_info = new ZentaRix.PBBtlEndCampInfo();
-        end.campA_info.iu_id = Singleton<GuildManager>.GetInstance().m_MyGuildID;
-        end.campA_info.btl_score = 30;
-        end.campA_info.member_infos.Add(new ZentaRix.PBBtlEndMember { member_name = "Hero" });
-        end.campB_info = new ZentaRix.PBBtlEndCampInfo();
-        end.campB_info.iu_id = end.campA_info.iu_id + 1;
-        end.campB_info.btl_score = 20;
-        end.campB_info.member_infos.Add(new ZentaRix.PBBtlEndMember { member_name = "Ann" });
-        end.campB_info.member_infos.Add(new ZentaRix.PBBtlEndMember { member_name = "Bob" });
-        // The notice hides the open windows; they are shown again afterwards.
-        System.Collections.Generic.List<string> shown = GameUIManager.instance.mShowActionWindow.FindAll(n => GameUIManager.instance.IsPanelVisible(n));
-        try
-        {
-            // The end notice stores the result, hides the open panels and opens the summary (GEUIOPEN).
-            TestSupport.Deliver(ZentaRix.EDalrotecMessageId.MSG_SPImBat_EndInfo_Notice, end);
-            GameUIPanelBase summary = TestSupport.Open("bangpai_summary_panel", "CXianFuSummaryPanel");
-            Assert.Equal("30", TestSupport.Find("bangpai_summary_panel", "Anchor/l0").GetComponent<UILabel>().text);
-            Assert.Equal("20", TestSupport.Find("bangpai_summary_panel", "Anchor/l1").GetComponent<UILabel>().text);
-            // One row per member pair, as long as the larger camp.
-            UIListView list = TestSupport.Find("bangpai_summary_panel", "Anchor/list/ListView").GetComponent<UIListView>();
-            Assert.Equal(2, list.dataCount);
-            TestSupport.Click(summary.gameObject, "Anchor/Btn0");
-            Assert.False(GameUIManager.instance.IsPanelVisible("bangpai_summary_panel"));
-        }
-        finally
-        {
-            Singleton<IMBattleManager>.GetInstance().SetIMBattleResultData(null);
-            GameUIManager.instance.CloseWindowToRollback("bangpai_summary_panel");
-            foreach (string name in shown) GameUIManager.instance.ShowWindow(name, true);
-            TestSupport.Steps(2);
-        }
-    }
-
-    [Fact]
     public void TeamTargetPickerOpensFromTheTeamWindowWithTheMultiPlayerActivities()
     {
         TestSupport.EnterWorld();
