@@ -68,7 +68,7 @@ public class Joins_Tests
             Walk(1);
             Assert.True(TestSupport.StepUntil(() => user.GetAnimState(Common.TAnimationType.MOVE) == Common.TAnimStateStateId.Stand, 100));
             string line = null;
-            Assert.True(TestSupport.StepUntil(() => (line = server.Received.Skip(before).FirstOrDefault(l => l.StartsWith("POS_R2 ") && l.EndsWith(" 1"))) != null, 100));
+            Assert.True(TestSupport.StepUntil(() => (line = server.Received.Skip(before).LastOrDefault(l => l.StartsWith("POS_R2 ") && l.EndsWith(" 1"))) != null, 100));
             string[] stop = line.Split(' ');
             int x = 0, y = 0, z = 0;
             Vector3 at = user.GetPosition();
