@@ -449,9 +449,10 @@ public class GameServer
     /// <summary>
     /// One visual-property record (code 7) for a slot, read as DecodeProperties.DecodeVisualProperties reads it: the
     /// position (x, y in server units, on the map of the last teleport), no main visual, then the discreet properties
-    /// down the game's own property tree (TVPNodeClient), a name (property 6) when given.
+    /// down the game's own property tree (TVPNodeClient), a name (property 6) when given. Other association bits
+    /// than the slot's last ones remove the entity in it.
     /// </summary>
-    public bool SendVisualProperties(byte slot, int x, int y, Dictionary<byte, long> props, string name)
+    public bool SendVisualProperties(byte slot, int x, int y, Dictionary<byte, long> props, string name, uint alias = 0, uint association = 1)
     {
         BitMemStream s = new BitMemStream(false);
         byte code = NetManager.SYSTEM_VPTREE_CODE;
@@ -459,7 +460,6 @@ public class GameServer
         uint tick = (uint)((Environment.TickCount - startTick) / 100);
         s.Serial(ref tick);
         s.Serial(ref slot);
-        uint association = 1;
         s.SerialAndLog(ref association, 2);
         bool hasTime = false;
         s.Serial(ref hasTime);
@@ -478,7 +478,7 @@ public class GameServer
         s.SerialBit(ref hasMainVisual);
         TVPNodeClient root = new TVPNodeClient();
         root.BuildTree();
-        Encode(root.b().b(), props, name, ref s);
+        Encode(root.b().b(), props, name, alias, ref s);
         return Send(s);
     }
 
@@ -489,15 +489,15 @@ public class GameServer
         return Holds(node.a(), props, name) || Holds(node.b(), props, name);
     }
 
-    static void Encode(TVPNodeClient node, Dictionary<byte, long> props, string name, ref BitMemStream s)
+    static void Encode(TVPNodeClient node, Dictionary<byte, long> props, string name, uint alias, ref BitMemStream s)
     {
         bool has = Holds(node, props, name);
         s.Serial(ref has);
         if (!has) return;
         if (node.a() != null || node.b() != null)
         {
-            Encode(node.a(), props, name, ref s);
-            Encode(node.b(), props, name, ref s);
+            Encode(node.a(), props, name, alias, ref s);
+            Encode(node.b(), props, name, alias, ref s);
             return;
         }
         if (node.PropIndex == 6)
@@ -510,8 +510,10 @@ public class GameServer
         s.Serial(ref value, 64);
         if (node.PropIndex == 4)
         {
-            bool alias = false;
-            s.Serial(ref alias);
+            // The NPC's alias (AIController finds the NPC talked to by it), when given.
+            bool hasAlias = alias != 0;
+            s.Serial(ref hasAlias);
+            if (hasAlias) s.Serial(ref alias);
         }
     }
 
