@@ -11,7 +11,7 @@ using ZentaRix;
 public class Jobs_Npc_Tests
 {
     const byte Slot = 30;
-    const uint Sheet = 30, Alias = 3001;
+    const uint Sheet = 31, Alias = 3001;
     const string Name = "Guide";
 
     static bool Visible(string panel)
