@@ -26,12 +26,16 @@ public class Jobs_Npc_Tests
     public void ClickedNpcOpensTheTalkPanelAndItsFunctionsFillIt()
     {
         GameServer server = TestSupport.EnterWorld();
+        // One step (1000 server units) beside where the user stands now; its entry point (StartX,
+        // StartY) is 50, 50 of the world, server y running against world z.
+        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        int x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
         // The NPC as the game server creates it: its sheet (property 4, its name in the sheet) and
-        // its alias; then where it stands, one step from where the user entered.
-        server.SendVisualProperties(Slot, GameServer.StartX + 1000, GameServer.StartY, new Dictionary<byte, long> { { 4, Sheet } }, null, Alias);
+        // its alias; then where it stands.
+        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, Alias);
         NPCEntity npc = null;
         Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(Slot) as NPCEntity) != null));
-        server.SendVisualProperties(Slot, GameServer.StartX + 1000, GameServer.StartY, new Dictionary<byte, long>(), null);
+        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null);
         TestSupport.StepUntil(() => npc.GetPosition().x > 0);
 
         // The server's NPC infos (MSG_NPCInfo_Response), which the talk panel reads its welcome from.
@@ -66,7 +70,7 @@ public class Jobs_Npc_Tests
         // record with other association bits).
         GameUIManager.instance.CloseWindowToRollback("talk_panel");
         GameUIManager.instance.ShowWindow("main_interface_panel");
-        server.SendVisualProperties(Slot, GameServer.StartX + 1000, GameServer.StartY, new Dictionary<byte, long>(), null, 0, 2);
+        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
         Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null));
         Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
     }
