@@ -65,13 +65,14 @@ public class Jobs_Npc_Tests
         Assert.True(TestSupport.StepUntil(() => button.activeSelf));
         Assert.Equal("Shop", TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1/Label").GetComponent<UIRichLabel>().text);
 
-        // Left as found: the panel closed, the main screen that opening it hid shown again (no
-        // rollback record restores it: panel_config ships no talk_panel entry), the NPC removed (a
-        // record with other association bits).
+        // Left as found: the panel closed, the main screen and battle interface that opening it hid
+        // shown again (no rollback record restores them: panel_config ships no talk_panel entry),
+        // the NPC removed (a record with other association bits).
         GameUIManager.instance.CloseWindowToRollback("talk_panel");
         GameUIManager.instance.ShowWindow("main_interface_panel");
+        GameUIManager.instance.ShowWindow("battle_interface_panel");
         server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
         Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null));
-        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel") && Visible("battle_interface_panel")));
     }
 }
