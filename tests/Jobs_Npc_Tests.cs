@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using T3GameClient;
 using UnityEngine;
+using Common;
 using Xunit;
 using ZentaRix;
 
@@ -65,14 +66,75 @@ public class Jobs_Npc_Tests
         Assert.True(TestSupport.StepUntil(() => button.activeSelf));
         Assert.Equal("Shop", TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1/Label").GetComponent<UIRichLabel>().text);
 
-        // Left as found: the panel closed, the main screen and battle interface that opening it hid
-        // shown again (no rollback record restores them: panel_config ships no talk_panel entry),
-        // the NPC removed (a record with other association bits).
+        // Left as found: the panel closed, which shows the main screen and battle interface that
+        // opening it hid again (talk_panel blurs in panel_config), the NPC removed (a record with
+        // other association bits).
         GameUIManager.instance.CloseWindowToRollback("talk_panel");
-        GameUIManager.instance.ShowWindow("main_interface_panel");
-        GameUIManager.instance.ShowWindow("battle_interface_panel");
         server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
         Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null));
         Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel") && Visible("battle_interface_panel")));
+    }
+
+    // An NPC function whose link raises GEUIOPEN with task_talk_panel opens the quest talk panel
+    // (UINPCPanel) for the quest the NPC takes in; its button hands the quest in
+    // (MSG_QuestCommit_Request) and the server's delete removes it from QuestMgrEx. Closing
+    // talk_panel on the way shows the main screen and battle interface again.
+    [Fact]
+    public void NpcFunctionOpensTheQuestTalkPanelWhoseButtonHandsTheQuestIn()
+    {
+        const byte slot = 32;
+        const uint alias = 3002, questId = 105;
+        GameServer server = TestSupport.EnterWorld();
+        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        int x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
+        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, alias);
+        NPCEntity npc = null;
+        Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(slot) as NPCEntity) != null));
+        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long>(), null);
+        TestSupport.StepUntil(() => npc.GetPosition().x > 0);
+        PBNPCInfoList infos = new PBNPCInfoList();
+        infos.npc_info.Add(new PBNPCInfo { npc_alias = alias, word_welcome = "npc_welcome" });
+        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
+        Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(alias) != null));
+
+        Singleton<UserController>.GetInstance().ProcessTarget(slot);
+        Assert.True(TestSupport.StepUntil(() => Visible("talk_panel")));
+        Assert.False(Visible("main_interface_panel"));
+        server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
+        server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
+        {
+            string name = Name, description = "npc_func_task", btn = "Task", level = "0", on = "on", id = "0", p0 = "0";
+            string evt = (int)Common.GameEventID.GEUIOPEN + ":task_talk_panel";
+            uint count = 1;
+            s.SerialUnicodeString(ref name); s.Serial(ref count);
+            s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
+            s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
+        });
+        GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
+        Assert.True(TestSupport.StepUntil(() => button.activeSelf));
+
+        // The quest to hand in at this NPC, as the server lists it.
+        PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
+        quests.quest_list.Add(new PBQuest { quest_id = questId, quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN,
+            quest_state = (uint)enQuestState.enCommitted, npc_commit = alias, dlg_commit = "quest_105_commit" });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+
+        TestSupport.Press("talk_panel", "Anchor_BottomRight/Window/Btn1");
+        GameUIPanelBase panel = TestSupport.Open("task_talk_panel", "UINPCPanel");
+        Assert.True(TestSupport.StepUntil(() => !Visible("talk_panel") && Visible("main_interface_panel") && Visible("battle_interface_panel")));
+        Assert.Equal("quest_105_commit", TestSupport.Find("task_talk_panel", "Anchor/Window/Text").GetComponent<UIRichLabel>().text);
+
+        TestSupport.Click(panel.gameObject, "Anchor/Window/Btn1");
+        Assert.Equal("MSG_QuestCommit_Request 1=105", server.WaitFor("MSG_QuestCommit_Request"));
+        Assert.False(Visible("task_talk_panel"));
+        quests.op_type = 2;
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+        // QuestMgrEx is internal to the game: its GetQuestById called by name.
+        System.Type mgr = typeof(UINPCPanel).Assembly.GetType("QuestMgrEx");
+        object quest = mgr.GetMethod("GetQuestById").Invoke(typeof(Singleton<>).MakeGenericType(mgr).GetMethod("GetInstance", System.Type.EmptyTypes).Invoke(null, null), new object[] { questId });
+        Assert.Null(quest);
+
+        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+        Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot) == null));
     }
 }
