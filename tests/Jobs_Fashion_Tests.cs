@@ -1,0 +1,131 @@
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// Fashion advance from the main screen (menu 122): the fashion window's advance page, where a robe
+// (item sheet 60, advancing into robe2, 61, for one silk, 62) is put in as the main fashion and a
+// second robe as the vice one, both picked from the select window; its advance button asks the
+// server, whose reply clears the page and the manager.
+[Collection("Engine")]
+public class Jobs_Fashion_Tests
+{
+    static byte levelBefore;
+
+    // Two robes in bag slots 0 and 1 (and the silk in slot 2 when given); the user at level 40, where
+    // the advance page opens (client_config's FashionAdvanceOpenLvl, default 40). No message of this
+    // client sets the user's level (CharacterEntity.SetLevel has no caller), so the test sets it.
+    static GameUIPanelBase OpenAdvanceWithRobes(bool silk)
+    {
+        TestSupport.EnterWorld();
+        UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
+        levelBefore = user.GetLevelValue();
+        user.SetLevel(40);
+        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
+        inv.bag_gird = new PBMsgInvGrid();
+        inv.bag_gird.cur_grid = 3;
+        inv.bag_gird.max_grid = 4;
+        foreach (uint sheet in silk ? new uint[] { 60, 60, 62 } : new uint[] { 60, 60 })
+        {
+            PBMsgInvSlot item = new PBMsgInvSlot();
+            item.slot = inv.bag.Count;
+            item.sheet_id = sheet;
+            item.quantity = 1;
+            inv.bag.Add(item);
+        }
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+
+        TestSupport.Menu(122);
+        GameUIPanelBase panel = TestSupport.Open("fashion_panel", "UIFashionPanel");
+        TestSupport.Click(panel.gameObject, "rAnchor/Tab1");
+        GameObject page = panel.transform.Find("Anchor/Window/jinjie").gameObject;
+        Assert.True(page.activeInHierarchy);
+
+        // The main fashion: the robe picked from the select window, whose costs are asked.
+        TestSupport.Click(page, "it1");
+        GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+        TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+        Assert.Equal("MSG_FashionAdvanceCost_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_FashionAdvanceCost_Request));
+        Assert.Equal("robe.sitem", FashionAdvanceManager.Instance.MainFashionSheet.sheetID.Name);
+        // The vice fashion: the other robe (the main one is left out of the list).
+        TestSupport.Click(page, "it2");
+        select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+        TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+        Assert.True(TestSupport.StepUntil(() => FashionAdvanceManager.Instance.ViceInvLoc != null));
+        Assert.Equal(1, FashionAdvanceManager.Instance.ViceInvLoc.Slot);
+        return panel;
+    }
+
+    static void Leave()
+    {
+        if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
+            GameUIManager.instance.CloseWindowToRollback("affirm_panel");
+        if (GameUIManager.instance.IsPanelVisible("fashion_panel"))
+            TestSupport.Click(GameUIManager.instance.GetWindow("fashion_panel").gameObject, "trAnchor/Btn0");
+        PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
+        removed.inv_type = (int)INVENTORY.TInventory.enBag;
+        for (int slot = 0; slot < 3; slot++)
+            removed.item_list.Add(new PBMsgInvSlot { slot = slot });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
+        ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).SetLevel(levelBefore);
+        TestSupport.Steps(3);
+    }
+
+    [Fact]
+    public void AdvanceSendsBothRobesAndTheServersReplyClearsThePage()
+    {
+        try
+        {
+            GameUIPanelBase panel = OpenAdvanceWithRobes(true);
+            Transform page = panel.transform.Find("Anchor/Window/jinjie");
+            // Both robes in: the "put a fashion in" hints are hidden.
+            Assert.False(page.Find("l_tips1").gameObject.activeSelf);
+            Assert.False(page.Find("l_tips2").gameObject.activeSelf);
+
+            // The advance button; the vitem table prices no fashion advance, so its window
+            // (VITEM_CONF_ERROR) is confirmed first, then the advance itself.
+            TestSupport.Click(page.gameObject, "b1");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            // Bag (inv_type enBag, 2) slots 0 and 1 (slot 0 left out), keeping the bonuses (legacy_prop 1:
+            // the view's checkbox starts ticked).
+            Assert.Equal("MSG_FashionAdvance_Request 1={1=2} 2={1=2 2=1} 3=1", TestSupport.Request(EDalrotecMessageId.MSG_FashionAdvance_Request));
+
+            PBMsgFashionAdvanceResponse reply = new PBMsgFashionAdvanceResponse();
+            reply.ret_code = (int)Common.ERROR_CODE.ERROR_SUCCESSED;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_FashionAdvance_Response, reply);
+            Assert.True(TestSupport.StepUntil(() => FashionAdvanceManager.Instance.MainInvLoc == null));
+            Assert.Null(FashionAdvanceManager.Instance.ViceInvLoc);
+            Assert.True(page.Find("l_tips1").gameObject.activeSelf);
+            Assert.True(page.Find("l_tips2").gameObject.activeSelf);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void AdvanceWithoutTheSilkIsRefused()
+    {
+        try
+        {
+            GameUIPanelBase panel = OpenAdvanceWithRobes(false);
+            GameServer server = TestSupport.EnterWorld();
+            int before = server.Received.Count;
+            TestSupport.Click(panel.transform.Find("Anchor/Window/jinjie").gameObject, "b1");
+            TestSupport.Steps(20);
+            Assert.False(GameUIManager.instance.IsPanelVisible("affirm_panel"));
+            Assert.DoesNotContain(server.Received.GetRange(before, server.Received.Count - before), l => l.StartsWith("MSG_FashionAdvance_Request"));
+            // The main robe taken out again, as the user takes it out.
+            TestSupport.Click(panel.transform.Find("Anchor/Window/jinjie").gameObject, "it1");
+            Assert.Null(FashionAdvanceManager.Instance.MainInvLoc);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+}
