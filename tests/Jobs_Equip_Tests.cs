@@ -4,7 +4,7 @@ using Xunit;
 using ZentaRix;
 
 // Equipment from the main screen (menu 3): the workshop window on its upgrade page, where the
-// chosen piece's soul balls (vita) are lit one by one, and its repair page.
+// chosen piece's soul balls (vita) are lit one by one, its enchant (baptize) page and its repair page.
 [Collection("Engine")]
 public class Jobs_Equip_Tests
 {
@@ -135,6 +135,121 @@ public class Jobs_Equip_Tests
         finally
         {
             Leave();
+        }
+    }
+
+    // The enchant page, as the workshop's tab opens it: its list picks the sword at once and asks
+    // its enchant state (the bag, inv_type 2, slot 0 left out).
+    static GameUIPanelBase OpenEnchant()
+    {
+        OpenUpgradeWithSword();
+        TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab2");
+        GameUIPanelBase baptize = TestSupport.Open("equip_baptize_panel", "CEquipBaptizePanel");
+        Assert.Equal("MSG_EchInfo_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_EchInfo_Request));
+        return baptize;
+    }
+
+    // Back on the upgrade tab, which the workshop opens on next time, then closed.
+    static void LeaveEnchant()
+    {
+        if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
+            GameUIManager.instance.CloseWindowToRollback("affirm_panel");
+        if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab0");
+        Leave();
+    }
+
+    // The sword's enchant state: scored at 100, a new roll of its properties at 10 lingqi; the
+    // rolled properties scored as given (none when rolled is 0).
+    static PBMsgEchInfo Enchanted(int rolled)
+    {
+        PBMsgEchInfo info = new PBMsgEchInfo();
+        info.score_cur = 100;
+        info.score_ech = rolled;
+        info.cost_lq = 10;
+        info.pro_cur = new PBProperties();
+        PBProperty attack = new PBProperty();
+        attack.funcMode = 1;
+        attack.funcType = 1;
+        attack.value = 5;
+        attack.quality = 1;
+        info.pro_cur.properties.Add(attack);
+        if (rolled > 0)
+        {
+            info.last_type = ELastEnchantType.Enchant_XiLian;
+            info.pro_ech = new PBProperties();
+            PBProperty better = new PBProperty();
+            better.funcMode = 1;
+            better.funcType = 1;
+            better.value = 9;
+            better.quality = 2;
+            info.pro_ech.properties.Add(better);
+        }
+        return info;
+    }
+
+    static void EchInfo()
+    {
+        PBMsgEchInfoResponse info = new PBMsgEchInfoResponse();
+        info.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
+        info.ech_info = Enchanted(0);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_EchInfo_Response, info);
+    }
+
+    [Fact]
+    public void EnchantTabRollsTheSwordsPropertiesAnew()
+    {
+        GameUIPanelBase baptize = OpenEnchant();
+        try
+        {
+            EchInfo();
+            Assert.Equal("100", baptize.transform.Find("Anchor/score").GetComponent<UILabel>().text);
+            Transform effect = baptize.transform.Find("Anchor/effect");
+            Assert.False(effect.gameObject.activeSelf);
+
+            // The consume table prices the roll in lingqi, to be confirmed; with 10 held, confirmed,
+            // a new roll (oper 1) of the sword in the bag is asked.
+            Lingqi(10);
+            TestSupport.Click(baptize.gameObject, "Anchor/enchant");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_Enchant_Request 1={1=2} 2=1", TestSupport.Request(EDalrotecMessageId.MSG_Enchant_Request));
+
+            // The server rolls properties scored 120: the page shows the gain over the current 100.
+            PBMsgEchResponse rolled = new PBMsgEchResponse();
+            rolled.ret_code = 1;
+            rolled.oper = 1;
+            rolled.ech_info = Enchanted(120);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Enchant_Response, rolled);
+            Assert.True(effect.gameObject.activeSelf);
+            Assert.Equal("+20\u2191", effect.GetComponent<ExUIRichLabel>().text);
+        }
+        finally
+        {
+            LeaveEnchant();
+        }
+    }
+
+    [Fact]
+    public void EnchantWithAMaterialButNoneChosenSendsNothing()
+    {
+        GameUIPanelBase baptize = OpenEnchant();
+        try
+        {
+            EchInfo();
+            // The material roll ticked; the bag holds no material, so none is chosen.
+            TestSupport.Click(baptize.gameObject, "Anchor/high");
+            Lingqi(10);
+            int before = ItemsWorld.Server.Received.Count;
+            TestSupport.Click(baptize.gameObject, "Anchor/enchant");
+            TestSupport.Steps(20);
+            // Neither the material roll (EchOne) nor the plain one (Enchant) is asked.
+            Assert.DoesNotContain(ItemsWorld.Server.Received.GetRange(before, ItemsWorld.Server.Received.Count - before), l => l.StartsWith("MSG_Ech") || l.StartsWith("MSG_Enchant"));
+            Assert.False(GameUIManager.instance.IsPanelVisible("affirm_panel"));
+        }
+        finally
+        {
+            LeaveEnchant();
         }
     }
 
