@@ -237,7 +237,7 @@ public class Jobs_Equip_Tests
         try
         {
             EchInfo();
-            // The material roll ticked; the bag holds no material, so none is chosen.
+            // The material roll ticked: the sword names no material (its sheet has no enchant cost), so none is chosen.
             TestSupport.Click(baptize.gameObject, "Anchor/high");
             Lingqi(10);
             int before = ItemsWorld.Server.Received.Count;
