@@ -13,7 +13,9 @@ using ZentaRix;
 /// <summary>
 /// HTTP, as LoginManager posts its forms: login.php (passportName, password), create_role.php (user_id, token, name,
 /// visual_prop_a/b/c, sheet_id) and join_shard.php (user_id, token, role_id), each answered with a LoginResponse
-/// (JSON). TCP, as NetManager talks: each message a big-endian length and that many bytes, the first byte its code.
+/// (JSON); activation_code.php (GET: userName, gameId, gatewayId, keyCode), the CD-key check, answered with
+/// ActivationCodeAnswer. TCP, as NetManager talks: each message a big-endian length and that many bytes, the first
+/// byte its code.
 /// The enter-game login (code 0) is answered with MSG_Teleport_Inform (the character's map and position) and the
 /// visual-property record (code 7) of slot 0 that creates the user; after that every message the client sends is
 /// printed, one a line, and nothing more is answered. Replies are sent by whoever holds the object (SendProto,
@@ -64,6 +66,9 @@ public class GameServer
     Socket client;
     volatile bool running;
     readonly int startTick = Environment.TickCount;
+
+    // The answer to the next CD-key checks: the client's result code as text (1 redeemed, -200 no such code).
+    public string ActivationCodeAnswer = "-200";
 
     public int LoginPort { get; private set; }
     public int GamePort { get; private set; }
@@ -161,6 +166,7 @@ public class GameServer
         string text;
         using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
             text = reader.ReadToEnd();
+        text = request.Url.Query.TrimStart('?') + "&" + text;
         foreach (string pair in text.Split('&'))
         {
             if (pair.Length == 0) continue;
@@ -194,6 +200,12 @@ public class GameServer
                 }
                 Line("LOGIN_HTTP account=" + name + " user_id=" + account.UserId);
                 return Response(account, null);
+            }
+            if (path.EndsWith("/activation_code.php"))
+            {
+                Line("ACTIVATION_CODE userName=" + Field(form, "userName") + " gameId=" + Field(form, "gameId")
+                    + " gatewayId=" + Field(form, "gatewayId") + " keyCode=" + Field(form, "keyCode"));
+                return ActivationCodeAnswer;
             }
             if (!path.EndsWith("/create_role.php") && !path.EndsWith("/join_shard.php"))
                 return null;
