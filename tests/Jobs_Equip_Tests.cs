@@ -149,7 +149,10 @@ public class Jobs_Equip_Tests
         return baptize;
     }
 
-    // Back on the upgrade tab, which the workshop opens on next time, then closed.
+    // Back on the upgrade tab, which the workshop opens on next time, then closed. The closed enchant
+    // page is unloaded, as the game's unload timer (every 10 s of game time) does: a page still loaded
+    // keeps its filter, so its next opening picks no piece and asks nothing; whether the timer has run
+    // by then depends on how many frames earlier tests ran.
     static void LeaveEnchant()
     {
         if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
@@ -157,6 +160,7 @@ public class Jobs_Equip_Tests
         if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
             TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab0");
         Leave();
+        GameUIManager.instance.RemoveWindow("equip_baptize_panel");
     }
 
     // The sword's enchant state: scored at 100, a new roll of its properties at 10 lingqi; the
