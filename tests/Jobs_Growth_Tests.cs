@@ -209,6 +209,67 @@ public class Jobs_Growth_Tests
     }
 
     [Fact]
+    public void ArenaSignUpAsksToMatchAndTheMatchListTurnsTheButtonToCancel()
+    {
+        TestSupport.EnterWorld();
+        // The arena opens from level 9. No message of this client sets the user's level
+        // (CharacterEntity.SetLevel has no caller), so the test sets it.
+        UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
+        byte levelBefore = user.GetLevelValue();
+        user.SetLevel(9);
+        TeamManager team = Singleton<TeamManager>.GetInstance();
+        uint refreshed = 0;
+        ClientEventManager.VoidDelegate onRefresh = e => e.GetParameterUInt32(ref refreshed, 0);
+        ClientEventManager.GetInstance().AddProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
+        try
+        {
+            TestSupport.Menu(12);
+            CArenaPanel panel = Open<CArenaPanel>("arena_panel");
+            Assert.Equal("9", Text(panel, "Anchor/Window/group/Level"));
+            Assert.Equal("arena_join", Text(panel, "Anchor/Window/Btn2/Label"));
+
+            // The sign-up button books the arena's dungeon (arena_config: arena.dungeon, sheet 110)
+            // under the arena counter (counter_arena, 12).
+            TestSupport.Click(panel.gameObject, "Anchor/Window/Btn2");
+            Assert.Equal("MSG_MatchSignedUp_Request 1=12 2=110", TestSupport.Request(EDalrotecMessageId.MSG_MatchSignedUp_Request));
+            PBMsgMatchSignedUpResponse signed = new PBMsgMatchSignedUpResponse();
+            signed.ret_code = (int)PBDalrotecErrorCode.enPBDalrotecErrorCode_Succeed;
+            signed.func_type = (uint)ECounterType.counter_arena;
+            signed.func_id = 110;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchSignedUp_Response, signed);
+            // Its handler's last step: the refresh of the match views, naming the dungeon.
+            Assert.Equal(110u, refreshed);
+            // The server's match list with the arena in it: the team is matching, the matching hint
+            // shows and the button turns to cancel.
+            PBMsgMatchListNotice list = new PBMsgMatchListNotice();
+            list.matchingList.Add(new PBMatchingActivity { func_type = (uint)ECounterType.counter_arena, func_id = 110 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, list);
+            Assert.True(team.IsMatching(110, ECounterType.counter_arena));
+            Assert.Contains(Singleton<StateTipManager>.GetInstance().GetStateTipList(), e => e.mStatus == Common.StateTipStatus.Matching && e.mParam == 110);
+            Assert.Equal("arena_cancle_join", Text(panel, "Anchor/Window/Btn2/Label"));
+
+            // Pressed again it cancels; the emptied list turns it back.
+            TestSupport.Click(panel.gameObject, "Anchor/Window/Btn2");
+            Assert.Equal("MSG_MatchCancel_Request 1=12 2=110", TestSupport.Request(EDalrotecMessageId.MSG_MatchCancel_Request));
+            PBMsgMatchCancelResponse cancelled = new PBMsgMatchCancelResponse();
+            cancelled.ret_code = (int)PBDalrotecErrorCode.enPBDalrotecErrorCode_Succeed;
+            cancelled.func_type = (int)ECounterType.counter_arena;
+            cancelled.func_id = 110;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchCancel_Response, cancelled);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
+            Assert.False(team.IsMatching(110, ECounterType.counter_arena));
+            Assert.DoesNotContain(Singleton<StateTipManager>.GetInstance().GetStateTipList(), e => e.mStatus == Common.StateTipStatus.Matching);
+            Assert.Equal("arena_join", Text(panel, "Anchor/Window/Btn2/Label"));
+        }
+        finally
+        {
+            ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
+            Close("arena_panel");
+            user.SetLevel(levelBefore);
+        }
+    }
+
+    [Fact]
     public void RedPacketPanelAsksTheEventAndShowsTheCashWon()
     {
         GameServer server = TestSupport.EnterWorld();
