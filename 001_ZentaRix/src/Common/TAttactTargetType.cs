@@ -1,11 +1,11 @@
 namespace Common
 {
     /// <summary>
-    /// Which targets the player's attacks go for first.
+    /// Which targets the player's attacks go for first (the battle interface's tabs set 1 or 2; 0 is either).
     /// </summary>
     public enum TAttactTargetType
     {
-        AttactPlayers,
-        AttactMonster,
+        AttactPlayers = 1,
+        AttactMonster = 2,
     }
 }
