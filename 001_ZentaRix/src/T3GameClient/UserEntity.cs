@@ -160,6 +160,13 @@ namespace T3GameClient
                 {
                     AddSelectionEffect(selection);
                 }
+                // The battle interface's target window (CBattleInterfacePanel.OnBossUIChange): shown, and whose.
+                ClientEvent targetUI = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattleInterfaceBossUI);
+                if (targetUI != null)
+                {
+                    targetUI.AddParameter(selection != null);
+                    targetUI.AddParameter(selection != null ? selection.GetDatasetId() : 0u);
+                }
             }
         }
 
