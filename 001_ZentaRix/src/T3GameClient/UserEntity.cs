@@ -135,6 +135,8 @@ namespace T3GameClient
         {
             bool ret = base.OnUpdate(deltaTime);
             UserPostion = GetPosition();
+            // The user's auto-walk: arrival at its target (talk, teleport, attack, ...).
+            AIController.GetInstance().UpdateAI();
             return ret;
         }
 
