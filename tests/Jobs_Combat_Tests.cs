@@ -116,9 +116,9 @@ public class Jobs_Combat_Tests
             Assert.True(TestSupport.StepUntil(() => hp.text == "900/1000"));
 
             // The report of its death marks it dead; the server's removal then takes it out.
-            TestSupport.Deliver(EDalrotecMessageId.MSG_FightReport_Notice,
-                Report(Unit(EFightAction.UseSkill, user.GetDatasetId(), 1000, 1, 0), Unit(EFightAction.Dead, Dataset)));
-            Assert.True(monster.EntityIsDead());
+            Assert.True(server.SendProto(EDalrotecMessageId.MSG_FightReport_Notice,
+                Report(Unit(EFightAction.UseSkill, user.GetDatasetId(), 1000, 1, 0), Unit(EFightAction.Dead, Dataset))));
+            Assert.True(TestSupport.StepUntil(() => monster.EntityIsDead()));
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
             Assert.True(TestSupport.StepUntil(() => entities.GetEntity(Slot) == null));
         }
