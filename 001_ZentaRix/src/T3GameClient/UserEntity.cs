@@ -135,6 +135,8 @@ namespace T3GameClient
         {
             bool ret = base.OnUpdate(deltaTime);
             UserPostion = GetPosition();
+            // The user's auto-walk: arrival at its target (talk, teleport, attack, ...).
+            AIController.GetInstance().UpdateAI();
             return ret;
         }
 
@@ -159,6 +161,13 @@ namespace T3GameClient
                 if (selection != null)
                 {
                     AddSelectionEffect(selection);
+                }
+                // The battle interface's target window (CBattleInterfacePanel.OnBossUIChange): shown, and whose.
+                ClientEvent targetUI = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattleInterfaceBossUI);
+                if (targetUI != null)
+                {
+                    targetUI.AddParameter(selection != null);
+                    targetUI.AddParameter(selection != null ? selection.GetDatasetId() : 0u);
                 }
             }
         }
