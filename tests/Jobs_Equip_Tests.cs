@@ -23,13 +23,21 @@ public class Jobs_Equip_Tests
         inv.bag.Add(sword);
         TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
 
-        TestSupport.Menu(3);
-        TestSupport.Open("equip_background_panel", "CEquipBackgroundPanel");
-        GameUIPanelBase upgrade = TestSupport.Open("equip_upgrade_panel", "CEquipUpgradeExPanel");
-        // The sword's row, picked as a user picks it.
-        TestSupport.Steps(3);
-        TestSupport.Click(upgrade.gameObject, "Anchor/ListView/0");
-        return upgrade;
+        try
+        {
+            TestSupport.Menu(3);
+            TestSupport.Open("equip_background_panel", "CEquipBackgroundPanel");
+            GameUIPanelBase upgrade = TestSupport.Open("equip_upgrade_panel", "CEquipUpgradeExPanel");
+            // The sword's row, picked as a user picks it.
+            TestSupport.Steps(3);
+            TestSupport.Click(upgrade.gameObject, "Anchor/ListView/0");
+            return upgrade;
+        }
+        catch
+        {
+            Leave();
+            throw;
+        }
     }
 
     // The sword's soul balls as the server gives them: one ball, lit at the given rate for 10 lingqi.
@@ -143,13 +151,23 @@ public class Jobs_Equip_Tests
     static GameUIPanelBase OpenEnchant()
     {
         OpenUpgradeWithSword();
-        TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab2");
-        GameUIPanelBase baptize = TestSupport.Open("equip_baptize_panel", "CEquipBaptizePanel");
-        Assert.Equal("MSG_EchInfo_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_EchInfo_Request));
-        return baptize;
+        try
+        {
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab2");
+            GameUIPanelBase baptize = TestSupport.Open("equip_baptize_panel", "CEquipBaptizePanel");
+            Assert.Equal("MSG_EchInfo_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_EchInfo_Request));
+            return baptize;
+        }
+        catch
+        {
+            LeaveEnchant();
+            throw;
+        }
     }
 
-    // Back on the upgrade tab, which the workshop opens on next time, then closed.
+    // Back on the upgrade tab, which the workshop opens on next time, then closed. The enchant page
+    // is unloaded too, as the manager's timed pass unloads closed windows, so the next test builds it
+    // anew: a kept page sets its popup to the value it holds, which picks no row and asks nothing.
     static void LeaveEnchant()
     {
         if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
@@ -157,6 +175,7 @@ public class Jobs_Equip_Tests
         if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
             TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab0");
         Leave();
+        GameUIManager.instance.RemoveWindow("equip_baptize_panel");
     }
 
     // The sword's enchant state: scored at 100, a new roll of its properties at 10 lingqi; the
