@@ -56,6 +56,9 @@ public class Jobs_Combat_Tests
     {
         GameServer server = TestSupport.EnterWorld();
         Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        // The user, shown, has its head bar (head_info_panel's name label and HP bar).
+        Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(0)));
+        Assert.NotNull(ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_0/pb1", false).GetComponent<UIProgressBar>());
         EntityManager entities = Singleton<EntityManager>.GetInstance();
         UserEntity user = entities.GetUserEntity();
         Vector3 at = user.GetPosition();

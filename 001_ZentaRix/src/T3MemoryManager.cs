@@ -59,6 +59,7 @@ public class T3MemoryManager
         Singleton<CMapManager>.GetInstance().Init();
         Singleton<WorldLevelManager>.GetInstance().Init();
         HeadBarInfoDataManager.instance.Init();
+        UIHeadInfoPanelEx.instance.Init();
         Singleton<Common.MessageCodeMgr>.GetInstance().Init();
         Singleton<SheetManager>.GetInstance().Init();
         Singleton<VisualSlotManager>.GetInstance().Init();
