@@ -7,13 +7,13 @@ using ZentaRix;
 // Combat (issue 16, row 11), from the main game state as the start test reaches it: the server
 // creates a monster beside the user, the monster is selected as a tap on it is handled (the
 // battle interface's target window shows it), the attack button sends UseSkill_Request at it,
-// the server's fight report of the hit and its HP bar drop its HP, and its death report and
-// removal take it out.
+// the server's fight report of the hit drops its shown HP (its head bar's life bar), its HP bar
+// follows, and its death report and removal take it out.
 [Collection("Engine")]
 public class Jobs_Combat_Tests
 {
     const byte Slot = 40;
-    const uint Sheet = 90, Dataset = 4660;
+    const uint Sheet = 120, Dataset = 4660;
     const int UserCamp = 1, MonsterCamp = 2;
 
     static bool Visible(string panel)
@@ -81,6 +81,8 @@ public class Jobs_Combat_Tests
             Assert.True(TestSupport.StepUntil(() => monster.GetPosition().x > 0));
             Assert.True(monster.IsMonster());
             Assert.Equal(1000, monster.GetCurShowHp());
+            // Its model built (the blank wolf of sheet 120), it has its head bar as the user has.
+            Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(Slot)));
 
             // The user's skills as the server lists them: the school's normal attack (suite 1000) sits
             // on the battle interface's attack button (it0).
@@ -108,13 +110,16 @@ public class Jobs_Combat_Tests
             Assert.StartsWith("MSG_UseSkill_Request 1=2000 ", request);
             Assert.Contains(" 3=" + Dataset + " ", request);
 
-            // The server's report of the hit (100 damage, 900 of 1000 left) and the monster's HP bar
-            // as it then stands: the monster and the target window show 900.
+            // The server's report of the hit (100 damage, 900 of 1000 left) shows the monster at 900
+            // before any HP bar comes (its own bar still 1000); then its HP bar as it then stands,
+            // and the target window shows 900.
             TestSupport.Deliver(EDalrotecMessageId.MSG_FightReport_Notice,
                 Report(Unit(EFightAction.UseSkill, user.GetDatasetId(), 1000, 1, 0), Unit(EFightAction.HIT, Dataset),
                     Unit(EFightAction.Hurt, Dataset, 100, 100, 0, 900, 1000)));
-            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { (byte)EntityPropertyID.BarsHp, (900L << 32) | 1000 } }, null);
             Assert.True(TestSupport.StepUntil(() => monster.GetCurShowHp() == 900));
+            Assert.Equal(1000, monster.GetBars().mCurHP);
+            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { (byte)EntityPropertyID.BarsHp, (900L << 32) | 1000 } }, null);
+            Assert.True(TestSupport.StepUntil(() => monster.GetBars().mCurHP == 900));
             Assert.Equal(1000, monster.GetCurShowMaxHp());
             Assert.True(TestSupport.StepUntil(() => hp.text == "900/1000"));
 

@@ -27,10 +27,11 @@ namespace UnityEngine
             set { shared = value != null ? (Material[])value.Clone() : new Material[0]; instanced = false; }
         }
 
-        // Reading material(s) gives this renderer its own copies, as the engine does.
+        // Reading material(s) gives this renderer its own copies, as the engine does; a renderer without
+        // a material gets an instance of the default one.
         public Material material
         {
-            get { MakeInstances(); return shared.Length > 0 ? shared[0] : null; }
+            get { if (shared.Length == 0) shared = new[] { new Material((Shader)null) { name = "Default-Material" } }; MakeInstances(); return shared[0]; }
             set { sharedMaterial = value; instanced = true; }
         }
 
