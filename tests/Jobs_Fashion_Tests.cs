@@ -11,6 +11,7 @@ using ZentaRix;
 public class Jobs_Fashion_Tests
 {
     static byte levelBefore;
+    static int lingqiBefore;
 
     // Two robes in bag slots 0 and 1 (and the silk in slot 2 when given); the user at level 40, where
     // the advance page opens (client_config's FashionAdvanceOpenLvl, default 40). No message of this
@@ -20,6 +21,7 @@ public class Jobs_Fashion_Tests
         TestSupport.EnterWorld();
         UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
         levelBefore = user.GetLevelValue();
+        lingqiBefore = Singleton<Riches>.GetInstance().GetRiches(Common.TRichesType.LingQi);
         user.SetLevel(40);
         PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
         inv.bag_gird = new PBMsgInvGrid();
@@ -53,6 +55,9 @@ public class Jobs_Fashion_Tests
         TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
         Assert.True(TestSupport.StepUntil(() => FashionAdvanceManager.Instance.ViceInvLoc != null));
         Assert.Equal(1, FashionAdvanceManager.Instance.ViceInvLoc.Slot);
+        // The advance costs the main robe's 10 lingqi (its sheet); the user holds that much.
+        Assert.Equal(10, FashionAdvanceManager.Instance.GetComsumeLingQi());
+        Jobs_Equip_Tests.Lingqi(10);
         return panel;
     }
 
@@ -68,6 +73,7 @@ public class Jobs_Fashion_Tests
             removed.item_list.Add(new PBMsgInvSlot { slot = slot });
         TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
         ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).SetLevel(levelBefore);
+        Jobs_Equip_Tests.Lingqi(lingqiBefore);
         TestSupport.Steps(3);
     }
 
@@ -82,8 +88,9 @@ public class Jobs_Fashion_Tests
             Assert.False(page.Find("l_tips1").gameObject.activeSelf);
             Assert.False(page.Find("l_tips2").gameObject.activeSelf);
 
-            // The advance button; the vitem table prices no fashion advance, so its window
-            // (VITEM_CONF_ERROR) is confirmed first, then the advance itself.
+            // The advance button: the consume table prices the advance in lingqi, to be confirmed
+            // (the 10 lingqi held), then the keep-bonuses window is confirmed.
+            Assert.Equal(Common.TConsumeType.LingQi, Singleton<VItemManager>.GetInstance().GetConsumeReplaceType(Common.TConsumeFunction.FashionAdvance));
             TestSupport.Click(page.gameObject, "b1");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
             TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
@@ -115,6 +122,7 @@ public class Jobs_Fashion_Tests
             GameUIPanelBase panel = OpenAdvanceWithRobes(false);
             GameServer server = TestSupport.EnterWorld();
             int before = server.Received.Count;
+            // The lingqi held but no silk: the page refuses before any price window.
             TestSupport.Click(panel.transform.Find("Anchor/Window/jinjie").gameObject, "b1");
             TestSupport.Steps(20);
             Assert.False(GameUIManager.instance.IsPanelVisible("affirm_panel"));
