@@ -83,6 +83,9 @@ public class Jobs_Combat_Tests
             Assert.Equal(1000, monster.GetCurShowHp());
             // Its model built (the blank wolf of sheet 120), it has its head bar as the user has.
             Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(Slot)));
+            // A tap lands only on a shown monster: it starts hidden (on its placeholder) until the
+            // visibility pass (every 0.5 s) shows its model.
+            Assert.True(TestSupport.StepUntil(() => !monster.IsHided));
 
             // The user's skills as the server lists them: the school's normal attack (suite 1000) sits
             // on the battle interface's attack button (it0).
