@@ -28,10 +28,10 @@ namespace UnityEngine
         }
 
         // Reading material(s) gives this renderer its own copies, as the engine does; a renderer without
-        // a material gets an instance of the default one.
+        // a material gets an instance of the default one (the Standard shader).
         public Material material
         {
-            get { if (shared.Length == 0) shared = new[] { new Material((Shader)null) { name = "Default-Material" } }; MakeInstances(); return shared[0]; }
+            get { if (shared.Length == 0) shared = new[] { new Material(Shader.Find("Standard")) { name = "Default-Material" } }; MakeInstances(); return shared[0]; }
             set { sharedMaterial = value; instanced = true; }
         }
 
