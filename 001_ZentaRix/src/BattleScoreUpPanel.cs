@@ -1,34 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// Battle score improvement panel (strengthen_panel). Nothing in the client opens it or feeds it
 /// (SceneUiManager only closes it), so it holds only its close button.
 /// </summary>
-public class BattleScoreUpPanel : GameUIPanelBase
+public class BattleScoreUpPanel : CloseButtonPanel
 {
-    void Awake()
-    {
-        UIButton closeBtn = ObjectCommon.GetChildUIButton(gameObject, "trAnchor/Btn0");
-        if (closeBtn != null)
-        {
-            EventDelegate.Set(closeBtn.onClick, OnClickClose);
-        }
-    }
-
-    public override void OnShow(object showParam = null)
-    {
-    }
-
-    public override void OnClose()
-    {
-    }
-
-    public override void OnRemove()
-    {
-    }
-
-    void OnClickClose()
-    {
-        GameUIManager.instance.CloseWindowToRollback("strengthen_panel");
-    }
+    protected override string WindowName { get { return "strengthen_panel"; } }
 }

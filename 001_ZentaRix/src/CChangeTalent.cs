@@ -1,34 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// Talent change panel (change_talent_panel). Nothing in the client opens it or feeds it, so it
 /// holds only its close button.
 /// </summary>
-public class CChangeTalent : GameUIPanelBase
+public class CChangeTalent : CloseButtonPanel
 {
-    void Awake()
-    {
-        UIButton closeBtn = ObjectCommon.GetChildUIButton(gameObject, "trAnchor/Btn0");
-        if (closeBtn != null)
-        {
-            EventDelegate.Set(closeBtn.onClick, OnClickClose);
-        }
-    }
-
-    public override void OnShow(object showParam = null)
-    {
-    }
-
-    public override void OnClose()
-    {
-    }
-
-    public override void OnRemove()
-    {
-    }
-
-    void OnClickClose()
-    {
-        GameUIManager.instance.CloseWindowToRollback("change_talent_panel");
-    }
+    protected override string WindowName { get { return "change_talent_panel"; } }
 }

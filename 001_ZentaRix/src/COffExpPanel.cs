@@ -1,34 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// Offline experience panel (off_exp_panel). Nothing in the client opens it, feeds it or handles an
 /// offline experience message (MsgOfflineExp registers none), so it holds only its close button.
 /// </summary>
-public class COffExpPanel : GameUIPanelBase
+public class COffExpPanel : CloseButtonPanel
 {
-    void Awake()
-    {
-        UIButton closeBtn = ObjectCommon.GetChildUIButton(gameObject, "trAnchor/Btn0");
-        if (closeBtn != null)
-        {
-            EventDelegate.Set(closeBtn.onClick, OnClickClose);
-        }
-    }
-
-    public override void OnShow(object showParam = null)
-    {
-    }
-
-    public override void OnClose()
-    {
-    }
-
-    public override void OnRemove()
-    {
-    }
-
-    void OnClickClose()
-    {
-        GameUIManager.instance.CloseWindowToRollback("off_exp_panel");
-    }
+    protected override string WindowName { get { return "off_exp_panel"; } }
 }

@@ -1,34 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// Pet select panel (pet_select_panel). Nothing in the client opens it or feeds it, so it holds
 /// only its close button.
 /// </summary>
-public class UIPetSelectPanel : GameUIPanelBase
+public class UIPetSelectPanel : CloseButtonPanel
 {
-    void Awake()
-    {
-        UIButton closeBtn = ObjectCommon.GetChildUIButton(gameObject, "trAnchor/Btn0");
-        if (closeBtn != null)
-        {
-            EventDelegate.Set(closeBtn.onClick, OnClickClose);
-        }
-    }
-
-    public override void OnShow(object showParam = null)
-    {
-    }
-
-    public override void OnClose()
-    {
-    }
-
-    public override void OnRemove()
-    {
-    }
-
-    void OnClickClose()
-    {
-        GameUIManager.instance.CloseWindowToRollback("pet_select_panel");
-    }
+    protected override string WindowName { get { return "pet_select_panel"; } }
 }

@@ -1,34 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// Reward tips panel (pat_awardtips). Nothing in the client opens it: rewards are shown through
 /// RewardTipsManager's message prompts; so it holds only its close button.
 /// </summary>
-public class UIRewardTips : GameUIPanelBase
+public class UIRewardTips : CloseButtonPanel
 {
-    void Awake()
-    {
-        UIButton closeBtn = ObjectCommon.GetChildUIButton(gameObject, "trAnchor/Btn0");
-        if (closeBtn != null)
-        {
-            EventDelegate.Set(closeBtn.onClick, OnClickClose);
-        }
-    }
-
-    public override void OnShow(object showParam = null)
-    {
-    }
-
-    public override void OnClose()
-    {
-    }
-
-    public override void OnRemove()
-    {
-    }
-
-    void OnClickClose()
-    {
-        GameUIManager.instance.CloseWindowToRollback("pat_awardtips");
-    }
+    protected override string WindowName { get { return "pat_awardtips"; } }
 }
