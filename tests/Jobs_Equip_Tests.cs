@@ -12,16 +12,7 @@ public class Jobs_Equip_Tests
     internal static GameUIPanelBase OpenUpgradeWithSword()
     {
         ItemsWorld.Enter();
-        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
-        inv.bag_gird = new PBMsgInvGrid();
-        inv.bag_gird.cur_grid = 2;
-        inv.bag_gird.max_grid = 4;
-        PBMsgInvSlot sword = new PBMsgInvSlot();
-        sword.slot = 0;
-        sword.sheet_id = 20;
-        sword.quantity = 1;
-        inv.bag.Add(sword);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+        ItemsWorld.Bag(2, 0, 20);
 
         try
         {

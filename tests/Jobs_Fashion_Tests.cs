@@ -23,19 +23,7 @@ public class Jobs_Fashion_Tests
         levelBefore = user.GetLevelValue();
         lingqiBefore = Singleton<Riches>.GetInstance().GetRiches(Common.TRichesType.LingQi);
         user.SetLevel(40);
-        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
-        inv.bag_gird = new PBMsgInvGrid();
-        inv.bag_gird.cur_grid = 3;
-        inv.bag_gird.max_grid = 4;
-        foreach (uint sheet in silk ? new uint[] { 60, 60, 62 } : new uint[] { 60, 60 })
-        {
-            PBMsgInvSlot item = new PBMsgInvSlot();
-            item.slot = inv.bag.Count;
-            item.sheet_id = sheet;
-            item.quantity = 1;
-            inv.bag.Add(item);
-        }
-        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+        ItemsWorld.Bag(3, 0, silk ? new uint[] { 60, 60, 62 } : new uint[] { 60, 60 });
 
         TestSupport.Menu(122);
         GameUIPanelBase panel = TestSupport.Open("fashion_panel", "UIFashionPanel");

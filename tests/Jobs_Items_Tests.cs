@@ -26,6 +26,19 @@ static class ItemsWorld
         return 0;
     }
 
+    // The bag as the server's inventory answer gives it: the first `open` of its four grids open,
+    // holding these items (one of each sheet, slots in order from `first`).
+    public static void Bag(int open, int first, params uint[] sheets)
+    {
+        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
+        inv.bag_gird = new PBMsgInvGrid();
+        inv.bag_gird.cur_grid = open;
+        inv.bag_gird.max_grid = 4;
+        foreach (uint sheet in sheets)
+            inv.bag.Add(new PBMsgInvSlot { slot = first + inv.bag.Count, sheet_id = sheet, quantity = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+    }
+
     // Whether the server gets a request of that name while the engine runs a few frames.
     public static bool Sent(EDalrotecMessageId id)
     {
@@ -147,16 +160,7 @@ public class Jobs_Items_Tests
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
 
         // Two open slots, the first holding one potion (the shipped item sheet 2), two more to buy.
-        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
-        inv.bag_gird = new PBMsgInvGrid();
-        inv.bag_gird.cur_grid = 2;
-        inv.bag_gird.max_grid = 4;
-        PBMsgInvSlot potion = new PBMsgInvSlot();
-        potion.slot = 0;
-        potion.sheet_id = 2;
-        potion.quantity = 1;
-        inv.bag.Add(potion);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+        ItemsWorld.Bag(2, 0, 2);
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
         Assert.NotNull(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
         Assert.False(grid.Find("1/lock").gameObject.activeSelf);

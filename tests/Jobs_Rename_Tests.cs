@@ -15,12 +15,7 @@ public class Jobs_Rename_Tests
         TestSupport.EnterWorld();
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
-        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
-        inv.bag_gird = new PBMsgInvGrid();
-        inv.bag_gird.cur_grid = 2;
-        inv.bag_gird.max_grid = 4;
-        inv.bag.Add(new PBMsgInvSlot { slot = 1, sheet_id = 100, quantity = 1 });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+        ItemsWorld.Bag(2, 1, 100);
 
         // The bag lists its items packed: the card shows in the first cell.
         TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
