@@ -320,18 +320,4 @@ public class Jobs_Social_Tests
         // Field 1 the battle, field 2 the bid (zigzag-coded: 500 is 1000 on the wire).
         Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", TestSupport.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
     }
-
-    [Fact]
-    public void MainMenuShownAgainKeepsItsEntries()
-    {
-        SocialWorld.Enter();
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-        // The main screen hidden and shown again, as a map change does: the menu panel clears the
-        // list it kept at its last show, which must not be MenuManager's own.
-        GameUIManager.instance.ShowMainWindow(false);
-        TestSupport.Steps(5);
-        menu = SocialWorld.MainMenu();
-        Assert.Single(MenuManager.Instance.GetMenuDataListByType(EMenuDir.eBottom));
-        Assert.True(menu.transform.Find("MLAnchor/Window/group/guild").gameObject.activeSelf);
-    }
 }

@@ -188,11 +188,31 @@ static class TestSupport
         StepUntil(() => false, n);
     }
 
-    // A main-screen menu button's OnClickFunBtn (MenuNodeClass): GEUIOPENByID with the menu id.
+    // Where the main screen's menu panel (CUIMenuPanel) builds the buttons of each side of the menu
+    // config (EMenuDir: top, right, bottom, fixed), each named after its entry's sprite.
+    public static readonly string[] MenuSides = { "TopAnchor/parent/Topmenu", null, "MLAnchor/Window/group", "MLAnchor/TopWindow" };
+
+    // The button the main screen built for that menu id, once shown.
+    public static GameObject MenuButton(int id)
+    {
+        foreach (EMenuDir dir in Enum.GetValues(typeof(EMenuDir)))
+        {
+            System.Collections.Generic.List<MenuData> list = MenuManager.Instance.GetMenuDataListByType(dir);
+            MenuData entry = list == null ? null : list.Find(d => d.m_MenuId == id);
+            if (entry == null) continue;
+            string path = "menu_panel/" + MenuSides[(int)dir] + "/" + entry.m_SpriteName;
+            GameObject button = null;
+            StepUntil(() => GameUIManager.instance.IsPanelVisible("main_interface_panel") && (button = Find("main_interface_panel", path)).activeInHierarchy, 100);
+            if (button == null || !button.activeInHierarchy) throw new InvalidOperationException("main screen: " + path + " not shown");
+            return button;
+        }
+        throw new InvalidOperationException("the menu config has no entry " + id);
+    }
+
+    // The main screen's menu button for that id pressed as UICamera presses it.
     public static void Menu(int id)
     {
-        ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPENByID);
-        eve.AddParameter(id.ToString());
+        UICamera.Notify(MenuButton(id), "OnClick", null);
         Steps(3);
     }
 

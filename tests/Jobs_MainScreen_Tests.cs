@@ -1,0 +1,46 @@
+using System.IO;
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+// The main screen as a user finds it in the world (TestSupport.EnterWorld): the menu panel
+// (CUIMenuPanel) builds a button for each entry of the shipped menu config on the side its dir
+// names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager).
+[Collection("Engine")]
+public class Jobs_MainScreen_Tests
+{
+    // Hidden and shown again, as a map change does, the menu keeps one button per entry (the panel
+    // clears the list it kept at its last show, which must not be MenuManager's own): the top and
+    // bottom ones shown, the fixed ones under their window, which the panel keeps hidden.
+    [Fact]
+    public void MenuShowsAButtonPerShippedEntryAndOnePressedOpensItsWindow()
+    {
+        TestSupport.EnterWorld();
+        GameUIManager.instance.ShowMainWindow(false);
+        TestSupport.Steps(5);
+        GameUIManager.instance.ShowMainWindow(true);
+
+        XmlDocument config = new XmlDocument();
+        config.Load(Path.Combine(Application.streamingAssetsPath, "DataAndroid", "game", "config.ab", "menu.xml"));
+        int[] perSide = new int[4];
+        foreach (XmlElement entry in config.SelectNodes("//menu"))
+        {
+            int dir = int.Parse(entry.GetAttribute("dir"));
+            perSide[dir]++;
+            if (dir == 3)
+                TestSupport.Find("main_interface_panel", "menu_panel/" + TestSupport.MenuSides[dir] + "/" + entry.GetAttribute("sprite"));
+            else
+                Assert.Equal(entry.GetAttribute("sprite"), TestSupport.MenuButton(int.Parse(entry.GetAttribute("id"))).name);
+        }
+        foreach (int dir in new[] { 0, 2, 3 })
+        {
+            // The side's buttons and its hidden template.
+            Assert.Equal(perSide[dir] + 1, TestSupport.Find("main_interface_panel", "menu_panel/" + TestSupport.MenuSides[dir]).transform.childCount);
+        }
+
+        TestSupport.Menu(32);
+        TestSupport.Open("fabao_panel", "CFabao");
+        GameUIManager.instance.CloseWindowToRollback("fabao_panel");
+        TestSupport.Steps(5);
+    }
+}
