@@ -5,7 +5,8 @@ using Xunit;
 
 // The main screen as a user finds it in the world (TestSupport.EnterWorld): the menu panel
 // (CUIMenuPanel) builds a button for each entry of the shipped menu config on the side its dir
-// names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager).
+// names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager); the
+// head's VIP button (CUIHeadPanel).
 [Collection("Engine")]
 public class Jobs_MainScreen_Tests
 {
@@ -41,6 +42,17 @@ public class Jobs_MainScreen_Tests
         TestSupport.Menu(32);
         TestSupport.Open("fabao_panel", "CFabao");
         GameUIManager.instance.CloseWindowToRollback("fabao_panel");
+        TestSupport.Steps(5);
+    }
+
+    [Fact]
+    public void HeadVipButtonOpensTheTopUpWindow()
+    {
+        TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("main_interface_panel")));
+        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b_vip");
+        TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
+        GameUIManager.instance.CloseWindowToRollback("top_up_panel");
         TestSupport.Steps(5);
     }
 }
