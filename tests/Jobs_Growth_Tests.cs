@@ -35,9 +35,12 @@ public class Jobs_Growth_Tests
     public void TowerSweepPanelAsksTheSweepStateAndShowsTheFloorsLeft()
     {
         GameServer server = TestSupport.EnterWorld();
-        // An activity's go button raises the event its sheet names (GoExploreItem.Go2ActivityEvent):
-        // the UI-open event with the tower panel. The tower panel's sweep button opens the sweep panel.
-        ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEUIOPEN).AddParameter("pata_panel");
+        // The tower panel opens by its name: an NPC's function whose link (as the server gives it)
+        // raises the UI-open event with it, pressed on the talk panel. Its sweep button opens the
+        // sweep panel.
+        NpcWorld.Talk(server, 33, 3003);
+        NpcWorld.Offer(server, "npc_func_tower", "Tower", (int)Common.GameEventID.GEUIOPEN + ":pata_panel");
+        TestSupport.Press("talk_panel", "Anchor_BottomRight/Window/Btn1");
         CClimbTowerPanel tower = Open<CClimbTowerPanel>("pata_panel");
         server.WaitFor("MSG_TowerInfo_Request");
         TestSupport.Click(tower.gameObject, "Anchor/Window/Btn1");
@@ -63,6 +66,7 @@ public class Jobs_Growth_Tests
         server.WaitFor("MSG_TowerRushCancel_Request");
         Close("patasweep_panel");
         Close("pata_panel");
+        NpcWorld.Remove(server, 33);
     }
 
     [Fact]

@@ -5,6 +5,67 @@ using Common;
 using Xunit;
 using ZentaRix;
 
+// An NPC the server creates beside the user (sheet 31, "Guide"), talked to: the server's NPC infos
+// (MSG_NPCInfo_Response, which the talk panel reads its welcome from), then the NPC clicked as its
+// head bar passes a click on it (UIHeadInfoEx.OnClick; it has no model to tap), which opens
+// talk_panel; the panel asks BOTCHAT:NPC_FUNCTION_INFO by the NPC's name.
+static class NpcWorld
+{
+    public const uint Sheet = 31;
+    public const string Name = "Guide";
+    static int x, y;
+
+    public static string Talk(GameServer server, byte slot, uint alias)
+    {
+        // One step (1000 server units) beside where the user stands now; its entry point (StartX,
+        // StartY) is 50, 50 of the world, server y running against world z. The NPC as the game
+        // server creates it: its sheet (property 4, its name in the sheet) and its alias; then
+        // where it stands.
+        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000;
+        y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
+        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, alias);
+        NPCEntity npc = null;
+        Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(slot) as NPCEntity) != null));
+        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long>(), null);
+        TestSupport.StepUntil(() => npc.GetPosition().x > 0);
+        PBNPCInfoList infos = new PBNPCInfoList();
+        infos.npc_info.Add(new PBNPCInfo { npc_alias = alias, word_welcome = "npc_welcome" });
+        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
+        Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(alias) != null));
+
+        Singleton<UserController>.GetInstance().ProcessTarget(slot);
+        Assert.True(TestSupport.StepUntil(() => Jobs_Npc_Tests.Visible("talk_panel")));
+        return server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
+    }
+
+    // The server's reply: the NPC's name and one function (its description and button name keys,
+    // its link, level 0, on); its button shown with its name (the panel first shows the functions
+    // last sent for an NPC of that name).
+    public static GameObject Offer(GameServer server, string description, string btn, string evt)
+    {
+        server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
+        {
+            string name = Name, level = "0", on = "on", id = "0", p0 = "0";
+            uint count = 1;
+            s.SerialUnicodeString(ref name); s.Serial(ref count);
+            s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
+            s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
+        });
+        GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
+        UIRichLabel label = button.transform.Find("Label").GetComponent<UIRichLabel>();
+        Assert.True(TestSupport.StepUntil(() => button.activeSelf && label.text == btn));
+        return button;
+    }
+
+    // The server removes the NPC (a record with other association bits).
+    public static void Remove(GameServer server, byte slot)
+    {
+        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+        Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot) == null));
+    }
+}
+
 // NPC talk (issue 16, row 7), from the main game state as the start test reaches it: the server
 // creates an NPC beside the user, the NPC is clicked as a tap on it is handled, the talk panel opens
 // and asks the server for the NPC's functions; the server's reply fills the panel's buttons.
@@ -12,10 +73,9 @@ using ZentaRix;
 public class Jobs_Npc_Tests
 {
     const byte Slot = 30;
-    const uint Sheet = 31, Alias = 3001;
-    const string Name = "Guide";
+    const uint Alias = 3001;
 
-    static bool Visible(string panel)
+    public static bool Visible(string panel)
     {
         GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
         return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
@@ -27,51 +87,17 @@ public class Jobs_Npc_Tests
     public void ClickedNpcOpensTheTalkPanelAndItsFunctionsFillIt()
     {
         GameServer server = TestSupport.EnterWorld();
-        // One step (1000 server units) beside where the user stands now; its entry point (StartX,
-        // StartY) is 50, 50 of the world, server y running against world z.
-        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
-        int x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
-        // The NPC as the game server creates it: its sheet (property 4, its name in the sheet) and
-        // its alias; then where it stands.
-        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, Alias);
-        NPCEntity npc = null;
-        Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(Slot) as NPCEntity) != null));
-        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null);
-        TestSupport.StepUntil(() => npc.GetPosition().x > 0);
-
-        // The server's NPC infos (MSG_NPCInfo_Response), which the talk panel reads its welcome from.
-        PBNPCInfoList infos = new PBNPCInfoList();
-        infos.npc_info.Add(new PBNPCInfo { npc_alias = Alias, word_welcome = "npc_welcome" });
-        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
-        Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(Alias) != null));
-
-        // As the NPC's head bar passes a click on it (UIHeadInfoEx.OnClick): the NPC has no model to tap.
-        Singleton<UserController>.GetInstance().ProcessTarget(Slot);
-        Assert.True(TestSupport.StepUntil(() => Visible("talk_panel")));
+        string asked = NpcWorld.Talk(server, Slot, Alias);
         // The name as the server prints a unicode string: its length, then each character, in hex.
-        string printed = Name.Length.ToString("x8");
-        foreach (char c in Name) printed += ((int)c).ToString("x4");
-        Assert.Equal("BOTCHAT:NPC_FUNCTION_INFO " + printed, server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO"));
-        GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
-        Assert.False(button.activeSelf);
-
-        server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
-        {
-            string name = Name, description = "npc_func_shop", btn = "Shop", evt = "1", level = "0", on = "on", id = "0", p0 = "0";
-            uint count = 1;
-            s.SerialUnicodeString(ref name); s.Serial(ref count);
-            s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
-            s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
-        });
-        Assert.True(TestSupport.StepUntil(() => button.activeSelf));
-        Assert.Equal("Shop", TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1/Label").GetComponent<UIRichLabel>().text);
+        string printed = NpcWorld.Name.Length.ToString("x8");
+        foreach (char c in NpcWorld.Name) printed += ((int)c).ToString("x4");
+        Assert.Equal("BOTCHAT:NPC_FUNCTION_INFO " + printed, asked);
+        NpcWorld.Offer(server, "npc_func_shop", "Shop", "1");
 
         // Left as found: the panel closed, which shows the main screen and battle interface that
-        // opening it hid again (talk_panel blurs in panel_config), the NPC removed (a record with
-        // other association bits).
+        // opening it hid again (talk_panel blurs in panel_config), the NPC removed.
         GameUIManager.instance.CloseWindowToRollback("talk_panel");
-        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
-        Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null));
+        NpcWorld.Remove(server, Slot);
         Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel") && Visible("battle_interface_panel")));
     }
 
@@ -85,33 +111,9 @@ public class Jobs_Npc_Tests
         const byte slot = 32;
         const uint alias = 3002, questId = 105;
         GameServer server = TestSupport.EnterWorld();
-        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
-        int x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
-        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, alias);
-        NPCEntity npc = null;
-        Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(slot) as NPCEntity) != null));
-        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long>(), null);
-        TestSupport.StepUntil(() => npc.GetPosition().x > 0);
-        PBNPCInfoList infos = new PBNPCInfoList();
-        infos.npc_info.Add(new PBNPCInfo { npc_alias = alias, word_welcome = "npc_welcome" });
-        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
-        Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(alias) != null));
-
-        Singleton<UserController>.GetInstance().ProcessTarget(slot);
-        Assert.True(TestSupport.StepUntil(() => Visible("talk_panel")));
+        NpcWorld.Talk(server, slot, alias);
         Assert.False(Visible("main_interface_panel"));
-        server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
-        server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
-        {
-            string name = Name, description = "npc_func_task", btn = "Task", level = "0", on = "on", id = "0", p0 = "0";
-            string evt = (int)Common.GameEventID.GEUIOPEN + ":task_talk_panel";
-            uint count = 1;
-            s.SerialUnicodeString(ref name); s.Serial(ref count);
-            s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
-            s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
-        });
-        GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
-        Assert.True(TestSupport.StepUntil(() => button.activeSelf));
+        NpcWorld.Offer(server, "npc_func_task", "Task", (int)Common.GameEventID.GEUIOPEN + ":task_talk_panel");
 
         // The quest to hand in at this NPC, as the server lists it.
         PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
@@ -134,7 +136,6 @@ public class Jobs_Npc_Tests
         object quest = mgr.GetMethod("GetQuestById").Invoke(typeof(Singleton<>).MakeGenericType(mgr).GetMethod("GetInstance", System.Type.EmptyTypes).Invoke(null, null), new object[] { questId });
         Assert.Null(quest);
 
-        server.SendVisualProperties(slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
-        Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot) == null));
+        NpcWorld.Remove(server, slot);
     }
 }
