@@ -81,6 +81,11 @@ public class Jobs_Social_Tests
     public void FriendsFindAPlayerByNameAndAskToAddThem()
     {
         SocialWorld.Enter();
+        // The server's friend list holds Ann.
+        PBMsgFriendFriendDataNotice data = new PBMsgFriendFriendDataNotice();
+        data.friend_data = new PBCharFriendData();
+        data.friend_data.normal_infos.Add(new PBCharFriendNormal { char_base = new PBCharFriendBase { char_id = 4141, char_name = "Ann", char_level = 30 } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_FriendData_Notice, data);
         GameUIPanelBase menu = SocialWorld.MainMenu();
         TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
         GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
@@ -113,6 +118,15 @@ public class Jobs_Social_Tests
         TestSupport.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
+
+        // Bob accepts: the server adds him, and the my-friends tab draws both friends after the
+        // helper's row (rows by friendship weight: Ann's level is higher).
+        PBMsgFriendAddTFriendsNotice accepted = new PBMsgFriendAddTFriendsNotice();
+        accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = found.char_base });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, accepted);
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
+        string[] drawn = Shown(friends.transform.Find("Anchor/Friends/contacts/List0/ListView"), "l0");
+        Assert.Equal(new[] { "Ann", "Bob" }, new[] { drawn[1], drawn[2] });
     }
 
     [Fact]
@@ -225,6 +239,15 @@ public class Jobs_Social_Tests
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
         TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
         TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+    }
+
+    // The texts of the label at that path in the shown rows of a list view.
+    static string[] Shown(Transform list, string label)
+    {
+        System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+        foreach (Transform row in list)
+            if (row.gameObject.activeSelf) texts.Add(row.Find(label).GetComponent<UILabel>().text);
+        return texts.ToArray();
     }
 
     [Fact]
