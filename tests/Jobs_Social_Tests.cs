@@ -211,10 +211,35 @@ public class Jobs_Social_Tests
         TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
         GameUIPanelBase menu = SocialWorld.MainMenu();
 
-        // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub.
+        // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub
+        // on its join page, which lists the guilds the server answers with.
         TestSupport.Click(menu.gameObject, "MLAnchor/Window/group/guild");
-        Assert.StartsWith("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        Assert.Equal("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
         GameUIPanelBase hub = TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
+        GameUIPanelBase join = TestSupport.Open("guild_join_panel", "CGuildJoinPanel");
+        PBGuildSearchResponse all = new PBGuildSearchResponse { request = new PBGuildSearchRequest() };
+        all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
+        all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, all));
+        TestSupport.Steps(30);
+        Assert.Equal(new[] { "Ravens", "Owls" }, Shown(join.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+
+        // The search page takes a guild id: a name is refused before anything is sent; the id is
+        // searched and the guild found is listed.
+        TestSupport.Click(hub.gameObject, "rAnchor/Tab2");
+        GameUIPanelBase search = TestSupport.Open("guild_search_panel", "CGuildSearchPanel");
+        UIInput id = search.transform.Find("Anchor/Window/Input").GetComponent<UIInput>();
+        id.value = "Owls";
+        TestSupport.Click(search.gameObject, "Anchor/Window/Btn1");
+        id.value = "32";
+        TestSupport.Click(search.gameObject, "Anchor/Window/Btn1");
+        Assert.Equal("MSG_GuildSearch_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        PBGuildSearchResponse one = new PBGuildSearchResponse { request = new PBGuildSearchRequest { guild_id = 32 } };
+        one.guild_list.Add(all.guild_list[1]);
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, one));
+        TestSupport.Steps(30);
+        Assert.Equal(new[] { "Owls" }, Shown(search.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+
         TestSupport.Click(hub.gameObject, "rAnchor/Tab1");
         GameUIPanelBase create = TestSupport.Open("guild_establish_panel", "CGuildEstablishPanel");
 
