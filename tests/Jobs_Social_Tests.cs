@@ -308,6 +308,7 @@ public class Jobs_Social_Tests
         info.char_info.char_base = new PBMsgCharBase();
         info.char_info.char_base.char_id = 5151;
         info.char_info.char_base.char_name = "Cid";
+        info.char_info.char_base.level = 23;
         info.char_info.char_base.visual_prop = new PBMsgVPInfo();
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
         GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
@@ -322,6 +323,11 @@ public class Jobs_Social_Tests
         Assert.False(GameUIManager.instance.IsPanelVisible("function_menu_panel"));
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
         TestSupport.Open("player_background_panel", "CPlayerBgPanel");
+
+        // It opens on its attribute page, which shows the player's name and level.
+        GameUIPanelBase att = TestSupport.Open("player_attribute_panel", "CPlayerAttPanel");
+        Assert.Equal("Cid", att.transform.Find("cAnchor/Window/name").GetComponent<UILabel>().text);
+        Assert.Equal("23", att.transform.Find("cAnchor/Window/lv").GetComponent<UILabel>().text);
     }
 
     [Fact]
