@@ -373,6 +373,31 @@ public class Jobs_Social_Tests
         TestSupport.Click(bid.gameObject, "Anchor/Window/b2");
         // Field 1 the battle, field 2 the bid (zigzag-coded: 500 is 1000 on the wire).
         Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", TestSupport.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
+
+        // Once the battle is on (progress 2), the row's button enters it; the server answers with
+        // the two camps and moves the player to the battle map (2200, a guild battle), whose main
+        // screen shows the battle window with both camps.
+        north.battle_prog = 2;
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
+        TestSupport.Steps(30);
+        TestSupport.Click(row.gameObject, "btn");
+        Assert.Equal("MSG_JoinIMBattle_Request 1=77", TestSupport.Request(EDalrotecMessageId.MSG_JoinIMBattle_Request));
+        PBMsgJoinIMBattleResponse joined = new PBMsgJoinIMBattleResponse { ret_code = 1, battle_info = new PBIMBattleInfo { battleId = 77, campAName = "Wolves", campBName = "Bears" } };
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_JoinIMBattle_Response, 1, joined));
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = 2200, x = GameServer.StartX, y = GameServer.StartY });
+            GameUIPanelBase melee = TestSupport.Open("melee_battle_panel", "CMeleeBattlePanel");
+            Assert.Equal("Wolves", melee.transform.Find("Anchorhead/ToprightAnchor/luandou/pb0/l2").GetComponent<UILabel>().text);
+            Assert.Equal("Bears", melee.transform.Find("Anchorhead/ToprightAnchor/luandou/pb1/l2").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            // Back on the start map, whose main screen closes the battle window.
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = GameServer.StartMap, x = GameServer.StartX, y = GameServer.StartY });
+            Assert.True(TestSupport.StepUntil(() => Singleton<GameStateManager>.GetInstance().GetCurrentStateType() == GameStateType.EMainGame
+                && !GameUIManager.instance.IsPanelVisible("melee_battle_panel")));
+        }
     }
 
     [Fact]
