@@ -81,6 +81,11 @@ public class Jobs_Social_Tests
     public void FriendsFindAPlayerByNameAndAskToAddThem()
     {
         SocialWorld.Enter();
+        // The server's friend list holds Ann.
+        PBMsgFriendFriendDataNotice data = new PBMsgFriendFriendDataNotice();
+        data.friend_data = new PBCharFriendData();
+        data.friend_data.normal_infos.Add(new PBCharFriendNormal { char_base = new PBCharFriendBase { char_id = 4141, char_name = "Ann", char_level = 30 } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_FriendData_Notice, data);
         GameUIPanelBase menu = SocialWorld.MainMenu();
         TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
         GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
@@ -113,6 +118,15 @@ public class Jobs_Social_Tests
         TestSupport.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
+
+        // Bob accepts: the server adds him, and the my-friends tab draws both friends after the
+        // helper's row (rows by friendship weight: Ann's level is higher).
+        PBMsgFriendAddTFriendsNotice accepted = new PBMsgFriendAddTFriendsNotice();
+        accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = found.char_base });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, accepted);
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
+        string[] drawn = Shown(friends.transform.Find("Anchor/Friends/contacts/List0/ListView"), "l0");
+        Assert.Equal(new[] { "Ann", "Bob" }, new[] { drawn[1], drawn[2] });
     }
 
     [Fact]
@@ -197,10 +211,35 @@ public class Jobs_Social_Tests
         TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
         GameUIPanelBase menu = SocialWorld.MainMenu();
 
-        // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub.
+        // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub
+        // on its join page, which lists the guilds the server answers with.
         TestSupport.Click(menu.gameObject, "MLAnchor/Window/group/guild");
-        Assert.StartsWith("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        Assert.Equal("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
         GameUIPanelBase hub = TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
+        GameUIPanelBase join = TestSupport.Open("guild_join_panel", "CGuildJoinPanel");
+        PBGuildSearchResponse all = new PBGuildSearchResponse { request = new PBGuildSearchRequest() };
+        all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
+        all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, all));
+        TestSupport.Steps(30);
+        Assert.Equal(new[] { "Ravens", "Owls" }, Shown(join.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+
+        // The search page takes a guild id: a name is refused before anything is sent; the id is
+        // searched and the guild found is listed.
+        TestSupport.Click(hub.gameObject, "rAnchor/Tab2");
+        GameUIPanelBase search = TestSupport.Open("guild_search_panel", "CGuildSearchPanel");
+        UIInput id = search.transform.Find("Anchor/Window/Input").GetComponent<UIInput>();
+        id.value = "Owls";
+        TestSupport.Click(search.gameObject, "Anchor/Window/Btn1");
+        id.value = "32";
+        TestSupport.Click(search.gameObject, "Anchor/Window/Btn1");
+        Assert.Equal("MSG_GuildSearch_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        PBGuildSearchResponse one = new PBGuildSearchResponse { request = new PBGuildSearchRequest { guild_id = 32 } };
+        one.guild_list.Add(all.guild_list[1]);
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, one));
+        TestSupport.Steps(30);
+        Assert.Equal(new[] { "Owls" }, Shown(search.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+
         TestSupport.Click(hub.gameObject, "rAnchor/Tab1");
         GameUIPanelBase create = TestSupport.Open("guild_establish_panel", "CGuildEstablishPanel");
 
@@ -225,6 +264,15 @@ public class Jobs_Social_Tests
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
         TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
         TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+    }
+
+    // The texts of the label at that path in the shown rows of a list view.
+    static string[] Shown(Transform list, string label)
+    {
+        System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+        foreach (Transform row in list)
+            if (row.gameObject.activeSelf) texts.Add(row.Find(label).GetComponent<UILabel>().text);
+        return texts.ToArray();
     }
 
     [Fact]
@@ -260,6 +308,7 @@ public class Jobs_Social_Tests
         info.char_info.char_base = new PBMsgCharBase();
         info.char_info.char_base.char_id = 5151;
         info.char_info.char_base.char_name = "Cid";
+        info.char_info.char_base.level = 23;
         info.char_info.char_base.visual_prop = new PBMsgVPInfo();
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
         GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
@@ -274,6 +323,11 @@ public class Jobs_Social_Tests
         Assert.False(GameUIManager.instance.IsPanelVisible("function_menu_panel"));
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
         TestSupport.Open("player_background_panel", "CPlayerBgPanel");
+
+        // It opens on its attribute page, which shows the player's name and level.
+        GameUIPanelBase att = TestSupport.Open("player_attribute_panel", "CPlayerAttPanel");
+        Assert.Equal("Cid", att.transform.Find("cAnchor/Window/name").GetComponent<UILabel>().text);
+        Assert.Equal("23", att.transform.Find("cAnchor/Window/lv").GetComponent<UILabel>().text);
     }
 
     [Fact]
@@ -319,5 +373,30 @@ public class Jobs_Social_Tests
         TestSupport.Click(bid.gameObject, "Anchor/Window/b2");
         // Field 1 the battle, field 2 the bid (zigzag-coded: 500 is 1000 on the wire).
         Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", TestSupport.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
+
+        // Once the battle is on (progress 2), the row's button enters it; the server answers with
+        // the two camps and moves the player to the battle map (2200, a guild battle), whose main
+        // screen shows the battle window with both camps.
+        north.battle_prog = 2;
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
+        TestSupport.Steps(30);
+        TestSupport.Click(row.gameObject, "btn");
+        Assert.Equal("MSG_JoinIMBattle_Request 1=77", TestSupport.Request(EDalrotecMessageId.MSG_JoinIMBattle_Request));
+        PBMsgJoinIMBattleResponse joined = new PBMsgJoinIMBattleResponse { ret_code = 1, battle_info = new PBIMBattleInfo { battleId = 77, campAName = "Wolves", campBName = "Bears" } };
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_JoinIMBattle_Response, 1, joined));
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = 2200, x = GameServer.StartX, y = GameServer.StartY });
+            GameUIPanelBase melee = TestSupport.Open("melee_battle_panel", "CMeleeBattlePanel");
+            Assert.Equal("Wolves", melee.transform.Find("Anchorhead/ToprightAnchor/luandou/pb0/l2").GetComponent<UILabel>().text);
+            Assert.Equal("Bears", melee.transform.Find("Anchorhead/ToprightAnchor/luandou/pb1/l2").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            // Back on the start map, whose main screen closes the battle window.
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = GameServer.StartMap, x = GameServer.StartX, y = GameServer.StartY });
+            Assert.True(TestSupport.StepUntil(() => Singleton<GameStateManager>.GetInstance().GetCurrentStateType() == GameStateType.EMainGame
+                && !GameUIManager.instance.IsPanelVisible("melee_battle_panel")));
+        }
     }
 }
