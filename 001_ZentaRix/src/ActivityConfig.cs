@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EActivityStatus = ZentaRix.PBEActivityStatus;
 
 /// <summary>
 /// One tab and its activity items.
@@ -38,7 +39,7 @@ public class ActiveItemConf
     public int m_OpenLevel;
     public bool m_ShowMultiUI;
     public int m_Liveness;
-    public ZentaRix.PBEActivityStatus m_ActivityStatus;
+    public EActivityStatus m_ActivityStatus;
     public ActivityItem m_AcItem;
 }
 

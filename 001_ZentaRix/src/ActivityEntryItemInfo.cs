@@ -1,3 +1,5 @@
+using EActivityStatus = ZentaRix.PBEActivityStatus;
+
 /// <summary>
 /// 活动时间表显示的东西
 /// </summary>
@@ -10,5 +12,5 @@ public class ActivityEntryItemInfo
     public int m_CurLiveness;
     public float m_Accumulation;
     public int m_ShowLevel;
-    public ZentaRix.PBEActivityStatus m_ActivityStatus;
+    public EActivityStatus m_ActivityStatus;
 }

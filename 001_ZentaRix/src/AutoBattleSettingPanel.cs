@@ -1,6 +1,8 @@
 using UnityEngine;
 using T3GameClient;
 using Common;
+using AUTO_BATTLE_MODE = T3GameClient.BattleType;
+
 
 /// <summary>
 /// Panel that toggles auto battle and opens its settings panel; the on/off state survives panel
@@ -93,7 +95,7 @@ public class AutoBattleSettingPanel : GameUIPanelBase
     {
         // With no auto battle mode the panel shows nothing; if the battle interface is open it is
         // told hang-up is off.
-        if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode == BattleType.Unknown)
+        if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode == AUTO_BATTLE_MODE.ABM_NULL)
         {
             if (GameUIManager.instance.IsPanelVisible("battle_interface_panel"))
             {
@@ -200,7 +202,7 @@ public class AutoBattleSettingPanel : GameUIPanelBase
         // itself.
         if (!gameObject.activeSelf)
         {
-            if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode != BattleType.Unknown &&
+            if (Singleton<AutoBattleManager>.GetInstance().AutoBattleMode != AUTO_BATTLE_MODE.ABM_NULL &&
                 GameUIManager.instance.IsPanelVisible("battle_interface_panel"))
             {
                 ClientEvent evt = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEHungUpChange);

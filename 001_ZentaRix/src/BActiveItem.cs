@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using BellaZo;
 using T3GameClient;
+using ToolTable;
 using UnityEngine;
+
 
 /// <summary>
 /// One list row; its data is looked up by mIndex in ActivityManager's guild list each time it is
@@ -111,7 +113,7 @@ public class BActiveItem : UIListItem
 
             if (null != m_Num)
             {
-                if (entrySheet.GetCounterType() == (int)T3GameClient.ECounterType.counter_guild_boss)
+                if (entrySheet.GetCounterType() == CounterType.CTDuildBoss)
                 {
                     // For a guild boss the row shows guild openings out of the limit for the
                     // guild's level, not personal counts.

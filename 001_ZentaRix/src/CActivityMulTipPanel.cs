@@ -430,7 +430,7 @@ public class CActivityMulTipPanel : GameUIPanelBase
             return;
         }
 
-        if ((null != m_CurrentActivitySheet.sheetID) && (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.counter_dungeon))
+        if ((null != m_CurrentActivitySheet.sheetID) && (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.ECT_Dungeon))
         {
             T3GameClient.Singleton<ActivityManager>.GetInstance().SetRecordActive(m_CurrentActivitySheet.sheetID.Name, m_CurSelDungeonSheetID);
         }
@@ -518,7 +518,7 @@ public class CActivityMulTipPanel : GameUIPanelBase
         {
             counterId = T3GameClient.Singleton<SheetManager>.GetInstance().GetSheetIDByName(m_CurrentActivitySheet.GetCounterParam());
         }
-        else if (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.counter_dungeon)
+        else if (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.ECT_Dungeon)
         {
             BellaZo.DgShareTimeSheet dgShareTimeSheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetDgShareTimeSheet(m_CurrentActivitySheet.GetCounterParam());
             if (null != dgShareTimeSheet)
@@ -563,7 +563,7 @@ public class CActivityMulTipPanel : GameUIPanelBase
         }
         int openLevel = T3GameClient.Singleton<ActivityManager>.GetInstance().GetActiveOpenLevel(m_CurrentActivitySheet.sheetID.ID);
 
-        if (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.counter_dungeon)
+        if (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.ECT_Dungeon)
         {
             uint dungeonId = T3GameClient.Singleton<ActivityManager>.GetInstance().GetRecordActive(m_CurrentActivitySheet.sheetID.Name);
             // Dungeon activities with no difficulty given fall back to the one ActivityManager
@@ -859,7 +859,7 @@ public class CActivityMulTipPanel : GameUIPanelBase
         List<string> awardSheetNames = new List<string>();
         // Dungeon rewards come from the dungeon at the chosen difficulty. Other activities use the
         // entry sheet's award names.
-        if (entrySheet.GetCounterType() == (uint)T3GameClient.ECounterType.counter_dungeon && difIndex != -1)
+        if (entrySheet.GetCounterType() == (uint)T3GameClient.ECounterType.ECT_Dungeon && difIndex != -1)
         {
             BellaZo.DgShareTimeSheet dgShareTimeSheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetDgShareTimeSheet(entrySheet.GetCounterParam());
 

@@ -342,7 +342,7 @@ public class CActivityTipPanel : GameUIPanelBase
     /// </summary>
     void OnBtnMatch()
     {
-        if (m_CurrentActivitySheet != null && m_CurrentActivitySheet.sheetID != null && m_CurrentActivitySheet.GetCounterType() == (uint)ECounterType.counter_dungeon)
+        if (m_CurrentActivitySheet != null && m_CurrentActivitySheet.sheetID != null && m_CurrentActivitySheet.GetCounterType() == (uint)ECounterType.CT_Dungeon)
         {
             ActivityManager.GetInstance().SetRecordActive(m_CurrentActivitySheet.sheetID.Name, m_CurSelDungeonSheetID);
         }
@@ -420,7 +420,7 @@ public class CActivityTipPanel : GameUIPanelBase
         int initIndex = 0;
         // Dungeon activities start on the difficulty recorded from the last match, found through
         // the recorded dungeon id.
-        if (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.counter_dungeon)
+        if (m_CurrentActivitySheet.GetCounterType() == (uint)T3GameClient.ECounterType.CT_Dungeon)
         {
             uint DungeonSheetId = ActivityManager.GetInstance().GetRecordActive(m_CurrentActivitySheet.sheetID.Name);
             initIndex = ActivityManager.GetInstance().GetDifIndexByDungeonDif(m_CurrentActivitySheet.sheetID.Name, DungeonSheetId);
@@ -681,7 +681,7 @@ public class CActivityTipPanel : GameUIPanelBase
 
         // Dungeon activities with a chosen difficulty show that dungeon's rewards. Others use the
         // entry sheet's award names.
-        if (entrySheet.GetCounterType() == (uint)ECounterType.counter_dungeon && difIndex != -1)
+        if (entrySheet.GetCounterType() == (uint)ECounterType.CT_Dungeon && difIndex != -1)
         {
             //获得副本表中的数据项
             DgShareTimeSheet dgTimeSheet = SheetManager.GetInstance().GetDgShareTimeSheet(entrySheet.GetCounterParam());

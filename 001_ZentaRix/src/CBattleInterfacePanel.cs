@@ -2385,7 +2385,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
                 return;
             }
             // The battle interface uses the tween's To position and every other type uses From.
-            this.m_Parent.transform.localPosition = ((interfaceType == EInterfaceType.eBattle) ? this.m_ToVec : this.m_FromVec);
+            this.m_Parent.transform.localPosition = ((interfaceType == EInterfaceType.BattleInterface) ? this.m_ToVec : this.m_FromVec);
         }
     }
 

@@ -183,7 +183,7 @@ public class CClimbTowerManager:Singleton<CClimbTowerManager>
             m_GrayAtlas.TryGetValue(normalAtlas.name, out grayAtlas);            
         }
         else{
-            grayAtlas = ExUIAtlasManager.instance.GetAtals(normalAtlas, AtlasSwitchType.AtlasType_Gray,string.Empty);
+            grayAtlas = ExUIAtlasManager.instance.GetAtals(normalAtlas, AtlasSwitchType.GRAY,string.Empty);
             // The result is cached even when it is null, so a failed lookup is never retried for
             // that name.
             m_GrayAtlas.Add(normalAtlas.name, grayAtlas);

@@ -349,7 +349,7 @@ public partial class CClimbTowerPanel :GameUIPanelBase
     {
         // While the other rush mode is running, the player must confirm before HandleChallenge
         // runs.
-        if(ShilianRushManager.Instance.GetShilianRushStatus() == ShilianRushStatu.IsInRush )
+        if(ShilianRushManager.Instance.GetShilianRushStatus() == ShilianRushManager.EShilianRushStatus.GOING )
         {
             AffrimManager.Instance.ShowAffrimWindow(GalsaTix.StringManagerParser.instance().GetStaticStringVal("climb_challenge_tip_1"), HandleChallenge, null);
         }

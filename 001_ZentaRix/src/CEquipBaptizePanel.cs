@@ -543,7 +543,7 @@ class CEquipBaptizePanel:GameUIPanelBase
             }
 
             //如果上一次是附加洗练了，那么此时无论有没有附加，都应该展示出来
-            if (m_PBEchInfo.last_type == ZentaRix.ELastEnchantType.Enchant_Null || (m_PBEchInfo.last_type==ZentaRix.ELastEnchantType.Enchant_XiLian&&!m_IsHighCheck ||
+            if (m_PBEchInfo.last_type == ZentaRix.ELastEnchantType.Enchant_None || (m_PBEchInfo.last_type==ZentaRix.ELastEnchantType.Enchant_XiLian&&!m_IsHighCheck ||
                 (m_PBEchInfo.last_type==ZentaRix.ELastEnchantType.Enchant_ChongZhu&&m_TEchOneType==TEchOneType.ET_EchLock&&m_IsHighCheck||
                 (m_PBEchInfo.last_type==ZentaRix.ELastEnchantType.Enchant_JingLian&&m_TEchOneType==TEchOneType.ET_EchUnLock&&m_IsHighCheck||
                 (m_PBEchInfo.last_type==ZentaRix.ELastEnchantType.Enchant_XiLing&&m_TEchOneType==TEchOneType.ET_EchValue&&m_IsHighCheck)))))//根据类型卡状态，非附加才可用
@@ -587,7 +587,7 @@ class CEquipBaptizePanel:GameUIPanelBase
         }
 
          //如果没有开启附加锻造则默认显示之前的附加洗练，如果上一次没有附加洗练，则显示第一个
-        if (m_PBEchInfo.last_type !=ZentaRix.ELastEnchantType.Enchant_Null&&m_PBEchInfo.last_type!=ZentaRix.ELastEnchantType.Enchant_XiLian)
+        if (m_PBEchInfo.last_type !=ZentaRix.ELastEnchantType.Enchant_None&&m_PBEchInfo.last_type!=ZentaRix.ELastEnchantType.Enchant_XiLian)
         {
             SetDefaultHighExpendItem(m_PBEchInfo.last_type);
         }
@@ -1065,7 +1065,7 @@ class CEquipBaptizePanel:GameUIPanelBase
             return;
         }
 
-        if (type == ZentaRix.ELastEnchantType.Enchant_Null|| type == ZentaRix.ELastEnchantType.Enchant_XiLian)
+        if (type == ZentaRix.ELastEnchantType.Enchant_None|| type == ZentaRix.ELastEnchantType.Enchant_XiLian)
         {
             return;
         }

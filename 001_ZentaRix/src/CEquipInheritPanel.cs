@@ -1,4 +1,6 @@
 using Common;
+using ProtoErrorCode = Common.GameErrorCode;
+
 using System.Collections.Generic;
 using T3GameClient;
 using BellaZo;
@@ -144,7 +146,7 @@ class CEquipInheritPanel : GameUIPanelBase
     //刷新被遗承的装备的信息
     void HandleOldItemInfo(int retCode, int seqID, List<ZentaRix.PBMsgItem> itemList)
     {
-        if (retCode != (int)Common.GameErrorCode.SUCCESS_RETURN)
+        if (retCode != (int)ProtoErrorCode.SUCCESS)
         {
             return;
         }
@@ -201,7 +203,7 @@ class CEquipInheritPanel : GameUIPanelBase
     //刷新遗承的装备的信息
     void HandleNewItemInfo(int retCode, int seqID, List<ZentaRix.PBMsgItem> itemList)
     {
-        if (retCode != (int)Common.GameErrorCode.SUCCESS_RETURN)
+        if (retCode != (int)ProtoErrorCode.SUCCESS)
         {
             MessageCodeMgr.GetInstance().ShowMessage(retCode.ToString());
             UnityEngine.Debug.LogError("请求物品信息失败！");
@@ -513,7 +515,7 @@ class CEquipInheritPanel : GameUIPanelBase
         eve.GetParameter(ref reqMsg, 0);
         if (reqMsg == null)
             return;
-        if (reqMsg.ret_code != (int)Common.GameErrorCode.SUCCESS_RETURN)
+        if (reqMsg.ret_code != (int)ProtoErrorCode.SUCCESS)
         {
             MessageCodeMgr.GetInstance().ShowMessage(reqMsg.ret_code.ToString());
             return;

@@ -780,14 +780,14 @@ class CEquipUpgradeExPanel : GameUIPanelBase
             {
                 // The pair's format follows the max entry's funcMode. The VAL modes print plain
                 // numbers, the PERCENT modes add "%", and any other mode leaves the label blank.
-                if (constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (constAttackMax.funcMode == (int)FuncMode.FM_VALADD || constAttackMax.funcMode == (int)FuncMode.FM_VALPERCENT)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack),
                         constAttackMin.value,
                         constAttackMax.value);
                 }
-                else if (constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (constAttackMax.funcMode == (int)FuncMode.FM_PERCENTADD || constAttackMax.funcMode == (int)FuncMode.FM_PERCENTPERCENT)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack),
@@ -797,14 +797,14 @@ class CEquipUpgradeExPanel : GameUIPanelBase
             }
             else if (constMagicMax != null && constMagicMin != null)
             {
-                if (constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (constMagicMax.funcMode == (int)FuncMode.FM_VALADD || constMagicMax.funcMode == (int)FuncMode.FM_VALPERCENT)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack),
                         constMagicMin.value,
                         constMagicMax.value);
                 }
-                else if (constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (constMagicMax.funcMode == (int)FuncMode.FM_PERCENTADD || constMagicMax.funcMode == (int)FuncMode.FM_PERCENTPERCENT)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack),
@@ -817,14 +817,14 @@ class CEquipUpgradeExPanel : GameUIPanelBase
         {
             if (constAttackMax != null && constAttackMin != null)
             {
-                if (constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (constAttackMax.funcMode == (int)FuncMode.FM_VALADD || constAttackMax.funcMode == (int)FuncMode.FM_VALPERCENT)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack),
                         constAttackMin.value,
                         constAttackMax.value);
                 }
-                else if (constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || constAttackMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (constAttackMax.funcMode == (int)FuncMode.FM_PERCENTADD || constAttackMax.funcMode == (int)FuncMode.FM_PERCENTPERCENT)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack),
@@ -835,14 +835,14 @@ class CEquipUpgradeExPanel : GameUIPanelBase
 
             if (constMagicMax != null && constMagicMin != null)
             {
-                if (constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (constMagicMax.funcMode == (int)FuncMode.FM_VALADD || constMagicMax.funcMode == (int)FuncMode.FM_VALPERCENT)
                 {
                     label[1].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack),
                         constMagicMin.value,
                         constMagicMax.value);
                 }
-                else if (constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || constMagicMax.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (constMagicMax.funcMode == (int)FuncMode.FM_PERCENTADD || constMagicMax.funcMode == (int)FuncMode.FM_PERCENTPERCENT)
                 {
                     label[1].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack),
@@ -865,13 +865,13 @@ class CEquipUpgradeExPanel : GameUIPanelBase
                 continue;
             }
 
-            if (proList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || proList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+            if (proList[i].funcMode == (int)FuncMode.FM_VALADD || proList[i].funcMode == (int)FuncMode.FM_VALPERCENT)
             {
                 label[nConstCount + i].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName((CharPropertyType)(proList[i].funcType)),
                         proList[i].value);
             }
-            else if (proList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || proList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+            else if (proList[i].funcMode == (int)FuncMode.FM_PERCENTADD || proList[i].funcMode == (int)FuncMode.FM_PERCENTPERCENT)
             {
                 label[nConstCount + i].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}%",
                         Singleton<PropertyManager>.GetInstance().GetPropertyName((CharPropertyType)(proList[i].funcType)),

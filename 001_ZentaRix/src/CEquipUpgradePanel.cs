@@ -7,6 +7,8 @@ using ZentaRix;
 using GalsaTix;
 using Common;
 using T3GameClient;
+using ErrorCode = Common.GameErrorCode;
+
 
 /// <summary>
 /// Upgrade panel: the left list picks a piece of gear, and the chain of soul balls on the right is
@@ -394,7 +396,7 @@ class CEquipUpgradePanel : GameUIPanelBase
         // Runs before the ret_code check so that failure messages still show. Ball state is only
         // replaced on success.
         VitalEffect(response);
-        if (response.ret_code != (int)Common.GameErrorCode.SUCCESS_RETURN)
+        if (response.ret_code != (int)ErrorCode.MSG_SUCCEED)
         {
             return;
         }
@@ -414,7 +416,7 @@ class CEquipUpgradePanel : GameUIPanelBase
             return;
         }
         int slot = pbResponse.vit_slot;
-        if (pbResponse.ret_code != (int)Common.GameErrorCode.SUCCESS_RETURN)
+        if (pbResponse.ret_code != (int)ErrorCode.MSG_SUCCEED)
         {
             MessageCodeMgr.GetInstance().ShowMessage(pbResponse.ret_code.ToString());
 
@@ -422,7 +424,7 @@ class CEquipUpgradePanel : GameUIPanelBase
         }
         // A request can succeed while the roll misses. Then the lose effect plays on that slot and
         // no state is taken from the response.
-        if (pbResponse.ration_hit != (int)Common.GameErrorCode.SUCCESS_RETURN)
+        if (pbResponse.ration_hit != (int)ErrorCode.MSG_SUCCEED)
         {
             PlayBallLoseEffect(slot);
             MessageCodeMgr.GetInstance().ShowMessage("VITALIZE_FAILED");
@@ -468,7 +470,7 @@ class CEquipUpgradePanel : GameUIPanelBase
             return false;
         }
         // Only LOCK_GOT counts as full.
-        if (ballInfo.state == (int)Common.TItemSoulState.Full)
+        if (ballInfo.state == (int)E_VIT_BALL_STATUE.enBS_LOCK_GOT)
         {
             return true;
         }
@@ -771,12 +773,12 @@ class CEquipUpgradePanel : GameUIPanelBase
             {
                 // The pair's format follows the max entry's mode only. Modes other than VALUE or
                 // RATIO leave the label blank.
-                if (hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_VALUE || hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_VALUE)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1} - {2}", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), low_PAttack.value, hi_PAttack.value);
                 }
-                else if (hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_RATIO || hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_RATIO)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1}% - {2}%", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), low_PAttack.value, hi_PAttack.value);
@@ -784,12 +786,12 @@ class CEquipUpgradePanel : GameUIPanelBase
             }
             else if(hi_MAttack != null && low_MAttack != null)
             {
-                if (hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_VALUE || hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_VALUE)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1} - {2}", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), low_MAttack.value, hi_MAttack.value);
                 }
-                else if (hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_RATIO || hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_RATIO)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1}% - {2}%", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), low_MAttack.value, hi_MAttack.value);
@@ -800,12 +802,12 @@ class CEquipUpgradePanel : GameUIPanelBase
         {
             if (hi_PAttack != null && low_PAttack != null)
             {
-                if (hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_VALUE || hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_VALUE)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + 
                         String.Format("{0} {1} - {2}", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), low_PAttack.value, hi_PAttack.value);
                 }
-                else if (hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || hi_PAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_RATIO || hi_PAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_RATIO)
                 {
                     label[0].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1}% - {2}%", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), low_PAttack.value, hi_PAttack.value);
@@ -813,12 +815,12 @@ class CEquipUpgradePanel : GameUIPanelBase
             }
             if (hi_MAttack != null && low_MAttack != null)
             {
-                if (hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_VALUE || hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_VALUE)
                 {
                     label[1].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1} - {2}", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), low_MAttack.value, hi_MAttack.value);
                 }
-                else if (hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || hi_MAttack.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_RATIO || hi_MAttack.funcMode == (int)E_FUNCTION_MODE.enFM_ADD_RATIO)
                 {
                     label[1].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                         String.Format("{0} {1}% - {2}%", PropertyManager.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), low_MAttack.value, hi_MAttack.value);
@@ -834,12 +836,12 @@ class CEquipUpgradePanel : GameUIPanelBase
             }
             // VALUE modes show a plain number and RATIO modes add a percent sign. Any other mode
             // leaves the label empty.
-            if (list[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || list[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+            if (list[i].funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_VALUE || list[i].funcMode == (int)E_FUNCTION_MODE.enFM_ADD_VALUE)
             {
                 label[count_pm + i].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                     String.Format("{0} {1}", PropertyManager.GetInstance().GetPropertyName((CharPropertyType)list[i].funcType), list[i].value);
             }
-            else if (list[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || list[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+            else if (list[i].funcMode == (int)E_FUNCTION_MODE.enFM_PLUS_RATIO || list[i].funcMode == (int)E_FUNCTION_MODE.enFM_ADD_RATIO)
             {
                 label[count_pm + i].text = StringManagerParser.instance().GetStaticStringVal("FixedPropSign") +
                     String.Format("{0} {1}%", PropertyManager.GetInstance().GetPropertyName((CharPropertyType)list[i].funcType), list[i].value);
@@ -869,7 +871,7 @@ class CEquipUpgradePanel : GameUIPanelBase
             {
                 continue;
             }
-            if (pbBall.state != (int)Common.TItemSoulState.Valid && pbBall.state != (int)Common.TItemSoulState.Full)
+            if (pbBall.state != (int)E_VIT_BALL_STATUE.enBS_UNLOCK && pbBall.state != (int)E_VIT_BALL_STATUE.enBS_LOCK_GOT)
             {
                 continue;
             }
@@ -1089,7 +1091,7 @@ class CEquipUpgradePanel : GameUIPanelBase
             return false;
         }
         // READY and UNLOCK can be selected. LOCK_GOT, being full, cannot.
-        if (ball.state == (int)Common.TItemSoulState.Empty || ball.state == (int)Common.TItemSoulState.Valid)
+        if (ball.state == (int)E_VIT_BALL_STATUE.enBS_READY || ball.state == (int)E_VIT_BALL_STATUE.enBS_UNLOCK)
         {
             return true;
         }
@@ -1123,7 +1125,7 @@ class CEquipUpgradePanel : GameUIPanelBase
             if (newIndex < ballList.Count)
             {
                 var ball = ballList[newIndex];
-                if (ball != null && ball.state == (int)Common.TItemSoulState.Empty)
+                if (ball != null && ball.state == (int)E_VIT_BALL_STATUE.enBS_READY)
                 {
                     pbBall = ball;
                     index = newIndex;
@@ -1139,7 +1141,7 @@ class CEquipUpgradePanel : GameUIPanelBase
                     index = mCurSelectedBallIndex;
                     return true;
                 }
-                else if(ball.state == (int)Common.TItemSoulState.Full)
+                else if(ball.state == (int)E_VIT_BALL_STATUE.enBS_LOCK_GOT)
                 {
                     for (var i = mCurSelectedBallIndex; i < ballList.Count; i++)
                     {

@@ -266,8 +266,8 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             }
             // Counts non-null balls that are neither locked nor disabled, so open, closed and full
             // balls each add one.
-            if (mPBVitaInfo.ball_info[i].state == (int)Common.TItemSoulState.Invalid ||
-                mPBVitaInfo.ball_info[i].state == (int)Common.TItemSoulState.UnKnown)
+            if (mPBVitaInfo.ball_info[i].state == (int)TVitaBallState.VBALL_LOCK ||
+                mPBVitaInfo.ball_info[i].state == (int)TVitaBallState.VBALL_DISABLE)
             {
                 continue;
             }
@@ -415,7 +415,7 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             return false;
         }
 
-        if (rBall.state == (int)Common.TItemSoulState.Full)
+        if (rBall.state == (int)TVitaBallState.VBALL_FULL)
         {
             return true;
         }
@@ -603,11 +603,11 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             if (maxAPA != null && minAPA != null)
             {
                 // 物理攻击
-                if (maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDD || maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDP)
                 {
                     label[0].text =GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), minAPA.value, maxAPA.value);
                 }
-                else if (maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENT || maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENTADDD)
                 {
                     label[0].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), minAPA.value, maxAPA.value);
                 }
@@ -615,11 +615,11 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             else if (maxMFA != null && minMFA != null)
             {
                 // 魔法攻击
-                if (maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDD || maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDP)
                 {
                     label[0].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), minMFA.value, maxMFA.value);
                 }
-                else if (maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENT || maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENTADDD)
                 {
                     label[0].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), minMFA.value, maxMFA.value);
                 }
@@ -631,11 +631,11 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             if (maxAPA != null && minAPA != null)
             {
                 // 物理攻击
-                if (maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDD || maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDP)
                 {
                     label[0].text =  GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign")+string.Format("{0} {1} - {2}", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), minAPA.value, maxAPA.value);
                 }
-                else if (maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || maxAPA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENT || maxAPA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENTADDD)
                 {
                     label[0].text =  GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign")+string.Format("{0} {1}% - {2}%", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAPhyAttack), minAPA.value, maxAPA.value);
                 }
@@ -643,11 +643,11 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             if (maxMFA != null && minMFA != null)
             {
                 // 魔法攻击
-                if (maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+                if (maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDD || maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_ADDP)
                 {
                     label[1].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1} - {2}", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), minMFA.value, maxMFA.value);
                 }
-                else if (maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || maxMFA.funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+                else if (maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENT || maxMFA.funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENTADDD)
                 {
                     label[1].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}% - {2}%", Singleton<PropertyManager>.GetInstance().GetPropertyName(CharPropertyType.CPT_PAMagAttack), minMFA.value, maxMFA.value);
                 }
@@ -661,11 +661,11 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             {
                 continue;
             }
-            if (pbList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_BASE || pbList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_BASE)
+            if (pbList[i].funcMode == (int)PBFuncModifyType.PropertyFunc_ADDD || pbList[i].funcMode == (int)PBFuncModifyType.PropertyFunc_ADDP)
             {
                 label[i + mark].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}", Singleton<PropertyManager>.GetInstance().GetPropertyName((CharPropertyType)pbList[i].funcType), pbList[i].value);
             }
-            else if (pbList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_RATIO || pbList[i].funcMode == FunctionAttrHelper.CFunctionAttr.FU_TYPE_ADD_EXTRA_RATIO)
+            else if (pbList[i].funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENT || pbList[i].funcMode == (int)PBFuncModifyType.PropertyFunc_PERCENTADDD)
             {
                 label[i + mark].text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("FixedPropSign") + string.Format("{0} {1}%", Singleton<PropertyManager>.GetInstance().GetPropertyName((CharPropertyType)pbList[i].funcType), pbList[i].value);
             }
@@ -693,7 +693,7 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             }
             // Only open and full balls add to the total. Closed, locked and disabled ones are
             // skipped. For example, open balls of 4 and 6 plus a locked one show "+10%".
-            if (rBall.state != (int)Common.TItemSoulState.Valid && rBall.state != (int)Common.TItemSoulState.Full)
+            if (rBall.state != (int)TVitaBallState.VBALL_OPEN && rBall.state != (int)TVitaBallState.VBALL_FULL)
             {
                 continue;
             }
@@ -876,8 +876,8 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             return false;
         }
         // Only closed and open balls can be chosen. Full, locked and disabled balls are excluded.
-        if (ball.state == (int)Common.TItemSoulState.Empty
-            || ball.state == (int)Common.TItemSoulState.Valid)
+        if (ball.state == (int)TVitaBallState.VBALL_CLOSE
+            || ball.state == (int)TVitaBallState.VBALL_OPEN)
         {
             return true;
         }
@@ -906,7 +906,7 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
             if (nextIndex < ballList.Count)
             {
                 PBMsgVitBall nextBall = ballList[nextIndex];
-                if (nextBall != null && nextBall.state == (int)Common.TItemSoulState.Empty)
+                if (nextBall != null && nextBall.state == (int)TVitaBallState.VBALL_CLOSE)
                 {
                     pbBall = nextBall;
                     index = nextIndex;
@@ -924,7 +924,7 @@ class CEquipUpgradeTipsPanel : GameUIPanelBase
                 }
                 else 
                 {
-                    if (CurrBall.state == (int)Common.TItemSoulState.Full)
+                    if (CurrBall.state == (int)TVitaBallState.VBALL_FULL)
                     {
                         // A full current ball sends the search forward from the current index.
                         // Balls before it are reached only by the whole-list scan below.

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using T3GameClient;
 using LorvoNor;
 using GalsaTix;
+using CFriendItem = UIFriendItem;
+
 using UnityEngine;
 
 /// <summary>
@@ -1967,7 +1969,7 @@ public class CFriendPanel :
 	private UISlicedSprite m_NpcAvaterSp = null;
 	private RightTab m_CurRightTab  = RightTab.Firend;
 	
-	private List<UIFriendItem>     m_FriendItemList   = new List<UIFriendItem>();
+	private List<CFriendItem>     m_FriendItemList   = new List<CFriendItem>();
 
 	private List<FriendDate>[] m_FriendMap;
 	List<List<FriendDate>> m_InstantiateMap = new List<List<FriendDate>>();

@@ -342,7 +342,7 @@ public class CGemQuickComposesPanel : GameUIPanelBase
         PBGemStateResponse response = null;
         if (eve != null && eve.GetParametersCout() > 0)
         {
-            eve.GetParameter(ref response, 0);
+            eve.GetParameter(out response, 0);
         }
         if (response == null || response.statelist == null || response.statelist.Count == 0)
         {

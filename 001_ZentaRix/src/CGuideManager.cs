@@ -3,6 +3,8 @@ using Assets.Scripts.Logic.Utility;
 using UnityEngine;
 using T3GameClient;
 using Common;
+using EquipmentSuggestionType = EquipSuggestionType;
+
 using static xyjClient;
 using BattleModule;
 
@@ -740,7 +742,7 @@ class CGuideManager : Singleton<CGuideManager>
                     int type = 0;
                     // A non-numeric key matches any suggestion type. A numeric key must equal the
                     // panel's current show type, or the step waits.
-                    if (!int.TryParse(strs[0], out type) || Singleton<EquipSuggestionManager>.GetInstance().m_ShowType == (EquipSuggestionType)type)
+                    if (!int.TryParse(strs[0], out type) || Singleton<EquipSuggestionManager>.GetInstance().m_ShowType == (EquipmentSuggestionType)type)
                     {
                         return suggestionPanel;
                     }

@@ -282,7 +282,7 @@ class CGuildActivityPanel : GameUIPanelBase
     {
         // Reset before the type check so a non-boss selection never keeps the previous boss flag.
         this.m_IsBoss = false;
-        if (m_CurrentActivitySheet.GetCounterType() == (int)T3GameClient.ECounterType.counter_guild_boss)
+        if (m_CurrentActivitySheet.GetCounterType() == ToolTable.CounterType.CTDuildBoss)
         {
             m_IsBoss = true;
             List<uint> cCloseBossList = GuildManager.Instance.m_CloseBossList;
@@ -360,7 +360,7 @@ class CGuildActivityPanel : GameUIPanelBase
         FlushAward(this.m_AwardList, entrySheet);
 
         m_IsBoss = false;
-        if(entrySheet.GetCounterType() == (int)T3GameClient.ECounterType.counter_guild_boss)
+        if(entrySheet.GetCounterType() == ToolTable.CounterType.CTDuildBoss)
         {
             m_IsBoss = true;
             List<uint> cCloseBossList = GuildManager.Instance.m_CloseBossList;

@@ -5,6 +5,8 @@ using System;
 using LorvoNor;
 using GalsaTix;
 using Common;
+using PBEGuildBuildingTaskType = ZentaRix.PBEGuildingBuildingType;
+
 
 /// <summary>
 /// Guild overview panel; all data comes from GuildManager and is redrawn on guild events while the
@@ -328,7 +330,7 @@ class CGuildDetailPanel : GameUIPanelBase
                     m_JoinScoreBtn.gameObject.SetActive(true);
 
             }
-            else if (Singleton<GuildManager>.GetInstance().m_MyGuildMember.post == PBEGuildMemberPost.eGMP_Leader)
+            else if (Singleton<GuildManager>.GetInstance().m_MyGuildMember.post == PBEGuildMemberPost.eGMP_Chairman)
             {
                 m_MyDuty.text = StringManagerParser.instance().GetStaticStringVal("GMP_Chairman");
                 if (m_JoinScoreBtn != null)
@@ -455,7 +457,7 @@ class CGuildDetailPanel : GameUIPanelBase
 
         // Building task progress only replaces the bar when a task is active and has a due time;
         // otherwise the guild exp values written by PlushGuildInfo stay.
-        if (Info.building_task.type != PBEGuildingBuildingType.eGuildBuilding_None && Info.due_time > 0)
+        if (Info.building_task.type != PBEGuildBuildingTaskType.eGBTT_No && Info.due_time > 0)
         {
             // Example: 3 finished tasks out of finish_times 10 gives 0.3 and "3/10".
             if (m_BuildBar != null)

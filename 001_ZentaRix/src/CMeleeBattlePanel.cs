@@ -3,6 +3,8 @@ using Common;
 using UnityEngine;
 using T3GameClient;
 using ZentaRix;
+using UIEnemyButton = UIBattlefieldEnemy;
+
 
 /// <summary>
 /// Battle overlay with two modes. In the CangQiong PK play type it shows the free-for-all
@@ -36,7 +38,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     GameObject warmenu;
     GameObject warRight;
 
-    UIBattlefieldEnemy[] mEnemyBtns;
+    UIEnemyButton[] mEnemyBtns;
     UIButton[] mNameBtn = new UIButton[MAXNUM];
     UILabel[] mNameLab = new UILabel[MAXNUM];
     PlayerInter[] mLuanArray = new PlayerInter[5];
@@ -160,12 +162,12 @@ public class CMeleeBattlePanel : GameUIPanelBase
         myScroe.mNamelab = ObjectCommon.GetChildUILabel(warwindow, "list/player/name");
         myScroe.mKilllab = ObjectCommon.GetChildUILabel(warwindow, "list/player/kill");
         myScroe.mDethlab = ObjectCommon.GetChildUILabel(warwindow, "list/player/score");
-        // Every slot gets a UIBattlefieldEnemy. Slots without a matching menu child are left
+        // Every slot gets a UIEnemyButton. Slots without a matching menu child are left
         // uninitialised.
-        mEnemyBtns = new UIBattlefieldEnemy[MAXNUM];
+        mEnemyBtns = new UIEnemyButton[MAXNUM];
         for (int i = 0; i < MAXNUM; i++)
         {
-            mEnemyBtns[i] = new UIBattlefieldEnemy();
+            mEnemyBtns[i] = new UIEnemyButton();
             GameObject childGoup = ObjectCommon.GetChild(warwindow, string.Format("menu/btn{0}", i));
             if (null == childGoup)
             {
@@ -203,7 +205,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     {
         ClearInfo();
 
-        if (CMapManager.GetInstance().CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
+        if (CMapManager.Singleton.CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
         {
             if (null != luanwindow)
             {
@@ -292,7 +294,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     /// </summary>
     void Update()
     {
-        if (CMapManager.GetInstance().CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
+        if (CMapManager.Singleton.CurScenePlayType == PBEScenePlayType.eSPT_CangQiongPK)
         {
             return;
         }
@@ -306,7 +308,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
     /// </summary>
     private void FlushMeleeData(ClientEvent eve)
     {
-        List<KillRankInfo> killRanks = CangQiongPKManager.GetInstance().GetKillRanks();
+        List<KillRankInfo> killRanks = CangQiongPKManager.Singleton.GetKillRanks();
         if (null == killRanks || killRanks.Count == 0)
         {
             return;
@@ -416,15 +418,15 @@ public class CMeleeBattlePanel : GameUIPanelBase
         {
             // Scores are shown as time held, so the milliseconds are divided down to whole seconds
             // before formatting.
-            mLabMyScore.text = CountDownManager.GetInstance().GetSecondMinuteStr(CangQiongPKManager.GetInstance().mCampAScore / 1000);
-            mLabOtherScore.text = CountDownManager.GetInstance().GetSecondMinuteStr(CangQiongPKManager.GetInstance().mCampBScore / 1000);
+            mLabMyScore.text = CountDownManager.Singleton.GetSecondMinuteStr(CangQiongPKManager.Singleton.mCampAScore / 1000);
+            mLabOtherScore.text = CountDownManager.Singleton.GetSecondMinuteStr(CangQiongPKManager.Singleton.mCampBScore / 1000);
         }
         if (null != mMyIntergle && null != mOpIntergle)
         {
             // The bar fills as a fraction of the whole battle time. For example, 90000 ms of
             // holding with IMBattleTime 300 gives 90 / 300 = 0.3.
-            mMyIntergle.value = (float)CangQiongPKManager.GetInstance().mCampAScore / 1000.0f / xyjClient.Setting.IMBattleTime;
-            mOpIntergle.value = (float)CangQiongPKManager.GetInstance().mCampBScore / 1000.0f / xyjClient.Setting.IMBattleTime;
+            mMyIntergle.value = (float)CangQiongPKManager.Singleton.mCampAScore / 1000.0f / xyjClient.Setting.IMBattleTime;
+            mOpIntergle.value = (float)CangQiongPKManager.Singleton.mCampBScore / 1000.0f / xyjClient.Setting.IMBattleTime;
         }
 
         FlushHuFu();
@@ -467,43 +469,43 @@ public class CMeleeBattlePanel : GameUIPanelBase
     {
         float curtime = Time.time;
         // The cast truncates toward zero, so each frame can drop up to 1 ms of accumulated time.
-        int add = (int)((curtime - CangQiongPKManager.GetInstance().mLastRealTime) * 1000.0f);
+        int add = (int)((curtime - CangQiongPKManager.Singleton.mLastRealTime) * 1000.0f);
         if (mTokenCampA)
         {
-            CangQiongPKManager.GetInstance().mCampAScore += add;
+            CangQiongPKManager.Singleton.mCampAScore += add;
         }
         if (mTokenCampB)
         {
-            CangQiongPKManager.GetInstance().mCampBScore += add;
+            CangQiongPKManager.Singleton.mCampBScore += add;
         }
         FlushUI();
         // The timestamp must be stored after the scores are added. If it were stored first, the
         // next frame would measure its interval from the wrong point.
-        CangQiongPKManager.GetInstance().mLastRealTime = curtime;
+        CangQiongPKManager.Singleton.mLastRealTime = curtime;
     }
 
     private void RegisterEvent()
     {
-        IMBattleManager.GetInstance().RegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
-        IMBattleManager.GetInstance().RegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
-        IMBattleManager.GetInstance().RegisterKillRankChanged(OnKillRankChanged);
+        IMBattleManager.Singleton.RegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
+        IMBattleManager.Singleton.RegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
+        IMBattleManager.Singleton.RegisterKillRankChanged(OnKillRankChanged);
 
-        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
-        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
-        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
-        ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
+        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
+        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
+        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
+        ClientEventManager.Singleton.AddProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
     }
 
     private void UnRegisterEvent()
     {
-        IMBattleManager.GetInstance().UnRegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
-        IMBattleManager.GetInstance().UnRegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
-        IMBattleManager.GetInstance().UnRegisterKillRankChanged(OnKillRankChanged);
+        IMBattleManager.Singleton.UnRegisterBattlePVPInfoChange(OnBattlePVPInfoChanged);
+        IMBattleManager.Singleton.UnRegisterSyncBattleInfoChange(OnBattleSyncInfoChanged);
+        IMBattleManager.Singleton.UnRegisterKillRankChanged(OnKillRankChanged);
 
-        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
-        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
-        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
-        ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
+        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEUIChangeRenderTarget, SetListenRenderTarget);
+        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEUpdateTargetHP, UpdateRenderTarget);
+        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEHideTrageHpProgress, HideTrageHpProgress);
+        ClientEventManager.Singleton.RemoveProcessFunction(GameEventID.GEChangeGuildBattleEnemy, OnChangeTarget);
     }
 
     private void OnClickEncourage()
@@ -512,7 +514,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
 
     private void OnKillRankChanged(ulong battleId)
     {
-        SIMKillInfo killInfo = IMBattleManager.GetInstance().GetLastestKillRank();
+        SIMKillInfo killInfo = IMBattleManager.Singleton.GetLastestKillRank();
         FlushKillRank(killInfo);
     }
 
@@ -528,7 +530,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
 
     private void OnBtnSelectTokenTaker()
     {
-        IMSyncBattlePVPInfo syncInfo = IMBattleManager.GetInstance().GetLastSyncInfo();
+        IMSyncBattlePVPInfo syncInfo = IMBattleManager.Singleton.GetLastSyncInfo();
         if (null == syncInfo)
         {
             return;
@@ -662,7 +664,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
         {
             return false;
         }
-        IMBattlePVPInfo battleInfo = IMBattleManager.GetInstance().GetLastestPVPBattelInfo();
+        IMBattlePVPInfo battleInfo = IMBattleManager.Singleton.GetLastestPVPBattelInfo();
         if (null == battleInfo)
         {
             return false;
@@ -678,15 +680,15 @@ public class CMeleeBattlePanel : GameUIPanelBase
     /// </summary>
     bool FlushSyncInfo()
     {
-        IMSyncBattlePVPInfo syncInfo = IMBattleManager.GetInstance().GetLastSyncInfo();
+        IMSyncBattlePVPInfo syncInfo = IMBattleManager.Singleton.GetLastSyncInfo();
         if (null == syncInfo)
         {
             return false;
         }
         mTokenCampA = syncInfo.tokenCampA;
-        CangQiongPKManager.GetInstance().mCampAScore = syncInfo.campAScore;
+        CangQiongPKManager.Singleton.mCampAScore = syncInfo.campAScore;
         mTokenCampB = syncInfo.tokenCampB;
-        CangQiongPKManager.GetInstance().mCampBScore = syncInfo.campBScore;;
+        CangQiongPKManager.Singleton.mCampBScore = syncInfo.campBScore;;
 
         mTokenPlayer = syncInfo.tokenPlayer;
 
@@ -808,7 +810,7 @@ public class CMeleeBattlePanel : GameUIPanelBase
 
     private void onBtnShowEnemy()
     {
-        CommonSelectManager.GetInstance().InitSelectInfo(CommonSelectType.CST_GuildBattle, null);
+        CommonSelectManager.Singleton.InitSelectInfo(CommonSelectType.CST_GuildBattle, null);
         GameUIManager.instance.ShowWindow("skill_select_panel", true);
     }
 

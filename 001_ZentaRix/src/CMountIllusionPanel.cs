@@ -79,7 +79,7 @@ public class CMountIllusionPanel : GameUIPanelBase
                 // The three duration boxes are mutually exclusive, and seven days starts checked.
                 m_SevenDayCheckBox.onClickEvent = OnClickSevenCheckBox;
                 m_SevenDayCheckBox.isChecked = true;
-                m_SevenDayCheckBox.type = ExUICheckbox.CheckboxType.Type_Radiobox;
+                m_SevenDayCheckBox.type = ExUICheckbox.CheckboxType.CBT_MUTEX;
             }
 
             m_ThirtyDayCheckBox = ObjectCommon.GetChildCheckBox(daysGo, "cb1");
@@ -87,7 +87,7 @@ public class CMountIllusionPanel : GameUIPanelBase
             {
                 m_ThirtyDayCheckBox.onClickEvent = OnClickThirtyCheckBox;
                 m_ThirtyDayCheckBox.isChecked = false;
-                m_ThirtyDayCheckBox.type = ExUICheckbox.CheckboxType.Type_Radiobox;
+                m_ThirtyDayCheckBox.type = ExUICheckbox.CheckboxType.CBT_MUTEX;
             }
 
             m_ForeverCheckBox = ObjectCommon.GetChildCheckBox(daysGo, "cb2");
@@ -95,7 +95,7 @@ public class CMountIllusionPanel : GameUIPanelBase
             {
                 m_ForeverCheckBox.onClickEvent = OnClickForeverCheckBox;
                 m_ForeverCheckBox.isChecked = false;
-                m_ForeverCheckBox.type = ExUICheckbox.CheckboxType.Type_Radiobox;
+                m_ForeverCheckBox.type = ExUICheckbox.CheckboxType.CBT_MUTEX;
             }
         }
 

@@ -141,7 +141,7 @@ public class CNewGuidePanel : GameUIPanelBase
         m_GuideInited = false;
         // The intro step has no target control, so it is ready at once and focus goes to the next
         // button.
-        if ((int)m_CurGuideNotice == (int)EGuideNotice.eGN_ImageTip)
+        if ((int)m_CurGuideNotice == (int)EGuideNotice.eGN_Start)
         {
             if (m_AttachObj[(int)m_CurGuideNotice] != null)
             {
@@ -262,7 +262,7 @@ public class CNewGuidePanel : GameUIPanelBase
 
     private void SetGuidePosition()
     {
-        if ((int)m_CurGuideNotice == (int)EGuideNotice.eGN_ImageTip || m_CurGuideNotice == EGuideNotice.eGN_Count)
+        if ((int)m_CurGuideNotice == (int)EGuideNotice.eGN_Start || m_CurGuideNotice == EGuideNotice.eGN_Count)
         {
             return;
         }
@@ -312,7 +312,7 @@ public class CNewGuidePanel : GameUIPanelBase
         switch (m_CurGuideNotice)
         {
             // Only the intro has a successor (rocker); every other step closes the panel.
-            case EGuideNotice.eGN_ImageTip:
+            case EGuideNotice.eGN_Start:
                 m_CurGuideNotice = EGuideNotice.eGN_Rocker;
                 if (CustomManager.GetInstance().CustomJoystickInput != null)
                 {
@@ -339,7 +339,7 @@ public class CNewGuidePanel : GameUIPanelBase
                     m_TempClipRange = Vector4.zero;
     private void UpdateClipRange()
     {
-        if (m_CurGuideNotice == EGuideNotice.eGN_Count || (int)m_CurGuideNotice == (int)EGuideNotice.eGN_ImageTip)
+        if (m_CurGuideNotice == EGuideNotice.eGN_Count || (int)m_CurGuideNotice == (int)EGuideNotice.eGN_Start)
         {
             return;
         }

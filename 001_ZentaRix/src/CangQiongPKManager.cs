@@ -70,6 +70,11 @@ public class KillRankInfo
 /// </summary>
 class CangQiongPKManager : Singleton<CangQiongPKManager>
 {
+    public static CangQiongPKManager Singleton
+    {
+        get { return GetInstance(); }
+    }
+
     /// <summary>
     /// 当前活动的SheetId
     /// </summary>

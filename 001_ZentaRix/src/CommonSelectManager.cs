@@ -52,6 +52,11 @@ public enum CommonSelectType
 /// </summary>
 class CommonSelectManager : Singleton<CommonSelectManager>
 {
+    public static CommonSelectManager Singleton
+    {
+        get { return GetInstance(); }
+    }
+
     public delegate void OkBtnClicked(object param = null);
 
     private OkBtnClicked m_OkBtnClicked = null;

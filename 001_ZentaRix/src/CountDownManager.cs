@@ -10,6 +10,11 @@ using T3GameClient;
 /// </summary>
 public class CountDownManager : Singleton<CountDownManager>
 {
+    public static CountDownManager Singleton
+    {
+        get { return GetInstance(); }
+    }
+
     public delegate void OnTimeChange(float time);
     public delegate void OnTimeUp();
 

@@ -8,6 +8,11 @@ using ZenraLix;
 
 public class IMBattleManager : T3GameClient.Singleton<IMBattleManager>
 {
+    public static IMBattleManager Singleton
+    {
+        get { return GetInstance(); }
+    }
+
     public delegate void OnIMBattleChange(UInt64 battleId);
 
     private List<CIMBattle> mAllBattles;

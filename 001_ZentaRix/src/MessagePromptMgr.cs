@@ -7,6 +7,11 @@ using System.Collections.Generic;
 /// </summary>
 public class MessagePromptMgr : T3GameClient.Singleton<MessagePromptMgr>
 {
+    public static MessagePromptMgr Singleton()
+    {
+        return GetInstance();
+    }
+
     private const string csAnimName = "message";
     private const float C_MESSAGE_TIME_INTERVAL = 0.1f;
 

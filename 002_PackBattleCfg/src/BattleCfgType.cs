@@ -29,4 +29,23 @@ public enum BattleCfgType
     BUFF = Buff,
     PET_SKILL_CFG = PetSkillLogic,
     PRE_WARNNING_UNIT = PreWarnningInfo,
+
+    SkillUnit = SkillLogic,
+    BCT_Skill = SkillLogic,
+    BCT_SkillUI = SkillUIInfo,
+    BCT_SkillInfo = SkillUIInfo,
+    BCT_PetSkill = PetSkillLogic,
+    BCT_ExpressionData = FightExpression,
+    BCT_Anim_FxDesc = SpecialEffect,
+    eSpecialEffectCfgType = SpecialEffect,
+    BCT_Anim = AnimationFxSet,
+    BCT_FX_SET = AnimationFxSet,
+    ANIMATION = AnimationFxSet,
+    ANIMATIONFX = AnimationFxSet,
+    ANIMATION_FX_SET = AnimationFxSet,
+    eAnimationFxSetCfgType = AnimationFxSet,
+    BUFFDATA = Buff,
+    BC_BUFF_DATA = Buff,
+    BCT_ExpressionPreWarningData = PreWarnningInfo,
 }
+

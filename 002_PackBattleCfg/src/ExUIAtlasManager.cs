@@ -8,7 +8,11 @@ public enum AtlasSwitchType
 	AtlasType_HightLight,	//高光
 	AtlasType_Darkle,		//变暗
 	AtlasType_Gray,			//灰色
+	GRAY = AtlasType_Gray,
+	ILT_Grey = AtlasType_Gray,
+	AST_GREY = AtlasType_Gray,
 }
+
 
 
 /// <summary>

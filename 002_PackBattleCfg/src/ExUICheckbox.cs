@@ -13,8 +13,10 @@ public class ExUICheckbox : ExUIWidget
 	public enum CheckboxType
 	{
 		Type_Checkbox,
-		Type_Radiobox
+		Type_Radiobox,
+		CBT_MUTEX = Type_Radiobox,
 	}
+
  
      public CheckboxType	type		= CheckboxType.Type_Checkbox;
      public UISprite		checkSprite	= null;

@@ -435,7 +435,7 @@ namespace BattleModule
                 return _SkillUnitData;
             if(m_nBootSkillLogicID != 0)
             {
-                _SkillUnitData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.SKILL_UNIT, m_nBootSkillLogicID, 0) as SkillUnitData;
+                _SkillUnitData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.SkillUnit, m_nBootSkillLogicID, 0) as SkillUnitData;
                 return _SkillUnitData;
             }
             SkillCfgData skillCfgData = GetSkillCfgData();

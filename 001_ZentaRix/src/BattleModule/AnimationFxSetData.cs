@@ -77,7 +77,7 @@ namespace BattleModule
                 
                 // A missing record or wrong type gives null, and lookup is retried on the next
                 // access.
-                _SpecialEffectData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.SPECIAL_EFFECT, m_nSpecialEffectID) as SpecialEffectData;
+                _SpecialEffectData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim_FxDesc, m_nSpecialEffectID) as SpecialEffectData;
                 return _SpecialEffectData;
             }
         }

@@ -29,7 +29,7 @@ namespace BattleModule
         private int m_nActualLevel = 0;//实际技能等级
 
         private SkillCfgData m_CfgData; //配置数据
-        private EmUseSkillEntity m_UserEntity = EmUseSkillEntity.User;
+        private EmUseSkillEntity m_UserEntity = EmUseSkillEntity.eMainBody;
         private bool m_bCostEnough = true;
 
         private int m_nSlot = -1; //快捷栏号
@@ -270,7 +270,7 @@ namespace BattleModule
                 // time; the value can go below zero.
                 m_fLeftCDTime -= Common.ClientTime.GetInstance().DeltaTime;
                 // Only the main body's skill reports the end of its action when the cooldown ends.
-                if (m_fLeftCDTime <= 0 && m_UserEntity == EmUseSkillEntity.User) //CD完成
+                if (m_fLeftCDTime <= 0 && m_UserEntity == EmUseSkillEntity.eMainBody) //CD完成
                 {
                     SkillManager.GetInstance().OnUserActionEnd(); //通知服务器ACTION完成
                 }

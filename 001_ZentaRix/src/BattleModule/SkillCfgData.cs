@@ -65,7 +65,7 @@ namespace BattleModule
                     ConfigData data = null;
                     for (int i = 0; i < m_ID.Length; ++i)
                     {
-                        data = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.SKILL_UNIT, m_ID[i]);
+                        data = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Skill, m_ID[i]);
                         if (data != null)
                             _CfgUnits.Add(data);
                     }
@@ -97,7 +97,7 @@ namespace BattleModule
             {
                 if (_UIInfoData == null)
                 {
-                    _UIInfoData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.SKILL_UI_INFO, m_UIInfoDataID) as SkillUIInfoData;
+                    _UIInfoData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_SkillUI, m_UIInfoDataID) as SkillUIInfoData;
                 }
                 return _UIInfoData;
             }
@@ -109,7 +109,7 @@ namespace BattleModule
                 return null;
 
             // Looked up by series ID each call, then narrowed by this level and the sheet name.
-            PetSkillData skillData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.PET_SKILL_CFG, m_nSecialID) as PetSkillData;
+            PetSkillData skillData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_PetSkill, m_nSecialID) as PetSkillData;
             if (skillData == null)
                 return null;
 

@@ -34,7 +34,7 @@ namespace BattleModule
                 // again on every access.
                 if (_UseSkillFx == null)
                 {
-                    _UseSkillFx = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, m_UseSkillFxID) as AnimationFxSetData;
+                    _UseSkillFx = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim, m_UseSkillFxID) as AnimationFxSetData;
                 }
                 return _UseSkillFx;
             }
@@ -46,7 +46,7 @@ namespace BattleModule
             {
                 if (_LoopFx == null)
                 {
-                    _LoopFx = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, m_LoopFxID) as AnimationFxSetData;
+                    _LoopFx = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim, m_LoopFxID) as AnimationFxSetData;
                 }
                 return _LoopFx;
             }
@@ -58,7 +58,7 @@ namespace BattleModule
             {
                 if (_EndFx == null)
                 {
-                    _EndFx = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, m_EndFxID) as AnimationFxSetData;
+                    _EndFx = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim, m_EndFxID) as AnimationFxSetData;
                 }
                 return _EndFx;
             }
@@ -87,7 +87,7 @@ namespace BattleModule
             }
             if (_ProjectileFx[index] == null)
             {
-                _ProjectileFx[index] = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, m_ProjectileFxID[index]) as AnimationFxSetData;
+                _ProjectileFx[index] = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim, m_ProjectileFxID[index]) as AnimationFxSetData;
             }
             return _ProjectileFx[index];
         }
@@ -113,7 +113,7 @@ namespace BattleModule
             }
             if (_HitFx[index] == null)
             {
-                _HitFx[index] = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, m_HitFxID[index]) as AnimationFxSetData;
+                _HitFx[index] = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim, m_HitFxID[index]) as AnimationFxSetData;
             }
             return _HitFx[index];
         }
@@ -184,7 +184,7 @@ namespace BattleModule
             {
                 if (_TotemExpressionData == null)
                 {
-                    _TotemExpressionData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.SKILL_FX, m_nTotemSkillShowID) as SkillExpression;
+                    _TotemExpressionData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_ExpressionData, m_nTotemSkillShowID) as SkillExpression;
                 }
                 return _TotemExpressionData;
             }
@@ -199,7 +199,7 @@ namespace BattleModule
             {
                 if (_TotemAnimFxSet == null)
                 {
-                    _TotemAnimFxSet = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, m_nTotemShowID) as AnimationFxSetData;
+                    _TotemAnimFxSet = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_Anim, m_nTotemShowID) as AnimationFxSetData;
                 }
                 return _TotemAnimFxSet;
             }
@@ -214,7 +214,7 @@ namespace BattleModule
             {
                 if (_TotemPreWarnningData == null)
                 {
-                    _TotemPreWarnningData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.PRE_WARNNING_UNIT, m_nTotemPreWarnningDataID) as PreWarnningData;
+                    _TotemPreWarnningData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_ExpressionPreWarningData, m_nTotemPreWarnningDataID) as PreWarnningData;
                 }
                 return _TotemPreWarnningData;
             }
@@ -233,7 +233,7 @@ namespace BattleModule
             {
                 if (_PreWarnningData == null)
                 {
-                    _PreWarnningData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.PRE_WARNNING_UNIT, m_nPreWarnningDataID) as PreWarnningData;
+                    _PreWarnningData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_ExpressionPreWarningData, m_nPreWarnningDataID) as PreWarnningData;
                 }
                 return _PreWarnningData;
             }

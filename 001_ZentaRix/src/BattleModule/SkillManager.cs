@@ -1687,7 +1687,7 @@ namespace BattleModule
                 return true;
             }
             bool isFriend = IsFriend(mCurrentUser, target) == EmFriendShipType.EmFriendly;
-            if (skillType == TSkillType.Offensive && isFriend)
+            if (skillType == TSkillType.Atk && isFriend)
             {
                 return false;
             }

@@ -31,7 +31,7 @@ namespace BattleModule
             {
                 if (_ExpressionData == null)
                 {
-                    _ExpressionData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.SKILL_FX, m_nSkillExpressionID) as SkillExpression;
+                    _ExpressionData = T3GameClient.Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BCT_ExpressionData, m_nSkillExpressionID) as SkillExpression;
                 }
                 return _ExpressionData;
             }
@@ -77,7 +77,7 @@ namespace BattleModule
         public TTargetType GetTargetType()
         {
             // NONE is returned when target data is missing.
-            return m_TargetSelectData == null ? TTargetType.None : m_TargetSelectData.m_TargetType;
+            return m_TargetSelectData == null ? TTargetType.TARGET_TYPE_NONE : m_TargetSelectData.m_TargetType;
         }
 
         public SkillTargetSelectData GetTargetSelectData()

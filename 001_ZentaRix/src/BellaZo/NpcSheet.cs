@@ -489,7 +489,7 @@ namespace BellaZo
                 return _StaticFx;
             }
         }
-		Common.TOfficeLvl _officeLvl = Common.TOfficeLvl.Normal;
+		Common.TOfficeLvl _officeLvl = Common.TOfficeLvl.General;
 		public Common.TOfficeLvl mOfficeLvl
 		{
 			get
@@ -498,7 +498,7 @@ namespace BellaZo
 			}
 		}
 
-		Common.TMonsterType _monsterType = Common.TMonsterType.Herbivore;
+		Common.TMonsterType _monsterType = Common.TMonsterType.Normal;
 		public Common.TMonsterType mMonsterType
 		{
 			get

@@ -995,8 +995,10 @@ namespace Common
     {
         User,
         BattlePet,
-        TypeCnt
+        TypeCnt,
+        eMainBody = User,
     }
+
 
     /// <summary>
     /// The slots start at 100, so they take values separate from small 0-based indexes.

@@ -6,5 +6,9 @@ namespace Common
     public enum GameErrorCode
     {
         SUCCESS_RETURN = 1,
+        SUCCESS = SUCCESS_RETURN,
+        MSG_SUCCEED = SUCCESS_RETURN,
+        RET_SUCESS = SUCCESS_RETURN,
+
     }
 }

@@ -16,6 +16,11 @@ namespace Common
     /// </summary>
     class MessageCodeMgr : Singleton<MessageCodeMgr>
     {
+        public static MessageCodeMgr Singleton()
+        {
+            return GetInstance();
+        }
+
         /// <summary>
         /// Member names double as keys. DEFAULT.ToString() is the key used for channel lines
         /// without a prefix and for messages without a prefix.

@@ -7,8 +7,10 @@ namespace Common
         /// <summary>
         /// Unkonwn is 2, after the two known kinds.
         /// </summary>
-        Unkonwn
+        Unkonwn,
+        Normal = Herbivore,
     }
+
 
     public enum WildType 
     {

@@ -7,5 +7,7 @@ namespace Common
      	Elite = 1,		//精英级别，标志建筑物可改
       	Capital = 2,		//御城级别
       	Boss = 3,		//关卡boss级别
+      	General = Normal,
+
     }
 }

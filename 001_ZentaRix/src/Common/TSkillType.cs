@@ -16,5 +16,7 @@ namespace Common
         MountPhrase = 6,    //坐骑术法技能
         MountWeapon = 7,    //坐骑器械技能
         Undefine = 8,       //未定义
+        Atk = Offensive,
+
     };
 }

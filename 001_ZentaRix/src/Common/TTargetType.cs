@@ -10,6 +10,8 @@ namespace Common
         /// <summary>
         /// Undefine is 5, after every real target kind.
         /// </summary>
-        Undefine
+        Undefine,
+        TARGET_TYPE_NONE = None,
     }
+
 }

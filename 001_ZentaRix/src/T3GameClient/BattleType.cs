@@ -10,5 +10,7 @@ namespace T3GameClient
         ScopeBattle,
         EntireMapBattle,
         BanBattle,
+        ABM_NULL = Unknown,
+
     }
 }

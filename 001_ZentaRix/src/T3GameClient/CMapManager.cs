@@ -13,6 +13,11 @@ namespace T3GameClient
     /// </summary>
     public class CMapManager : Singleton<CMapManager>
     {
+        public static CMapManager Singleton
+        {
+            get { return GetInstance(); }
+        }
+
         // 地图id获取地图配置
         private Dictionary<ushort, PBGameMapConfig>  m_PBGameMapConfigList;
         // 场景UI控制配置

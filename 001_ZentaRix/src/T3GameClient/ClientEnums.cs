@@ -98,6 +98,9 @@ namespace T3GameClient
         // so they take the values after counter_break and ActivityEntrySheet's 36.
         ECT_Guild = 37,
         ECT_MultiMatchRoom = 38,
+        ECT_Dungeon = counter_dungeon,
+        CT_Dungeon = counter_dungeon,
+
     }
 
     /// <summary>
@@ -157,6 +160,8 @@ namespace T3GameClient
         /// eGN_Count, 5, is the number of notices 0 to 4 and not a notice itself.
         /// </summary>
         eGN_Count = 5,
+        eGN_Start = eGN_ImageTip,
+
     }
 
     public enum EGuideTipsType
@@ -177,6 +182,8 @@ namespace T3GameClient
         /// eMax, 2, counts the two interface types.
         /// </summary>
         eMax = 2,
+        BattleInterface = eBattle,
+
     }
 
     public enum EMenuDir

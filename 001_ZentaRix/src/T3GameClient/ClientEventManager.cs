@@ -12,6 +12,11 @@ namespace T3GameClient
     /// </summary>
     public class ClientEventManager : Singleton<ClientEventManager>
     {
+        public static ClientEventManager Singleton
+        {
+            get { return GetInstance(); }
+        }
+
         public delegate void VoidDelegate(ClientEvent eve);
 
         public const int MaxEventCount = 1024;

@@ -10,6 +10,11 @@ namespace T3GameClient
 
     public class GameClient : Singleton<GameClient>
     {
+        public static GameClient Singleton()
+        {
+            return GetInstance();
+        }
+
         public GambleManager gambleManger;
 
         private NetManager _NetMgr;

@@ -360,6 +360,12 @@ namespace T3GameClient
             return mRushStatu;
         }
 
+        internal static class EShilianRushStatus
+        {
+            public const ShilianRushStatu GOING = ShilianRushStatu.IsInRush;
+        }
+
+
         public List<ShilisnRushDrop> GetRewardList(int wave)
         {
             if (mRewardMap.ContainsKey(wave))

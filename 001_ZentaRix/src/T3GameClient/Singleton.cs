@@ -41,5 +41,11 @@ namespace T3GameClient
         {
             get { return GetInstance(); }
         }
+
+        public static T singleton
+        {
+            get { return GetInstance(); }
+        }
+
     }
 }

@@ -30,6 +30,9 @@ namespace ZentaRix
 
         [global::System.Xml.Serialization.XmlEnumAttribute("Enchant_JingLian")]
         [ProtoEnum(Name = @"Enchant_JingLian", Value = 4)]
-        Enchant_JingLian = 4
+        Enchant_JingLian = 4,
+
+        Enchant_None = Enchant_Null,
     }
+
 }

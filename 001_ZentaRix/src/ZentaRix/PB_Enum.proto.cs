@@ -396,6 +396,8 @@ namespace ZentaRix {
     [global::System.Xml.Serialization.XmlEnum(Name="eGMP_Normal")]
     [global::ProtoBuf.ProtoEnum(Name=@"eGMP_Normal", Value=2)]
     eGMP_Normal = 2,
+    eGMP_Chairman = eGMP_Leader,
+    eGMP_GuildLeader = eGMP_Leader,
   }
 
   [global::System.Xml.Serialization.XmlType(TypeName="PBEGuildPayoffType")]
@@ -417,6 +419,8 @@ namespace ZentaRix {
     [global::System.Xml.Serialization.XmlEnum(Name="eGuildBuilding_None")]
     [global::ProtoBuf.ProtoEnum(Name=@"eGuildBuilding_None", Value=0)]
     eGuildBuilding_None = 0,
+    eGBTT_No = eGuildBuilding_None,
+
     [global::System.Xml.Serialization.XmlEnum(Name="eGuildBuilding_SkillTower")]
     [global::ProtoBuf.ProtoEnum(Name=@"eGuildBuilding_SkillTower", Value=1)]
     eGuildBuilding_SkillTower = 1,
