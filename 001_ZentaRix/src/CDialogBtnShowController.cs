@@ -15,7 +15,8 @@ public class CDialogBtnShowController : Singleton<CDialogBtnShowController>
     /// Throttled: without force it reruns only after DialogBtnShowFlushInterval seconds from the
     /// last run.
     /// </summary>
-    public void FlushStatus(bool force)
+    public void FlushStatus(bool force = false)
+
     {
         if (!force && UnityEngine.Time.time < m_FlushTime)
             return;

@@ -224,7 +224,7 @@ internal class CPropertyFashionPanel : GameUIPanelBase
     }
 
     /// <summary>
-    /// Rebuilds pages from the bag, keeping items whose type lies in the fashion range
+    /// Rebuilds pages from the bag, keeping items whose type lies from PhotoFrame to Mount
     /// inclusive.
     /// </summary>
     private void PlushMyFashion()
@@ -250,7 +250,7 @@ internal class CPropertyFashionPanel : GameUIPanelBase
                     sheet = item.GetSheet();
                     if (sheet != null)
                     {
-                        if ((sheet.m_ItemType < Common.TItemType.BeginFashion) || (sheet.m_ItemType > Common.TItemType.EndFashion))
+                        if ((sheet.m_ItemType < BellaZo.EItemType.PhotoFrame) || (sheet.m_ItemType > BellaZo.EItemType.Mount))
                         {
                             sortedList.RemoveAt(i);
                         }

@@ -464,7 +464,7 @@ public class CTalkPanel : GameUIPanelBase
     {
         int index = 1;
         // 设置npc功能列表
-        if ((m_Quest != null && m_Quest.quest_state == (uint)Common.enQuestState.enAccepted) || m_Quest == null)
+        if ((m_Quest != null && m_Quest.quest_state == (uint)QuestItem.QuestStatus.EXCUTING) || m_Quest == null)
         {
             System.Collections.Generic.List<NpcFuncItem> list = Singleton<NpcFunctionManager>.GetInstance().GetCurrentNpcFuncList();
             if (list == null)
@@ -587,7 +587,7 @@ public class CTalkPanel : GameUIPanelBase
         if (m_Quest == null)
             return;
 
-         if (m_Quest.quest_state == (uint)Common.enQuestState.enCommitted)
+         if (m_Quest.quest_state == (uint)QuestItem.QuestStatus.FINISH)
          {
              if (m_TextLExRLabel != null )
              {
@@ -602,7 +602,7 @@ public class CTalkPanel : GameUIPanelBase
              }
              InitAward(m_Quest);
          }
-         else if (m_Quest.quest_state == (uint)Common.enQuestState.enAccepted)
+         else if (m_Quest.quest_state == (uint)QuestItem.QuestStatus.EXCUTING)
          {
              // Event type 58 is a quiz quest. It replaces the commit text and the slot 0 action
              // with the question view and returns before the OK button is bound.
@@ -625,7 +625,7 @@ public class CTalkPanel : GameUIPanelBase
              }
              InitAward(m_Quest);
          }
-         else if (m_Quest.quest_state == (uint)Common.enQuestState.enCanAccept)
+         else if (m_Quest.quest_state == (uint)QuestItem.QuestStatus.ACCEPTABLE)
          {
              if (m_TextLExRLabel != null )
              {
@@ -726,7 +726,7 @@ public class CTalkPanel : GameUIPanelBase
         // Opening from here marks the next show as an event, so FlushTask skips the server
         // function request.
         m_CurEventType = EOpenEvent.e_Event;
-        if (m_canCommit.quest_state == (uint)Common.enQuestState.enCommitted)
+        if (m_canCommit.quest_state == (uint)QuestItem.QuestStatus.FINISH)
         {
             m_StrBuilder.Length = 0;
             PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(m_canCommit.npc_commit);
@@ -742,7 +742,7 @@ public class CTalkPanel : GameUIPanelBase
                 m_StrBuilder.AppendFormat(GalsaTix.StringManagerParser.instance().GetStaticStringVal("quest_goto_commit"));
             }
         }
-        else if (m_canCommit.quest_state == (uint)Common.enQuestState.enAccepted)
+        else if (m_canCommit.quest_state == (uint)QuestItem.QuestStatus.EXCUTING)
         {
             // If the quest description's tag is handled directly, the task panel is closed and
             // nothing else is built.
@@ -786,7 +786,7 @@ public class CTalkPanel : GameUIPanelBase
         }
 
         m_CurEventType = EOpenEvent.e_Event;
-        if (m_canAcc.quest_state == (uint)Common.enQuestState.enCanAccept)
+        if (m_canAcc.quest_state == (uint)QuestItem.QuestStatus.ACCEPTABLE)
         {
             m_StrBuilder.Length = 0;
             PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(m_canAcc.npc_accept);
@@ -800,7 +800,7 @@ public class CTalkPanel : GameUIPanelBase
                 m_StrBuilder.AppendFormat(GalsaTix.StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
             }
         }
-        else if (m_canAcc.quest_state == (uint)Common.enQuestState.enAccepted)
+        else if (m_canAcc.quest_state == (uint)QuestItem.QuestStatus.EXCUTING)
         {
             if(ClientCommon.parseETag(Singleton<StrMgrEx>.GetInstance().GetStr(m_canAcc.quest_desc)))
             {
@@ -846,11 +846,11 @@ public class CTalkPanel : GameUIPanelBase
 
         // Only ACCEPTABLE and FINISH send a request to the server. In any other state the click
         // just closes the panel.
-        if (m_Quest.quest_state == (uint)Common.enQuestState.enCanAccept)
+        if (m_Quest.quest_state == (uint)QuestItem.QuestStatus.ACCEPTABLE)
         {
             Singleton<QuestMgrEx>.GetInstance().AcceptQuest(m_Quest.quest_id);
         }
-        else if (m_Quest.quest_state == (uint)Common.enQuestState.enCommitted)
+        else if (m_Quest.quest_state == (uint)QuestItem.QuestStatus.FINISH)
         {
             Singleton<QuestMgrEx>.GetInstance().CommitQuest(m_Quest.quest_id);
         }

@@ -6,6 +6,7 @@ using Common;
 using T3GameClient;
 using UnityEngine;
 using System.Text;
+using EMallTabType = MallTabType;
 
 public class CUIMenuPanel : GameUIPanelBase
 {
@@ -1751,7 +1752,7 @@ public class CUIMenuPanel : GameUIPanelBase
         }
 
         List<string> value = new List<string>();
-        value.Add(((int)MallTabType.MTT_JiaoYiShop).ToString());
+        value.Add(((int)EMallTabType.eNewJiaoYiShop).ToString());
         GameUIManager.instance.ShowWindow("mall_panel", true, value);
     }
 

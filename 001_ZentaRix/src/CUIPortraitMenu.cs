@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Common;
+using UIPanelLayerDetail = Common.UILayerLevel;
 
 /// <summary>
 /// Popup with camera, photo and delete choices for the profile portrait. It closes on a tap outside
@@ -68,7 +69,7 @@ internal class CUIPortraitMenu : GameUIPanelBase
             EventDelegate.Set(mCameraBtn.onClick, new EventDelegate.Callback(OnUseCameraBtnClick));
         }
 
-        GameUIManager.SetUILayer("portrait_menu", (int)Common.UILayerLevel.Level_10);
+        GameUIManager.SetUILayer("portrait_menu", (int)UIPanelLayerDetail.LAYER_10);
         mShowTime = Time.realtimeSinceStartup;
         // Calls to CloseWindow are ignored for 0.2s after the menu opens, so the tap that opened
         // it cannot close it straight away.

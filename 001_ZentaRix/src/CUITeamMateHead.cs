@@ -448,7 +448,7 @@ public class CUITeamMateHead
             return;
         }
 
-        BUFFData buffData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BUFF, buffList[0]) as BUFFData;
+        BUFFData buffData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BC_BUFF_DATA, buffList[0]) as BUFFData;
         if (buffData == null)
         {
             mBuffIcon.Clear();

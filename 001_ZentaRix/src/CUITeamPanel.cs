@@ -662,7 +662,26 @@ public class CUITeamPanel : GameUIPanelBase
             mLisApplyers = new List<UITeamApplyerNode>();
         }
 
-        FillApplyerList(mApplyerListView);
+        List<CTMBasicData> listData = new List<CTMBasicData>();
+        // Scans applicant indices 0 to 19. Empty or not-present entries are skipped, and the loop
+        // stops once the player is no longer in a team.
+        for (int i = 0; i < 20; ++i)
+        {
+            if (!TeamManager.GetInstance().IsInTeam())
+            {
+                break;
+            }
+            CTMBasicData applyer = TeamManager.GetInstance().GetTeamApplyer(i);
+            if (applyer == null || !applyer.Present)
+            {
+                continue;
+            }
+            listData.Add(applyer);
+        }
+        // The node data singleton must hold the rows before AddItem creates that many nodes.
+        UITeamApplyerNodeData.GetInstance().m_ListViewDataList = listData;
+        int count = listData.Count;
+        mApplyerListView.AddItem<UITeamApplyerNode>(count, false);
     }
 
     // The applicant rows (team_panel's applicant tab and team_apply_panel): the present applicants
@@ -744,7 +763,25 @@ public class CUITeamPanel : GameUIPanelBase
 
     private void FlushNeaarByData()
     {
-        FlushNearbyList(mNearbyMemberListView, SetNearByTip1Label);
+        if (mNearbyMemberListView == null)
+        {
+            return;
+        }
+        mNearbyMemberListView.Clear();
+
+        List<TeamManager.ScreenPlayer> nearData = TeamManager.GetInstance().GetServerScreenPlayersData();//获取服务器传过的数据
+        if (nearData == null || nearData.Count <= 0)
+        {
+            SetNearByTip1Label(true);
+            return;
+        }
+        SetNearByTip1Label(false);
+
+        // Same order as the applicant list: the data is stored in the singleton first, then the
+        // item count is added.
+        UINearbyPlayerNodeData.GetInstance().m_ListViewDataList = nearData;
+        int count = nearData.Count;
+        mNearbyMemberListView.AddItem<UINearbyPlayerNode>(count, false);
     }
 
     // The nearby players' rows (team_panel's nearby tab and team_invite_panel), setTip showing the

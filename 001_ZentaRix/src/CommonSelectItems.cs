@@ -56,7 +56,7 @@ class CGuildEnemyItem : CSelectItemParent
         if (IsSelected() && info != null && info.members != null
             && mIndex < info.members.Count && info.members[mIndex] != null)
         {
-            var evt = ClientEventManager.GetInstance().AddEvent(GameEventID.GEChangeGuildBattleEnemy);
+            var evt = ClientEventManager.singleton.AddEvent(GameEventID.GEChangeGuildBattleEnemy);
             if (evt != null)
             {
                 // playerId is cast to long because the event parameter carries the id as a long.
@@ -102,7 +102,7 @@ class CFengMoEnemyItem : CSelectItemParent
         }
 
 
-        var info = BattlefieldManager.GetInstance().EnemyInfoList;
+        var info = BattlefieldManager.singleton.EnemyInfoList;
         if (info == null || mIndex >= info.Count)
             return;
         var data = info[mIndex];
@@ -128,12 +128,12 @@ class CFengMoEnemyItem : CSelectItemParent
     /// </summary>
     public void HandleSelectItemEvent()
     {
-        var info = BattlefieldManager.GetInstance().EnemyInfoList;
+        var info = BattlefieldManager.singleton.EnemyInfoList;
 
         if (IsSelected() && info != null && info != null
             && mIndex < info.Count && info[mIndex] != null)
         {
-            var evt = ClientEventManager.GetInstance().AddEvent(GameEventID.GEChangeFengMoBattleEnemy);
+            var evt = ClientEventManager.singleton.AddEvent(GameEventID.GEChangeFengMoBattleEnemy);
             if (evt != null)
             {
                 evt.AddParameter((long)info[mIndex].char_id);
@@ -257,7 +257,7 @@ class CPackageSellItem : CSelectItemParent
         }
         CommonSelectManager.instance.SetCheckBoxSelectDictStatus(mIndex, mIsCheckBoxSelect);
 
-        ClientEventManager.GetInstance().AddEvent(GameEventID.GECommonSelectStatusChange);
+        ClientEventManager.singleton.AddEvent(GameEventID.GECommonSelectStatusChange);
     }
 
     public bool IsCheckBoxSelected()

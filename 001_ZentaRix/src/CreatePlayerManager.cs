@@ -812,7 +812,7 @@ public class CreatePlayerManager : Singleton<CreatePlayerManager>
             for (int j = 0; j < animationList.Count; j++)
             {
                 int id = BattleAsset.GetStringID(animationList[j]);
-                AnimationFxSetData af = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, id) as AnimationFxSetData;
+                AnimationFxSetData af = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION, id) as AnimationFxSetData;
 
                 if (af == null)
                 {

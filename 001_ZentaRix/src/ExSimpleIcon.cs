@@ -57,7 +57,7 @@ public class ExSimpleIcon : MonoBehaviour {
             }
             else
             {
-                mSprite.atlas = ExUIAtlasManager.instance.GetAtals(mAtlas, AtlasSwitchType.AtlasType_Gray, string.Empty);
+                mSprite.atlas = ExUIAtlasManager.instance.GetAtals(mAtlas, AtlasSwitchType.AST_GREY, string.Empty);
                 mSprite.spriteName  = mStrSprName;
             }
         }

@@ -1729,6 +1729,12 @@ public class GameUIManager : MonoBehaviour
         return ShowWindow(name, active, fun);
     }
 
+    public WWWLoaderBatch ShowWindow(String name, object args)
+    {
+        return ShowWindow(name, true, args);
+    }
+
+
     public void CloseWindow(String name)
     {
         GameUIPanelBase panel = GetWindow(name);

@@ -145,14 +145,14 @@ public class GuildBuild : UIListItem
 				EquipBackgroundData tdata = new EquipBackgroundData();
 				tdata.m_OperateType = EquipOperateType.EOT_Fix;
 				Singleton<CEquipFixManager>.GetInstance().m_EquipFixTabType = EquipFixTabType.EXianFuFixTab;
-				GameUIManager.instance.ShowWindow ("equip_background_panel", true, tdata);
+				GameUIManager.instance.ShowWindow ("equip_background_panel", tdata);
 				break;
 			case 5:
 				// The fashion panel receives its parameter as a string list; "3" is passed as
 				// shown.
 				List<string> list = new List<string> ();
 				list.Add ("3");
-				GameUIManager.instance.ShowWindow ("fashion_panel", true, list);
+				GameUIManager.instance.ShowWindow ("fashion_panel", list);
 				break;
 			}
 		}

@@ -343,7 +343,7 @@ public class GuildControlItem : EXUIListItemTest
         }
         // Only the chairman passes here, unlike the other tabs where any post above ordinary
         // member passes.
-        if (GuildManager.GetInstance().m_MyGuildMember.post == ZentaRix.PBEGuildMemberPost.eGMP_Leader)
+        if (GuildManager.GetInstance().m_MyGuildMember.post == ZentaRix.PBEGuildMemberPost.eGMP_Chairman)
         {
             GameUIManager.instance.ShowWindow("guild_president_change_panel", true);
         }

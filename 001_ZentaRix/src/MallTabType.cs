@@ -9,4 +9,6 @@ public enum MallTabType
     MTT_VIPShop = 3,
     MTT_JiaoYiShop = 4,
     MTT_NearShop = 5,
+    eNewJiaoYiShop = MTT_JiaoYiShop,
 }
+

@@ -190,22 +190,22 @@ public class MemberItem : UIListItem
             {
                 switch (mPBGuildMemberList[mIndex].occupation)
                 {
-                    case (ushort)ERole.TianMen:
+                    case (ushort)ECareer.Career_TianMen:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("TianMen");
                         break;
-                    case (ushort)ERole.BaiCao:
+                    case (ushort)ECareer.Career_BaiCao:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("BaiCao");
                         break;
-                    case (ushort)ERole.MiaoYin:
+                    case (ushort)ECareer.Career_MiaoYin:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("MiaoYin");
                         break;
-                    case (ushort)ERole.LingYun:
+                    case (ushort)ECareer.Career_LingYun:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("LingYun");
                         break;
-                    case (ushort)ERole.DianCang:
+                    case (ushort)ECareer.Career_DianCang:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("DianCang");
                         break;
-                    // Value 6 (ERole.QiXia) is matched by its number and maps to the "QiXia"
+                    // Value 6 has no ECareer constant in use here and maps straight to the "QiXia"
                     // string; unknown values show an empty label.
                     case 6:
                         m_Duty.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("QiXia");

@@ -2,6 +2,8 @@ using System;
 using T3GameClient;
 using UnityEngine;
 using Common;
+using EChangePortraitResult = Common.GameErrorCode;
+using EIsInCheckResult = Common.GameErrorCode;
 
 /// <summary>
 /// 角色形象管理,处理某些逻辑
@@ -158,7 +160,7 @@ public class NewCharInfoManager : T3GameClient.Singleton<NewCharInfoManager>
 
     public void ChangeHeadResultCode(int retCode)
     {
-        if (retCode == (int)GameErrorCode.SUCCESS_RETURN)
+        if (retCode == (int)EChangePortraitResult.RET_SUCESS)
         {
             ClientEventManager.GetInstance().AddEvent(GameEventID.GEFlushPortraitInfo);
             string fID = NewCharInfoManager.GetInstance().GetSelfFileID();
@@ -198,7 +200,7 @@ public class NewCharInfoManager : T3GameClient.Singleton<NewCharInfoManager>
 
     public void PortraitIsInCheckingResult(int retCode, int operateType)
     {
-        if (retCode == (int)GameErrorCode.SUCCESS_RETURN)
+        if (retCode == (int)EIsInCheckResult.RET_SUCESS)
         {
             switch ((TPortraitOperate)operateType)
             {

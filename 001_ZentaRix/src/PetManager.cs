@@ -375,7 +375,7 @@ public class PetManager : T3GameClient.Singleton<PetManager>
 
         switch (response.op_type)
         {
-            case (uint)EPetOpType.e_OpInit: //宠物列表初始化
+            case (uint)PetOpT.enPetListInit: //宠物列表初始化
                 m_PetActiveId = response.active_id;
                 T3GameClient.Singleton<T3GameClient.ClientEventManager>.GetInstance().AddEvent(Common.GameEventID.GEBattleScoreChanged);
                 m_buySlot = response.buy_slot;
@@ -394,7 +394,7 @@ public class PetManager : T3GameClient.Singleton<PetManager>
                     m_PetInfoList.Add(response.pet_list[i]);
                 }
                 break;
-            case (uint)EPetOpType.e_OpAdd: //新宠物
+            case (uint)PetOpT.enPetListNew: //新宠物
                 for (int i = 0; i < response.pet_list.Count; i++)
                 {
                     if (response.pet_list[i] != null)
@@ -412,7 +412,7 @@ public class PetManager : T3GameClient.Singleton<PetManager>
                 }
                 break;
             // Entries are matched by entity_id, and only the first match is removed.
-            case (uint)EPetOpType.e_OpDelete: //宠物遗弃
+            case (uint)PetOpT.enPetListDel: //宠物遗弃
                 for (int i = 0; i < response.pet_list.Count; i++)
                 {
                     PBPetInfo base0 = response.pet_list[i];
@@ -442,7 +442,7 @@ public class PetManager : T3GameClient.Singleton<PetManager>
                     }
                 }
                 break;
-            case (uint)EPetOpType.e_OpModify: //宠物修改
+            case (uint)PetOpT.enPetListModify: //宠物修改
                 for (int i = 0; i < response.pet_list.Count; i++)
                 {
                     PBPetInfo base0 = response.pet_list[i];

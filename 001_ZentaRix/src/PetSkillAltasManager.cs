@@ -57,7 +57,7 @@ public class PetSkillAltasManager : Singleton<PetSkillAltasManager>
             dt = new SkillUIInfoDataForTips();
             // The lookup can return null or a different type; dt is still added with a null
             // m_UiInfo, because dt itself is never null.
-            dt.m_UiInfo = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.SKILL_UI_INFO,
+            dt.m_UiInfo = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.BCT_SkillInfo,
                                                                                         cfg.m_ID, 0) as SkillUIInfoData;
             dt.m_Level = cfg.m_Level;
             if (dt == null)

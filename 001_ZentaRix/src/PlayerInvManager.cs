@@ -7,6 +7,7 @@ using T3GameClient;
 using LorvoNor;
 using BellaZo;
 using UnityEngine;
+using Sheet = BellaZo.EntitySheet;
 
 public class PlayerInvManager : Singleton<PlayerInvManager>
 {
@@ -2284,7 +2285,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             }
             
 
-            EntitySheet sheet = Singleton<SheetManager>.GetInstance().GetSheetByName(showinfo.itemName);
+            Sheet sheet = Singleton<SheetManager>.GetInstance().GetSheetByName(showinfo.itemName);
             ItemSheet itemSheet = sheet as ItemSheet;
             if (itemSheet == null)
             {

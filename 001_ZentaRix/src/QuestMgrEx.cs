@@ -9,6 +9,8 @@ using Object = UnityEngine.Object;
 using CinemaDirector;
 using ZentaRix;
 using BellaZo;
+using TQUEST_CHANGE_TYPE = Common.enQuestOpType;
+using AWARD_STATE = ZentaRix.enRewardState;
 
 class QuestMgrEx : Singleton<QuestMgrEx>
 {
@@ -688,9 +690,9 @@ class QuestMgrEx : Singleton<QuestMgrEx>
         }
         Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GENewServerChange);
         ClientEvent eve_Other = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEOtherQuestChanged);
-        // Add and change events carry no parameters. Only a removal (enRemove) operation attaches the op
+        // Add and change events carry no parameters. Only a QCT_DEL_LIST operation attaches the op
         // type and the removed quests.
-        if (eve_Other != null && op_type == (uint)(enQuestOpType.enRemove))
+        if (eve_Other != null && op_type == (uint)(TQUEST_CHANGE_TYPE.QCT_DEL_LIST))
         {
             eve_Other.AddParameter(op_type);
             eve_Other.AddParameter(tb);
@@ -1806,7 +1808,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
                 continue;
             }
 
-            if (mCurAllQuestList[i].award_state == (uint)enRewardState.enRewardState_UnGet)
+            if (mCurAllQuestList[i].award_state == (uint)AWARD_STATE.CAS_CAN_GET)
             {
                 ++total;
             }
@@ -1836,7 +1838,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
             {
                 if (null == vipList[i]) continue;
 
-                if (vipList[i].award_state == (uint)enRewardState.enRewardState_UnGet)//可领取
+                if (vipList[i].award_state == (uint)AWARD_STATE.CAS_CAN_GET)//可领取
                 {
                     ++total;
                 }
@@ -1848,7 +1850,7 @@ class QuestMgrEx : Singleton<QuestMgrEx>
             {
                 if (null == vipList[i]) continue;
 
-                if (vipList[i].award_state == (uint)enRewardState.enRewardState_UnGet)//可领取
+                if (vipList[i].award_state == (uint)AWARD_STATE.CAS_CAN_GET)//可领取
                 {
                     ++total;
                 }

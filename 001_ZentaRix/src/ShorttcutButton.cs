@@ -5,6 +5,7 @@ using T3GameClient;
 using ZenraLix;
 using BellaZo;
 using UnityEngine;
+using EmSpecialBattleStatus = BattleModule.TSpecialBattleStatus;
 
 
 /// <summary>
@@ -741,7 +742,7 @@ public class ShorttcutButton : MonoBehaviour
 
     private void CancelCannotPKStatus()
     {
-        LorvoNor.MsgBattle.SendCancelSpecialBattleStatusRequest((int)TSpecialBattleStatus.TSpecialBattleStatus_PlayerCannotAttack);
+        LorvoNor.MsgBattle.SendCancelSpecialBattleStatusRequest((int)EmSpecialBattleStatus.CannotPK);
     }
 
     /// <summary>

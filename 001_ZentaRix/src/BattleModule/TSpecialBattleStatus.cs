@@ -8,5 +8,7 @@ namespace BattleModule
         TSpecialBattleStatus_None = 0,
         TSpecialBattleStatus_SafeMap = 1,
         TSpecialBattleStatus_PlayerCannotAttack = 2,
+        CannotPK = TSpecialBattleStatus_PlayerCannotAttack,
+
     }
 }

@@ -213,7 +213,13 @@ namespace Common
         }
 
 
+        public void ShowMessage(string key, PBParam pBParam)
+        {
+            ShowServerMessageCode(key, pBParam);
+        }
+
         public void ShowServerMessageCode( string clause )
+
         {
             ShowClauseText( clause );
         }

@@ -24,6 +24,8 @@ namespace Common
         MaxLevel = 65,  // loading , logo
         MaxLevel_1 = 70,
         MaxLevel_2 = 75,
+        LAYER_10 = Level_10,
+
         // 100~110 for msgbox;
     }
 }

@@ -9,5 +9,7 @@ namespace Common
         enAdd, //添加任务
         enRemove, //移除任务
         enChange, //完成状态改变
+        QCT_DEL_LIST = enRemove,
+
     }
 }

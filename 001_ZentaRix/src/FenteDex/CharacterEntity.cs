@@ -1055,8 +1055,10 @@ namespace T3GameClient
             AttackHightLight,
             OtherHightLight,
             ChangeColor,
-            MaxHightLightType
+            MaxHightLightType,
+            Count = MaxHightLightType,
         }
+
 
         public class CFlushLifeBarData
         {

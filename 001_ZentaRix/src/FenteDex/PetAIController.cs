@@ -305,7 +305,7 @@ namespace T3GameClient
             {
                 return false;
             }
-            UseSkillMainBody skillBody = Singleton<SkillManager>.GetInstance().GetUseSkillMainBody((int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
+            UseSkillMainBody skillBody = Singleton<SkillManager>.GetInstance().GetUseSkillMainBody(ESkillBodyType.Esbt_Pet);
             // Without a pet skill body, Attack is not entered, because CAttackAI needs it to pick
             // skills.
             if (skillBody == null)
@@ -635,7 +635,7 @@ namespace T3GameClient
                 return;
             }
             m_MyPet.Selection = (byte)targetSlot;
-            m_UseSkillMainBody = Singleton<SkillManager>.GetInstance().GetUseSkillMainBody((int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
+            m_UseSkillMainBody = Singleton<SkillManager>.GetInstance().GetUseSkillMainBody(ESkillBodyType.Esbt_Pet);
             m_PetAttackAI = new PetAttackAI(m_MyPet);
             m_IsChangeAttackTarget = false;
         }
@@ -691,7 +691,7 @@ namespace T3GameClient
             {
                 return;
             }
-            Singleton<SkillManager>.GetInstance().UseSkill(skill.GetSlot(), (int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet, m_PetAttackAI);
+            Singleton<SkillManager>.GetInstance().UseSkill(skill.GetSlot(), ESkillBodyType.Esbt_Pet, m_PetAttackAI);
         }
 
         //宠物朝向主体目标
@@ -715,7 +715,7 @@ namespace T3GameClient
                 return null;
             }
 
-            bool inClientCD = Singleton<SkillManager>.GetInstance().IfHasClientCDTime((int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
+            bool inClientCD = Singleton<SkillManager>.GetInstance().IfHasClientCDTime(ESkillBodyType.Esbt_Pet);
             if (inClientCD)
             {
                 return null;
@@ -943,8 +943,8 @@ namespace T3GameClient
         private void InitPet(byte slotID)
         {
             m_MyPet = Singleton<EntityManager>.GetInstance().GetEntity(slotID) as PetEntity;
-            Singleton<SkillManager>.GetInstance().RemoveSkillMainBody((int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
-            Singleton<SkillManager>.GetInstance().AddSkillMainBody(m_MyPet, (int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
+            Singleton<SkillManager>.GetInstance().RemoveSkillMainBody(ESkillBodyType.Esbt_Pet);
+            Singleton<SkillManager>.GetInstance().AddSkillMainBody(m_MyPet, ESkillBodyType.Esbt_Pet);
             Singleton<MainGame>.GetInstance().SetPetUser(m_MyPet);
             CreateFirstAI();
         }
@@ -959,7 +959,7 @@ namespace T3GameClient
             m_sCurAIType = EmPetAIType.None;
             CPetAIBase.Clear();
             Singleton<MainGame>.GetInstance().SetPetUser(null);
-            Singleton<SkillManager>.GetInstance().RemoveSkillMainBody((int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
+            Singleton<SkillManager>.GetInstance().RemoveSkillMainBody(ESkillBodyType.Esbt_Pet);
         }
 
         public void SetUser(UserEntity userEntity)

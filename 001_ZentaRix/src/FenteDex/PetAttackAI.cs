@@ -281,7 +281,7 @@ namespace T3GameClient
             // cleared.
             if (mRange >= fdis)
             {
-                Singleton<SkillManager>.GetInstance().UseSkill(m_nSkillSlot, (int)UseSkillMainBody.EUseSkillEntityIndex.EUSEI_Pet);
+                Singleton<SkillManager>.GetInstance().UseSkill(m_nSkillSlot, ESkillBodyType.Esbt_Pet);
                 Exit();
             }
         }

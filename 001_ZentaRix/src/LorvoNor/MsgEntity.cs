@@ -4,6 +4,7 @@ using T3GameClient;
 using ZenraLix;
 using UnityEngine;
 using ZentaRix;
+using TargetType = Common.TTargetType;
 
 namespace LorvoNor
 {
@@ -269,7 +270,7 @@ namespace LorvoNor
 
         public static void SelectTarget(byte slot)
         {
-            Singleton<GameClient>.GetInstance().GetNetManager().PushTargetSlot(slot, TTargetType.None);
+            Singleton<GameClient>.GetInstance().GetNetManager().PushTargetSlot(slot, TargetType.None);
         }
 
         public static void C2SStateSwitch(byte levelId, byte stateFrom, byte stateTo)

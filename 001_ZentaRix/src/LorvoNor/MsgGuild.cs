@@ -162,7 +162,7 @@ namespace LorvoNor
             {
                 if (response.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -216,7 +216,7 @@ namespace LorvoNor
             {
                 if (response.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -307,7 +307,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -337,7 +337,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -358,7 +358,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -383,7 +383,7 @@ namespace LorvoNor
             }
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -398,7 +398,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -446,7 +446,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -460,7 +460,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -473,7 +473,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -490,7 +490,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -518,7 +518,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -532,7 +532,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -573,7 +573,7 @@ namespace LorvoNor
             PBGuildInviteResponse pBMsg = msg.ReadPB<PBGuildInviteResponse>();
             if (pBMsg != null && pBMsg.ret_code != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
             }
         }
 
@@ -586,7 +586,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -603,7 +603,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -622,7 +622,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -636,7 +636,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -653,7 +653,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -674,14 +674,14 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
                 PBGuildModifyResponse pBMsg = msg.ReadPB<PBGuildModifyResponse>();
                 if (pBMsg != null && pBMsg.guild_info != null)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage("GuildSetUp");
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage("GuildSetUp", null);
                     Singleton<GuildManager>.GetInstance().DisposeGuildModifyResponse(pBMsg);
                 }
             }
@@ -694,7 +694,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -714,7 +714,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -730,7 +730,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -751,7 +751,7 @@ namespace LorvoNor
             {
                 if (messageCode != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
                 }
                 else
                 {
@@ -769,7 +769,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -794,7 +794,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -807,7 +807,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -826,7 +826,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -846,7 +846,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -863,7 +863,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -879,7 +879,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -897,7 +897,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -919,7 +919,7 @@ namespace LorvoNor
             int messageCode = Singleton<DalrotecMessageManager>.Instance.MessageCode;
             if (messageCode != 1)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(messageCode.ToString(), null);
             }
             else
             {
@@ -963,7 +963,7 @@ namespace LorvoNor
             {
                 if (pBMsg.ret_code != 1)
                 {
-                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString());
+                    Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(pBMsg.ret_code.ToString(), null);
                 }
                 else
                 {
@@ -1006,7 +1006,7 @@ namespace LorvoNor
             // every battle reply that carries it.
             if (code != 4)
             {
-                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(code.ToString());
+                Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage(code.ToString(), null);
             }
             return true;
         }

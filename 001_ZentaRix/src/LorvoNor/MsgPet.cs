@@ -64,7 +64,7 @@ namespace LorvoNor
                 return;
             }
             // map_id is narrowed to ushort, so ids above 65535 would wrap.
-            GameClient.GetInstance().SetPetReferencePosition(posNotice.x, posNotice.y, posNotice.z, posNotice.heading, (ushort)posNotice.map_id);
+            GameClient.Singleton().SetPetReferencePosition(posNotice.x, posNotice.y, posNotice.z, posNotice.heading, (ushort)posNotice.map_id);
         }
 
         // 激活宠物
@@ -86,7 +86,7 @@ namespace LorvoNor
             // a message code keyed by its decimal text.
             if (activeResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(activeResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(activeResp.ret_code.ToString());
                 return;
             }
             // The active id is set before Clear(), so the reset of pet state does not lose the
@@ -118,7 +118,7 @@ namespace LorvoNor
             // clears the active id and refreshes the views.
             if (deactiveResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(deactiveResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(deactiveResp.ret_code.ToString());
             }
             // Reason 1 rebuilds battle pet data before the active id is zeroed.
             if (deactiveResp.reason == 1u)
@@ -159,7 +159,7 @@ namespace LorvoNor
             }
             if (deleteResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(deleteResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(deleteResp.ret_code.ToString());
                 return;
             }
             // Always true here because every other code returned above; the name shown is the one
@@ -167,7 +167,7 @@ namespace LorvoNor
             if (deleteResp.ret_code == 1u)
             {
                 string strDialogMessage = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PET_FREE_NULL"), PetManager.GetInstance().mPetFreeName);
-                MessageCodeMgr.GetInstance().ShowMsgText(strDialogMessage);
+                MessageCodeMgr.Singleton().ShowMsgText(strDialogMessage);
             }
             // Closes the release prompt only on success, so a failure leaves it open.
             GameUIManager.instance.CloseWindowToRollback("pet_free_tip_panel");
@@ -190,7 +190,7 @@ namespace LorvoNor
             }
             if (reliveResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(reliveResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(reliveResp.ret_code.ToString());
             }
             // The flag is set even when ret_code signals failure, since the error branch does not
             // return.
@@ -216,7 +216,7 @@ namespace LorvoNor
             }
             if (renameResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(renameResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(renameResp.ret_code.ToString());
                 return;
             }
             // The rename panel stays open on failure so the player can try another name.
@@ -243,14 +243,14 @@ namespace LorvoNor
             }
             if (growResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(growResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(growResp.ret_code.ToString());
                 return;
             }
             else
             {
                 // 培养成功
                 string responseMessage = GalsaTix.StringManagerParser.instance().GetStaticStringVal("PetTrainSuccess");
-                MessageCodeMgr.GetInstance().ShowMsgText(responseMessage);
+                MessageCodeMgr.Singleton().ShowMsgText(responseMessage);
             }
         }
 
@@ -272,14 +272,14 @@ namespace LorvoNor
             }
             if (learnResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(learnResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(learnResp.ret_code.ToString());
                 // On failure the skill book view is told to refresh so it can restore its state.
                 ClientEventManager.Instance.AddEvent(GameEventID.GERefreshSkillBookLose);
                 return;
             }
             // The prompt uses the normal prompt sound, does not push other prompts aside, and uses
             // a 0.8 value whose meaning is set by MessagePromptMgr.
-            MessagePromptMgr.GetInstance().AddMessagePromptByStaticString("learned_skill_suc", "Achievement",
+            MessagePromptMgr.Singleton().AddMessagePromptByStaticString("learned_skill_suc", "Achievement",
                 null, AudioConfigManager.GetInstance().GetAudioNameByType(ExAudioType.EAT_PROMPT_Normal), EmMessagePopType.EmDonotAffectOthers, 0.8f);
         }
 
@@ -301,13 +301,13 @@ namespace LorvoNor
             }
             if (forgetResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(forgetResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(forgetResp.ret_code.ToString());
                 // On failure the pet skill slot view is told to refresh so it can restore its
                 // state.
                 ClientEventManager.Instance.AddEvent(GameEventID.GERefreshPetSkillNullLose);
                 return;
             }
-            MessagePromptMgr.GetInstance().AddMessagePromptByStaticString("picked_skill_suc", "Achievement",
+            MessagePromptMgr.Singleton().AddMessagePromptByStaticString("picked_skill_suc", "Achievement",
                 null, AudioConfigManager.GetInstance().GetAudioNameByType(ExAudioType.EAT_PROMPT_Normal), EmMessagePopType.EmDonotAffectOthers, 0.8f);
         }
 
@@ -330,7 +330,7 @@ namespace LorvoNor
             // has to come from another message.
             if (evolveResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(evolveResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(evolveResp.ret_code.ToString());
                 return;
             }
         }
@@ -354,7 +354,7 @@ namespace LorvoNor
             }
             if (drugResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(drugResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(drugResp.ret_code.ToString());
                 return;
             }
         }
@@ -376,14 +376,14 @@ namespace LorvoNor
             }
             if (pResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(pResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(pResp.ret_code.ToString());
                 return;
             }
             else
             {
                 // 洗点成功
                 string responseMessage = GalsaTix.StringManagerParser.instance().GetStaticStringVal("petbackSuccess");
-                MessageCodeMgr.GetInstance().ShowMsgText(responseMessage);
+                MessageCodeMgr.Singleton().ShowMsgText(responseMessage);
             }
         }
 
@@ -403,7 +403,7 @@ namespace LorvoNor
             }
             if (spResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(spResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(spResp.ret_code.ToString());
                 return;
             }
             PetManager.GetInstance().m_buySlot = spResp.buy_slot;
@@ -432,7 +432,7 @@ namespace LorvoNor
             }
             if (cResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(cResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(cResp.ret_code.ToString());
                 return;
             }
         }
@@ -454,7 +454,7 @@ namespace LorvoNor
             }
             if (sResp.ret_code != 1u)
             {
-                MessageCodeMgr.GetInstance().ShowMessage(sResp.ret_code.ToString());
+                MessageCodeMgr.Singleton().ShowMessage(sResp.ret_code.ToString());
                 return;
             }
         }

@@ -61,7 +61,7 @@ namespace LorvoNor {
                 string buffName = string.Empty;
                 stream.Serial(ref buffName);
                 string content = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("BuffSuccessInfo"), buffName);
-                MessageCodeMgr.GetInstance().ShowClauseText(content, string.Empty);
+                MessageCodeMgr.Singleton().ShowClauseText(content, string.Empty);
             }
         }
 

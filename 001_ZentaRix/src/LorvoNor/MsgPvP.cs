@@ -40,6 +40,8 @@ namespace LorvoNor
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKRequest_Response, OnPlayerPKRequestResponse);
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKRequest_Notice, OnPlayerPKNotice);
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKReject_Notice, OnPlayerPKRejecNotice);
+            AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKReject_Notice, OnPlayerPKRejecNotice);
+
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKResult_Notice, OnPlayerPKResultNotice);
         }
 		

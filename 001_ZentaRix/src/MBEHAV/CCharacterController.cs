@@ -155,5 +155,7 @@ public enum EMode
 	SWIMMING = 14,
     COLLECT = 15,
     NUMBER_OF_MODES = 16,
+    MODECOUNT = NUMBER_OF_MODES - 1,
+
 } // enum EMode
 }

@@ -79,7 +79,7 @@ namespace T3GameClient
             buff.BuffID = buffID;
 
 
-            BUFFData buffData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BUFF, buffID) as BUFFData;
+            BUFFData buffData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.BUFFDATA, buffID) as BUFFData;
             if (buffData == null || buffData.m_AnimationFxSetData == null)
             {
                 return true;
@@ -176,7 +176,7 @@ namespace T3GameClient
             {
                 return false;
             }
-            AnimationFxSetData animaFxData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, ShowId) as AnimationFxSetData;
+            AnimationFxSetData animaFxData = Singleton<BattleDataManager>.GetInstance().GetConfigData(BattleCfgType.ANIMATIONFX, ShowId) as AnimationFxSetData;
 
             if (animaFxData == null)
             {

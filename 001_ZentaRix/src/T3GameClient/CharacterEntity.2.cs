@@ -154,7 +154,7 @@ namespace T3GameClient
                 OnBlackShadow("OthersShadow");
             }
 			CheckAllChildEntityAttach();
-            CDialogBtnShowController.GetInstance().FlushStatus(false);
+            CDialogBtnShowController.GetInstance().FlushStatus();
         }
 
         /// <summary>

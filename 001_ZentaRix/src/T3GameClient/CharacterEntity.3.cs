@@ -730,7 +730,7 @@ namespace T3GameClient
 
             if (bUpdate && IsUser())
             {
-                Singleton<CDialogBtnShowController>.GetInstance().FlushStatus(false);                
+                Singleton<CDialogBtnShowController>.GetInstance().FlushStatus();
             }
         }
 
@@ -1476,7 +1476,7 @@ namespace T3GameClient
                 AttachMountEntity();
             }
             //切换动作后停止绑定特效播放
-            StopAttachedFXForCurrrentAnim(true);
+            StopAttachedFXForCurrrentAnim();
             
             if (mCurAnimationAudio != null && mCurAnimationAudio.Loop)
             {

@@ -234,7 +234,7 @@ namespace T3GameClient
             // below always runs in this method.
             float finalIntension = 1.0f;
             int curIndex = (int)HightLightType.ChangeColor;
-            int maxCount = (int)HightLightType.MaxHightLightType;
+            int maxCount = (int)HightLightType.Count;
             // HightLightIntension keeps one value per HightLightType. The ChangeColor slot is set
             // to 1 to mark the colour highlight as active.
             HightLightIntension[curIndex] = 1.0f;
@@ -293,7 +293,7 @@ namespace T3GameClient
             HightLightIntension[curIndex] = -1.0f;
 
             float finalIntension = -1.0f;
-            int maxCount = (int)HightLightType.MaxHightLightType;
+            int maxCount = (int)HightLightType.Count;
             for( int i = 0; i < maxCount; i++ )
             {
                 finalIntension = Mathf.Max( HightLightIntension[i], finalIntension );
@@ -358,7 +358,7 @@ namespace T3GameClient
 
             float finalIntension = 1.0f;
             int curIndex = (int)highLightType;
-            int maxCount = (int)HightLightType.MaxHightLightType;
+            int maxCount = (int)HightLightType.Count;
 
             HightLightIntension[curIndex] = intension;
             for( int i = 0; i < maxCount; i++ )
@@ -626,7 +626,8 @@ namespace T3GameClient
         /// Every effect in the current animation list is cleared and destroyed, whatever the
         /// argument is, including looping ones.
         /// </summary>
-        public void StopAttachedFXForCurrrentAnim( bool stopLoopingFx )
+        public void StopAttachedFXForCurrrentAnim( bool stopLoopingFx = true )
+
         {
             //如果是循环的也停止播放，说明不需要保留
             for( int i = mAttachedFXListForCurrentAnim.Count - 1; i >= 0; --i )
@@ -786,7 +787,7 @@ namespace T3GameClient
             }
 
             int fxSetId = C_EQUIP_QUALITY_ANIMATIONFXSET_ID + maxEquipQuality;
-            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.ANIMATION_FX, fxSetId, 0 ) as AnimationFxSetData;
+            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.eAnimationFxSetCfgType, fxSetId, 0 ) as AnimationFxSetData;
             if( fxSetData != null )
             {
                 List<AttachedFX> fxList = PlayAnimationFxSet( fxSetData, AttachedFX.TAttachedFxType.StaticFx );
@@ -1112,7 +1113,7 @@ namespace T3GameClient
                         continue;
                     }
 
-                    SpecialEffectData data = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.SPECIAL_EFFECT, sheetID, 0 ) as SpecialEffectData;
+                    SpecialEffectData data = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.eSpecialEffectCfgType, sheetID, 0 ) as SpecialEffectData;
                     if( data == null )
                     {
                         continue;
@@ -1166,7 +1167,7 @@ namespace T3GameClient
                 return;
             }
 
-            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.ANIMATION_FX, sheetID, 0 ) as AnimationFxSetData;
+            AnimationFxSetData fxSetData = Singleton<BattleDataManager>.GetInstance().GetConfigData( BattleCfgType.eAnimationFxSetCfgType, sheetID, 0 ) as AnimationFxSetData;
             if( fxSetData != null )
             {
                 List<AttachedFX> fxList = PlayAnimationFxSet( fxSetData, AttachedFX.TAttachedFxType.SkillFx );
@@ -1484,9 +1485,9 @@ namespace T3GameClient
 
         public override bool SetMode( MBEHAV.EMode m )
         {
-            // Valid modes run from 1 to NUMBER_OF_MODES - 1. 0 or anything higher is rejected with
+            // Valid modes run from 1 to MODECOUNT inclusive. 0 or anything higher is rejected with
             // no state change.
-            if( (int)m == 0 || (int)m >= (int)MBEHAV.EMode.NUMBER_OF_MODES )
+            if( (int)m == 0 || (int)m > (int)MBEHAV.EMode.MODECOUNT )
             {
                 return false;
             }

@@ -385,7 +385,7 @@ namespace T3GameClient
                     break;
                 case (byte)Common.TChatChannel.guild:
                     ExpressionManager.GetInstance().PhraseExpressions(ref content);
-                    if (guildTitle == ZentaRix.PBEGuildMemberPost.eGMP_Leader)
+                    if (guildTitle == ZentaRix.PBEGuildMemberPost.eGMP_GuildLeader)
                     {
                         mStrBuilder.AppendFormat("<S=ChnGroup>{0}{1}: {2}</S>\n", StringManagerParser.instance().GetStaticStringVal("group_leader_speak"), senderName, content);
                     }
@@ -513,7 +513,7 @@ namespace T3GameClient
             {
                 if (showName)
                     senderName = string.Empty;
-                if (guildTitle == ZentaRix.PBEGuildMemberPost.eGMP_Leader)
+                if (guildTitle == ZentaRix.PBEGuildMemberPost.eGMP_GuildLeader)
                 {
                     strBulider.AppendFormat("<S=ChnGroup>{0}{1}</S> {2}", StringManagerParser.instance().GetStaticStringVal("group_leader_speak"), senderName, tmpTimeStr);
                 }

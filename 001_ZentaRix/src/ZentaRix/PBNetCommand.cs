@@ -571,8 +571,11 @@ namespace ZentaRix
 		
 		[global::System.Xml.Serialization.XmlEnum(Name=@"enRewardState_UNKNOWN")]
 		[global::ProtoBuf.ProtoEnum(Name=@"enRewardState_UNKNOWN", Value=3)]
-		enRewardState_UNKNOWN = 3
+		enRewardState_UNKNOWN = 3,
+
+		CAS_CAN_GET = enRewardState_UnGet,
 	}
+
 
 	/// <summary>
 	/// Starts at 1; a zero value matches no member.

@@ -1,0 +1,11 @@
+/// <summary>
+/// Operation of a pet list notice as PetManager names the Common.EPetOpType numbers: the list
+/// itself, a new pet, a pet dropped, a pet changed.
+/// </summary>
+public enum PetOpT
+{
+    enPetListInit = (int)Common.EPetOpType.e_OpInit,
+    enPetListNew = (int)Common.EPetOpType.e_OpAdd,
+    enPetListDel = (int)Common.EPetOpType.e_OpDelete,
+    enPetListModify = (int)Common.EPetOpType.e_OpModify,
+}

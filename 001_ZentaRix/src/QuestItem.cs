@@ -1,0 +1,15 @@
+/// <summary>
+/// A quest as the talk panel names its states.
+/// </summary>
+public static class QuestItem
+{
+    /// <summary>
+    /// The server's quest_state numbers (Common.enQuestState): acceptable, being done, to hand in.
+    /// </summary>
+    public enum QuestStatus
+    {
+        ACCEPTABLE = (int)Common.enQuestState.enCanAccept,
+        EXCUTING = (int)Common.enQuestState.enAccepted,
+        FINISH = (int)Common.enQuestState.enCommitted,
+    }
+}
