@@ -12,5 +12,6 @@ public enum AssetPRI
     /// <summary>
     /// 必须要先走的资源请求这个接口
     /// </summary>
-    DownloadPRI_Superlative = 0x4
+    DownloadPRI_Superlative = 0x4,
+    DownloadPRI_Immediately = DownloadPRI_Superlative,
 }

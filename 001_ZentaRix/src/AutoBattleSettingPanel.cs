@@ -3,7 +3,6 @@ using T3GameClient;
 using Common;
 using AUTO_BATTLE_MODE = T3GameClient.BattleType;
 
-
 /// <summary>
 /// Panel that toggles auto battle and opens its settings panel; the on/off state survives panel
 /// instances through static fields.

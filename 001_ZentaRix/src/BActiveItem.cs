@@ -5,7 +5,6 @@ using T3GameClient;
 using ToolTable;
 using UnityEngine;
 
-
 /// <summary>
 /// One list row; its data is looked up by mIndex in ActivityManager's guild list each time it is
 /// initialised.

@@ -16,7 +16,6 @@ public class CDialogBtnShowController : Singleton<CDialogBtnShowController>
     /// last run.
     /// </summary>
     public void FlushStatus(bool force = false)
-
     {
         if (!force && UnityEngine.Time.time < m_FlushTime)
             return;

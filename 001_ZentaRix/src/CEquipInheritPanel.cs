@@ -1,6 +1,5 @@
 using Common;
 using ProtoErrorCode = Common.GameErrorCode;
-
 using System.Collections.Generic;
 using T3GameClient;
 using BellaZo;

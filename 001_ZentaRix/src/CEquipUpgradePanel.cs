@@ -9,7 +9,6 @@ using Common;
 using T3GameClient;
 using ErrorCode = Common.GameErrorCode;
 
-
 /// <summary>
 /// Upgrade panel: the left list picks a piece of gear, and the chain of soul balls on the right is
 /// the slot sequence that gets strengthened. All ball state comes from the server's vita info

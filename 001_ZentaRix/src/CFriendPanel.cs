@@ -6,7 +6,6 @@ using T3GameClient;
 using LorvoNor;
 using GalsaTix;
 using CFriendItem = UIFriendItem;
-
 using UnityEngine;
 
 /// <summary>

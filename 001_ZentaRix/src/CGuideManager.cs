@@ -4,7 +4,6 @@ using UnityEngine;
 using T3GameClient;
 using Common;
 using EquipmentSuggestionType = EquipSuggestionType;
-
 using static xyjClient;
 using BattleModule;
 

@@ -7,7 +7,6 @@ using GalsaTix;
 using Common;
 using PBEGuildBuildingTaskType = ZentaRix.PBEGuildingBuildingType;
 
-
 /// <summary>
 /// Guild overview panel; all data comes from GuildManager and is redrawn on guild events while the
 /// panel is shown.

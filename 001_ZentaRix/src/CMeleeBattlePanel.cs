@@ -5,7 +5,6 @@ using T3GameClient;
 using ZentaRix;
 using UIEnemyButton = UIBattlefieldEnemy;
 
-
 /// <summary>
 /// Battle overlay with two modes. In the CangQiong PK play type it shows the free-for-all
 /// kill/death list. In any other play type it shows the camp battle view: camp names, scores, token

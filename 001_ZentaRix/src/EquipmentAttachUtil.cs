@@ -115,7 +115,7 @@ public class EquipmentAttachUtil {
     /// transform does not carry over. It then searches every descendant of obj, inactive ones
     /// included.
     /// </summary>
-    public static bool AttachObjectTo(GameObject obj, string attachNodeName, GameObject attachmentModel, string attachPointName, bool isClean) {
+    public static bool AttachObjectTo(GameObject obj, string attachNodeName, GameObject attachmentModel, string attachPointName, bool isClean = false) {
 
         if (attachNodeName == null) return false;
         if (obj == null) return false;
@@ -138,7 +138,7 @@ public class EquipmentAttachUtil {
     /// <summary>
     /// Same as the GameObject overload, but it searches only the instance's Bones array.
     /// </summary>
-    public static bool AttachObjectTo(global::T3GameClient.Instance instance, string attachNodeName, GameObject attachmentModel, string attachPointName, bool isClean) {
+    public static bool AttachObjectTo(global::T3GameClient.Instance instance, string attachNodeName, GameObject attachmentModel, string attachPointName, bool isClean = false) {
 
         if (attachNodeName == null) return false;
         if (instance == null) return false;

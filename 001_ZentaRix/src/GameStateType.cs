@@ -11,4 +11,5 @@ public enum GameStateType
     ELoadScene,
     EMainGame,
     EMaxType,
+    EGS_LoadScheme = ELoadScene,
 }

@@ -1734,7 +1734,6 @@ public class GameUIManager : MonoBehaviour
         return ShowWindow(name, true, args);
     }
 
-
     public void CloseWindow(String name)
     {
         GameUIPanelBase panel = GetWindow(name);

@@ -11,4 +11,3 @@ public enum MallTabType
     MTT_NearShop = 5,
     eNewJiaoYiShop = MTT_JiaoYiShop,
 }
-

@@ -8,4 +8,5 @@ public enum QualityLevelType
     Low = 2,
     VeryLow = 3,
     Count = 4,
+    Middle = Medium,
 }

@@ -315,8 +315,8 @@ public class T3MemoryManager
         Singleton<T3GameClient.ShilianRushManager>.GetInstance().Clear();
         Singleton<NiuerRunManager>.GetInstance().Clear();
 
-        Singleton<CharacterSpawnManager>.GetInstance().ClearAll(0);
-        Singleton<SpawnDataManager>.GetInstance().Clear(0);
+        Singleton<CharacterSpawnManager>.GetInstance().ClearAll();
+        Singleton<SpawnDataManager>.GetInstance().Clear();
 
         if (PoolManager.Instance != null)
         {
@@ -397,7 +397,7 @@ public class T3MemoryManager
         // Keeps the player's own entity; only its battle data is cleared below, and only when it
         // exists.
         Singleton<EntityManager>.GetInstance().RemoveAllEntityNotUser(true);
-        Singleton<CharacterSpawnManagerEx>.GetInstance().Clear(Singleton<GameClient>.GetInstance().MapID);
+        Singleton<CharacterSpawnManagerEx>.GetInstance().Clear();
         UserEntity targetUser = Singleton<EntityManager>.GetInstance().GetUserEntity();
         if (targetUser != null)
         {

@@ -140,15 +140,15 @@ public class UIAreaMapPath
         switch (info.type)
         {
             //NPC
-            case (int)MarkType.MarkType_NPC:
+            case (int)ePOINT_TYPE.ePOINT_NPCVISIBLE:
                 MoveToNPC(mapInfo.id, mTempVec3, info);
                 break;
             //传送门
-            case (int)MarkType.MarkType_Teleport:
+            case (int)ePOINT_TYPE.ePOINT_AREAPORT:
                 Move2Pos(mapInfo.id, mTempVec3);
                 break;
             //怪物（AI打怪）
-            case (int)MarkType.MarkType_Monster:
+            case (int)ePOINT_TYPE.ePOINT_MONSTERVISIBLE:
 				{
 					Move2Pos(mapInfo.id, mTempVec3);
 				}

@@ -124,7 +124,7 @@ public class UIIconBaseEx
             {
                 // The grey atlas is a separate switched atlas; if it is not ready yet, the sprite
                 // keeps its current picture and the source atlas count is kept.
-                UIAtlas sAtlasSwitch = ExUIAtlasManager.instance.GetAtals(sAtlas, AtlasSwitchType.AtlasType_Gray, string.Empty);
+                UIAtlas sAtlasSwitch = ExUIAtlasManager.instance.GetAtals(sAtlas, AtlasSwitchType.ILT_Grey, string.Empty);
                 if (sAtlasSwitch == null)
                 {
                     return;

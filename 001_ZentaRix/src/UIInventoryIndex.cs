@@ -25,7 +25,7 @@ public struct UIInventoryIndex
 	/// <summary>
 	/// 默认值
 	/// </summary>
-	public static UIInventoryIndex DefaultValue = new UIInventoryIndex(INVENTORY.TInventory.enInvNone, ZenraLix.DBNodeCount.INVENTORY_BAG_INDEX__COUNT);
+	public static UIInventoryIndex DefaultValue = new UIInventoryIndex(INVENTORY.TInventory.MaxPetAnimal, ZenraLix.DBNodeCount.INVENTORY_BAG_INDEX__COUNT);
 
 	/// <summary>
 	/// 清除数据
@@ -34,7 +34,7 @@ public struct UIInventoryIndex
 	{
 		// Clear sets the index to 0, not to the count used by DefaultValue, so a cleared value
 		// does not equal DefaultValue.
-		this.gridtype = INVENTORY.TInventory.enInvNone;
+		this.gridtype = INVENTORY.TInventory.MaxPetAnimal;
 		this.index = 0;
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using T3GameClient;
+using ITEM_CLASS = Common.TItemClass;
 
 public class UIItemSelect : GameUIPanelBase
 {
@@ -210,7 +211,7 @@ public class UIItemSelect : GameUIPanelBase
 				continue;
 			}
 			
-			if ( ei.ItemClass == Common.TItemClass.White )
+			if ( ei.ItemClass == ITEM_CLASS.ICLS_NORMAL )
 			{
 				tGet.SetCheck(true);
 			}				
@@ -352,7 +353,7 @@ public class UIItemSelect : GameUIPanelBase
 					continue;
 				}
 
-				if ( ei.ItemClass >= Common.TItemClass.Blue )
+				if ( ei.ItemClass >= ITEM_CLASS.ICLS_RARE )
 				{
 					AffrimManager.GetInstance().OnAffirmed = OnConfirmed;
 					AffrimManager.GetInstance().WarningWords = GalsaTix.StringManagerParser.instance().GetStaticStringVal("warning_pet_sell");

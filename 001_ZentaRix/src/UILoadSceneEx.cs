@@ -5,6 +5,7 @@ using Common;
 using ZentaRix;
 using T3GameClient;
 using UnityEngine;
+using EGameState = GameStateType;
 
 
     /// <summary>
@@ -484,7 +485,7 @@ using UnityEngine;
             {
                 ControlSwitchBtnActive(false);
             }
-            else if (gameState.GetStateType() == GameStateType.ELoadScene)
+            else if (gameState.GetStateType() == EGameState.EGS_LoadScheme)
             {
                 ControlSwitchBtnActive(T3GameClient.Singleton<DiffManagerKorea>.GetInstance().Loading);
             }

@@ -598,7 +598,7 @@ internal class UIQuestPanel : GameUIPanelBase
             return;
         }
 
-        if (mQuest.quest_state == (uint)enQuestState.enCanAccept)
+        if (mQuest.quest_state == (uint)QuestState.QS_New)
         {
             mStrBuilder.Length = 0;
             PBNPCInfo npcInfo = Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mQuest.npc_accept);
@@ -613,11 +613,11 @@ internal class UIQuestPanel : GameUIPanelBase
                 mStrBuilder.AppendFormat(StringManagerParser.instance().GetStaticStringVal("quest_goto_accept"));
             }
         }
-        else if (mQuest.quest_state == (uint)enQuestState.enCommitted)
+        else if (mQuest.quest_state == (uint)QuestState.QS_CanBeSumbit)
         {
             // Daily and border-daily quests are handed in from the panel, with no travel, and the
             // panel stays open.
-            if(mQuest.quest_type == (uint)enQuestType.MISSION_TYPE_DAILY ||mQuest.quest_type == (uint)enQuestType.MISSION_TYPE_DAILY_TRACE)
+            if(mQuest.quest_type == (uint)DataCommon.QuestType.EveryDayActive ||mQuest.quest_type == (uint)DataCommon.QuestType.BianjingDaily)
             {
                 Singleton<QuestMgrEx>.GetInstance().CommitDaily(mQuest.quest_id);
                 return;
@@ -677,7 +677,7 @@ internal class UIQuestPanel : GameUIPanelBase
             }
 
             // normal nav-able quests
-            if ((mQuest.quest_type != (uint)enQuestType.MISSION_TYPE_DAILY)&&(mQuest.quest_type != (uint)enQuestType.MISSION_TYPE_DAILY_TRACE))
+            if ((mQuest.quest_type != (uint)DataCommon.QuestType.EveryDayActive)&&(mQuest.quest_type != (uint)DataCommon.QuestType.BianjingDaily))
             {
                 ClientEvent ecMapChange = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEChangeTrack);
                 if (ecMapChange != null)
@@ -731,7 +731,7 @@ internal class UIQuestPanel : GameUIPanelBase
             return;
         }
 
-        if (mQuest.quest_state == (uint)enQuestState.enCanAccept)
+        if (mQuest.quest_state == (uint)QuestState.QS_New)
         {
             return;
         }
@@ -945,7 +945,7 @@ internal class UIQuestPanel : GameUIPanelBase
 
         if (mButtonGiveup != null)
         {
-            mButtonGiveup.gameObject.SetActive(!(mQuest.quest_state == (uint)enQuestState.enCanAccept));
+            mButtonGiveup.gameObject.SetActive(!(mQuest.quest_state == (uint)QuestState.QS_New));
             mButtonGiveup.gameObject.SetActive(mQuest.may_giveup);
         }
 
@@ -955,13 +955,13 @@ internal class UIQuestPanel : GameUIPanelBase
             // Other states leave the label with its previous text.
             switch (mQuest.quest_state)
             {
-                case (uint)enQuestState.enCanAccept:
+                case (uint)QuestState.QS_New:
                     mButtonTrackLbl.text = Singleton<StrMgrEx>.GetInstance().GetStr("mis_accept");
                     break;
-                case (uint)enQuestState.enAccepted:
+                case (uint)QuestState.QS_Processing:
                     mButtonTrackLbl.text = Singleton<StrMgrEx>.GetInstance().GetStr("mis_track");
                     break;
-                case (uint)enQuestState.enCommitted:
+                case (uint)QuestState.QS_CanBeSumbit:
                     mButtonTrackLbl.text = Singleton<StrMgrEx>.GetInstance().GetStr("mis_commit");
                     break;
                 default:

@@ -74,7 +74,7 @@ class UITaskItem : EXUIListItemTest {
             }
             return;
         }
-        if (m_PbQuest != null && m_PbQuest.event_type == (int)Common.EQuestEventType.EFindNpc 
+        if (m_PbQuest != null && m_PbQuest.event_type == (int)ZentaRix.EventType.EVENT_NPC_DIALOG
                 && m_PbQuest.quest_state == (uint)QuestMgrEx.EQuestState.REWARD)
         {
             if (null != m_TaskLabel)
@@ -252,7 +252,7 @@ class UITaskItem : EXUIListItemTest {
                 str2 = StrMgrEx.GetInstance().GetStr(mPbQuest.goal.dyn_str);
            
             // Battlefield goal text drops every "$" before display.
-            if (mPbQuest.event_type == (int)Common.EQuestEventType.BattleField)
+            if (mPbQuest.event_type == (int)ZentaRix.EventType.EVENT_BATTLEFIELD)
             {
                 if(str2.Contains("$"))
                 {
@@ -263,7 +263,7 @@ class UITaskItem : EXUIListItemTest {
             //触发战场-后面需要特殊显示
             mStrBuilder.Length = 0;
 
-            if (mPbQuest.event_type == (int)Common.EQuestEventType.BattleField)
+            if (mPbQuest.event_type == (int)ZentaRix.EventType.EVENT_BATTLEFIELD)
             {
                 // Any missing goal part ends the call with the label unchanged, so the previous
                 // text stays on screen.
@@ -283,7 +283,7 @@ class UITaskItem : EXUIListItemTest {
             }
 
             //直接上交
-            if (mPbQuest.event_type == (int)Common.EQuestEventType.ECollectItem)
+            if (mPbQuest.event_type == (int)ZentaRix.EventType.EVENT_ITEM_DONATE)
             {
 
                 ZentaRix.PBNPCInfo pbnpcinfo = T3GameClient.Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(mPbQuest.npc_commit);
@@ -305,7 +305,7 @@ class UITaskItem : EXUIListItemTest {
                 }
             }
 
-            if (mPbQuest.event_type == (int)Common.EQuestEventType.EDungeon)
+            if (mPbQuest.event_type == (int)ZentaRix.EventType.EVENT_COPY_CLEARUP)
             {
 
                 int dungeonId = 0;
@@ -349,7 +349,7 @@ class UITaskItem : EXUIListItemTest {
                     GameObject.Destroy(panel);
 
                 //让其他子节点Label失效
-                if (mPbQuest.event_type == (int)Common.EQuestEventType.BattleField)
+                if (mPbQuest.event_type == (int)ZentaRix.EventType.EVENT_BATTLEFIELD)
                 {
                     UILabel[] comps0 = m_TaskLabel.gameObject.GetComponentsInChildren<UILabel>();
                     if (comps0 != null)

@@ -7,6 +7,7 @@ using BellaZo;
 using System;
 using System.Text;
 using GalsaTix;
+using QUEST_STATE = ZentaRix.enRewardState;
 
 /// <summary>
 /// Panel that pages through membership levels one per page; page index i shows level i+1, its
@@ -511,7 +512,7 @@ class VipRewardPanel : TempPanelBase
             {
                 if (mDoneObj != null)
                 {
-                    mDoneObj.SetActive((mQuest.award_state == (uint)enRewardState.enRewardState_Get));
+                    mDoneObj.SetActive((mQuest.award_state == (uint)QUEST_STATE.QUEST_STATE_FINISH));
                 }
             }
             else
@@ -565,13 +566,13 @@ class VipRewardPanel : TempPanelBase
                     {
                         // After claiming, the button is hidden; before that it is visible and can
                         // only be pressed in the ready state.
-                        mStateButton.gameObject.SetActive(state != (uint)enRewardState.enRewardState_Get);
-                        mStateButton.isEnabled = state == (uint)enRewardState.enRewardState_UnGet;
+                        mStateButton.gameObject.SetActive(state != (uint)QUEST_STATE.QUEST_STATE_FINISH);
+                        mStateButton.isEnabled = state == (uint)QUEST_STATE.QUEST_STATE_READY;
                     }
 
                     if(mEffect != null)
                     {
-                        mEffect.gameObject.SetActive(state == (uint)enRewardState.enRewardState_UnGet);
+                        mEffect.gameObject.SetActive(state == (uint)QUEST_STATE.QUEST_STATE_READY);
                     }
                 }
             }

@@ -7,6 +7,7 @@ using ZentaRix;
 using Common;
 using T3GameClient;
 using GalsaTix;
+using UIAreaRadarInfo = NewRadarObjectInfo;
 
 public class CUIAreaMapPanel : GameUIPanelBase
 {
@@ -85,7 +86,7 @@ public class CUIAreaMapPanel : GameUIPanelBase
     #endregion
 
     #region Radar Obj
-    private NewRadarObjectInfo[] mRadarObjArray = null;
+    private UIAreaRadarInfo[] mRadarObjArray = null;
 
     private bool mIsRegistRadarEvent = false;
 
@@ -222,7 +223,7 @@ public class CUIAreaMapPanel : GameUIPanelBase
 
         // A fresh 256-slot array is built on every show, so radar objects never carry over between
         // openings; indices are entity local indices, which come from a byte and so always fit.
-        mRadarObjArray = new NewRadarObjectInfo[256];
+        mRadarObjArray = new UIAreaRadarInfo[256];
 
         RegisterRadarEvents();
         ForceFlushUI();
@@ -1033,7 +1034,7 @@ public class CUIAreaMapPanel : GameUIPanelBase
             return;
         }
 
-        mRadarObjArray[index] = new NewRadarObjectInfo(index, entity, mParentObj == null ? null : mParentObj.transform, mUserSpriteDepth);
+        mRadarObjArray[index] = new UIAreaRadarInfo(index, entity, mParentObj == null ? null : mParentObj.transform, mUserSpriteDepth);
         // A new radar object is updated once with zero sizes so it starts positioned before the
         // next throttled pass supplies real map sizes.
         mRadarObjArray[index].OnUpdate(0f, 0f, 0f);
@@ -1170,7 +1171,7 @@ public class CUIAreaMapPanel : GameUIPanelBase
 
         eve.GetParameterUInt32(ref datasetId, 0);
 
-        NewRadarObjectInfo info;
+        UIAreaRadarInfo info;
         // This runs only while radar events are registered, which happens after OnShow has
         // allocated mRadarObjArray, so the array is not null here.
         for (int index = 0; index < mRadarObjArray.Length; ++index)

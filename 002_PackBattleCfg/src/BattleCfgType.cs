@@ -48,4 +48,3 @@ public enum BattleCfgType
     BC_BUFF_DATA = Buff,
     BCT_ExpressionPreWarningData = PreWarnningInfo,
 }
-

@@ -14,7 +14,6 @@ public enum AtlasSwitchType
 }
 
 
-
 /// <summary>
 /// UIAtals 管理类
 /// </summary>

@@ -16,7 +16,6 @@ public class ExUICheckbox : ExUIWidget
 		Type_Radiobox,
 		CBT_MUTEX = Type_Radiobox,
 	}
-
  
      public CheckboxType	type		= CheckboxType.Type_Checkbox;
      public UISprite		checkSprite	= null;

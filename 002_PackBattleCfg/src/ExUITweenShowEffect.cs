@@ -1,6 +1,7 @@
 using UnityEngine;
+using AddComponentMenuAttribute = UnityEngine.AddComponentMenu;
 
-[AddComponentMenu("NGUIEx/Tween/ShowEffect")]
+[AddComponentMenuAttribute("NGUIEx/Tween/ShowEffect")]
 public class ExUITweenShowEffect : MonoBehaviour {
 
 	public float duration = 0.4f;

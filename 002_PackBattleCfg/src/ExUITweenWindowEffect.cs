@@ -1,9 +1,10 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using AddComponentMenuAttribute = UnityEngine.AddComponentMenu;
 
 [ExecuteInEditMode]
-[AddComponentMenu("NGUIEx/Tween/WindowEffect")]
+[AddComponentMenuAttribute("NGUIEx/Tween/WindowEffect")]
 public class ExUITweenWindowEffect : MonoBehaviour {
 	public delegate void VOIDDELEGATE ();
 	

@@ -1,10 +1,11 @@
 using UnityEngine;
+using AddComponentMenuAttribute = UnityEngine.AddComponentMenu;
 
 /// <summary>
 /// Rotates the object it is attached to based on the position of the mouse -- doesn't require a collider.
 /// Simply attach this script to any object and it will start rotating it based on the position of the mouse.
 /// </summary>
-[AddComponentMenu("NGUIEx/Other/Pan With Mouse")]
+[AddComponentMenuAttribute("NGUIEx/Other/Pan With Mouse")]
 public class PanWithMouse : MonoBehaviour
 {
 	/// <summary>

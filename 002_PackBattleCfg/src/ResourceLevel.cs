@@ -9,4 +9,7 @@ public enum ResourceLevel
     eResource_main,
     eResource_medium,
     eResource_height,
+    High = eResource_height,
+    Middle = eResource_medium,
+    Low = eResource_main,
 }

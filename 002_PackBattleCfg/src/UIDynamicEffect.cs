@@ -1,7 +1,8 @@
 using UnityEngine;
+using AddComponentMenuAttribute = UnityEngine.AddComponentMenu;
 
 [ExecuteInEditMode]
-[AddComponentMenu("NGUIEx/Tween/UIDynamicEffect")]
+[AddComponentMenuAttribute("NGUIEx/Tween/UIDynamicEffect")]
 public class UIDynamicEffect : MonoBehaviour {
 
 	/// <summary>

@@ -9,6 +9,5 @@ namespace BattleModule
         TSpecialBattleStatus_SafeMap = 1,
         TSpecialBattleStatus_PlayerCannotAttack = 2,
         CannotPK = TSpecialBattleStatus_PlayerCannotAttack,
-
     }
 }

@@ -259,7 +259,7 @@ namespace BellaZo
     /// <summary>
     /// One item required for a cultivation advance: a sheet key and a count.
     /// </summary>
-    public class DfnXiuxianRequestItem : SheetDfn
+    public class DfnXiuxianRequestItem : SheetDfn, DfnReqItem
     {
         private string _Request_sheetname;
         private int _Count;

@@ -731,7 +731,8 @@ namespace Common
         PreReqFailAlreadyDone,
         PreReqFail,
         PreReqFailRunning,
-        PreReqDoneNotCommit
+        PreReqDoneNotCommit,
+        PreReqDoneNotAccept = PreReqSuccess,
     }
 
     public enum EQuestTalkType
@@ -999,7 +1000,6 @@ namespace Common
         eMainBody = User,
     }
 
-
     /// <summary>
     /// The slots start at 100, so they take values separate from small 0-based indexes.
     /// </summary>
@@ -1065,7 +1065,8 @@ namespace Common
     {
         TMoney,
         TItem,
-        Unknown
+        Unknown,
+        TBreed_Unknown = Unknown,
     }
 
     public enum FriendChatOpenType

@@ -9,6 +9,5 @@ namespace Common
         SUCCESS = SUCCESS_RETURN,
         MSG_SUCCEED = SUCCESS_RETURN,
         RET_SUCESS = SUCCESS_RETURN,
-
     }
 }

@@ -219,7 +219,6 @@ namespace Common
         }
 
         public void ShowServerMessageCode( string clause )
-
         {
             ShowClauseText( clause );
         }

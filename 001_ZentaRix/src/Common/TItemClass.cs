@@ -14,6 +14,8 @@ namespace Common
         Sheng,
         yinli,
         UnKnown,
+        ICLS_NORMAL = White,
+        ICLS_RARE = Blue,
         EIC_1024 = 1024,
     }
 }

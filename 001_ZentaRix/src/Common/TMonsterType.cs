@@ -11,7 +11,6 @@ namespace Common
         Normal = Herbivore,
     }
 
-
     public enum WildType 
     {
         Normal,

@@ -8,6 +8,5 @@ namespace Common
       	Capital = 2,		//御城级别
       	Boss = 3,		//关卡boss级别
       	General = Normal,
-
     }
 }

@@ -17,6 +17,5 @@ namespace Common
         MountWeapon = 7,    //坐骑器械技能
         Undefine = 8,       //未定义
         Atk = Offensive,
-
     };
 }

@@ -13,5 +13,4 @@ namespace Common
         Undefine,
         TARGET_TYPE_NONE = None,
     }
-
 }

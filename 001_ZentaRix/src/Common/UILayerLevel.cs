@@ -25,7 +25,6 @@ namespace Common
         MaxLevel_1 = 70,
         MaxLevel_2 = 75,
         LAYER_10 = Level_10,
-
         // 100~110 for msgbox;
     }
 }

@@ -110,6 +110,11 @@ namespace Common
         /// <summary>
         /// Wraps the text in the rich-text style of the quality, as item names are coloured.
         /// </summary>
+        public static void DrawStrWithColor(ref string text, Quality_Sheet.ECategory quality)
+        {
+            DrawStrWithColor(ref text, (Quality)quality);
+        }
+
         public static void DrawStrWithColor(ref string text, Quality quality)
         {
             string style;

@@ -10,6 +10,5 @@ namespace Common
         enRemove, //移除任务
         enChange, //完成状态改变
         QCT_DEL_LIST = enRemove,
-
     }
 }

@@ -1059,7 +1059,6 @@ namespace T3GameClient
             Count = MaxHightLightType,
         }
 
-
         public class CFlushLifeBarData
         {
             public float m_fFlushTime;

@@ -15,5 +15,6 @@ namespace INVENTORY
         /// enInvNone shares 22 with the count, just past every real inventory id.
         /// </summary>
         enInvNone = enInvCount,
+        MaxPetAnimal = enInvNone,
     }
 }

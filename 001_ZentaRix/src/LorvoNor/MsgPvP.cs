@@ -41,7 +41,6 @@ namespace LorvoNor
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKRequest_Notice, OnPlayerPKNotice);
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKReject_Notice, OnPlayerPKRejecNotice);
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKReject_Notice, OnPlayerPKRejecNotice);
-
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerPKResult_Notice, OnPlayerPKResultNotice);
         }
 		

@@ -156,6 +156,5 @@ public enum EMode
     COLLECT = 15,
     NUMBER_OF_MODES = 16,
     MODECOUNT = NUMBER_OF_MODES - 1,
-
 } // enum EMode
 }

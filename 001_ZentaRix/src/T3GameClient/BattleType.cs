@@ -11,6 +11,5 @@ namespace T3GameClient
         EntireMapBattle,
         BanBattle,
         ABM_NULL = Unknown,
-
     }
 }

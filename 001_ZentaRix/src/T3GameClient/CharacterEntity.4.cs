@@ -627,7 +627,6 @@ namespace T3GameClient
         /// argument is, including looping ones.
         /// </summary>
         public void StopAttachedFXForCurrrentAnim( bool stopLoopingFx = true )
-
         {
             //如果是循环的也停止播放，说明不需要保留
             for( int i = mAttachedFXListForCurrentAnim.Count - 1; i >= 0; --i )

@@ -60,6 +60,11 @@ namespace T3GameClient
             mPlayerSpawnDataList.Clear();
         
         }
+        public void Clear()
+        {
+            Clear(Singleton<GameClient>.GetInstance().MapID);
+        }
+
         public void OnUpdate(ushort mapID)
         {
             // The loop body always breaks, so at most one queued entry is consumed per call, even

@@ -100,7 +100,6 @@ namespace T3GameClient
         ECT_MultiMatchRoom = 38,
         ECT_Dungeon = counter_dungeon,
         CT_Dungeon = counter_dungeon,
-
     }
 
     /// <summary>
@@ -138,6 +137,8 @@ namespace T3GameClient
         TestKey = 27,
         XPKey = 28,
         Undefine = 29,
+        SkillKey0 = Zero,
+        ExpressionAction0 = UniqueZero,
     }
 
     public enum EFriendTab
@@ -161,7 +162,6 @@ namespace T3GameClient
         /// </summary>
         eGN_Count = 5,
         eGN_Start = eGN_ImageTip,
-
     }
 
     public enum EGuideTipsType
@@ -183,7 +183,6 @@ namespace T3GameClient
         /// </summary>
         eMax = 2,
         BattleInterface = eBattle,
-
     }
 
     public enum EMenuDir
@@ -282,6 +281,7 @@ namespace T3GameClient
         /// player's); nothing numbers it, so it takes the value after Unknown.
         /// </summary>
         Dummy = 11,
+        SelfPlayer = User,
     }
 
     public enum IUState

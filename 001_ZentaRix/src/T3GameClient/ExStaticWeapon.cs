@@ -147,7 +147,7 @@ namespace T3GameClient
                 {
                     // The player's own weapon is queued as weapon resources, other players' as
                     // ordinary load resources.
-                    EResType tRes = (player.GetEntityType() == EntityType.User ? EResType.EWeaponRes : EResType.ELoadRes);
+                    EResType tRes = (player.GetEntityType() == EntityType.SelfPlayer ? EResType.EWeaponRes : EResType.ELoadRes);
                     Singleton<MiniClientControl>.GetInstance().AddPriorRes(validRes, tRes);
 
                     // Drops an earlier registration so repeated builds leave only one pending

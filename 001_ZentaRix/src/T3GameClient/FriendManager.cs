@@ -1801,7 +1801,7 @@ namespace T3GameClient
             else
             {
                 string str = string.Format(StringManagerParser.instance().GetStaticStringVal("warning_get_freind_point"), mRecommandName, mFriendPoint);
-                Singleton<AffrimManager>.GetInstance().ShowAffrimWindow(str, null);
+                Singleton<AffrimManager>.GetInstance().ShowAffrimWindow(str);
             }
         }
         #endregion

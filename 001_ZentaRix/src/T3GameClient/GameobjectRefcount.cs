@@ -56,7 +56,7 @@ namespace T3GameClient
         /// <summary>
         /// Keeps only requests that belong to the given map and drops groups left empty.
         /// </summary>
-        public void Clear(UInt16 mapID)
+        public void Clear(UInt16 mapID = 0)
         {
             int cnt = mSpawnDataList.Count;
             for (int i = cnt - 1; i >= 0 ; i--)
@@ -614,7 +614,7 @@ namespace T3GameClient
                 go.transform.parent = mNpcRoot.transform;
             }
         }
-        public void ClearAll(UInt16 mapID)
+        public void ClearAll(UInt16 mapID = 0)
         {
             Clear(mapID, true);
         }

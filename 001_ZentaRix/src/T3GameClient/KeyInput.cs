@@ -42,9 +42,9 @@ namespace T3GameClient
             //技能
             for (int i = 0; i < 10; ++i)
             {
-                // Skill keys are taken as ten consecutive enum values starting at Zero, so
+                // Skill keys are taken as ten consecutive enum values starting at SkillKey0, so
                 // the enum must keep them contiguous.
-                Singleton<CustomManager>.GetInstance().SetCustomEvent((ECustomEvent)((int)ECustomEvent.Zero + i), this.SkillKeyInpt);
+                Singleton<CustomManager>.GetInstance().SetCustomEvent((ECustomEvent)((int)ECustomEvent.SkillKey0 + i), this.SkillKeyInpt);
             }
 
             //表情
@@ -52,7 +52,7 @@ namespace T3GameClient
             {
                 // The four expression keys also rely on contiguous enum values and share the skill
                 // handler.
-                Singleton<CustomManager>.GetInstance().SetCustomEvent((ECustomEvent)((int)ECustomEvent.UniqueZero + j), this.SkillKeyInpt);
+                Singleton<CustomManager>.GetInstance().SetCustomEvent((ECustomEvent)((int)ECustomEvent.ExpressionAction0 + j), this.SkillKeyInpt);
             }
 
             //角色移动

@@ -205,7 +205,7 @@ namespace T3GameClient
                     entity.GetInstance().InstanceObject.SetActive(true);
                 }
 
-                EquipmentAttachUtil.AttachObjectTo(GetInstance().InstanceObject, node, entity.GetInstance().InstanceObject, entity.GetInstance().InstanceObject.name, false);
+                EquipmentAttachUtil.AttachObjectTo(GetInstance().InstanceObject, node, entity.GetInstance().InstanceObject, entity.GetInstance().InstanceObject.name);
 
                 // The player's controller is disabled while riding so that it does not collide
                 // with the mount that now carries it. RemoveObject turns it back on.
@@ -302,7 +302,7 @@ namespace T3GameClient
             string node = GetPlayerAttachNodeName();
             pet.ForceStopMove();
             pet.DirAtOnce(Vector3.zero);
-            EquipmentAttachUtil.AttachObjectTo(GetInstance().InstanceObject, node, pet.GetInstance().InstanceObject, pet.GetInstance().InstanceObject.name, false);
+            EquipmentAttachUtil.AttachObjectTo(GetInstance().InstanceObject, node, pet.GetInstance().InstanceObject, pet.GetInstance().InstanceObject.name);
             // The pet sits one unit forward along the attach node's local z axis, with its
             // rotation reset to the node's rotation.
             pet.GetInstance().InstanceObject.transform.localPosition = new Vector3(0, 0, 1);
@@ -358,7 +358,7 @@ namespace T3GameClient
             {
                 entity.GetInstance().InstanceObject.SetActive(true);
             }
-            EquipmentAttachUtil.AttachObjectTo(GetInstance().InstanceObject, node, entity.GetInstance().InstanceObject, entity.GetInstance().InstanceObject.name, false);
+            EquipmentAttachUtil.AttachObjectTo(GetInstance().InstanceObject, node, entity.GetInstance().InstanceObject, entity.GetInstance().InstanceObject.name);
 
             if (entity.GetInstance().CharacterController != null)
                 entity.GetInstance().CharacterController.enabled = false;
@@ -600,7 +600,7 @@ namespace T3GameClient
             if (fxNameID == 0)
                 return;
 
-            AnimationFxSetData tFxSetData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, fxNameID) as AnimationFxSetData;
+            AnimationFxSetData tFxSetData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX_SET, fxNameID) as AnimationFxSetData;
             if (tFxSetData == null)
                 return;
 

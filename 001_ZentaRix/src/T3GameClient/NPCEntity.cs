@@ -965,7 +965,7 @@ namespace T3GameClient
             if (String.IsNullOrEmpty(npcSheet.mStaticFx))
                 return;
             int mStrID = BattleAsset.GetStringID(npcSheet.mStaticFx);
-            AnimationFxSetData animationFxSetData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.ANIMATION_FX, mStrID) as AnimationFxSetData;
+            AnimationFxSetData animationFxSetData = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.BCT_FX_SET, mStrID) as AnimationFxSetData;
             if (null == animationFxSetData)
                 return;
             this.PlayCharacterStaticFx(animationFxSetData);

@@ -61,7 +61,7 @@ namespace T3GameClient
 
     class FosterInfo
     {
-        public FosterType mFosterType = FosterType.Unknown; // 培育类型
+        public FosterType mFosterType = FosterType.TBreed_Unknown; // 培育类型
         public List<PetQuality> mPetQualityList = new List<PetQuality>(); // 品质数据   
     }
 }

@@ -284,7 +284,7 @@ namespace T3GameClient
                                    StringManagerParser.instance().GetStaticStringVal(((CharacteristicsType)propertyType).ToString()),
                                    petSheet.ProperyBase((CharacteristicsType)propertyType));
 
-                ClientCommon.DrawStrWithColor(ref proPer, (Common.Quality)petSheet.GetQuality());
+                ClientCommon.DrawStrWithColor(ref proPer, (Quality_Sheet.ECategory)petSheet.GetQuality());
                 info.Append(proPer);
                 info.Append("\n");
             }

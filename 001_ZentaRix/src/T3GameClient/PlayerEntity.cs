@@ -1060,7 +1060,7 @@ namespace T3GameClient
         /// </summary>
         public override void OnRefreshUI(WingEntity.ObjectType type)
         {
-            if (type == WingEntity.ObjectType.StaticWeapon )
+            if (type == WingEntity.ObjectType.Weapon )
             {
                 if (mWeapon != null)
                 {

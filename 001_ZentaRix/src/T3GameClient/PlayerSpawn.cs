@@ -233,7 +233,7 @@ namespace T3GameClient
 
             // Slot 0 is the main player and loads at once; others load at high priority. The batch
             // itself is still created with Common priority.
-            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Superlative : AssetPRI.DownloadPRI_High;
+            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Immediately : AssetPRI.DownloadPRI_High;
 
             string meshResPath;
             string textureResPath;
@@ -431,7 +431,7 @@ namespace T3GameClient
         protected override bool LoadElement(string partName, string partNameAsset, string[] materialAsset, uint colorStyle, ref List<object> resList, uint dataseID)
         {
             // Unlike ChangeElement, non-main players load elements at Common priority, not High.
-            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Superlative : AssetPRI.DownloadPRI_Common;
+            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Immediately : AssetPRI.DownloadPRI_Common;
 
             if (resList == null)
             {
@@ -688,7 +688,7 @@ namespace T3GameClient
         // config like clotheName, clotheColor....
         public override void CreateWithConfig(VisualPropertyInfo partNameList, EntityType entityType, bool isLoadBone, bool isLoadSkinned, bool isLoadAnim, bool isLoadLight)
         {
-            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Superlative : AssetPRI.DownloadPRI_High;
+            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Immediately : AssetPRI.DownloadPRI_High;
 
             mIsLoadAnim = isLoadAnim;
 
@@ -856,7 +856,7 @@ namespace T3GameClient
             CharacterSpawn.mTmpStringBuffer.Length = 0;
             mTmpStringBuffer.AppendFormat("{0}{1}_BaseAnim", mSex, mRole);
 
-            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Superlative : AssetPRI.DownloadPRI_High;
+            AssetPRI curPri = mSlotID == 0 ? AssetPRI.DownloadPRI_Immediately : AssetPRI.DownloadPRI_High;
 
             //add auto find character default anim
             string basePath = CharacterVersionManager.GetInstance().GetAssetPath(mTmpStringBuffer.ToString());

@@ -104,7 +104,7 @@ namespace T3GameClient
         public string GetQuestIconImg(Common.EQuestState state)
         {
             string result = string.Empty;
-            if (state == Common.EQuestState.PreReqSuccess)
+            if (state == Common.EQuestState.PreReqDoneNotAccept)
             {
                 result = "<I=0,16,14,0>Quest_Icon_canpick</I>";
             }

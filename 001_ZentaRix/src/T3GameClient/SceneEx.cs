@@ -4,6 +4,7 @@ namespace T3GameClient
     using System.Collections.Generic;
     using UnityEngine;
     using Object = UnityEngine.Object;
+    using GameQualityLevel = QualityLevelType;
 
     /// <summary>
     /// Drives one scene load. First an empty level is loaded and unused assets are unloaded, then
@@ -157,12 +158,12 @@ namespace T3GameClient
         private int GetResourceLevel()
         {
             int level = HardWareQuality.CurQualityLevel;
-            if (level == (int)QualityLevelType.High)
-                return (int)ResourceLevel.eResource_height;
-            else if (level == (int)QualityLevelType.Medium)
-                return (int)ResourceLevel.eResource_medium;
+            if (level == (int)GameQualityLevel.High)
+                return (int)ResourceLevel.High;
+            else if (level == (int)GameQualityLevel.Middle)
+                return (int)ResourceLevel.Middle;
             else
-                return (int)ResourceLevel.eResource_main;
+                return (int)ResourceLevel.Low;
         }
 
         /// <summary>
@@ -178,7 +179,7 @@ namespace T3GameClient
                 return;
             // Once set, low textures stay on for the whole load, and Release is what resets the
             // flag.
-            if (HardWareQuality.HardWareLevel >= (int)QualityLevelType.Low)
+            if (HardWareQuality.HardWareLevel >= (int)GameQualityLevel.Low)
                 mUseLowTexture = true;
             List<string> proList = mSceneData.GetProList(mUseLowTexture);
             for (int i = 0; i < proList.Count; i++)
@@ -214,7 +215,7 @@ namespace T3GameClient
                         depList.Clear();
                         dataPath = string.Empty;
                         mUseLowTexture = true;
-                        GetLoadDeps(ref dataPath, ref depList, (int)ResourceLevel.eResource_main);
+                        GetLoadDeps(ref dataPath, ref depList, (int)ResourceLevel.Low);
                     }
                 }
             }
@@ -223,9 +224,9 @@ namespace T3GameClient
         private string GetSceneNameForQuality(string sceneName)
         {
             int level = HardWareQuality.CurQualityLevel;
-            if (level == (int)QualityLevelType.High)
+            if (level == (int)GameQualityLevel.High)
                 return sceneName + "_high";
-            else if (level == (int)QualityLevelType.Medium)
+            else if (level == (int)GameQualityLevel.Middle)
                 return sceneName + "_medium";
             else
                 return sceneName + "_low";

@@ -510,12 +510,12 @@ namespace T3GameClient
 				// then free, then hot; if all are empty, 0 is set and saved.
 				int srvId = value;
 				if(srvId == 0){
-					ServerInfo serverInfo = GetFirstServerByZoneType((int)ServerZoneList.EZoneListType.ZLT_Recommended);
+					ServerInfo serverInfo = GetFirstServerByZoneType((int)ServerZoneList.EZoneListType.ZL_TYPE_RECOMMEND);
 					if(serverInfo == null){
-						serverInfo = GetFirstServerByZoneType((int)ServerZoneList.EZoneListType.ZLT_Free);
+						serverInfo = GetFirstServerByZoneType((int)ServerZoneList.EZoneListType.ZL_TYPE_FREE);
 					}
 					if(serverInfo == null){
-						serverInfo = GetFirstServerByZoneType((int)ServerZoneList.EZoneListType.ZLT_Hot);
+						serverInfo = GetFirstServerByZoneType((int)ServerZoneList.EZoneListType.ZL_TYPE_HOT);
 					}
 					if(serverInfo != null){
 						srvId = serverInfo.ServerId;
@@ -727,7 +727,7 @@ namespace T3GameClient
 
 			List<ZoneInfo> zoneList = new List<ZoneInfo> ();
 			for (int i = 0; i < m_ServerZoneList.m_ZoneList.Count; i++) {
-				if (m_ServerZoneList.m_ZoneList [i] == null || m_ServerZoneList.m_ZoneList [i].ZoneType == (int)ServerZoneList.EZoneListType.ZLT_MyList) {
+				if (m_ServerZoneList.m_ZoneList [i] == null || m_ServerZoneList.m_ZoneList [i].ZoneType == (int)ServerZoneList.EZoneListType.ZL_TYPE_MYSELF) {
 					continue;
 				}
 				zoneList.Add (m_ServerZoneList.m_ZoneList [i]);
@@ -742,7 +742,7 @@ namespace T3GameClient
 				if (zoneList [i] == null) {
 					continue;
 				}
-				if (zoneList [i].ZoneId == (int)ServerZoneList.EZoneListType.ZLT_Recommended) {
+				if (zoneList [i].ZoneId == (int)ServerZoneList.EZoneListType.ZL_TYPE_RECOMMEND) {
 					return i;
 				}
 			}

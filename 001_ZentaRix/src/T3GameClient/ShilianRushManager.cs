@@ -365,7 +365,6 @@ namespace T3GameClient
             public const ShilianRushStatu GOING = ShilianRushStatu.IsInRush;
         }
 
-
         public List<ShilisnRushDrop> GetRewardList(int wave)
         {
             if (mRewardMap.ContainsKey(wave))

@@ -46,6 +46,5 @@ namespace T3GameClient
         {
             get { return GetInstance(); }
         }
-
     }
 }

@@ -222,6 +222,10 @@ namespace T3GameClient
             ZLT_MyList = 3,
             ZLT_Free = 4,
             ZLT_Hot = 5,
+            ZL_TYPE_RECOMMEND = ZLT_Recommended,
+            ZL_TYPE_FREE = ZLT_Free,
+            ZL_TYPE_HOT = ZLT_Hot,
+            ZL_TYPE_MYSELF = ZLT_MyList,
         }
 
         public enum EShardState

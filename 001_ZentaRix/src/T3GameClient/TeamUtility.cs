@@ -182,7 +182,7 @@ namespace T3GameClient
                 UserEntity userEntity = EntityManager.GetInstance().GetUserEntity();
                 // Being in combat with a non-peace attack mode postpones the prompt to the tip
                 // button.
-                if (userEntity != null && userEntity.GetAttackMode() != (int)TAttactMode.Peace &&
+                if (userEntity != null && userEntity.GetAttackMode() != ATTACK_MODE.AM_PEACE &&
                     userEntity.GetMode() == MBEHAV.EMode.COMBAT)
                 {
                     ChangeTeamAITipState(true);

@@ -17,6 +17,7 @@ namespace T3GameClient
         {
             StaticWeapon,
             Wing,
+            Weapon = StaticWeapon,
         }
 
         public delegate void LoadCompleteHandle(ObjectType type);
@@ -342,7 +343,7 @@ namespace T3GameClient
             }
 
             // Reading AttachObj here also restarts the wing animation.
-            EquipmentAttachUtil.AttachObjectTo(entity.GetInstance(), "Bip001 Spine1", this.AttachObj, "wing", false);//挂接点
+            EquipmentAttachUtil.AttachObjectTo(entity.GetInstance(), "Bip001 Spine1", this.AttachObj, "wing");//挂接点
             SetLayer(entity.GetInstance().InstanceObject.layer);
             return true;
         }

@@ -319,14 +319,14 @@ namespace T3GameClient{
                 }
                 
                 if (advanceDetail[index].XiuxianRequestItem != null && 
-                    ((BellaZo.DfnXiuxianRequestItem[])advanceDetail[index].XiuxianRequestItem).Length > 0)
+                    ((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem).Length > 0)
                 {
-                    for (int i = 0; i < ((BellaZo.DfnXiuxianRequestItem[])advanceDetail[index].XiuxianRequestItem).Length; i++)
+                    for (int i = 0; i < ((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem).Length; i++)
                     {
                         XiuxianRequestItem item;
                         item = new XiuxianRequestItem();
-                        item.count = (int)((BellaZo.DfnXiuxianRequestItem[])advanceDetail[index].XiuxianRequestItem)[i].Count;
-                        item.sheetName = ((BellaZo.DfnXiuxianRequestItem[])advanceDetail[index].XiuxianRequestItem)[i].Request_sheetname;
+                        item.count = (int)((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem)[i].Count;
+                        item.sheetName = ((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem)[i].Request_sheetname;
                         levelUp.items.Add(item);
                     }
                 }

@@ -110,10 +110,15 @@ namespace ZenraLix
 
         public bool BeginConnectServer(string hostname, int port, AddressFamily af, bool quiet = false)
         {
+            return BeginConnectServer(hostname, port, quiet);
+        }
+
+        public bool BeginConnectServer(string hostname, int port, bool quiet = false)
+        {
             try
             {
                 _NetState = NetState.State_Initialized;
-                _Socket = new Socket(af, SocketType.Stream, ProtocolType.Tcp);
+                _Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 if (_Socket != null)
                 {

@@ -8,13 +8,14 @@ using UnityEngine;
 using GalsaTix;
 using T3GameClient;
 using ZenraLix;
+using TargetType = Common.TTargetType;
 
 namespace ZenraLix {
 /// <summary>
 /// Every outgoing message starts with a one-byte code, and OnNewMessage dispatches on the same
 /// code.
 /// </summary>
-public class NetManager : Connection
+public class NetManager : ThreadReviceConnection
 {
     public const byte		SYSTEM_LOGIN_CODE			    = 0;
     public const byte		SYSTEM_PING_CODE			    = 1;
@@ -167,7 +168,7 @@ public class NetManager : Connection
 	/// One shared instance is overwritten on every call. It is only valid until SendAction has
 	/// packed it.
 	/// </summary>
-	public void PushTargetSlot(byte slot, TTargetType targetType)
+	public void PushTargetSlot(byte slot, TargetType targetType)
 	{
 		_TmpActionTargetSlot.Slot = slot;
 		_TmpActionTargetSlot.TargetType = (uint)targetType;

@@ -34,5 +34,4 @@ namespace ZentaRix
 
         Enchant_None = Enchant_Null,
     }
-
 }

@@ -574,8 +574,9 @@ namespace ZentaRix
 		enRewardState_UNKNOWN = 3,
 
 		CAS_CAN_GET = enRewardState_UnGet,
+		QUEST_STATE_READY = enRewardState_UnGet,
+		QUEST_STATE_FINISH = enRewardState_Get,
 	}
-
 
 	/// <summary>
 	/// Starts at 1; a zero value matches no member.

@@ -420,7 +420,6 @@ namespace ZentaRix {
     [global::ProtoBuf.ProtoEnum(Name=@"eGuildBuilding_None", Value=0)]
     eGuildBuilding_None = 0,
     eGBTT_No = eGuildBuilding_None,
-
     [global::System.Xml.Serialization.XmlEnum(Name="eGuildBuilding_SkillTower")]
     [global::ProtoBuf.ProtoEnum(Name=@"eGuildBuilding_SkillTower", Value=1)]
     eGuildBuilding_SkillTower = 1,

@@ -1,0 +1,10 @@
+/// <summary>
+/// A quest's state as the quest panel names the server's quest_state numbers
+/// (Common.enQuestState): new (acceptable), being done, to hand in.
+/// </summary>
+public enum QuestState
+{
+    QS_New = (int)Common.enQuestState.enCanAccept,
+    QS_Processing = (int)Common.enQuestState.enAccepted,
+    QS_CanBeSumbit = (int)Common.enQuestState.enCommitted,
+}
