@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BellaZo;
 using T3GameClient;
+using ToolTable;
 using UnityEngine;
 
 /// <summary>
@@ -111,7 +112,7 @@ public class BActiveItem : UIListItem
 
             if (null != m_Num)
             {
-                if (entrySheet.GetCounterType() == (int)T3GameClient.ECounterType.counter_guild_boss)
+                if (entrySheet.GetCounterType() == CounterType.CTDuildBoss)
                 {
                     // For a guild boss the row shows guild openings out of the limit for the
                     // guild's level, not personal counts.

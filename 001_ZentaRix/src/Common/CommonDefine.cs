@@ -731,7 +731,8 @@ namespace Common
         PreReqFailAlreadyDone,
         PreReqFail,
         PreReqFailRunning,
-        PreReqDoneNotCommit
+        PreReqDoneNotCommit,
+        PreReqDoneNotAccept = PreReqSuccess,
     }
 
     public enum EQuestTalkType
@@ -995,7 +996,8 @@ namespace Common
     {
         User,
         BattlePet,
-        TypeCnt
+        TypeCnt,
+        eMainBody = User,
     }
 
     /// <summary>
@@ -1063,7 +1065,8 @@ namespace Common
     {
         TMoney,
         TItem,
-        Unknown
+        Unknown,
+        TBreed_Unknown = Unknown,
     }
 
     public enum FriendChatOpenType

@@ -7,7 +7,8 @@ namespace Common
         /// <summary>
         /// Unkonwn is 2, after the two known kinds.
         /// </summary>
-        Unkonwn
+        Unkonwn,
+        Normal = Herbivore,
     }
 
     public enum WildType 

@@ -1055,7 +1055,8 @@ namespace T3GameClient
             AttackHightLight,
             OtherHightLight,
             ChangeColor,
-            MaxHightLightType
+            MaxHightLightType,
+            Count = MaxHightLightType,
         }
 
         public class CFlushLifeBarData

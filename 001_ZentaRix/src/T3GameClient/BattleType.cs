@@ -10,5 +10,6 @@ namespace T3GameClient
         ScopeBattle,
         EntireMapBattle,
         BanBattle,
+        ABM_NULL = Unknown,
     }
 }

@@ -98,6 +98,8 @@ namespace T3GameClient
         // so they take the values after counter_break and ActivityEntrySheet's 36.
         ECT_Guild = 37,
         ECT_MultiMatchRoom = 38,
+        ECT_Dungeon = counter_dungeon,
+        CT_Dungeon = counter_dungeon,
     }
 
     /// <summary>
@@ -135,6 +137,8 @@ namespace T3GameClient
         TestKey = 27,
         XPKey = 28,
         Undefine = 29,
+        SkillKey0 = Zero,
+        ExpressionAction0 = UniqueZero,
     }
 
     public enum EFriendTab
@@ -157,6 +161,7 @@ namespace T3GameClient
         /// eGN_Count, 5, is the number of notices 0 to 4 and not a notice itself.
         /// </summary>
         eGN_Count = 5,
+        eGN_Start = eGN_ImageTip,
     }
 
     public enum EGuideTipsType
@@ -177,6 +182,7 @@ namespace T3GameClient
         /// eMax, 2, counts the two interface types.
         /// </summary>
         eMax = 2,
+        BattleInterface = eBattle,
     }
 
     public enum EMenuDir
@@ -275,6 +281,7 @@ namespace T3GameClient
         /// player's); nothing numbers it, so it takes the value after Unknown.
         /// </summary>
         Dummy = 11,
+        SelfPlayer = User,
     }
 
     public enum IUState

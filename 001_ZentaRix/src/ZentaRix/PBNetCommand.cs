@@ -571,7 +571,11 @@ namespace ZentaRix
 		
 		[global::System.Xml.Serialization.XmlEnum(Name=@"enRewardState_UNKNOWN")]
 		[global::ProtoBuf.ProtoEnum(Name=@"enRewardState_UNKNOWN", Value=3)]
-		enRewardState_UNKNOWN = 3
+		enRewardState_UNKNOWN = 3,
+
+		CAS_CAN_GET = enRewardState_UnGet,
+		QUEST_STATE_READY = enRewardState_UnGet,
+		QUEST_STATE_FINISH = enRewardState_Get,
 	}
 
 	/// <summary>
