@@ -4,7 +4,7 @@ using Xunit;
 
 // The character state word of T3GameClient.Propertis, as the entity gets it from the server
 // (64 flag bits, SetValue each time it changes): the state checks read their bits and the
-// change callback fires once for each bit that moved.
+// change callback fires once for each bit that moved (named by its bit: a state bit has two names).
 [Collection("Engine, own setup")]
 public class PartC_CharacterStateTests
 {
@@ -15,7 +15,7 @@ public class PartC_CharacterStateTests
         List<string> changes = new List<string>();
         properties.OnPropertyChanged = delegate (TProperty property, bool value)
         {
-            changes.Add(property + "=" + value);
+            changes.Add((int)property + "=" + value);
         };
 
         // Giddy (bit 32), tied (36) and sent flying (62), across both 32-bit halves.
@@ -26,7 +26,7 @@ public class PartC_CharacterStateTests
         Assert.True(properties.IsHitFly());
         Assert.False(properties.IsSleepState());
         Assert.False(properties.IsHitDown());
-        Assert.Equal(new[] { "isGiddyState=True", "isTieState=True", "isHitFly=True" }, changes);
+        Assert.Equal(new[] { "32=True", "36=True", "62=True" }, changes);
 
         // Only the bits that differ from the last word are reported.
         changes.Clear();
@@ -34,6 +34,6 @@ public class PartC_CharacterStateTests
 
         Assert.True(properties.IsSleepState());
         Assert.False(properties.IsTieState());
-        Assert.Equal(new[] { "isSleepState=True", "isTieState=False", "isHitFly=False" }, changes);
+        Assert.Equal(new[] { "33=True", "36=False", "62=False" }, changes);
     }
 }

@@ -134,42 +134,42 @@ namespace T3GameClient
         //眩晕状态
         public bool IsGiddyState()
         {
-            bool isState = mBitSet.Get((int)TProperty.isGiddyState);  // 32 眩晕标志位
+            bool isState = mBitSet.Get((int)TProperty.EPRO_STATE_GIDDY);  // 32 眩晕标志位
             return isState;
         }
 
         //沉睡状态
         public bool IsSleepState()
         {
-            return mBitSet.Get((int)TProperty.isSleepState);  // 33 沉睡状态
+            return mBitSet.Get((int)TProperty.EPRO_STATE_SLEEP);  // 33 沉睡状态
         }
 
         //混乱状态
         public bool IsConfusionState()
         {
-            return mBitSet.Get((int)TProperty.isConfusionState);	// 34 混乱标志位
+            return mBitSet.Get((int)TProperty.EPRO_STATE_CONFUSION);	// 34 混乱标志位
         }
         //禁魔
         public bool IsSlientState()
         {
-            return mBitSet.Get((int)TProperty.isSlientState);		// 35 禁魔标志位
+            return mBitSet.Get((int)TProperty.EPRO_STATE_SLIENT);		// 35 禁魔标志位
         }
         //定身
         public bool IsTieState()
         {
-            return mBitSet.Get((int)TProperty.isTieState);		// 36 定身标志位
+            return mBitSet.Get((int)TProperty.EPRO_STATE_RIVET);		// 36 定身标志位
         }
         public bool IsFastenState()
         {
-            return mBitSet.Get((int)TProperty.isFastenState);		// 37固定了标志位
+            return mBitSet.Get((int)TProperty.EPRO_STATE_FASTEN);		// 37固定了标志位
         }
         public bool IsFoxState()
         {
-            return mBitSet.Get((int)TProperty.isFoxState);		    // 38 收到狐惑
+            return mBitSet.Get((int)TProperty.EPRO_STATE_FOX);		    // 38 收到狐惑
         }
         public bool IsStoneState()
         {
-            return mBitSet.Get((int)TProperty.isStoneState);		// 39 伪装成石头
+            return mBitSet.Get((int)TProperty.EPRO_STATE_STONE);		// 39 伪装成石头
         }
 
         /// <summary>
