@@ -13,16 +13,16 @@ public class Jobs_Fashion_Tests
     static byte levelBefore;
     static int lingqiBefore;
 
-    // Two robes in bag slots 0 and 1 (and the silk in slot 2 when given); the user at level 40, where
-    // the advance page opens (client_config's FashionAdvanceOpenLvl, default 40). No message of this
-    // client sets the user's level (CharacterEntity.SetLevel has no caller), so the test sets it.
+    // Two robes in bag slots 0 and 1 (and the silk in slot 2 when given); the user at level 40 (the
+    // server's database update), where the advance page opens (client_config's
+    // FashionAdvanceOpenLvl, default 40).
     static GameUIPanelBase OpenAdvanceWithRobes(bool silk)
     {
         TestSupport.EnterWorld();
         UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
         levelBefore = user.GetLevelValue();
         lingqiBefore = Singleton<Riches>.GetInstance().GetRiches(Common.TRichesType.LingQi);
-        user.SetLevel(40);
+        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 40));
         ItemsWorld.Bag(3, 0, silk ? new uint[] { 60, 60, 62 } : new uint[] { 60, 60 });
 
         TestSupport.Menu(122);
@@ -60,7 +60,7 @@ public class Jobs_Fashion_Tests
         for (int slot = 0; slot < 3; slot++)
             removed.item_list.Add(new PBMsgInvSlot { slot = slot });
         TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
-        ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).SetLevel(levelBefore);
+        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
         Jobs_Equip_Tests.Lingqi(lingqiBefore);
         TestSupport.Steps(3);
     }

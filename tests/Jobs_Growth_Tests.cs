@@ -212,11 +212,10 @@ public class Jobs_Growth_Tests
     public void ArenaSignUpAsksToMatchAndTheMatchListTurnsTheButtonToCancel()
     {
         TestSupport.EnterWorld();
-        // The arena opens from level 9. No message of this client sets the user's level
-        // (CharacterEntity.SetLevel has no caller), so the test sets it.
+        // The arena opens from level 9, which the server's database update gives the user.
         UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
         byte levelBefore = user.GetLevelValue();
-        user.SetLevel(9);
+        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 9));
         TeamManager team = Singleton<TeamManager>.GetInstance();
         uint refreshed = 0;
         ClientEventManager.VoidDelegate onRefresh = e => e.GetParameterUInt32(ref refreshed, 0);
@@ -265,7 +264,7 @@ public class Jobs_Growth_Tests
         {
             ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
             Close("arena_panel");
-            user.SetLevel(levelBefore);
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
         }
     }
 

@@ -67,7 +67,9 @@ public class PartC_EntitySkillTests
         xml.RootBranch.mName = "SERVER";
         xml.RootBranch.mBranchChildren.Add(info);
         xml.mMaxNodeCount = 50;
+        // Built anew over the world's database: cleared first, as its bank indexes would add up.
         DBRoot db = Singleton<DBRoot>.GetInstance();
+        db.Clear();
         db.Init();
         Assert.True(db.BuildClientDb());
         Singleton<ScoresManager>.GetInstance().Init();

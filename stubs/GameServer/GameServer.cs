@@ -16,10 +16,10 @@ using ZentaRix;
 /// (JSON); activation_code.php (GET: userName, gameId, gatewayId, keyCode), the CD-key check, answered with
 /// ActivationCodeAnswer. TCP, as NetManager talks: each message a big-endian length and that many bytes, the first
 /// byte its code.
-/// The enter-game login (code 0) is answered with MSG_Teleport_Inform (the character's map and position) and the
-/// visual-property record (code 7) of slot 0 that creates the user; after that every message the client sends is
-/// printed, one a line, and nothing more is answered. Replies are sent by whoever holds the object (SendProto,
-/// SendGeneric).
+/// The enter-game login (code 0) is answered with MSG_Teleport_Inform (the character's map and position), the
+/// visual-property record (code 7) of slot 0 that creates the user and the update of the player's database with the
+/// character's level; after that every message the client sends is printed, one a line, and nothing more is
+/// answered. Replies are sent by whoever holds the object (SendProto, SendGeneric, SendDatabase).
 /// </summary>
 public class GameServer
 {
@@ -44,6 +44,7 @@ public class GameServer
         public uint SheetId;
         public uint MapId = StartMap;
         public int X = StartX, Y = StartY, Z = StartZ;
+        public int Level = 1;
     }
 
     class Account
@@ -60,6 +61,8 @@ public class GameServer
 
     readonly List<string> received = new List<string>();
     readonly MessageTree tree = new MessageTree();
+    // The client database's branches as the client ships them (config.ab "database"), to write its updates.
+    readonly DBXMLManager database = new DBXMLManager();
     readonly object sendLock = new object();
     HttpListener http;
     TcpListener tcp;
@@ -91,6 +94,7 @@ public class GameServer
     public GameServer(byte[] msg, int loginPort, int gamePort)
     {
         tree.init(msg);
+        database.Init(File.ReadAllBytes(Path.Combine(UnityEngine.Application.streamingAssetsPath, "DataAndroid", "game", "config.ab", "database.bytes")));
         tcp = new TcpListener(IPAddress.Loopback, gamePort);
         tcp.Start();
         GamePort = ((IPEndPoint)tcp.LocalEndpoint).Port;
@@ -267,7 +271,7 @@ public class GameServer
             Character c = account.Characters[i];
             if (i > 0) sb.Append(", ");
             sb.Append("{\"name\": \"").Append(c.Name.Replace("\\", "\\\\").Replace("\"", "\\\"")).Append("\", \"role_id\": ").Append(c.RoleId)
-              .Append(", \"char_id\": ").Append(c.RoleId).Append(", \"char_Slot\": ").Append(i).Append(", \"level\": 1")
+              .Append(", \"char_id\": ").Append(c.RoleId).Append(", \"char_Slot\": ").Append(i).Append(", \"level\": ").Append(c.Level)
               .Append(", \"location\": ").Append(c.MapId).Append(", \"sheet_id\": ").Append(c.SheetId)
               .Append(", \"visual_prop_a\": ").Append(c.VisualPropA).Append(", \"visual_prop_b\": ").Append(c.VisualPropB)
               .Append(", \"visual_prop_c\": ").Append(c.VisualPropC).Append(", \"pos_x\": ").Append(c.X).Append(", \"pos_y\": ").Append(c.Y).Append("}");
@@ -386,7 +390,7 @@ public class GameServer
         }
     }
 
-    // The character enters its map: where it stands, then the record that creates it as the user (slot 0).
+    // The character enters its map: where it stands, the record that creates it as the user (slot 0), its level.
     void EnterWorld(Character c)
     {
         PBCharPosition pos = new PBCharPosition();
@@ -403,6 +407,7 @@ public class GameServer
         props[11] = (long)c.VisualPropB;
         props[12] = (long)c.VisualPropC;
         SendVisualProperties(0, c.X, c.Y, props, c.Name);
+        SendDatabase(("CHARACTER_INFO:LEVEL", c.Level));
     }
 
     /// <summary>
@@ -456,6 +461,66 @@ public class GameServer
         s.Serial(ref code);
         ActionFactory.Pack(ag, ref s);
         return Send(s);
+    }
+
+    /// <summary>
+    /// An update of the player's bank of the client database (DATABASE:UPDATE_PLR), as DBRoot.ReadDelta reads it: the
+    /// game cycle, the number of changes, then each leaf by its path below SERVER (e.g. "CHARACTER_INFO:LEVEL",
+    /// "MAGIC_WEAPON:0:ID") with its new value.
+    /// </summary>
+    public bool SendDatabase(params (string path, long value)[] changes)
+    {
+        return SendGeneric("DATABASE:UPDATE_PLR", w =>
+        {
+            uint gc = (uint)((Environment.TickCount - startTick) / 100);
+            w.Serial(ref gc);
+            ushort count = (ushort)changes.Length;
+            w.Serial(ref count);
+            foreach ((string path, long value) change in changes)
+                WriteChange(w, change.path, change.value);
+        });
+    }
+
+    // One change: the first-level branch's index among the player bank's (in as many bits as their number needs, at
+    // least one), at each branch below the child's index (in as many bits as its children need), then the leaf's value
+    // in the width of its type (DbLeaf: 1-64 unsigned, 65-128 signed of type - 64 bits, 129 a 32-bit text id).
+    void WriteChange(BitMemStream w, string path, long value)
+    {
+        List<KeyValuePair<string, object>> children = Children(database.RootBranch).FindAll(c => (c.Value is DbBranch ? ((DbBranch)c.Value).mBank : ((DbLeaf)c.Value).mBank) == (uint)TDBBank.PLR);
+        uint bits = Math.Max(1, Bits(children.Count));
+        object node = null;
+        foreach (string name in path.Split(':'))
+        {
+            int index = children == null ? -1 : children.FindIndex(c => c.Key == name);
+            if (index < 0) throw new ArgumentException("no database leaf " + path);
+            uint child = (uint)index;
+            w.Serial(ref child, bits);
+            node = children[index].Value;
+            children = node is DbBranch ? Children((DbBranch)node) : null;
+            bits = children == null ? 0 : Bits(children.Count);
+        }
+        uint type = ((DbLeaf)node).mType;
+        ulong raw = (ulong)value;
+        w.Serial(ref raw, type > 128 ? 32 : type > 64 ? type - 64 : type);
+    }
+
+    // A branch's children as the client lays them out: its branches, then its leaves, a repeated one once a copy,
+    // named by its number.
+    static List<KeyValuePair<string, object>> Children(DbBranch branch)
+    {
+        List<KeyValuePair<string, object>> list = new List<KeyValuePair<string, object>>();
+        foreach (DbBranch b in branch.mBranchChildren)
+            for (int k = 0; k < Math.Max(1, b.mCount); k++) list.Add(new KeyValuePair<string, object>(b.mCount > 0 ? b.mName + k : b.mName, b));
+        foreach (DbLeaf l in branch.mLeafChildren)
+            for (int k = 0; k < Math.Max(1, l.mCount); k++) list.Add(new KeyValuePair<string, object>(l.mCount > 0 ? l.mName + k : l.mName, l));
+        return list;
+    }
+
+    static uint Bits(int count)
+    {
+        uint n = 0;
+        while (count > (1 << (int)n)) n++;
+        return n;
     }
 
     /// <summary>

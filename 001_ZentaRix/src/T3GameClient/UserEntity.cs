@@ -1,6 +1,7 @@
 using UnityEngine;
 using Common;
 using BellaZo;
+using ZenraLix;
 
 namespace T3GameClient
 {
@@ -46,6 +47,11 @@ namespace T3GameClient
         private Score.ScoresChanged mUserScoresChanged = null;
         private bool mScoresCallbackRegistered = false;
         private CharacterEntity mSelectionEffectTarget = null;
+        private LevelObserver mLevelObserver = new LevelObserver();
+        private ExpObserver mExpObserver = new ExpObserver();
+        private MaxExpObserver mMaxExpObserver = new MaxExpObserver();
+        private VipLevelObserver mVipLevelObserver = new VipLevelObserver();
+        private VipExpObserver mVipExpObserver = new VipExpObserver();
 
         public UserEntity()
         {
@@ -73,9 +79,44 @@ namespace T3GameClient
                 UserController.GetInstance().OnInit(this);
                 Singleton<MainGame>.GetInstance().SetUser(this);
                 Singleton<BattleModule.SkillManager>.GetInstance().UserCreatedSuccessed();
+                ObserveDatabase();
                 Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEUserCreated);
             }
             return ret;
+        }
+
+        /// <summary>
+        /// The user's level, experience and VIP are the server's database leaves under
+        /// CHARACTER_INFO: each observer hands its leaf on as it changes, from the value it holds now.
+        /// </summary>
+        private void ObserveDatabase()
+        {
+            mLevelObserver.OnUpdateChanges = level => SetLevel(level);
+            mExpObserver.OnUpdateChanges = (exp, old) => SetExp(exp);
+            mMaxExpObserver.OnUpdateChanges = SetMaxExp;
+            mVipLevelObserver.OnUpdateChanges = level =>
+            {
+                mVipLevelValue = level;
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEVipLevelChanged);
+            };
+            mVipExpObserver.OnUpdateChanges = (exp, old) =>
+            {
+                mVipExpValue = exp;
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEVipExpChanged);
+            };
+            long info = Singleton<DBRoot>.GetInstance().GetServerDBBranch("CHARACTER_INFO");
+            Observe(info, ":LEVEL", mLevelObserver);
+            Observe(info, ":EXP", mExpObserver);
+            Observe(info, ":MAX_EXP", mMaxExpObserver);
+            Observe(info, ":VIP_LEVEL", mVipLevelObserver);
+            Observe(info, ":VIP_EXP", mVipExpObserver);
+        }
+
+        private static void Observe(long branch, string leaf, IPropertyObserver observer)
+        {
+            long node = Singleton<DBRoot>.GetInstance().GetLeaf(branch, leaf);
+            Singleton<DBRoot>.GetInstance().AddLeafObserver(node, observer);
+            observer.Update(node);
         }
 
         public override void SetPosition(Vector3 clientPos)
@@ -426,6 +467,11 @@ namespace T3GameClient
             mUserScoresChanged = null;
             mScoresCallbackRegistered = false;
             mSelectionEffectTarget = null;
+            mLevelObserver.Reset();
+            mExpObserver.Reset();
+            mMaxExpObserver.Reset();
+            mVipLevelObserver.Reset();
+            mVipExpObserver.Reset();
         }
     }
 }
