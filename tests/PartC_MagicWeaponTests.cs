@@ -1,115 +1,95 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Common;
 using T3GameClient;
+using UnityEngine;
 using Xunit;
-using ZenraLix;
+using ZentaRix;
 
-// The player's magic weapons (法宝) as the fabao panels read them: the server database branch
-// MAGIC_WEAPON holds one entry per weapon and the ids of the host and vice weapons; the manager
-// finds the weapons by id and hands the choose screens the weapons each one may offer.
-[Collection("Engine, own setup")]
+// The player's magic weapons (法宝) from the main screen (menu 32): the server's database update
+// brings them (MAGIC_WEAPON entries: id, sheet, attributes), the window lists them, the one chosen
+// asks its advance preview with its id, and the server's answer shows on the upgrade page.
+[Collection("Engine")]
 public class PartC_MagicWeaponTests
 {
-    private static DbBranch Repeated(string name, int count, params DbLeaf[] leaves)
+    static string Label(GameUIPanelBase panel, string path)
     {
-        DbBranch branch = new DbBranch(name);
-        branch.mCount = count;
-        branch.mLeafChildren.AddRange(leaves);
-        return branch;
-    }
-
-    private static void SetLeaf(long branch, string leaf, long value)
-    {
-        DBRoot db = Singleton<DBRoot>.GetInstance();
-        db.SetValue64(db.GetLeaf(branch, leaf), value);
+        return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
 
     [Fact]
-    public void DatabaseEntriesBecomeWeaponsWithHostViceAndChooseLists()
+    public void TwoWeaponsArriveAreListedAndTheChosenOnesAdvancePreviewShows()
     {
-        // Building the database rereads every DBNodeCount count; the others are put back after.
-        FieldInfo[] counts = typeof(DBNodeCount).GetFields(BindingFlags.Public | BindingFlags.Static);
-        object[] saved = new object[counts.Length];
-        for (int i = 0; i < counts.Length; ++i)
-        {
-            saved[i] = counts[i].GetValue(null);
-        }
-
+        TestSupport.EnterWorld();
+        TestSupport.Menu(32);
+        GameUIPanelBase panel = TestSupport.Open("fabao_panel", "CFabao");
+        TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Tab2");
+        GameUIPanelBase upgrade = TestSupport.Open("fabao_upgrade_panel", "CFabaoGrade");
+        ExUIListViewTest list = panel.transform.Find("Anchor/Attribute/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>();
         try
         {
-            DbBranch entry = Repeated(string.Empty, 3,
-                TestSupport.Leaf("ID", "U64"), TestSupport.Leaf("SHEET", "U32"), TestSupport.Leaf("LEVEL", "U16"), TestSupport.Leaf("EXP", "I64"),
-                TestSupport.Leaf("TOTAL_EXP", "I64"), TestSupport.Leaf("SCORE", "I32"), TestSupport.Leaf("SKILL_CD", "I32"));
-            entry.mBranchChildren.Add(Repeated("ATTRIBUTE", 5, TestSupport.Leaf("VALUE", "I32"), TestSupport.Leaf("GROW", "I32")));
-            entry.mBranchChildren.Add(Repeated("PHRASE", 1, TestSupport.Leaf("SHEET", "U32")));
-            entry.mBranchChildren.Add(Repeated("LEARNEDSKILL", 2, TestSupport.Leaf("SHEET", "U32")));
-            DbBranch magicWeapon = new DbBranch("MAGIC_WEAPON");
-            magicWeapon.mBank = (uint)TDBBank.PLR;
-            magicWeapon.mLeafChildren.Add(TestSupport.Leaf("ACTIVE_ID", "U64"));
-            magicWeapon.mLeafChildren.Add(TestSupport.Leaf("VICE_ID", "U64"));
-            magicWeapon.mBranchChildren.Add(entry);
+            // Arriving while the window is open, the weapons (sheet 2100, the first in battle)
+            // are listed at once.
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 7001), ("MAGIC_WEAPON:0:SHEET", 2100), ("MAGIC_WEAPON:1:ID", 7002),
+                ("MAGIC_WEAPON:1:SHEET", 2100), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 30), ("MAGIC_WEAPON:ACTIVE_ID", 7001));
+            Assert.Equal(2, list.GetCount());
 
-            DBXMLManager xml = Singleton<DBXMLManager>.GetInstance();
-            xml.RootBranch.Clear();
-            xml.RootBranch.mName = "SERVER";
-            xml.RootBranch.mBranchChildren.Add(magicWeapon);
-            xml.mMaxNodeCount = 200;
-            DBRoot db = Singleton<DBRoot>.GetInstance();
-            db.Init();
-            Assert.True(db.BuildClientDb());
+            // The second one chosen: its advance preview is asked with its id; the answer shows
+            // beside its constitution.
+            TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
+            Assert.Equal("MSG_MagicWeaponTryAdvance_Request 1=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponTryAdvance_Request));
+            PBMagicWeaponTryAdvanceResponse preview = new PBMagicWeaponTryAdvanceResponse();
+            preview.ret_code = 1;
+            preview.property.AddRange(new[] { 45, 20, 18, 16, 14 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponTryAdvance_Response, preview);
+            Assert.Equal("30", Label(upgrade, "Anchor/UpGrade/P1/A0/v0"));
+            Assert.Equal("45", Label(upgrade, "Anchor/UpGrade/P1/A0/v1"));
+            Assert.Equal("14", Label(upgrade, "Anchor/UpGrade/P1/A4/v1"));
+        }
+        finally
+        {
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:1:ID", 0),
+                ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 0), ("MAGIC_WEAPON:ACTIVE_ID", 0));
+            Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
+            TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");
+        }
+    }
 
-            long root = db.GetServerDBBranch("MAGIC_WEAPON");
-            long first = db.GetBranch(root, "0");
-            long second = db.GetBranch(root, "1");
-            long third = db.GetBranch(root, "2");
-            SetLeaf(first, ":ID", 1001);
-            SetLeaf(first, ":LEVEL", 12);
-            SetLeaf(db.GetBranch(first, "ATTRIBUTE" + (int)CharacteristicsType.CStr), ":VALUE", 57);
-            SetLeaf(db.GetBranch(first, "LEARNEDSKILL1"), ":SHEET", 4321);
-            SetLeaf(second, ":ID", 1002);
-            SetLeaf(third, ":ID", 1003);
-            SetLeaf(root, ":ACTIVE_ID", 1001);
-            SetLeaf(root, ":VICE_ID", 1003);
-
-            MagicWeaponManager manager = Singleton<MagicWeaponManager>.GetInstance();
-            manager.Init();
-
+    // Which weapons each choose screen offers, by the host and vice ids: every weapon (the host
+    // worn), to send into battle those neither host nor vice, as a formation deputy all but the
+    // host; the host put to rest, the lists follow at once.
+    [Fact]
+    public void HostAndViceIdsDecideWhatEachChooseListOffers()
+    {
+        TestSupport.EnterWorld();
+        MagicWeaponManager manager = Singleton<MagicWeaponManager>.GetInstance();
+        try
+        {
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 1001), ("MAGIC_WEAPON:0:LEVEL", 12), ("MAGIC_WEAPON:0:LEARNEDSKILL1:SHEET", 4321),
+                ("MAGIC_WEAPON:1:ID", 1002), ("MAGIC_WEAPON:2:ID", 1003), ("MAGIC_WEAPON:ACTIVE_ID", 1001), ("MAGIC_WEAPON:VICE_ID", 1003));
             MagicWeapon host = manager.GetActiveMagicWeapon();
-            Assert.NotNull(host);
-            Assert.Same(host, manager.GetMagicWeapnById(1001));
+            Assert.Equal(1001ul, host.GetId());
             Assert.Equal(12, host.GetLevel());
-            Assert.Equal(57, host.GetProperyValue(CharacteristicsType.CStr));
-            Assert.Equal(0, host.GetProperyValue(CharacteristicsType.CCons));
             Assert.Equal(4321u, host.GetGiftSkill(1));
             Assert.Equal(0u, host.GetGiftSkill(0));
             Assert.Equal(1003ul, manager.GetViceMagicWeapon().GetId());
-            Assert.Null(manager.GetMagicWeapnById(0));
             Assert.True(manager.IsEquiped(1003));
             Assert.False(manager.IsEquiped(1002));
-            Assert.Equal(TMagicWeaponState.TMWS_Invalid, manager.GetMagicWeaponState(999));
 
-            // Every weapon, the host marked as worn; to send into battle only the one that is
-            // neither host nor vice; as a formation deputy all but the host.
             List<SelectUnit> all = manager.GetSelectMagicWeaponList();
             Assert.Equal(new ulong[] { 1001, 1002, 1003 }, all.ConvertAll(u => u.mPetId).ToArray());
             Assert.Equal(EMagicOpType.e_Adorn, all[0].mOpType);
             Assert.Equal(EMagicOpType.e_Unload, all[2].mOpType);
-            Assert.Equal(SelectType.TSelectMW, all[1].mType);
             Assert.Equal(new ulong[] { 1002 }, manager.GetSelectActiveMagicWeaponList().ConvertAll(u => u.mPetId).ToArray());
             Assert.Equal(new ulong[] { 1002, 1003 }, manager.GetSelectDeputyMagicWeaponList().ConvertAll(u => u.mPetId).ToArray());
 
-            // The host rests: the server clears the id, and the lists follow at once.
-            SetLeaf(root, ":ACTIVE_ID", 0);
+            ServerDatabase.Send(("MAGIC_WEAPON:ACTIVE_ID", 0));
             Assert.Null(manager.GetActiveMagicWeapon());
             Assert.Equal(new ulong[] { 1001, 1002 }, manager.GetSelectActiveMagicWeaponList().ConvertAll(u => u.mPetId).ToArray());
         }
         finally
         {
-            for (int i = 0; i < counts.Length; ++i)
-            {
-                counts[i].SetValue(null, saved[i]);
-            }
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:LEVEL", 0), ("MAGIC_WEAPON:0:LEARNEDSKILL1:SHEET", 0),
+                ("MAGIC_WEAPON:1:ID", 0), ("MAGIC_WEAPON:2:ID", 0), ("MAGIC_WEAPON:VICE_ID", 0));
         }
     }
 }

@@ -40,6 +40,8 @@ namespace T3GameClient
         private List<MagicWeapon> mMagicWeapons = new List<MagicWeapon>();
         private long mActiveIdLeaf = 0;
         private long mViceIdLeaf = 0;
+        // A change under MAGIC_WEAPON raises the adorn event, on which the fabao windows rebuild.
+        private CommonObserver mBranchObserver = new CommonObserver();
 
         public void Init()
         {
@@ -69,6 +71,8 @@ namespace T3GameClient
                 return;
             }
 
+            mBranchObserver.OnUpdateChanges = () => Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEMagicWeaponAdorn);
+            Singleton<DBRoot>.GetInstance().AddBranchObserver(magicWeaponBranch, mBranchObserver);
             mActiveIdLeaf = Singleton<DBRoot>.GetInstance().GetLeaf(magicWeaponBranch, ":ACTIVE_ID");
             mViceIdLeaf = Singleton<DBRoot>.GetInstance().GetLeaf(magicWeaponBranch, ":VICE_ID");
 
