@@ -13,6 +13,8 @@ public class Panels_Tests
     {
         TestSupport.EnterWorld();
         StateTipManager tips = Singleton<StateTipManager>.GetInstance();
+        // The main-quest guidance the user holds below level 46 (HelperManager.OnLevelChanged).
+        bool guidance = tips.GetStateTipList().Exists(e => e.mType == Common.StateTipType.Guidance);
         tips.ChangeState(true, Common.StateTipType.NewMail, Common.StateTipStatus.Open);
         try
         {
@@ -23,12 +25,14 @@ public class Panels_Tests
             Assert.True(TestSupport.Find("hud_promopt", "Anchor/Btn0").activeSelf);
 
             tips.ChangeState(false, Common.StateTipType.NewMail, Common.StateTipStatus.Open);
+            tips.ChangeState(false, Common.StateTipType.Guidance, Common.StateTipStatus.Open);
             prompt.OnShow();
             Assert.False(TestSupport.Find("hud_promopt", "Anchor/Btn0").activeSelf);
         }
         finally
         {
             tips.ChangeState(false, Common.StateTipType.NewMail, Common.StateTipStatus.Open);
+            tips.ChangeState(guidance, Common.StateTipType.Guidance, Common.StateTipStatus.Open);
             GameUIManager.instance.ShowWindow("hud_promopt", false);
             TestSupport.Steps(2);
         }
