@@ -54,5 +54,7 @@ public class Jobs_MainScreen_Tests
         TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
         GameUIManager.instance.CloseWindowToRollback("top_up_panel");
         TestSupport.Steps(5);
+        // Unloaded, as the game's unload timer does, so the next opening asks the mall info again.
+        GameUIManager.instance.RemoveWindow("top_up_panel");
     }
 }
