@@ -1,18 +1,21 @@
+using System.Collections.Generic;
+using T3GameClient;
 using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Renaming the character (issue 19, job 40) as a player reaches it from the world: a name card
-// (the shipped item sheet 100, namecard.sitem, a ChangeNameBook) in the bag, its tip's button
+// Renaming the character as a player reaches it from the world: a name card (the shipped item
+// sheet 100, namecard.sitem, a ChangeNameBook) in the bag, its tip's button
 // (useBagItem_function_config: SpecialItemUse for that item type) opens rename_panel with the
-// card's bag slot, and the typed name goes out with that slot.
+// card's bag slot, the typed name goes out with that slot, and the name property the server
+// then sends is the user's name.
 [Collection("Engine")]
 public class Jobs_Rename_Tests
 {
     [Fact]
     public void NameCardFromTheBagOpensTheRenameWindowWhoseNameReachesTheServer()
     {
-        TestSupport.EnterWorld();
+        GameServer server = TestSupport.EnterWorld();
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
         ItemsWorld.Bag(2, 1, 100);
@@ -23,22 +26,42 @@ public class Jobs_Rename_Tests
         TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
         GameUIPanelBase rename = TestSupport.Open("rename_panel", "ChangeName");
 
-        rename.transform.Find("Anchor/Window/AccountInput").GetComponent<UIInput>().value = "Hero2";
+        // A name the server finds taken (ret_code 102) leaves the window open for another.
+        UIInput name = rename.transform.Find("Anchor/Window/AccountInput").GetComponent<UIInput>();
+        name.value = "Hero";
+        TestSupport.Click(rename.gameObject, "Anchor/Window/b1");
+        Assert.Equal("MSG_CharNameChange_Request 1=1 2=\"Hero\"", TestSupport.Request(EDalrotecMessageId.MSG_CharNameChange_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharNameChange_Response, new PBMsgCharNameChangeResponse { ret_code = 102 });
+        Assert.True(GameUIManager.instance.IsPanelVisible("rename_panel"));
+
+        name.value = "Hero2";
         TestSupport.Click(rename.gameObject, "Anchor/Window/b1");
         Assert.Equal("MSG_CharNameChange_Request 1=1 2=\"Hero2\"", TestSupport.Request(EDalrotecMessageId.MSG_CharNameChange_Request));
 
-        // Renamed: the window closes; the server takes the card out of the bag.
+        // Renamed: the window closes; the server sends the user's new name property, which the
+        // user then bears, and takes the card out of the bag.
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharNameChange_Response, new PBMsgCharNameChangeResponse { ret_code = 1 });
         Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("rename_panel")));
+        NameOfUser(server, "Hero2");
         PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
         removed.inv_type = (int)INVENTORY.TInventory.enBag;
         removed.item_list.Add(new PBMsgInvSlot { slot = 1 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
         Assert.Null(bag.transform.Find("Anchor/Window/ListView/0").GetComponent<UIGameItemEx2>().GetInfo());
 
-        foreach (string name in new[] { "tips_panel", "package_panel" })
-            if (GameUIManager.instance.IsPanelVisible(name))
-                GameUIManager.instance.CloseWindowToRollback(name);
-        TestSupport.Steps(3);
+        foreach (string panel in new[] { "tips_panel", "package_panel" })
+            if (GameUIManager.instance.IsPanelVisible(panel))
+                GameUIManager.instance.CloseWindowToRollback(panel);
+        NameOfUser(server, TestSupport.CharacterName);
+    }
+
+    // The server's name property of the user (slot 0, where it stands), borne by the user.
+    static void NameOfUser(GameServer server, string name)
+    {
+        int x = 0, y = 0, z = 0;
+        Vector3 at = EntityManager.GetInstance().GetUserEntity().GetPosition();
+        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+        Assert.True(server.SendVisualProperties(0, x, y, new Dictionary<byte, long>(), name));
+        Assert.True(TestSupport.StepUntil(() => UserEntity.UserName == name));
     }
 }

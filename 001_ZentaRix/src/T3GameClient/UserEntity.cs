@@ -91,6 +91,15 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// The user's name property (UpdateVisualPropertyName), e.g. after a rename: the name the
+        /// screens read.
+        /// </summary>
+        public override void onStringAvailable(uint stringId, ref string value)
+        {
+            UserName = value;
+        }
+
+        /// <summary>
         /// The user's model is built once its first looks are in: VisualPropertyInfo.UpdateVPC
         /// builds it only for other players, and the scene load waits for it (PlayerEntity
         /// OnCharacterCreated tells SceneManager.OnUserComplete).
