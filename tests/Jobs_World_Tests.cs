@@ -177,14 +177,34 @@ public class Jobs_World_Tests
         GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
     }
 
+    // The settings window (menu 108), shown on its first tab (its quality settings reach the level
+    // camera's bloom first), then on its auto-battle tab (b2): the respawn option shown ticked
+    // (fuhuo1 at the point, fuhuo2 paid where the user fell), then the one given ticked; the window
+    // closed keeps it (AutoBattlePanel.OnDisable).
+    static void ChooseAutoRespawn(string option, string shownTicked)
+    {
+        TestSupport.Menu(108);
+        GameUIPanelBase options = TestSupport.Open("option_panel", "COptionPanel");
+        Transform page = options.transform.Find("Anchor/Window/p2");
+        Assert.False(page.gameObject.activeSelf);
+        TestSupport.Click(options.gameObject, "Anchor/Window/b2");
+        Assert.True(page.gameObject.activeInHierarchy);
+        Assert.True(page.Find(shownTicked).GetComponent<UIToggle>().value);
+        TestSupport.Click(page.gameObject, option);
+        GameUIManager.instance.CloseWindowToRollback("option_panel");
+        TestSupport.Steps(3);
+    }
+
     // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
-    // and tells the server; a respawn offered then is taken by auto battle (respawn at the point, the default
-    // setting) instead of opening resurrection_panel; a second press stops it.
+    // and tells the server; a respawn offered then is taken by auto battle as the settings page chose it
+    // (the paid respawn where the user fell, instead of the default at the point) without opening
+    // resurrection_panel; a second press stops it.
     [Fact]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
         Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        ChooseAutoRespawn("fuhuo2", "fuhuo1");
         TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request 1=1", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
         try
@@ -195,12 +215,13 @@ public class Jobs_World_Tests
                 s.Serial(ref sheet); s.Serial(ref count); s.Serial(ref payed); s.Serial(ref total);
                 s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
             });
-            Assert.Equal("DEATH:T3_RESPAWN 0000", server.WaitFor("DEATH:T3_RESPAWN", 5000));
+            Assert.Equal("DEATH:T3_RESPAWN 0001", server.WaitFor("DEATH:T3_RESPAWN", 5000));
             Assert.False(Visible("resurrection_panel"));
         }
         finally
         {
             TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
+            ChooseAutoRespawn("fuhuo1", "fuhuo2");
         }
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
     }

@@ -82,13 +82,15 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
         // ---- Levels: there are no scene files; loading one destroys every root object not kept by DontDestroyOnLoad,
-        // then the level holds what a new scene holds: its main camera.
+        // then the level holds what a new scene holds: its main camera, carrying the bloom effect the game's scene
+        // cameras carry (the image-effects stand-in, added by its name).
         public static void LoadLevel(string name)
         {
             Engine.UnloadScene();
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
+            camera.AddComponent("BloomAndLensFlares");
         }
 
         public static AsyncOperation LoadLevelAsync(string name)
