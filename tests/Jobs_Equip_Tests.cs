@@ -270,10 +270,14 @@ public class Jobs_Equip_Tests
         OpenUpgradeWithSword();
         try
         {
+            // A potion beside the sword, in bag slot 1.
+            ItemsWorld.Bag(2, 0, 20, 2);
             TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab5");
             GameUIPanelBase repair = TestSupport.Open("equip_repair_panel", "CEquipFixPanel");
-            // The window asks the cost and wear of the sword (slot 0, the bag: slot_type 2, ZigZag 4).
+            // The window lists the sword alone and asks its cost and wear (slot 0, the bag:
+            // slot_type 2, ZigZag 4); the potion is no equipment.
             Assert.Equal("MSG_ItemEndurance_Cost_Request 1={2=4}", TestSupport.Request(EDalrotecMessageId.MSG_ItemEndurance_Cost_Request));
+            Assert.Null(repair.transform.Find("Anchor/ListView/1"));
             PBMsgItemEnduranceCostResponse cost = new PBMsgItemEnduranceCostResponse();
             cost.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
             PBEnduranceCostInfo worn = new PBEnduranceCostInfo();
@@ -299,6 +303,7 @@ public class Jobs_Equip_Tests
         }
         finally
         {
+            ItemsWorld.Bag(2, 0, 20);
             Leave();
         }
     }

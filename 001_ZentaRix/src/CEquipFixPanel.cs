@@ -3,7 +3,7 @@ using Common;
 using T3GameClient;
 
 /// <summary>
-/// The equipment repair window ("equip_repair_panel"). Its rows (CEquipFixItem) read the worn
+/// The equipment repair window ("equip_repair_panel"). Its rows (CEquipFixItem) read the
 /// equipment from m_EquipInvList by their index; the list is taken when the window shows.
 /// </summary>
 public class CEquipFixPanel : GameUIPanelBase
@@ -26,8 +26,8 @@ public class CEquipFixPanel : GameUIPanelBase
 
     public override void OnShow(object showParam = null)
     {
-        // The worn equipment, in the order CEquipFixManager scans it for wear.
-        m_EquipInvList = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetSortedList(TItemAssemble.enBagEquip, null);
+        // The equipment worn and in the bag, in the order CEquipFixManager scans it for wear.
+        m_EquipInvList = PlayerInvManager.Instance.GetSortedList(PlayerInvManager.Instance.GetFormulaFilterParam(TItemSelectType.Equip), TItemAssemble.enBagEquip);
         SetEventListen(true);
         PushEquipList();
 
