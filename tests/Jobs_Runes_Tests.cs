@@ -4,8 +4,9 @@ using Xunit;
 using ZentaRix;
 
 // The rune job from the main game state: the mount window's rune page (menu 55, its rune tab once the
-// server has opened it), a fitted rune's tip and its level-up window (feijian_fuwen_level_panel), with
-// the rune sheets 40-42 (fire.sitem level 1, fire2.sitem level 2, their level-up table).
+// server has opened it) showing the fitted runes, a fitted rune's tip and its level-up window
+// (feijian_fuwen_level_panel), with the rune sheets 40-42 (fire.sitem level 1, fire2.sitem level 2,
+// their level-up table).
 [Collection("Engine")]
 public class Jobs_Runes_Tests
 {
@@ -62,12 +63,17 @@ public class Jobs_Runes_Tests
         fitted.rune_index = RuneSlot;
         fitted.item = Rune(40, 0);
         horse.rune_slot.rune_item.Add(fitted);
+        horse.rune_slot.rune_item.Add(new PBMsgRuneItem { rune_index = 0, item = Rune(41, 0) });
         info.mount_list.Add(horse);
         TestSupport.Deliver(EDalrotecMessageId.MSG_MountInfo_Response, info);
         GameUIPanelBase mounts = TestSupport.Open("mount_panel", "CMountBasePanel");
 
-        // The rune tab shows the rune page; the fitted rune's slot opens its tip.
+        // The rune tab shows the rune page, each fitted rune in its slot; the fire rune's slot
+        // opens its tip.
         TestSupport.Click(mounts.gameObject, "rAnchor/Tab1");
+        Transform slots = mounts.transform.Find("Anchor/fuwen/fuwen1/p1");
+        Assert.Equal(41u, slots.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal(40u, slots.Find("it" + RuneSlot).GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
         TestSupport.Click(mounts.gameObject, "Anchor/fuwen/fuwen1/p1/it" + RuneSlot);
         GameUIPanelBase tip = TestSupport.Open("rune_tips_panel", "RuneTipsExPanel");
         // The fitted rune's first tip button: LevelUp.
