@@ -231,12 +231,25 @@ public class Jobs_Items_Tests
         Assert.Equal(2ul * (ulong)Common.TConsignType.Equipment, ItemsWorld.Field(list, 2));
         Assert.Equal(0ul, ItemsWorld.Field(list, 3));
 
+        // The first page's goods: a sword at 300 and two potions at 40.
         PBMsgConsignListResponse reply = new PBMsgConsignListResponse();
         reply.ret_code = 1;
         reply.total_count = 45;
+        reply.consign_list.Add(new PBMsgConsign { id = 7, sheet_id = 20, quantity = 1, price = 300 });
+        reply.consign_list.Add(new PBMsgConsign { id = 8, sheet_id = 2, quantity = 2, price = 40 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_List_Response, reply);
-        // 45 goods at the shipped page size: page 1 of 3.
-        Assert.Contains("1/3", mall.transform.Find("Anchor/consign/buy/page").GetComponent<UILabel>().text);
+        // 45 goods at the shipped page size: page 1 of 3, a row for each of its goods.
+        Transform buy = mall.transform.Find("Anchor/consign/buy");
+        Assert.Contains("1/3", buy.Find("page").GetComponent<UILabel>().text);
+        Assert.Equal(20u, buy.Find("ListView/0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal("300", buy.Find("ListView/0/price").GetComponent<UILabel>().text);
+        Assert.Equal(2u, buy.Find("ListView/1/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal("40", buy.Find("ListView/1/price").GetComponent<UILabel>().text);
+        Assert.Null(buy.Find("ListView/2"));
+
+        // The next page from the 20th goods on (start_index ZigZag).
+        TestSupport.Click(buy.gameObject, "next");
+        Assert.Equal(40ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_Consign_List_Request), 3));
     }
 
     [Fact]
