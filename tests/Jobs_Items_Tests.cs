@@ -312,31 +312,35 @@ public class Jobs_Items_Tests
         // The VIP card's daily reward was read with the configs at the start (everyday_reward).
         Assert.Contains(VipManager.GetInstance().GetVipCardReward(), r => r.name == "yuanbao" && r.number == "10");
 
-        // The server's VIP quests: the first level's reward (the first VipQuestID), ready to claim.
+        // The server's VIP quests: the first level's reward (the first VipQuestID) claimed, the
+        // second level's (the second) ready to claim.
         PBQuestChangeResponse quests = new PBQuestChangeResponse();
         quests.op_type = 0;
-        PBQuest levelOne = new PBQuest();
-        levelOne.quest_id = 8000031;
-        levelOne.quest_type = 6;
-        levelOne.award_state = (uint)enRewardState.enRewardState_UnGet;
-        quests.quest_list.Add(levelOne);
+        quests.quest_list.Add(new PBQuest { quest_id = 8000031, quest_type = 6, award_state = (uint)enRewardState.enRewardState_Get });
+        quests.quest_list.Add(new PBQuest { quest_id = 8000032, quest_type = 6, award_state = (uint)enRewardState.enRewardState_UnGet });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, quests);
         Assert.True(vipTab.Find("prompt/s1").gameObject.activeSelf);
 
-        // The first level's page, and its claim button.
+        // The first level's page shows its reward claimed; the next, the second's (the last level
+        // of the shipped VIP table), its claim button. A page past the last is refused: the page
+        // stays.
+        Transform claim = vip.Find("it1/item/b_ok"), done = vip.Find("it1/s1");
+        Assert.True(done.gameObject.activeSelf);
+        Assert.False(claim.gameObject.activeSelf);
         TestSupport.Click(vip.gameObject, "lv1/b_right");
-        Assert.True(vip.Find("it1/item/b_ok").gameObject.activeSelf);
+        Assert.False(done.gameObject.activeSelf);
+        Assert.True(claim.gameObject.activeSelf);
+        TestSupport.Click(vip.gameObject, "lv1/b_right");
+        Assert.True(claim.gameObject.activeSelf);
         TestSupport.Click(vip.gameObject, "it1/item/b_ok");
-        Assert.Equal(8000031ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
+        Assert.Equal(8000032ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
 
-        // Claimed: nothing is left to claim on the VIP tab.
+        // Claimed: the page shows it done, nothing is left to claim on the VIP tab.
         PBQuestChangeResponse claimed = new PBQuestChangeResponse();
         claimed.op_type = 3;
-        PBQuest done = new PBQuest();
-        done.quest_id = 8000031;
-        done.award_state = (uint)enRewardState.enRewardState_Get;
-        claimed.quest_list.Add(done);
+        claimed.quest_list.Add(new PBQuest { quest_id = 8000032, award_state = (uint)enRewardState.enRewardState_Get });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, claimed);
+        Assert.True(done.gameObject.activeSelf);
         Assert.False(vipTab.Find("prompt/s1").gameObject.activeSelf);
     }
 }
