@@ -152,37 +152,104 @@ public class Jobs_Items_Tests
         Assert.DoesNotContain(ItemsWorld.Server.Received, l => l.StartsWith("USER:BUY_NOTIFY"));
     }
 
+    // The server's answer that the bag slot holds that many of the sheet.
+    static void Stack(int slot, uint sheet, int quantity)
+    {
+        PBMsgItemAddInform add = new PBMsgItemAddInform();
+        add.inv_type = (int)INVENTORY.TInventory.enBag;
+        add.item_list.Add(new PBMsgInvSlot { slot = slot, sheet_id = sheet, quantity = quantity });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemAdd_Response, add);
+    }
+
     [Fact]
-    public void BagOpensFromTheMainScreenAndAnItemIsUsedFromItsTip()
+    public void BagOpensFromTheMainScreenAndAStackIsUsedWithItsCount()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
 
-        // Two open slots, the first holding one potion (the shipped item sheet 2), two more to buy.
-        ItemsWorld.Bag(2, 0, 2);
+        // Two open slots, the first holding five potions (the shipped item sheet 2), the second a
+        // sword; two more to buy.
+        ItemsWorld.Bag(2, 0, 2, 20);
+        Stack(0, 2, 5);
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
-        Assert.NotNull(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
-        Assert.False(grid.Find("1/lock").gameObject.activeSelf);
+        Assert.Equal("5", grid.Find("0/l2").GetComponent<UILabel>().text);
+        Assert.NotNull(grid.Find("1").GetComponent<UIGameItemEx2>().GetInfo());
         Assert.True(grid.Find("3/lock").gameObject.activeSelf);
         Assert.Null(grid.Find("4"));
 
-        // The potion's tip, and its use button.
-        TestSupport.Click(grid.gameObject, "0");
-        GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
-        TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
-        string use = TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request);
-        Assert.Equal(0ul, ItemsWorld.Field(use, 1));
-        Assert.Equal(1ul, ItemsWorld.Field(use, 2));
+        try
+        {
+            // The potions' tip, and its use button: the count window for the stack.
+            TestSupport.Click(grid.gameObject, "0");
+            GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
+            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+            GameUIPanelBase count = TestSupport.Open("input_num_panel", "ConsignNBInputPanel");
+            UIInput input = count.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();
+            Assert.Equal("1", input.value);
+            // More than the stack holds is taken as the whole stack; two are used.
+            input.value = "9";
+            Assert.Equal("5", input.value);
+            input.value = "2";
+            TestSupport.Click(count.gameObject, "Anchor/Window/lv1/b_ok");
+            string use = TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request);
+            Assert.Equal(0ul, ItemsWorld.Field(use, 1));
+            Assert.Equal(2ul, ItemsWorld.Field(use, 2));
+            Assert.False(GameUIManager.instance.IsPanelVisible("input_num_panel"));
 
-        // The server takes the potion out of the bag.
-        PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
-        removed.inv_type = (int)INVENTORY.TInventory.enBag;
-        PBMsgInvSlot empty = new PBMsgInvSlot();
-        empty.slot = 0;
-        removed.item_list.Add(empty);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
-        Assert.Null(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
+            // The server leaves three.
+            Stack(0, 2, 3);
+            Assert.Equal("3", grid.Find("0/l2").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            ItemsWorld.CloseAll();
+        }
+    }
+
+    // A locked cell offers the slots up to it at the shipped bag expansion price (5 lingqi a slot,
+    // bagexpandcost), to be confirmed; refused, nothing sent, while the lingqi is short.
+    [Fact]
+    public void ALockedCellOfTheBagBuysTheSlotsUpToItAndIsRefusedWithoutThePrice()
+    {
+        ItemsWorld.Enter();
+        TestSupport.Menu(1);
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
+        ItemsWorld.Bag(2, 0, 2);
+        Transform grid = bag.transform.Find("Anchor/Window/ListView");
+        try
+        {
+            // Slots 2 and 3 for 10 lingqi: 9 held is not enough, the window offers a top-up instead.
+            Jobs_Equip_Tests.Lingqi(9);
+            TestSupport.Click(grid.gameObject, "3");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            TestSupport.Open("recharge_panel", "UIChargePanel");
+            Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_ExtenBag_Request));
+            GameUIManager.instance.CloseWindowToRollback("recharge_panel");
+            TestSupport.Steps(3);
+
+            Jobs_Equip_Tests.Lingqi(10);
+            TestSupport.Click(grid.gameObject, "3");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            // bag_type 2 (the bag), dest_slot 3.
+            Assert.Equal("MSG_ExtenBag_Request 1=2 2=3", TestSupport.Request(EDalrotecMessageId.MSG_ExtenBag_Request));
+
+            // The server opens them: the cell is no longer locked.
+            PBMsgExternBagResponse opened = new PBMsgExternBagResponse();
+            opened.ret_code = 1;
+            opened.bag_type = 2;
+            opened.bag_grid = new PBMsgInvGrid { cur_grid = 4, max_grid = 4 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ExtenBag_Response, opened);
+            Assert.False(grid.Find("3/lock").gameObject.activeSelf);
+        }
+        finally
+        {
+            Jobs_Equip_Tests.Lingqi(0);
+            ItemsWorld.Bag(2, 0);
+            ItemsWorld.CloseAll();
+        }
     }
 
     [Fact]
