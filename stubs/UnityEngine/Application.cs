@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Application: the player's paths (streaming assets of the repository, a persistent folder of the host), platform, level loading, Quit, the log callback.
+// Stand-in for the Unity engine's UnityEngine.Application: the player's paths (streaming assets of the repository, a persistent folder of the host), platform, level loading, Quit, the log callback, OpenURL (the address kept, no browser).
 using System;
 using System.IO;
 
@@ -79,7 +79,9 @@ namespace UnityEngine
             if (callback != null) callback(text, "", type);
         }
 
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+        // The address last asked to open; no browser is started.
+        public static string LastOpenedURL { get; private set; }
+        public static void OpenURL(string url) { LastOpenedURL = url; Debug.Log("OpenURL: " + url); }
 
         // ---- Levels: there are no scene files; loading one destroys every root object not kept by DontDestroyOnLoad,
         // then the level holds what a new scene holds: its main camera, carrying the bloom effect the game's scene
