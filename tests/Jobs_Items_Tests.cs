@@ -112,7 +112,7 @@ static class ItemsWorld
     // Each test leaves the main screen as it found it.
     public static void CloseAll()
     {
-        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "top_up_panel", "mall_panel", "package_panel", "jewel_panel" })
+        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "top_up_panel", "mall_panel", "package_panel", "skill_select_panel", "jewel_panel" })
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
         TestSupport.Steps(3);
@@ -253,7 +253,7 @@ public class Jobs_Items_Tests
     }
 
     [Fact]
-    public void GemsOpenFromTheMainScreenAndAPickedSlotIsUnlocked()
+    public void GemsOpenFromTheMainScreenAndAGemGoesIntoTheUnlockedSlot()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(31);
@@ -271,7 +271,10 @@ public class Jobs_Items_Tests
         Transform slot = jewel.transform.Find("Anchor/Window/slot1");
         Assert.True(slot.Find("lock").gameObject.activeSelf);
 
+        // A locked slot takes no gem: the inlay button offers none.
         TestSupport.Click(slot.gameObject, ".");
+        TestSupport.Click(jewel.gameObject, "Anchor/Window/b_inlay");
+        Assert.False(GameUIManager.instance.IsPanelVisible("skill_select_panel"));
         TestSupport.Click(jewel.gameObject, "Anchor/Window/b_unlock");
         string unlock = TestSupport.Request(EDalrotecMessageId.MSG_GemUnlock_Request);
         Assert.Equal((ulong)Common.TGemSlotType.GemSlotWeapon, ItemsWorld.Field(unlock, 1));
@@ -283,6 +286,31 @@ public class Jobs_Items_Tests
         unlocked.gem_index = 1;
         TestSupport.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
         Assert.False(slot.Find("lock").gameObject.activeSelf);
+
+        // The bag's two gems (a ruby and a jade, sheets 2301 and 2302) are offered for the
+        // unlocked slot; the jade picked goes into it.
+        ItemsWorld.Bag(2, 0, 2301, 2302);
+        try
+        {
+            TestSupport.Click(jewel.gameObject, "Anchor/Window/b_inlay");
+            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+            Transform list = select.transform.Find("Anchor/window/listview/ListView");
+            Assert.Equal(2301u, list.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.Null(list.Find("2"));
+            TestSupport.Click(list.gameObject, "1");
+            string enchase = TestSupport.Request(EDalrotecMessageId.MSG_GemEnchase_Request);
+            Assert.Equal("MSG_GemEnchase_Request 1=" + (int)Common.TGemSlotType.GemSlotWeapon + " 2=1 3=2302", enchase);
+
+            PBGemEnchaseResponse inlaid = new PBGemEnchaseResponse();
+            inlaid.ret_code = 1;
+            inlaid.state = new PBGemState { gem_type = locked.gem_type, gem_index = 1, gem_enable = true, gem_sheet = 2302 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GemEnchase_Response, inlaid);
+            Assert.True(slot.Find("gem").gameObject.activeSelf);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+        }
     }
 
     [Fact]

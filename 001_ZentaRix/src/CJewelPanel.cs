@@ -211,7 +211,7 @@ class CJewelPanel : GameUIPanelBase
         PlayerInvManager.CItemFilterParam gemFilter = PlayerInvManager.Instance.GetFormulaFilterParam(TItemSelectType.BagGem);
         List<INVENTORY.TInvLocation> gems = PlayerInvManager.Instance.GetSortedList(gemFilter, TItemAssemble.enBag);
         Singleton<GemSlotManager>.GetInstance().SetCurGemInfo(CurPartType(), mSlotIndex);
-        Singleton<ItemJewelSelectManager>.GetInstance().ShowItemSelect(ItemJewelSelectManager.TSelectUIType.enCommon, gems, OnInlayGemSelected);
+        Singleton<ItemJewelSelectManager>.GetInstance().ShowItemSelect(ItemJewelSelectManager.TSelectUIType.enCommon, gems, OnInlayGemSelected, 1, true, "", CommonSelectType.CST_JewelSelect);
     }
 
     private void OnInlayGemSelected(INVENTORY.TInvLocation selectedItem)
