@@ -104,7 +104,7 @@ public class Jobs_Growth_Tests
     }
 
     [Fact]
-    public void DungeonMenuAsksTheDungeonListUntilItHasLoadedAndTheTabsSwitchTheGroup()
+    public void DungeonMenuAsksTheDungeonListUntilItHasLoadedAndEntersADungeonOfTheChapter()
     {
         GameServer server = TestSupport.EnterWorld();
         DungeonManager dungeons = DungeonManager.GetInstance();
@@ -119,7 +119,10 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
         TestSupport.StepUntil(() => false, 20);
         Assert.False(dungeons.mDungeonListSuccess);
+        // The server's records: the cave (sheet 2303) cleared with two stars, the keep (2304) open.
         list.ret_code = 1;
+        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2303, clearance_times = 1, best_star = 2 });
+        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2304 });
         server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
         Assert.True(TestSupport.StepUntil(() => dungeons.mDungeonListSuccess));
 
@@ -127,6 +130,34 @@ public class Jobs_Growth_Tests
         Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
         TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
         Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
+
+        // The normal group's chapter (forest.regionmap, its title from chapter_config) lists the
+        // cleared cave and the keep after it.
+        Transform stages = panel.transform.Find("rAnchor/window/list/ListView");
+        Assert.Equal("[b]Forest[/b]", Text(panel, "bAnchor/window/list1/ListView/0/btn0/l"));
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Cave[/b]"));
+        Assert.Equal("[b]Forest[/b]", Text(panel, "tlAnchor/window/l1"));
+        Assert.Equal("[b]Keep[/b]", Text(panel, "rAnchor/window/list/ListView/1/btn0/l"));
+
+        // The keep asks level 9: at level 0 its fight button is refused (a window tells of the
+        // power needed), nothing is sent.
+        TestSupport.Click(stages.gameObject, "1/btn0");
+        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
+        Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
+        TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
+        Assert.True(GameUIManager.instance.IsPanelVisible("affirm_panel"));
+        Close("affirm_panel");
+        Close("battle_info_panel");
+
+        // The cave is entered: the server's yes has the game start the dungeon.
+        TestSupport.Click(stages.gameObject, "0/btn0");
+        info = Open<GameUIPanelBase>("battle_info_panel");
+        Assert.Equal("[b]Cave[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
+        TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
+        Assert.Equal("MSG_DungeonEnter_Request 1=2303", server.WaitFor("MSG_DungeonEnter_Request"));
+        server.SendProto(EDalrotecMessageId.MSG_DungeonEnter_Response, new PBMsgDungeonEnterResponse { ret_code = 1 });
+        server.WaitFor("MSG_DungeonStart_Request");
+        Close("battle_info_panel");
         Close("fuben_panel");
     }
 
