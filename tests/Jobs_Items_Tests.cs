@@ -112,7 +112,7 @@ static class ItemsWorld
     // Each test leaves the main screen as it found it.
     public static void CloseAll()
     {
-        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "top_up_panel", "mall_panel", "package_panel", "jewel_panel" })
+        foreach (string name in new[] { "tips_panel", "mallbuy_panel", "recharge_panel", "top_up_panel", "mall_panel", "package_panel", "skill_select_panel", "jewel_panel" })
             if (GameUIManager.instance.IsPanelVisible(name))
                 GameUIManager.instance.CloseWindowToRollback(name);
         TestSupport.Steps(3);
@@ -152,41 +152,108 @@ public class Jobs_Items_Tests
         Assert.DoesNotContain(ItemsWorld.Server.Received, l => l.StartsWith("USER:BUY_NOTIFY"));
     }
 
+    // The server's answer that the bag slot holds that many of the sheet.
+    static void Stack(int slot, uint sheet, int quantity)
+    {
+        PBMsgItemAddInform add = new PBMsgItemAddInform();
+        add.inv_type = (int)INVENTORY.TInventory.enBag;
+        add.item_list.Add(new PBMsgInvSlot { slot = slot, sheet_id = sheet, quantity = quantity });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemAdd_Response, add);
+    }
+
     [Fact]
-    public void BagOpensFromTheMainScreenAndAnItemIsUsedFromItsTip()
+    public void BagOpensFromTheMainScreenAndAStackIsUsedWithItsCount()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
 
-        // Two open slots, the first holding one potion (the shipped item sheet 2), two more to buy.
-        ItemsWorld.Bag(2, 0, 2);
+        // Two open slots, the first holding five potions (the shipped item sheet 2), the second a
+        // sword; two more to buy.
+        ItemsWorld.Bag(2, 0, 2, 20);
+        Stack(0, 2, 5);
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
-        Assert.NotNull(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
-        Assert.False(grid.Find("1/lock").gameObject.activeSelf);
+        Assert.Equal("5", grid.Find("0/l2").GetComponent<UILabel>().text);
+        Assert.NotNull(grid.Find("1").GetComponent<UIGameItemEx2>().GetInfo());
         Assert.True(grid.Find("3/lock").gameObject.activeSelf);
         Assert.Null(grid.Find("4"));
 
-        // The potion's tip, and its use button.
-        TestSupport.Click(grid.gameObject, "0");
-        GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
-        TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
-        string use = TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request);
-        Assert.Equal(0ul, ItemsWorld.Field(use, 1));
-        Assert.Equal(1ul, ItemsWorld.Field(use, 2));
+        try
+        {
+            // The potions' tip, and its use button: the count window for the stack.
+            TestSupport.Click(grid.gameObject, "0");
+            GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
+            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+            GameUIPanelBase count = TestSupport.Open("input_num_panel", "ConsignNBInputPanel");
+            UIInput input = count.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();
+            Assert.Equal("1", input.value);
+            // More than the stack holds is taken as the whole stack; two are used.
+            input.value = "9";
+            Assert.Equal("5", input.value);
+            input.value = "2";
+            TestSupport.Click(count.gameObject, "Anchor/Window/lv1/b_ok");
+            string use = TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request);
+            Assert.Equal(0ul, ItemsWorld.Field(use, 1));
+            Assert.Equal(2ul, ItemsWorld.Field(use, 2));
+            Assert.False(GameUIManager.instance.IsPanelVisible("input_num_panel"));
 
-        // The server takes the potion out of the bag.
-        PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
-        removed.inv_type = (int)INVENTORY.TInventory.enBag;
-        PBMsgInvSlot empty = new PBMsgInvSlot();
-        empty.slot = 0;
-        removed.item_list.Add(empty);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
-        Assert.Null(grid.Find("0").GetComponent<UIGameItemEx2>().GetInfo());
+            // The server leaves three.
+            Stack(0, 2, 3);
+            Assert.Equal("3", grid.Find("0/l2").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            ItemsWorld.CloseAll();
+        }
+    }
+
+    // A locked cell offers the slots up to it at the shipped bag expansion price (5 lingqi a slot,
+    // bagexpandcost), to be confirmed; refused, nothing sent, while the lingqi is short.
+    [Fact]
+    public void ALockedCellOfTheBagBuysTheSlotsUpToItAndIsRefusedWithoutThePrice()
+    {
+        ItemsWorld.Enter();
+        TestSupport.Menu(1);
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
+        ItemsWorld.Bag(2, 0, 2);
+        Transform grid = bag.transform.Find("Anchor/Window/ListView");
+        try
+        {
+            // Slots 2 and 3 for 10 lingqi: 9 held is not enough, the window offers a top-up instead.
+            Jobs_Equip_Tests.Lingqi(9);
+            TestSupport.Click(grid.gameObject, "3");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            TestSupport.Open("recharge_panel", "UIChargePanel");
+            Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_ExtenBag_Request));
+            GameUIManager.instance.CloseWindowToRollback("recharge_panel");
+            TestSupport.Steps(3);
+
+            Jobs_Equip_Tests.Lingqi(10);
+            TestSupport.Click(grid.gameObject, "3");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            // bag_type 2 (the bag), dest_slot 3.
+            Assert.Equal("MSG_ExtenBag_Request 1=2 2=3", TestSupport.Request(EDalrotecMessageId.MSG_ExtenBag_Request));
+
+            // The server opens them: the cell is no longer locked.
+            PBMsgExternBagResponse opened = new PBMsgExternBagResponse();
+            opened.ret_code = 1;
+            opened.bag_type = 2;
+            opened.bag_grid = new PBMsgInvGrid { cur_grid = 4, max_grid = 4 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ExtenBag_Response, opened);
+            Assert.False(grid.Find("3/lock").gameObject.activeSelf);
+        }
+        finally
+        {
+            Jobs_Equip_Tests.Lingqi(0);
+            ItemsWorld.Bag(2, 0);
+            ItemsWorld.CloseAll();
+        }
     }
 
     [Fact]
-    public void GemsOpenFromTheMainScreenAndAPickedSlotIsUnlocked()
+    public void GemsOpenFromTheMainScreenAndAGemGoesIntoTheUnlockedSlot()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(31);
@@ -204,7 +271,10 @@ public class Jobs_Items_Tests
         Transform slot = jewel.transform.Find("Anchor/Window/slot1");
         Assert.True(slot.Find("lock").gameObject.activeSelf);
 
+        // A locked slot takes no gem: the inlay button offers none.
         TestSupport.Click(slot.gameObject, ".");
+        TestSupport.Click(jewel.gameObject, "Anchor/Window/b_inlay");
+        Assert.False(GameUIManager.instance.IsPanelVisible("skill_select_panel"));
         TestSupport.Click(jewel.gameObject, "Anchor/Window/b_unlock");
         string unlock = TestSupport.Request(EDalrotecMessageId.MSG_GemUnlock_Request);
         Assert.Equal((ulong)Common.TGemSlotType.GemSlotWeapon, ItemsWorld.Field(unlock, 1));
@@ -216,6 +286,31 @@ public class Jobs_Items_Tests
         unlocked.gem_index = 1;
         TestSupport.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
         Assert.False(slot.Find("lock").gameObject.activeSelf);
+
+        // The bag's two gems (a ruby and a jade, sheets 2301 and 2302) are offered for the
+        // unlocked slot; the jade picked goes into it.
+        ItemsWorld.Bag(2, 0, 2301, 2302);
+        try
+        {
+            TestSupport.Click(jewel.gameObject, "Anchor/Window/b_inlay");
+            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+            Transform list = select.transform.Find("Anchor/window/listview/ListView");
+            Assert.Equal(2301u, list.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.Null(list.Find("2"));
+            TestSupport.Click(list.gameObject, "1");
+            string enchase = TestSupport.Request(EDalrotecMessageId.MSG_GemEnchase_Request);
+            Assert.Equal("MSG_GemEnchase_Request 1=" + (int)Common.TGemSlotType.GemSlotWeapon + " 2=1 3=2302", enchase);
+
+            PBGemEnchaseResponse inlaid = new PBGemEnchaseResponse();
+            inlaid.ret_code = 1;
+            inlaid.state = new PBGemState { gem_type = locked.gem_type, gem_index = 1, gem_enable = true, gem_sheet = 2302 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GemEnchase_Response, inlaid);
+            Assert.True(slot.Find("gem").gameObject.activeSelf);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+        }
     }
 
     [Fact]
@@ -231,12 +326,25 @@ public class Jobs_Items_Tests
         Assert.Equal(2ul * (ulong)Common.TConsignType.Equipment, ItemsWorld.Field(list, 2));
         Assert.Equal(0ul, ItemsWorld.Field(list, 3));
 
+        // The first page's goods: a sword at 300 and two potions at 40.
         PBMsgConsignListResponse reply = new PBMsgConsignListResponse();
         reply.ret_code = 1;
         reply.total_count = 45;
+        reply.consign_list.Add(new PBMsgConsign { id = 7, sheet_id = 20, quantity = 1, price = 300 });
+        reply.consign_list.Add(new PBMsgConsign { id = 8, sheet_id = 2, quantity = 2, price = 40 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_List_Response, reply);
-        // 45 goods at the shipped page size: page 1 of 3.
-        Assert.Contains("1/3", mall.transform.Find("Anchor/consign/buy/page").GetComponent<UILabel>().text);
+        // 45 goods at the shipped page size: page 1 of 3, a row for each of its goods.
+        Transform buy = mall.transform.Find("Anchor/consign/buy");
+        Assert.Contains("1/3", buy.Find("page").GetComponent<UILabel>().text);
+        Assert.Equal(20u, buy.Find("ListView/0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal("300", buy.Find("ListView/0/price").GetComponent<UILabel>().text);
+        Assert.Equal(2u, buy.Find("ListView/1/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal("40", buy.Find("ListView/1/price").GetComponent<UILabel>().text);
+        Assert.Null(buy.Find("ListView/2"));
+
+        // The next page from the 20th goods on (start_index ZigZag).
+        TestSupport.Click(buy.gameObject, "next");
+        Assert.Equal(40ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_Consign_List_Request), 3));
     }
 
     [Fact]
@@ -299,31 +407,35 @@ public class Jobs_Items_Tests
         // The VIP card's daily reward was read with the configs at the start (everyday_reward).
         Assert.Contains(VipManager.GetInstance().GetVipCardReward(), r => r.name == "yuanbao" && r.number == "10");
 
-        // The server's VIP quests: the first level's reward (the first VipQuestID), ready to claim.
+        // The server's VIP quests: the first level's reward (the first VipQuestID) claimed, the
+        // second level's (the second) ready to claim.
         PBQuestChangeResponse quests = new PBQuestChangeResponse();
         quests.op_type = 0;
-        PBQuest levelOne = new PBQuest();
-        levelOne.quest_id = 8000031;
-        levelOne.quest_type = 6;
-        levelOne.award_state = (uint)enRewardState.enRewardState_UnGet;
-        quests.quest_list.Add(levelOne);
+        quests.quest_list.Add(new PBQuest { quest_id = 8000031, quest_type = 6, award_state = (uint)enRewardState.enRewardState_Get });
+        quests.quest_list.Add(new PBQuest { quest_id = 8000032, quest_type = 6, award_state = (uint)enRewardState.enRewardState_UnGet });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, quests);
         Assert.True(vipTab.Find("prompt/s1").gameObject.activeSelf);
 
-        // The first level's page, and its claim button.
+        // The first level's page shows its reward claimed; the next, the second's (the last level
+        // of the shipped VIP table), its claim button. A page past the last is refused: the page
+        // stays.
+        Transform claim = vip.Find("it1/item/b_ok"), done = vip.Find("it1/s1");
+        Assert.True(done.gameObject.activeSelf);
+        Assert.False(claim.gameObject.activeSelf);
         TestSupport.Click(vip.gameObject, "lv1/b_right");
-        Assert.True(vip.Find("it1/item/b_ok").gameObject.activeSelf);
+        Assert.False(done.gameObject.activeSelf);
+        Assert.True(claim.gameObject.activeSelf);
+        TestSupport.Click(vip.gameObject, "lv1/b_right");
+        Assert.True(claim.gameObject.activeSelf);
         TestSupport.Click(vip.gameObject, "it1/item/b_ok");
-        Assert.Equal(8000031ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
+        Assert.Equal(8000032ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_QuestVIPAward_Request), 1));
 
-        // Claimed: nothing is left to claim on the VIP tab.
+        // Claimed: the page shows it done, nothing is left to claim on the VIP tab.
         PBQuestChangeResponse claimed = new PBQuestChangeResponse();
         claimed.op_type = 3;
-        PBQuest done = new PBQuest();
-        done.quest_id = 8000031;
-        done.award_state = (uint)enRewardState.enRewardState_Get;
-        claimed.quest_list.Add(done);
+        claimed.quest_list.Add(new PBQuest { quest_id = 8000032, award_state = (uint)enRewardState.enRewardState_Get });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, claimed);
+        Assert.True(done.gameObject.activeSelf);
         Assert.False(vipTab.Find("prompt/s1").gameObject.activeSelf);
     }
 }
