@@ -43,6 +43,16 @@ namespace LorvoNor
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_PlayerBaseInfo_Notice, new MsgHeaderDelegate(OnNewCharInfoInform));
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_ItemTeleport_Response, new MsgHeaderDelegate(onItemTeleportResponse));
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_CharInfo_Response, new MsgHeaderDelegate(OnCharInfoResponse));
+            AddDalrotecMessageHandler(EDalrotecMessageId.MSG_CharCountInfo_Notice, new MsgHeaderDelegate(OnCharCountInfoNotice));
+        }
+
+        /// <summary>
+        /// The character's counters (times done and left of each dungeon and activity), kept by
+        /// TimeManager.
+        /// </summary>
+        static public void OnCharCountInfoNotice(ref BitMemStream msg)
+        {
+            Singleton<TimeManager>.GetInstance().ResponseTimeChange(msg.ReadPB<PBMsgCharCountInfoNotice>());
         }
 
         /// <summary>
