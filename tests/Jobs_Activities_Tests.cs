@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// The activity jobs as a player reaches them in the world: the main screen's button, or an NPC's
+// function whose link names the sheet the job reads ("GEUIOPENByID:menu id,sheet name"); the request
+// seen at the stand-in server, its reply sent back through NetManager and seen in the manager and
+// the window.
+static class ActivityWorld
+{
+    const byte Slot = 34;
+    const uint Sheet = 31, Alias = 3004;
+
+    // The link of an NPC function that opens the job of that menu id with that parameter.
+    public static string Link(int menuId, string parameter)
+    {
+        return (int)Common.GameEventID.GEUIOPENByID + ":" + menuId + "," + parameter;
+    }
+
+    // The NPC beside the user talked to; the server lists one function with that link, whose button
+    // is pressed; the NPC removed after.
+    public static void NpcFunction(GameServer server, string link)
+    {
+        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        int x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
+        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, Alias);
+        NPCEntity npc = null;
+        Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(Slot) as NPCEntity) != null));
+        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null);
+        TestSupport.StepUntil(() => npc.GetPosition().x > 0);
+        PBNPCInfoList infos = new PBNPCInfoList();
+        infos.npc_info.Add(new PBNPCInfo { npc_alias = Alias, word_welcome = "npc_welcome" });
+        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
+        Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(Alias) != null));
+        try
+        {
+            Singleton<UserController>.GetInstance().ProcessTarget(Slot);
+            Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("talk_panel")));
+            server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
+            Functions(server, link);
+            // The button shows once this reply is the NPC's list (the last one, for the same NPC, may show first).
+            GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
+            Assert.True(TestSupport.StepUntil(() =>
+            {
+                List<NpcFuncItem> functions = Singleton<NpcFunctionManager>.GetInstance().GetCurrentNpcFuncList();
+                return button.activeSelf && functions != null && functions.Count == 1 && functions[0].Event == link;
+            }));
+            TestSupport.Press("talk_panel", "Anchor_BottomRight/Window/Btn1");
+            TestSupport.Steps(5);
+        }
+        finally
+        {
+            // The NPC's list emptied again, so the next NPC of its name starts with none.
+            Functions(server, null);
+            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+            Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null));
+        }
+    }
+
+    // The server's function list of the NPC: the one function with that link, or none.
+    static void Functions(GameServer server, string link)
+    {
+        server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
+        {
+            string name = "Guide", description = "npc_func", btn = "Go", evt = link, level = "0", on = "on", id = "0", p0 = "0";
+            uint count = link == null ? 0u : 1u;
+            s.SerialUnicodeString(ref name); s.Serial(ref count);
+            if (count == 0) return;
+            s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
+            s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
+        });
+        TestSupport.Steps(10);
+    }
+
+    // How many requests of that name the server has got.
+    public static int Count(GameServer server, string name)
+    {
+        return server.Received.FindAll(l => l == name || l.StartsWith(name + " ")).Count;
+    }
+
+    public static void Close(string panel)
+    {
+        GameUIManager.instance.CloseWindowToRollback(panel);
+        TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible(panel), 20);
+    }
+
+    // The system messages shown since the last call (their texts), read off MsgPanelManager's queue.
+    public static string Shown()
+    {
+        MsgPanel.MsgInfoList list = new MsgPanel.MsgInfoList();
+        MsgPanelManager.GetInstance().AddMsgToList(ref list);
+        return list.GetRichText() ?? string.Empty;
+    }
+
+    // The user's guild as the server tells it (0: none), with its bosses.
+    public static void Guild(ulong id, params PBGuildBossInfo[] bosses)
+    {
+        PBGuildIdInform inform = new PBGuildIdInform();
+        inform.guild_id = id;
+        inform.guild_info = new PBGuildSummary();
+        inform.guild_info.guild_id = id;
+        inform.guild_info.detail = new PBGuildDetail();
+        inform.guild_info.guild_boss = new PBGuildBoss();
+        inform.guild_info.guild_boss.info.AddRange(bosses);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, inform);
+        Assert.Equal(id, GuildManager.GetInstance().m_MyGuildID);
+    }
+}
+
+[Collection("Engine")]
+public class Jobs_Activities_Tests
+{
+    // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
+    // and members out of 4.
+    [Fact]
+    public void MultiplayerTeamTabListsTheMatchingTeams()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(30);
+        GameUIPanelBase panel = TestSupport.Open("multiplayer_panel", "CMultipPlayerActivityPanel");
+        try
+        {
+            TestSupport.Click(panel.gameObject, "rAnchor/Tab1");
+            Assert.Equal("MSG_MatchTeam_Request", TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request));
+            PBActivityTeamListResponse teams = new PBActivityTeamListResponse();
+            teams.acvitity_team.Add(new PBActivityTeam { team_id = 5, leader_name = "Mage", member_number = 3 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
+            Transform list = panel.transform.Find("Anchor/Window/team/list/ListView");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
+            Transform row = list.GetComponentsInChildren<UIListItem>()[0].transform;
+            Assert.Equal("Mage", row.Find("team_name").GetComponent<UILabel>().text);
+            Assert.Equal("3/4", row.Find("team_num").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            ActivityWorld.Close("multiplayer_panel");
+        }
+    }
+
+    // Menu 101: the Cangqiong battle is applied for; the server's answer sets its state and tells
+    // the game the user has joined.
+    [Fact]
+    public void CangqiongApplicationIsAnsweredWithTheBattleState()
+    {
+        TestSupport.EnterWorld();
+        int joined = 0;
+        ClientEventManager.VoidDelegate onJoined = e => joined++;
+        ClientEventManager.GetInstance().AddProcessFunction(Common.GameEventID.GEJOINCANGQIONGOK, onJoined);
+        try
+        {
+            TestSupport.Menu(101);
+            Assert.Equal("MSG_CangqiongPK_Request", TestSupport.Request(EDalrotecMessageId.MSG_CangqiongPK_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_CangqiongPK_Response, new PBMsgCangQiongPKResponse { state = 2 });
+            Assert.Equal(1, joined);
+            // CangQiongPKManager is internal to the game: its state read by name.
+            Type mgr = typeof(GameUIPanelBase).Assembly.GetType("CangQiongPKManager");
+            object instance = typeof(Singleton<>).MakeGenericType(mgr).GetMethod("GetInstance", Type.EmptyTypes).Invoke(null, null);
+            Assert.Equal(2, (int)mgr.GetMethod("GetTCangQiongState").Invoke(instance, null));
+        }
+        finally
+        {
+            ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GEJOINCANGQIONGOK, onJoined);
+        }
+    }
+
+    // Menu 107 needs the boss's sheet: the main screen's button, naming none, asks nothing; an NPC's
+    // link naming the wolf asks where it is, and the answer (on map 2) asks the way there.
+    [Fact]
+    public void WildBossLinkAsksWhereTheBossIsAndTheAnswerLeadsThere()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        int asked = ActivityWorld.Count(server, "MSG_DungeonWildBossLocation_Request");
+        TestSupport.Menu(107);
+        TestSupport.Steps(20);
+        Assert.Equal(asked, ActivityWorld.Count(server, "MSG_DungeonWildBossLocation_Request"));
+
+        ActivityWorld.NpcFunction(server, ActivityWorld.Link(107, "greywolf.creature"));
+        Assert.Equal("MSG_DungeonWildBossLocation_Request 1=120", TestSupport.Request(EDalrotecMessageId.MSG_DungeonWildBossLocation_Request));
+        PBMsgWildBossLocationResponse where = new PBMsgWildBossLocationResponse { ret_code = 1 };
+        where.wildboss_location = new PBWildBossLocationInfo { map_id = 2, coordinate_x = 30, coordinate_y = 40 };
+        TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonWildBossLocation_Response, where);
+        Assert.Equal(2, DungeonManager.GetInstance().m_WildBossLocationInfo.map_id);
+        // A way between maps (type 2) from map 1 to map 2, zigzag-coded.
+        Assert.Equal("MSG_PathFind_Request 1=4 2=2 3=4", TestSupport.Request(EDalrotecMessageId.MSG_PathFind_Request));
+        // No way there: the walk stops.
+        PBMsgPathFindResponse none = new PBMsgPathFindResponse { ret_code = 104001 };
+        none.path_nodes.Add(new PBMsgPathFindNode());
+        TestSupport.Deliver(EDalrotecMessageId.MSG_PathFind_Response, none);
+    }
+
+    // Menu 109: with no count left the single dungeon asks to be confirmed; confirmed, it is
+    // entered, and the server's entry has the game start the dungeon.
+    [Fact]
+    public void SingleDungeonLinkConfirmsThenEnters()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        ActivityWorld.NpcFunction(server, ActivityWorld.Link(109, "ghost.dungeon"));
+        GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+        Assert.Equal("entryDungeonGhost", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+        TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+        Assert.Equal("MSG_DungeonEnter_Request 1=2400", TestSupport.Request(EDalrotecMessageId.MSG_DungeonEnter_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonEnter_Response, new PBMsgDungeonEnterResponse { ret_code = 1 });
+        TestSupport.Request(EDalrotecMessageId.MSG_DungeonStart_Request);
+    }
+
+    // Menu 102: with counts left (the server's counters) but no full team, the link dungeon warns
+    // of entering alone; confirmed, it is asked to enter.
+    [Fact]
+    public void LinkDungeonWithCountsLeftWarnsOfEnteringAlone()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBMsgCharCountInfoNotice counts = new PBMsgCharCountInfoNotice();
+        counts.char_countinfo.Add(new PBMsgCharCountInfoBase { count_id = 2401, count_type = (int)ECounterType.counter_dungeon_ghost, left_times = 2, total_times = 3, do_times = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharCountInfo_Notice, counts);
+
+        ActivityWorld.NpcFunction(server, ActivityWorld.Link(102, "link.dungeon"));
+        GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+        Assert.Equal("SingleLinkDungeonGhost", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+        TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+        Assert.Equal("MSG_DungeonEnter_Request 1=2401", TestSupport.Request(EDalrotecMessageId.MSG_DungeonEnter_Request));
+    }
+
+    // Menu 115 enters the team dungeon its link names at once; the server's "wait to enter" is shown
+    // and the dungeon is not started.
+    [Fact]
+    public void MultiDungeonLinkEntersAndTheServersWaitIsShown()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        ActivityWorld.Shown();
+        ActivityWorld.NpcFunction(server, ActivityWorld.Link(115, "team.dungeon"));
+        Assert.Equal("MSG_DungeonEnter_Request 1=2402", TestSupport.Request(EDalrotecMessageId.MSG_DungeonEnter_Request));
+        int started = ActivityWorld.Count(server, "MSG_DungeonStart_Request");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonEnter_Response, new PBMsgDungeonEnterResponse { ret_code = 104029 });
+        Assert.Contains("WaitEnter", ActivityWorld.Shown());
+        Assert.Equal(started, ActivityWorld.Count(server, "MSG_DungeonStart_Request"));
+    }
+
+    // Menu 110: without a guild the boss link opens the guild list instead; in a guild it asks to
+    // enter the boss its link names, and the server's end of that boss closes it.
+    [Fact]
+    public void GuildBossLinkNeedsAGuildAndEntersTheNamedBoss()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        try
+        {
+            ActivityWorld.Guild(0);
+            ActivityWorld.NpcFunction(server, ActivityWorld.Link(110, "guildboss.dungeon"));
+            TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request);
+            TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
+            ActivityWorld.Close("guild_general_panel");
+
+            PBGuildBossInfo boss = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open };
+            ActivityWorld.Guild(9, boss);
+            ActivityWorld.NpcFunction(server, ActivityWorld.Link(110, "guildboss.dungeon"));
+            Assert.Equal("MSG_EnterGuildBoss_Report 1=\"guildboss.dungeon\"", TestSupport.Request(EDalrotecMessageId.MSG_EnterGuildBoss_Report));
+            // The boss's end, under the id the game registers it (MsgGuild).
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ImmortalMembersInfo_Request, new PBGuildBossEndNotice { dungeon_id = "guildboss.dungeon" });
+            Assert.Equal(PBEGuildBossStatus.eGuildBoss_Close, GuildManager.GetInstance().m_PBGuildBoss.info[0].boss_status);
+        }
+        finally
+        {
+            ActivityWorld.Guild(0);
+        }
+    }
+
+    // Menu 117: the battle push window of act30 books its battlefield; the server's match list turns
+    // the button to cancel.
+    [Fact]
+    public void BattlePushBooksTheBattlefieldAndTheMatchListTurnsItToCancel()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(117);
+        GameUIPanelBase panel = TestSupport.Open("battle_push_panel", "UIBattlePushPanel");
+        try
+        {
+            UILabel label = panel.transform.Find("Anchor/Window/lv0/b1/Label").GetComponent<UILabel>();
+            Assert.Equal("pvp_battle", label.text);
+            // act30.activity_entry: the battlefield (battlefield.dungeon, sheet 2403) under counter_battle_pk (30).
+            TestSupport.Click(panel.gameObject, "Anchor/Window/lv0/b1");
+            Assert.Equal("MSG_MatchSignedUp_Request 1=30 2=2403", TestSupport.Request(EDalrotecMessageId.MSG_MatchSignedUp_Request));
+            PBMsgMatchListNotice list = new PBMsgMatchListNotice();
+            list.matchingList.Add(new PBMatchingActivity { func_type = (uint)ECounterType.counter_battle_pk, func_id = 2403 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, list);
+            Assert.Equal("pvp_cancel_battle", label.text);
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
+            ActivityWorld.Close("battle_push_panel");
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// Guild donation, the photo an achievement is shared and claimed with, and the community link, as a
+// player reaches them from the main screen's buttons: the request seen at the stand-in server, its
+// reply sent back through NetManager and seen in the manager and the window.
+[Collection("Engine")]
+public class Jobs_Community_Tests
+{
+    static void Money(int yuanbao)
+    {
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = yuanbao });
+    }
+
+    // Menu 113 in a guild: copper under the 5000 minimum is refused unsent; premium currency is
+    // confirmed and donated, and the server's answer shows the guild's new funds.
+    [Fact]
+    public void GuildDonationRefusesTooLittleCopperAndDonatesPremium()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        ActivityWorld.Guild(9);
+        Money(50);
+        try
+        {
+            TestSupport.Menu(113);
+            GameUIPanelBase panel = TestSupport.Open("guild_donation_panel", "CGuildDonationPanel");
+            UIInput amount = panel.transform.Find("Anchor/Window/InputMoney").GetComponent<UIInput>();
+            ActivityWorld.Shown();
+            amount.value = "4000";
+            TestSupport.Click(panel.gameObject, "Anchor/Window/Btn3");
+            Assert.Contains("GuildDonateLimitTongqian", ActivityWorld.Shown());
+
+            TestSupport.Click(panel.gameObject, "Anchor/Window/P1");
+            amount.value = "20";
+            TestSupport.Click(panel.gameObject, "Anchor/Window/Btn3");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            // 20 of it; its type, eGuildDonate_Blue, is the message's default and left out.
+            Assert.Equal("MSG_GuildDonate_Request 4=20", TestSupport.Request(EDalrotecMessageId.MSG_GuildDonate_Request));
+            PBGuildDonateResponse donated = new PBGuildDonateResponse { guild_money = 120, my_info = new PBGuildMember() };
+            Assert.True(server.SendProto(EDalrotecMessageId.MSG_GuildDonate_Response, 1, donated));
+            Assert.True(TestSupport.StepUntil(() => panel.transform.Find("Anchor/Window/P4/l1").GetComponent<UILabel>().text == "120"));
+        }
+        finally
+        {
+            ActivityWorld.Close("guild_donation_panel");
+            Money(0);
+            ActivityWorld.Guild(0);
+        }
+    }
+
+    // Menu 114 opens the photo window, and claims only an achievement it is given: from the main
+    // screen nothing is claimed; from the welfare window's achievement, whose title links to it
+    // with the quest's id, the award is asked for, and the server's removal empties the list.
+    [Fact]
+    public void AchievementSharedFromItsTitleOpensThePhotoAndClaimsIt()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBQuestChangeResponse achievements = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
+        achievements.quest_list.Add(new PBQuest { quest_id = 301, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 3,
+            quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>" });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
+        int claimed = ActivityWorld.Count(server, "MSG_QuestCanAward_Request");
+
+        TestSupport.Menu(114);
+        GameUIPanelBase photo = TestSupport.Open("photograph_panel", "PhotographPanel");
+        Assert.Equal(TestSupport.CharacterName, photo.transform.Find("Anchor_b/Window/labelRoleName").GetComponent<UILabel>().text);
+        TestSupport.Steps(20);
+        Assert.Equal(claimed, ActivityWorld.Count(server, "MSG_QuestCanAward_Request"));
+        // Photo mode hides the main screen; closed, it comes back.
+        Assert.False(GameUIManager.instance.IsPanelVisible("battle_interface_panel"));
+        TestSupport.Click(photo.gameObject, "Anchor_tr/Window/btnClose");
+        Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("battle_interface_panel")));
+
+        TestSupport.Menu(37);
+        GameUIPanelBase welfare = TestSupport.Open("welfare_panel", "CWelfarePanel");
+        try
+        {
+            TestSupport.Click(welfare.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab2");
+            Transform list = welfare.transform.Find("Anchor/Window/chengjiu/ListView");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
+            TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[0].gameObject, "name/Nodes");
+            TestSupport.Open("photograph_panel", "PhotographPanel");
+            Assert.Equal("MSG_QuestCanAward_Request 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestCanAward_Request));
+            ActivityWorld.Close("photograph_panel");
+
+            achievements.op_type = (uint)Common.enQuestOpType.enRemove;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 0));
+        }
+        finally
+        {
+            ActivityWorld.Close("photograph_panel");
+            ActivityWorld.Close("welfare_panel");
+        }
+    }
+
+    // Menu 126 opens the community's address from the client config, on this machine.
+    [Fact]
+    public void CommunityButtonOpensTheConfiguredAddress()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(126);
+        Assert.Equal("http://127.0.0.1:18080/community", Application.LastOpenedURL);
+    }
+}
