@@ -3,7 +3,7 @@ using T3GameClient;
 using UnityEngine;
 using Xunit;
 
-// The CD key (issue 19, job 39) as a player reaches it from the world: the welfare window's
+// The CD key as a player reaches it from the world: the welfare window's
 // activation-code page, its code checked by the CD-key server (UserComment's ActivationCodeUrl, the
 // stand-in's activation_code.php), its answer shown, and the gifts asked for again over the game
 // connection.

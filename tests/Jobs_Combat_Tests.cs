@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Combat (issue 16, row 11), from the main game state as the start test reaches it: the server
+// Combat, from the main game state as the start test reaches it: the server
 // creates a monster beside the user, the monster is selected as a tap on it is handled (the
 // battle interface's target window shows it), the attack button sends UseSkill_Request at it,
 // the server's fight report of the hit drops its shown HP (its head bar's life bar), its HP bar

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Growth and activity jobs (issue 19) as a player reaches them from the world: the panel opens the
+// Growth and activity jobs as a player reaches them from the world: the panel opens the
 // way the game opens it, its button is pressed as NGUI's camera presses it, the request reaches the
 // stand-in server (which prints it: name, then field=value), and the server's reply comes back
 // through NetManager.OnNewMessage to the handler GameClient.InitMsg registered, changing the manager

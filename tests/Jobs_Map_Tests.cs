@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Map teleport (issue 16, row 6), from the main game state: the area map opened as the radar opens
+// Map teleport, from the main game state: the area map opened as the radar opens
 // it, its country page's entry for another map asks the server for the way (PathFind_Request); the
 // way leads through a teleporter NPC on this map, and reaching it asks the server to be teleported
 // (NpcTeleport_Request), whose refusal stops the walk.

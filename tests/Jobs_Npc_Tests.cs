@@ -66,7 +66,7 @@ static class NpcWorld
     }
 }
 
-// NPC talk (issue 16, row 7), from the main game state as the start test reaches it: the server
+// NPC talk, from the main game state as the start test reaches it: the server
 // creates an NPC beside the user, the NPC is clicked as a tap on it is handled, the talk panel opens
 // and asks the server for the NPC's functions; the server's reply fills the panel's buttons.
 [Collection("Engine")]

@@ -17,27 +17,13 @@ static class SocialWorld
         Server = TestSupport.EnterWorld();
     }
 
-    // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel in the order of
-    // its list. While the world leaves the main screen hidden (Start_GameTests waits for it), it is
-    // shown as GameUIManager.ShowMainWindow shows it; while an earlier part's OnShow throws, the
-    // later parts are scripted here the way CUIMainWindowPanel.InitGameUIPanelBase does it.
+    // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel, once the main
+    // screen shows.
     public static GameUIPanelBase MainMenu(string name = "menu_panel")
     {
-        GameUIPanelBase main = null;
-        if (!TestSupport.StepUntil(() => (main = GameUIManager.instance.GetWindow("main_interface_panel")) != null && main.gameObject.activeInHierarchy, 100))
-        {
-            GameUIManager.instance.ShowMainWindow(true);
-            TestSupport.StepUntil(() => (main = GameUIManager.instance.GetWindow("main_interface_panel")) != null && main.gameObject.activeInHierarchy);
-        }
-        Assert.NotNull(main);
+        Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("main_interface_panel")));
         GameUIPanelBase part = GameUIManager.instance.GetWindow(name);
-        if (part == null)
-        {
-            part = main.transform.Find(name).gameObject.AddComponent(GameUIManager.instance.GetPanelScripts(name)) as GameUIPanelBase;
-            GameUIManager.instance.AddUIWindow(name, part);
-            part.OnShow();
-            TestSupport.Steps(2);
-        }
+        Assert.NotNull(part);
         return part;
     }
 }

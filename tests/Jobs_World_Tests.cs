@@ -6,7 +6,7 @@ using Xunit;
 using ZenraLix;
 using ZentaRix;
 
-// The jobs of the world (issue 16), each from the main game state as the start test reaches it: the
+// The jobs of the world, each from the main game state as the start test reaches it: the
 // panel opened as the game opens it, its action pressed as UICamera presses it, the request read off
 // the stand-in server, the server's reply delivered over the connection (NetManager.OnNewMessage).
 [Collection("Engine")]

@@ -9,11 +9,11 @@ using Xunit;
 using ZenraLix;
 using ZentaRix;
 
-// The rules the review put back as the first commit wrote them: which NPC kinds of a creature
+// Rules of the first commit: which NPC kinds of a creature
 // sheet become simple NPCs, which quest goal makes a scene NPC a quest target, the dungeon start
 // request a running notice sends, and the mini client's sizes from the files held back.
 [Collection("Engine, own setup")]
-public class Review_RulesTests
+public class NpcQuestDungeonRules_Tests
 {
     const uint FirstSheetId = 0x100;
 

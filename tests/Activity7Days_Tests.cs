@@ -7,7 +7,7 @@ using ZentaRix;
 // tasks of each day, the red dot counts the rewards waiting on the days reached, and the
 // activity closes after the seventh day.
 [Collection("Engine, own setup")]
-public class PartC_Activity7DaysTests
+public class Activity7Days_Tests
 {
     private static PBMsgNewserverActivityStateList Task(int day, int id, Activity7DaysStauts state, int cur, int max)
     {

@@ -8,7 +8,7 @@ using ZentaRix;
 // numbers of Common.EPetOpType) as PetManager applies them, and the pet house list that the
 // MAGIC_WEAPON pet house messages fill and the main loop counts down for PetPlayPanel.
 [Collection("Engine, own setup")]
-public class PartE_PetTests
+public class Pet_Tests
 {
     private static PBPetInfo Pet(ulong id, uint level)
     {

@@ -5,7 +5,7 @@ using ZenraLix;
 // The player's guild as the guild messages fill GroupManager: the guild info the server sends,
 // the capital change the fortune labels listen to, the guild level the shop conditions ask for,
 // and an applicant leaving the approve list once handled.
-public class PartC_GroupTests
+public class Guild_Tests
 {
     [Fact]
     public void GuildInfoAndCapitalChangeReachTheListeners()

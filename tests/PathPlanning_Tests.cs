@@ -7,7 +7,7 @@ using Xunit;
 // The game's own path planner (SimpleAI.Planning.AStarPlannerEx, as PathManager runs it) on the
 // grid map of SimpleWorld, loaded from a block file the way the scene loader hands it over.
 [Collection("Engine, own setup")]
-public class PartC_PathPlanningTests
+public class PathPlanning_Tests
 {
     const int Side = 8;
 

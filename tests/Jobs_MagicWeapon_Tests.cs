@@ -9,7 +9,7 @@ using ZentaRix;
 // brings them (MAGIC_WEAPON entries: id, sheet, attributes), the window lists them, the one chosen
 // asks its advance preview with its id, and the server's answer shows on the upgrade page.
 [Collection("Engine")]
-public class PartC_MagicWeaponTests
+public class Jobs_MagicWeapon_Tests
 {
     static string Label(GameUIPanelBase panel, string path)
     {

@@ -4,11 +4,11 @@ using T3GameClient;
 using UnityEngine;
 using Xunit;
 
-// The client event queue of part D: events raised with AddEvent and their parameters reach the
+// The client event queue: events raised with AddEvent and their parameters reach the
 // functions registered for their id when GameStateManager's frame calls OnUpdate, as the panels
 // rely on; delayed events wait for their time; countdowns end on time.
 [Collection("Engine, own setup")]
-public class PartD_ClientEventTests
+public class ClientEvent_Tests
 {
     // Frames until the given time has passed since start, each followed by the manager's update as
     // the game's main loop calls it.

@@ -5,7 +5,7 @@ using Xunit;
 // switches to the update state once its settings are loaded, and UpdateControllerEx switches to
 // the login state when the update is complete.
 [Collection("Engine, own setup")]
-public class PartE_GameStateTests
+public class GameState_Tests
 {
     [Fact]
     public void StartGoesFromUpdateToLogin()

@@ -7,7 +7,7 @@ using Xunit;
 
 // Phrase strings as GalsaTix.StringManagerParser (an internal class, so reached by name) parses a
 // phrase file and looks a phrase up in the current language (the default client setting, zh-CN).
-public class PartB_StringTests
+public class String_Tests
 {
     static object Parser(out Type type)
     {

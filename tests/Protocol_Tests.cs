@@ -7,9 +7,9 @@ using Xunit;
 using ZenraLix;
 using ZentaRix;
 
-// The network layer of part A: BitMemStream as the actions and impulses use it, and a protobuf
+// The network layer: BitMemStream as the actions and impulses use it, and a protobuf
 // message sent the way NetManager sends it, over the connection NetManager runs on.
-public class PartA_ProtocolTests
+public class Protocol_Tests
 {
     // NetManager.SYSTEM_ACTION_CODE and SYSTEM_PROTO_CODE: the first byte of every message.
     const byte SYSTEM_ACTION_CODE = 6;

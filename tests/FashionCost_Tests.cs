@@ -4,7 +4,7 @@ using ZentaRix;
 
 // The fashion advance costs: the server's cost reply, read by MsgFashion as the message loop hands
 // it over, reaches FashionAdvanceManager, where the advance panel takes its prices.
-public class PartE_FashionTests
+public class FashionCost_Tests
 {
     [Fact]
     public void AdvanceCostReplyGivesThePanelsPrices()

@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// The dungeon statistics of part D: the time left that the server reports counts down with the
+// The dungeon statistics: the time left that the server reports counts down with the
 // engine's clock until the next report, as the dungeon timer panels read it.
 [Collection("Engine, own setup")]
-public class PartD_DungeonStatisticsTests
+public class DungeonStatistics_Tests
 {
     [Fact]
     public void TimeRemainingCountsDownFromTheLastReportAndStopsAtZero()

@@ -6,7 +6,7 @@ using Xunit;
 // (64 flag bits, SetValue each time it changes): the state checks read their bits and the
 // change callback fires once for each bit that moved (named by its bit: a state bit has two names).
 [Collection("Engine, own setup")]
-public class PartC_CharacterStateTests
+public class CharacterState_Tests
 {
     [Fact]
     public void StateWordSetsTheFlagsAndReportsOnlyChangedBits()

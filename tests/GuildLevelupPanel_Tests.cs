@@ -14,7 +14,7 @@ using ZentaRix;
 // its request through the game's NetManager to the peer.
 // Data: tests/data/D (the resources folder: datares/resconfig/uipanel.json, gui/*.prefab).
 [Collection("Engine, own setup")]
-public class PartD_PanelTests
+public class GuildLevelupPanel_Tests
 {
     const byte SYSTEM_PROTO_CODE = 3;
 

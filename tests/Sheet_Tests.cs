@@ -6,7 +6,7 @@ using Xunit;
 
 // Sheets as the game loads them: the sheet file held by SheetByteContainer, each record read
 // through ZenraLix.MemStream into its BellaZo sheet.
-public class PartB_SheetTests
+public class Sheet_Tests
 {
     // Offsets of the two records in tests/data/B/callpet_list.sheet (see the index of a sheet file).
     const int FirstRecord = 0;

@@ -4,7 +4,7 @@ using Xunit;
 // The battle config packer (BattleCfgManager, as `Host pack DIR` runs it) against the game's reader
 // of the same two files (BattleModule.BattleDataManager).
 [Collection("Engine, own setup")]
-public class PartF_BattleCfgPackTests
+public class BattleCfgPack_Tests
 {
     [Fact]
     public void PackedFolderReadsBackThroughBattleDataManager()

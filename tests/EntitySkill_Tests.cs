@@ -15,7 +15,7 @@ using ZentaRix;
 // EntityManager.AddEntity), then its skills as the skill notice gives them (MsgSkill, the battle
 // config packed from tests/data/F), used through SkillManager.UseSkill.
 [Collection("Engine, own setup")]
-public class PartC_EntitySkillTests
+public class EntitySkill_Tests
 {
     const uint RaceSheetId = 0x10;
     const uint UserDatasetId = 777;

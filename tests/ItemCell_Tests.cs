@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-// The item cell that part D's windows put on their "itN" children (UIGameItemEx2), reached the way
+// The item cell that the windows put on their "itN" children (UIGameItemEx2), reached the way
 // the windows reach it (ObjectCommon.AddChildComponent), and pressed the way NGUI presses it (an
 // OnClick message to the cell's object).
 [Collection("Engine, own setup")]
-public class PartD_ItemCellTests
+public class ItemCell_Tests
 {
     private static GameObject MakeWindowWithCell()
     {
