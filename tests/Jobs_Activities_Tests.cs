@@ -12,7 +12,7 @@ using ZentaRix;
 static class ActivityWorld
 {
     const byte Slot = 34;
-    const uint Sheet = 31, Alias = 3004;
+    const uint Alias = 3004;
 
     // The link of an NPC function that opens the job of that menu id with that parameter.
     public static string Link(int menuId, string parameter)
@@ -24,55 +24,18 @@ static class ActivityWorld
     // is pressed; the NPC removed after.
     public static void NpcFunction(GameServer server, string link)
     {
-        Vector3 user = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
-        int x = GameServer.StartX + (int)((user.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((user.z - 50f) * 1000f);
-        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, Sheet } }, null, Alias);
-        NPCEntity npc = null;
-        Assert.True(TestSupport.StepUntil(() => (npc = Singleton<EntityManager>.GetInstance().GetEntity(Slot) as NPCEntity) != null));
-        server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null);
-        TestSupport.StepUntil(() => npc.GetPosition().x > 0);
-        PBNPCInfoList infos = new PBNPCInfoList();
-        infos.npc_info.Add(new PBNPCInfo { npc_alias = Alias, word_welcome = "npc_welcome" });
-        server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
-        Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(Alias) != null));
+        NpcWorld.Talk(server, Slot, Alias);
         try
         {
-            Singleton<UserController>.GetInstance().ProcessTarget(Slot);
-            Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("talk_panel")));
-            server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
-            Functions(server, link);
-            // The button shows once this reply is the NPC's list (the last one, for the same NPC, may show first).
-            GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
-            Assert.True(TestSupport.StepUntil(() =>
-            {
-                List<NpcFuncItem> functions = Singleton<NpcFunctionManager>.GetInstance().GetCurrentNpcFuncList();
-                return button.activeSelf && functions != null && functions.Count == 1 && functions[0].Event == link;
-            }));
+            NpcWorld.Offer(server, "npc_func", "Go", link);
             TestSupport.Press("talk_panel", "Anchor_BottomRight/Window/Btn1");
             TestSupport.Steps(5);
         }
         finally
         {
-            // The NPC's list emptied again, so the next NPC of its name starts with none.
-            Functions(server, null);
-            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
-            Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null));
+            NpcWorld.Withdraw(server);
+            NpcWorld.Remove(server, Slot);
         }
-    }
-
-    // The server's function list of the NPC: the one function with that link, or none.
-    static void Functions(GameServer server, string link)
-    {
-        server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
-        {
-            string name = "Guide", description = "npc_func", btn = "Go", evt = link, level = "0", on = "on", id = "0", p0 = "0";
-            uint count = link == null ? 0u : 1u;
-            s.SerialUnicodeString(ref name); s.Serial(ref count);
-            if (count == 0) return;
-            s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
-            s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
-        });
-        TestSupport.Steps(10);
     }
 
     // How many requests of that name the server has got.

@@ -40,22 +40,41 @@ static class NpcWorld
     }
 
     // The server's reply: the NPC's name and one function (its description and button name keys,
-    // its link, level 0, on); its button shown with its name (the panel first shows the functions
-    // last sent for an NPC of that name).
+    // its link, level 0, on); its button shown with its name and link (the panel first shows the
+    // functions last sent for an NPC of that name).
     public static GameObject Offer(GameServer server, string description, string btn, string evt)
+    {
+        Functions(server, description, btn, evt);
+        GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
+        UIRichLabel label = button.transform.Find("Label").GetComponent<UIRichLabel>();
+        Assert.True(TestSupport.StepUntil(() =>
+        {
+            List<NpcFuncItem> functions = Singleton<NpcFunctionManager>.GetInstance().GetCurrentNpcFuncList();
+            return button.activeSelf && label.text == btn && functions != null && functions.Count == 1 && functions[0].Event == evt;
+        }));
+        return button;
+    }
+
+    // The server's list of the NPC's functions emptied, so the next NPC of its name starts with none.
+    public static void Withdraw(GameServer server)
+    {
+        Functions(server, null, null, null);
+        TestSupport.Steps(10);
+    }
+
+    // The function list as the server sends it: the NPC's name, then the one function, or none
+    // where there is no link.
+    static void Functions(GameServer server, string description, string btn, string evt)
     {
         server.SendGeneric("BOTCHAT:NPC_FUNCTION_INFO", s =>
         {
             string name = Name, level = "0", on = "on", id = "0", p0 = "0";
-            uint count = 1;
+            uint count = evt == null ? 0u : 1u;
             s.SerialUnicodeString(ref name); s.Serial(ref count);
+            if (count == 0) return;
             s.Serial(ref description); s.Serial(ref btn); s.Serial(ref evt); s.Serial(ref level);
             s.Serial(ref on); s.Serial(ref id); s.Serial(ref p0);
         });
-        GameObject button = TestSupport.Find("talk_panel", "Anchor_BottomRight/Window/Btn1");
-        UIRichLabel label = button.transform.Find("Label").GetComponent<UIRichLabel>();
-        Assert.True(TestSupport.StepUntil(() => button.activeSelf && label.text == btn));
-        return button;
     }
 
     // The server removes the NPC (a record with other association bits).
