@@ -44,12 +44,6 @@ static class ActivityWorld
         return server.Received.FindAll(l => l == name || l.StartsWith(name + " ")).Count;
     }
 
-    public static void Close(string panel)
-    {
-        GameUIManager.instance.CloseWindowToRollback(panel);
-        TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible(panel), 20);
-    }
-
     // The system messages shown since the last call (their texts), read off MsgPanelManager's queue.
     public static string Shown()
     {
@@ -99,7 +93,7 @@ public class Jobs_Activities_Tests
         }
         finally
         {
-            ActivityWorld.Close("multiplayer_panel");
+            TestSupport.Close("multiplayer_panel");
         }
     }
 
@@ -213,7 +207,7 @@ public class Jobs_Activities_Tests
             ActivityWorld.NpcFunction(server, ActivityWorld.Link(110, "guildboss.dungeon"));
             TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request);
             TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
-            ActivityWorld.Close("guild_general_panel");
+            TestSupport.Close("guild_general_panel");
 
             PBGuildBossInfo boss = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open };
             ActivityWorld.Guild(9, boss);
@@ -252,7 +246,7 @@ public class Jobs_Activities_Tests
         finally
         {
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
-            ActivityWorld.Close("battle_push_panel");
+            TestSupport.Close("battle_push_panel");
         }
     }
 }

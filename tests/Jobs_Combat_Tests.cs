@@ -16,12 +16,6 @@ public class Jobs_Combat_Tests
     const uint Sheet = 120, Dataset = 4660;
     const int UserCamp = 1, MonsterCamp = 2;
 
-    static bool Visible(string panel)
-    {
-        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
-        return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
-    }
-
     // One command group of a fight report (FightReport_Notice), as the server sends it.
     static PBMsgFightReportNotice Report(params PBCmdUnit[] units)
     {
@@ -55,7 +49,7 @@ public class Jobs_Combat_Tests
     public void AttackOnASelectedMonsterHurtsAndKillsIt()
     {
         GameServer server = TestSupport.EnterWorld();
-        Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
         // The user, shown, has its head bar (head_info_panel's name label and HP bar).
         Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(0)));
         Assert.NotNull(ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_0/pb1", false).GetComponent<UIProgressBar>());

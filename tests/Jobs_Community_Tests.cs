@@ -46,7 +46,7 @@ public class Jobs_Community_Tests
         }
         finally
         {
-            ActivityWorld.Close("guild_donation_panel");
+            TestSupport.Close("guild_donation_panel");
             Money(0);
             ActivityWorld.Guild(0);
         }
@@ -85,7 +85,7 @@ public class Jobs_Community_Tests
             TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[0].gameObject, "name/Nodes");
             TestSupport.Open("photograph_panel", "PhotographPanel");
             Assert.Equal("MSG_QuestCanAward_Request 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestCanAward_Request));
-            ActivityWorld.Close("photograph_panel");
+            TestSupport.Close("photograph_panel");
 
             achievements.op_type = (uint)Common.enQuestOpType.enRemove;
             TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
@@ -93,8 +93,8 @@ public class Jobs_Community_Tests
         }
         finally
         {
-            ActivityWorld.Close("photograph_panel");
-            ActivityWorld.Close("welfare_panel");
+            TestSupport.Close("photograph_panel");
+            TestSupport.Close("welfare_panel");
         }
     }
 

@@ -25,12 +25,6 @@ public class Jobs_Growth_Tests
         return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
 
-    static void Close(string panelName)
-    {
-        GameUIManager.instance.CloseWindowToRollback(panelName);
-        TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible(panelName), 20);
-    }
-
     [Fact]
     public void TowerSweepPanelAsksTheSweepStateAndShowsTheFloorsLeft()
     {
@@ -64,8 +58,8 @@ public class Jobs_Growth_Tests
         Assert.EndsWith(" 2=22", server.WaitFor("MSG_TowerRush_Request")); // zigzag-coded
         TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn5");
         server.WaitFor("MSG_TowerRushCancel_Request");
-        Close("patasweep_panel");
-        Close("pata_panel");
+        TestSupport.Close("patasweep_panel");
+        TestSupport.Close("pata_panel");
         NpcWorld.Remove(server, 33);
     }
 
@@ -86,7 +80,7 @@ public class Jobs_Growth_Tests
         Assert.Equal("MSG_ItemUse_Special_Request 1=3 2=1 3=1", server.WaitFor("MSG_ItemUse_Special_Request"));
         server.SendProto(EDalrotecMessageId.MSG_GoldenBagUse_Response, new PBMsgGoldenBagUseResponse());
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "3"));
-        Close("goldbag_panel");
+        TestSupport.Close("goldbag_panel");
     }
 
     [Fact]
@@ -104,7 +98,7 @@ public class Jobs_Growth_Tests
         WorldLevelManager levels = Singleton<WorldLevelManager>.GetInstance();
         Assert.True(TestSupport.StepUntil(() => levels.FinishWorldLevel == 30));
         Assert.Equal(levels.CurWorldLevel.ToString(), Text(panel, "Anchor/Window/right/num"));
-        Close("worldlv_panel");
+        TestSupport.Close("worldlv_panel");
     }
 
     [Fact]
@@ -150,8 +144,8 @@ public class Jobs_Growth_Tests
         Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
         TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
         Assert.True(GameUIManager.instance.IsPanelVisible("affirm_panel"));
-        Close("affirm_panel");
-        Close("battle_info_panel");
+        TestSupport.Close("affirm_panel");
+        TestSupport.Close("battle_info_panel");
 
         // The cave is entered: the server's yes has the game start the dungeon.
         TestSupport.Click(stages.gameObject, "0/btn0");
@@ -161,8 +155,8 @@ public class Jobs_Growth_Tests
         Assert.Equal("MSG_DungeonEnter_Request 1=2303", server.WaitFor("MSG_DungeonEnter_Request"));
         server.SendProto(EDalrotecMessageId.MSG_DungeonEnter_Response, new PBMsgDungeonEnterResponse { ret_code = 1 });
         server.WaitFor("MSG_DungeonStart_Request");
-        Close("battle_info_panel");
-        Close("fuben_panel");
+        TestSupport.Close("battle_info_panel");
+        TestSupport.Close("fuben_panel");
     }
 
     [Fact]
@@ -186,7 +180,7 @@ public class Jobs_Growth_Tests
 
         TestSupport.Click(panel.gameObject, "Anchor/Window/tili/btn");
         server.WaitFor("MSG_AddEnergy_Request");
-        Close("welfare_panel");
+        TestSupport.Close("welfare_panel");
     }
 
     [Fact]
@@ -209,7 +203,7 @@ public class Jobs_Growth_Tests
         info.ret_code = 1;
         server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/l_nunmber") == "40/100"));
-        Close("activity_panel");
+        TestSupport.Close("activity_panel");
     }
 
     [Fact]
@@ -230,7 +224,7 @@ public class Jobs_Growth_Tests
         Assert.Equal("12000(35%)", Text(summary, "Anchor/window/mine/l1"));
         Transform rows = summary.transform.Find("Anchor/window/listview/ListView");
         Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
-        Close("boss_summary_panel");
+        TestSupport.Close("boss_summary_panel");
     }
 
     [Fact]
@@ -298,7 +292,7 @@ public class Jobs_Growth_Tests
         finally
         {
             ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
-            Close("arena_panel");
+            TestSupport.Close("arena_panel");
             ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
         }
     }
@@ -321,7 +315,7 @@ public class Jobs_Growth_Tests
         info.ret_code = 1;
         server.SendProto(EDalrotecMessageId.MSG_RedPacketInfo_Response, info);
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/jilu/r/l_get_value") == "\uFFE52.50"));
-        Close("shake_red_pack_panel");
+        TestSupport.Close("shake_red_pack_panel");
     }
 
     [Fact]
@@ -370,7 +364,7 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_Sign_DailyReward_Response, signed);
         Assert.True(TestSupport.StepUntil(() => WelfareManager.GetInstance().GetDailySignStatusById(1) == (int)eDailySignState.eDailySign_AllSign));
         Assert.True(TestSupport.StepUntil(() => days[0].transform.Find("ss2").gameObject.activeSelf));
-        Close("welfare_panel");
+        TestSupport.Close("welfare_panel");
     }
 
     [Fact]
@@ -401,8 +395,8 @@ public class Jobs_Growth_Tests
         active.entity_id = 11;
         server.SendProto(EDalrotecMessageId.MSG_PetAcitve_Response, active);
         Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 11));
-        Close("pet_train_panel");
-        Close("pet_background_panel");
+        TestSupport.Close("pet_train_panel");
+        TestSupport.Close("pet_background_panel");
     }
 
     [Fact]
@@ -425,7 +419,7 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
         Transform rows = panel.transform.Find("Anchor/Window/listview2/ListView");
         Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
-        Close("rank_panel");
+        TestSupport.Close("rank_panel");
     }
 
     [Fact]
@@ -458,7 +452,7 @@ public class Jobs_Growth_Tests
         task.state = (int)Activity7DaysStauts.TAWARD_HAS_GOT;
         server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
         Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11).GetServerStatus() == (int)Activity7DaysStauts.TAWARD_HAS_GOT));
-        Close("7day_activity_panel");
+        TestSupport.Close("7day_activity_panel");
     }
 
     [Fact]
@@ -478,7 +472,7 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_XiuXianInfo_Response, info);
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/P1/top/cdtime/Label0") != ""));
         Assert.True(panel.transform.Find("Anchor/Window/P1/top/cdtime").gameObject.activeSelf);
-        Close("xiuxian_panel");
+        TestSupport.Close("xiuxian_panel");
     }
     [Fact]
     public void SettingsOpenTheGmPanelAndAGmCommandTypedInChatReachesTheServer()
@@ -489,8 +483,8 @@ public class Jobs_Growth_Tests
         COptionPanel options = Open<COptionPanel>("option_panel");
         TestSupport.Click(options.gameObject, "Anchor/Window/p1/btn5");
         Assert.Equal("CGmPanel", Open<GameUIPanelBase>("gm_panel").GetType().Name);
-        Close("gm_panel");
-        Close("option_panel");
+        TestSupport.Close("gm_panel");
+        TestSupport.Close("option_panel");
 
         // A line typed in chat after "/sys" is a GM command: one the command table (cmd) does not
         // hold is not sent; "additem" goes to the server the table names, with its parameter.
@@ -514,7 +508,7 @@ public class Jobs_Growth_Tests
         Assert.DoesNotContain(server.Received, l => l.Contains("nosuch"));
         if (!chatWasOpen)
         {
-            Close("chat_panel");
+            TestSupport.Close("chat_panel");
         }
     }
 
@@ -553,8 +547,8 @@ public class Jobs_Growth_Tests
         });
         Assert.True(TestSupport.StepUntil(() => Text(titles, "Anchor/Window/use/Label") == "Hide"));
         Assert.True(TitleManager.GetInstance().GetTitleStateInfoBySheetId(1901).mIsUse);
-        Close("property_title_panel");
-        Close("property_property_panel");
-        Close("property_background_panel");
+        TestSupport.Close("property_title_panel");
+        TestSupport.Close("property_property_panel");
+        TestSupport.Close("property_background_panel");
     }
 }

@@ -14,12 +14,6 @@ public class Jobs_Map_Tests
     const byte Slot = 41;
     const uint Sheet = 31, Alias = 3003, EntityId = 77;
 
-    static bool Visible(string panel)
-    {
-        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
-        return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
-    }
-
     [Fact]
     public void CountryMapEntryWalksToTheTeleporterAndAsksToBeTeleported()
     {
@@ -36,9 +30,9 @@ public class Jobs_Map_Tests
         Assert.True(TestSupport.StepUntil(() => npc.GetPosition().x > 0));
         try
         {
-            Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel")));
             TestSupport.Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
-            Assert.True(TestSupport.StepUntil(() => Visible("activity_map_panel")));
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("activity_map_panel")));
             TestSupport.Press("activity_map_panel", "rAnchor/Tab1");
             Assert.True(TestSupport.StepUntil(() => TestSupport.Find("activity_map_panel", "Anchor_country").activeInHierarchy));
             Assert.Equal("map_2", TestSupport.Find("activity_map_panel", "Anchor_country/Window/map0/Label").GetComponent<UILabel>().text);

@@ -35,7 +35,7 @@ static class NpcWorld
         Assert.True(TestSupport.StepUntil(() => Singleton<NPCManager>.GetInstance().GetNPCInfoByAlias(alias) != null));
 
         Singleton<UserController>.GetInstance().ProcessTarget(slot);
-        Assert.True(TestSupport.StepUntil(() => Jobs_Npc_Tests.Visible("talk_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("talk_panel")));
         return server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
     }
 
@@ -94,12 +94,6 @@ public class Jobs_Npc_Tests
     const byte Slot = 30;
     const uint Alias = 3001;
 
-    public static bool Visible(string panel)
-    {
-        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
-        return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
-    }
-
     // The NPC talked to opens talk_panel, which asks BOTCHAT:NPC_FUNCTION_INFO by the NPC's name;
     // the reply (its name, one function) shows the function's button.
     [Fact]
@@ -117,7 +111,7 @@ public class Jobs_Npc_Tests
         // opening it hid again (talk_panel blurs in panel_config), the NPC removed.
         GameUIManager.instance.CloseWindowToRollback("talk_panel");
         NpcWorld.Remove(server, Slot);
-        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel") && Visible("battle_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel") && TestSupport.Visible("battle_interface_panel")));
     }
 
     // An NPC function whose link raises GEUIOPEN with task_talk_panel opens the quest talk panel
@@ -131,7 +125,7 @@ public class Jobs_Npc_Tests
         const uint alias = 3002, questId = 105;
         GameServer server = TestSupport.EnterWorld();
         NpcWorld.Talk(server, slot, alias);
-        Assert.False(Visible("main_interface_panel"));
+        Assert.False(TestSupport.Visible("main_interface_panel"));
         NpcWorld.Offer(server, "npc_func_task", "Task", (int)Common.GameEventID.GEUIOPEN + ":task_talk_panel");
 
         // The quest to hand in at this NPC, as the server lists it.
@@ -142,12 +136,12 @@ public class Jobs_Npc_Tests
 
         TestSupport.Press("talk_panel", "Anchor_BottomRight/Window/Btn1");
         GameUIPanelBase panel = TestSupport.Open("task_talk_panel", "UINPCPanel");
-        Assert.True(TestSupport.StepUntil(() => !Visible("talk_panel") && Visible("main_interface_panel") && Visible("battle_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => !TestSupport.Visible("talk_panel") && TestSupport.Visible("main_interface_panel") && TestSupport.Visible("battle_interface_panel")));
         Assert.Equal("quest_105_commit", TestSupport.Find("task_talk_panel", "Anchor/Window/Text").GetComponent<UIRichLabel>().text);
 
         TestSupport.Click(panel.gameObject, "Anchor/Window/Btn1");
         Assert.Equal("MSG_QuestCommit_Request 1=105", server.WaitFor("MSG_QuestCommit_Request"));
-        Assert.False(Visible("task_talk_panel"));
+        Assert.False(TestSupport.Visible("task_talk_panel"));
         quests.op_type = 2;
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
         // QuestMgrEx is internal to the game: its GetQuestById called by name.

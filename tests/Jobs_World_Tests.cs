@@ -12,13 +12,6 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_World_Tests
 {
-    static bool Visible(string panel)
-    {
-        // Listed as shown, loaded and active (IsPanelVisible alone holds while the view still loads).
-        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
-        return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
-    }
-
     // The texts queued for the screen's message panel (MsgPanelManager.ShowMsgPanel).
     static List<string> Messages()
     {
@@ -65,13 +58,13 @@ public class Jobs_World_Tests
             s.Serial(ref sheet); s.Serial(ref count); s.Serial(ref payed); s.Serial(ref total);
             s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
         });
-        Assert.True(TestSupport.StepUntil(() => Visible("resurrection_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("resurrection_panel")));
         Assert.Equal("20", TestSupport.Find("resurrection_panel", "Anchor/Window/cost").GetComponent<UILabel>().text);
         Assert.Equal("1/3", TestSupport.Find("resurrection_panel", "Anchor/Window/times").GetComponent<UILabel>().text);
 
         TestSupport.Press("resurrection_panel", "Anchor/Window/b_backcity");
         Assert.Equal("MSG_Respawn_Request 1=1", server.WaitFor("MSG_Respawn_Request"));
-        Assert.False(Visible("resurrection_panel"));
+        Assert.False(TestSupport.Visible("resurrection_panel"));
 
         server.SendProto(EDalrotecMessageId.MSG_Respawn_Response, new PBMsgRespawnResponse { ret_code = 0 });
         Assert.True(TestSupport.StepUntil(() => Messages().Exists(m => m.Contains("Respawn Error"))));
@@ -105,7 +98,7 @@ public class Jobs_World_Tests
         GameServer server = TestSupport.EnterWorld();
         SendQuests(server, 0, Quest(101, true));
         TestSupport.Menu(2);
-        Assert.True(TestSupport.StepUntil(() => Visible("task_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("task_panel")));
         TestSupport.Press("task_panel", "rAnchor/Tab0");
         Assert.True(TestSupport.StepUntil(() => ListedQuests() == 1 && QuestRowSelected()));
         TestSupport.StepUntil(() => false, 5); // the row's selection reaches the panel as GERefreshTaskUI
@@ -125,7 +118,7 @@ public class Jobs_World_Tests
         GameServer server = TestSupport.EnterWorld();
         SendQuests(server, 0, Quest(102, false));
         TestSupport.Menu(2);
-        Assert.True(TestSupport.StepUntil(() => Visible("task_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("task_panel")));
         TestSupport.Press("task_panel", "rAnchor/Tab0");
         Assert.True(TestSupport.StepUntil(() => TestSupport.Find("task_panel", "cAnchor/P0").activeSelf && !TestSupport.Find("task_panel", "cAnchor/P0/Btn1").activeSelf));
         TestSupport.Press("task_panel", "cAnchor/P0/Btn1");
@@ -149,10 +142,10 @@ public class Jobs_World_Tests
         Assert.True(TestSupport.StepUntil(() => skills.m_InitiativeSkillList.Count == 1));
 
         TestSupport.Menu(0);
-        Assert.True(TestSupport.StepUntil(() => Visible("property_background_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("property_background_panel")));
         TestSupport.Press("property_background_panel", "rAnchor/Tab2");
         const string row = "Anchor/Window1/LIst/Tasble/Skill0";
-        Assert.True(TestSupport.StepUntil(() => Visible("property_skill_panel") && ObjectCommon.GetChild(GameUIManager.instance.GetWindow("property_skill_panel").gameObject, row, false) != null));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("property_skill_panel") && ObjectCommon.GetChild(GameUIManager.instance.GetWindow("property_skill_panel").gameObject, row, false) != null));
         TestSupport.Press("property_skill_panel", row + "/Btn0");
         Assert.Equal("MSG_SkillLvUp_Request 1=1001", server.WaitFor("MSG_SkillLvUp_Request"));
 
@@ -170,9 +163,9 @@ public class Jobs_World_Tests
     public void RadarOpensTheAreaMapOfTheCurrentMap()
     {
         TestSupport.EnterWorld();
-        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel")));
         TestSupport.Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
-        Assert.True(TestSupport.StepUntil(() => Visible("activity_map_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("activity_map_panel")));
         Assert.Equal(Singleton<GameClient>.GetInstance().MapID, Singleton<MapMarkManager>.GetInstance().curMapInfo.id);
         GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
     }
@@ -203,7 +196,7 @@ public class Jobs_World_Tests
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
-        Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
         ChooseAutoRespawn("fuhuo2", "fuhuo1");
         TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request 1=1", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
@@ -216,7 +209,7 @@ public class Jobs_World_Tests
                 s.Serial(ref point); s.Serial(ref moneyType); s.Serial(ref money);
             });
             Assert.Equal("DEATH:T3_RESPAWN 0001", server.WaitFor("DEATH:T3_RESPAWN", 5000));
-            Assert.False(Visible("resurrection_panel"));
+            Assert.False(TestSupport.Visible("resurrection_panel"));
         }
         finally
         {
@@ -233,7 +226,7 @@ public class Jobs_World_Tests
     public void SkillButtonUsesTheEquippedSkill()
     {
         GameServer server = TestSupport.EnterWorld();
-        Assert.True(TestSupport.StepUntil(() => Visible("battle_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
         PBSkillInfoNotice notice = new PBSkillInfoNotice { school = 1, skills = new PBAllSkill() };
         notice.skills.initiative.Add(new PBSkillInfo { skill_secial_id = 1001, level = 1 });
         notice.skills.equips.Add(new PBSkillEquip { skill_secial_id = 1001, slot_idx = 1 });
@@ -265,11 +258,11 @@ public class Jobs_World_Tests
         PBQuest quest = Quest(103, true);
         quest.acc_cinema_id = 1;
         SendQuests(server, 1, quest);
-        Assert.True(TestSupport.StepUntil(() => Visible("story_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("story_panel")));
         TestSupport.Press("story_panel", "Anchor_TopRight/Window/btn");
         // op 2 (Finish); the story's id goes as -1, EndCutscene having dropped the config before Clear reads it.
         Assert.Equal("MSG_DungeonStoryOp_Request 1=2 2=-1", server.WaitFor("MSG_DungeonStoryOp_Request"));
-        Assert.True(TestSupport.StepUntil(() => !Visible("story_panel")));
+        Assert.True(TestSupport.StepUntil(() => !TestSupport.Visible("story_panel")));
         SendQuests(server, 2, quest);
     }
 
@@ -280,7 +273,7 @@ public class Jobs_World_Tests
     public void TrackedQuestLinkAsksTheWayAndTheAnswerMovesTheUser()
     {
         GameServer server = TestSupport.EnterWorld();
-        Assert.True(TestSupport.StepUntil(() => Visible("main_interface_panel")));
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel")));
         PBNPCInfoList npcs = new PBNPCInfoList();
         npcs.npc_info.Add(new PBNPCInfo { npc_alias = 7001, map_id = 2, pos_x = 5000, pos_y = 6000, npc_name = "Giver" });
         server.SendProto(EDalrotecMessageId.MSG_NPCInfo_Response, npcs);

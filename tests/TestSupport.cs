@@ -183,6 +183,20 @@ static class TestSupport
         Steps(30);
     }
 
+    // A window listed as shown, loaded and active (IsPanelVisible alone holds while the view still loads).
+    public static bool Visible(string panel)
+    {
+        GameUIPanelBase window = GameUIManager.instance.GetWindow(panel);
+        return GameUIManager.instance.IsPanelVisible(panel) && window != null && window.gameObject.activeInHierarchy;
+    }
+
+    // A window closed as the game closes it, and frames until it is no longer shown.
+    public static void Close(string panel)
+    {
+        GameUIManager.instance.CloseWindowToRollback(panel);
+        StepUntil(() => !GameUIManager.instance.IsPanelVisible(panel), 20);
+    }
+
     public static void Steps(int n = 5)
     {
         StepUntil(() => false, n);
