@@ -17,7 +17,7 @@ public class Jobs_Combat_Tests
     const int UserCamp = 1, MonsterCamp = 2;
 
     // One command group of a fight report (FightReport_Notice), as the server sends it.
-    static PBMsgFightReportNotice Report(params PBCmdUnit[] units)
+    internal static PBMsgFightReportNotice Report(params PBCmdUnit[] units)
     {
         PBCmdAct act = new PBCmdAct();
         act.cmd_list.AddRange(units);
@@ -26,7 +26,7 @@ public class Jobs_Combat_Tests
         return new PBMsgFightReportNotice { report = report };
     }
 
-    static PBCmdUnit Unit(EFightAction action, uint dataset, params int[] param)
+    internal static PBCmdUnit Unit(EFightAction action, uint dataset, params int[] param)
     {
         PBCmdUnit unit = new PBCmdUnit { ActionID = action, datasetID = dataset };
         unit.Param.AddRange(param);
@@ -109,10 +109,11 @@ public class Jobs_Combat_Tests
 
             // The server's report of the hit (100 damage, 900 of 1000 left) shows the monster at 900
             // before any HP bar comes (its own bar still 1000); then its HP bar as it then stands,
-            // and the target window shows 900.
+            // and the target window shows 900. The hurt names the user as its source.
+            PBCmdUnit hurt = Unit(EFightAction.Hurt, Dataset, 100, 100, 0, 900, 1000);
+            hurt.srcDatasetID = user.GetDatasetId();
             TestSupport.Deliver(EDalrotecMessageId.MSG_FightReport_Notice,
-                Report(Unit(EFightAction.UseSkill, user.GetDatasetId(), 1000, 1, 0), Unit(EFightAction.HIT, Dataset),
-                    Unit(EFightAction.Hurt, Dataset, 100, 100, 0, 900, 1000)));
+                Report(Unit(EFightAction.UseSkill, user.GetDatasetId(), 1000, 1, 0), Unit(EFightAction.HIT, Dataset), hurt));
             Assert.True(TestSupport.StepUntil(() => monster.GetCurShowHp() == 900));
             Assert.Equal(1000, monster.GetBars().mCurHP);
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { (byte)EntityPropertyID.BarsHp, (900L << 32) | 1000 } }, null);

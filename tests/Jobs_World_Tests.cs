@@ -46,12 +46,16 @@ public class Jobs_World_Tests
         return false;
     }
 
-    // The server offers a respawn (DEATH:T3_RESPAWN_INFO); without auto battle the user chooses on
-    // resurrection_panel, whose choice goes out as Respawn_Request; a refused respawn is reported.
+    // A fight report kills the user (its data set id as the server gave it) and the server offers a
+    // respawn (DEATH:T3_RESPAWN_INFO); without auto battle the user chooses on resurrection_panel,
+    // whose choice goes out as Respawn_Request; a refused respawn is reported.
     [Fact]
     public void DeathOffersRespawnAndTheChoiceReachesTheServer()
     {
         GameServer server = TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        TestSupport.Deliver(EDalrotecMessageId.MSG_FightReport_Notice, Jobs_Combat_Tests.Report(Jobs_Combat_Tests.Unit(EFightAction.Dead, user.GetDatasetId())));
+        Assert.True(user.EntityIsDead());
         server.SendGeneric("DEATH:T3_RESPAWN_INFO", s =>
         {
             uint sheet = 0; byte count = 0, payed = 1, total = 3, point = 1, moneyType = 1; int money = 20;
@@ -68,6 +72,8 @@ public class Jobs_World_Tests
 
         server.SendProto(EDalrotecMessageId.MSG_Respawn_Response, new PBMsgRespawnResponse { ret_code = 0 });
         Assert.True(TestSupport.StepUntil(() => Messages().Exists(m => m.Contains("Respawn Error"))));
+        // The death flag lapses by itself (DeadFlagResetInterval), as the mode never turned to DEATH.
+        Assert.True(TestSupport.StepUntil(() => !user.EntityIsDead()));
     }
 
     static PBQuest Quest(uint id, bool mayGiveUp)

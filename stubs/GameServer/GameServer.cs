@@ -401,8 +401,9 @@ public class GameServer
         SendProto(EDalrotecMessageId.MSG_Teleport_Inform, pos);
 
         Dictionary<byte, long> props = new Dictionary<byte, long>();
-        // Property 4: the sheet id in the low 32 bits (data set index 0 above); 10-12 its looks (VPA, VPB, VPC).
-        props[4] = PlayerSheetId;
+        // Property 4: the sheet id in the low 32 bits, the data set index above (the role id: 0 reads as no entity);
+        // 10-12 its looks (VPA, VPB, VPC).
+        props[4] = ((long)c.RoleId << 32) | PlayerSheetId;
         props[10] = (long)c.VisualPropA;
         props[11] = (long)c.VisualPropB;
         props[12] = (long)c.VisualPropC;
