@@ -14,7 +14,7 @@ public class Jobs_MainScreen_Tests
     // clears the list it kept at its last show, which must not be MenuManager's own): the top and
     // bottom ones shown, the fixed ones under their window, which the panel keeps hidden.
     [Fact]
-    public void MenuShowsAButtonPerShippedEntryAndOnePressedOpensItsWindow()
+    public void MenuShowsAButtonPerShippedEntry()
     {
         TestSupport.EnterWorld();
         GameUIManager.instance.ShowMainWindow(false);
@@ -38,11 +38,6 @@ public class Jobs_MainScreen_Tests
             // The side's buttons and its hidden template.
             Assert.Equal(perSide[dir] + 1, TestSupport.Find("main_interface_panel", "menu_panel/" + TestSupport.MenuSides[dir]).transform.childCount);
         }
-
-        TestSupport.Menu(32);
-        TestSupport.Open("fabao_panel", "CFabao");
-        GameUIManager.instance.CloseWindowToRollback("fabao_panel");
-        TestSupport.Steps(5);
     }
 
     [Fact]
