@@ -142,10 +142,12 @@ public class Jobs_Activities_Tests
         Assert.Equal(2, DungeonManager.GetInstance().m_WildBossLocationInfo.map_id);
         // A way between maps (type 2) from map 1 to map 2, zigzag-coded.
         Assert.Equal("MSG_PathFind_Request 1=4 2=2 3=4", TestSupport.Request(EDalrotecMessageId.MSG_PathFind_Request));
-        // No way there: the walk stops.
+        // No way there: the walk stops and the server's code is shown.
+        ActivityWorld.Shown();
         PBMsgPathFindResponse none = new PBMsgPathFindResponse { ret_code = 104001 };
         none.path_nodes.Add(new PBMsgPathFindNode());
         TestSupport.Deliver(EDalrotecMessageId.MSG_PathFind_Response, none);
+        Assert.Contains("104001", ActivityWorld.Shown());
     }
 
     // Menu 109: with no count left the single dungeon asks to be confirmed; confirmed, it is
