@@ -17,7 +17,9 @@ using ZentaRix;
 public class ActivityManager : Singleton<ActivityManager>
 {
     /// <summary>
-    /// Fields of an activity's colon-separated join parameter.
+    /// Fields of an activity's colon-separated join parameter: the game event raised, the event
+    /// (e.g. the feature number of GEUIOPENByID, EUIEventTypes) and its comma-separated parameters
+    /// (UIAreaWorldMap.WhereGoStart).
     /// </summary>
     public enum EJoinParam_Index
     {
@@ -65,6 +67,31 @@ public class ActivityManager : Singleton<ActivityManager>
 
     public void Init()
     {
+        ConfigLoaderManager.GetInstance().AddLoadConfigFunction(EConfigID.eCActivity, "activity_config", LoadActivityConfig);
+    }
+
+    /// <summary>
+    /// The activity panel's tabs ("activity_config/tab": name, type) and the activity entry
+    /// sheets each lists ("item": sheet).
+    /// </summary>
+    private void LoadActivityConfig(string xmlText)
+    {
+        m_TabConfList.Clear();
+        System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
+        xmlDoc.LoadXml(xmlText);
+        foreach (System.Xml.XmlElement tabElement in xmlDoc.SelectNodes("activity_config/tab"))
+        {
+            ActivityTabConf tab = new ActivityTabConf();
+            tab.m_TabName = tabElement.GetAttribute("name");
+            int.TryParse(tabElement.GetAttribute("type"), out tab.m_ActivityType);
+            foreach (System.Xml.XmlElement itemElement in tabElement.SelectNodes("item"))
+            {
+                ActiveItemConf item = new ActiveItemConf();
+                item.m_AcItem.m_ActSheetName = itemElement.GetAttribute("sheet");
+                tab.m_ActivityItemList.Add(item);
+            }
+            m_TabConfList.Add(tab);
+        }
     }
 
     public void Clear()
