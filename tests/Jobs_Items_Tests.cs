@@ -95,10 +95,16 @@ static class ItemsWorld
         TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, notice);
     }
 
-    // The top-up window from its menu button, on its VIP page (the VIP tab is always the last one).
+    // The top-up window from its menu button, on its VIP page.
     public static GameUIPanelBase TopUpVipPage(out Transform vipTab)
     {
         TestSupport.Menu(45);
+        return VipPage(out vipTab);
+    }
+
+    // The open top-up window on its VIP page (the VIP tab is always the last one).
+    public static GameUIPanelBase VipPage(out Transform vipTab)
+    {
         GameUIPanelBase topUp = TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
         vipTab = null;
         foreach (Transform tab in topUp.transform.Find("rAnchor/sv/ExUIGrid/ExUIDragPanelContents/mission"))

@@ -6,7 +6,7 @@ using Xunit;
 // The main screen as a user finds it in the world (TestSupport.EnterWorld): the menu panel
 // (CUIMenuPanel) builds a button for each entry of the shipped menu config on the side its dir
 // names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager); the
-// head's VIP button (CUIHeadPanel).
+// head's VIP button and level (CUIHeadPanel).
 [Collection("Engine")]
 public class Jobs_MainScreen_Tests
 {
@@ -45,13 +45,30 @@ public class Jobs_MainScreen_Tests
         TestSupport.Steps(5);
     }
 
+    // The VIP level the server sends shows on the head button and on the VIP page of the top-up
+    // window it opens; an update of level and experience shows on both.
     [Fact]
     public void HeadVipButtonOpensTheTopUpWindow()
     {
         TestSupport.EnterWorld();
         Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("main_interface_panel")));
-        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b_vip");
-        TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
+        UISprite vip = TestSupport.Find("main_interface_panel", "head_panel/HAnchor/Window/b_vip/Img").GetComponent<UISprite>();
+        try
+        {
+            ServerDatabase.Send(("CHARACTER_INFO:VIP_LEVEL", 1));
+            Assert.Equal("vip1", vip.spriteName);
+            TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b_vip");
+            Transform vipTab;
+            UILabel level = ItemsWorld.VipPage(out vipTab).transform.Find("Anchor/Window/vip/lv1/pb/vip_level").GetComponent<UILabel>();
+            Assert.Equal("VIP1", level.text);
+            ServerDatabase.Send(("CHARACTER_INFO:VIP_LEVEL", 2), ("CHARACTER_INFO:VIP_EXP", 150));
+            Assert.Equal("vip2", vip.spriteName);
+            Assert.Equal("VIP2", level.text);
+        }
+        finally
+        {
+            ServerDatabase.Send(("CHARACTER_INFO:VIP_LEVEL", 0), ("CHARACTER_INFO:VIP_EXP", 0));
+        }
         GameUIManager.instance.CloseWindowToRollback("top_up_panel");
         TestSupport.Steps(5);
         // Unloaded, as the game's unload timer does, so the next opening asks the mall info again.
