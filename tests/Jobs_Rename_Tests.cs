@@ -8,7 +8,7 @@ using ZentaRix;
 // sheet 100, namecard.sitem, a ChangeNameBook) in the bag, its tip's button
 // (useBagItem_function_config: SpecialItemUse for that item type) opens rename_panel with the
 // card's bag slot, the typed name goes out with that slot, and the name property the server
-// then sends is the user's name.
+// then sends is the user's name, on the main screen's head and the user's head bar.
 [Collection("Engine")]
 public class Jobs_Rename_Tests
 {
@@ -16,6 +16,8 @@ public class Jobs_Rename_Tests
     public void NameCardFromTheBagOpensTheRenameWindowWhoseNameReachesTheServer()
     {
         GameServer server = TestSupport.EnterWorld();
+        // The character's name as created shows on the main screen and on the head bar.
+        Shown(TestSupport.CharacterName);
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
         ItemsWorld.Bag(2, 1, 100);
@@ -42,7 +44,9 @@ public class Jobs_Rename_Tests
         // user then bears, and takes the card out of the bag.
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharNameChange_Response, new PBMsgCharNameChangeResponse { ret_code = 1 });
         Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("rename_panel")));
-        NameOfUser(server, "Hero2");
+        NameOfUser(server, "Hero2", "Hero2");
+        // A name property "NULL" changes nothing.
+        NameOfUser(server, "NULL", "Hero2");
         PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform();
         removed.inv_type = (int)INVENTORY.TInventory.enBag;
         removed.item_list.Add(new PBMsgInvSlot { slot = 1 });
@@ -52,16 +56,29 @@ public class Jobs_Rename_Tests
         foreach (string panel in new[] { "tips_panel", "package_panel" })
             if (GameUIManager.instance.IsPanelVisible(panel))
                 GameUIManager.instance.CloseWindowToRollback(panel);
-        NameOfUser(server, TestSupport.CharacterName);
+        NameOfUser(server, TestSupport.CharacterName, TestSupport.CharacterName);
     }
 
-    // The server's name property of the user (slot 0, where it stands), borne by the user.
-    static void NameOfUser(GameServer server, string name)
+    // The server's name property of the user (slot 0, where it stands), then the name shown.
+    static void NameOfUser(GameServer server, string name, string shown)
     {
         int x = 0, y = 0, z = 0;
         Vector3 at = EntityManager.GetInstance().GetUserEntity().GetPosition();
         GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
         Assert.True(server.SendVisualProperties(0, x, y, new Dictionary<byte, long>(), name));
-        Assert.True(TestSupport.StepUntil(() => UserEntity.UserName == name));
+        TestSupport.Steps(30);
+        Shown(shown);
+    }
+
+    // The user's name, borne and shown on the main screen's head and the user's head bar.
+    static void Shown(string name)
+    {
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel") && UIHeadInfoPanelEx.instance.IsHasHeadInfo(0)));
+        UILabel label = TestSupport.Find("main_interface_panel", "head_panel/HAnchor/Window/l2").GetComponent<UILabel>();
+        ExUIRichLabel bar = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_0/r1", false).GetComponent<ExUIRichLabel>();
+        TestSupport.StepUntil(() => UserEntity.UserName == name && label.text == name && bar.text.Contains(">" + name + "<"));
+        Assert.Equal(name, UserEntity.UserName);
+        Assert.Equal(name, label.text);
+        Assert.Contains("<S=NameMinePlayer>" + name + "</S>", bar.text);
     }
 }

@@ -360,6 +360,7 @@ public class CUIHeadPanel : GameUIPanelBase
         {
             ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEFLUSHNEWLINE, OnFlushNewLine);
             ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUserCreated, OnUserReady);
+            ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEUIFreshUserHead, OnFreshUserHead);
             ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GELINEINIT, OnCurrentLineInit);
 
 
@@ -384,6 +385,7 @@ public class CUIHeadPanel : GameUIPanelBase
         {
             ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEFLUSHNEWLINE, OnFlushNewLine);
             ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUserCreated, OnUserReady);
+            ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEUIFreshUserHead, OnFreshUserHead);
             ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GELINEINIT, OnCurrentLineInit);
 
             MoneyManger.GetInstance().RemoveMoneyDelegate(new MoneyManger.MoneyChangeValue(OnUpdateMoney));
@@ -628,6 +630,15 @@ public class CUIHeadPanel : GameUIPanelBase
         UpdateMoney();
 
         RegisterUserScoresChangedEvent(true);
+    }
+
+    // The user's head refreshed (its model built, its name changed): the name shown again.
+    void OnFreshUserHead(ClientEvent eve)
+    {
+        if (m_PlayerNameLabel != null)
+        {
+            m_PlayerNameLabel.text = UserEntity.UserName;
+        }
     }
 
     void RegisterUserScoresChangedEvent(bool bRegisterUserScoresChanged)

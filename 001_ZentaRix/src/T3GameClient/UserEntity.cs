@@ -133,11 +133,16 @@ namespace T3GameClient
 
         /// <summary>
         /// The user's name property (UpdateVisualPropertyName), e.g. after a rename: the name the
-        /// screens read.
+        /// screens read, shown on the head bar and the main screen's head. The literal "NULL" is
+        /// ignored, as for an NPC.
         /// </summary>
         public override void onStringAvailable(uint stringId, ref string value)
         {
+            if (value == "NULL") return;
             UserName = value;
+            mBars.SetShowName(value);
+            OnUpdateHeadInfo();
+            Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEUIFreshUserHead);
         }
 
         /// <summary>
