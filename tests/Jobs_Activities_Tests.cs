@@ -123,17 +123,12 @@ public class Jobs_Activities_Tests
         }
     }
 
-    // Menu 107 needs the boss's sheet: the main screen's button, naming none, asks nothing; an NPC's
-    // link naming the wolf asks where it is, and the answer (on map 2) asks the way there.
+    // Menu 107 needs the boss's sheet, which no main-screen button names: an NPC's link naming the
+    // wolf asks where it is, and the answer (on map 2) asks the way there.
     [Fact]
     public void WildBossLinkAsksWhereTheBossIsAndTheAnswerLeadsThere()
     {
         GameServer server = TestSupport.EnterWorld();
-        int asked = ActivityWorld.Count(server, "MSG_DungeonWildBossLocation_Request");
-        TestSupport.Menu(107);
-        TestSupport.Steps(20);
-        Assert.Equal(asked, ActivityWorld.Count(server, "MSG_DungeonWildBossLocation_Request"));
-
         ActivityWorld.NpcFunction(server, ActivityWorld.Link(107, "greywolf.creature"));
         Assert.Equal("MSG_DungeonWildBossLocation_Request 1=120", TestSupport.Request(EDalrotecMessageId.MSG_DungeonWildBossLocation_Request));
         PBMsgWildBossLocationResponse where = new PBMsgWildBossLocationResponse { ret_code = 1 };

@@ -11,8 +11,9 @@ using Xunit;
 public class Jobs_MainScreen_Tests
 {
     // Hidden and shown again, as a map change does, the menu keeps one button per entry (the panel
-    // clears the list it kept at its last show, which must not be MenuManager's own): the top and
-    // bottom ones shown, the fixed ones under their window, which the panel keeps hidden.
+    // clears the list it kept at its last show, which must not be MenuManager's own), each shown in
+    // the top or bottom row (none under the fixed window, which the panel keeps hidden): the mail's
+    // among the bottom ones opens the mail window.
     [Fact]
     public void MenuShowsAButtonPerShippedEntryAndOnePressedOpensItsWindow()
     {
@@ -26,18 +27,17 @@ public class Jobs_MainScreen_Tests
         int[] perSide = new int[4];
         foreach (XmlElement entry in config.SelectNodes("//menu"))
         {
-            int dir = int.Parse(entry.GetAttribute("dir"));
-            perSide[dir]++;
-            if (dir == 3)
-                TestSupport.Find("main_interface_panel", "menu_panel/" + TestSupport.MenuSides[dir] + "/" + entry.GetAttribute("sprite"));
-            else
-                Assert.Equal(entry.GetAttribute("sprite"), TestSupport.MenuButton(int.Parse(entry.GetAttribute("id"))).name);
+            perSide[int.Parse(entry.GetAttribute("dir"))]++;
+            Assert.Equal(entry.GetAttribute("sprite"), TestSupport.MenuButton(int.Parse(entry.GetAttribute("id"))).name);
         }
         foreach (int dir in new[] { 0, 2, 3 })
         {
             // The side's buttons and its hidden template.
             Assert.Equal(perSide[dir] + 1, TestSupport.Find("main_interface_panel", "menu_panel/" + TestSupport.MenuSides[dir]).transform.childCount);
         }
+        TestSupport.Menu(119);
+        TestSupport.Open("mail_panel", "CMailPanel");
+        TestSupport.Close("mail_panel");
 
         TestSupport.Menu(32);
         TestSupport.Open("fabao_panel", "CFabao");

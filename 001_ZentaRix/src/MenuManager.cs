@@ -45,7 +45,7 @@ public class MenuManager : Singleton<MenuManager>
 
     /// <summary>
     /// The entries of one side of the screen, in configuration order, as a list of the caller's
-    /// own (CUIMenuPanel keeps it and clears it on show); null when it has none.
+    /// own (CUIMenuPanel keeps it and clears it on show); empty when it has none.
     /// </summary>
     public List<MenuData> GetMenuDataListByType(EMenuDir dir)
     {
@@ -54,7 +54,7 @@ public class MenuManager : Singleton<MenuManager>
         {
             return new List<MenuData>(list);
         }
-        return null;
+        return new List<MenuData>();
     }
 
     /// <summary>
