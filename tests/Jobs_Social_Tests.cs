@@ -208,7 +208,30 @@ public class Jobs_Social_Tests
         all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, all));
         TestSupport.Steps(30);
-        Assert.Equal(new[] { "Ravens", "Owls" }, Shown(join.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+        Transform guilds = join.transform.Find("Anchor/Window/listview/ListView");
+        Assert.Equal(new[] { "Ravens", "Owls" }, Shown(guilds, "l_name"));
+
+        // The first guild, selected, is applied to and the server refuses: its code is shown. The
+        // second, pressed, is applied to: its row shows it and the button turns to cancel. Quick
+        // join: the server applies to both.
+        ActivityWorld.Shown();
+        TestSupport.Click(join.gameObject, "Anchor/Window/Btn2");
+        Assert.Equal("MSG_GuildApplyJoin_Request 1=31", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplyJoin_Request));
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplyJoin_Response, 2, null));
+        TestSupport.Steps(30);
+        Assert.Contains("[2]", ActivityWorld.Shown());
+        TestSupport.Click(guilds.Find("1").gameObject, ".");
+        TestSupport.Click(join.gameObject, "Anchor/Window/Btn2");
+        Assert.Equal("MSG_GuildApplyJoin_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplyJoin_Request));
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplyJoin_Response, 1, null));
+        Assert.True(TestSupport.StepUntil(() => Applied(guilds) == "Owls"));
+        Assert.True(TestSupport.StepUntil(() => join.transform.Find("Anchor/Window/Btn2/Label").GetComponent<UILabel>().text == "CancelApply"));
+        TestSupport.Click(join.gameObject, "Anchor/Window/Btn3");
+        Assert.Equal("MSG_GuildQuickJoin_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildQuickJoin_Request));
+        PBGuildQuickJoinResponse quick = new PBGuildQuickJoinResponse();
+        quick.new_applied_guild_id.AddRange(new ulong[] { 31, 32 });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildQuickJoin_Response, 1, quick));
+        Assert.True(TestSupport.StepUntil(() => Applied(guilds) == "Ravens,Owls"));
 
         // The search page takes a guild id: a name is refused before anything is sent; the id is
         // searched and the guild found is listed.
@@ -259,6 +282,15 @@ public class Jobs_Social_Tests
         foreach (Transform row in list)
             if (row.gameObject.activeSelf) texts.Add(row.Find(label).GetComponent<UILabel>().text);
         return texts.ToArray();
+    }
+
+    // The names of the shown guild rows marked as applied to.
+    static string Applied(Transform list)
+    {
+        System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+        foreach (Transform row in list)
+            if (row.gameObject.activeSelf && row.Find("l_shenqing").gameObject.activeSelf) names.Add(row.Find("l_name").GetComponent<UILabel>().text);
+        return string.Join(",", names);
     }
 
     [Fact]
