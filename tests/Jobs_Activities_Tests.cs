@@ -71,7 +71,9 @@ static class ActivityWorld
 public class Jobs_Activities_Tests
 {
     // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
-    // and members out of 4.
+    // and members out of 4. Applying to the first is refused (its code shown); the second is
+    // applied to, and the list the server then sends has it as the user's own team: its row offers
+    // to leave and the own-team block shows its activity. Left, the block is hidden again.
     [Fact]
     public void MultiplayerTeamTabListsTheMatchingTeams()
     {
@@ -84,12 +86,39 @@ public class Jobs_Activities_Tests
             Assert.Equal("MSG_MatchTeam_Request", TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request));
             PBActivityTeamListResponse teams = new PBActivityTeamListResponse();
             teams.acvitity_team.Add(new PBActivityTeam { team_id = 5, leader_name = "Mage", member_number = 3 });
+            teams.acvitity_team.Add(new PBActivityTeam { team_id = 6, leader_name = "Monk", member_number = 2, sheet_id = 2404 });
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
             Transform list = panel.transform.Find("Anchor/Window/team/list/ListView");
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
-            Transform row = list.GetComponentsInChildren<UIListItem>()[0].transform;
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
+            Transform row = list.Find("0");
             Assert.Equal("Mage", row.Find("team_name").GetComponent<UILabel>().text);
             Assert.Equal("3/4", row.Find("team_num").GetComponent<UILabel>().text);
+
+            ActivityWorld.Shown();
+            TestSupport.Click(row.gameObject, "btn");
+            Assert.Equal("MSG_ApplyTeam_Request 1=5", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ApplyTeam_Response, new PBApplyTeamResponse { ret_code = 2 });
+            Assert.Contains("[2]", ActivityWorld.Shown());
+            TestSupport.Click(list.Find("1").gameObject, "btn");
+            Assert.Equal("MSG_ApplyTeam_Request 1=6", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ApplyTeam_Response, new PBApplyTeamResponse { ret_code = 1 });
+            TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request);
+            teams.acvitity_team[1].my_team = true;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
+            GameObject own = panel.transform.Find("Anchor/Window/team/p0").gameObject;
+            UILabel none = panel.transform.Find("Anchor/Window/team/l4").GetComponent<UILabel>();
+            Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/Label").GetComponent<UILabel>().text == "LeaveTeam"));
+            Assert.Equal("apply_team", list.Find("0/btn/Label").GetComponent<UILabel>().text);
+            Assert.True(own.activeSelf && !none.enabled);
+
+            TestSupport.Click(list.Find("1").gameObject, "btn");
+            Assert.Equal("MSG_TeamLeave_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamLeave_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeave_Response, new PBMsgTeamLeaveResponse { ret_code = 1 });
+            Assert.Contains("AllreadyLeaveTeam", ActivityWorld.Shown());
+            TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request);
+            teams.acvitity_team[1].my_team = false;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
+            Assert.True(!own.activeSelf && none.enabled);
         }
         finally
         {
