@@ -10,24 +10,28 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_Community_Tests
 {
-    static void Money(int yuanbao)
+    static void Money(int yuanbao, int copper)
     {
-        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = yuanbao });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = yuanbao, unbound_money = copper });
     }
 
-    // Menu 113 in a guild: copper under the 5000 minimum is refused unsent; premium currency is
-    // confirmed and donated, and the server's answer shows the guild's new funds.
+    // Menu 113 in a guild shows the user's premium currency and copper: copper under the 5000
+    // minimum is refused unsent; premium currency is confirmed and donated, and the server's
+    // answers show the guild's new funds and the user's premium left.
     [Fact]
     public void GuildDonationRefusesTooLittleCopperAndDonatesPremium()
     {
         GameServer server = TestSupport.EnterWorld();
         ActivityWorld.Guild(9);
-        Money(50);
+        Money(50, 12000);
         try
         {
             TestSupport.Menu(113);
             GameUIPanelBase panel = TestSupport.Open("guild_donation_panel", "CGuildDonationPanel");
             UIInput amount = panel.transform.Find("Anchor/Window/InputMoney").GetComponent<UIInput>();
+            UILabel premium = panel.transform.Find("Anchor/Window/P5/l1").GetComponent<UILabel>();
+            Assert.Equal("50", premium.text);
+            Assert.Equal("12000", panel.transform.Find("Anchor/Window/P6/l1").GetComponent<UILabel>().text);
             ActivityWorld.Shown();
             amount.value = "4000";
             TestSupport.Click(panel.gameObject, "Anchor/Window/Btn3");
@@ -43,11 +47,13 @@ public class Jobs_Community_Tests
             PBGuildDonateResponse donated = new PBGuildDonateResponse { guild_money = 120, my_info = new PBGuildMember() };
             Assert.True(server.SendProto(EDalrotecMessageId.MSG_GuildDonate_Response, 1, donated));
             Assert.True(TestSupport.StepUntil(() => panel.transform.Find("Anchor/Window/P4/l1").GetComponent<UILabel>().text == "120"));
+            Money(30, 12000);
+            Assert.Equal("30", premium.text);
         }
         finally
         {
             TestSupport.Close("guild_donation_panel");
-            Money(0);
+            Money(0, 0);
             ActivityWorld.Guild(0);
         }
     }
