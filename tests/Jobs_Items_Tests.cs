@@ -26,14 +26,14 @@ static class ItemsWorld
         return 0;
     }
 
-    // The bag as the server's inventory answer gives it: the first `open` of its four grids open,
+    // The bag as the server's inventory answer gives it: the first `open` of its eight grids open,
     // holding these items (one of each sheet, slots in order from `first`).
     public static void Bag(int open, int first, params uint[] sheets)
     {
         PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
         inv.bag_gird = new PBMsgInvGrid();
         inv.bag_gird.cur_grid = open;
-        inv.bag_gird.max_grid = 4;
+        inv.bag_gird.max_grid = 8;
         foreach (uint sheet in sheets)
             inv.bag.Add(new PBMsgInvSlot { slot = first + inv.bag.Count, sheet_id = sheet, quantity = 1 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
@@ -169,14 +169,14 @@ public class Jobs_Items_Tests
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
 
         // Two open slots, the first holding five potions (the shipped item sheet 2), the second a
-        // sword; two more to buy.
+        // sword; six more to buy.
         ItemsWorld.Bag(2, 0, 2, 20);
         Stack(0, 2, 5);
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
         Assert.Equal("5", grid.Find("0/l2").GetComponent<UILabel>().text);
         Assert.NotNull(grid.Find("1").GetComponent<UIGameItemEx2>().GetInfo());
         Assert.True(grid.Find("3/lock").gameObject.activeSelf);
-        Assert.Null(grid.Find("4"));
+        Assert.Null(grid.Find("8"));
 
         try
         {
@@ -216,13 +216,13 @@ public class Jobs_Items_Tests
         ItemsWorld.Enter();
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
-        ItemsWorld.Bag(2, 0, 2);
+        ItemsWorld.Bag(4, 0, 2);
         Transform grid = bag.transform.Find("Anchor/Window/ListView");
         try
         {
-            // Slots 2 and 3 for 10 lingqi: 9 held is not enough, the window offers a top-up instead.
+            // Slots 4 and 5 for 10 lingqi: 9 held is not enough, the window offers a top-up instead.
             Jobs_Equip_Tests.Lingqi(9);
-            TestSupport.Click(grid.gameObject, "3");
+            TestSupport.Click(grid.gameObject, "5");
             TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
             TestSupport.Open("recharge_panel", "UIChargePanel");
             Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_ExtenBag_Request));
@@ -230,19 +230,19 @@ public class Jobs_Items_Tests
             TestSupport.Steps(3);
 
             Jobs_Equip_Tests.Lingqi(10);
-            TestSupport.Click(grid.gameObject, "3");
+            TestSupport.Click(grid.gameObject, "5");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
             TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
-            // bag_type 2 (the bag), dest_slot 3.
-            Assert.Equal("MSG_ExtenBag_Request 1=2 2=3", TestSupport.Request(EDalrotecMessageId.MSG_ExtenBag_Request));
+            // bag_type 2 (the bag), dest_slot 5.
+            Assert.Equal("MSG_ExtenBag_Request 1=2 2=5", TestSupport.Request(EDalrotecMessageId.MSG_ExtenBag_Request));
 
             // The server opens them: the cell is no longer locked.
             PBMsgExternBagResponse opened = new PBMsgExternBagResponse();
             opened.ret_code = 1;
             opened.bag_type = 2;
-            opened.bag_grid = new PBMsgInvGrid { cur_grid = 4, max_grid = 4 };
+            opened.bag_grid = new PBMsgInvGrid { cur_grid = 6, max_grid = 8 };
             TestSupport.Deliver(EDalrotecMessageId.MSG_ExtenBag_Response, opened);
-            Assert.False(grid.Find("3/lock").gameObject.activeSelf);
+            Assert.False(grid.Find("5/lock").gameObject.activeSelf);
         }
         finally
         {
