@@ -67,8 +67,13 @@ public class Jobs_Growth_Tests
     public void GoldenBagPanelShowsTodaysOpeningsAndOpensTheBagOfItsSlot()
     {
         GameServer server = TestSupport.EnterWorld();
-        // Using a golden bag item opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
-        GameUIManager.instance.ShowWindow("goldbag_panel", true, new List<string> { "3" });
+        // A golden bag (item sheet 2500) in the bag's slot 3: its tip's button (useBagItem_function_config:
+        // SpecialItemUse for its type) opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
+        TestSupport.Menu(1);
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
+        ItemsWorld.Bag(4, 3, 2500);
+        TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
+        TestSupport.Click(TestSupport.Open("tips_panel", "UIToolTipPanel").gameObject, "Anchor/button/btn0");
         CGoldenBag panel = Open<CGoldenBag>("goldbag_panel");
         server.WaitFor("MSG_GoldenBagTimes_Request");
         PBMsgGoldenBagTimesResponse times = new PBMsgGoldenBagTimesResponse();
@@ -81,6 +86,8 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_GoldenBagUse_Response, new PBMsgGoldenBagUseResponse());
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "3"));
         TestSupport.Close("goldbag_panel");
+        ItemsWorld.Bag(2, 0);
+        ItemsWorld.CloseAll();
     }
 
     [Fact]
