@@ -146,9 +146,14 @@ public class Jobs_Growth_Tests
 
         // The keep asks level 9: at level 0 its fight button is refused (a window tells of the
         // power needed), nothing is sent.
+        int logged = TestSupport.Log.Count;
         TestSupport.Click(stages.gameObject, "1/btn0");
         GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
+        // Its reward config's item (the jade, sheet 2302) is shown; the set-up ran through.
+        Assert.Equal(2302u, info.transform.Find("Anchor/Window/Award/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        lock (TestSupport.Log)
+            Assert.DoesNotContain(TestSupport.Log.GetRange(logged, TestSupport.Log.Count - logged), l => l.Contains("Exception"));
         TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
         Assert.True(GameUIManager.instance.IsPanelVisible("affirm_panel"));
         TestSupport.Close("affirm_panel");
