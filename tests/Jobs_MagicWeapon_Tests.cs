@@ -7,7 +7,8 @@ using ZentaRix;
 
 // The player's magic weapons (法宝) from the main screen (menu 32): the server's database update
 // brings them (MAGIC_WEAPON entries: id, sheet, attributes), the window lists them, the one chosen
-// asks its advance preview with its id, and the server's answer shows on the upgrade page.
+// asks its advance preview with its id, and the server's answer shows on the upgrade page; its
+// advance is sent with its id, one at its top level is refused.
 [Collection("Engine")]
 public class Jobs_MagicWeapon_Tests
 {
@@ -44,10 +45,31 @@ public class Jobs_MagicWeapon_Tests
             Assert.Equal("30", Label(upgrade, "Anchor/UpGrade/P1/A0/v0"));
             Assert.Equal("45", Label(upgrade, "Anchor/UpGrade/P1/A0/v1"));
             Assert.Equal("14", Label(upgrade, "Anchor/UpGrade/P1/A4/v1"));
+
+            // Its advance pressed on the grade page: no consume row prices it, so the game's
+            // confirm window asks first; confirmed, the advance (op 3) goes out with its id. The
+            // server's yes and update (constitution 45) show once it is chosen again.
+            TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/Tab1");
+            TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P1/Btn0");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_MagicWeaponOp_Request 1=3 2=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponOp_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponOp_Response, new PBMagicWeaponOpResponse { ret_code = 1, op_type = 3 });
+            ServerDatabase.Send(("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 45));
+            TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
+            Assert.Equal("45", Label(upgrade, "Anchor/UpGrade/P1/A0/v0"));
+
+            // The first, at its sheet's top level (10) with no sheet to advance to, is refused unsent.
+            ServerDatabase.Send(("MAGIC_WEAPON:0:LEVEL", 10));
+            TestSupport.Click(list.GetElmBySlot(0).GetMObj(), ".");
+            int sent = ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponOp_Request");
+            TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P1/Btn0");
+            TestSupport.Steps(20);
+            Assert.False(GameUIManager.instance.IsPanelVisible("affirm_panel"));
+            Assert.Equal(sent, ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponOp_Request"));
         }
         finally
         {
-            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:1:ID", 0),
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0), ("MAGIC_WEAPON:1:ID", 0),
                 ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 0), ("MAGIC_WEAPON:ACTIVE_ID", 0));
             Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
             TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");

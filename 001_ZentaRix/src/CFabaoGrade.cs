@@ -233,6 +233,7 @@ public class CFabaoGrade : GameUIPanelBase
 	/// </summary>
 	private void RefreshUI(ClientEvent eve)
 	{
+		this.RefreshUI(Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon);
 		this.FlushLevel();
 		this.FlushGrade(null);
 	}
