@@ -20,7 +20,7 @@ public class Jobs_Growth_Tests
         return Assert.IsAssignableFrom<T>(GameUIManager.instance.GetWindow(panelName));
     }
 
-    static string Text(GameUIPanelBase panel, string path)
+    static string Text(Component panel, string path)
     {
         return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
@@ -412,13 +412,21 @@ public class Jobs_Growth_Tests
         PBMsgCharRankResponse ranks = new PBMsgCharRankResponse();
         ranks.rank_scope = 0;
         ranks.rank_ty = (int)ERankType.ERank_PlayerLevel;
-        PBMsgRankCharNode first = new PBMsgRankCharNode();
-        first.char_id = 7;
-        first.char_name = "Top";
-        ranks.rank_chars.Add(first);
+        ranks.rank_chars.Add(new PBMsgRankCharNode { char_id = 7, char_name = "Top", char_level = 30 });
+        ranks.rank_chars.Add(new PBMsgRankCharNode { char_id = 8, char_name = "Second", char_level = 12 });
         server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
         Transform rows = panel.transform.Find("Anchor/Window/listview2/ListView");
-        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 2));
+        // Each row shows the name and level the server sent.
+        UIListItem[] shown = rows.GetComponentsInChildren<UIListItem>();
+        TestSupport.Steps(2);
+        Assert.Equal(new[] { "Top", "30", "Second", "12" }, new[] { Text(shown[0], "l1"), Text(shown[0], "l2"), Text(shown[1], "l1"), Text(shown[1], "l2") });
+
+        // An empty board lists no one and says so.
+        ranks.rank_chars.Clear();
+        server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 0));
+        Assert.True(panel.transform.Find("Anchor/Window/right/none").gameObject.activeSelf);
         TestSupport.Close("rank_panel");
     }
 
