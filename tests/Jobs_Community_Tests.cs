@@ -53,8 +53,9 @@ public class Jobs_Community_Tests
     }
 
     // Menu 114 opens the photo window, and claims only an achievement it is given: from the main
-    // screen nothing is claimed; from the welfare window's achievement, whose title links to it
-    // with the quest's id, the award is asked for, and the server's removal empties the list.
+    // screen nothing is claimed, a photo is taken; from the welfare window's achievement, whose
+    // title links to it with the quest's id, the award is asked for. Of the two listed, the one in
+    // progress can't be claimed from its row, the done one is, and the server's removal drops it.
     [Fact]
     public void AchievementSharedFromItsTitleOpensThePhotoAndClaimsIt()
     {
@@ -62,6 +63,7 @@ public class Jobs_Community_Tests
         PBQuestChangeResponse achievements = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
         achievements.quest_list.Add(new PBQuest { quest_id = 301, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 3,
             quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>" });
+        achievements.quest_list.Add(new PBQuest { quest_id = 302, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 2, quest_title = "Climb" });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
         int claimed = ActivityWorld.Count(server, "MSG_QuestCanAward_Request");
 
@@ -70,6 +72,11 @@ public class Jobs_Community_Tests
         Assert.Equal(TestSupport.CharacterName, photo.transform.Find("Anchor_b/Window/labelRoleName").GetComponent<UILabel>().text);
         TestSupport.Steps(20);
         Assert.Equal(claimed, ActivityWorld.Count(server, "MSG_QuestCanAward_Request"));
+        // The photo taken is saved as a JPEG picture for sharing.
+        string picture = Application.persistentDataPath + "/wxshare.jpg";
+        System.IO.File.Delete(picture);
+        TestSupport.Click(photo.gameObject, "Anchor_br/Window/btnPhoto");
+        Assert.Equal("FF-D8", BitConverter.ToString(System.IO.File.ReadAllBytes(picture), 0, 2));
         // Photo mode hides the main screen; closed, it comes back.
         Assert.False(GameUIManager.instance.IsPanelVisible("battle_interface_panel"));
         TestSupport.Click(photo.gameObject, "Anchor_tr/Window/btnClose");
@@ -81,18 +88,31 @@ public class Jobs_Community_Tests
         {
             TestSupport.Click(welfare.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab2");
             Transform list = welfare.transform.Find("Anchor/Window/chengjiu/ListView");
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
-            TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[0].gameObject, "name/Nodes");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
+            TestSupport.Steps(2);
+            Func<string, GameObject> row = title => Array.Find(list.GetComponentsInChildren<UIListItem>(),
+                r => r.transform.Find("name").GetComponent<UILabel>().text.StartsWith(title)).gameObject;
+            TestSupport.Click(row("Photo"), "name/Nodes");
             TestSupport.Open("photograph_panel", "PhotographPanel");
             Assert.Equal("MSG_QuestCanAward_Request 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestCanAward_Request));
             TestSupport.Close("photograph_panel");
 
-            achievements.op_type = (uint)Common.enQuestOpType.enRemove;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 0));
+            int committed = ActivityWorld.Count(server, "MSG_QuestOther_Commit");
+            TestSupport.Click(row("Climb"), "Btn0");
+            TestSupport.Steps(10);
+            Assert.Equal(committed, ActivityWorld.Count(server, "MSG_QuestOther_Commit"));
+            TestSupport.Click(row("Photo"), "Btn0");
+            Assert.Equal("MSG_QuestOther_Commit 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestOther_Commit));
+
+            PBQuestChangeResponse removed = new PBQuestChangeResponse { ret_code = 1, op_type = (uint)Common.enQuestOpType.enRemove };
+            removed.quest_list.Add(achievements.quest_list[0]);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, removed);
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
         }
         finally
         {
+            achievements.op_type = (uint)Common.enQuestOpType.enRemove;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
             TestSupport.Close("photograph_panel");
             TestSupport.Close("welfare_panel");
         }
