@@ -46,12 +46,15 @@ public class Jobs_MagicWeapon_Tests
             Assert.Equal("45", Label(upgrade, "Anchor/UpGrade/P1/A0/v1"));
             Assert.Equal("14", Label(upgrade, "Anchor/UpGrade/P1/A4/v1"));
 
-            // Its advance pressed on the grade page: no consume row prices it, so the game's
-            // confirm window asks first; confirmed, the advance (op 3) goes out with its id. The
-            // server's yes and update (constitution 45) show once it is chosen again.
+            // Its advance pressed on the grade page: the consume table's advance row (lingqi,
+            // confirmed) asks for its price first, not the config-error window; confirmed, the
+            // advance (op 3) goes out with its id. The server's yes and update (constitution 45)
+            // show once it is chosen again.
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/Tab1");
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P1/Btn0");
-            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            Assert.DoesNotContain("VITEM_CONF_ERROR", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
             Assert.Equal("MSG_MagicWeaponOp_Request 1=3 2=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponOp_Request));
             TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponOp_Response, new PBMagicWeaponOpResponse { ret_code = 1, op_type = 3 });
             ServerDatabase.Send(("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 45));
