@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using T3GameClient;
 using UnityEngine;
@@ -105,14 +106,48 @@ public class Jobs_Social_Tests
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
 
-        // Bob accepts: the server adds him, and the my-friends tab draws both friends after the
-        // helper's row (rows by friendship weight: Ann's level is higher).
+        // Cid and Dan ask to be friends: the add page lists both requests; Cid's is accepted and
+        // Dan's declined (field 2 is_agree: 1 agree, 0 cancel), and the server's answer takes both
+        // off the list.
+        PBCharFriendBase cid = new PBCharFriendBase { char_id = 5151UL << 24, char_name = "Cid", char_level = 12 };
+        PBMsgFriendAddTFriendsNotice asked = new PBMsgFriendAddTFriendsNotice();
+        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = cid });
+        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = new PBCharFriendBase { char_id = 6161UL << 24, char_name = "Dan" } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, asked);
+        Transform requests = friends.transform.Find("Anchor/Friends/add/apply/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
+        Assert.Equal(new[] { "Cid", "Dan" }, Shown(requests, "l0"));
+        TestSupport.Click(requests.gameObject, "it1/btn0");
+        Assert.Equal("MSG_AddFriendAckRequest 1=" + cid.char_id + " 2=1", TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
+        TestSupport.Click(requests.gameObject, "it2/btn1");
+        Assert.Equal("MSG_AddFriendAckRequest 1=" + (6161UL << 24), TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
+        PBMsgFriendRemoveTFriendsNotice answered = new PBMsgFriendRemoveTFriendsNotice { friend_type = EFriendType.EFriendType_Negative };
+        answered.friend_ids.AddRange(new ulong[] { cid.char_id, 6161UL << 24 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, answered);
+        Assert.Empty(Shown(requests, "l0"));
+
+        // Bob accepts and Cid is added: the server adds both, and the my-friends tab draws the
+        // friends after the helper's row (rows by friendship weight: Ann's level is highest).
         PBMsgFriendAddTFriendsNotice accepted = new PBMsgFriendAddTFriendsNotice();
         accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = found.char_base });
+        accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = cid });
         TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, accepted);
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
-        string[] drawn = Shown(friends.transform.Find("Anchor/Friends/contacts/List0/ListView"), "l0");
-        Assert.Equal(new[] { "Ann", "Bob" }, new[] { drawn[1], drawn[2] });
+        Transform contacts = friends.transform.Find("Anchor/Friends/contacts/List0/ListView");
+        Assert.Equal(new[] { "Ann", "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
+
+        // Ann's menu button opens the menu on her, whose friend entry offers her removal; confirmed,
+        // it is asked for, and the server's answer redraws the list without her.
+        TestSupport.Click(contacts.Cast<Transform>().First(r => r.gameObject.activeSelf && r.Find("l0").GetComponent<UILabel>().text == "Ann").gameObject, "it1/b1");
+        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+        Transform remove = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it3");
+        Assert.Equal("del_friend", remove.Find("rl").GetComponent<ExUIRichLabel>().text);
+        TestSupport.Click(remove.gameObject, ".");
+        TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+        Assert.Equal("MSG_RemoveFriendRequest 1=4141", TestSupport.Request(EDalrotecMessageId.MSG_RemoveFriendRequest));
+        PBMsgFriendRemoveTFriendsNotice removed = new PBMsgFriendRemoveTFriendsNotice { friend_type = EFriendType.EFriendType_Normal };
+        removed.friend_ids.Add(4141);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, removed);
+        Assert.Equal(new[] { "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
     }
 
     [Fact]
