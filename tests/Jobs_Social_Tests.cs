@@ -154,13 +154,16 @@ public class Jobs_Social_Tests
     public void MailShowsTheMailboxReadsTheFirstMailAndDeletesIt()
     {
         SocialWorld.Enter();
-        // The server hands over the mailbox: one unread mail without attachments.
+        // The server hands over the mailbox: one unread mail with a text and two attachments.
         PBMailResponse box = new PBMailResponse();
         box.change_type = 0;
         PBMail mail = new PBMail();
         mail.mail_id = 5;
         mail.title = "Welcome";
+        mail.body = "Two gems for you";
         mail.send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        mail.attachment.Add(new PBAttachment { sheet_id = 2301, quantity = 1 });
+        mail.attachment.Add(new PBAttachment { sheet_id = 2302, quantity = 3 });
         box.mail_list.Add(mail);
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
 
@@ -169,11 +172,29 @@ public class Jobs_Social_Tests
         GameUIPanelBase panel = TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Steps(3);
 
-        // The first row is shown and chosen; being unread, it is reported read.
+        // The first row is shown and chosen: its text, time and attachments show; being unread, it
+        // is reported read.
         Transform row = panel.transform.Find("Anchor/Mail/List0/ListView").GetChild(1);
         Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
-        // Field 1 the operation (kRead 1, kDelete 2), field 2 the mail ids.
+        Assert.Equal("Two gems for you", panel.transform.Find("Anchor/Mail/content").GetComponent<ExUIRichLabel>().text);
+        Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(mail.send_time).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss"),
+            panel.transform.Find("Anchor/Mail/time").GetComponent<UILabel>().text);
+        Transform reward = panel.transform.Find("Anchor/Mail/reward");
+        Assert.Equal(2301u, reward.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal(2302u, reward.Find("it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.False(reward.Find("it2").gameObject.activeSelf);
+        // Field 1 the operation (kRead 1, kDelete 2, kGetAccessory 3), field 2 the mail ids.
         Assert.Equal("MSG_MailBox_Require 1=1 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
+
+        // With attachments, its button takes them and does not delete the mail; the server's
+        // answer (the mail read, nothing attached) empties its attachments.
+        TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
+        Assert.Equal("MSG_MailBox_Require 1=3 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
+        PBMailResponse taken = new PBMailResponse();
+        taken.change_type = 2;
+        taken.mail_list.Add(new PBMail { mail_id = 5, status = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, taken);
+        Assert.False(reward.Find("it0").gameObject.activeSelf);
 
         // With nothing attached, its button deletes it; the server's deletion empties the box.
         TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
