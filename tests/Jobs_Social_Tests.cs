@@ -212,11 +212,21 @@ public class Jobs_Social_Tests
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
 
-        // Out of a team, the join button opens the team window on its nearby page, which asks for
-        // the players nearby.
+        // The team tab's first press shows the team page and opens no window. Out of a team, its
+        // join button opens the team window on its nearby page, which asks for the players nearby;
+        // the server's answer lists two.
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        Assert.False(GameUIManager.instance.IsPanelVisible("team_panel"));
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn1");
-        TestSupport.Open("team_panel", "CUITeamPanel");
+        GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
         Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
+        PBMsgScreenPlayerInfoResponse nearby = new PBMsgScreenPlayerInfoResponse();
+        nearby.infos.Add(new PBScreenPlayerInfo { player_id = 7001, player_name = "Ann" });
+        nearby.infos.Add(new PBScreenPlayerInfo { player_id = 7002, player_name = "Bob" });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
+        TestSupport.Steps(30);
+        Transform[] players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
+        Assert.Equal(new[] { "Ann", "Bob" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
 
         // The team button asks first; confirmed, the team is built.
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
@@ -241,6 +251,23 @@ public class Jobs_Social_Tests
 
         // The main screen's team page shows the leader's head.
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
+
+        // In the team, Ann's row invites her; she joins, and the main screen shows a second head
+        // (heads in the order of the team's slots: a new member takes the last free one, below the
+        // leader's).
+        TestSupport.Click(players[0].gameObject, "btn0");
+        Assert.Equal("MSG_TeamProposal_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamProposal_Request));
+        member.role_id = 2;
+        member.base_data.full_id = 7001;
+        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Ann");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
+        Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
+
+        // Closed, the team window opens again in the team from the team tab pressed while its page
+        // shows.
+        TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        TestSupport.Open("team_panel", "CUITeamPanel");
     }
 
     [Fact]
