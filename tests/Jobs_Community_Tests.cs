@@ -10,24 +10,28 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_Community_Tests
 {
-    static void Money(int yuanbao)
+    static void Money(int yuanbao, int copper)
     {
-        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = yuanbao });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = yuanbao, unbound_money = copper });
     }
 
-    // Menu 113 in a guild: copper under the 5000 minimum is refused unsent; premium currency is
-    // confirmed and donated, and the server's answer shows the guild's new funds.
+    // Menu 113 in a guild shows the user's premium currency and copper: copper under the 5000
+    // minimum is refused unsent; premium currency is confirmed and donated, and the server's
+    // answers show the guild's new funds and the user's premium left.
     [Fact]
     public void GuildDonationRefusesTooLittleCopperAndDonatesPremium()
     {
         GameServer server = TestSupport.EnterWorld();
         ActivityWorld.Guild(9);
-        Money(50);
+        Money(50, 12000);
         try
         {
             TestSupport.Menu(113);
             GameUIPanelBase panel = TestSupport.Open("guild_donation_panel", "CGuildDonationPanel");
             UIInput amount = panel.transform.Find("Anchor/Window/InputMoney").GetComponent<UIInput>();
+            UILabel premium = panel.transform.Find("Anchor/Window/P5/l1").GetComponent<UILabel>();
+            Assert.Equal("50", premium.text);
+            Assert.Equal("12000", panel.transform.Find("Anchor/Window/P6/l1").GetComponent<UILabel>().text);
             ActivityWorld.Shown();
             amount.value = "4000";
             TestSupport.Click(panel.gameObject, "Anchor/Window/Btn3");
@@ -43,18 +47,21 @@ public class Jobs_Community_Tests
             PBGuildDonateResponse donated = new PBGuildDonateResponse { guild_money = 120, my_info = new PBGuildMember() };
             Assert.True(server.SendProto(EDalrotecMessageId.MSG_GuildDonate_Response, 1, donated));
             Assert.True(TestSupport.StepUntil(() => panel.transform.Find("Anchor/Window/P4/l1").GetComponent<UILabel>().text == "120"));
+            Money(30, 12000);
+            Assert.Equal("30", premium.text);
         }
         finally
         {
             TestSupport.Close("guild_donation_panel");
-            Money(0);
+            Money(0, 0);
             ActivityWorld.Guild(0);
         }
     }
 
     // Menu 114 opens the photo window, and claims only an achievement it is given: from the main
-    // screen nothing is claimed; from the welfare window's achievement, whose title links to it
-    // with the quest's id, the award is asked for, and the server's removal empties the list.
+    // screen nothing is claimed, a photo is taken; from the welfare window's achievement, whose
+    // title links to it with the quest's id, the award is asked for. Of the two listed, the one in
+    // progress can't be claimed from its row, the done one is, and the server's removal drops it.
     [Fact]
     public void AchievementSharedFromItsTitleOpensThePhotoAndClaimsIt()
     {
@@ -62,6 +69,7 @@ public class Jobs_Community_Tests
         PBQuestChangeResponse achievements = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
         achievements.quest_list.Add(new PBQuest { quest_id = 301, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 3,
             quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>" });
+        achievements.quest_list.Add(new PBQuest { quest_id = 302, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 2, quest_title = "Climb" });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
         int claimed = ActivityWorld.Count(server, "MSG_QuestCanAward_Request");
 
@@ -70,6 +78,11 @@ public class Jobs_Community_Tests
         Assert.Equal(TestSupport.CharacterName, photo.transform.Find("Anchor_b/Window/labelRoleName").GetComponent<UILabel>().text);
         TestSupport.Steps(20);
         Assert.Equal(claimed, ActivityWorld.Count(server, "MSG_QuestCanAward_Request"));
+        // The photo taken is saved as a JPEG picture for sharing.
+        string picture = Application.persistentDataPath + "/wxshare.jpg";
+        System.IO.File.Delete(picture);
+        TestSupport.Click(photo.gameObject, "Anchor_br/Window/btnPhoto");
+        Assert.Equal("FF-D8", BitConverter.ToString(System.IO.File.ReadAllBytes(picture), 0, 2));
         // Photo mode hides the main screen; closed, it comes back.
         Assert.False(GameUIManager.instance.IsPanelVisible("battle_interface_panel"));
         TestSupport.Click(photo.gameObject, "Anchor_tr/Window/btnClose");
@@ -81,18 +94,31 @@ public class Jobs_Community_Tests
         {
             TestSupport.Click(welfare.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab2");
             Transform list = welfare.transform.Find("Anchor/Window/chengjiu/ListView");
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
-            TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[0].gameObject, "name/Nodes");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
+            TestSupport.Steps(2);
+            Func<string, GameObject> row = title => Array.Find(list.GetComponentsInChildren<UIListItem>(),
+                r => r.transform.Find("name").GetComponent<UILabel>().text.StartsWith(title)).gameObject;
+            TestSupport.Click(row("Photo"), "name/Nodes");
             TestSupport.Open("photograph_panel", "PhotographPanel");
             Assert.Equal("MSG_QuestCanAward_Request 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestCanAward_Request));
             TestSupport.Close("photograph_panel");
 
-            achievements.op_type = (uint)Common.enQuestOpType.enRemove;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 0));
+            int committed = ActivityWorld.Count(server, "MSG_QuestOther_Commit");
+            TestSupport.Click(row("Climb"), "Btn0");
+            TestSupport.Steps(10);
+            Assert.Equal(committed, ActivityWorld.Count(server, "MSG_QuestOther_Commit"));
+            TestSupport.Click(row("Photo"), "Btn0");
+            Assert.Equal("MSG_QuestOther_Commit 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestOther_Commit));
+
+            PBQuestChangeResponse removed = new PBQuestChangeResponse { ret_code = 1, op_type = (uint)Common.enQuestOpType.enRemove };
+            removed.quest_list.Add(achievements.quest_list[0]);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, removed);
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
         }
         finally
         {
+            achievements.op_type = (uint)Common.enQuestOpType.enRemove;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
             TestSupport.Close("photograph_panel");
             TestSupport.Close("welfare_panel");
         }

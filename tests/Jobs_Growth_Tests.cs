@@ -20,7 +20,7 @@ public class Jobs_Growth_Tests
         return Assert.IsAssignableFrom<T>(GameUIManager.instance.GetWindow(panelName));
     }
 
-    static string Text(GameUIPanelBase panel, string path)
+    static string Text(Component panel, string path)
     {
         return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
@@ -67,8 +67,13 @@ public class Jobs_Growth_Tests
     public void GoldenBagPanelShowsTodaysOpeningsAndOpensTheBagOfItsSlot()
     {
         GameServer server = TestSupport.EnterWorld();
-        // Using a golden bag item opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
-        GameUIManager.instance.ShowWindow("goldbag_panel", true, new List<string> { "3" });
+        // A golden bag (item sheet 2500) in the bag's slot 3: its tip's button (useBagItem_function_config:
+        // SpecialItemUse for its type) opens the panel with the item's bag slot (UIToolTipManagerEx.HandleGoldenBagUse).
+        TestSupport.Menu(1);
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
+        ItemsWorld.Bag(4, 3, 2500);
+        TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
+        TestSupport.Click(TestSupport.Open("tips_panel", "UIToolTipPanel").gameObject, "Anchor/button/btn0");
         CGoldenBag panel = Open<CGoldenBag>("goldbag_panel");
         server.WaitFor("MSG_GoldenBagTimes_Request");
         PBMsgGoldenBagTimesResponse times = new PBMsgGoldenBagTimesResponse();
@@ -81,6 +86,8 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_GoldenBagUse_Response, new PBMsgGoldenBagUseResponse());
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/times") == "3"));
         TestSupport.Close("goldbag_panel");
+        ItemsWorld.Bag(2, 0);
+        ItemsWorld.CloseAll();
     }
 
     [Fact]
@@ -139,9 +146,14 @@ public class Jobs_Growth_Tests
 
         // The keep asks level 9: at level 0 its fight button is refused (a window tells of the
         // power needed), nothing is sent.
+        int logged = TestSupport.Log.Count;
         TestSupport.Click(stages.gameObject, "1/btn0");
         GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
+        // Its reward config's item (the jade, sheet 2302) is shown; the set-up ran through.
+        Assert.Equal(2302u, info.transform.Find("Anchor/Window/Award/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        lock (TestSupport.Log)
+            Assert.DoesNotContain(TestSupport.Log.GetRange(logged, TestSupport.Log.Count - logged), l => l.Contains("Exception"));
         TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
         Assert.True(GameUIManager.instance.IsPanelVisible("affirm_panel"));
         TestSupport.Close("affirm_panel");
@@ -425,13 +437,21 @@ public class Jobs_Growth_Tests
         PBMsgCharRankResponse ranks = new PBMsgCharRankResponse();
         ranks.rank_scope = 0;
         ranks.rank_ty = (int)ERankType.ERank_PlayerLevel;
-        PBMsgRankCharNode first = new PBMsgRankCharNode();
-        first.char_id = 7;
-        first.char_name = "Top";
-        ranks.rank_chars.Add(first);
+        ranks.rank_chars.Add(new PBMsgRankCharNode { char_id = 7, char_name = "Top", char_level = 30 });
+        ranks.rank_chars.Add(new PBMsgRankCharNode { char_id = 8, char_name = "Second", char_level = 12 });
         server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
         Transform rows = panel.transform.Find("Anchor/Window/listview2/ListView");
-        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 2));
+        // Each row shows the name and level the server sent.
+        UIListItem[] shown = rows.GetComponentsInChildren<UIListItem>();
+        TestSupport.Steps(2);
+        Assert.Equal(new[] { "Top", "30", "Second", "12" }, new[] { Text(shown[0], "l1"), Text(shown[0], "l2"), Text(shown[1], "l1"), Text(shown[1], "l2") });
+
+        // An empty board lists no one and says so.
+        ranks.rank_chars.Clear();
+        server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 0));
+        Assert.True(panel.transform.Find("Anchor/Window/right/none").gameObject.activeSelf);
         TestSupport.Close("rank_panel");
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using T3GameClient;
 using UnityEngine;
@@ -105,27 +106,64 @@ public class Jobs_Social_Tests
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
 
-        // Bob accepts: the server adds him, and the my-friends tab draws both friends after the
-        // helper's row (rows by friendship weight: Ann's level is higher).
+        // Cid and Dan ask to be friends: the add page lists both requests; Cid's is accepted and
+        // Dan's declined (field 2 is_agree: 1 agree, 0 cancel), and the server's answer takes both
+        // off the list.
+        PBCharFriendBase cid = new PBCharFriendBase { char_id = 5151UL << 24, char_name = "Cid", char_level = 12 };
+        PBMsgFriendAddTFriendsNotice asked = new PBMsgFriendAddTFriendsNotice();
+        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = cid });
+        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = new PBCharFriendBase { char_id = 6161UL << 24, char_name = "Dan" } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, asked);
+        Transform requests = friends.transform.Find("Anchor/Friends/add/apply/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
+        Assert.Equal(new[] { "Cid", "Dan" }, Shown(requests, "l0"));
+        TestSupport.Click(requests.gameObject, "it1/btn0");
+        Assert.Equal("MSG_AddFriendAckRequest 1=" + cid.char_id + " 2=1", TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
+        TestSupport.Click(requests.gameObject, "it2/btn1");
+        Assert.Equal("MSG_AddFriendAckRequest 1=" + (6161UL << 24), TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
+        PBMsgFriendRemoveTFriendsNotice answered = new PBMsgFriendRemoveTFriendsNotice { friend_type = EFriendType.EFriendType_Negative };
+        answered.friend_ids.AddRange(new ulong[] { cid.char_id, 6161UL << 24 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, answered);
+        Assert.Empty(Shown(requests, "l0"));
+
+        // Bob accepts and Cid is added: the server adds both, and the my-friends tab draws the
+        // friends after the helper's row (rows by friendship weight: Ann's level is highest).
         PBMsgFriendAddTFriendsNotice accepted = new PBMsgFriendAddTFriendsNotice();
         accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = found.char_base });
+        accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = cid });
         TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, accepted);
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
-        string[] drawn = Shown(friends.transform.Find("Anchor/Friends/contacts/List0/ListView"), "l0");
-        Assert.Equal(new[] { "Ann", "Bob" }, new[] { drawn[1], drawn[2] });
+        Transform contacts = friends.transform.Find("Anchor/Friends/contacts/List0/ListView");
+        Assert.Equal(new[] { "Ann", "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
+
+        // Ann's menu button opens the menu on her, whose friend entry offers her removal; confirmed,
+        // it is asked for, and the server's answer redraws the list without her.
+        TestSupport.Click(contacts.Cast<Transform>().First(r => r.gameObject.activeSelf && r.Find("l0").GetComponent<UILabel>().text == "Ann").gameObject, "it1/b1");
+        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+        Transform remove = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it3");
+        Assert.Equal("del_friend", remove.Find("rl").GetComponent<ExUIRichLabel>().text);
+        TestSupport.Click(remove.gameObject, ".");
+        TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+        Assert.Equal("MSG_RemoveFriendRequest 1=4141", TestSupport.Request(EDalrotecMessageId.MSG_RemoveFriendRequest));
+        PBMsgFriendRemoveTFriendsNotice removed = new PBMsgFriendRemoveTFriendsNotice { friend_type = EFriendType.EFriendType_Normal };
+        removed.friend_ids.Add(4141);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, removed);
+        Assert.Equal(new[] { "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
     }
 
     [Fact]
     public void MailShowsTheMailboxReadsTheFirstMailAndDeletesIt()
     {
         SocialWorld.Enter();
-        // The server hands over the mailbox: one unread mail without attachments.
+        // The server hands over the mailbox: one unread mail with a text and two attachments.
         PBMailResponse box = new PBMailResponse();
         box.change_type = 0;
         PBMail mail = new PBMail();
         mail.mail_id = 5;
         mail.title = "Welcome";
+        mail.body = "Two gems for you";
         mail.send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        mail.attachment.Add(new PBAttachment { sheet_id = 2301, quantity = 1 });
+        mail.attachment.Add(new PBAttachment { sheet_id = 2302, quantity = 3 });
         box.mail_list.Add(mail);
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
 
@@ -134,11 +172,29 @@ public class Jobs_Social_Tests
         GameUIPanelBase panel = TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Steps(3);
 
-        // The first row is shown and chosen; being unread, it is reported read.
+        // The first row is shown and chosen: its text, time and attachments show; being unread, it
+        // is reported read.
         Transform row = panel.transform.Find("Anchor/Mail/List0/ListView").GetChild(1);
         Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
-        // Field 1 the operation (kRead 1, kDelete 2), field 2 the mail ids.
+        Assert.Equal("Two gems for you", panel.transform.Find("Anchor/Mail/content").GetComponent<ExUIRichLabel>().text);
+        Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(mail.send_time).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss"),
+            panel.transform.Find("Anchor/Mail/time").GetComponent<UILabel>().text);
+        Transform reward = panel.transform.Find("Anchor/Mail/reward");
+        Assert.Equal(2301u, reward.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal(2302u, reward.Find("it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.False(reward.Find("it2").gameObject.activeSelf);
+        // Field 1 the operation (kRead 1, kDelete 2, kGetAccessory 3), field 2 the mail ids.
         Assert.Equal("MSG_MailBox_Require 1=1 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
+
+        // With attachments, its button takes them and does not delete the mail; the server's
+        // answer (the mail read, nothing attached) empties its attachments.
+        TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
+        Assert.Equal("MSG_MailBox_Require 1=3 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
+        PBMailResponse taken = new PBMailResponse();
+        taken.change_type = 2;
+        taken.mail_list.Add(new PBMail { mail_id = 5, status = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, taken);
+        Assert.False(reward.Find("it0").gameObject.activeSelf);
 
         // With nothing attached, its button deletes it; the server's deletion empties the box.
         TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
@@ -156,11 +212,21 @@ public class Jobs_Social_Tests
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
 
-        // Out of a team, the join button opens the team window on its nearby page, which asks for
-        // the players nearby.
+        // The team tab's first press shows the team page and opens no window. Out of a team, its
+        // join button opens the team window on its nearby page, which asks for the players nearby;
+        // the server's answer lists two.
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        Assert.False(GameUIManager.instance.IsPanelVisible("team_panel"));
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn1");
-        TestSupport.Open("team_panel", "CUITeamPanel");
+        GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
         Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
+        PBMsgScreenPlayerInfoResponse nearby = new PBMsgScreenPlayerInfoResponse();
+        nearby.infos.Add(new PBScreenPlayerInfo { player_id = 7001, player_name = "Ann" });
+        nearby.infos.Add(new PBScreenPlayerInfo { player_id = 7002, player_name = "Bob" });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
+        TestSupport.Steps(30);
+        Transform[] players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
+        Assert.Equal(new[] { "Ann", "Bob" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
 
         // The team button asks first; confirmed, the team is built.
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
@@ -185,6 +251,23 @@ public class Jobs_Social_Tests
 
         // The main screen's team page shows the leader's head.
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
+
+        // In the team, Ann's row invites her; she joins, and the main screen shows a second head
+        // (heads in the order of the team's slots: a new member takes the last free one, below the
+        // leader's).
+        TestSupport.Click(players[0].gameObject, "btn0");
+        Assert.Equal("MSG_TeamProposal_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamProposal_Request));
+        member.role_id = 2;
+        member.base_data.full_id = 7001;
+        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Ann");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
+        Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
+
+        // Closed, the team window opens again in the team from the team tab pressed while its page
+        // shows.
+        TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        TestSupport.Open("team_panel", "CUITeamPanel");
     }
 
     [Fact]
@@ -208,7 +291,30 @@ public class Jobs_Social_Tests
         all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, all));
         TestSupport.Steps(30);
-        Assert.Equal(new[] { "Ravens", "Owls" }, Shown(join.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+        Transform guilds = join.transform.Find("Anchor/Window/listview/ListView");
+        Assert.Equal(new[] { "Ravens", "Owls" }, Shown(guilds, "l_name"));
+
+        // The first guild, selected, is applied to and the server refuses: its code is shown. The
+        // second, pressed, is applied to: its row shows it and the button turns to cancel. Quick
+        // join: the server applies to both.
+        ActivityWorld.Shown();
+        TestSupport.Click(join.gameObject, "Anchor/Window/Btn2");
+        Assert.Equal("MSG_GuildApplyJoin_Request 1=31", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplyJoin_Request));
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplyJoin_Response, 2, null));
+        TestSupport.Steps(30);
+        Assert.Contains("[2]", ActivityWorld.Shown());
+        TestSupport.Click(guilds.Find("1").gameObject, ".");
+        TestSupport.Click(join.gameObject, "Anchor/Window/Btn2");
+        Assert.Equal("MSG_GuildApplyJoin_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplyJoin_Request));
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplyJoin_Response, 1, null));
+        Assert.True(TestSupport.StepUntil(() => Applied(guilds) == "Owls"));
+        Assert.True(TestSupport.StepUntil(() => join.transform.Find("Anchor/Window/Btn2/Label").GetComponent<UILabel>().text == "CancelApply"));
+        TestSupport.Click(join.gameObject, "Anchor/Window/Btn3");
+        Assert.Equal("MSG_GuildQuickJoin_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildQuickJoin_Request));
+        PBGuildQuickJoinResponse quick = new PBGuildQuickJoinResponse();
+        quick.new_applied_guild_id.AddRange(new ulong[] { 31, 32 });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildQuickJoin_Response, 1, quick));
+        Assert.True(TestSupport.StepUntil(() => Applied(guilds) == "Ravens,Owls"));
 
         // The search page takes a guild id: a name is refused before anything is sent; the id is
         // searched and the guild found is listed.
@@ -259,6 +365,15 @@ public class Jobs_Social_Tests
         foreach (Transform row in list)
             if (row.gameObject.activeSelf) texts.Add(row.Find(label).GetComponent<UILabel>().text);
         return texts.ToArray();
+    }
+
+    // The names of the shown guild rows marked as applied to.
+    static string Applied(Transform list)
+    {
+        System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+        foreach (Transform row in list)
+            if (row.gameObject.activeSelf && row.Find("l_shenqing").gameObject.activeSelf) names.Add(row.Find("l_name").GetComponent<UILabel>().text);
+        return string.Join(",", names);
     }
 
     [Fact]
