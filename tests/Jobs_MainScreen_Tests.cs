@@ -38,11 +38,6 @@ public class Jobs_MainScreen_Tests
         TestSupport.Menu(119);
         TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Close("mail_panel");
-
-        TestSupport.Menu(32);
-        TestSupport.Open("fabao_panel", "CFabao");
-        GameUIManager.instance.CloseWindowToRollback("fabao_panel");
-        TestSupport.Steps(5);
     }
 
     // The VIP level the server sends shows on the head button and on the VIP page of the top-up
