@@ -252,9 +252,21 @@ public class Jobs_Social_Tests
         // The main screen's team page shows the leader's head.
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
 
-        // In the team, Ann's row invites her; she joins, and the main screen shows a second head
-        // (heads in the order of the team's slots: a new member takes the last free one, below the
-        // leader's).
+        // Closed, the team window opens again in the team from the team tab pressed while its page
+        // shows, on its members; its nearby tab shows the nearby page and asks again. Ann, listed,
+        // is invited from her row; she joins, and the main screen shows a second head (heads in the
+        // order of the team's slots: a new member takes the last free one, below the leader's).
+        TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        team = TestSupport.Open("team_panel", "CUITeamPanel");
+        Assert.False(team.transform.Find("Anchor/Window/nearby").gameObject.activeSelf);
+        TestSupport.Click(team.gameObject, "rAnchor/Tab2");
+        Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
+        nearby.infos[1].player_name = "Cid";
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
+        TestSupport.Steps(30);
+        players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeInHierarchy).ToArray();
+        Assert.Equal(new[] { "Ann", "Cid" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
         TestSupport.Click(players[0].gameObject, "btn0");
         Assert.Equal("MSG_TeamProposal_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamProposal_Request));
         member.role_id = 2;
@@ -262,12 +274,7 @@ public class Jobs_Social_Tests
         member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Ann");
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
         Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
-
-        // Closed, the team window opens again in the team from the team tab pressed while its page
-        // shows.
         TestSupport.Close("team_panel");
-        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
-        TestSupport.Open("team_panel", "CUITeamPanel");
     }
 
     [Fact]
