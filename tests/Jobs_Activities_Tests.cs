@@ -73,11 +73,12 @@ public class Jobs_Activities_Tests
     // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
     // and members out of 4. Applying to the first is refused (its code shown); the second is
     // applied to, and the list the server then sends has it as the user's own team: its row offers
-    // to leave and the own-team block shows its activity. Left, the block is hidden again.
+    // to leave and the own-team block shows its activity, whose buttons call friends to it and
+    // enter its dungeon. Left, the block is hidden again.
     [Fact]
     public void MultiplayerTeamTabListsTheMatchingTeams()
     {
-        TestSupport.EnterWorld();
+        GameServer server = TestSupport.EnterWorld();
         TestSupport.Menu(30);
         GameUIPanelBase panel = TestSupport.Open("multiplayer_panel", "CMultipPlayerActivityPanel");
         try
@@ -110,6 +111,13 @@ public class Jobs_Activities_Tests
             Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/Label").GetComponent<UILabel>().text == "LeaveTeam"));
             Assert.Equal("apply_team", list.Find("0/btn/Label").GetComponent<UILabel>().text);
             Assert.True(own.activeSelf && !none.enabled);
+
+            // Its activity's dungeon for the user's level (2403, 0x963; counter type 30): friends
+            // are called to it, then it is entered.
+            TestSupport.Click(own, "btn0");
+            Assert.Equal("MSG_TeamCallFriend_Request 1=30 2=2403", server.WaitFor("MSG_TeamCallFriend_Request"));
+            TestSupport.Click(own, "btn1");
+            Assert.Equal("DUNGN:ENTER 00000963000000000000000000", server.WaitFor("DUNGN:ENTER"));
 
             TestSupport.Click(list.Find("1").gameObject, "btn");
             Assert.Equal("MSG_TeamLeave_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamLeave_Request));
