@@ -837,7 +837,7 @@ internal class UIChatPanel2 : GameUIPanelBase
             mTeamLabel.SetActive(false);
         }
         //checkbotton
-        if (ChatManager.GetInstance().mCheckBox.Count > (int)TChatChannel.system && mCheck != null)
+        if (ChatManager.GetInstance().mCheckBox.Count > (int)ChatManager.GetInstance().GetUIChatChannel() && mCheck != null)
         {
             mCheck.isChecked = ChatManager.GetInstance().mCheckBox[(int)ChatManager.GetInstance().GetUIChatChannel()];
         }
