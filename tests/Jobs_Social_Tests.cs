@@ -148,6 +148,18 @@ public class Jobs_Social_Tests
         removed.friend_ids.Add(4141);
         TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, removed);
         Assert.Equal(new[] { "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
+
+        // The energy tab lists the friends; Bob's give button gives him energy (field 2 the friend,
+        // zigzag-coded: 4242 is 8484 on the wire), and the server's update marks it given.
+        TestSupport.Click(friends.gameObject, "rAnchor/Tab2");
+        Transform energy = friends.transform.Find("Anchor/tili/listview/ListView");
+        Assert.Equal(new[] { "Cid", "Bob" }, Shown(energy, "l0"));
+        Func<Transform> bob = () => energy.Cast<Transform>().First(r => r.gameObject.activeSelf && r.Find("l0").GetComponent<UILabel>().text == "Bob");
+        TestSupport.Click(bob().gameObject, "b2");
+        Assert.Equal("MSG_FriendGiveEnergy_Request 2=8484", TestSupport.Request(EDalrotecMessageId.MSG_FriendGiveEnergy_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateTFriends_Notice, new PBMsgFriendUpdateTFriendsNotice { char_id = 4242, friend_type = (int)EFriendType.EFriendType_Normal, key_type = EFriendUpdateType.EFriendUpdateType_GiveState, sint_val = 1 });
+        Assert.False(bob().Find("b2").GetComponent<UIButton>().isEnabled);
+        TestSupport.Close("friends_panel");
     }
 
     [Fact]
