@@ -5,8 +5,8 @@ using Xunit;
 
 // The main screen as a user finds it in the world (TestSupport.EnterWorld): the menu panel
 // (CUIMenuPanel) builds a button for each entry of the shipped menu config on the side its dir
-// names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager); the
-// head's VIP button and level (CUIHeadPanel).
+// names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager); its
+// arrows fold the rows away; the head's VIP button and the head itself (CUIHeadPanel).
 [Collection("Engine")]
 public class Jobs_MainScreen_Tests
 {
@@ -38,6 +38,23 @@ public class Jobs_MainScreen_Tests
         TestSupport.Menu(119);
         TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Close("mail_panel");
+
+        // The arrows fold the top row, the bottom row with the chat strip, and the quest tracking
+        // (its page, tasks or team, hidden once it has slid out) away, and bring them back.
+        Transform top = TestSupport.Find("main_interface_panel", "menu_panel/TopAnchor/parent").transform;
+        Transform bottom = TestSupport.Find("main_interface_panel", "menu_panel/MLAnchor/Window").transform;
+        GameObject quests = TestSupport.Find("main_interface_panel", "quest_tracking_panel/Anchor/Window/TaskList");
+        if (!quests.activeSelf)
+            quests = TestSupport.Find("main_interface_panel", "quest_tracking_panel/Anchor/Window/Team");
+        Vector3 topShown = top.localPosition, bottomShown = bottom.localPosition;
+        foreach (bool back in new[] { false, true })
+        {
+            TestSupport.Press("main_interface_panel", "menu_panel/TopAnchor/Btn3");
+            TestSupport.Press("main_interface_panel", "menu_panel/MLAnchor/Btn0");
+            TestSupport.Press("main_interface_panel", "quest_tracking_panel/Anchor/Window/Btn0");
+            Assert.True(TestSupport.StepUntil(() => (top.localPosition == topShown) == back && (bottom.localPosition == bottomShown) == back
+                && quests.activeSelf == back && !top.GetComponent<TweenPosition>().enabled && !bottom.GetComponent<TweenPosition>().enabled));
+        }
     }
 
     // The VIP level the server sends shows on the head button and on the VIP page of the top-up
@@ -68,5 +85,10 @@ public class Jobs_MainScreen_Tests
         TestSupport.Steps(5);
         // Unloaded, as the game's unload timer does, so the next opening asks the mall info again.
         GameUIManager.instance.RemoveWindow("top_up_panel");
+
+        // The head opens the player's own window (window 0).
+        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b1");
+        TestSupport.Open("property_background_panel", "CPropertyBackgroundPanel");
+        TestSupport.Close("property_background_panel");
     }
 }
