@@ -78,6 +78,17 @@ public class Jobs_Community_Tests
         Assert.Equal(TestSupport.CharacterName, photo.transform.Find("Anchor_b/Window/labelRoleName").GetComponent<UILabel>().text);
         TestSupport.Steps(20);
         Assert.Equal(claimed, ActivityWorld.Count(server, "MSG_QuestCanAward_Request"));
+        // Held down, the left arrow turns the user's model for the picture; let go, it stops.
+        Transform model = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosInstance().GetTransform();
+        Quaternion facing = model.rotation;
+        GameObject left = photo.transform.Find("Anchor_b/Window/btnL").gameObject;
+        UICamera.Notify(left, "OnPress", true);
+        TestSupport.Steps(10);
+        UICamera.Notify(left, "OnPress", false);
+        Quaternion turned = model.rotation;
+        Assert.NotEqual(facing, turned);
+        TestSupport.Steps(5);
+        Assert.Equal(turned, model.rotation);
         // The photo taken is saved as a JPEG picture for sharing.
         string picture = Application.persistentDataPath + "/wxshare.jpg";
         System.IO.File.Delete(picture);

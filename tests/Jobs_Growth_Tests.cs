@@ -159,10 +159,15 @@ public class Jobs_Growth_Tests
         TestSupport.Close("affirm_panel");
         TestSupport.Close("battle_info_panel");
 
-        // The cave is entered: the server's yes has the game start the dungeon.
+        // The cave is entered: the server's yes has the game start the dungeon. Cleared, it offers
+        // a sweep, which without a sweep ticket in the bag is refused with a word, nothing sent.
         TestSupport.Click(stages.gameObject, "0/btn0");
         info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Cave[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
+        ActivityWorld.Shown();
+        TestSupport.Click(info.gameObject, "Anchor/Window/Btn1");
+        Assert.Contains("RushTikNull", ActivityWorld.Shown());
+        Assert.Equal(0, ActivityWorld.Count(server, "MSG_DungeonRush_Request"));
         TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
         Assert.Equal("MSG_DungeonEnter_Request 1=2303", server.WaitFor("MSG_DungeonEnter_Request"));
         server.SendProto(EDalrotecMessageId.MSG_DungeonEnter_Response, new PBMsgDungeonEnterResponse { ret_code = 1 });

@@ -72,10 +72,12 @@ public class Jobs_Items2_Tests
             Assert.Equal("30", goods.Find("price").GetComponent<UILabel>().text);
             Assert.False(goods.Find("sell").gameObject.activeSelf);
 
-            // Two potions: the goods' id, count and price go to the server.
+            // Two potions, one less than the three the money buys: the goods' id, count and price
+            // go to the server.
             TestSupport.Click(goods.gameObject, "b_buy_M");
             GameUIPanelBase buy = TestSupport.Open("buy_panel", "CStoreBuyPanel");
-            buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>().value = "2";
+            TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b3");
+            TestSupport.Click(buy.gameObject, "Anchor/Window/lv2/b-");
             TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
             // shop_id ZigZag; goods: id 7, count 2, price 30.
             Assert.Equal("MSG_ShopGoodsBuy_Request 1=2 2={2=7 3=2 5=30}", TestSupport.Request(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));

@@ -378,11 +378,10 @@ public class Jobs_Items_Tests
         Transform goods = mall.transform.Find("Anchor/Window/ListView/0");
         Assert.NotNull(goods);
 
-        // Two potions at 50 each out of 120.
+        // Two potions at 50 each out of 120: one more than the one offered.
         TestSupport.Click(goods.gameObject, "b_buy_M");
         GameUIPanelBase buy = TestSupport.Open("mallbuy_panel", "SuperBuyPanel");
-        UIInput count = buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();
-        count.value = "2";
+        TestSupport.Click(buy.gameObject, "Anchor/Window/lv2/b+");
         TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
         // shop_id and quantity ZigZag.
         string request = TestSupport.Request(EDalrotecMessageId.MSG_MallGoodsBuy_Request);
