@@ -276,6 +276,7 @@ public class Jobs_Social_Tests
         SocialWorld.Enter();
         // The server tells the player is in no guild.
         PBGuildIdInform noGuild = new PBGuildIdInform();
+        noGuild.my_char_id = 7;
         noGuild.guild_info = new PBGuildSummary();
         TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
         GameUIPanelBase menu = SocialWorld.MainMenu();
@@ -344,18 +345,36 @@ public class Jobs_Social_Tests
         Assert.Contains("\"Wolves\"", sent);
         Assert.Contains("\"Hunt\"", sent);
 
-        // The server creates it: the player's guild is set and the guild window replaces the hub.
+        // The server creates it with the player as its leader: the player's guild is set and the
+        // guild window replaces the hub.
         PBGuildCreateResponse created = new PBGuildCreateResponse();
         created.guild_info = new PBGuildSummary();
         created.guild_info.guild_id = 9;
         created.guild_info.guild_name = "Wolves";
         created.guild_info.detail = new PBGuildDetail();
+        created.guild_info.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
         TestSupport.Steps(30);
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
-        TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
+        GameUIPanelBase guild = TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
         TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+
+        // The leader's applicants tab asks for those who applied and lists them; the second is
+        // accepted.
+        TestSupport.Click(guild.gameObject, "rAnchor/Tab4");
+        Assert.Equal("MSG_GuildApplicants_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplicants_Request));
+        GameUIPanelBase applicants = TestSupport.Open("guild_member_apply_panel", "CGuildMemberApplyPanel");
+        PBGuildApplicantsResponse applied = new PBGuildApplicantsResponse();
+        applied.applicants.Add(new PBGuildApplicant { char_id = 41, char_name = "Ann" });
+        applied.applicants.Add(new PBGuildApplicant { char_id = 42, char_name = "Bo" });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplicants_Response, 1, applied));
+        TestSupport.Steps(30);
+        Transform rows = applicants.transform.Find("Anchor/Window/listview/ListView");
+        Assert.Equal(new[] { "Ann", "Bo" }, Shown(rows, "NameLabel"));
+        TestSupport.Click(rows.Find("1").gameObject, "btn0");
+        Assert.Equal("MSG_GuildApplyConfirm_Request 1=42", SocialWorld.Server.WaitFor("MSG_GuildApplyConfirm_Request"));
+        TestSupport.Close("guild_background_panel");
     }
 
     // The texts of the label at that path in the shown rows of a list view.
@@ -408,6 +427,7 @@ public class Jobs_Social_Tests
         info.char_info = new PBMsgCharInfo();
         info.char_info.char_base = new PBMsgCharBase();
         info.char_info.char_base.char_id = 5151;
+        info.char_info.char_base.user_id = 88;
         info.char_info.char_base.char_name = "Cid";
         info.char_info.char_base.level = 23;
         info.char_info.char_base.visual_prop = new PBMsgVPInfo();
@@ -423,12 +443,18 @@ public class Jobs_Social_Tests
         Assert.Equal(5, all.Split(" 2=").Length - 1);
         Assert.False(GameUIManager.instance.IsPanelVisible("function_menu_panel"));
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-        TestSupport.Open("player_background_panel", "CPlayerBgPanel");
+        GameUIPanelBase player = TestSupport.Open("player_background_panel", "CPlayerBgPanel");
 
         // It opens on its attribute page, which shows the player's name and level.
         GameUIPanelBase att = TestSupport.Open("player_attribute_panel", "CPlayerAttPanel");
         Assert.Equal("Cid", att.transform.Find("cAnchor/Window/name").GetComponent<UILabel>().text);
         Assert.Equal("23", att.transform.Find("cAnchor/Window/lv").GetComponent<UILabel>().text);
+
+        // Its gem page asks for that player's gems.
+        TestSupport.Click(player.gameObject, "rAnchor/Tab2");
+        TestSupport.Open("player_jewel_panel", "CPlayerJewelPanel");
+        Assert.Equal("MSG_GemState_Request 1=88", TestSupport.Request(EDalrotecMessageId.MSG_GemState_Request));
+        TestSupport.Close("player_background_panel");
     }
 
     [Fact]
