@@ -4,7 +4,8 @@ using Xunit;
 using ZentaRix;
 
 // Equipment from the main screen (menu 3): the workshop window on its upgrade page, where the
-// chosen piece's soul balls (vita) are lit one by one, its enchant (baptize) page and its repair page.
+// chosen piece's soul balls (vita) are lit one by one, its enchant (baptize), appraisal (identify),
+// breakdown (resolve) and repair pages.
 [Collection("Engine")]
 public class Jobs_Equip_Tests
 {
@@ -94,8 +95,9 @@ public class Jobs_Equip_Tests
             Assert.Equal("30%", upgrade.transform.Find("Anchor/rate").GetComponent<UILabel>().text);
 
             // The consume table prices the ball in lingqi, to be confirmed; with 10 lingqi held,
-            // confirmed, ball 0 is lit.
+            // confirmed, ball 0 is lit. The workshop's balance shows the lingqi held (p0).
             Lingqi(10);
+            Assert.Equal("10", GameUIManager.instance.GetWindow("equip_background_panel").transform.Find("trAnchor/p0/Label").GetComponent<UILabel>().text);
             TestSupport.Click(upgrade.gameObject, "Anchor/up");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
             TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
@@ -151,23 +153,23 @@ public class Jobs_Equip_Tests
         }
         catch
         {
-            LeaveEnchant();
+            LeavePage("equip_baptize_panel");
             throw;
         }
     }
 
-    // Back on the upgrade tab, which the workshop opens on next time, then closed. The closed enchant
-    // page is unloaded, as the game's unload timer (every 10 s of game time) does: a page still loaded
-    // keeps its filter, so its next opening picks no piece and asks nothing; whether the timer has run
-    // by then depends on how many frames earlier tests ran.
-    static void LeaveEnchant()
+    // Back on the upgrade tab, which the workshop opens on next time, then closed. The closed page
+    // (enchant, appraisal, breakdown) is unloaded, as the game's unload timer (every 10 s of game
+    // time) does: a page still loaded keeps its filter, so its next opening picks no piece and asks
+    // nothing; whether the timer has run by then depends on how many frames earlier tests ran.
+    static void LeavePage(string page)
     {
         if (GameUIManager.instance.IsPanelVisible("affirm_panel"))
             GameUIManager.instance.CloseWindowToRollback("affirm_panel");
         if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
             TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab0");
         Leave();
-        GameUIManager.instance.RemoveWindow("equip_baptize_panel");
+        GameUIManager.instance.RemoveWindow(page);
     }
 
     // The sword's enchant state: scored at 100, a new roll of its properties at 10 lingqi; the
@@ -237,7 +239,7 @@ public class Jobs_Equip_Tests
         }
         finally
         {
-            LeaveEnchant();
+            LeavePage("equip_baptize_panel");
         }
     }
 
@@ -260,7 +262,97 @@ public class Jobs_Equip_Tests
         }
         finally
         {
-            LeaveEnchant();
+            LeavePage("equip_baptize_panel");
+        }
+    }
+
+    // The sword's appraisal as the server gives it: scored at 100, a new appraisal at 5 money and one
+    // potion (item sheet 2); the appraised properties scored as given (none when appraised is 0).
+    static PBMsgEvaInfo Appraised(int appraised)
+    {
+        PBMsgEvaInfo info = new PBMsgEvaInfo();
+        info.item_slot = new PBMsgSlot();
+        info.item_slot.inv_type = (int)INVENTORY.TInventory.enBag;
+        info.score_cur = 100;
+        info.score_ech = appraised;
+        info.cost_my = 5;
+        info.item_sheet = "potion.sitem";
+        info.item_count = 1;
+        info.sta_pro_cur = new PBProperties();
+        if (appraised > 0)
+        {
+            info.sta_pro_ech = new PBProperties();
+            PBProperty better = new PBProperty();
+            better.funcMode = 1;
+            better.funcType = 1;
+            better.value = 9;
+            info.sta_pro_ech.properties.Add(better);
+        }
+        return info;
+    }
+
+    [Fact]
+    public void IdentifyTabAppraisesTheSwordWithThePotionInTheBag()
+    {
+        OpenUpgradeWithSword();
+        try
+        {
+            // A potion beside the sword, in bag slot 1: the appraisal's material.
+            ItemsWorld.Bag(2, 0, 20, 2);
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab1");
+            GameUIPanelBase identify = TestSupport.Open("equip_identify_panel", "CEquipIdentifyPanel");
+            // The page lists the sword alone, picks it and asks its appraisal (the bag, inv_type 2).
+            Assert.Equal("MSG_EvaInfo_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_EvaInfo_Request));
+            Assert.Null(identify.transform.Find("Anchor/ListView/1"));
+            PBMsgEvaInfoResponse info = new PBMsgEvaInfoResponse();
+            info.ret_code = (int)Common.EMessageCode.COMMON_SUCCESS;
+            info.eva_info = Appraised(0);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_EvaInfo_Response, info);
+            Assert.Equal("100", identify.transform.Find("Anchor/P1/score").GetComponent<UILabel>().text);
+            Assert.Equal("5", identify.transform.Find("Anchor/money").GetComponent<UILabel>().text);
+
+            // Appraised (oper 1) with the potion held: the server's new appraisal, scored 120, shows its gain.
+            TestSupport.Click(identify.gameObject, "Anchor/appraise");
+            Assert.Equal("MSG_Evaluate_Request 1={1=2} 2=1", TestSupport.Request(EDalrotecMessageId.MSG_Evaluate_Request));
+            PBMsgEvaResponse appraised = new PBMsgEvaResponse();
+            appraised.ret_code = 1;
+            appraised.oper = 1;
+            appraised.eva_info = Appraised(120);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Evaluate_Response, appraised);
+            Assert.Equal("120", identify.transform.Find("Anchor/P2/score").GetComponent<UILabel>().text);
+            Assert.Equal("+20\u2191", identify.transform.Find("Anchor/effect").GetComponent<ExUIRichLabel>().text);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0, 20);
+            LeavePage("equip_identify_panel");
+        }
+    }
+
+    [Fact]
+    public void ResolveTabBreaksDownThePickedSword()
+    {
+        OpenUpgradeWithSword();
+        try
+        {
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab3");
+            GameUIPanelBase resolve = TestSupport.Open("equip_resolve_panel", "CEquipResolvePanel");
+            // The sword's row picked: it goes into the first breakdown slot.
+            TestSupport.Click(resolve.gameObject, "Anchor/Window/ListView/0");
+            Transform slot = resolve.transform.Find("Anchor/Window/P0/it0");
+            Assert.Equal(20u, slot.GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+
+            // Broken down: its bag slot 0 (the list's one entry) is sent.
+            TestSupport.Click(resolve.gameObject, "Anchor/Window/Btn0");
+            Assert.Equal("MSG_ItemDis_Request 1=0", TestSupport.Request(EDalrotecMessageId.MSG_ItemDis_Request));
+            PBMsgItemDisResponse done = new PBMsgItemDisResponse();
+            done.ret_code = 1;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemDis_Response, done);
+            Assert.Null(slot.GetComponent<UIGameItemEx2>().GetSheet());
+        }
+        finally
+        {
+            LeavePage("equip_resolve_panel");
         }
     }
 
