@@ -139,6 +139,10 @@ public class Jobs_Items2_Tests
             Assert.True(unit.m_OwnFlag);
             Assert.Equal(3, unit.m_level);
             Assert.Equal("Horse", unit.m_Sheet.mName);
+            // Its looks tab (rAnchor/Tab2) shows the looks page, with the horse's level.
+            TestSupport.Click(mounts.gameObject, "rAnchor/Tab2");
+            Assert.True(mounts.transform.Find("Anchor/fashion").gameObject.activeInHierarchy);
+            Assert.Equal("3", mounts.transform.Find("Anchor/fashion/lv1").GetComponent<UILabel>().text);
 
             TestSupport.Click(mounts.gameObject, "trAnchor/Btn0");
             Assert.False(GameUIManager.instance.IsPanelVisible("mount_panel"));

@@ -109,6 +109,11 @@ public class Jobs_Runes_Tests
             RuneUnit rune = MountManager.GetInstance().GetMountUnitBySlotID(1).m_RuneList.Find(r => r.m_SlotIndex == RuneSlot);
             Assert.Equal(2, rune.m_Sheet.GetRuneLevel());
             Assert.Equal("2", levelUp.transform.Find("Anchor/p1/l4").GetComponent<UILabel>().text);
+
+            // Its close button (Anchor/btn) goes back to the mount window's rune page.
+            TestSupport.Click(levelUp.gameObject, "Anchor/btn");
+            Assert.False(GameUIManager.instance.IsPanelVisible("feijian_fuwen_level_panel"));
+            Assert.True(TestSupport.Visible("mount_panel"));
         }
         finally
         {
