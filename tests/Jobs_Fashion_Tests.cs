@@ -76,6 +76,9 @@ public class Jobs_Fashion_Tests
             Assert.False(page.Find("l_tips1").gameObject.activeSelf);
             Assert.False(page.Find("l_tips2").gameObject.activeSelf);
 
+            // The window's balance shows the 10 lingqi held (p0).
+            Assert.Equal("10", panel.transform.Find("trAnchor/p0/Label").GetComponent<UILabel>().text);
+
             // The advance button: the consume table prices the advance in lingqi, to be confirmed
             // (the 10 lingqi held), then the keep-bonuses window is confirmed.
             Assert.Equal(Common.TConsumeType.LingQi, Singleton<VItemManager>.GetInstance().GetConsumeReplaceType(Common.TConsumeFunction.FashionAdvance));
