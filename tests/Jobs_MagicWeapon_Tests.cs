@@ -34,10 +34,13 @@ public class Jobs_MagicWeapon_Tests
                 ("MAGIC_WEAPON:1:SHEET", 2100), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 30), ("MAGIC_WEAPON:ACTIVE_ID", 7001));
             Assert.Equal(2, list.GetCount());
 
-            // The second one chosen: its advance preview is asked with its id; the answer shows
-            // beside its constitution.
+            // The second one chosen: its advance preview is asked once, with its id; the answer
+            // shows beside its constitution.
+            int asked = ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponTryAdvance_Request");
             TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
             Assert.Equal("MSG_MagicWeaponTryAdvance_Request 1=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponTryAdvance_Request));
+            TestSupport.Steps(20);
+            Assert.Equal(asked + 1, ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponTryAdvance_Request"));
             PBMagicWeaponTryAdvanceResponse preview = new PBMagicWeaponTryAdvanceResponse();
             preview.ret_code = 1;
             preview.property.AddRange(new[] { 45, 20, 18, 16, 14 });

@@ -233,7 +233,7 @@ public class CFabaoGrade : GameUIPanelBase
 	/// </summary>
 	private void RefreshUI(ClientEvent eve)
 	{
-		this.RefreshUI(Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon);
+		this.m_SelectMagicId = Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon.GetId();
 		this.FlushLevel();
 		this.FlushGrade(null);
 	}
