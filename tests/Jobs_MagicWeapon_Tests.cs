@@ -8,7 +8,8 @@ using ZentaRix;
 // The player's magic weapons (法宝) from the main screen (menu 32): the server's database update
 // brings them (MAGIC_WEAPON entries: id, sheet, attributes), the window lists them, the one chosen
 // asks its advance preview with its id, and the server's answer shows on the upgrade page; its
-// advance is sent with its id, one at its top level is refused.
+// advance is sent with its id, one at its top level is refused; fed an experience item on its
+// level page, its new level shows.
 [Collection("Engine")]
 public class Jobs_MagicWeapon_Tests
 {
@@ -77,6 +78,52 @@ public class Jobs_MagicWeapon_Tests
         {
             ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0), ("MAGIC_WEAPON:1:ID", 0),
                 ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 0), ("MAGIC_WEAPON:ACTIVE_ID", 0));
+            Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
+            TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");
+        }
+    }
+
+    // A weapon levelled on its level page: the experience item pet_config names that the bag
+    // holds is chosen and fed (the swallow request with the weapon's id and the item), and the
+    // server's update and answer show the weapon's new level; no step throws.
+    [Fact]
+    public void AWeaponFedAnExperienceItemShowsItsNewLevel()
+    {
+        TestSupport.EnterWorld();
+        int logged = TestSupport.Log.Count;
+        ItemsWorld.Bag(2, 0, 2102);
+        TestSupport.Menu(32);
+        GameUIPanelBase panel = TestSupport.Open("fabao_panel", "CFabao");
+        TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Tab2");
+        GameUIPanelBase upgrade = TestSupport.Open("fabao_upgrade_panel", "CFabaoGrade");
+        ExUIListViewTest list = panel.transform.Find("Anchor/Attribute/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>();
+        try
+        {
+            // The weapon (level 3) chosen (its preview asked): the level page shows its level.
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 7001), ("MAGIC_WEAPON:0:SHEET", 2100), ("MAGIC_WEAPON:0:LEVEL", 3));
+            TestSupport.Click(list.GetElmBySlot(0).GetMObj(), ".");
+            TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponTryAdvance_Request);
+            Assert.Equal("Lv.3", Label(upgrade, "Anchor/UpGrade/P0/l6"));
+
+            // The second experience item (sheet 2102, one in the bag) chosen and fed: one of it
+            // goes out with the weapon's id (the count ZigZag, shown doubled).
+            TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P0/it1");
+            Assert.Equal("1", Label(upgrade, "Anchor/UpGrade/P0/num"));
+            TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P0/Btn0");
+            Assert.Equal("MSG_MagicWeaponSwallow_Request 1=7001 2={3={1=2102 2=2}}", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponSwallow_Request));
+
+            // The server levels it (its update) and takes the item, then answers: level 4 shows.
+            ServerDatabase.Send(("MAGIC_WEAPON:0:LEVEL", 4));
+            ItemsWorld.Bag(2, 0);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponSwallow_Response, new PBMagicWeaponSwallowRealResponse { ret_code = 1 });
+            Assert.Equal("Lv.4", Label(upgrade, "Anchor/UpGrade/P0/l6"));
+            lock (TestSupport.Log)
+                Assert.DoesNotContain(TestSupport.Log.GetRange(logged, TestSupport.Log.Count - logged), l => l.Contains("Exception"));
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0));
             Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
             TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");
         }

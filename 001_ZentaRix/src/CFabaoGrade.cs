@@ -292,7 +292,7 @@ public class CFabaoGrade : GameUIPanelBase
 		}
 		if (null != this.m_LabelLevel)
 		{
-			this.m_LabelLevel.text = "Lv." + Singleton<PetManager>.GetInstance().m_CurPetInfo.level;
+			this.m_LabelLevel.text = "Lv." + magicWeapnById.GetLevel();
 		}
 	}
 
@@ -396,7 +396,7 @@ public class CFabaoGrade : GameUIPanelBase
 		{
 			this.m_LabelDes.text = string.Format(StringManagerParser.instance().GetStaticStringVal("PetEXP"), this.m_DrugSheet.mSwallowExp);
 		}
-		if (null != this.m_LabelLevel)
+		if (null != this.m_LabelLevel && Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon != null)
 		{
 			this.m_LabelLevel.text = "Lv." + Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon.GetLevel().ToString();
 		}
