@@ -73,7 +73,8 @@ public class Jobs_Activities_Tests
     // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
     // and members out of 4. Applying to the first is refused (its code shown); the second is
     // applied to, and the list the server then sends has it as the user's own team: its row offers
-    // to leave and the own-team block shows its activity. Left, the block is hidden again.
+    // to leave and the own-team block shows the activity of its dungeon (act30's battlefield, 2403).
+    // Left, the block is hidden again.
     [Fact]
     public void MultiplayerTeamTabListsTheMatchingTeams()
     {
@@ -86,7 +87,7 @@ public class Jobs_Activities_Tests
             Assert.Equal("MSG_MatchTeam_Request", TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request));
             PBActivityTeamListResponse teams = new PBActivityTeamListResponse();
             teams.acvitity_team.Add(new PBActivityTeam { team_id = 5, leader_name = "Mage", member_number = 3 });
-            teams.acvitity_team.Add(new PBActivityTeam { team_id = 6, leader_name = "Monk", member_number = 2, sheet_id = 2404 });
+            teams.acvitity_team.Add(new PBActivityTeam { team_id = 6, leader_name = "Monk", member_number = 2, sheet_id = 2403 });
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
             Transform list = panel.transform.Find("Anchor/Window/team/list/ListView");
             Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));

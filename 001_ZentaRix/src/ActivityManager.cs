@@ -559,20 +559,21 @@ public class ActivityManager : Singleton<ActivityManager>
         }
     }
 
+    /// <summary>
+    /// The activity entries the tabs of activity_config name, each once.
+    /// </summary>
     private List<ActivityEntrySheet> GetAllActivityEntrySheets()
     {
         List<ActivityEntrySheet> result = new List<ActivityEntrySheet>();
-        List<EntitySheet> sheets = SheetManager.GetInstance().GetAllSheets((SheetType)EntitySheet.ESheetType.eST_ActivityEntry);
-        if (sheets == null)
+        for (int i = 0; i < m_TabConfList.Count; i++)
         {
-            return result;
-        }
-        for (int i = 0; i < sheets.Count; i++)
-        {
-            ActivityEntrySheet sheet = sheets[i] as ActivityEntrySheet;
-            if (sheet != null)
+            for (int j = 0; j < m_TabConfList[i].m_ActivityItemList.Count; j++)
             {
-                result.Add(sheet);
+                ActivityEntrySheet sheet = SheetManager.GetInstance().GetActivityEntrySheet(m_TabConfList[i].m_ActivityItemList[j].m_AcItem.m_ActSheetName);
+                if (sheet != null && !result.Contains(sheet))
+                {
+                    result.Add(sheet);
+                }
             }
         }
         return result;
