@@ -310,6 +310,38 @@ public class Jobs_World_Tests
         }
     }
 
+    // Another player the server creates beside the user bears the name its record gives him: on
+    // his head bar, and in the target window once he is selected.
+    [Fact]
+    public void AnotherPlayerBearsHisNameOnHisHeadBarAndInTheTargetWindow()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        EntityManager entities = Singleton<EntityManager>.GetInstance();
+        UserEntity user = entities.GetUserEntity();
+        const byte Slot = 41;
+        int x = 0, y = 0, z = 0;
+        Vector3 at = user.GetPosition();
+        GameClient.ClientPosToServerPos(at.x + 1f, at.y, at.z, ref x, ref y, ref z);
+        try
+        {
+            // His data set and the player sheet (property 4), his looks (12: his model, which his
+            // head bar waits for) and his name.
+            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, (4661L << 32) | GameServer.PlayerSheetId }, { 12, 0 } }, "Ann");
+            Assert.True(TestSupport.StepUntil(() => entities.GetEntity(Slot) is PlayerEntity && UIHeadInfoPanelEx.instance.IsHasHeadInfo(Slot)));
+            ExUIRichLabel bar = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + Slot + "/r1", false).GetComponent<ExUIRichLabel>();
+            Assert.Contains(">Ann<", bar.text);
+            Singleton<UserController>.GetInstance().ProcessTarget(Slot);
+            ExUIRichLabel target = TestSupport.Find("battle_interface_panel", "head_panel/ToprightAnchor/normal/l1").GetComponent<ExUIRichLabel>();
+            Assert.True(TestSupport.StepUntil(() => target.text == "Ann"));
+        }
+        finally
+        {
+            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+            TestSupport.StepUntil(() => entities.GetEntity(Slot) == null);
+            user.Selection = 255;
+        }
+    }
+
     // PANEL:IMPULSE_ACTION from the server is handed on as GEUIAction ("panel-id action") to GameUIManager.
     [Fact]
     public void ServerPanelImpulseRaisesTheUIAction()

@@ -594,6 +594,17 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// The player's name property: the show name the head bar, the target window and the
+        /// nearby list read. The literal "NULL" is ignored, as for an NPC.
+        /// </summary>
+        public override void onStringAvailable(uint stringId, ref string value)
+        {
+            if (value == "NULL") return;
+            mBars.SetShowName(value);
+            OnUpdateHeadInfo();
+        }
+
+        /// <summary>
         /// The guild ID is stored directly, and the head label is rebuilt so the guild line
         /// matches.
         /// </summary>
