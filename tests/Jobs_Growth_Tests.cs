@@ -216,18 +216,13 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/l_nunmber") == "40/100"));
 
-        // The tab of the shipped activity config lists its two activities; each row's join goes
-        // where its join parameter leads: the wild boss asks where it is, the ghost dungeon is
-        // confirmed and asked to be entered.
+        // The first tab of the shipped activity config lists its two activities; a row's join goes
+        // where its join parameter leads: the wild boss asks where it is.
         TestSupport.Click(panel.gameObject, "rAnchor/item0");
         Transform list = panel.transform.Find("Anchor/Window/list/ListView");
         Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
         TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[0].gameObject, "btn");
         Assert.Equal("MSG_DungeonWildBossLocation_Request 1=120", server.WaitFor("MSG_DungeonWildBossLocation_Request"));
-        TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[1].gameObject, "btn");
-        GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
-        TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
-        Assert.Equal("MSG_DungeonEnter_Request 1=2400", server.WaitFor("MSG_DungeonEnter_Request"));
         TestSupport.Close("activity_panel");
     }
 

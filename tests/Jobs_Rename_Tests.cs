@@ -56,18 +56,24 @@ public class Jobs_Rename_Tests
         foreach (string panel in new[] { "tips_panel", "package_panel" })
             if (GameUIManager.instance.IsPanelVisible(panel))
                 GameUIManager.instance.CloseWindowToRollback(panel);
-        NameOfUser(server, TestSupport.CharacterName, TestSupport.CharacterName);
+        // The created name back, as the other tests know the user.
+        Name(server, TestSupport.CharacterName);
     }
 
     // The server's name property of the user (slot 0, where it stands), then the name shown.
     static void NameOfUser(GameServer server, string name, string shown)
+    {
+        Name(server, name);
+        Shown(shown);
+    }
+
+    static void Name(GameServer server, string name)
     {
         int x = 0, y = 0, z = 0;
         Vector3 at = EntityManager.GetInstance().GetUserEntity().GetPosition();
         GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
         Assert.True(server.SendVisualProperties(0, x, y, new Dictionary<byte, long>(), name));
         TestSupport.Steps(30);
-        Shown(shown);
     }
 
     // The user's name, borne and shown on the main screen's head and the user's head bar.
