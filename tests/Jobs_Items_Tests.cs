@@ -258,6 +258,30 @@ public class Jobs_Items_Tests
         }
     }
 
+    // A sword in the bag: its tip offers to equip it (useBagItem_function_config: equipment in the
+    // bag), which asks the server to equip it from its slot.
+    [Fact]
+    public void ASwordInTheBagIsEquippedFromItsTip()
+    {
+        ItemsWorld.Enter();
+        TestSupport.Menu(1);
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
+        ItemsWorld.Bag(2, 1, 20);
+        try
+        {
+            TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
+            GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
+            Assert.Equal("Equip", tip.transform.Find("Anchor/button/btn0/Label").GetComponent<UILabel>().text);
+            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+            Assert.Equal("MSG_Equip_Request 1=1", TestSupport.Request(EDalrotecMessageId.MSG_Equip_Request));
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            ItemsWorld.CloseAll();
+        }
+    }
+
     [Fact]
     public void GemsOpenFromTheMainScreenAndAGemGoesIntoTheUnlockedSlot()
     {
