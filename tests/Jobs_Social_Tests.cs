@@ -286,6 +286,20 @@ public class Jobs_Social_Tests
         member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Ann");
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
         Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
+
+        // The leader's applicants page, empty, lists Dan once the server tells he applied; he is
+        // accepted from his row.
+        TestSupport.Click(team.gameObject, "rAnchor/Tab1");
+        Transform applicants = team.transform.Find("Anchor/Window/examin/ListView");
+        Assert.Empty(applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf));
+        member.base_data.full_id = 7003;
+        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Dan");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamApplyerBaseData_Notice, new PBMsgTeamApplyerBaseDataNotice { base_data = member.base_data });
+        Transform[] applied = applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
+        Assert.Equal(new[] { "Dan" }, applied.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
+        TestSupport.Click(applied[0].gameObject, "b_accept");
+        Assert.Equal("MSG_TeamApplyAnswer_Request 1=7003", TestSupport.Request(EDalrotecMessageId.MSG_TeamApplyAnswer_Request));
+
         TestSupport.Close("team_panel");
     }
 
