@@ -300,7 +300,20 @@ public class Jobs_Social_Tests
         TestSupport.Click(applied[0].gameObject, "b_accept");
         Assert.Equal("MSG_TeamApplyAnswer_Request 1=7003", TestSupport.Request(EDalrotecMessageId.MSG_TeamApplyAnswer_Request));
 
+        // Ann's head on the members page opens her menu, whose kick asks to remove her; her head on
+        // the main screen opens the team menu, whose second button hands her the lead.
+        TestSupport.Click(team.gameObject, "rAnchor/Tab0");
+        TestSupport.Click(team.gameObject, "Anchor/Window/list/t0/head");
+        GameUIPanelBase detail = TestSupport.Open("team_detail_panel", "CUITeamPlayerMenu");
+        Assert.Equal("Ann", detail.transform.Find("Anchor/Window/lv0/l_name").GetComponent<UILabel>().text);
+        TestSupport.Click(detail.gameObject, "Anchor/Window/b_help/btns/b6");
+        Assert.Equal("MSG_TeamKick_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamKick_Request));
         TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p1/T0/button");
+        GameUIPanelBase control = TestSupport.Open("team_control_panel", "CTeamCtrlPanel");
+        TestSupport.Click(control.gameObject, "btn1");
+        Assert.Equal("MSG_TeamChangeLeader_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamChangeLeader_Request));
+        Assert.False(TestSupport.Visible("team_detail_panel") || TestSupport.Visible("team_control_panel"));
     }
 
     [Fact]
