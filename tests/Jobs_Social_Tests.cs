@@ -286,7 +286,34 @@ public class Jobs_Social_Tests
         member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Ann");
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
         Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
+
+        // The leader's applicants page, empty, lists Dan once the server tells he applied; he is
+        // accepted from his row.
+        TestSupport.Click(team.gameObject, "rAnchor/Tab1");
+        Transform applicants = team.transform.Find("Anchor/Window/examin/ListView");
+        Assert.Empty(applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf));
+        member.base_data.full_id = 7003;
+        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Dan");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamApplyerBaseData_Notice, new PBMsgTeamApplyerBaseDataNotice { base_data = member.base_data });
+        Transform[] applied = applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
+        Assert.Equal(new[] { "Dan" }, applied.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
+        TestSupport.Click(applied[0].gameObject, "b_accept");
+        Assert.Equal("MSG_TeamApplyAnswer_Request 1=7003", TestSupport.Request(EDalrotecMessageId.MSG_TeamApplyAnswer_Request));
+
+        // Ann's head on the members page opens her menu, whose kick asks to remove her; her head on
+        // the main screen opens the team menu, whose second button hands her the lead.
+        TestSupport.Click(team.gameObject, "rAnchor/Tab0");
+        TestSupport.Click(team.gameObject, "Anchor/Window/list/t0/head");
+        GameUIPanelBase detail = TestSupport.Open("team_detail_panel", "CUITeamPlayerMenu");
+        Assert.Equal("Ann", detail.transform.Find("Anchor/Window/lv0/l_name").GetComponent<UILabel>().text);
+        TestSupport.Click(detail.gameObject, "Anchor/Window/b_help/btns/b6");
+        Assert.Equal("MSG_TeamKick_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamKick_Request));
         TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p1/T0/button");
+        GameUIPanelBase control = TestSupport.Open("team_control_panel", "CTeamCtrlPanel");
+        TestSupport.Click(control.gameObject, "btn1");
+        Assert.Equal("MSG_TeamChangeLeader_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamChangeLeader_Request));
+        Assert.False(TestSupport.Visible("team_detail_panel") || TestSupport.Visible("team_control_panel"));
     }
 
     [Fact]
