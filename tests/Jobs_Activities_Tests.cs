@@ -134,6 +134,49 @@ public class Jobs_Activities_Tests
         }
     }
 
+    // Menu 30, activity tab: the multi-player activity (act30, the battlefield) is listed; its row's
+    // match button signs up for its dungeon (2403, counter type 30), and the server's answer and
+    // match list show it matched in the match block and the row, which then cancels it.
+    [Fact]
+    public void MultiplayerActivityTabSignsUpForTheListedActivity()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(30);
+        GameUIPanelBase panel = TestSupport.Open("multiplayer_panel", "CMultipPlayerActivityPanel");
+        try
+        {
+            TestSupport.Click(panel.gameObject, "rAnchor/Tab0");
+            Transform list = panel.transform.Find("Anchor/Window/activity/list/ListView");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
+            Assert.Equal("Battlefield", list.Find("0/name").GetComponent<UILabel>().text);
+            UILabel state = list.Find("0/btn/Label").GetComponent<UILabel>();
+            GameObject match = panel.transform.Find("Anchor/Window/activity/p0").gameObject;
+            Assert.Equal("pve_join", state.text);
+            Assert.False(match.activeSelf);
+
+            TestSupport.Click(list.Find("0").gameObject, "btn");
+            Assert.Equal("MSG_MatchSignedUp_Request 1=30 2=2403", TestSupport.Request(EDalrotecMessageId.MSG_MatchSignedUp_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchSignedUp_Response, new PBMsgMatchSignedUpResponse { ret_code = 1, func_type = 30, func_id = 2403 });
+            PBMsgMatchListNotice matching = new PBMsgMatchListNotice();
+            matching.matchingList.Add(new PBMatchingActivity { func_type = 30, func_id = 2403 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, matching);
+            Assert.True(match.activeSelf);
+            Assert.Equal("[b]Battlefield[/b]", match.transform.Find("l1").GetComponent<UILabel>().text);
+            Assert.Equal("pve_cancle_join", state.text);
+
+            TestSupport.Click(list.Find("0").gameObject, "btn");
+            Assert.Equal("MSG_MatchCancel_Request 1=30 2=2403", TestSupport.Request(EDalrotecMessageId.MSG_MatchCancel_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchCancel_Response, new PBMsgMatchCancelResponse { ret_code = 1, func_type = 30, func_id = 2403 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
+            Assert.False(match.activeSelf);
+            Assert.Equal("pve_join", state.text);
+        }
+        finally
+        {
+            TestSupport.Close("multiplayer_panel");
+        }
+    }
+
     // Menu 101: the Cangqiong battle is applied for; the server's answer sets its state and tells
     // the game the user has joined.
     [Fact]
