@@ -370,6 +370,7 @@ public class Jobs_Social_Tests
         created.guild_info = new PBGuildSummary();
         created.guild_info.guild_id = 9;
         created.guild_info.guild_name = "Wolves";
+        created.guild_info.guild_level = 1;
         created.guild_info.detail = new PBGuildDetail();
         created.guild_info.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
@@ -377,7 +378,10 @@ public class Jobs_Social_Tests
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
         GameUIPanelBase guild = TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
-        TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+        // Its details page shows the guild's name and id, and its level.
+        GameUIPanelBase details = TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+        Assert.Equal("Wolves(9)", details.transform.Find("Anchor/Window/group0/Label1").GetComponent<UILabel>().text);
+        Assert.Equal("1Lvl", details.transform.Find("Anchor/Window/group0/Label2").GetComponent<UILabel>().text);
 
         // The leader's applicants tab asks for those who applied and lists them; the second is
         // accepted.
