@@ -46,10 +46,17 @@ public class Jobs_Social_Tests
         input.value = string.Empty;
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "hello all";
+        // The expression button opens the expressions; the one picked is added to the line as its
+        // phrase (new_expression's second, /wave).
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn1");
+        GameUIPanelBase faces = TestSupport.Open("expression_panel", "UIExpressionPanel");
+        TestSupport.Click(faces.gameObject, "Anchor/Window/sv/ExUIGrid/ExUIDragPanelContents/list_acc/it2");
+        TestSupport.Click(faces.gameObject, "Anchor/Window/bquit");
+        Assert.Equal("hello all/wave", input.value);
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         Assert.Equal(string.Empty, input.value);
         // Field 1 the channel, field 2 the text.
-        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all/wave\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
 
         // The server passes another player's line on; it shows in the chat list's rich-text label.
         PBChatContent line = new PBChatContent();
