@@ -131,24 +131,38 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
         Assert.True(TestSupport.StepUntil(() => dungeons.mDungeonListSuccess));
 
+        // The elite group's chapter (ridge.regionmap) lists the peak. Its stage window offers a
+        // reset of its count, bought in the reset window (at most as many a day as vip_limit
+        // gives the VIP level, priced by price_grade): the reset is asked for the peak, and the
+        // window closes.
         TestSupport.Click(panel.gameObject, "blAnchor/window/btn2");
         Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
+        Transform stages = panel.transform.Find("rAnchor/window/list/ListView");
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Peak[/b]"));
+        TestSupport.Click(stages.gameObject, "0/btn0");
+        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
+        Assert.True(info.transform.Find("Anchor/Window/btn_+").gameObject.activeSelf);
+        TestSupport.Click(info.gameObject, "Anchor/Window/btn_+");
+        GameUIPanelBase reset = Open<GameUIPanelBase>("tili_buy_panel");
+        TestSupport.Click(reset.gameObject, "Anchor/Window/b1");
+        Assert.Equal("MSG_DungeonResetCount_Request 1=2306", server.WaitFor("MSG_DungeonResetCount_Request"));
+        Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("tili_buy_panel")));
+        TestSupport.Close("battle_info_panel");
         TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
         Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
 
         // The normal group's chapter (forest.regionmap, its title from chapter_config) lists the
         // cleared cave and the keep after it.
-        Transform stages = panel.transform.Find("rAnchor/window/list/ListView");
         Assert.Equal("[b]Forest[/b]", Text(panel, "bAnchor/window/list1/ListView/0/btn0/l"));
         Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Cave[/b]"));
         Assert.Equal("[b]Forest[/b]", Text(panel, "tlAnchor/window/l1"));
-        Assert.Equal("[b]Keep[/b]", Text(panel, "rAnchor/window/list/ListView/1/btn0/l"));
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/1/btn0/l") == "[b]Keep[/b]"));
 
         // The keep asks level 9: at level 0 its fight button is refused (a window tells of the
         // power needed), nothing is sent.
         int logged = TestSupport.Log.Count;
         TestSupport.Click(stages.gameObject, "1/btn0");
-        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
+        info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
         // Its reward config's item (the jade, sheet 2302) is shown; the set-up ran through.
         Assert.Equal(2302u, info.transform.Find("Anchor/Window/Award/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
