@@ -46,10 +46,17 @@ public class Jobs_Social_Tests
         input.value = string.Empty;
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "hello all";
+        // The expression button opens the expressions; the one picked is added to the line as its
+        // phrase (new_expression's second, /wave).
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn1");
+        GameUIPanelBase faces = TestSupport.Open("expression_panel", "UIExpressionPanel");
+        TestSupport.Click(faces.gameObject, "Anchor/Window/sv/ExUIGrid/ExUIDragPanelContents/list_acc/it2");
+        TestSupport.Click(faces.gameObject, "Anchor/Window/bquit");
+        Assert.Equal("hello all/wave", input.value);
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         Assert.Equal(string.Empty, input.value);
         // Field 1 the channel, field 2 the text.
-        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all/wave\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
 
         // The server passes another player's line on; it shows in the chat list's rich-text label.
         PBChatContent line = new PBChatContent();
@@ -397,6 +404,7 @@ public class Jobs_Social_Tests
         created.guild_info = new PBGuildSummary();
         created.guild_info.guild_id = 9;
         created.guild_info.guild_name = "Wolves";
+        created.guild_info.guild_level = 1;
         created.guild_info.detail = new PBGuildDetail();
         created.guild_info.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
@@ -404,7 +412,10 @@ public class Jobs_Social_Tests
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
         GameUIPanelBase guild = TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
-        TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+        // Its details page shows the guild's name and id, and its level.
+        GameUIPanelBase details = TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+        Assert.Equal("Wolves(9)", details.transform.Find("Anchor/Window/group0/Label1").GetComponent<UILabel>().text);
+        Assert.Equal("1Lvl", details.transform.Find("Anchor/Window/group0/Label2").GetComponent<UILabel>().text);
 
         // The leader's applicants tab asks for those who applied and lists them; the second is
         // accepted.
