@@ -133,15 +133,14 @@ namespace T3GameClient
 
         /// <summary>
         /// The user's name property (UpdateVisualPropertyName), e.g. after a rename: the name the
-        /// screens read, shown on the head bar and the main screen's head. The literal "NULL" is
-        /// ignored, as for an NPC.
+        /// screens read, shown on the head bar as any player's (PlayerEntity) and on the main screen's
+        /// head. The literal "NULL" is ignored, as for an NPC.
         /// </summary>
         public override void onStringAvailable(uint stringId, ref string value)
         {
             if (value == "NULL") return;
             UserName = value;
-            mBars.SetShowName(value);
-            OnUpdateHeadInfo();
+            base.onStringAvailable(stringId, ref value);
             Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEUIFreshUserHead);
         }
 
