@@ -69,13 +69,14 @@ public class Protocol_Tests
     [Fact]
     public void ProtoMessageSentAsNetManagerDoesComesBackThroughTheConnection()
     {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        // An IPv6 host, reached in its family.
+        TcpListener listener = new TcpListener(IPAddress.IPv6Loopback, 0);
         listener.Start();
         Connection conn = new Connection();
         try
         {
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Assert.True(conn.BeginConnectServer("127.0.0.1", port, AddressFamily.InterNetwork, true));
+            Assert.True(conn.BeginConnectServer("::1", port, AddressFamily.InterNetworkV6, true));
             using (TcpClient peer = listener.AcceptTcpClient())
             {
                 // NetManager.SendProtoMessage: the code byte, then GameplayMessage.SerialTo.

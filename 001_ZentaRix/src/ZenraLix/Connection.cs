@@ -108,84 +108,17 @@ namespace ZenraLix
             return true;
         }
 
+        public bool BeginConnectServer(string hostname, int port, bool quiet = false)
+        {
+            return BeginConnectServer(hostname, port, AddressFamily.InterNetwork, quiet);
+        }
+
         public bool BeginConnectServer(string hostname, int port, AddressFamily af, bool quiet = false)
         {
             try
             {
                 _NetState = NetState.State_Initialized;
                 _Socket = new Socket(af, SocketType.Stream, ProtocolType.Tcp);
-
-                if (_Socket != null)
-                {
-                    Debug.Log("connect confirm by jdoe" + DateTime.Now.ToLongTimeString());
-                    IAsyncResult result = _Socket.BeginConnect(hostname, port, new AsyncCallback(ConnectCallback), _Socket);
-
-                    NeedClose = false;
-
-                    bool success = result.AsyncWaitHandle.WaitOne(DEFAULT_TIMEOUT, false);
-                    Debug.Log("connect confirm by jdoe" + DateTime.Now.ToLongTimeString());
-
-                    _Socket.EndConnect(result);
-                    result.AsyncWaitHandle.Close();
-                    result = null;
-                    _Socket.Blocking = false;
-
-                    if(success)
-                    {
-                        Debug.Log("connect success by jdoe");
-                        InitConnection();
-                        if (_Socket != null)
-                        {
-                            _Socket.Blocking = false;
-                            _Socket.ReceiveTimeout = DEFAULT_TIMEOUT;
-                            _Socket.SendTimeout = DEFAULT_TIMEOUT;
-                            _Socket.SendBufferSize = SYS_SEND_BUF_SIZE;
-                        }
-
-                        OnConnectedServer();
-                        Recv();
-                        return true;
-                    }
-                    else
-                    {
-                        Debug.Log("connect failed by jdoe");
-                        _NetState = NetState.State_ConnectFailed;
-                        CloseAndJoin();
-                        
-                        if (quiet)
-                        {
-                            return false;
-                        }
-                        OnConnectedServerFailed();
-                        return false;
-                    }
-                }
-
-                Debug.LogError("Create soket error");
-                return false;
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("connectBack=====================" + e.ToString());
-                _NetState = NetState.State_ConnectFailed;
-                CloseAndJoin();
-                if (quiet)
-                {
-                    return false;
-                }
-
-                OnConnectedServerFailed();
-                return false;
-            }
-        }
-
-
-        public bool BeginConnectServer(string hostname, int port, bool quiet = false)
-        {
-            try
-            {
-                _NetState = NetState.State_Initialized;
-                _Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 if (_Socket != null)
                 {
