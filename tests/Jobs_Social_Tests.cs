@@ -323,23 +323,43 @@ public class Jobs_Social_Tests
         Assert.False(TestSupport.Visible("team_detail_panel") || TestSupport.Visible("team_control_panel"));
     }
 
+    // The guild hub's create page, opened from the main menu without a guild, asks for a named guild;
+    // created, the guild window replaces the hub and shows it on its details page.
     [Fact]
     public void GuildCreatedFromTheMainMenuOpensTheGuildWindow()
     {
-        SocialWorld.Enter();
-        // The server tells the player is in no guild.
-        PBGuildIdInform noGuild = new PBGuildIdInform();
-        noGuild.my_char_id = 7;
-        noGuild.guild_info = new PBGuildSummary();
-        TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, noGuild);
-        GameUIPanelBase menu = SocialWorld.MainMenu();
+        GameUIPanelBase create = OpenGuildHub("guild_establish_panel", "CGuildEstablishPanel", "rAnchor/Tab1");
 
-        // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub
-        // on its join page, which lists the guilds the server answers with.
-        TestSupport.Click(menu.gameObject, "MLAnchor/Window/group/guild");
-        Assert.Equal("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
-        GameUIPanelBase hub = TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
-        GameUIPanelBase join = TestSupport.Open("guild_join_panel", "CGuildJoinPanel");
+        // A guild without a name is refused before anything is sent; named, it is asked for.
+        TestSupport.Click(create.gameObject, "Anchor/Window/Btn1");
+        create.transform.Find("Anchor/Window/Input0").GetComponent<UIInput>().value = "Wolves";
+        create.transform.Find("Anchor/Window/Input1").GetComponent<UIInput>().value = "Hunt";
+        TestSupport.Click(create.gameObject, "Anchor/Window/Btn1");
+        string sent = TestSupport.Request(EDalrotecMessageId.MSG_GuildCreate_Request);
+        Assert.Contains("\"Wolves\"", sent);
+        Assert.Contains("\"Hunt\"", sent);
+
+        // The server creates it: the player's guild is set, the guild window replaces the hub and
+        // its details page shows the guild's name and id, and its level.
+        PBGuildCreateResponse created = new PBGuildCreateResponse();
+        created.guild_info = new PBGuildSummary { guild_id = 9, guild_name = "Wolves", guild_level = 1, detail = new PBGuildDetail() };
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
+        TestSupport.Steps(30);
+        Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
+        Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
+        TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
+        GameUIPanelBase details = TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
+        Assert.Equal("Wolves(9)", details.transform.Find("Anchor/Window/group0/Label1").GetComponent<UILabel>().text);
+        Assert.Equal("1Lvl", details.transform.Find("Anchor/Window/group0/Label2").GetComponent<UILabel>().text);
+        TestSupport.Close("guild_background_panel");
+    }
+
+    // The guild hub's join page lists the guilds the server answers with: an application the server
+    // refuses shows its code, one it takes marks the row; quick join marks every guild it applied to.
+    [Fact]
+    public void GuildListFromTheMainMenuAppliesToAGuildAndQuickJoins()
+    {
+        GameUIPanelBase join = OpenGuildHub("guild_join_panel", "CGuildJoinPanel");
         PBGuildSearchResponse all = new PBGuildSearchResponse { request = new PBGuildSearchRequest() };
         all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
         all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
@@ -348,9 +368,8 @@ public class Jobs_Social_Tests
         Transform guilds = join.transform.Find("Anchor/Window/listview/ListView");
         Assert.Equal(new[] { "Ravens", "Owls" }, Shown(guilds, "l_name"));
 
-        // The first guild, selected, is applied to and the server refuses: its code is shown. The
-        // second, pressed, is applied to: its row shows it and the button turns to cancel. Quick
-        // join: the server applies to both.
+        // The first guild, selected, is refused; the second, pressed, is applied to and its button
+        // turns to cancel.
         ActivityWorld.Shown();
         TestSupport.Click(join.gameObject, "Anchor/Window/Btn2");
         Assert.Equal("MSG_GuildApplyJoin_Request 1=31", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplyJoin_Request));
@@ -369,11 +388,15 @@ public class Jobs_Social_Tests
         quick.new_applied_guild_id.AddRange(new ulong[] { 31, 32 });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildQuickJoin_Response, 1, quick));
         Assert.True(TestSupport.StepUntil(() => Applied(guilds) == "Ravens,Owls"));
+        TestSupport.Close("guild_general_panel");
+    }
 
-        // The search page takes a guild id: a name is refused before anything is sent; the id is
-        // searched and the guild found is listed.
-        TestSupport.Click(hub.gameObject, "rAnchor/Tab2");
-        GameUIPanelBase search = TestSupport.Open("guild_search_panel", "CGuildSearchPanel");
+    // The guild hub's search page takes a guild id: a name is refused before anything is sent; the
+    // id is searched and the guild found is listed.
+    [Fact]
+    public void GuildSearchedByIdListsTheGuildFound()
+    {
+        GameUIPanelBase search = OpenGuildHub("guild_search_panel", "CGuildSearchPanel", "rAnchor/Tab2");
         UIInput id = search.transform.Find("Anchor/Window/Input").GetComponent<UIInput>();
         id.value = "Owls";
         TestSupport.Click(search.gameObject, "Anchor/Window/Btn1");
@@ -381,44 +404,25 @@ public class Jobs_Social_Tests
         TestSupport.Click(search.gameObject, "Anchor/Window/Btn1");
         Assert.Equal("MSG_GuildSearch_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
         PBGuildSearchResponse one = new PBGuildSearchResponse { request = new PBGuildSearchRequest { guild_id = 32 } };
-        one.guild_list.Add(all.guild_list[1]);
+        one.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, one));
         TestSupport.Steps(30);
         Assert.Equal(new[] { "Owls" }, Shown(search.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+        TestSupport.Close("guild_general_panel");
+    }
 
-        TestSupport.Click(hub.gameObject, "rAnchor/Tab1");
-        GameUIPanelBase create = TestSupport.Open("guild_establish_panel", "CGuildEstablishPanel");
-
-        // A guild without a name is refused before anything is sent; named, it is asked for.
-        TestSupport.Click(create.gameObject, "Anchor/Window/Btn1");
-        create.transform.Find("Anchor/Window/Input0").GetComponent<UIInput>().value = "Wolves";
-        create.transform.Find("Anchor/Window/Input1").GetComponent<UIInput>().value = "Hunt";
-        TestSupport.Click(create.gameObject, "Anchor/Window/Btn1");
-        string sent = TestSupport.Request(EDalrotecMessageId.MSG_GuildCreate_Request);
-        Assert.Contains("\"Wolves\"", sent);
-        Assert.Contains("\"Hunt\"", sent);
-
-        // The server creates it with the player as its leader: the player's guild is set and the
-        // guild window replaces the hub.
-        PBGuildCreateResponse created = new PBGuildCreateResponse();
-        created.guild_info = new PBGuildSummary();
-        created.guild_info.guild_id = 9;
-        created.guild_info.guild_name = "Wolves";
-        created.guild_info.guild_level = 1;
-        created.guild_info.detail = new PBGuildDetail();
-        created.guild_info.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
-        TestSupport.Steps(30);
-        Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
-        Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
+    // A guild leader's guild window, from the menu's guild entry: its applicants tab asks for those
+    // who applied and lists them; the second is accepted.
+    [Fact]
+    public void GuildApplicantAcceptedFromTheLeadersApplicantsTab()
+    {
+        SocialWorld.Enter();
+        PBGuildIdInform leader = new PBGuildIdInform { guild_id = 9, my_char_id = 7 };
+        leader.guild_info = new PBGuildSummary { guild_id = 9, detail = new PBGuildDetail() };
+        leader.guild_info.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, leader);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "MLAnchor/Window/group/guild");
         GameUIPanelBase guild = TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
-        // Its details page shows the guild's name and id, and its level.
-        GameUIPanelBase details = TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
-        Assert.Equal("Wolves(9)", details.transform.Find("Anchor/Window/group0/Label1").GetComponent<UILabel>().text);
-        Assert.Equal("1Lvl", details.transform.Find("Anchor/Window/group0/Label2").GetComponent<UILabel>().text);
-
-        // The leader's applicants tab asks for those who applied and lists them; the second is
-        // accepted.
         TestSupport.Click(guild.gameObject, "rAnchor/Tab4");
         Assert.Equal("MSG_GuildApplicants_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplicants_Request));
         GameUIPanelBase applicants = TestSupport.Open("guild_member_apply_panel", "CGuildMemberApplyPanel");
@@ -432,6 +436,19 @@ public class Jobs_Social_Tests
         TestSupport.Click(rows.Find("1").gameObject, "btn0");
         Assert.Equal("MSG_GuildApplyConfirm_Request 1=42", SocialWorld.Server.WaitFor("MSG_GuildApplyConfirm_Request"));
         TestSupport.Close("guild_background_panel");
+    }
+
+    // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub; the
+    // hub's page (its tab pressed, or the join page it opens on).
+    static GameUIPanelBase OpenGuildHub(string page, string script, string tab = null)
+    {
+        SocialWorld.Enter();
+        ActivityWorld.Guild(0);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "MLAnchor/Window/group/guild");
+        Assert.Equal("MSG_GuildSearch_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
+        GameUIPanelBase hub = TestSupport.Open("guild_general_panel", "CGuildGeneralPanel");
+        if (tab != null) TestSupport.Click(hub.gameObject, tab);
+        return TestSupport.Open(page, script);
     }
 
     // The texts of the label at that path in the shown rows of a list view.
@@ -514,37 +531,12 @@ public class Jobs_Social_Tests
         TestSupport.Close("player_background_panel");
     }
 
+    // In a guild, the menu's guild battle entry lists the server's battles; a listed battle's bid
+    // that is no number is refused, a number signs up for it.
     [Fact]
     public void GuildBattleListOpensFromTheMainMenuAndABidSignsUp()
     {
-        SocialWorld.Enter();
-        // The server tells the player's guild.
-        PBGuildIdInform inGuild = new PBGuildIdInform();
-        inGuild.guild_id = 9;
-        inGuild.guild_info = new PBGuildSummary();
-        inGuild.guild_info.guild_id = 9;
-        inGuild.guild_info.detail = new PBGuildDetail();
-        TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, inGuild);
-        Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
-
-        // In a guild, the menu's guild battle entry opens the battle list, which asks for the battles.
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-        TestSupport.Click(menu.gameObject, "TopAnchor/parent/Topmenu/guild_battle");
-        GameUIPanelBase bidding = TestSupport.Open("bidding_time_panel", "CGuildBiddingPanel");
-        Assert.Equal("MSG_GetBattleLord_Request", TestSupport.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
-
-        // The server's battles are listed.
-        PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse();
-        battles.ret_code = 1;
-        PBIMBattle north = new PBIMBattle();
-        north.battle_id = 77;
-        north.show_name = "North";
-        battles.guild_battle.Add(north);
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
-        TestSupport.Steps(30);
-        Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
-        Assert.True(row.gameObject.activeSelf);
-        Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
+        Transform row = GuildBattleRow(0);
 
         // Its sign-up button asks for the bid; a bid that is no number is refused, a number is sent.
         TestSupport.Click(row.gameObject, "btn");
@@ -557,13 +549,15 @@ public class Jobs_Social_Tests
         TestSupport.Click(bid.gameObject, "Anchor/Window/b2");
         // Field 1 the battle, field 2 the bid (zigzag-coded: 500 is 1000 on the wire).
         Assert.Equal("MSG_SignGuildBattle_Request 1=77 2=1000", TestSupport.Request(EDalrotecMessageId.MSG_SignGuildBattle_Request));
+        TestSupport.Close("bidding_time_panel");
+    }
 
-        // Once the battle is on (progress 2), the row's button enters it; the server answers with
-        // the two camps and moves the player to the battle map (2200, a guild battle), whose main
-        // screen shows the battle window with both camps.
-        north.battle_prog = 2;
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
-        TestSupport.Steps(30);
+    // A battle on (progress 2) is entered from its row: the server answers with the two camps and
+    // moves the player to the battle map (2200, a guild battle), whose main screen shows both camps.
+    [Fact]
+    public void GuildBattleUnderWayEnteredShowsBothCamps()
+    {
+        Transform row = GuildBattleRow(2);
         TestSupport.Click(row.gameObject, "btn");
         Assert.Equal("MSG_JoinIMBattle_Request 1=77", TestSupport.Request(EDalrotecMessageId.MSG_JoinIMBattle_Request));
         PBMsgJoinIMBattleResponse joined = new PBMsgJoinIMBattleResponse { ret_code = 1, battle_info = new PBIMBattleInfo { battleId = 77, campAName = "Wolves", campBName = "Bears" } };
@@ -581,6 +575,26 @@ public class Jobs_Social_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = GameServer.StartMap, x = GameServer.StartX, y = GameServer.StartY });
             Assert.True(TestSupport.StepUntil(() => Singleton<GameStateManager>.GetInstance().GetCurrentStateType() == GameStateType.EMainGame
                 && !GameUIManager.instance.IsPanelVisible("melee_battle_panel")));
+            TestSupport.Close("bidding_time_panel");
         }
+    }
+
+    // In a guild, the menu's guild battle entry opens the battle list, which asks for the battles; the
+    // server's one battle (North, 77) at that progress is listed: its row.
+    static Transform GuildBattleRow(int progress)
+    {
+        SocialWorld.Enter();
+        ActivityWorld.Guild(9);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "TopAnchor/parent/Topmenu/guild_battle");
+        GameUIPanelBase bidding = TestSupport.Open("bidding_time_panel", "CGuildBiddingPanel");
+        Assert.Equal("MSG_GetBattleLord_Request", TestSupport.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
+        PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse { ret_code = 1 };
+        battles.guild_battle.Add(new PBIMBattle { battle_id = 77, show_name = "North", battle_prog = progress });
+        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
+        TestSupport.Steps(30);
+        Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
+        Assert.True(row.gameObject.activeSelf);
+        Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
+        return row;
     }
 }
