@@ -70,87 +70,131 @@ static class ActivityWorld
 [Collection("Engine")]
 public class Jobs_Activities_Tests
 {
-    // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
-    // and members out of 4. Applying to the first is refused (its code shown); the second is
-    // applied to, and the list the server then sends has it as the user's own team: its row offers
-    // to leave and the own-team block shows the activity of its dungeon (act30's battlefield, 2403),
-    // whose buttons call friends to it and enter its dungeon. Left, the block is hidden again.
-    [Fact]
-    public void MultiplayerTeamTabListsTheMatchingTeams()
-    {
-        GameServer server = TestSupport.EnterWorld();
-        TestSupport.Menu(30);
-        GameUIPanelBase panel = TestSupport.Open("multiplayer_panel", "CMultipPlayerActivityPanel");
-        try
-        {
-            TestSupport.Click(panel.gameObject, "rAnchor/Tab1");
-            Assert.Equal("MSG_MatchTeam_Request", TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request));
-            PBActivityTeamListResponse teams = new PBActivityTeamListResponse();
-            teams.acvitity_team.Add(new PBActivityTeam { team_id = 5, leader_name = "Mage", member_number = 3 });
-            teams.acvitity_team.Add(new PBActivityTeam { team_id = 6, leader_name = "Monk", member_number = 2, sheet_id = 2403 });
-            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
-            Transform list = panel.transform.Find("Anchor/Window/team/list/ListView");
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
-            Transform row = list.Find("0");
-            Assert.Equal("Mage", row.Find("team_name").GetComponent<UILabel>().text);
-            Assert.Equal("3/4", row.Find("team_num").GetComponent<UILabel>().text);
-
-            ActivityWorld.Shown();
-            TestSupport.Click(row.gameObject, "btn");
-            Assert.Equal("MSG_ApplyTeam_Request 1=5", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
-            TestSupport.Deliver(EDalrotecMessageId.MSG_ApplyTeam_Response, new PBApplyTeamResponse { ret_code = 2 });
-            Assert.Contains("[2]", ActivityWorld.Shown());
-            TestSupport.Click(list.Find("1").gameObject, "btn");
-            Assert.Equal("MSG_ApplyTeam_Request 1=6", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
-            TestSupport.Deliver(EDalrotecMessageId.MSG_ApplyTeam_Response, new PBApplyTeamResponse { ret_code = 1 });
-            TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request);
-            teams.acvitity_team[1].my_team = true;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
-            GameObject own = panel.transform.Find("Anchor/Window/team/p0").gameObject;
-            UILabel none = panel.transform.Find("Anchor/Window/team/l4").GetComponent<UILabel>();
-            Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/Label").GetComponent<UILabel>().text == "LeaveTeam"));
-            Assert.Equal("apply_team", list.Find("0/btn/Label").GetComponent<UILabel>().text);
-            Assert.True(own.activeSelf && !none.enabled);
-
-            // Its activity's dungeon for the user's level (2403, 0x963; counter type 30): friends
-            // are called to it, then it is entered.
-            TestSupport.Click(own, "btn0");
-            Assert.Equal("MSG_TeamCallFriend_Request 1=30 2=2403", server.WaitFor("MSG_TeamCallFriend_Request"));
-            TestSupport.Click(own, "btn1");
-            Assert.Equal("DUNGN:ENTER 00000963000000000000000000", server.WaitFor("DUNGN:ENTER"));
-
-            TestSupport.Click(list.Find("1").gameObject, "btn");
-            Assert.Equal("MSG_TeamLeave_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamLeave_Request));
-            TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeave_Response, new PBMsgTeamLeaveResponse { ret_code = 1 });
-            Assert.Contains("AllreadyLeaveTeam", ActivityWorld.Shown());
-            TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request);
-            teams.acvitity_team[1].my_team = false;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
-            Assert.True(!own.activeSelf && none.enabled);
-        }
-        finally
-        {
-            TestSupport.Close("multiplayer_panel");
-        }
-    }
-
-    // Menu 30, activity tab: the multi-player activity (act30, the battlefield) is listed; its row's
-    // match button signs up for its dungeon (2403, counter type 30), and the server's answer and
-    // match list show it matched in the match block and the row, which then cancels it.
-    [Fact]
-    public void MultiplayerActivityTabSignsUpForTheListedActivity()
+    // Menu 30's window on that tab (0: activities, 1: teams); the body gets the tab's page; the window
+    // closed after, with no match left.
+    static void Multiplayer(int tab, Action<Transform> body)
     {
         TestSupport.EnterWorld();
         TestSupport.Menu(30);
         GameUIPanelBase panel = TestSupport.Open("multiplayer_panel", "CMultipPlayerActivityPanel");
         try
         {
-            TestSupport.Click(panel.gameObject, "rAnchor/Tab0");
-            Transform list = panel.transform.Find("Anchor/Window/activity/list/ListView");
+            TestSupport.Click(panel.gameObject, "rAnchor/Tab" + tab);
+            body(panel.transform.Find(tab == 0 ? "Anchor/Window/activity" : "Anchor/Window/team"));
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
+            TestSupport.Close("multiplayer_panel");
+        }
+    }
+
+    // The team page's request for the teams matching answered: Mage's team 5 (3 members), Monk's 6
+    // (2) for act30's battlefield (2403), the user's own if mine; both rows listed.
+    static void Teams(Transform page, bool mine)
+    {
+        Assert.Equal("MSG_MatchTeam_Request", TestSupport.Request(EDalrotecMessageId.MSG_MatchTeam_Request));
+        PBActivityTeamListResponse teams = new PBActivityTeamListResponse();
+        teams.acvitity_team.Add(new PBActivityTeam { team_id = 5, leader_name = "Mage", member_number = 3 });
+        teams.acvitity_team.Add(new PBActivityTeam { team_id = 6, leader_name = "Monk", member_number = 2, sheet_id = 2403, my_team = mine });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MatchTeam_Response, teams);
+        Assert.True(TestSupport.StepUntil(() => page.Find("list/ListView").GetComponentsInChildren<UIListItem>().Length == 2));
+    }
+
+    // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
+    // and members out of 4.
+    [Fact]
+    public void MultiplayerTeamTabListsTheMatchingTeams()
+    {
+        Multiplayer(1, page =>
+        {
+            Teams(page, false);
+            Transform row = page.Find("list/ListView/0");
+            Assert.Equal("Mage", row.Find("team_name").GetComponent<UILabel>().text);
+            Assert.Equal("3/4", row.Find("team_num").GetComponent<UILabel>().text);
+        });
+    }
+
+    // A listed team applied to: a refusal shows its code; accepted, the list the server then sends has
+    // it as the user's own team: its row offers to leave and the own-team block shows.
+    [Fact]
+    public void MultiplayerTeamAppliedToBecomesTheUsersOwn()
+    {
+        Multiplayer(1, page =>
+        {
+            Teams(page, false);
+            Transform list = page.Find("list/ListView");
+            ActivityWorld.Shown();
+            TestSupport.Click(list.Find("0").gameObject, "btn");
+            Assert.Equal("MSG_ApplyTeam_Request 1=5", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ApplyTeam_Response, new PBApplyTeamResponse { ret_code = 2 });
+            Assert.Contains("[2]", ActivityWorld.Shown());
+            TestSupport.Click(list.Find("1").gameObject, "btn");
+            Assert.Equal("MSG_ApplyTeam_Request 1=6", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ApplyTeam_Response, new PBApplyTeamResponse { ret_code = 1 });
+            Teams(page, true);
+            Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/Label").GetComponent<UILabel>().text == "LeaveTeam"));
+            Assert.Equal("apply_team", list.Find("0/btn/Label").GetComponent<UILabel>().text);
+            Assert.True(page.Find("p0").gameObject.activeSelf && !page.Find("l4").GetComponent<UILabel>().enabled);
+        });
+    }
+
+    // The own team's block calls friends to its activity's dungeon for the user's level (2403;
+    // counter type 30).
+    [Fact]
+    public void MultiplayerOwnTeamCallsFriendsToItsDungeon()
+    {
+        Multiplayer(1, page =>
+        {
+            Teams(page, true);
+            TestSupport.Click(page.Find("p0").gameObject, "btn0");
+            Assert.Equal("MSG_TeamCallFriend_Request 1=30 2=2403", TestSupport.EnterWorld().WaitFor("MSG_TeamCallFriend_Request"));
+        });
+    }
+
+    // The own team's block enters its activity's dungeon for the user's level (2403, 0x963).
+    [Fact]
+    public void MultiplayerOwnTeamEntersItsDungeon()
+    {
+        Multiplayer(1, page =>
+        {
+            Teams(page, true);
+            TestSupport.Click(page.Find("p0").gameObject, "btn1");
+            Assert.Equal("DUNGN:ENTER 00000963000000000000000000", TestSupport.EnterWorld().WaitFor("DUNGN:ENTER"));
+        });
+    }
+
+    // The own team left from its row: the server's yes is shown, and the list it then sends, with
+    // no own team, hides the own-team block again.
+    [Fact]
+    public void MultiplayerOwnTeamLeftHidesItsBlock()
+    {
+        Multiplayer(1, page =>
+        {
+            Teams(page, true);
+            ActivityWorld.Shown();
+            TestSupport.Click(page.Find("list/ListView/1").gameObject, "btn");
+            Assert.Equal("MSG_TeamLeave_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamLeave_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeave_Response, new PBMsgTeamLeaveResponse { ret_code = 1 });
+            Assert.Contains("AllreadyLeaveTeam", ActivityWorld.Shown());
+            Teams(page, false);
+            Assert.True(!page.Find("p0").gameObject.activeSelf && page.Find("l4").GetComponent<UILabel>().enabled);
+        });
+    }
+
+    // Menu 30, activity tab: the multi-player activity (act30, the battlefield) is listed; its row's
+    // match button signs up for its dungeon (2403, counter type 30), and the server's answer and
+    // match list show it matched in the match block and the row.
+    [Fact]
+    public void MultiplayerActivityTabSignsUpForTheListedActivity()
+    {
+        Multiplayer(0, page =>
+        {
+            Transform list = page.Find("list/ListView");
             Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
             Assert.Equal("Battlefield", list.Find("0/name").GetComponent<UILabel>().text);
             UILabel state = list.Find("0/btn/Label").GetComponent<UILabel>();
-            GameObject match = panel.transform.Find("Anchor/Window/activity/p0").gameObject;
+            GameObject match = page.Find("p0").gameObject;
             Assert.Equal("pve_join", state.text);
             Assert.False(match.activeSelf);
 
@@ -163,18 +207,28 @@ public class Jobs_Activities_Tests
             Assert.True(match.activeSelf);
             Assert.Equal("[b]Battlefield[/b]", match.transform.Find("l1").GetComponent<UILabel>().text);
             Assert.Equal("pve_cancle_join", state.text);
+        });
+    }
 
+    // The activity matched (the server's match list), its row's button cancels the match; the
+    // server's answer and emptied list hide the match block and turn the row back to joining.
+    [Fact]
+    public void MultiplayerActivityMatchedIsCancelledFromItsRow()
+    {
+        Multiplayer(0, page =>
+        {
+            Transform list = page.Find("list/ListView");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
+            PBMsgMatchListNotice matching = new PBMsgMatchListNotice();
+            matching.matchingList.Add(new PBMatchingActivity { func_type = 30, func_id = 2403 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, matching);
             TestSupport.Click(list.Find("0").gameObject, "btn");
             Assert.Equal("MSG_MatchCancel_Request 1=30 2=2403", TestSupport.Request(EDalrotecMessageId.MSG_MatchCancel_Request));
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchCancel_Response, new PBMsgMatchCancelResponse { ret_code = 1, func_type = 30, func_id = 2403 });
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
-            Assert.False(match.activeSelf);
-            Assert.Equal("pve_join", state.text);
-        }
-        finally
-        {
-            TestSupport.Close("multiplayer_panel");
-        }
+            Assert.False(page.Find("p0").gameObject.activeSelf);
+            Assert.Equal("pve_join", list.Find("0/btn/Label").GetComponent<UILabel>().text);
+        });
     }
 
     // Menu 101: the Cangqiong battle is applied for; the server's answer sets its state and tells

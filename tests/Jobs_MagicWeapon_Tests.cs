@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Common;
 using T3GameClient;
@@ -18,25 +19,39 @@ public class Jobs_MagicWeapon_Tests
         return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
 
-    [Fact]
-    public void TwoWeaponsArriveAreListedAndTheChosenOnesAdvancePreviewShows()
+    // Menu 32's window on its weapons tab, the upgrade window beside it, and the server's two weapons
+    // (sheet 2100, the first in battle) sent while it is open; the body gets the upgrade window and the
+    // list; the weapons and the choice cleared and the window closed after.
+    static void TwoWeapons(Action<GameUIPanelBase, ExUIListViewTest> body)
     {
         TestSupport.EnterWorld();
         TestSupport.Menu(32);
         GameUIPanelBase panel = TestSupport.Open("fabao_panel", "CFabao");
-        TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Tab2");
-        GameUIPanelBase upgrade = TestSupport.Open("fabao_upgrade_panel", "CFabaoGrade");
-        ExUIListViewTest list = panel.transform.Find("Anchor/Attribute/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>();
         try
         {
-            // Arriving while the window is open, the weapons (sheet 2100, the first in battle)
-            // are listed at once.
+            TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Tab2");
+            GameUIPanelBase upgrade = TestSupport.Open("fabao_upgrade_panel", "CFabaoGrade");
             ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 7001), ("MAGIC_WEAPON:0:SHEET", 2100), ("MAGIC_WEAPON:1:ID", 7002),
                 ("MAGIC_WEAPON:1:SHEET", 2100), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 30), ("MAGIC_WEAPON:ACTIVE_ID", 7001));
-            Assert.Equal(2, list.GetCount());
+            body(upgrade, panel.transform.Find("Anchor/Attribute/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>());
+        }
+        finally
+        {
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0), ("MAGIC_WEAPON:1:ID", 0),
+                ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 0), ("MAGIC_WEAPON:ACTIVE_ID", 0));
+            Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
+            TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");
+        }
+    }
 
-            // The second one chosen: its advance preview is asked once, with its id; the answer
-            // shows beside its constitution.
+    // The two weapons arriving are listed at once; the second chosen asks its advance preview once,
+    // with its id, and the server's answer shows beside its constitution.
+    [Fact]
+    public void TwoWeaponsArriveAreListedAndTheChosenOnesAdvancePreviewShows()
+    {
+        TwoWeapons((upgrade, list) =>
+        {
+            Assert.Equal(2, list.GetCount());
             int asked = ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponTryAdvance_Request");
             TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
             Assert.Equal("MSG_MagicWeaponTryAdvance_Request 1=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponTryAdvance_Request));
@@ -49,11 +64,18 @@ public class Jobs_MagicWeapon_Tests
             Assert.Equal("30", Label(upgrade, "Anchor/UpGrade/P1/A0/v0"));
             Assert.Equal("45", Label(upgrade, "Anchor/UpGrade/P1/A0/v1"));
             Assert.Equal("14", Label(upgrade, "Anchor/UpGrade/P1/A4/v1"));
+        });
+    }
 
-            // Its advance pressed on the grade page: the consume table's advance row (lingqi,
-            // confirmed) asks for its price first, not the config-error window; confirmed, the
-            // advance (op 3) goes out with its id. The server's yes and update (constitution 45)
-            // show once it is chosen again.
+    // The chosen weapon's advance on the grade page asks its price (the consume table's advance row),
+    // not the config-error window; confirmed, it goes out (op 3) with the weapon's id, and the server's
+    // yes and update (constitution 45) show. One at its sheet's top level (10) is refused unsent.
+    [Fact]
+    public void TheChosenWeaponsAdvanceIsSentWithItsIdAndRefusedAtTheTopLevel()
+    {
+        TwoWeapons((upgrade, list) =>
+        {
+            TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/Tab1");
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P1/Btn0");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
@@ -65,7 +87,6 @@ public class Jobs_MagicWeapon_Tests
             TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
             Assert.Equal("45", Label(upgrade, "Anchor/UpGrade/P1/A0/v0"));
 
-            // The first, at its sheet's top level (10) with no sheet to advance to, is refused unsent.
             ServerDatabase.Send(("MAGIC_WEAPON:0:LEVEL", 10));
             TestSupport.Click(list.GetElmBySlot(0).GetMObj(), ".");
             int sent = ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponOp_Request");
@@ -73,14 +94,7 @@ public class Jobs_MagicWeapon_Tests
             TestSupport.Steps(20);
             Assert.False(GameUIManager.instance.IsPanelVisible("affirm_panel"));
             Assert.Equal(sent, ActivityWorld.Count(TestSupport.EnterWorld(), "MSG_MagicWeaponOp_Request"));
-        }
-        finally
-        {
-            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0), ("MAGIC_WEAPON:1:ID", 0),
-                ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:ATTRIBUTE0:VALUE", 0), ("MAGIC_WEAPON:ACTIVE_ID", 0));
-            Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
-            TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");
-        }
+        });
     }
 
     // A weapon levelled on its level page: the experience item pet_config names that the bag
