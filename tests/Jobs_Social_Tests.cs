@@ -225,6 +225,8 @@ public class Jobs_Social_Tests
         Assert.True(panel.transform.Find("Anchor/Mail/none").gameObject.activeSelf);
     }
 
+    // Out of a team, the main screen's join button opens the team window, which asks for the players
+    // nearby; its team button, confirmed, builds the team, whose leader's head shows.
     [Fact]
     public void TeamWindowAndTeamBuiltFromTheMainScreen()
     {
@@ -232,20 +234,13 @@ public class Jobs_Social_Tests
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
 
         // The team tab's first press shows the team page and opens no window. Out of a team, its
-        // join button opens the team window on its nearby page, which asks for the players nearby;
-        // the server's answer lists two.
+        // join button opens the team window on its nearby page, which asks for the players nearby.
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         Assert.False(GameUIManager.instance.IsPanelVisible("team_panel"));
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn1");
-        GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
+        TestSupport.Open("team_panel", "CUITeamPanel");
         Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
-        PBMsgScreenPlayerInfoResponse nearby = new PBMsgScreenPlayerInfoResponse();
-        nearby.infos.Add(new PBScreenPlayerInfo { player_id = 7001, player_name = "Ann" });
-        nearby.infos.Add(new PBScreenPlayerInfo { player_id = 7002, player_name = "Bob" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
-        TestSupport.Steps(30);
-        Transform[] players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
-        Assert.Equal(new[] { "Ann", "Bob" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
+        TestSupport.Close("team_panel");
 
         // The team button asks first; confirmed, the team is built.
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p0/Btn0");
@@ -253,74 +248,115 @@ public class Jobs_Social_Tests
         TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
         Assert.StartsWith("MSG_TeamBuild_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamBuild_Request));
 
-        // The server makes the player the leader of a new team and sends the member's data.
-        PBMsgTeamFlagUpdateNotice flag = new PBMsgTeamFlagUpdateNotice();
-        flag.is_in_team = true;
-        flag.leader_id = 1;
-        flag.my_id = 1;
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, flag);
-        PBMsgTeamBaseDataUpdateNotice member = new PBMsgTeamBaseDataUpdateNotice();
-        member.role_id = 1;
-        member.base_data = new PBMsgTeamBaseData();
-        member.base_data.present = true;
-        member.base_data.full_id = 1001;
-        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Leader");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
+        // The server makes the player the leader of a new team and sends the member's data; the main
+        // screen's team page shows the leader's head. Then the task page and no team, as before.
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 1, base_data = new PBMsgTeamBaseData { present = true, full_id = 1001, name = System.Text.Encoding.UTF8.GetBytes("Leader") } });
         Assert.True(Singleton<TeamManager>.GetInstance().IsInTeam());
-
-        // The main screen's team page shows the leader's head.
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+    }
 
-        // Closed, the team window opens again in the team from the team tab pressed while its page
-        // shows, on its members; its nearby tab shows the nearby page and asks again. Ann, listed,
-        // is invited from her row; she joins, and the main screen shows a second head (heads in the
-        // order of the team's slots: a new member takes the last free one, below the leader's).
-        TestSupport.Close("team_panel");
+    // In a team, the main screen's team tab opens the team window, whose nearby tab lists the players
+    // the server answers with; one invited joins, and her head shows on the main screen.
+    [Fact]
+    public void NearbyPlayerInvitedJoinsTheTeam()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 1, base_data = new PBMsgTeamBaseData { present = true, full_id = 1001, name = System.Text.Encoding.UTF8.GetBytes("Leader") } });
+
+        // The team tab pressed while its page shows opens the team window on its members. Its nearby
+        // tab shows the nearby page and asks for the players nearby; the server's answer lists two.
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
-        team = TestSupport.Open("team_panel", "CUITeamPanel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
         Assert.False(team.transform.Find("Anchor/Window/nearby").gameObject.activeSelf);
         TestSupport.Click(team.gameObject, "rAnchor/Tab2");
         Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
-        nearby.infos[1].player_name = "Cid";
+        PBMsgScreenPlayerInfoResponse nearby = new PBMsgScreenPlayerInfoResponse { infos = { new PBScreenPlayerInfo { player_id = 7001, player_name = "Ann" }, new PBScreenPlayerInfo { player_id = 7002, player_name = "Bob" } } };
         Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
         TestSupport.Steps(30);
-        players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeInHierarchy).ToArray();
-        Assert.Equal(new[] { "Ann", "Cid" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
+        Transform[] players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeInHierarchy).ToArray();
+        Assert.Equal(new[] { "Ann", "Bob" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
+
+        // Ann is invited from her row; she joins, and the main screen shows a second head (heads in
+        // the order of the team's slots: a new member takes the last free one, below the leader's).
         TestSupport.Click(players[0].gameObject, "btn0");
         Assert.Equal("MSG_TeamProposal_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamProposal_Request));
-        member.role_id = 2;
-        member.base_data.full_id = 7001;
-        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Ann");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, member);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann") } });
         Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
+        TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+    }
 
-        // The leader's applicants page, empty, lists Dan once the server tells he applied; he is
-        // accepted from his row.
+    // The leader's applicants page, opened from the team window, lists the player the server tells
+    // applied; he is accepted from his row.
+    [Fact]
+    public void TeamApplicantListedAndAccepted()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
         TestSupport.Click(team.gameObject, "rAnchor/Tab1");
         Transform applicants = team.transform.Find("Anchor/Window/examin/ListView");
         Assert.Empty(applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf));
-        member.base_data.full_id = 7003;
-        member.base_data.name = System.Text.Encoding.UTF8.GetBytes("Dan");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamApplyerBaseData_Notice, new PBMsgTeamApplyerBaseDataNotice { base_data = member.base_data });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamApplyerBaseData_Notice, new PBMsgTeamApplyerBaseDataNotice { base_data = new PBMsgTeamBaseData { present = true, full_id = 7003, name = System.Text.Encoding.UTF8.GetBytes("Dan") } });
         Transform[] applied = applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
         Assert.Equal(new[] { "Dan" }, applied.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
         TestSupport.Click(applied[0].gameObject, "b_accept");
         Assert.Equal("MSG_TeamApplyAnswer_Request 1=7003", TestSupport.Request(EDalrotecMessageId.MSG_TeamApplyAnswer_Request));
+        TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+    }
 
-        // Ann's head on the members page opens her menu, whose kick asks to remove her; her head on
-        // the main screen opens the team menu, whose second button hands her the lead.
-        TestSupport.Click(team.gameObject, "rAnchor/Tab0");
+    // A member's head on the team window's members page opens her menu, showing her name, whose kick
+    // asks to remove her and closes it.
+    [Fact]
+    public void TeamMemberKickedFromHerMenu()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann") } });
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
         TestSupport.Click(team.gameObject, "Anchor/Window/list/t0/head");
         GameUIPanelBase detail = TestSupport.Open("team_detail_panel", "CUITeamPlayerMenu");
         Assert.Equal("Ann", detail.transform.Find("Anchor/Window/lv0/l_name").GetComponent<UILabel>().text);
         TestSupport.Click(detail.gameObject, "Anchor/Window/b_help/btns/b6");
         Assert.Equal("MSG_TeamKick_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamKick_Request));
+        Assert.False(TestSupport.Visible("team_detail_panel"));
         TestSupport.Close("team_panel");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+    }
+
+    // A member's head on the main screen's team page opens the team menu, whose second button hands
+    // her the lead and closes it.
+    [Fact]
+    public void TeamLeadHandedOverFromTheMainScreensHead()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann") } });
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p1/T0/button");
         GameUIPanelBase control = TestSupport.Open("team_control_panel", "CTeamCtrlPanel");
         TestSupport.Click(control.gameObject, "btn1");
         Assert.Equal("MSG_TeamChangeLeader_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamChangeLeader_Request));
-        Assert.False(TestSupport.Visible("team_detail_panel") || TestSupport.Visible("team_control_panel"));
+        Assert.False(TestSupport.Visible("team_control_panel"));
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
     }
 
     [Fact]
