@@ -32,12 +32,12 @@ static class SocialWorld
 [Collection("Engine")]
 public class Jobs_Social_Tests
 {
+    // A chat line typed is sent (an empty one is not), and another player's line from the server shows.
     [Fact]
     public void ChatOpensFromTheMainScreenSendsAndShowsTheReply()
     {
         SocialWorld.Enter();
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/Btn0");
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
         GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
 
         // On the world tab an empty line is not sent; the line typed is.
@@ -46,42 +46,43 @@ public class Jobs_Social_Tests
         input.value = string.Empty;
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "hello all";
-        // The expression button opens the expressions; the one picked is added to the line as its
-        // phrase (new_expression's second, /wave).
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        Assert.Equal(string.Empty, input.value);
+        // Field 1 the channel, field 2 the text.
+        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+
+        // The server passes another player's line on; it shows in the chat list's rich-text label.
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.universe,
+            sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = "hi there" } });
+        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
+        Assert.Contains("hi there", grid.GetChild(grid.childCount - 1).Find("l0").GetComponent<ExUIRichLabel>().text);
+        TestSupport.Close("chat_panel");
+    }
+
+    // The chat window's expression button opens the expressions; the one picked is added to the line
+    // typed as its phrase (new_expression's second, /wave).
+    [Fact]
+    public void ChatExpressionPickedIsAddedToTheLine()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+        UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
+        input.value = "hello all";
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn1");
         GameUIPanelBase faces = TestSupport.Open("expression_panel", "UIExpressionPanel");
         TestSupport.Click(faces.gameObject, "Anchor/Window/sv/ExUIGrid/ExUIDragPanelContents/list_acc/it2");
         TestSupport.Click(faces.gameObject, "Anchor/Window/bquit");
         Assert.Equal("hello all/wave", input.value);
-        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
-        Assert.Equal(string.Empty, input.value);
-        // Field 1 the channel, field 2 the text.
-        Assert.Equal("MSG_Chat_Require 1=" + (int)Common.TChatChannel.universe + " 2=\"hello all/wave\"", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
-
-        // The server passes another player's line on; it shows in the chat list's rich-text label.
-        PBChatContent line = new PBChatContent();
-        line.chat_channel = (uint)Common.TChatChannel.universe;
-        line.sender_id = 77;
-        line.sender_name = "Ann";
-        line.chat_content = new PBStr();
-        line.chat_content.original_str = "hi there";
-        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, line);
-        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
-        Transform item = grid.GetChild(grid.childCount - 1);
-        Assert.Contains("hi there", item.Find("l0").GetComponent<ExUIRichLabel>().text);
+        TestSupport.Close("chat_panel");
     }
 
+    // A player found by name (an empty name refused) is asked to be friends; the yes takes the row off.
     [Fact]
     public void FriendsFindAPlayerByNameAndAskToAddThem()
     {
         SocialWorld.Enter();
-        // The server's friend list holds Ann.
-        PBMsgFriendFriendDataNotice data = new PBMsgFriendFriendDataNotice();
-        data.friend_data = new PBCharFriendData();
-        data.friend_data.normal_infos.Add(new PBCharFriendNormal { char_base = new PBCharFriendBase { char_id = 4141, char_name = "Ann", char_level = 30 } });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_FriendData_Notice, data);
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
         GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
 
@@ -93,54 +94,64 @@ public class Jobs_Social_Tests
         TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
         Assert.Equal("MSG_SearchFriend_Request 1=\"Bob\"", TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request));
 
-        PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
-        found.ret_code = 1;
-        found.char_base = new PBCharFriendBase();
-        found.char_base.char_id = 4242;
-        found.char_base.char_name = "Bob";
-        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
-        Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-        Transform row = list.Find("it1");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 4242, char_name = "Bob" } });
+        Transform row = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Equal("Bob", row.Find("l0").GetComponent<UILabel>().text);
 
         // The found player's add button asks them to be friends; once they are, the row goes.
         TestSupport.Click(row.gameObject, "btn0");
         Assert.Equal("MSG_AddFriendWithAckReuqest 1=4242", TestSupport.Request(EDalrotecMessageId.MSG_AddFriendWithAckReuqest));
-        PBMsgFriendAddFriendWithAckResponse added = new PBMsgFriendAddFriendWithAckResponse();
-        added.ret_code = 1;
-        TestSupport.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, added);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddFriendWithAckResponse, new PBMsgFriendAddFriendWithAckResponse { ret_code = 1 });
         Assert.Empty(Singleton<FriendManager>.GetInstance().mRecommonList);
         Assert.False(row.gameObject.activeSelf);
+        TestSupport.Close("friends_panel");
+    }
 
-        // Cid and Dan ask to be friends: the add page lists both requests; Cid's is accepted and
-        // Dan's declined (field 2 is_agree: 1 agree, 0 cancel), and the server's answer takes both
-        // off the list.
-        PBCharFriendBase cid = new PBCharFriendBase { char_id = 5151UL << 24, char_name = "Cid", char_level = 12 };
+    // Two friend requests listed on the add page: one accepted, one declined (field 2 is_agree: 1
+    // agree, 0 cancel); the server's answer takes both off the list.
+    [Fact]
+    public void FriendRequestsAcceptedAndDeclined()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
+        ulong cid = 5151UL << 24, dan = 6161UL << 24;
         PBMsgFriendAddTFriendsNotice asked = new PBMsgFriendAddTFriendsNotice();
-        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = cid });
-        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = new PBCharFriendBase { char_id = 6161UL << 24, char_name = "Dan" } });
+        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = new PBCharFriendBase { char_id = cid, char_name = "Cid" } });
+        asked.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Negative, char_base = new PBCharFriendBase { char_id = dan, char_name = "Dan" } });
         TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, asked);
         Transform requests = friends.transform.Find("Anchor/Friends/add/apply/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
         Assert.Equal(new[] { "Cid", "Dan" }, Shown(requests, "l0"));
         TestSupport.Click(requests.gameObject, "it1/btn0");
-        Assert.Equal("MSG_AddFriendAckRequest 1=" + cid.char_id + " 2=1", TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
+        Assert.Equal("MSG_AddFriendAckRequest 1=" + cid + " 2=1", TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
         TestSupport.Click(requests.gameObject, "it2/btn1");
-        Assert.Equal("MSG_AddFriendAckRequest 1=" + (6161UL << 24), TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
+        Assert.Equal("MSG_AddFriendAckRequest 1=" + dan, TestSupport.Request(EDalrotecMessageId.MSG_AddFriendAckRequest));
         PBMsgFriendRemoveTFriendsNotice answered = new PBMsgFriendRemoveTFriendsNotice { friend_type = EFriendType.EFriendType_Negative };
-        answered.friend_ids.AddRange(new ulong[] { cid.char_id, 6161UL << 24 });
+        answered.friend_ids.AddRange(new[] { cid, dan });
         TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, answered);
         Assert.Empty(Shown(requests, "l0"));
+        TestSupport.Close("friends_panel");
+    }
 
-        // Bob accepts and Cid is added: the server adds both, and the my-friends tab draws the
-        // friends after the helper's row (rows by friendship weight: Ann's level is highest).
-        PBMsgFriendAddTFriendsNotice accepted = new PBMsgFriendAddTFriendsNotice();
-        accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = found.char_base });
-        accepted.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = cid });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, accepted);
+    // The server's friend list (Ann) and the friend it adds (Bob) drawn on the my-friends tab after the
+    // helper's row, by friendship weight (Bob's level is higher); Ann removed from her menu.
+    [Fact]
+    public void FriendsListedAndOneRemovedFromHerMenu()
+    {
+        SocialWorld.Enter();
+        PBMsgFriendFriendDataNotice data = new PBMsgFriendFriendDataNotice { friend_data = new PBCharFriendData() };
+        data.friend_data.normal_infos.Add(new PBCharFriendNormal { char_base = new PBCharFriendBase { char_id = 4141, char_name = "Ann", char_level = 30 } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_FriendData_Notice, data);
+        PBMsgFriendAddTFriendsNotice added = new PBMsgFriendAddTFriendsNotice();
+        added.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = new PBCharFriendBase { char_id = 4242, char_name = "Bob", char_level = 40 } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, added);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
         Transform contacts = friends.transform.Find("Anchor/Friends/contacts/List0/ListView");
-        Assert.Equal(new[] { "Ann", "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
+        Assert.Equal(new[] { "Bob", "Ann" }, Shown(contacts, "l0").Skip(1));
 
         // Ann's menu button opens the menu on her, whose friend entry offers her removal; confirmed,
         // it is asked for, and the server's answer redraws the list without her.
@@ -154,13 +165,23 @@ public class Jobs_Social_Tests
         PBMsgFriendRemoveTFriendsNotice removed = new PBMsgFriendRemoveTFriendsNotice { friend_type = EFriendType.EFriendType_Normal };
         removed.friend_ids.Add(4141);
         TestSupport.Deliver(EDalrotecMessageId.MSG_RemoveTFriends_Notice, removed);
-        Assert.Equal(new[] { "Cid", "Bob" }, Shown(contacts, "l0").Skip(1));
+        Assert.Equal(new[] { "Bob" }, Shown(contacts, "l0").Skip(1));
+        TestSupport.Close("friends_panel");
+    }
 
-        // The energy tab lists the friends; Bob's give button gives him energy (field 2 the friend,
-        // zigzag-coded: 4242 is 8484 on the wire), and the server's update marks it given.
+    // The energy tab lists the server's friend Bob; his give button gives him energy (field 2 the
+    // friend, zigzag-coded: 4242 is 8484 on the wire), and the server's update marks it given.
+    [Fact]
+    public void EnergyGivenToAFriendFromTheEnergyTab()
+    {
+        SocialWorld.Enter();
+        PBMsgFriendFriendDataNotice data = new PBMsgFriendFriendDataNotice { friend_data = new PBCharFriendData() };
+        data.friend_data.normal_infos.Add(new PBCharFriendNormal { char_base = new PBCharFriendBase { char_id = 4242, char_name = "Bob" } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_FriendData_Notice, data);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
         TestSupport.Click(friends.gameObject, "rAnchor/Tab2");
         Transform energy = friends.transform.Find("Anchor/tili/listview/ListView");
-        Assert.Equal(new[] { "Cid", "Bob" }, Shown(energy, "l0"));
         Func<Transform> bob = () => energy.Cast<Transform>().First(r => r.gameObject.activeSelf && r.Find("l0").GetComponent<UILabel>().text == "Bob");
         TestSupport.Click(bob().gameObject, "b2");
         Assert.Equal("MSG_FriendGiveEnergy_Request 2=8484", TestSupport.Request(EDalrotecMessageId.MSG_FriendGiveEnergy_Request));
@@ -169,60 +190,66 @@ public class Jobs_Social_Tests
         TestSupport.Close("friends_panel");
     }
 
+    // The first mail shown (its text and time) is reported read, then deleted by its button.
     [Fact]
     public void MailShowsTheMailboxReadsTheFirstMailAndDeletesIt()
     {
         SocialWorld.Enter();
-        // The server hands over the mailbox: one unread mail with a text and two attachments.
-        PBMailResponse box = new PBMailResponse();
-        box.change_type = 0;
-        PBMail mail = new PBMail();
-        mail.mail_id = 5;
-        mail.title = "Welcome";
-        mail.body = "Two gems for you";
-        mail.send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-        mail.attachment.Add(new PBAttachment { sheet_id = 2301, quantity = 1 });
-        mail.attachment.Add(new PBAttachment { sheet_id = 2302, quantity = 3 });
+        // The server hands over the mailbox: one unread mail with a text and nothing attached.
+        PBMail mail = new PBMail { mail_id = 5, title = "Welcome", body = "Glad you came", send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+        PBMailResponse box = new PBMailResponse { change_type = 0 };
         box.mail_list.Add(mail);
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
 
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/mail");
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/mail");
         GameUIPanelBase panel = TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Steps(3);
 
-        // The first row is shown and chosen: its text, time and attachments show; being unread, it
-        // is reported read.
+        // The first row is shown and chosen: its text and time show; being unread, it is reported
+        // read.
         Transform row = panel.transform.Find("Anchor/Mail/List0/ListView").GetChild(1);
         Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
-        Assert.Equal("Two gems for you", panel.transform.Find("Anchor/Mail/content").GetComponent<ExUIRichLabel>().text);
+        Assert.Equal("Glad you came", panel.transform.Find("Anchor/Mail/content").GetComponent<ExUIRichLabel>().text);
         Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(mail.send_time).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss"),
             panel.transform.Find("Anchor/Mail/time").GetComponent<UILabel>().text);
-        Transform reward = panel.transform.Find("Anchor/Mail/reward");
-        Assert.Equal(2301u, reward.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
-        Assert.Equal(2302u, reward.Find("it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
-        Assert.False(reward.Find("it2").gameObject.activeSelf);
         // Field 1 the operation (kRead 1, kDelete 2, kGetAccessory 3), field 2 the mail ids.
         Assert.Equal("MSG_MailBox_Require 1=1 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
-
-        // With attachments, its button takes them and does not delete the mail; the server's
-        // answer (the mail read, nothing attached) empties its attachments.
-        TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
-        Assert.Equal("MSG_MailBox_Require 1=3 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
-        PBMailResponse taken = new PBMailResponse();
-        taken.change_type = 2;
-        taken.mail_list.Add(new PBMail { mail_id = 5, status = 1 });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, taken);
-        Assert.False(reward.Find("it0").gameObject.activeSelf);
 
         // With nothing attached, its button deletes it; the server's deletion empties the box.
         TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
         Assert.Equal("MSG_MailBox_Require 1=2 2=5", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
-        PBMailResponse gone = new PBMailResponse();
-        gone.change_type = 3;
+        PBMailResponse gone = new PBMailResponse { change_type = 3 };
         gone.mail_list.Add(mail);
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, gone);
         Assert.True(panel.transform.Find("Anchor/Mail/none").gameObject.activeSelf);
+        TestSupport.Close("mail_panel");
+    }
+
+    // A read mail's two attachments show; its button takes them (kGetAccessory 3) without deleting
+    // the mail, and the server's answer (the mail with nothing attached) empties them.
+    [Fact]
+    public void MailAttachmentsTakenWithoutDeletingTheMail()
+    {
+        SocialWorld.Enter();
+        PBMailResponse box = new PBMailResponse();
+        box.mail_list.Add(new PBMail { mail_id = 6, title = "Gems", status = 1 });
+        box.mail_list[0].attachment.Add(new PBAttachment { sheet_id = 2301, quantity = 1 });
+        box.mail_list[0].attachment.Add(new PBAttachment { sheet_id = 2302, quantity = 3 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/mail");
+        GameUIPanelBase panel = TestSupport.Open("mail_panel", "CMailPanel");
+        TestSupport.Steps(3);
+        Transform reward = panel.transform.Find("Anchor/Mail/reward");
+        Assert.Equal(2301u, reward.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal(2302u, reward.Find("it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.False(reward.Find("it2").gameObject.activeSelf);
+        TestSupport.Click(panel.gameObject, "Anchor/Mail/btn0");
+        Assert.Equal("MSG_MailBox_Require 1=3 2=6", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
+        PBMailResponse taken = new PBMailResponse { change_type = 2 };
+        taken.mail_list.Add(new PBMail { mail_id = 6, status = 1 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, taken);
+        Assert.False(reward.Find("it0").gameObject.activeSelf);
+        TestSupport.Close("mail_panel");
     }
 
     [Fact]
@@ -452,42 +479,27 @@ public class Jobs_Social_Tests
         return string.Join(",", names);
     }
 
+    // A found player inspected from their menu: their window's attribute page and the gems it asks for.
     [Fact]
     public void InspectAFoundPlayerFromTheirMenu()
     {
         SocialWorld.Enter();
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/friends");
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
         GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
         friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
         TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
         TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-        PBMsgFriendSearchFriendResponse found = new PBMsgFriendSearchFriendResponse();
-        found.ret_code = 1;
-        found.char_base = new PBCharFriendBase();
-        found.char_base.char_id = 5151;
-        found.char_base.char_name = "Cid";
-        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, found);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 5151, char_name = "Cid" } });
 
         // The found player's menu button asks for the player's base information (eGetCharInfo_Base, 1).
         Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-        Transform row = null;
-        foreach (Transform child in list)
-            if (child.gameObject.activeSelf && child.name != "template") row = child;
-        TestSupport.Click(row.gameObject, "it1/b1");
+        TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
         Assert.Equal("MSG_CharInfo_Request 1=5151 2=1", TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request));
 
         // Its answer opens the menu on that player, one row for each configured entry.
-        PBMsgCharInfoResponse info = new PBMsgCharInfoResponse();
-        info.ret_code = 1;
-        info.char_info = new PBMsgCharInfo();
-        info.char_info.char_base = new PBMsgCharBase();
-        info.char_info.char_base.char_id = 5151;
-        info.char_info.char_base.user_id = 88;
-        info.char_info.char_base.char_name = "Cid";
-        info.char_info.char_base.level = 23;
-        info.char_info.char_base.visual_prop = new PBMsgVPInfo();
+        PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
+            { char_id = 5151, user_id = 88, char_name = "Cid", level = 23, visual_prop = new PBMsgVPInfo() } } };
         TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
         GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
         Transform lookInfo = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
@@ -512,6 +524,7 @@ public class Jobs_Social_Tests
         TestSupport.Open("player_jewel_panel", "CPlayerJewelPanel");
         Assert.Equal("MSG_GemState_Request 1=88", TestSupport.Request(EDalrotecMessageId.MSG_GemState_Request));
         TestSupport.Close("player_background_panel");
+        TestSupport.Close("friends_panel");
     }
 
     [Fact]
