@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Guild donation, the photo an achievement is shared and claimed with, and the community link, as a
-// player reaches them from the main screen's buttons: the request seen at the stand-in server, its
-// reply sent back through NetManager and seen in the manager and the window.
+// Guild donation, the photo an achievement is shared with, a photo taken, an achievement claimed
+// and the community link, as a player reaches them from the main screen's buttons: the request seen
+// at the stand-in server, its reply sent back through NetManager and seen in the manager and the window.
 [Collection("Engine")]
 public class Jobs_Community_Tests
 {
@@ -58,27 +58,82 @@ public class Jobs_Community_Tests
         }
     }
 
-    // Menu 114 opens the photo window, and claims only an achievement it is given: from the main
-    // screen nothing is claimed, a photo is taken; from the welfare window's achievement, whose
-    // title links to it with the quest's id, the award is asked for. Of the two listed, the one in
-    // progress can't be claimed from its row, the done one is, and the server's removal drops it.
-    [Fact]
-    public void AchievementSharedFromItsTitleOpensThePhotoAndClaimsIt()
+    // Two achievements as the server lists them: the photo one done, its title linking to the photo
+    // window (menu 114) with the quest's id, and the climb one in progress.
+    static PBQuestChangeResponse Achievements()
     {
-        GameServer server = TestSupport.EnterWorld();
         PBQuestChangeResponse achievements = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
         achievements.quest_list.Add(new PBQuest { quest_id = 301, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 3,
             quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>" });
         achievements.quest_list.Add(new PBQuest { quest_id = 302, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 2, quest_title = "Climb" });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
-        int claimed = ActivityWorld.Count(server, "MSG_QuestCanAward_Request");
+        return achievements;
+    }
 
+    // The welfare window's achievement page, listing both.
+    static Transform AchievementPage()
+    {
+        TestSupport.Menu(37);
+        GameUIPanelBase welfare = TestSupport.Open("welfare_panel", "CWelfarePanel");
+        TestSupport.Click(welfare.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab2");
+        Transform list = welfare.transform.Find("Anchor/Window/chengjiu/ListView");
+        Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
+        TestSupport.Steps(2);
+        return list;
+    }
+
+    // A row of that page by its title.
+    static GameObject Row(Transform list, string title)
+    {
+        return Array.Find(list.GetComponentsInChildren<UIListItem>(), r => r.transform.Find("name").GetComponent<UILabel>().text.StartsWith(title)).gameObject;
+    }
+
+    static void LeaveAchievements(PBQuestChangeResponse achievements)
+    {
+        achievements.op_type = (uint)Common.enQuestOpType.enRemove;
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
+        TestSupport.Close("photograph_panel");
+        TestSupport.Close("welfare_panel");
+    }
+
+    // Menu 114 opens the photo window, and claims only an achievement it is given: from the main
+    // screen nothing is claimed; from the welfare window's achievement, whose title links to it
+    // with the quest's id, the award is asked for.
+    [Fact]
+    public void AchievementSharedFromItsTitleOpensThePhotoAndClaimsIt()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBQuestChangeResponse achievements = Achievements();
+        try
+        {
+            int claimed = ActivityWorld.Count(server, "MSG_QuestCanAward_Request");
+            TestSupport.Menu(114);
+            TestSupport.Open("photograph_panel", "PhotographPanel");
+            TestSupport.Steps(20);
+            Assert.Equal(claimed, ActivityWorld.Count(server, "MSG_QuestCanAward_Request"));
+            TestSupport.Close("photograph_panel");
+
+            TestSupport.Click(Row(AchievementPage(), "Photo"), "name/Nodes");
+            TestSupport.Open("photograph_panel", "PhotographPanel");
+            Assert.Equal("MSG_QuestCanAward_Request 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestCanAward_Request));
+        }
+        finally
+        {
+            LeaveAchievements(achievements);
+        }
+    }
+
+    // The photo window (menu 114) shows the user's name. Held down, its left arrow turns the user's
+    // model for the picture; let go, it stops. The photo taken is saved as a JPEG picture for
+    // sharing. Photo mode hides the main screen; closed, it comes back.
+    [Fact]
+    public void PhotoWindowTurnsTheModelAndSavesThePictureTaken()
+    {
+        TestSupport.EnterWorld();
         TestSupport.Menu(114);
         GameUIPanelBase photo = TestSupport.Open("photograph_panel", "PhotographPanel");
         Assert.Equal(TestSupport.CharacterName, photo.transform.Find("Anchor_b/Window/labelRoleName").GetComponent<UILabel>().text);
         TestSupport.Steps(20);
-        Assert.Equal(claimed, ActivityWorld.Count(server, "MSG_QuestCanAward_Request"));
-        // Held down, the left arrow turns the user's model for the picture; let go, it stops.
         Transform model = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosInstance().GetTransform();
         Quaternion facing = model.rotation;
         GameObject left = photo.transform.Find("Anchor_b/Window/btnL").gameObject;
@@ -89,36 +144,30 @@ public class Jobs_Community_Tests
         Assert.NotEqual(facing, turned);
         TestSupport.Steps(5);
         Assert.Equal(turned, model.rotation);
-        // The photo taken is saved as a JPEG picture for sharing.
         string picture = Application.persistentDataPath + "/wxshare.jpg";
         System.IO.File.Delete(picture);
         TestSupport.Click(photo.gameObject, "Anchor_br/Window/btnPhoto");
         Assert.Equal("FF-D8", BitConverter.ToString(System.IO.File.ReadAllBytes(picture), 0, 2));
-        // Photo mode hides the main screen; closed, it comes back.
         Assert.False(GameUIManager.instance.IsPanelVisible("battle_interface_panel"));
         TestSupport.Click(photo.gameObject, "Anchor_tr/Window/btnClose");
         Assert.True(TestSupport.StepUntil(() => GameUIManager.instance.IsPanelVisible("battle_interface_panel")));
+    }
 
-        TestSupport.Menu(37);
-        GameUIPanelBase welfare = TestSupport.Open("welfare_panel", "CWelfarePanel");
+    // Of the two achievements listed, the one in progress can't be claimed from its row, the done
+    // one is, and the server's removal drops it.
+    [Fact]
+    public void AchievementDoneIsClaimedFromItsRowAndTheOneInProgressIsNot()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBQuestChangeResponse achievements = Achievements();
         try
         {
-            TestSupport.Click(welfare.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab2");
-            Transform list = welfare.transform.Find("Anchor/Window/chengjiu/ListView");
-            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
-            TestSupport.Steps(2);
-            Func<string, GameObject> row = title => Array.Find(list.GetComponentsInChildren<UIListItem>(),
-                r => r.transform.Find("name").GetComponent<UILabel>().text.StartsWith(title)).gameObject;
-            TestSupport.Click(row("Photo"), "name/Nodes");
-            TestSupport.Open("photograph_panel", "PhotographPanel");
-            Assert.Equal("MSG_QuestCanAward_Request 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestCanAward_Request));
-            TestSupport.Close("photograph_panel");
-
+            Transform list = AchievementPage();
             int committed = ActivityWorld.Count(server, "MSG_QuestOther_Commit");
-            TestSupport.Click(row("Climb"), "Btn0");
+            TestSupport.Click(Row(list, "Climb"), "Btn0");
             TestSupport.Steps(10);
             Assert.Equal(committed, ActivityWorld.Count(server, "MSG_QuestOther_Commit"));
-            TestSupport.Click(row("Photo"), "Btn0");
+            TestSupport.Click(Row(list, "Photo"), "Btn0");
             Assert.Equal("MSG_QuestOther_Commit 1=301", TestSupport.Request(EDalrotecMessageId.MSG_QuestOther_Commit));
 
             PBQuestChangeResponse removed = new PBQuestChangeResponse { ret_code = 1, op_type = (uint)Common.enQuestOpType.enRemove };
@@ -128,10 +177,7 @@ public class Jobs_Community_Tests
         }
         finally
         {
-            achievements.op_type = (uint)Common.enQuestOpType.enRemove;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
-            TestSupport.Close("photograph_panel");
-            TestSupport.Close("welfare_panel");
+            LeaveAchievements(achievements);
         }
     }
 

@@ -25,13 +25,11 @@ public class Jobs_Growth_Tests
         return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
 
-    [Fact]
-    public void TowerSweepPanelAsksTheSweepStateAndShowsTheFloorsLeft()
+    // The tower panel opens by its name: an NPC's function whose link (as the server gives it)
+    // raises the UI-open event with it, pressed on the talk panel. Its sweep button opens the
+    // sweep panel, which asks the sweep state: 5 floors cleared of 12.
+    static ShilianRushPanel OpenSweep(GameServer server)
     {
-        GameServer server = TestSupport.EnterWorld();
-        // The tower panel opens by its name: an NPC's function whose link (as the server gives it)
-        // raises the UI-open event with it, pressed on the talk panel. Its sweep button opens the
-        // sweep panel.
         NpcWorld.Talk(server, 33, 3003);
         NpcWorld.Offer(server, "npc_func_tower", "Tower", (int)Common.GameEventID.GEUIOPEN + ":pata_panel");
         TestSupport.Press("talk_panel", "Anchor_BottomRight/Window/Btn1");
@@ -40,27 +38,40 @@ public class Jobs_Growth_Tests
         TestSupport.Click(tower.gameObject, "Anchor/Window/Btn1");
         ShilianRushPanel sweep = Open<ShilianRushPanel>("patasweep_panel");
         server.WaitFor("MSG_TowerRushState_Request");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TowerRushState_Response, new PBMsgTowerRushStateResponse { ret_code = 1, max_layer = 12, cur_layer = 5 });
+        return sweep;
+    }
 
-        PBMsgTowerRushStateResponse state = new PBMsgTowerRushStateResponse();
-        state.ret_code = 1;
-        state.max_layer = 12;
-        state.cur_layer = 5;
-        state.rush_state = 0;
-        server.SendProto(EDalrotecMessageId.MSG_TowerRushState_Response, state);
-        // Floors 6 to 12 are left to sweep.
+    static void LeaveSweep(GameServer server)
+    {
+        TestSupport.Close("patasweep_panel");
+        TestSupport.Close("pata_panel");
+        NpcWorld.Remove(server, 33);
+    }
+
+    // Floors 6 to 12 are left to sweep; the minus button takes one off, and the start button asks
+    // to sweep up to floor 11 (5 cleared and 6 more).
+    [Fact]
+    public void TowerSweepShowsTheFloorsLeftAndSweepsUpToTheChosenFloor()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        ShilianRushPanel sweep = OpenSweep(server);
         Assert.True(TestSupport.StepUntil(() => Text(sweep, "Anchor/Window/wave") == "7"));
-
-        // The minus button takes a floor off the sweep; the start button asks to sweep up to floor
-        // 11 (5 cleared and 6 more), the cancel button to stop.
         TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn0");
         Assert.Equal("6", Text(sweep, "Anchor/Window/wave"));
         TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn3");
         Assert.EndsWith(" 2=22", server.WaitFor("MSG_TowerRush_Request")); // zigzag-coded
-        TestSupport.Click(sweep.gameObject, "Anchor/Window/Btn5");
+        LeaveSweep(server);
+    }
+
+    // The sweep panel's cancel button asks to stop the sweep.
+    [Fact]
+    public void TowerSweepCancelAsksToStop()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        TestSupport.Click(OpenSweep(server).gameObject, "Anchor/Window/Btn5");
         server.WaitFor("MSG_TowerRushCancel_Request");
-        TestSupport.Close("patasweep_panel");
-        TestSupport.Close("pata_panel");
-        NpcWorld.Remove(server, 33);
+        LeaveSweep(server);
     }
 
     [Fact]
@@ -108,51 +119,46 @@ public class Jobs_Growth_Tests
         TestSupport.Close("worldlv_panel");
     }
 
+    // The dungeon menu asks the dungeon list (asked on each opening until it has loaded).
+    static CFubenPanel AskDungeons(GameServer server)
+    {
+        DungeonManager.GetInstance().mDungeonListSuccess = false;
+        TestSupport.Menu(10);
+        CFubenPanel panel = Open<CFubenPanel>("fuben_panel");
+        server.WaitFor("MSG_DungeonList_Request");
+        return panel;
+    }
+
+    // The server's records: the cave (sheet 2303) cleared with two stars, the keep (2304) open.
+    static void DungeonRecords(GameServer server)
+    {
+        PBMsgDungeonListResponse list = new PBMsgDungeonListResponse { ret_code = 1 };
+        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2303, clearance_times = 1, best_star = 2 });
+        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2304 });
+        server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
+        Assert.True(TestSupport.StepUntil(() => DungeonManager.GetInstance().mDungeonListSuccess));
+    }
+
+    // The dungeon list is asked until the server's records load; the normal chapter lists its stages,
+    // refuses the keep below its level and enters the cave.
     [Fact]
     public void DungeonMenuAsksTheDungeonListUntilItHasLoadedAndEntersADungeonOfTheChapter()
     {
         GameServer server = TestSupport.EnterWorld();
         DungeonManager dungeons = DungeonManager.GetInstance();
-        dungeons.mDungeonListSuccess = false;
-        TestSupport.Menu(10);
-        CFubenPanel panel = Open<CFubenPanel>("fuben_panel");
-        server.WaitFor("MSG_DungeonList_Request");
+        CFubenPanel panel = AskDungeons(server);
 
         // A refused answer leaves the list unloaded, so the next opening asks again.
-        PBMsgDungeonListResponse list = new PBMsgDungeonListResponse();
-        list.ret_code = 2;
-        server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
+        server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, new PBMsgDungeonListResponse { ret_code = 2 });
         TestSupport.StepUntil(() => false, 20);
         Assert.False(dungeons.mDungeonListSuccess);
-        // The server's records: the cave (sheet 2303) cleared with two stars, the keep (2304) open.
-        list.ret_code = 1;
-        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2303, clearance_times = 1, best_star = 2 });
-        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2304 });
-        server.SendProto(EDalrotecMessageId.MSG_DungeonList_Response, list);
-        Assert.True(TestSupport.StepUntil(() => dungeons.mDungeonListSuccess));
-
-        // The elite group's chapter (ridge.regionmap) lists the peak. Its stage window offers a
-        // reset of its count, bought in the reset window (at most as many a day as vip_limit
-        // gives the VIP level, priced by price_grade): the reset is asked for the peak, and the
-        // window closes.
-        TestSupport.Click(panel.gameObject, "blAnchor/window/btn2");
-        Assert.Equal(Common.TDungeonGroupType.Elite, dungeons.GetDungeonGroupType());
-        Transform stages = panel.transform.Find("rAnchor/window/list/ListView");
-        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Peak[/b]"));
-        TestSupport.Click(stages.gameObject, "0/btn0");
-        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
-        Assert.True(info.transform.Find("Anchor/Window/btn_+").gameObject.activeSelf);
-        TestSupport.Click(info.gameObject, "Anchor/Window/btn_+");
-        GameUIPanelBase reset = Open<GameUIPanelBase>("tili_buy_panel");
-        TestSupport.Click(reset.gameObject, "Anchor/Window/b1");
-        Assert.Equal("MSG_DungeonResetCount_Request 1=2306", server.WaitFor("MSG_DungeonResetCount_Request"));
-        Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("tili_buy_panel")));
-        TestSupport.Close("battle_info_panel");
+        DungeonRecords(server);
         TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
         Assert.Equal(Common.TDungeonGroupType.Normal, dungeons.GetDungeonGroupType());
 
         // The normal group's chapter (forest.regionmap, its title from chapter_config) lists the
         // cleared cave and the keep after it.
+        Transform stages = panel.transform.Find("rAnchor/window/list/ListView");
         Assert.Equal("[b]Forest[/b]", Text(panel, "bAnchor/window/list1/ListView/0/btn0/l"));
         Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Cave[/b]"));
         Assert.Equal("[b]Forest[/b]", Text(panel, "tlAnchor/window/l1"));
@@ -162,7 +168,7 @@ public class Jobs_Growth_Tests
         // power needed), nothing is sent.
         int logged = TestSupport.Log.Count;
         TestSupport.Click(stages.gameObject, "1/btn0");
-        info = Open<GameUIPanelBase>("battle_info_panel");
+        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
         // Its reward config's item (the jade, sheet 2302) is shown; the set-up ran through.
         Assert.Equal(2302u, info.transform.Find("Anchor/Window/Award/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
@@ -173,19 +179,58 @@ public class Jobs_Growth_Tests
         TestSupport.Close("affirm_panel");
         TestSupport.Close("battle_info_panel");
 
-        // The cave is entered: the server's yes has the game start the dungeon. Cleared, it offers
-        // a sweep, which without a sweep ticket in the bag is refused with a word, nothing sent.
+        // The cave is entered: the server's yes has the game start the dungeon.
         TestSupport.Click(stages.gameObject, "0/btn0");
         info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Cave[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
-        ActivityWorld.Shown();
-        TestSupport.Click(info.gameObject, "Anchor/Window/Btn1");
-        Assert.Contains("RushTikNull", ActivityWorld.Shown());
-        Assert.Equal(0, ActivityWorld.Count(server, "MSG_DungeonRush_Request"));
         TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");
         Assert.Equal("MSG_DungeonEnter_Request 1=2303", server.WaitFor("MSG_DungeonEnter_Request"));
         server.SendProto(EDalrotecMessageId.MSG_DungeonEnter_Response, new PBMsgDungeonEnterResponse { ret_code = 1 });
         server.WaitFor("MSG_DungeonStart_Request");
+        TestSupport.Close("battle_info_panel");
+        TestSupport.Close("fuben_panel");
+    }
+
+    // The elite group's chapter (ridge.regionmap) lists the peak. Its stage window offers a reset of
+    // its count, bought in the reset window (at most as many a day as vip_limit gives the VIP level,
+    // priced by price_grade): the reset is asked for the peak, and the window closes.
+    [Fact]
+    public void EliteStagesCountResetIsBoughtInTheResetWindow()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        CFubenPanel panel = AskDungeons(server);
+        DungeonRecords(server);
+        TestSupport.Click(panel.gameObject, "blAnchor/window/btn2");
+        Assert.Equal(Common.TDungeonGroupType.Elite, DungeonManager.GetInstance().GetDungeonGroupType());
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Peak[/b]"));
+        TestSupport.Click(panel.gameObject, "rAnchor/window/list/ListView/0/btn0");
+        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
+        Assert.True(info.transform.Find("Anchor/Window/btn_+").gameObject.activeSelf);
+        TestSupport.Click(info.gameObject, "Anchor/Window/btn_+");
+        TestSupport.Click(Open<GameUIPanelBase>("tili_buy_panel").gameObject, "Anchor/Window/b1");
+        Assert.Equal("MSG_DungeonResetCount_Request 1=2306", server.WaitFor("MSG_DungeonResetCount_Request"));
+        Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("tili_buy_panel")));
+        TestSupport.Close("battle_info_panel");
+        TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
+        TestSupport.Close("fuben_panel");
+    }
+
+    // The cleared cave's stage window offers a sweep, which without a sweep ticket in the bag is
+    // refused with a word, nothing sent.
+    [Fact]
+    public void ClearedDungeonsSweepIsRefusedWithoutASweepTicket()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        CFubenPanel panel = AskDungeons(server);
+        DungeonRecords(server);
+        TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Cave[/b]"));
+        TestSupport.Click(panel.gameObject, "rAnchor/window/list/ListView/0/btn0");
+        GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
+        ActivityWorld.Shown();
+        TestSupport.Click(info.gameObject, "Anchor/Window/Btn1");
+        Assert.Contains("RushTikNull", ActivityWorld.Shown());
+        Assert.Equal(0, ActivityWorld.Count(server, "MSG_DungeonRush_Request"));
         TestSupport.Close("battle_info_panel");
         TestSupport.Close("fuben_panel");
     }
@@ -214,6 +259,7 @@ public class Jobs_Growth_Tests
         TestSupport.Close("welfare_panel");
     }
 
+    // The daily activity window asks the liveness and shows the server's answer, a granted one only.
     [Fact]
     public void DailyActivityPanelAsksTheLivenessAndShowsIt()
     {
@@ -234,9 +280,18 @@ public class Jobs_Growth_Tests
         info.ret_code = 1;
         server.SendProto(EDalrotecMessageId.MSG_EventLivenessInfo_Response, info);
         Assert.True(TestSupport.StepUntil(() => Text(panel, "Anchor/Window/l_nunmber") == "40/100"));
+        TestSupport.Close("activity_panel");
+    }
 
-        // The first tab of the shipped activity config lists its two activities; a row's join goes
-        // where its join parameter leads: the wild boss asks where it is.
+    // The first tab of the shipped activity config lists its two activities; a row's join goes
+    // where its join parameter leads: the wild boss asks where it is.
+    [Fact]
+    public void DailyActivityRowJoinsTheWildBossByAskingWhereItIs()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        TestSupport.Menu(54);
+        GameUIPanelBase panel = Open<GameUIPanelBase>("activity_panel");
+        server.WaitFor("MSG_EventLivenessInfo_Request");
         TestSupport.Click(panel.gameObject, "rAnchor/item0");
         Transform list = panel.transform.Find("Anchor/Window/list/ListView");
         Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
@@ -276,64 +331,78 @@ public class Jobs_Growth_Tests
         Assert.False(GameUIManager.instance.IsPanelVisible("arena_panel"));
     }
 
+    // The arena window, which opens from level 9: the server's database update gives the user that
+    // level, and the level before back after.
+    static void AtTheArena(System.Action<CArenaPanel> steps)
+    {
+        byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 9));
+        try
+        {
+            TestSupport.Menu(12);
+            steps(Open<CArenaPanel>("arena_panel"));
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
+            TestSupport.Close("arena_panel");
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
+        }
+    }
+
+    // The server's match list with the arena's dungeon (arena_config: arena.dungeon, sheet 110) in
+    // it, under the arena counter (counter_arena, 12): the team is matching, the matching hint shows
+    // and the sign-up button turns to cancel.
+    static void MatchingTheArena(CArenaPanel panel)
+    {
+        PBMsgMatchListNotice list = new PBMsgMatchListNotice();
+        list.matchingList.Add(new PBMatchingActivity { func_type = (uint)ECounterType.counter_arena, func_id = 110 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, list);
+        Assert.True(Singleton<TeamManager>.GetInstance().IsMatching(110, ECounterType.counter_arena));
+        Assert.Contains(Singleton<StateTipManager>.GetInstance().GetStateTipList(), e => e.mStatus == Common.StateTipStatus.Matching && e.mParam == 110);
+        Assert.Equal("arena_cancle_join", Text(panel, "Anchor/Window/Btn2/Label"));
+    }
+
+    // At level 9 the arena shows the level and its sign-up button, which books the arena's dungeon;
+    // the reply's handler ends by refreshing the match views, naming the dungeon.
     [Fact]
     public void ArenaSignUpAsksToMatchAndTheMatchListTurnsTheButtonToCancel()
     {
         TestSupport.EnterWorld();
-        // The arena opens from level 9, which the server's database update gives the user.
-        UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
-        byte levelBefore = user.GetLevelValue();
-        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 9));
-        TeamManager team = Singleton<TeamManager>.GetInstance();
-        uint refreshed = 0;
-        ClientEventManager.VoidDelegate onRefresh = e => e.GetParameterUInt32(ref refreshed, 0);
-        ClientEventManager.GetInstance().AddProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
-        try
+        AtTheArena(panel =>
         {
-            TestSupport.Menu(12);
-            CArenaPanel panel = Open<CArenaPanel>("arena_panel");
             Assert.Equal("9", Text(panel, "Anchor/Window/group/Level"));
             Assert.Equal("arena_join", Text(panel, "Anchor/Window/Btn2/Label"));
-
-            // The sign-up button books the arena's dungeon (arena_config: arena.dungeon, sheet 110)
-            // under the arena counter (counter_arena, 12).
             TestSupport.Click(panel.gameObject, "Anchor/Window/Btn2");
             Assert.Equal("MSG_MatchSignedUp_Request 1=12 2=110", TestSupport.Request(EDalrotecMessageId.MSG_MatchSignedUp_Request));
-            PBMsgMatchSignedUpResponse signed = new PBMsgMatchSignedUpResponse();
-            signed.ret_code = (int)PBDalrotecErrorCode.enPBDalrotecErrorCode_Succeed;
-            signed.func_type = (uint)ECounterType.counter_arena;
-            signed.func_id = 110;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchSignedUp_Response, signed);
-            // Its handler's last step: the refresh of the match views, naming the dungeon.
+            uint refreshed = 0;
+            ClientEventManager.VoidDelegate onRefresh = e => e.GetParameterUInt32(ref refreshed, 0);
+            ClientEventManager.GetInstance().AddProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchSignedUp_Response, new PBMsgMatchSignedUpResponse
+                { ret_code = (int)PBDalrotecErrorCode.enPBDalrotecErrorCode_Succeed, func_type = (uint)ECounterType.counter_arena, func_id = 110 });
+            ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
             Assert.Equal(110u, refreshed);
-            // The server's match list with the arena in it: the team is matching, the matching hint
-            // shows and the button turns to cancel.
-            PBMsgMatchListNotice list = new PBMsgMatchListNotice();
-            list.matchingList.Add(new PBMatchingActivity { func_type = (uint)ECounterType.counter_arena, func_id = 110 });
-            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, list);
-            Assert.True(team.IsMatching(110, ECounterType.counter_arena));
-            Assert.Contains(Singleton<StateTipManager>.GetInstance().GetStateTipList(), e => e.mStatus == Common.StateTipStatus.Matching && e.mParam == 110);
-            Assert.Equal("arena_cancle_join", Text(panel, "Anchor/Window/Btn2/Label"));
+            MatchingTheArena(panel);
+        });
+    }
 
-            // Pressed again it cancels; the emptied list turns it back.
+    // While the arena is matched, its button cancels the match; the emptied list turns it back.
+    [Fact]
+    public void ArenaCancelStopsTheMatchingAndTheEmptiedListTurnsTheButtonBack()
+    {
+        TestSupport.EnterWorld();
+        AtTheArena(panel =>
+        {
+            MatchingTheArena(panel);
             TestSupport.Click(panel.gameObject, "Anchor/Window/Btn2");
             Assert.Equal("MSG_MatchCancel_Request 1=12 2=110", TestSupport.Request(EDalrotecMessageId.MSG_MatchCancel_Request));
-            PBMsgMatchCancelResponse cancelled = new PBMsgMatchCancelResponse();
-            cancelled.ret_code = (int)PBDalrotecErrorCode.enPBDalrotecErrorCode_Succeed;
-            cancelled.func_type = (int)ECounterType.counter_arena;
-            cancelled.func_id = 110;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchCancel_Response, cancelled);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchCancel_Response, new PBMsgMatchCancelResponse
+                { ret_code = (int)PBDalrotecErrorCode.enPBDalrotecErrorCode_Succeed, func_type = (int)ECounterType.counter_arena, func_id = 110 });
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
-            Assert.False(team.IsMatching(110, ECounterType.counter_arena));
+            Assert.False(Singleton<TeamManager>.GetInstance().IsMatching(110, ECounterType.counter_arena));
             Assert.DoesNotContain(Singleton<StateTipManager>.GetInstance().GetStateTipList(), e => e.mStatus == Common.StateTipStatus.Matching);
             Assert.Equal("arena_join", Text(panel, "Anchor/Window/Btn2/Label"));
-        }
-        finally
-        {
-            ClientEventManager.GetInstance().RemoveProcessFunction(Common.GameEventID.GERefreshMatchAct, onRefresh);
-            TestSupport.Close("arena_panel");
-            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
-        }
+        });
     }
 
     [Fact]
@@ -563,10 +632,10 @@ public class Jobs_Growth_Tests
     public void TitleChosenOnThePropertyPanelIsWornAsTheServerAnswers()
     {
         GameServer server = TestSupport.EnterWorld();
-        // The head menu opens the property window; its property tab the property page, whose
-        // title button the title window. Its one growth title (title.novice, 1901) is not owned.
-        TestSupport.Menu(0);
-        GameUIPanelBase background = Open<GameUIPanelBase>("property_background_panel");
+        // The main screen's head opens the property window (window 0); its property tab the property
+        // page, whose title button the title window. Its one growth title (title.novice, 1901) is not owned.
+        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b1");
+        GameUIPanelBase background = TestSupport.Open("property_background_panel", "CPropertyBackgroundPanel");
         TestSupport.Click(background.gameObject, "rAnchor/Tab1");
         GameUIPanelBase property = Open<GameUIPanelBase>("property_property_panel");
         TestSupport.Click(property.gameObject, "cAnchor/Window/information/Btn1");

@@ -282,29 +282,33 @@ public class Jobs_Items_Tests
         }
     }
 
-    [Fact]
-    public void GemsOpenFromTheMainScreenAndAGemGoesIntoTheUnlockedSlot()
+    // The server's gem state: the weapon's second slot locked, to be unlocked, or open.
+    static void WeaponSlot(bool open)
+    {
+        PBGemStateResponse state = new PBGemStateResponse();
+        state.statelist.Add(new PBGemState { gem_type = (uint)Common.TGemSlotType.GemSlotWeapon, gem_index = 1, gem_unlockable = !open, gem_enable = open });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_GemState_Response, state);
+    }
+
+    // The gem window from the main screen asks the gem state; that slot is picked.
+    static GameUIPanelBase OpenJewel(bool open)
     {
         ItemsWorld.Enter();
         TestSupport.Menu(31);
         GameUIPanelBase jewel = TestSupport.Open("jewel_panel", "CJewelPanel");
         TestSupport.Request(EDalrotecMessageId.MSG_GemState_Request);
+        WeaponSlot(open);
+        TestSupport.Click(jewel.gameObject, "Anchor/Window/slot1");
+        return jewel;
+    }
 
-        // The weapon's second slot can be unlocked.
-        PBGemStateResponse state = new PBGemStateResponse();
-        PBGemState locked = new PBGemState();
-        locked.gem_type = (uint)Common.TGemSlotType.GemSlotWeapon;
-        locked.gem_index = 1;
-        locked.gem_unlockable = true;
-        state.statelist.Add(locked);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_GemState_Response, state);
+    // The weapon's second slot, locked, picked and unlocked: the server's answer takes its lock off.
+    [Fact]
+    public void GemsOpenFromTheMainScreenAndAPickedSlotIsUnlocked()
+    {
+        GameUIPanelBase jewel = OpenJewel(false);
         Transform slot = jewel.transform.Find("Anchor/Window/slot1");
         Assert.True(slot.Find("lock").gameObject.activeSelf);
-
-        // A locked slot takes no gem: the inlay button offers none.
-        TestSupport.Click(slot.gameObject, ".");
-        TestSupport.Click(jewel.gameObject, "Anchor/Window/b_inlay");
-        Assert.False(GameUIManager.instance.IsPanelVisible("skill_select_panel"));
         TestSupport.Click(jewel.gameObject, "Anchor/Window/b_unlock");
         string unlock = TestSupport.Request(EDalrotecMessageId.MSG_GemUnlock_Request);
         Assert.Equal((ulong)Common.TGemSlotType.GemSlotWeapon, ItemsWorld.Field(unlock, 1));
@@ -312,13 +316,21 @@ public class Jobs_Items_Tests
 
         PBGemUnlockResponse unlocked = new PBGemUnlockResponse();
         unlocked.ret_code = 1;
-        unlocked.gem_type = locked.gem_type;
+        unlocked.gem_type = (uint)Common.TGemSlotType.GemSlotWeapon;
         unlocked.gem_index = 1;
         TestSupport.Deliver(EDalrotecMessageId.MSG_GemUnlock_Response, unlocked);
         Assert.False(slot.Find("lock").gameObject.activeSelf);
+    }
 
-        // The bag's two gems (a ruby and a jade, sheets 2301 and 2302) are offered for the
-        // unlocked slot; the jade picked goes into it.
+    // A locked slot takes no gem: the inlay button offers none. Open, the slot is offered the bag's
+    // two gems (a ruby and a jade, sheets 2301 and 2302); the jade picked goes into it.
+    [Fact]
+    public void AGemOfTheBagGoesIntoAnOpenSlot()
+    {
+        GameUIPanelBase jewel = OpenJewel(false);
+        TestSupport.Click(jewel.gameObject, "Anchor/Window/b_inlay");
+        Assert.False(GameUIManager.instance.IsPanelVisible("skill_select_panel"));
+        WeaponSlot(true);
         ItemsWorld.Bag(2, 0, 2301, 2302);
         try
         {
@@ -333,9 +345,9 @@ public class Jobs_Items_Tests
 
             PBGemEnchaseResponse inlaid = new PBGemEnchaseResponse();
             inlaid.ret_code = 1;
-            inlaid.state = new PBGemState { gem_type = locked.gem_type, gem_index = 1, gem_enable = true, gem_sheet = 2302 };
+            inlaid.state = new PBGemState { gem_type = (uint)Common.TGemSlotType.GemSlotWeapon, gem_index = 1, gem_enable = true, gem_sheet = 2302 };
             TestSupport.Deliver(EDalrotecMessageId.MSG_GemEnchase_Response, inlaid);
-            Assert.True(slot.Find("gem").gameObject.activeSelf);
+            Assert.True(jewel.transform.Find("Anchor/Window/slot1/gem").gameObject.activeSelf);
         }
         finally
         {

@@ -7,20 +7,24 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_LeaveAndDecline_Tests
 {
+    // The mail window opened from the main screen closes by its close button.
     [Fact]
-    public void MailLeftByItsCloseButtonAndAFriendsRemovalDeclined()
+    public void MailLeftByItsCloseButton()
     {
-        GameServer server = TestSupport.EnterWorld();
-        GameUIPanelBase menu = SocialWorld.MainMenu();
-
-        // The mail window opened from the main screen closes by its close button.
-        TestSupport.Click(menu.gameObject, "CAnchor/Window/Chat/mail");
+        TestSupport.EnterWorld();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/mail");
         GameUIPanelBase mail = TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Click(mail.gameObject, "trAnchor/Btn0");
         Assert.True(TestSupport.StepUntil(() => !TestSupport.Visible("mail_panel"), 20));
+    }
 
-        // Eve is a friend; her removal, asked from her menu, is declined by the confirmation's
-        // cancel button, then by its close button: the window goes and nothing is asked of the server.
+    // Eve is a friend; her removal, asked from her menu, is declined by the confirmation's cancel
+    // button, then by its close button: the window goes and nothing is asked of the server.
+    [Fact]
+    public void AFriendsRemovalDeclinedAsksNothing()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        GameUIPanelBase menu = SocialWorld.MainMenu();
         PBMsgFriendAddTFriendsNotice friend = new PBMsgFriendAddTFriendsNotice();
         friend.friend_infos.Add(new PBCharTFriend { friend_type = EFriendType.EFriendType_Normal, char_base = new PBCharFriendBase { char_id = 9191, char_name = "Eve", char_level = 20 } });
         TestSupport.Deliver(EDalrotecMessageId.MSG_AddTFriends_Notice, friend);

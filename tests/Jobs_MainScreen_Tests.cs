@@ -6,7 +6,7 @@ using Xunit;
 // The main screen as a user finds it in the world (TestSupport.EnterWorld): the menu panel
 // (CUIMenuPanel) builds a button for each entry of the shipped menu config on the side its dir
 // names, and a press opens the entry's window (MenuNodeClass: GEUIOPENByID, OpenUIManager); its
-// arrows fold the rows away; the head's VIP button and the head itself (CUIHeadPanel).
+// arrows fold the rows away; the head's VIP button (CUIHeadPanel).
 [Collection("Engine")]
 public class Jobs_MainScreen_Tests
 {
@@ -38,9 +38,14 @@ public class Jobs_MainScreen_Tests
         TestSupport.Menu(119);
         TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Close("mail_panel");
+    }
 
-        // The arrows fold the top row, the bottom row with the chat strip, and the quest tracking
-        // (its page, tasks or team, hidden once it has slid out) away, and bring them back.
+    // The arrows fold the top row, the bottom row with the chat strip, and the quest tracking
+    // (its page, tasks or team, hidden once it has slid out) away, and bring them back.
+    [Fact]
+    public void MenuArrowsFoldTheRowsAndTheQuestTrackingAwayAndBack()
+    {
+        TestSupport.EnterWorld();
         Transform top = TestSupport.Find("main_interface_panel", "menu_panel/TopAnchor/parent").transform;
         Transform bottom = TestSupport.Find("main_interface_panel", "menu_panel/MLAnchor/Window").transform;
         GameObject quests = TestSupport.Find("main_interface_panel", "quest_tracking_panel/Anchor/Window/TaskList");
@@ -85,10 +90,5 @@ public class Jobs_MainScreen_Tests
         TestSupport.Steps(5);
         // Unloaded, as the game's unload timer does, so the next opening asks the mall info again.
         GameUIManager.instance.RemoveWindow("top_up_panel");
-
-        // The head opens the player's own window (window 0).
-        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b1");
-        TestSupport.Open("property_background_panel", "CPropertyBackgroundPanel");
-        TestSupport.Close("property_background_panel");
     }
 }

@@ -4,10 +4,10 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Map teleport, from the main game state: the area map opened as the radar opens
-// it, its country page's entry for another map asks the server for the way (PathFind_Request); the
-// way leads through a teleporter NPC on this map, and reaching it asks the server to be teleported
-// (NpcTeleport_Request), whose refusal stops the walk.
+// Map teleport, from the main game state: the area map of the map the user stands on (from the
+// mapmark config) opened as the radar opens it, its country page's entry for another map asks the
+// server for the way (PathFind_Request); the way leads through a teleporter NPC on this map, and
+// reaching it asks the server to be teleported (NpcTeleport_Request), whose refusal stops the walk.
 [Collection("Engine")]
 public class Jobs_Map_Tests
 {
@@ -33,6 +33,7 @@ public class Jobs_Map_Tests
             Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel")));
             TestSupport.Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
             Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("activity_map_panel")));
+            Assert.Equal(Singleton<GameClient>.GetInstance().MapID, Singleton<MapMarkManager>.GetInstance().curMapInfo.id);
             TestSupport.Press("activity_map_panel", "rAnchor/Tab1");
             Assert.True(TestSupport.StepUntil(() => TestSupport.Find("activity_map_panel", "Anchor_country").activeInHierarchy));
             Assert.Equal("map_2", TestSupport.Find("activity_map_panel", "Anchor_country/Window/map0/Label").GetComponent<UILabel>().text);

@@ -163,19 +163,6 @@ public class Jobs_World_Tests
         GameUIManager.instance.CloseWindowToRollback("property_background_panel");
     }
 
-    // The radar's map picture opens the area map of the map the user stands on (MapMarkManager.OpenAreaMap,
-    // from the mapmark config).
-    [Fact]
-    public void RadarOpensTheAreaMapOfTheCurrentMap()
-    {
-        TestSupport.EnterWorld();
-        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel")));
-        TestSupport.Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
-        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("activity_map_panel")));
-        Assert.Equal(Singleton<GameClient>.GetInstance().MapID, Singleton<MapMarkManager>.GetInstance().curMapInfo.id);
-        GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
-    }
-
     // The settings window (menu 108), shown on its first tab (its quality settings reach the level
     // camera's bloom first), then on its auto-battle tab (b2): the respawn option shown ticked
     // (fuhuo1 at the point, fuhuo2 paid where the user fell), then the one given ticked; the window

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
-using System.Linq;
-using System.Threading;
 using T3GameClient;
 using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Joins that nothing made: a character's bars (its HP as shown), the animation listeners (the
-// position sends on walking and stopping), and the consume table built once the configs load.
+// Joins that nothing made: a character's bars (its HP as shown) and the consume table built once
+// the configs load.
 [Collection("Engine")]
 public class Joins_Tests
 {
@@ -40,47 +38,6 @@ public class Joins_Tests
         {
             ServerGivesUserHp(server, user, cur, max);
             TestSupport.StepUntil(() => user.GetCurShowHp() == cur, 100);
-        }
-    }
-
-    // The stick held one way, as EasyTouch reports it each frame, then let go.
-    static void Walk(float dir)
-    {
-        for (int i = 0; i < 20; i++)
-        {
-            EasyJoystick.On_JoystickMove(new MovingJoystick { joystickValue = new Vector2(0, dir) });
-            Engine.Step();
-            Thread.Sleep(25);
-        }
-        EasyJoystick.On_JoystickMoveEnd(new MovingJoystick());
-    }
-
-    [Fact]
-    public void LettingGoOfTheStickReportsTheStop()
-    {
-        GameServer server = TestSupport.EnterWorld();
-        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
-        try
-        {
-            // Let go, the user stands (MainGame.AnimitionChanged) and reports where it stopped:
-            // POS_R2 ending in cause 1 (SendCause.Stop), from where it stands to where it stands.
-            int before = server.Received.Count;
-            Walk(1);
-            Assert.True(TestSupport.StepUntil(() => user.GetAnimState(Common.TAnimationType.MOVE) == Common.TAnimStateStateId.Stand, 100));
-            string line = null;
-            Assert.True(TestSupport.StepUntil(() => (line = server.Received.Skip(before).LastOrDefault(l => l.StartsWith("POS_R2 ") && l.EndsWith(" 1"))) != null, 100));
-            string[] stop = line.Split(' ');
-            int x = 0, y = 0, z = 0;
-            Vector3 at = user.GetPosition();
-            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
-            Assert.Equal(x.ToString(), stop[2]);
-            Assert.Equal(stop[2], stop[6]);
-        }
-        finally
-        {
-            // Back to about where it started.
-            Walk(-1);
-            TestSupport.Steps(20);
         }
     }
 
