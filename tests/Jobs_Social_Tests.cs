@@ -252,6 +252,25 @@ public class Jobs_Social_Tests
         TestSupport.Close("mail_panel");
     }
 
+    // The server's word that the user leads a team.
+    static void InTeam()
+    {
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+    }
+
+    // The server's data of the member in that slot of the team.
+    static void Member(uint role, ulong id, string name)
+    {
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = role, base_data = new PBMsgTeamBaseData { present = true, full_id = id, name = System.Text.Encoding.UTF8.GetBytes(name) } });
+    }
+
+    // Back on the task page and out of the team, as each team test starts.
+    static void OutOfTheTeam(GameUIPanelBase tracking)
+    {
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+    }
+
     // Out of a team, the main screen's join button opens the team window, which asks for the players
     // nearby; its team button, confirmed, builds the team, whose leader's head shows.
     [Fact]
@@ -277,12 +296,11 @@ public class Jobs_Social_Tests
 
         // The server makes the player the leader of a new team and sends the member's data; the main
         // screen's team page shows the leader's head. Then the task page and no team, as before.
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 1, base_data = new PBMsgTeamBaseData { present = true, full_id = 1001, name = System.Text.Encoding.UTF8.GetBytes("Leader") } });
+        InTeam();
+        Member(1, 1001, "Leader");
         Assert.True(Singleton<TeamManager>.GetInstance().IsInTeam());
         Assert.Equal("Leader", tracking.transform.Find("Anchor/Window/Team/p1/T0/l_name").GetComponent<UILabel>().text);
-        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+        OutOfTheTeam(tracking);
     }
 
     // In a team, the main screen's team tab opens the team window, whose nearby tab lists the players
@@ -292,8 +310,8 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 1, base_data = new PBMsgTeamBaseData { present = true, full_id = 1001, name = System.Text.Encoding.UTF8.GetBytes("Leader") } });
+        InTeam();
+        Member(1, 1001, "Leader");
 
         // The team tab pressed while its page shows opens the team window on its members. Its nearby
         // tab shows the nearby page and asks for the players nearby; the server's answer lists two.
@@ -313,11 +331,10 @@ public class Jobs_Social_Tests
         // the order of the team's slots: a new member takes the last free one, below the leader's).
         TestSupport.Click(players[0].gameObject, "btn0");
         Assert.Equal("MSG_TeamProposal_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamProposal_Request));
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann") } });
+        Member(2, 7001, "Ann");
         Assert.Equal(new[] { "Ann", "Leader" }, new[] { "T0", "T1" }.Select(t => tracking.transform.Find("Anchor/Window/Team/p1/" + t + "/l_name").GetComponent<UILabel>().text));
         TestSupport.Close("team_panel");
-        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+        OutOfTheTeam(tracking);
     }
 
     // The leader's applicants page, opened from the team window, lists the player the server tells
@@ -327,7 +344,7 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
+        InTeam();
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
@@ -340,8 +357,7 @@ public class Jobs_Social_Tests
         TestSupport.Click(applied[0].gameObject, "b_accept");
         Assert.Equal("MSG_TeamApplyAnswer_Request 1=7003", TestSupport.Request(EDalrotecMessageId.MSG_TeamApplyAnswer_Request));
         TestSupport.Close("team_panel");
-        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+        OutOfTheTeam(tracking);
     }
 
     // A member's head on the team window's members page opens her menu, showing her name, whose kick
@@ -351,8 +367,8 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann") } });
+        InTeam();
+        Member(2, 7001, "Ann");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
@@ -363,8 +379,7 @@ public class Jobs_Social_Tests
         Assert.Equal("MSG_TeamKick_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamKick_Request));
         Assert.False(TestSupport.Visible("team_detail_panel"));
         TestSupport.Close("team_panel");
-        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+        OutOfTheTeam(tracking);
     }
 
     // A member's head on the main screen's team page opens the team menu, whose second button hands
@@ -374,16 +389,15 @@ public class Jobs_Social_Tests
     {
         SocialWorld.Enter();
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann") } });
+        InTeam();
+        Member(2, 7001, "Ann");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p1/T0/button");
         GameUIPanelBase control = TestSupport.Open("team_control_panel", "CTeamCtrlPanel");
         TestSupport.Click(control.gameObject, "btn1");
         Assert.Equal("MSG_TeamChangeLeader_Request 1=7001", TestSupport.Request(EDalrotecMessageId.MSG_TeamChangeLeader_Request));
         Assert.False(TestSupport.Visible("team_control_panel"));
-        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());
+        OutOfTheTeam(tracking);
     }
 
     // The guild hub's create page, opened from the main menu without a guild, asks for a named guild;
