@@ -128,6 +128,7 @@ public class Jobs_Pets_Tests
             GameUIPanelBase back = TestSupport.Open("pet_back_panel", "CPetBackPanel");
             Assert.Equal("100/200", PetsWorld.Text(back, "Anchor/huantong/Bar0/Label"));
             Assert.Equal("100", PetsWorld.Text(back, "Anchor/huantong/l1"));
+            Assert.Equal("Baby", PetsWorld.Text(back, "Anchor/huantong/l2"));
 
             TestSupport.Click(back.gameObject, "Anchor/huantong/btn1");
             TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");

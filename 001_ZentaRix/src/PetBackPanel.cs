@@ -339,6 +339,7 @@ public class CPetBackPanel : GameUIPanelBase
         {
             return;
         }
+        m_petSheet = sheet;
 
         if (mPetBaby != null && m_petSheet != null)
         {
