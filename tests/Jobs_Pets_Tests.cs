@@ -423,9 +423,10 @@ public class Jobs_Pets_Tests
         }
     }
 
-    // A pet egg in the bag: its cell pressed shows the pet it holds in the pet tip.
+    // A pet egg in the bag: its cell pressed shows the pet it holds in the pet tip, whose use button
+    // hatches it.
     [Fact]
-    public void PetEggsTipShowsThePetItHolds()
+    public void PetEggsTipShowsThePetItHoldsAndItsUseHatchesIt()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(1);
@@ -441,6 +442,19 @@ public class Jobs_Pets_Tests
             Assert.Equal("Cat", PetsWorld.Text(tip, "Anchor/pet/name"));
             Assert.Equal("3Lvl", PetsWorld.Text(tip, "Anchor/pet/lv"));
             Assert.Equal("600/1000", PetsWorld.Text(tip, "Anchor/pet/life"));
+
+            // Its use button sends the egg's use; the server's answer is the pet hatched into the list.
+            TestSupport.Click(tip.gameObject, "Anchor/button/list/btn0");
+            string use = TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request);
+            Assert.Equal(0ul, ItemsWorld.Field(use, 1));
+            ItemsWorld.Bag(2, 0);
+            PBPetListNotice hatched = new PBPetListNotice { op_type = 1 };
+            hatched.pet_list.Add(PetsWorld.Pet(91, PetsWorld.Cat, "Kit", 1));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetList_Notice, hatched);
+            ItemsWorld.CloseAll();
+            TestSupport.Menu(5);
+            GameUIPanelBase background = TestSupport.Open("pet_background_panel", "CPetBackgroundPanel");
+            Assert.Contains("Kit", background.transform.Find("Anchor/Bgwindow/listview/ListView").Cast<Transform>().Select(r => r.Find("name").GetComponent<UILabel>().text));
         }
         finally
         {
