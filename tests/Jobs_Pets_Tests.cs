@@ -70,6 +70,7 @@ static class PetsWorld
 [Collection("Engine")]
 public class Jobs_Pets_Tests
 {
+    // The server's pets are listed by name and level, and the first chosen shows on the first page.
     [Fact]
     public void PetListShowsTheServersPetsByNameAndLevel()
     {
@@ -89,6 +90,7 @@ public class Jobs_Pets_Tests
             PetsWorld.Leave();
         }
     }
+
     // The attribute button shows the chosen pet's attributes; the server's change of them shows.
     [Fact]
     public void AttributeButtonShowsThePetsAttributesAndTheirChange()
@@ -313,6 +315,7 @@ public class Jobs_Pets_Tests
             PetsWorld.Leave("pet_rename_panel");
         }
     }
+
     // A pet's skill list as the server gives it: list 1 the pet's own skills.
     static void Skills(PBPetInfo pet, params int[] secialIds)
     {
