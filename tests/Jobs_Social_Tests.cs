@@ -253,19 +253,19 @@ public class Jobs_Social_Tests
     }
 
     // The server's word that the user leads a team.
-    static void InTeam()
+    internal static void InTeam()
     {
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 1, my_id = 1 });
     }
 
     // The server's data of the member in that slot of the team.
-    static void Member(uint role, ulong id, string name)
+    internal static void Member(uint role, ulong id, string name)
     {
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = role, base_data = new PBMsgTeamBaseData { present = true, full_id = id, name = System.Text.Encoding.UTF8.GetBytes(name) } });
     }
 
     // Back on the task page and out of the team, as each team test starts.
-    static void OutOfTheTeam(GameUIPanelBase tracking)
+    internal static void OutOfTheTeam(GameUIPanelBase tracking)
     {
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab0");
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice());

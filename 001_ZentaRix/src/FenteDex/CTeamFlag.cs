@@ -3,7 +3,8 @@ using ZentaRix;
 namespace T3GameClient
 {
     /// <summary>
-    /// Whether the user is in a team, and the team slots of the leader and of the user.
+    /// Whether the user is in a team, and the team slots of the leader and of the user (the slots
+    /// TeamManager gives the role ids the server sends).
     /// </summary>
     public class CTeamFlag
     {
@@ -14,8 +15,8 @@ namespace T3GameClient
         public void Init(PBMsgTeamFlagUpdateNotice notice)
         {
             mIsInTeam = notice.is_in_team;
-            mLeaderIndex = (byte)notice.leader_id;
-            mMyIndex = (byte)notice.my_id;
+            mLeaderIndex = (byte)TeamManager.GetInstance().GetIndexByRoleId(notice.leader_id);
+            mMyIndex = (byte)TeamManager.GetInstance().GetIndexByRoleId(notice.my_id);
         }
     }
 }

@@ -1,0 +1,113 @@
+using System.Linq;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// The team, chat, PK, red-packet and rank jobs as a player reaches them in the world
+// (TestSupport.EnterWorld): the main screen's buttons and the windows they open pressed as UICamera
+// presses them, each request seen at the stand-in server, its reply sent back, and what the window
+// draws.
+[Collection("Engine")]
+public class Jobs_TeamChat_Tests
+{
+    // The main screen's team page, its team tab pressed twice: the team window.
+    static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
+    {
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        return TestSupport.Open("team_panel", "CUITeamPanel");
+    }
+
+    // In a team of three that the user (role 1) leads, the team window lists the three in the slots
+    // the roles took (a new role takes the last free one), the user in his; his own head offers him
+    // to disband or leave, no kick or hand-over.
+    [Fact]
+    public void TeamOfThreeListsTheUserInHisSlotAndHisOwnHeadOffersNoKick()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        Jobs_Social_Tests.InTeam();
+        Jobs_Social_Tests.Member(1, 1001, "Hero");
+        Jobs_Social_Tests.Member(2, 7001, "Ann");
+        Jobs_Social_Tests.Member(3, 7002, "Bob");
+        GameUIPanelBase team = TeamWindow(tracking);
+        Transform list = team.transform.Find("Anchor/Window/list");
+        Assert.Equal(new[] { "Bob", "Ann", "Hero", "" }, new[] { "t0", "t1", "t2", "t3" }.Select(t => list.Find(t + "/l_name").GetComponent<UILabel>().text));
+
+        TestSupport.Click(list.gameObject, "t2/head");
+        GameUIPanelBase detail = TestSupport.Open("team_detail_panel", "CUITeamPlayerMenu");
+        Transform buttons = detail.transform.Find("Anchor/Window/b_help/btns");
+        Assert.Equal(new[] { true, true, false, false }, new[] { "b3", "b4", "b5", "b6" }.Select(b => buttons.Find(b).gameObject.activeSelf));
+        TestSupport.Close("team_detail_panel");
+        TestSupport.Close("team_panel");
+        Jobs_Social_Tests.OutOfTheTeam(tracking);
+    }
+
+    // The team window's auto-follow box, ticked, asks to follow the leader by itself (field 1
+    // is_auto, zigzag-coded: 1 is 2 on the wire); the server's follow notice sets it, and the window
+    // opened again shows it ticked.
+    [Fact]
+    public void TeamAutoFollowTickedFromTheTeamWindow()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        Jobs_Social_Tests.InTeam();
+        GameUIPanelBase team = TeamWindow(tracking);
+        ExUICheckbox auto = team.transform.Find("Anchor/Window/lv0/gensui_auto/danxuankuang").GetComponent<ExUICheckbox>();
+        Assert.False(auto.isChecked);
+        TestSupport.Click(auto.gameObject, ".");
+        Assert.Equal("MSG_TeamMemberAutoFollow_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_TeamMemberAutoFollow_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamMemberFollowInfo_Notice, new PBMsgTeamMemberFollowInfoNotice
+            { type = (int)PBTeamFollowInfoType.enPBTeamFollowInfoType_AutoFollow, is_autofollow = 1 });
+        TestSupport.Close("team_panel");
+        team = TeamWindow(tracking);
+        Assert.True(team.transform.Find("Anchor/Window/lv0/gensui_auto/danxuankuang").GetComponent<ExUICheckbox>().isChecked);
+
+        // Unticked again, as each test starts.
+        TestSupport.Click(team.gameObject, "Anchor/Window/lv0/gensui_auto/danxuankuang");
+        Assert.Equal("MSG_TeamMemberAutoFollow_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamMemberAutoFollow_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamMemberFollowInfo_Notice, new PBMsgTeamMemberFollowInfoNotice
+            { type = (int)PBTeamFollowInfoType.enPBTeamFollowInfoType_AutoFollow, is_autofollow = 0 });
+        TestSupport.Close("team_panel");
+        Jobs_Social_Tests.OutOfTheTeam(tracking);
+    }
+
+    // A member (role 1; Ann, role 2, leads) asks to follow the leader from the main screen's team
+    // page. The leader's call to follow reaches him on the guild-battle map, where no one follows:
+    // the chat strip's prompt button shows; pressed, it asks again, and the member declines
+    // (field 1 is_accept 0, left out on the wire).
+    [Fact]
+    public void TeamFollowAskedByAMemberAndTheLeadersCallAnsweredFromTheChatStrip()
+    {
+        SocialWorld.Enter();
+        GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamFlagUpdate_Notice, new PBMsgTeamFlagUpdateNotice { is_in_team = true, leader_id = 2, my_id = 1 });
+        Jobs_Social_Tests.Member(1, 1001, "Hero");
+        Jobs_Social_Tests.Member(2, 7001, "Ann");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
+        TestSupport.Click(tracking.gameObject, "Anchor/Window/Team/p2/B_follow");
+        Assert.Equal("MSG_TeamMemberFollow_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamMemberFollow_Request));
+
+        GameObject prompt = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat/B_tishi").gameObject;
+        Assert.False(prompt.activeSelf);
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = 2200, x = GameServer.StartX, y = GameServer.StartY });
+            TestSupport.Open("melee_battle_panel", "CMeleeBattlePanel");
+            TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeaderFollowOrder_Notice, new PBMsgTeamFollowOrderNotice
+                { leader_info = new PBTeamLeaderMapInfo { map_id = (int)GameServer.StartMap, pos_x = (int)GameServer.StartX, pos_y = (int)GameServer.StartY } });
+            Assert.True(prompt.activeSelf);
+            TestSupport.Click(prompt, ".");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
+            Assert.Equal("MSG_TeamMemberFollowOrder_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamMemberFollowOrder_Request));
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = GameServer.StartMap, x = GameServer.StartX, y = GameServer.StartY });
+            Assert.True(TestSupport.StepUntil(() => Singleton<GameStateManager>.GetInstance().GetCurrentStateType() == GameStateType.EMainGame
+                && !GameUIManager.instance.IsPanelVisible("melee_battle_panel")));
+            Jobs_Social_Tests.OutOfTheTeam(tracking);
+        }
+    }
+}
