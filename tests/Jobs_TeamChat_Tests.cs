@@ -110,4 +110,85 @@ public class Jobs_TeamChat_Tests
             Jobs_Social_Tests.OutOfTheTeam(tracking);
         }
     }
+
+    // The chat window's lock holds the list still for reading back: the roll button takes its place
+    // and the list is left to the user's drag while lines come in (the user's own, which otherwise
+    // take it to its end); the roll button lets it go again.
+    [Fact]
+    public void ChatHeldStillByTheLockAndLetGoByTheRoll()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        ExUIDraggablePanel list = chat.transform.Find("Anchor/BgWindow/List1/sv").GetComponent<ExUIDraggablePanel>();
+        Transform lockButton = chat.transform.Find("Anchor/BgWindow/lockbtn"), rollButton = chat.transform.Find("Anchor/BgWindow/rollbtn");
+        Assert.Equal(new[] { true, false }, new[] { lockButton, rollButton }.Select(b => b.gameObject.activeSelf));
+        TestSupport.Click(lockButton.gameObject, ".");
+        Assert.Equal(new[] { false, true }, new[] { lockButton, rollButton }.Select(b => b.gameObject.activeSelf));
+        ulong me = (ulong)GameClient.GetInstance().GetSelectChar().RoleID << 24;
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.universe,
+            sender_id = me, sender_name = TestSupport.CharacterName, chat_content = new PBStr { original_str = "held" } });
+        Assert.True(list.mEnableDrag);
+        TestSupport.Click(rollButton.gameObject, ".");
+        Assert.Equal(new[] { true, false }, new[] { lockButton, rollButton }.Select(b => b.gameObject.activeSelf));
+        Assert.False(list.mEnableDrag);
+        TestSupport.Close("chat_panel");
+    }
+
+    // A press held on the chat strip's chat button (in a guild: the guild channel) opens the record
+    // window; let go, the device's recording ends, which closes it, and the line uploaded goes out on
+    // the guild channel.
+    [Fact]
+    public void VoiceLineHeldOnTheChatStripOpensTheRecordWindowAndClosesIt()
+    {
+        SocialWorld.Enter();
+        ActivityWorld.Guild(9);
+        GameObject talk = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat/Btn0").gameObject;
+        try
+        {
+            UICamera.Notify(talk, "OnPress", true);
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("yuyin_send_panel")));
+            UICamera.Notify(talk, "OnPress", false);
+            // The device's plug-in answers the object it was given (VoiceManager): the recording
+            // ("3" seconds at its address), then the upload.
+            GameObject device = GameObject.Find("VoiceManager");
+            device.SendMessage("onRecordFinish", "3:rec42");
+            TestSupport.Steps();
+            Assert.False(GameUIManager.instance.IsPanelVisible("yuyin_send_panel"));
+            device.SendMessage("onUploadFinish", "rec42:0");
+            Assert.Contains("Voice$$", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+        }
+        finally
+        {
+            ActivityWorld.Guild(0);
+        }
+    }
+
+    // A friend's voice line in the friends window's chat with him shows its length; its bubble
+    // pressed plays it through the device, which holds the game's sound off until the device says
+    // the line has finished.
+    [Fact]
+    public void FriendsVoiceLinePlayedFromItsBubble()
+    {
+        SocialWorld.Enter();
+        ulong bob = 4343UL << 24;
+        PBMsgFriendFriendDataNotice data = new PBMsgFriendFriendDataNotice { friend_data = new PBCharFriendData() };
+        data.friend_data.normal_infos.Add(new PBCharFriendNormal { char_base = new PBCharFriendBase { char_id = bob, char_name = "Bob", char_state = (uint)EBase.ECharBase_IsOnline } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_FriendData_Notice, data);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
+        Transform contacts = friends.transform.Find("Anchor/Friends/contacts/List0/ListView");
+        TestSupport.Click(contacts.Cast<Transform>().First(r => r.gameObject.activeSelf && r.Find("l0").GetComponent<UILabel>().text == "Bob").gameObject, ".");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.p2p,
+            sender_id = bob, sender_name = "Bob", chat_content = new PBStr { original_str = "Voice$$:3:hello:rec42" } });
+        Transform bubble = friends.transform.Find("Anchor/Friends/contacts/List1/sv/ExUIGrid").Cast<Transform>().Last(r => r.gameObject.activeSelf && r.Find("voice") != null);
+        Assert.Equal("3s", bubble.Find("voice/time").GetComponent<UILabel>().text);
+        TestSupport.Click(bubble.gameObject, "voice/rec42");
+        Assert.True(AudioManager.GetInstance().IsAudioPause());
+        GameObject.Find("VoiceManager").SendMessage("onPlayerFinish", "rec42");
+        Assert.False(AudioManager.GetInstance().IsAudioPause());
+        TestSupport.Close("friends_panel");
+    }
 }
