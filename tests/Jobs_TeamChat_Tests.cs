@@ -191,4 +191,51 @@ public class Jobs_TeamChat_Tests
         Assert.False(AudioManager.GetInstance().IsAudioPause());
         TestSupport.Close("friends_panel");
     }
+
+    // A player found by name, challenged from his menu (field 1 the player, zigzag-coded: 5151 is
+    // 10302 on the wire): the server takes the challenge and a box tells the user to wait; the duel's
+    // countdown shows and ends by itself, and the duel's result (a win) shows the win's title.
+    [Fact]
+    public void PlayerChallengedFromHisMenuAndTheDuelsResultShown()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
+        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
+        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
+        TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
+        TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 5151, char_name = "Cid" } });
+        Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
+        TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
+        TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
+            { char_id = 5151, user_id = 88, char_name = "Cid", level = 23, visual_prop = new PBMsgVPInfo() } } });
+        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+        TestSupport.Click(playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it8").gameObject, ".");
+        Assert.Equal("MSG_PlayerPKRequest_Request 1=10302", TestSupport.Request(EDalrotecMessageId.MSG_PlayerPKRequest_Request));
+        try
+        {
+            Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_PlayerPKRequest_Response, 1, new PBMsgPlayerPKRequestResponse { ret_code = 1 }));
+            GameUIPanelBase wait = TestSupport.Open("message_box_panel", "UIMessageBoxPanel");
+            Assert.Equal("challenge_wait", wait.transform.Find("Anchor/Window/rl1").GetComponent<UIRichLabel>().text);
+
+            TestSupport.Deliver(EDalrotecMessageId.MSG_SinglePvPCountDown_Notice, new PBMsgSinglePvPCountDownNotice { count_down = 1 });
+            GameUIPanelBase clock = TestSupport.Open("clock_panel", "UIClock");
+            Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("clock_panel"), 3000));
+
+            Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_PlayerPKResult_Notice, 1, new PBMsgPlayerPKResultNotice { result = (int)Common.PvPResult.Win }));
+            GameUIPanelBase result = TestSupport.Open("player_pk_panel", "UIPlayerPKResultPanel");
+            Transform window = result.transform.Find("Anchor/Window");
+            Assert.Equal(new[] { true, true, false, false }, new[] { "Img0", "Img1", "Img2", "Img3" }.Select(i => window.Find(i).gameObject.activeSelf));
+            Assert.Equal("challenge_pk_win", window.Find("rl0").GetComponent<ExUIRichLabel>().text);
+            TestSupport.Click(window.gameObject, "Btn0");
+            Assert.False(GameUIManager.instance.IsPanelVisible("player_pk_panel"));
+        }
+        finally
+        {
+            TestSupport.Close("message_box_panel");
+            TestSupport.Close("friends_panel");
+        }
+    }
 }
