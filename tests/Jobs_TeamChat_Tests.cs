@@ -238,4 +238,92 @@ public class Jobs_TeamChat_Tests
             TestSupport.Close("friends_panel");
         }
     }
+
+    // The red-packet window, its event open and a ticket (a potion, item sheet 2) in the bag: the
+    // server's answer to a shake that won a packet shows the packet won.
+    [Fact]
+    public void RedPacketShakenShowsThePacketWon()
+    {
+        GameUIPanelBase panel = RedPackets(0);
+        try
+        {
+            TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/shake");
+            Assert.Equal("MSG_RedPacketShake_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketShake_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketShake_Response, new PBMsgRedpacketShakeResponse
+                { ret_code = 1, jifen = 250, result_type = PBShakeResultType.PBShakeResultType_Redpacket });
+            Transform won = TestSupport.Open("redpack_affirm_panel", "CRedPackAffirmPanel").transform.Find("Anchor/Window");
+            Assert.Equal(new[] { true, false, false }, new[] { "p1", "p2", "p3" }.Select(p => won.Find(p).gameObject.activeSelf));
+            Assert.Equal("\uFFE52.50", panel.transform.Find("Anchor/Window/jilu/r/l_get_value").GetComponent<UILabel>().text);
+            TestSupport.Click(won.gameObject, "p1/b1");
+            Assert.False(GameUIManager.instance.IsPanelVisible("redpack_affirm_panel"));
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            TestSupport.Close("shake_red_pack_panel");
+        }
+    }
+
+    // The cash won (2.50) withdrawn: the server's answer shows its exchange code and the sum.
+    [Fact]
+    public void RedPacketCashWithdrawnShowsItsExchangeCode()
+    {
+        GameUIPanelBase panel = RedPackets(250);
+        try
+        {
+            TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/btn");
+            Assert.Equal("MSG_RedPacketWeixinExchange_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketWeixinExchange_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketWeixinExchange_Response, new PBMsgRedpacketWeixinExchangeResponse { ret_code = 1, jifen = 250, weixin_token = "AB12" });
+            Transform code = TestSupport.Open("redpack_affirm_panel", "CRedPackAffirmPanel").transform.Find("Anchor/Window/p3");
+            Assert.True(code.gameObject.activeSelf);
+            Assert.Equal("AB12", code.Find("exchange_code").GetComponent<UILabel>().text);
+            Assert.Equal("2.50", code.Find("redpack_money").GetComponent<UILabel>().text);
+            TestSupport.Click(code.parent.gameObject, "b1");
+            Assert.False(GameUIManager.instance.IsPanelVisible("redpack_affirm_panel"));
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            TestSupport.Close("shake_red_pack_panel");
+        }
+    }
+
+    // The record button asks for the exchanges made; the server's one (2.50) is listed.
+    [Fact]
+    public void RedPacketRecordListsTheExchangesMade()
+    {
+        GameUIPanelBase panel = RedPackets(0);
+        try
+        {
+            TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/btn1");
+            Assert.Equal("MSG_RedPacketExchangeInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketExchangeInfo_Request));
+            PBMsgRedpacketTokenRecordResponse record = new PBMsgRedpacketTokenRecordResponse { ret_code = 1 };
+            record.weixin_exchange_info.Add(new PBWeixinExchangeInfo { jifen = 250, weixin_token = "AB12", gen_time = 1700000000 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketExchangeInfo_Response, record);
+            GameUIPanelBase records = TestSupport.Open("redpack_record_panel", "CRedPackRecordPanel");
+            Transform[] rows = records.transform.Find("Anchor/Window/list0/ListView").Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
+            Assert.Equal(new[] { "2.50" }, rows.Select(r => r.Find("exchange_money").GetComponent<UILabel>().text));
+            TestSupport.Click(records.gameObject, "Anchor/Window/b_close");
+            Assert.False(GameUIManager.instance.IsPanelVisible("redpack_record_panel"));
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            TestSupport.Close("shake_red_pack_panel");
+        }
+    }
+
+    // The main screen's red-packet button opens the red-packet window, which asks for the event; the
+    // server's answer: open now, the cash won so far, the potion as its ticket, one in the bag.
+    static GameUIPanelBase RedPackets(int cash)
+    {
+        SocialWorld.Enter();
+        ItemsWorld.Bag(1, 0, 2);
+        TestSupport.Menu(118);
+        GameUIPanelBase panel = TestSupport.Open("shake_red_pack_panel", "CShakeRedPackPanel");
+        TestSupport.Request(EDalrotecMessageId.MSG_RedPacketInfo_Request);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketInfo_Response, new PBMsgRedpacketInfoResponse
+            { ret_code = 1, is_opened = true, jifen = cash, start_time = 1, end_time = uint.MaxValue, menpiao_sheet = "potion.sitem" });
+        return panel;
+    }
 }
