@@ -326,4 +326,32 @@ public class Jobs_TeamChat_Tests
             { ret_code = 1, is_opened = true, jifen = cash, start_time = 1, end_time = uint.MaxValue, menpiao_sheet = "potion.sitem" });
         return panel;
     }
+
+    // The rank window's level board, on which the server places the user first, shows its reward
+    // button; pressed, it lists the board's rewards by rank (level.rank_reward: five potions for the
+    // first, two for the second to tenth).
+    [Fact]
+    public void RankBoardsRewardsListedFromItsRewardButton()
+    {
+        SocialWorld.Enter();
+        TestSupport.Menu(103);
+        GameUIPanelBase rank = TestSupport.Open("rank_panel", "UIRankPanelDev");
+        TestSupport.Request(EDalrotecMessageId.MSG_RankInfo_Request);
+        PBMsgCharRankResponse board = new PBMsgCharRankResponse { rank_scope = 0, rank_ty = (int)ERankType.ERank_PlayerLevel };
+        board.rank_chars.Add(new PBMsgRankCharNode { char_id = 7, char_name = TestSupport.CharacterName, char_level = 30 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharRank_Response, board);
+        PBMsgCharMineRankResponse mine = new PBMsgCharMineRankResponse { rank_scope = 0, rank_ty = (int)ERankType.ERank_PlayerLevel, rank_mine = 1 };
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharMineRank_Response, mine);
+        Transform button = rank.transform.Find("Anchor/Window/right/Awade/btn");
+        Assert.True(button.gameObject.activeInHierarchy);
+        TestSupport.Click(button.gameObject, ".");
+        GameUIPanelBase awards = TestSupport.Open("rank_award_panel", "UIRankAwardPanel");
+        Transform[] rows = awards.transform.Find("Window/listview/ListView").Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
+        Assert.Equal(2, rows.Length);
+        Assert.EndsWith("5 ", rows[0].Find("award").GetComponent<UIRichLabel>().text);
+        Assert.EndsWith("2 ", rows[1].Find("award").GetComponent<UIRichLabel>().text);
+        TestSupport.Click(awards.gameObject, "Window/Btn0");
+        Assert.False(GameUIManager.instance.IsPanelVisible("rank_award_panel"));
+        TestSupport.Close("rank_panel");
+    }
 }
