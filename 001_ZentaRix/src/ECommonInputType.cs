@@ -5,5 +5,6 @@ public enum ECommonInputType
 {
     ECTT_GuildManifesto,
     ECTT_GuildLimitPower,
-    ECTT_GuildBulletin,
+    // The guild details page edits its motto (bulletin) in the manifesto mode (CGuildDetailPanel.cs:485).
+    ECTT_GuildBulletin = ECTT_GuildManifesto,
 }
