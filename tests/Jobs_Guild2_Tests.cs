@@ -70,6 +70,21 @@ public class Jobs_Guild2_Tests
         Answer(EDalrotecMessageId.MSG_GuildModify_Response, new PBGuildModifyResponse { guild_info = guild });
     }
 
+    // The guild's research as the server answers it: skill 1001 at that level.
+    static void Researched(int level)
+    {
+        PBSkillStudyInfoResponse researched = new PBSkillStudyInfoResponse { ret_code = 1 };
+        researched.skill_tower_level.Add(new PBSkillStudy { secial_id = 1001, level = level });
+        Answer(EDalrotecMessageId.MSG_SkillStudyInfo_Response, researched);
+    }
+
+    // A row's button pressed and the confirmation it asks for (affirm_panel) accepted.
+    static void Confirmed(Transform row, string button)
+    {
+        TestSupport.Click(row.gameObject, button);
+        TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+    }
+
     static string Text(GameUIPanelBase panel, string path)
     {
         return panel.transform.Find(path).GetComponent<UILabel>().text;
@@ -165,10 +180,7 @@ public class Jobs_Guild2_Tests
     {
         Leader(1, guild =>
         {
-            // The guild's research as the server last told it: skill 1001 to level 2.
-            PBSkillStudyInfoResponse researched = new PBSkillStudyInfoResponse { ret_code = 1 };
-            researched.skill_tower_level.Add(new PBSkillStudy { secial_id = 1001, level = 2 });
-            Answer(EDalrotecMessageId.MSG_SkillStudyInfo_Response, researched);
+            Researched(2);
             TestSupport.Menu(0);
             try
             {
@@ -185,8 +197,7 @@ public class Jobs_Guild2_Tests
                 Assert.Equal("Strike(1/2Lvl)", row.Find("l0").GetComponent<UILabel>().text);
                 Assert.Equal("50", row.Find("l2value").GetComponent<UILabel>().text);
 
-                TestSupport.Click(row.gameObject, "btn0");
-                TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+                Confirmed(row, "btn0");
                 // Skill 1001 (zigzag-coded: 2002 on the wire).
                 Assert.Equal("MSG_SkillLearn_Request 1=2002", TestSupport.Request(EDalrotecMessageId.MSG_SkillLearn_Request));
                 Answer(EDalrotecMessageId.MSG_SkillLearn_Response, new PBSkillLearnResponse { ret_code = 1, properties = new PBProperties(), skill_info = new PBSkillInfo { skill_secial_id = 1001, level = 2 } });
@@ -209,15 +220,12 @@ public class Jobs_Guild2_Tests
         {
             GameUIPanelBase research = Management("it2", "guild_skill_research_panel", "CGuildSkillResearchPanel");
             Assert.Equal("MSG_SkillStudyInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_SkillStudyInfo_Request));
-            PBSkillStudyInfoResponse researched = new PBSkillStudyInfoResponse { ret_code = 1 };
-            researched.skill_tower_level.Add(new PBSkillStudy { secial_id = 1001, level = 1 });
-            Answer(EDalrotecMessageId.MSG_SkillStudyInfo_Response, researched);
+            Researched(1);
             Transform row = research.transform.Find("Anchor/Window/list/ListView/0");
             Assert.Equal("1Lvl", row.Find("l3").GetComponent<UILabel>().text);
             Assert.Equal("300", row.Find("l2value").GetComponent<UILabel>().text);
 
-            TestSupport.Click(row.gameObject, "btn0");
-            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            Confirmed(row, "btn0");
             // Skill 1001 (zigzag-coded: 2002 on the wire).
             Assert.Equal("MSG_SkillStudy_Request 1=2002", TestSupport.Request(EDalrotecMessageId.MSG_SkillStudy_Request));
             Answer(EDalrotecMessageId.MSG_SkillStudy_Response, new PBSkillStudyResponse { ret_code = 1, skill_tower_level = new PBSkillStudy { secial_id = 1001, level = 2 }, guild_money = 700 });
@@ -304,8 +312,7 @@ public class Jobs_Guild2_Tests
             GameUIPanelBase change = Management("it7", "guild_president_change_panel", "CGuildPresidentChangePanel");
             Transform rows = change.transform.Find(Rows);
             Assert.True(TestSupport.StepUntil(() => Shown(rows, "NameLabel").Length == 2));
-            TestSupport.Click(rows.Find("it2").gameObject, "btn");
-            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            Confirmed(rows.Find("it2"), "btn");
             Assert.Equal("MSG_GuildLeaderChange_Request 1=42", TestSupport.Request(EDalrotecMessageId.MSG_GuildLeaderChange_Request));
             PBGuildLeaderChangeResponse changed = new PBGuildLeaderChangeResponse
             {
