@@ -131,15 +131,22 @@ public class Jobs_Guild2_Tests
             GameUIPanelBase details = Details();
             TestSupport.Click(details.gameObject, "Anchor/Window/Btn6");
             GameUIPanelBase setting = TestSupport.Open("guild_setting_panel", "CGuildSettingPanel");
-            TestSupport.Click(setting.gameObject, "Anchor/Window/lv1/ro2");
-            setting.transform.Find("Anchor/Window/lv1/ro2/InputMoney").GetComponent<UIInput>().value = "3000";
-            TestSupport.Click(setting.gameObject, "Anchor/Window/lv1/b1");
-            // The guild's battle score (field 18) and its one condition, eGDJ_BattleScore (3).
-            Assert.Equal("MSG_GuildModify_Request 1={18=3000 32=3}", TestSupport.Request(EDalrotecMessageId.MSG_GuildModify_Request));
-            Assert.False(GameUIManager.instance.IsPanelVisible("guild_setting_panel"));
-            guild.limit_combat_power = 3000;
-            Modified(guild);
-            Assert.Equal("3000", Text(details, "Anchor/Window/group0/Label24"));
+            try
+            {
+                TestSupport.Click(setting.gameObject, "Anchor/Window/lv1/ro2");
+                setting.transform.Find("Anchor/Window/lv1/ro2/InputMoney").GetComponent<UIInput>().value = "3000";
+                TestSupport.Click(setting.gameObject, "Anchor/Window/lv1/b1");
+                // The guild's battle score (field 18) and its one condition, eGDJ_BattleScore (3).
+                Assert.Equal("MSG_GuildModify_Request 1={18=3000 32=3}", TestSupport.Request(EDalrotecMessageId.MSG_GuildModify_Request));
+                Assert.False(GameUIManager.instance.IsPanelVisible("guild_setting_panel"));
+                guild.limit_combat_power = 3000;
+                Modified(guild);
+                Assert.Equal("3000", Text(details, "Anchor/Window/group0/Label24"));
+            }
+            finally
+            {
+                TestSupport.Close("guild_setting_panel");
+            }
         });
     }
 
