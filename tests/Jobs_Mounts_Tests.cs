@@ -172,4 +172,161 @@ public class Jobs_Mounts_Tests
             LeaveWorkshop();
         }
     }
+
+    // ---- mounts ----
+
+    // The mount window (menu 55) as the server answers it: the horse (sheet 4, mount slot 1) at
+    // that level, showing no look; the looks' prices as given.
+    static GameUIPanelBase MountWindow(int level, PBFashionCfgList prices = null)
+    {
+        TestSupport.Menu(55);
+        TestSupport.Request(EDalrotecMessageId.MSG_MountInfo_Request);
+        PBMsgMountInfoResponse info = new PBMsgMountInfoResponse();
+        info.mount_list.Add(new PBMsgMount { sheet_id = 4, level = level });
+        info.fashion_cfg = prices;
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MountInfo_Response, info);
+        return TestSupport.Open("mount_panel", "CMountBasePanel");
+    }
+
+    static int levelBefore;
+
+    // The attribute page, for a level-40 user holding that money, with the attribute function open.
+    static Transform AttributePage(int mountLevel, int money, params PBMsgInvSlot[] bag)
+    {
+        ItemsWorld.Enter();
+        levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 40));
+        Opened(Common.Window.MountAttribute);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_money = money });
+        Bag(bag);
+        GameUIPanelBase mounts = MountWindow(mountLevel);
+        TestSupport.Click(mounts.gameObject, "rAnchor/Tab0");
+        Transform page = mounts.transform.Find("Anchor/attribute");
+        Assert.True(page.gameObject.activeInHierarchy);
+        return page;
+    }
+
+    static void LeaveMounts()
+    {
+        foreach (string name in new[] { "affirm_panel", "skill_select_panel", "feijian_fuwen_level_panel", "rune_tips_panel", "mount_panel" })
+            if (GameUIManager.instance.IsPanelVisible(name))
+                GameUIManager.instance.CloseWindowToRollback(name);
+        Opened();
+        ItemsWorld.Bag(2, 0);
+        PBMsgInvInfoInform runes = new PBMsgInvInfoInform();
+        runes.rune_grid = new PBMsgInvGrid { cur_grid = 4, max_grid = 4 };
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, runes);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice());
+        if (levelBefore > 0)
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
+        levelBefore = 0;
+        TestSupport.Steps(3);
+    }
+
+    [Fact]
+    public void MountIsFedHayAndLevelledUp()
+    {
+        try
+        {
+            // A level-1 horse and a hay (100 mount experience, level 1's whole need) in the bag.
+            Transform page = AttributePage(1, 0, new PBMsgInvSlot { sheet_id = 3501, quantity = 1 });
+            Assert.Equal("1", page.Find("lv1").GetComponent<UILabel>().text);
+
+            // One-key add puts the hay in the first food slot; fed, the horse's level-up is asked
+            // with it (mount slot 1, the hay's bag slot 0).
+            TestSupport.Click(page.gameObject, "upgrade/btn_onekey");
+            Assert.False(page.Find("upgrade/it0/add").gameObject.activeSelf);
+            TestSupport.Click(page.gameObject, "upgrade/btn_swallow");
+            Assert.Equal("MSG_MountLevelUp_Request 1=1 2={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_MountLevelUp_Request));
+
+            // The server levels it to 2: the page shows the new level, the food slot empty again.
+            PBMsgMountLevelUpResponse up = new PBMsgMountLevelUpResponse();
+            up.ret_code = 1;
+            up.mount_slotid = 1;
+            up.level = 2;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MountLevelUp_Response, up);
+            Assert.Equal("2", page.Find("lv1").GetComponent<UILabel>().text);
+            Assert.True(page.Find("upgrade/it0/add").gameObject.activeSelf);
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
+
+    [Fact]
+    public void MountAtItsTopLevelIsClassedUpWithItsMaterial()
+    {
+        try
+        {
+            // A level-2 horse (the top of its level table), its class-up material in the bag and
+            // the 10 money the class-up costs held.
+            Transform page = AttributePage(2, 10, new PBMsgInvSlot { sheet_id = 3502, quantity = 1 });
+            Assert.Equal(3502u, page.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+
+            // Classed up, confirmed: mount slot 1's class-up is asked (ZigZag 2).
+            TestSupport.Click(page.gameObject, "Btn2");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_MountClassUp_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_MountClassUp_Request));
+
+            // The server makes it the class-1 horse (sheet 3500), the top class: no material is
+            // asked any more.
+            PBMsgMountClassUpResponse up = new PBMsgMountClassUpResponse();
+            up.ret_code = 1;
+            up.mount_slotid = 1;
+            up.mount_sheetid = 3500;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MountClassUp_Response, up);
+            Assert.Null(page.Find("it0").GetComponent<UIGameItemEx2>().GetSheet());
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
+
+    [Fact]
+    public void MountLookIsBoughtOnTheLooksTab()
+    {
+        try
+        {
+            ItemsWorld.Enter();
+            // The horse's one look (show 1) sold for 30 blue money for seven days; 30 held.
+            PBFashionCfgList prices = new PBFashionCfgList();
+            PBFashionCfg horse = new PBFashionCfg { mount_sheetid = 5 };
+            PBOneFashionCfg look = new PBOneFashionCfg { fashionindex = 1 };
+            look.price.Add(new PBPrice { timetype = (int)Common.MountFashionChargeType.SevenDays, pricetype = (int)Common.MountFashionChargeMoneyType.BlueMoney, price = 30 });
+            horse.oneFashioncfg.Add(look);
+            prices.fashionlist.Add(horse);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = 30 });
+            GameUIPanelBase mounts = MountWindow(1, prices);
+            Transform looks = mounts.transform.Find("Anchor/fashion/p0");
+
+            // The looks tab lists the one look, not had; picked, it shows its name and its price.
+            TestSupport.Click(mounts.gameObject, "rAnchor/Tab2");
+            TestSupport.Click(looks.gameObject, "fashions/it0");
+            Assert.Equal("Black Horse", looks.Find("item_name").GetComponent<UILabel>().text);
+            Assert.EndsWith("30", looks.Find("mount_info1/o_cost/cost").GetComponent<UIRichLabel>().text);
+            Assert.Equal("MountNotOpen", looks.Find("fashions/it0/already_get/l_tip").GetComponent<UILabel>().text);
+
+            // Bought, confirmed: mount slot 1's look 1 for seven days (0) is asked.
+            TestSupport.Click(looks.gameObject, "mount_info1/Btn0");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_MountBuyFashion_Request 1=1 2=1", TestSupport.Request(EDalrotecMessageId.MSG_MountBuyFashion_Request));
+
+            // The server gives it: the look is marked as had.
+            PBMsgMountBuyFashionResponse bought = new PBMsgMountBuyFashionResponse();
+            bought.ret_code = 1;
+            bought.mount_slotid = 1;
+            bought.fashion_index = 1;
+            bought.mount_fashion = new PBMsgMountFashion { index = 1, is_actived = 1 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MountBuyFashion_Response, bought);
+            Assert.Equal("MountAlreadyGet", looks.Find("fashions/it0/already_get/l_tip").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
 }
