@@ -329,4 +329,172 @@ public class Jobs_Mounts_Tests
             LeaveMounts();
         }
     }
+
+    // ---- runes ----
+
+    static PBMsgInvSlot Rune(uint sheet, int slot)
+    {
+        return new PBMsgInvSlot { slot = slot, sheet_id = sheet, quantity = 1 };
+    }
+
+    // The rune bag as the server gives it: four open grids holding these runes from slot 0.
+    static void RuneBag(params uint[] sheets)
+    {
+        PBMsgInvInfoInform inv = new PBMsgInvInfoInform();
+        inv.rune_grid = new PBMsgInvGrid { cur_grid = 4, max_grid = 4 };
+        for (int i = 0; i < sheets.Length; i++)
+            inv.rune_bag.Add(Rune(sheets[i], i));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Inv_Response, inv);
+    }
+
+    // The mount window's rune page (the rune function open), these runes in the rune bag: the
+    // horse with two rune slots open, these runes fitted in its slots from slot 0.
+    static Transform RunePage(uint[] bag, params uint[] fitted)
+    {
+        ItemsWorld.Enter();
+        Opened(Common.Window.MountRune);
+        RuneBag(bag);
+        TestSupport.Menu(55);
+        TestSupport.Request(EDalrotecMessageId.MSG_MountInfo_Request);
+        PBMsgMountInfoResponse info = new PBMsgMountInfoResponse();
+        PBMsgMount horse = new PBMsgMount { sheet_id = 4, level = 1 };
+        horse.rune_slot = new PBMsgRuneSlot { open_slot_num = 2 };
+        for (int i = 0; i < fitted.Length; i++)
+            horse.rune_slot.rune_item.Add(new PBMsgRuneItem { rune_index = (uint)i, item = new PBMsgItem { slot_info = Rune(fitted[i], 0) } });
+        info.mount_list.Add(horse);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MountInfo_Response, info);
+        GameUIPanelBase mounts = TestSupport.Open("mount_panel", "CMountBasePanel");
+        TestSupport.Click(mounts.gameObject, "rAnchor/Tab1");
+        return mounts.transform.Find("Anchor/fuwen");
+    }
+
+    static uint Shown(Transform item)
+    {
+        BellaZo.ItemSheet sheet = item.GetComponent<UIGameItemEx2>().GetSheet();
+        return sheet == null ? 0 : sheet.sheetID.ID;
+    }
+
+    [Fact]
+    public void RunesOfTheBagAreComposedByOneKey()
+    {
+        try
+        {
+            Transform page = RunePage(new uint[] { 40, 40 });
+            Transform list = page.Find("fuwen1/inlay_list/ListView");
+            Assert.Equal(40u, Shown(list.Find("1")));
+
+            // One-key compose: the white runes' cost is asked first (mount slot 1, the automatic
+            // kind), then, its 5 money confirmed, the compose for mount slot 1 (ZigZag 2).
+            TestSupport.Click(page.gameObject, "fuwen1/p2/fuwenPack/b_one");
+            TestSupport.Request(EDalrotecMessageId.MSG_RuneLvUpQueryRequest);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RuneLvUpQueryResponse, new PBMsgRuneLevelUpQueryResponse { ret_code = 1, cost_num = 5 });
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_RuneOneKeyLvUpRequest 1=2", TestSupport.Request(EDalrotecMessageId.MSG_RuneOneKeyLvUpRequest));
+
+            // The server merges them into one level-2 fire rune (its notices: slot 1 emptied, slot
+            // 0 the new rune): the list shows it alone.
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RuneOneKeyLvupResponse, new PBMsgRuneOneKeyLevelUpResponse { ret_code = 1 });
+            PBMsgItemRemoveInform removed = new PBMsgItemRemoveInform { inv_type = (int)INVENTORY.TInventory.enRune };
+            removed.item_list.Add(new PBMsgInvSlot { slot = 1 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, removed);
+            PBMsgItemAddInform added = new PBMsgItemAddInform { inv_type = (int)INVENTORY.TInventory.enRune };
+            added.item_list.Add(Rune(41, 0));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemAdd_Response, added);
+            Assert.Equal(41u, Shown(list.Find("0")));
+            Assert.Equal(0u, Shown(list.Find("1")));
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
+
+    [Fact]
+    public void RuneOfTheBagIsInlaidInAnOpenSlot()
+    {
+        try
+        {
+            Transform page = RunePage(new uint[] { 40 });
+            Assert.Equal(40u, Shown(page.Find("fuwen1/inlay_list/ListView/0")));
+
+            // The empty open slot 0 offers the bag's rune; picked, its inlay is asked: bag slot 0 and
+            // rune slot 0 (left out), mount slot 1.
+            TestSupport.Click(page.gameObject, "fuwen1/p1/it0");
+            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            Assert.Equal("MSG_RuneMountRequest 1=1", TestSupport.Request(EDalrotecMessageId.MSG_RuneMountRequest));
+
+            // The server fits it: the slot shows the fire rune.
+            PBMsgRuneMountResponse fitted = new PBMsgRuneMountResponse { mount_rune = Rune(40, 0), rune_slot = 0 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RuneMountResponse, fitted);
+            RuneBag();
+            Assert.Equal(40u, Shown(page.Find("fuwen1/p1/it0")));
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
+
+    [Fact]
+    public void RunesAreDrawnOnTheDrawPage()
+    {
+        try
+        {
+            Transform page = RunePage(new uint[0]);
+            // The draw page, from the rune page's get button.
+            TestSupport.Click(page.gameObject, "fuwen1/p2/fuwenPack/b_huoqu");
+            Assert.True(page.Find("fuwen2").gameObject.activeSelf);
+            Assert.False(page.Find("fuwen1").gameObject.activeSelf);
+
+            // One draw, its price confirmed (the consume table's lingqi; the lottery config names
+            // none), is asked (not the ten: is_ten left out).
+            TestSupport.Click(page.gameObject, "fuwen2/p3/b_one");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_RuneLottery_Request", TestSupport.Request(EDalrotecMessageId.MSG_RuneLottery_Request));
+
+            // The server draws a fire rune: the drawn list shows it.
+            PBMsgRuneLotteryResponse drawn = new PBMsgRuneLotteryResponse { next_id = 1 };
+            drawn.rune_list.Add(40);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RuneLottery_Response, drawn);
+            Assert.Equal(40u, Shown(page.Find("fuwen2/list/ListView/0")));
+
+            // Back to the rune page.
+            TestSupport.Click(page.gameObject, "fuwen2/p4/Pack/b_getrune");
+            Assert.True(page.Find("fuwen1").gameObject.activeSelf);
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
+
+    [Fact]
+    public void RuneLevelWindowShowsTheNextLevel()
+    {
+        try
+        {
+            // A level-1 fire rune fitted in slot 0, another in the bag.
+            Transform page = RunePage(new uint[] { 40 }, 40);
+            TestSupport.Click(page.gameObject, "fuwen1/p1/it0");
+            GameUIPanelBase tip = TestSupport.Open("rune_tips_panel", "RuneTipsExPanel");
+            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+            GameUIPanelBase levelUp = TestSupport.Open("feijian_fuwen_level_panel", "CMountRunesUpgradePanel");
+
+            // The bag's rune is picked as material and the level it would give is asked; the server
+            // answers the level-2 fire rune with 50 experience.
+            TestSupport.Request(EDalrotecMessageId.MSG_RuneLvUpQueryRequest);
+            PBMsgRuneLevelUpQueryResponse preview = new PBMsgRuneLevelUpQueryResponse { ret_code = 1, next_rune_sheetid = 41, cur_exp = 50 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RuneLvUpQueryResponse, preview);
+            Assert.Equal("1", levelUp.transform.Find("Anchor/p1/l4").GetComponent<UILabel>().text);
+            Assert.Equal("2", levelUp.transform.Find("Anchor/p1/l6").GetComponent<UILabel>().text);
+            Assert.Equal("50/200", levelUp.transform.Find("Anchor/p1/Bar0/Label").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            LeaveMounts();
+        }
+    }
 }
