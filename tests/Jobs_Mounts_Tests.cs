@@ -497,4 +497,54 @@ public class Jobs_Mounts_Tests
             LeaveMounts();
         }
     }
+
+    // ---- forge ----
+
+    [Fact]
+    public void SwordIsForgedWithItsRecipe()
+    {
+        try
+        {
+            // A sword, the recipe's designer (sword plan, 3504) and its material (one silk) in the bag.
+            ItemsWorld.Enter();
+            Bag(Sword(0, 0, 0), new PBMsgInvSlot { sheet_id = 3504, quantity = 1 }, new PBMsgInvSlot { sheet_id = 62, quantity = 1 });
+            TestSupport.Menu(3);
+            TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab4");
+            GameUIPanelBase produce = TestSupport.Open("equip_produce_panel", "CEquipProducePanel");
+
+            // The equipment tab lists the sword and picks it: the recipe that takes it shows its
+            // designer and forge button, and the forge's prices are asked (the plan in bag slot 1,
+            // the sword in slot 0).
+            TestSupport.Click(produce.gameObject, "Anchor/Tab1");
+            Transform forge = produce.transform.Find("Anchor/compose");
+            Assert.True(forge.gameObject.activeSelf);
+            Assert.Equal(3504u, Shown(produce.transform.Find("Anchor/designer")));
+            Assert.Equal("MSG_CombineInfo_Request 1={1=2 2=1} 2={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_CombineInfo_Request));
+            PBMsgCombineInfoResponse prices = new PBMsgCombineInfoResponse { ret_code = 1, noLegacyMoney = 50 };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_CombineInfo_Response, prices);
+            Assert.Equal("50", produce.transform.Find("Anchor/expend/money").GetComponent<UILabel>().text);
+
+            // Forged: the plan and the sword are sent, not inheriting (left out), bound (is_bind 1).
+            TestSupport.Click(produce.gameObject, "Anchor/compose");
+            Assert.Equal("MSG_Combine_Request 1={1=2 2=1} 2={1=2} 4=1", TestSupport.Request(EDalrotecMessageId.MSG_Combine_Request));
+
+            // The server forges it (the plan and the silk used up, the new sword in slot 0): the
+            // page shows the recipe again with no plan held.
+            PBMsgItemRemoveInform used = new PBMsgItemRemoveInform { inv_type = (int)INVENTORY.TInventory.enBag };
+            used.item_list.Add(new PBMsgInvSlot { slot = 1 });
+            used.item_list.Add(new PBMsgInvSlot { slot = 2 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemRm_Response, used);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Combine_Response, new PBMsgCombineResponse { ret_code = 1 });
+            Assert.Null(produce.transform.Find("Anchor/designer").GetComponent<UIGameItemEx2>().GetInfo());
+        }
+        finally
+        {
+            // Back on the upgrade tab, which the workshop opens on next time; the forge page
+            // unloaded (it keeps its tab and pick while loaded).
+            if (GameUIManager.instance.IsPanelVisible("equip_background_panel"))
+                TestSupport.Click(GameUIManager.instance.GetWindow("equip_background_panel").gameObject, "rAnchor/Tab0");
+            LeaveWorkshop();
+            GameUIManager.instance.RemoveWindow("equip_produce_panel");
+        }
+    }
 }
