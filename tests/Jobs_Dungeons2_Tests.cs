@@ -80,4 +80,87 @@ public class Jobs_Dungeons2_Tests
             BackOnTheStartMap();
         }
     }
+
+    // The dungeon menu's window with the server's records: the cave (2303) and the keep (2304) cleared
+    // with those stars; the normal chapter (the forest) chosen, its first row the cave.
+    static CFubenPanel Dungeons(GameServer server, int caveStars, int keepStars)
+    {
+        DungeonManager.GetInstance().mDungeonListSuccess = false;
+        TestSupport.Menu(10);
+        CFubenPanel panel = (CFubenPanel)TestSupport.Open("fuben_panel", "CFubenPanel");
+        server.WaitFor("MSG_DungeonList_Request");
+        PBMsgDungeonListResponse list = new PBMsgDungeonListResponse { ret_code = 1 };
+        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2303, clearance_times = 1, best_star = caveStars });
+        list.dungeon_records.Add(new PBMsgDungeonRecord { sheet_id = 2304, clearance_times = keepStars > 0 ? 1 : 0, best_star = keepStars });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonList_Response, list);
+        TestSupport.Click(panel.gameObject, "blAnchor/window/btn1");
+        Assert.True(TestSupport.StepUntil(() => Text(panel, "rAnchor/window/list/ListView/0/btn0/l") == "[b]Cave[/b]"));
+        return panel;
+    }
+
+    // A sweep ticket (ticket.sitem, 3400) in the bag: the cleared cave's stage window sweeps it once,
+    // and the server's result (the round and its two jades) opens the sweep window, which lists it
+    // with the tickets held.
+    [Fact]
+    public void ClearedDungeonIsSweptWithATicketAndTheResultListed()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        CFubenPanel panel = Dungeons(server, 2, 0);
+        ItemsWorld.Bag(4, 0, 3400);
+        try
+        {
+            TestSupport.Click(panel.gameObject, "rAnchor/window/list/ListView/0/btn0");
+            GameUIPanelBase info = TestSupport.Open("battle_info_panel", "CBattleInfo");
+            TestSupport.Click(info.gameObject, "Anchor/Window/Btn1");
+            // One run of the single kind (1 and 1, zigzag-coded).
+            Assert.Equal("MSG_DungeonRush_Request 1=2303 2=2 3=2", TestSupport.Request(EDalrotecMessageId.MSG_DungeonRush_Request));
+            PBMsgDungeonRushResponse rushed = new PBMsgDungeonRushResponse { ret_code = 1, sheet_id = 2303 };
+            PBMsgRushResult round = new PBMsgRushResult { num = 0 };
+            round.rush_reward.Add(new PBMsgDrawReward { draw_sheed_id = 2302, num = 2 });
+            rushed.rush_result.Add(round);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonRush_Response, rushed);
+            GameUIPanelBase wipe = TestSupport.Open("wipe_panel1", "CWipe");
+            Transform rows = wipe.transform.Find("Anchor/Window/lv1/List/sv/ListView");
+            Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+            UIGameItemEx2 reward = rows.GetComponentsInChildren<UIListItem>()[0].transform.Find("it0").GetComponent<UIGameItemEx2>();
+            Assert.Equal(2302u, reward.GetSheet().sheetID.ID);
+            Assert.StartsWith("1/", Text(wipe, "Anchor/Window/l5"));
+            TestSupport.Click(wipe.gameObject, "Anchor/Window/Btn0");
+            Assert.False(GameUIManager.instance.IsPanelVisible("wipe_panel1"));
+        }
+        finally
+        {
+            TestSupport.Close("wipe_panel1");
+            TestSupport.Close("battle_info_panel");
+            TestSupport.Close("fuben_panel");
+            ItemsWorld.Bag(2, 0);
+        }
+    }
+
+    // Every star of the forest won (three each for the cave and the keep): the dungeon window's chest
+    // opens the chapter's star reward (forest.regionmap's chest, two jades), whose button claims it;
+    // the server's yes closes it.
+    [Fact]
+    public void ChapterStarRewardIsListedAndClaimed()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        CFubenPanel panel = Dungeons(server, 3, 3);
+        try
+        {
+            TestSupport.Click(panel.gameObject, "tlAnchor/window/ss3");
+            GameUIPanelBase award = TestSupport.Open("star_award_panel", "CStarAward");
+            Transform row = award.transform.Find("Anchor/Bgwindow/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
+            Assert.Equal(2302u, row.Find("it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.True(award.transform.Find("Anchor/Bgwindow/Btn1").GetComponent<UIButton>().isEnabled);
+            TestSupport.Click(award.gameObject, "Anchor/Bgwindow/Btn1");
+            Assert.Equal("MSG_DungeonGetRegionChest_Request 1=2305", TestSupport.Request(EDalrotecMessageId.MSG_DungeonGetRegionChest_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonGetRegionChest_Response, new PBMsgDungeonGetRegionChestResponse { ret_code = 1, region_sheet_id = 2305 });
+            Assert.False(GameUIManager.instance.IsPanelVisible("star_award_panel"));
+        }
+        finally
+        {
+            TestSupport.Close("star_award_panel");
+            TestSupport.Close("fuben_panel");
+        }
+    }
 }
