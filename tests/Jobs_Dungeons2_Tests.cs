@@ -163,4 +163,154 @@ public class Jobs_Dungeons2_Tests
             TestSupport.Close("fuben_panel");
         }
     }
+
+    // The server's word that the user is in a player-against-player dungeon (DUNGN:RUN: reset flag,
+    // running, time left, PvP, start time), or out of it again.
+    static void InPvP(GameServer server, bool pvp)
+    {
+        Assert.True(server.SendGeneric("DUNGN:RUN", w =>
+        {
+            uint reset = 0, left = 300, start = 0;
+            w.Serial(ref reset);
+            w.Serial(ref pvp);
+            w.Serial(ref left);
+            w.Serial(ref pvp);
+            w.Serial(ref start);
+        }));
+        TestSupport.Steps(30);
+    }
+
+    // An arena match won against Ann: the settle-up shows the user's side (level, score and honour won)
+    // and hers; after its banner's three seconds the window's backdrop closes it and leaves the match.
+    [Fact]
+    public void ArenaSettleUpShowsBothSidesAndItsBackdropLeaves()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        uint me = Singleton<EntityManager>.GetInstance().GetUserEntity().GetDatasetId();
+        InPvP(server, true);
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ArenaSettleUp_Notice, new PBMsgArenaSettleUpNotice
+            {
+                winner_row_id = me, winner_name = "Hero", winner_level = 9, winner_get_pvp_score = 15, winner_get_horn = 20,
+                loser_row_id = 4661, loser_name = "Ann", loser_level = 8, loser_get_pvp_score = 3, loser_get_horn = 5,
+            });
+            GameUIPanelBase result = TestSupport.Open("arena_summary_panel1", "CArenaSummaryPanel");
+            Assert.Equal("Hero", result.transform.Find("Anchor/playerinfo0/l1").GetComponent<ExUIRichLabel>().text);
+            Assert.Equal("9", Text(result, "Anchor/playerinfo0/l0"));
+            Assert.Equal("15", Text(result, "Anchor/playerinfo0/l3"));
+            Assert.Equal("20", Text(result, "Anchor/playerinfo0/l4"));
+            Assert.Equal("Ann", result.transform.Find("Anchor/playerinfo1/l1").GetComponent<ExUIRichLabel>().text);
+            Assert.Equal("3", Text(result, "Anchor/playerinfo1/l3"));
+            Assert.True(result.transform.Find("Anchor/win").gameObject.activeSelf);
+
+            TestSupport.Steps(100);
+            TestSupport.Click(result.gameObject, "Anchor/Texture");
+            server.WaitFor("DUNGN:LEAVE");
+            Assert.False(GameUIManager.instance.IsPanelVisible("arena_summary_panel1"));
+        }
+        finally
+        {
+            TestSupport.Close("arena_summary_panel1");
+            InPvP(server, false);
+        }
+    }
+
+    // The arena window's rules button shows the rules in the tip window, which its close button closes.
+    [Fact]
+    public void ArenaRulesShowInTheTipWindow()
+    {
+        TestSupport.EnterWorld();
+        byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 9));
+        try
+        {
+            TestSupport.Menu(12);
+            GameUIPanelBase arena = TestSupport.Open("arena_panel", "CArenaPanel");
+            TestSupport.Click(arena.gameObject, "Anchor/Window/Btn5");
+            GameUIPanelBase tip = TestSupport.Open("arena_tips_panel", "CArenaTipPanel");
+            Assert.Equal("ArenaPlayTitle", Text(tip, "Anchor/Window/Title"));
+            Assert.Equal("ArenaPlayExplain", tip.transform.Find("Anchor/Window/rl").GetComponent<ExUIRichLabel>().text);
+            TestSupport.Click(tip.gameObject, "Anchor/Window/Btn0");
+            Assert.False(GameUIManager.instance.IsPanelVisible("arena_tips_panel"));
+        }
+        finally
+        {
+            TestSupport.Close("arena_tips_panel");
+            TestSupport.Close("arena_panel");
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", levelBefore));
+        }
+    }
+
+    // The Cangqiong melee over: the server's reward notice opens its ranking, a row for each fighter
+    // (name, deaths, honour, experience, kills); after the three seconds its button leaves the melee.
+    [Fact]
+    public void CangqiongRankingListsTheFightersAndItsButtonLeaves()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        try
+        {
+            PBMsgRankList ranks = new PBMsgRankList();
+            ranks.rank_list.Add(new PBMsgRankNode { rank = 1, id = 4661, name = "Ann", killnum = 5, deathnum = 1, exp = 300, money = 40 });
+            ranks.rank_list.Add(new PBMsgRankNode { rank = 2, id = 4662, name = "Hero", killnum = 2, deathnum = 3, exp = 200, money = 20 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_CangqiongReward_Notice, ranks);
+            GameUIPanelBase ranking = TestSupport.Open("luandou_summary_panel", "CMeleeSummaryPanel");
+            Transform rows = ranking.transform.Find("Anchor/window/listview/ListView");
+            Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 2));
+            Transform first = rows.GetComponentsInChildren<UIListItem>()[0].transform;
+            Assert.Equal("Ann", Text(first, "l0"));
+            Assert.Equal("1", Text(first, "l1"));
+            Assert.Equal("40", Text(first, "l2"));
+            Assert.Equal("300", Text(first, "l3"));
+            Assert.Equal("5", Text(first, "l4"));
+
+            TestSupport.Steps(100);
+            TestSupport.Click(ranking.gameObject, "Anchor/window/b1");
+            server.WaitFor("DUNGN:LEAVE");
+            Assert.False(GameUIManager.instance.IsPanelVisible("luandou_summary_panel"));
+        }
+        finally
+        {
+            TestSupport.Close("luandou_summary_panel");
+            BackOnTheStartMap();
+        }
+    }
+
+    // On the guild battle map, the server's battle state naming Ann (4661, beside the user) as the
+    // token carrier shows the melee window's target button, which selects her.
+    [Fact]
+    public void MeleeTokenCarrierIsTargetedFromTheBattleWindow()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        const byte Slot = 42;
+        int x = 0, y = 0, z = 0;
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = 2200, x = GameServer.StartX, y = GameServer.StartY });
+            GameUIPanelBase melee = TestSupport.Open("melee_battle_panel", "CMeleeBattlePanel");
+            Vector3 at = user.GetPosition();
+            GameClient.ClientPosToServerPos(at.x + 1f, at.y, at.z, ref x, ref y, ref z);
+            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, (4661L << 32) | GameServer.PlayerSheetId }, { 12, 0 } }, "Ann");
+            Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) is PlayerEntity));
+            GameObject target = melee.transform.Find("Anchor1/war").gameObject;
+            Assert.False(target.activeSelf);
+
+            PBMsgBattleDynamicInfoNotice state = new PBMsgBattleDynamicInfoNotice();
+            state.info = new PBIMBattleDynamicInfo { battleId = 77, tokenPlayer = 4661, tokenCampB = true };
+            // Its id carries the 0xC000 bits: sent with the message code (1, success).
+            Assert.True(server.SendProto(EDalrotecMessageId.MSG_BattleDynamicInfo_Notice, 1, state));
+            Assert.True(TestSupport.StepUntil(() => target.activeSelf, 30));
+            TestSupport.Click(target, "btn");
+            Assert.Equal(Slot, user.Selection);
+        }
+        finally
+        {
+            server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+            TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null);
+            user.Selection = 255;
+            server.SendProto(EDalrotecMessageId.MSG_BattleDynamicInfo_Notice, 1, new PBMsgBattleDynamicInfoNotice { info = new PBIMBattleDynamicInfo { battleId = 77 } });
+            BackOnTheStartMap();
+        }
+    }
 }
