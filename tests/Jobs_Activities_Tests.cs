@@ -70,8 +70,8 @@ static class ActivityWorld
 [Collection("Engine")]
 public class Jobs_Activities_Tests
 {
-    // Menu 30's window on that tab (0: activities, 1: teams); the body gets the tab's page; the window
-    // closed after, with no match left.
+    // Menu 30's window on that tab (0: activities, which it opens on; 1: teams, pressed); the body gets
+    // the tab's page; the window closed after, with no match left.
     static void Multiplayer(int tab, Action<Transform> body)
     {
         TestSupport.EnterWorld();
@@ -79,7 +79,7 @@ public class Jobs_Activities_Tests
         GameUIPanelBase panel = TestSupport.Open("multiplayer_panel", "CMultipPlayerActivityPanel");
         try
         {
-            TestSupport.Click(panel.gameObject, "rAnchor/Tab" + tab);
+            if (tab == 1) TestSupport.Click(panel.gameObject, "rAnchor/Tab1");
             body(panel.transform.Find(tab == 0 ? "Anchor/Window/activity" : "Anchor/Window/team"));
         }
         finally
