@@ -313,4 +313,73 @@ public class Jobs_Dungeons2_Tests
             BackOnTheStartMap();
         }
     }
+
+    // The daily activity window (menu 54), once it has asked the liveness.
+    static GameUIPanelBase Activities(GameServer server)
+    {
+        TestSupport.Menu(54);
+        GameUIPanelBase panel = TestSupport.Open("activity_panel", "CDailyActivityPanel");
+        server.WaitFor("MSG_EventLivenessInfo_Request");
+        return panel;
+    }
+
+    // The first tab's wild boss row (a one-button activity) pressed: its details window shows its name
+    // and joins it from its button, which asks where the boss is.
+    [Fact]
+    public void OneButtonActivityRowShowsItsDetailsAndJoinsFromThem()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        GameUIPanelBase panel = Activities(server);
+        try
+        {
+            TestSupport.Click(panel.gameObject, "rAnchor/item0");
+            Transform list = panel.transform.Find("Anchor/Window/list/ListView");
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 2));
+            TestSupport.Click(list.GetComponentsInChildren<UIListItem>()[0].gameObject, ".");
+            GameUIPanelBase tips = TestSupport.Open("activity_tips_panel", "CActivityTipPanel");
+            Assert.Equal("[b]WildBoss[/b]", Text(tips, "Anchor/Window/lv1/title"));
+            TestSupport.Click(tips.gameObject, "Anchor/Window/lv1/Btn0");
+            Assert.Equal("MSG_DungeonWildBossLocation_Request 1=120", TestSupport.Request(EDalrotecMessageId.MSG_DungeonWildBossLocation_Request));
+            Assert.False(GameUIManager.instance.IsPanelVisible("activity_tips_panel"));
+        }
+        finally
+        {
+            TestSupport.Close("activity_tips_panel");
+            TestSupport.Close("activity_panel");
+        }
+    }
+
+    // While the battlefield (act30: 2403, counter type 30) is matched, the activity window's second tab
+    // bears the red point and opens its details, which ask the teams matching for it and list the
+    // server's.
+    [Fact]
+    public void MatchedActivityOnTheSecondTabShowsItsDetailsAndTeams()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBMsgMatchListNotice matching = new PBMsgMatchListNotice();
+        matching.matchingList.Add(new PBMatchingActivity { func_type = 30, func_id = 2403 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, matching);
+        GameUIPanelBase panel = Activities(server);
+        try
+        {
+            Assert.True(panel.transform.Find("rAnchor/item1/Redpoint").gameObject.activeSelf);
+            Assert.False(panel.transform.Find("rAnchor/item0/Redpoint").gameObject.activeSelf);
+            TestSupport.Click(panel.gameObject, "rAnchor/item1");
+            GameUIPanelBase tips = TestSupport.Open("activity_multips_panel", "CActivityMulTipPanel");
+            Assert.Equal("[b]Battlefield[/b]", Text(tips, "Anchor/Window/lv1/title"));
+            Assert.Equal("MSG_TeamList_Request 2=30 3=2403", TestSupport.Request(EDalrotecMessageId.MSG_TeamList_Request));
+            PBMsgTeamListResponse teams = new PBMsgTeamListResponse { ret_code = 1, func_type = 30, func_id = 2403 };
+            teams.team.Add(new PBMsgTeamInfo { leader_name = "Mage", member_num = 3 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_TeamList_Reponse, teams);
+            Transform rows = tips.transform.Find("Anchor/Window/team/list/ListView");
+            Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 1));
+            Assert.Contains("Mage", rows.GetComponentsInChildren<UIListItem>()[0].transform.Find("team_name").GetComponent<UIRichLabel>().text);
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, new PBMsgMatchListNotice());
+            TestSupport.Close("activity_multips_panel");
+            TestSupport.Close("activity_panel");
+        }
+    }
 }
