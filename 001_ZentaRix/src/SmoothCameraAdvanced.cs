@@ -4,9 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// The game camera: sits on the main camera and follows the target (the player) at Distance behind
-/// and Height above it, looking at the target (or at LookatObj while one is set). In the Follow
-/// sight the player turns it (SetControls); the other sights look from fixed angles. Special
-/// effects add offsets (registered effectors) and a shake.
+/// and Height above it, looking at the target (or at LookatObj while one is set). The player zooms
+/// it nearer or farther (SetControls); the Follow sight keeps the turn it has, the other sights look
+/// from fixed angles. Special effects add offsets (registered effectors) and a shake.
 /// </summary>
 public class SmoothCameraAdvanced : MonoBehaviour
 {
@@ -93,11 +93,12 @@ public class SmoothCameraAdvanced : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns the Follow view by angle degrees.
+    /// Moves the camera farther from the target by delta (nearer when negative), within Distance's
+    /// range.
     /// </summary>
-    public static void SetControls(float angle)
+    public static void SetControls(float delta)
     {
-        mYaw += angle;
+        Distance.Current = Mathf.Clamp(Distance.Current + delta, Distance.Min, Distance.Max);
     }
 
     public static void FocusOn(Transform target)

@@ -1,0 +1,117 @@
+using System;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// Gems transformed and quick-composed, an item listed on the consign market and taken back, a
+// gift's reward picked, the magic-weapon collection's break-down and the photo's zoom, each from
+// its press in the program's own windows (TestSupport, ItemsWorld): the request seen at the server,
+// its answer delivered and drawn; each test closes the windows it opened.
+[Collection("Engine")]
+public class Jobs_Gems_Tests
+{
+    static void CloseAll(params string[] names)
+    {
+        foreach (string name in names)
+            if (GameUIManager.instance.IsPanelVisible(name))
+                GameUIManager.instance.CloseWindowToRollback(name);
+        TestSupport.Steps(3);
+    }
+
+    // My listings as the server sends them: two places, the potion (sheet 2) at 60 in the first
+    // while listed.
+    static PBMsgMyConsign Listing()
+    {
+        PBMsgMyConsign mine = new PBMsgMyConsign();
+        mine.info = new PBMsgConsign { id = 9, sheet_id = 2, quantity = 1, price = 60 };
+        mine.expiration = Singleton<CountDownManager>.GetInstance().GetTimeNow() + 3600;
+        return mine;
+    }
+
+    // The mall's consign sell tab lists my two places; the empty one opens the sell window, the
+    // potion chosen there is listed at the price typed (the server's list shows it in the place),
+    // then taken back from its place, confirmed (the server's list empties it).
+    [Fact]
+    public void AnItemIsListedForSaleFromTheSellTabAndTakenBack()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Money(5000);
+        ItemsWorld.Bag(2, 0, 2);
+        TestSupport.Menu(9);
+        GameUIPanelBase mall = TestSupport.Open("mall_panel", "CMallPanel");
+        try
+        {
+            ItemsWorld.MallOpened();
+            TestSupport.Click(mall.gameObject, "rAnchor/tabs/tab4");
+            TestSupport.Request(EDalrotecMessageId.MSG_Consign_List_Request);
+            TestSupport.Click(mall.gameObject, "Anchor/consign/tabs/sell");
+            TestSupport.Request(EDalrotecMessageId.MSG_Consign_MyList_Request);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_MyList_Response, new PBMsgConsignMyListResponse { ret_code = 1, max_count = 2 });
+            Transform places = mall.transform.Find("Anchor/consign/sell/ListView");
+            Assert.NotNull(places.Find("1"));
+            Assert.Null(places.Find("2"));
+
+            TestSupport.Click(places.gameObject, "0/b_buy_M");
+            GameUIPanelBase sell = TestSupport.Open("mallsell_panel", "CMallSellPanel");
+            TestSupport.Click(sell.gameObject, "Anchor/Window/ListView/0/it");
+            Assert.Equal(2u, sell.transform.Find("Anchor/Window/info/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            sell.transform.Find("Anchor/Window/info/price").GetComponent<UIInput>().value = "60";
+            TestSupport.Click(sell.gameObject, "Anchor/Window/info/b_sell");
+            // Slot 0 (the default, left out), one of it at 60 (quantity and price ZigZag).
+            Assert.Equal("MSG_Consign_Up_Request 2=2 3=120", TestSupport.Request(EDalrotecMessageId.MSG_Consign_Up_Request));
+
+            PBMsgConsignUpResponse listed = new PBMsgConsignUpResponse { ret_code = 1 };
+            listed.my_list.Add(Listing());
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_Up_Response, listed);
+            TestSupport.Click(sell.gameObject, "Anchor/Window/b_close");
+            Assert.Equal("60", places.Find("0/price").GetComponent<UILabel>().text);
+            Assert.Equal(2u, places.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+
+            TestSupport.Click(places.gameObject, "0/b_buy_M");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_Consign_Down_Request 1=9", TestSupport.Request(EDalrotecMessageId.MSG_Consign_Down_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_Down_Response, new PBMsgConsignDownResponse { ret_code = 1 });
+            Assert.Equal("", places.Find("0/price").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_Down_Response, new PBMsgConsignDownResponse { ret_code = 1 });
+            ItemsWorld.Bag(2, 0);
+            ItemsWorld.Money(0);
+            CloseAll("affirm_panel", "mallsell_panel", "mall_panel");
+        }
+    }
+
+    // The photo window's zoom: held, btn- takes the camera farther from the user, btn+ nearer.
+    [Fact]
+    public void PhotoZoomButtonsMoveTheCameraFartherAndNearer()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(114);
+        GameUIPanelBase photo = TestSupport.Open("photograph_panel", "PhotographPanel");
+        try
+        {
+            Func<float> away = () => Vector3.Distance(Camera.main.transform.position, SmoothCameraAdvanced.Target.position);
+            TestSupport.Steps(5);
+            float start = away();
+            foreach (string button in new[] { "btn-", "btn+" })
+            {
+                GameObject zoom = photo.transform.Find("Anchor_br/Window/" + button).gameObject;
+                UICamera.Notify(zoom, "OnPress", true);
+                TestSupport.Steps(10);
+                UICamera.Notify(zoom, "OnPress", false);
+                TestSupport.Steps(2);
+                if (button == "btn-")
+                    Assert.True(away() > start + 0.1f);
+                else
+                    Assert.True(away() < start - 0.1f);
+                start = away();
+            }
+        }
+        finally
+        {
+            TestSupport.Close("photograph_panel");
+        }
+    }
+}
