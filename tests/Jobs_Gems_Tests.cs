@@ -83,6 +83,47 @@ public class Jobs_Gems_Tests
         }
     }
 
+    // The magic-weapon window's Tab3 opens the collection on its break-down page, listing the
+    // user's two weapons; the one not worn, chosen, fills the first place and is broken down once
+    // confirmed: its id goes out, and the server's answer (the weapon gone) empties the place and
+    // leaves the worn one listed.
+    [Fact]
+    public void TheCollectionBreaksDownAChosenMagicWeapon()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(32);
+        GameUIPanelBase fabao = TestSupport.Open("fabao_panel", "CFabao");
+        try
+        {
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 7001), ("MAGIC_WEAPON:0:SHEET", 2100), ("MAGIC_WEAPON:1:ID", 7002),
+                ("MAGIC_WEAPON:1:SHEET", 2100), ("MAGIC_WEAPON:1:LEVEL", 3), ("MAGIC_WEAPON:ACTIVE_ID", 7001));
+            TestSupport.Click(fabao.gameObject, "Anchor/BgWindow/Tab3");
+            GameUIPanelBase collect = TestSupport.Open("fabao_collect_panel", "CFabaoCollect");
+            ExUIListViewTest list = collect.transform.Find("Anchor/Collect/p1/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>();
+            Assert.Equal(2, list.GetCount());
+            UILabel place = collect.transform.Find("Anchor/Collect/p1/P0/it0/l2").GetComponent<UILabel>();
+
+            TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
+            Assert.Equal("3", place.text);
+            TestSupport.Click(collect.gameObject, "Anchor/Collect/p1/Btn0");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_MagicWeaponDecompose_Request 1=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponDecompose_Request));
+
+            ServerDatabase.Send(("MAGIC_WEAPON:1:ID", 0), ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:LEVEL", 0));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponDecompose_Response, new PBMagicWeaponDecomposeResponse { ret_code = 1 });
+            Assert.Equal("", place.text);
+            Assert.Equal(1, list.GetCount());
+        }
+        finally
+        {
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:1:ID", 0),
+                ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:LEVEL", 0), ("MAGIC_WEAPON:ACTIVE_ID", 0));
+            Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
+            CloseAll("affirm_panel", "fabao_collect_panel");
+            TestSupport.Click(fabao.gameObject, "Anchor/BgWindow/Btn0");
+        }
+    }
+
     // The photo window's zoom: held, btn- takes the camera farther from the user, btn+ nearer.
     [Fact]
     public void PhotoZoomButtonsMoveTheCameraFartherAndNearer()
