@@ -183,6 +183,45 @@ public class Jobs_Gems_Tests
         }
     }
 
+    // The gift box (a SelectableGift, sheet 3602) used from its tip in the bag opens the choice
+    // window with its two rewards, the first chosen; the second picked goes out with the use, by
+    // its sheet name, and the window closes; the server's bag shows the reward in its place.
+    [Fact]
+    public void AGiftsRewardIsPickedWhenItIsUsed()
+    {
+        ItemsWorld.Enter();
+        ItemsWorld.Bag(2, 0, 3602);
+        TestSupport.Menu(1);
+        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
+        Transform grid = bag.transform.Find("Anchor/Window/ListView");
+        try
+        {
+            TestSupport.Click(grid.gameObject, "0");
+            TestSupport.Click(TestSupport.Open("tips_panel", "UIToolTipPanel").gameObject, "Anchor/button/btn0");
+            GameUIPanelBase gift = TestSupport.Open("gift_select_panel", "CGiftSelectPanel");
+            Transform choices = gift.transform.Find("Anchor/Window/ListView");
+            Assert.Equal(40u, choices.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.Equal(2301u, choices.Find("1/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.True(choices.Find("0/select").gameObject.activeSelf);
+
+            TestSupport.Click(choices.gameObject, "1/it");
+            CloseAll("tips_panel");
+            Assert.True(choices.Find("1/select").gameObject.activeSelf);
+            TestSupport.Click(gift.gameObject, "Anchor/Window/b_lingqu");
+            // Slot 0 (left out), one of it, the reward's sheet name.
+            Assert.Equal("MSG_ItemUse_Request 2=1 3=\"ruby.sitem\"", TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request));
+            Assert.False(GameUIManager.instance.IsPanelVisible("gift_select_panel"));
+
+            ItemsWorld.Bag(2, 0, 2301);
+            Assert.Equal(2301u, grid.Find("0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            CloseAll("gift_select_panel", "tips_panel", "package_panel");
+        }
+    }
+
     // The magic-weapon window's Tab3 opens the collection on its break-down page, listing the
     // user's two weapons; the one not worn, chosen, fills the first place and is broken down once
     // confirmed: its id goes out, and the server's answer (the weapon gone) empties the place and
