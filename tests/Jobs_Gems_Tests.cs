@@ -223,9 +223,9 @@ public class Jobs_Gems_Tests
     }
 
     // The magic-weapon window's Tab3 opens the collection on its break-down page, listing the
-    // user's two weapons; the one not worn, chosen, fills the first place and is broken down once
-    // confirmed: its id goes out, and the server's answer (the weapon gone) empties the place and
-    // leaves the worn one listed.
+    // user's two weapons; the one not worn, chosen, fills the first place with the rewards it
+    // breaks into counted, and is broken down once confirmed: its id goes out, and the server's
+    // answer (the weapon gone) empties the place and leaves the worn one listed.
     [Fact]
     public void TheCollectionBreaksDownAChosenMagicWeapon()
     {
@@ -242,8 +242,11 @@ public class Jobs_Gems_Tests
             Assert.Equal(2, list.GetCount());
             UILabel place = collect.transform.Find("Anchor/Collect/p1/P0/it0/l2").GetComponent<UILabel>();
 
+            UILabel rewards = collect.transform.Find("Anchor/Collect/p1/Label3").GetComponent<UILabel>();
             TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
             Assert.Equal("3", place.text);
+            // Its break-down gives the two fire items of its sheet's list (bell.item_list).
+            Assert.Equal("2", rewards.text);
             TestSupport.Click(collect.gameObject, "Anchor/Collect/p1/Btn0");
             TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
             Assert.Equal("MSG_MagicWeaponDecompose_Request 1=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponDecompose_Request));
@@ -251,6 +254,7 @@ public class Jobs_Gems_Tests
             ServerDatabase.Send(("MAGIC_WEAPON:1:ID", 0), ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:LEVEL", 0));
             TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponDecompose_Response, new PBMagicWeaponDecomposeResponse { ret_code = 1 });
             Assert.Equal("", place.text);
+            Assert.Equal("0", rewards.text);
             Assert.Equal(1, list.GetCount());
         }
         finally
