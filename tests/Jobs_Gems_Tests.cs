@@ -40,14 +40,14 @@ public class Jobs_Gems_Tests
         return jewel;
     }
 
-    // The gems the transform window offers (gem.gem_rule's transform of the gem's level, less the
-    // gem itself), by sheet.
-    static uint[] Offered()
+    // The one gem the transform window offers (gem.gem_rule's transform of the gem's level, less
+    // the gem itself), by sheet.
+    static uint Offered()
     {
         GameUIPanelBase trans = TestSupport.Open("jewel_select_trans_panel", "CJewelSelectPanel");
         Transform list = trans.transform.Find("Anchor/window/listview/ListView");
         Assert.Null(list.Find("1"));
-        return new[] { list.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID };
+        return list.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID;
     }
 
     // The inlaid ruby's transform offers the jade; picked, the ruby's turn into it goes out and
@@ -59,7 +59,7 @@ public class Jobs_Gems_Tests
         try
         {
             TestSupport.Click(jewel.gameObject, "Anchor/Window/b_transform");
-            Assert.Equal(new uint[] { 2302 }, Offered());
+            Assert.Equal(2302u, Offered());
             TestSupport.Click(TestSupport.Find("jewel_select_trans_panel", "Anchor/window/listview/ListView/0"), "btn");
             // The ruby's sheet into the jade's, one of it (ZigZag).
             Assert.Equal("MSG_GemTransform_Request 1=\"ruby.sitem\" 2=\"jade.sitem\" 3=2", TestSupport.Request(EDalrotecMessageId.MSG_GemTransform_Request));
@@ -68,7 +68,7 @@ public class Jobs_Gems_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_GemTransform_Response, new PBGemTransformResponse { ret_code = 1 });
             WeaponGem(2302);
             TestSupport.Click(jewel.gameObject, "Anchor/Window/b_transform");
-            Assert.Equal(new uint[] { 2301 }, Offered());
+            Assert.Equal(2301u, Offered());
         }
         finally
         {
@@ -119,8 +119,7 @@ public class Jobs_Gems_Tests
         }
     }
 
-    // My listings as the server sends them: two places, the potion (sheet 2) at 60 in the first
-    // while listed.
+    // My listing as the server sends it: the potion (sheet 2) at 60, for an hour more.
     static PBMsgMyConsign Listing()
     {
         PBMsgMyConsign mine = new PBMsgMyConsign();
