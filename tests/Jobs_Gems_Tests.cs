@@ -128,9 +128,10 @@ public class Jobs_Gems_Tests
         return mine;
     }
 
-    // The mall's consign sell tab lists my two places; the empty one opens the sell window, the
-    // potion chosen there is listed at the price typed (the server's list shows it in the place),
-    // then taken back from its place, confirmed (the server's list empties it).
+    // The mall's consign sell tab lists my two places; the empty one opens the sell window on the
+    // bag's first item, the potion, which is listed, one of it, at the price typed (the server's
+    // list shows it in the place), then taken back from its place, confirmed (the server's list
+    // empties it).
     [Fact]
     public void AnItemIsListedForSaleFromTheSellTabAndTakenBack()
     {
@@ -153,7 +154,7 @@ public class Jobs_Gems_Tests
 
             TestSupport.Click(places.gameObject, "0/b_buy_M");
             GameUIPanelBase sell = TestSupport.Open("mallsell_panel", "CMallSellPanel");
-            TestSupport.Click(sell.gameObject, "Anchor/Window/ListView/0/it");
+            TestSupport.Steps(5);
             Assert.Equal(2u, sell.transform.Find("Anchor/Window/info/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
             sell.transform.Find("Anchor/Window/info/price").GetComponent<UIInput>().value = "60";
             TestSupport.Click(sell.gameObject, "Anchor/Window/info/b_sell");

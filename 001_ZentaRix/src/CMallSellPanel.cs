@@ -239,7 +239,6 @@ class CMallSellPanel : GameUIPanelBase
         mQuantity = 1;
         mSlot = invLoc.Slot;
 
-        SetNumValue();
         SetPrice();
 
         GameItemSlot item = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
@@ -249,8 +248,10 @@ class CMallSellPanel : GameUIPanelBase
         }
 
         // mMaxQuantity is only updated when the item is found; if the lookup fails it keeps the
-        // previous item's value.
+        // previous item's value. It is set before the count is shown, since the count box's change
+        // handler caps the count at it.
         mMaxQuantity = item.GetQuantity();
+        SetNumValue();
 
         ItemSheet sheet = item.GetSheet();
         if (sheet == null)
