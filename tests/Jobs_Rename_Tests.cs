@@ -7,11 +7,20 @@ using ZentaRix;
 // Renaming the character as a player reaches it from the world: a name card (the shipped item
 // sheet 100, namecard.sitem, a ChangeNameBook) in the bag, its tip's button
 // (useBagItem_function_config: SpecialItemUse for that item type) opens rename_panel with the
-// card's bag slot, the typed name goes out with that slot, and the name property the server
-// then sends is the user's name, on the main screen's head and the user's head bar.
+// card's bag slot, an empty name is refused there, the typed name goes out with that slot, and the
+// name property the server then sends is the user's name, on the main screen's head and the user's
+// head bar.
 [Collection("Engine")]
 public class Jobs_Rename_Tests
 {
+    // The texts queued for the screen's message panel (MsgPanelManager.ShowMsgPanel).
+    static List<string> Messages()
+    {
+        object list = typeof(MsgPanelManager).GetField("mMsgTextList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(MsgPanelManager.GetInstance());
+        return list == null ? new List<string>() : new List<string>((List<string>)list);
+    }
+
     [Fact]
     public void NameCardFromTheBagOpensTheRenameWindowWhoseNameReachesTheServer()
     {
@@ -28,8 +37,16 @@ public class Jobs_Rename_Tests
         TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
         GameUIPanelBase rename = TestSupport.Open("rename_panel", "ChangeName");
 
-        // A name the server finds taken (ret_code 102) leaves the window open for another.
+        // With nothing typed (the field's label shows the prompt) the window asks for a name and
+        // sends nothing.
         UIInput name = rename.transform.Find("Anchor/Window/AccountInput").GetComponent<UIInput>();
+        Assert.Equal(string.Empty, name.value);
+        int before = server.Received.Count;
+        TestSupport.Click(rename.gameObject, "Anchor/Window/b1");
+        Assert.True(TestSupport.StepUntil(() => Messages().Exists(m => m.Contains("RENAME_NULL_NAME"))));
+        Assert.DoesNotContain(server.Received.GetRange(before, server.Received.Count - before), l => l.StartsWith("MSG_CharNameChange_Request"));
+
+        // A name the server finds taken (ret_code 102) leaves the window open for another.
         name.value = "Hero";
         TestSupport.Click(rename.gameObject, "Anchor/Window/b1");
         Assert.Equal("MSG_CharNameChange_Request 1=1 2=\"Hero\"", TestSupport.Request(EDalrotecMessageId.MSG_CharNameChange_Request));

@@ -102,14 +102,14 @@ public class ChangeName : GameUIPanelBase
       
     void OnBtnOKClicked()
     {
-        // Reads the label text directly; an empty name shows a message and sends no request.
-        if (mNameText.text == null || mNameText.text == string.Empty)
+        // Reads the text typed into the label's input; an empty name shows a message and sends no request.
+        if (mNameText.GetComponentInParent<UIInput>().value == null || mNameText.GetComponentInParent<UIInput>().value == string.Empty)
         {
             MessageCodeMgr.GetInstance().ShowMessage("RENAME_NULL_NAME");
             return;
         }
             
-        MsgChangeName.ChangeNameRequest(mItemSlot, mNameText.text);
+        MsgChangeName.ChangeNameRequest(mItemSlot, mNameText.GetComponentInParent<UIInput>().value);
     }
 
     void OnChangeNameResponse(ClientEvent eve)
