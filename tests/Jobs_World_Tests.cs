@@ -298,33 +298,41 @@ public class Jobs_World_Tests
     }
 
     // Another player the server creates beside the user bears the name its record gives him: on
-    // his head bar, and in the target window once he is selected.
+    // his head bar, and in the target window once he is selected, also when selected in the frame
+    // his model is loaded again: two players come into view together (EntityVisibilityManager shows
+    // both, PlayerEntity.OnShowObj drops their stand-in models) and the second one's model is made
+    // a frame after the first's (CharacterSpawnManagerEx takes one a frame).
     [Fact]
     public void AnotherPlayerBearsHisNameOnHisHeadBarAndInTheTargetWindow()
     {
         GameServer server = TestSupport.EnterWorld();
         EntityManager entities = Singleton<EntityManager>.GetInstance();
         UserEntity user = entities.GetUserEntity();
-        const byte Slot = 41;
+        const byte Slot = 41, Other = 40;
         int x = 0, y = 0, z = 0;
         Vector3 at = user.GetPosition();
         GameClient.ClientPosToServerPos(at.x + 1f, at.y, at.z, ref x, ref y, ref z);
         try
         {
-            // His data set and the player sheet (property 4), his looks (12: his model, which his
-            // head bar waits for) and his name.
+            // Their data sets and the player sheet (property 4), their looks (12: the model, which
+            // the head bar waits for) and names.
+            server.SendVisualProperties(Other, x, y, new Dictionary<byte, long> { { 4, (4662L << 32) | GameServer.PlayerSheetId }, { 12, 0 } }, "Bob");
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, (4661L << 32) | GameServer.PlayerSheetId }, { 12, 0 } }, "Ann");
             Assert.True(TestSupport.StepUntil(() => entities.GetEntity(Slot) is PlayerEntity && UIHeadInfoPanelEx.instance.IsHasHeadInfo(Slot)));
             ExUIRichLabel bar = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + Slot + "/r1", false).GetComponent<ExUIRichLabel>();
             Assert.Contains(">Ann<", bar.text);
+            EntityCL ann = entities.GetEntity(Slot);
+            Assert.True(TestSupport.StepUntil(() => ann.IsLoading));
             Singleton<UserController>.GetInstance().ProcessTarget(Slot);
+            Assert.Equal(Slot, user.Selection);
             ExUIRichLabel target = TestSupport.Find("battle_interface_panel", "head_panel/ToprightAnchor/normal/l1").GetComponent<ExUIRichLabel>();
             Assert.True(TestSupport.StepUntil(() => target.text == "Ann"));
         }
         finally
         {
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
-            TestSupport.StepUntil(() => entities.GetEntity(Slot) == null);
+            server.SendVisualProperties(Other, x, y, new Dictionary<byte, long>(), null, 0, 2);
+            TestSupport.StepUntil(() => entities.GetEntity(Slot) == null && entities.GetEntity(Other) == null);
             user.Selection = 255;
         }
     }

@@ -237,7 +237,7 @@ namespace T3GameClient
 
         public void AddSelectionEffect(CharacterEntity target)
         {
-            if (target == null)
+            if (target == null || target.IsLoading)
             {
                 return;
             }
