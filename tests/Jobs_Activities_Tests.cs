@@ -102,21 +102,9 @@ public class Jobs_Activities_Tests
     }
 
     // Menu 30: the team tab asks the teams matching for activities and lists each with its leader
-    // and members out of 4.
-    [Fact]
-    public void MultiplayerTeamTabListsTheMatchingTeams()
-    {
-        Multiplayer(1, page =>
-        {
-            Teams(page, false);
-            Transform row = page.Find("list/ListView/0");
-            Assert.Equal("Mage", row.Find("team_name").GetComponent<UILabel>().text);
-            Assert.Equal("3/4", row.Find("team_num").GetComponent<UILabel>().text);
-        });
-    }
-
-    // A listed team applied to: a refusal shows its code; accepted, the list the server then sends has
-    // it as the user's own team: its row offers to leave and the own-team block shows.
+    // and members out of 4. A listed team applied to: a refusal shows its code; accepted, the list
+    // the server then sends has it as the user's own team: its row offers to leave and the own-team
+    // block shows.
     [Fact]
     public void MultiplayerTeamAppliedToBecomesTheUsersOwn()
     {
@@ -124,6 +112,8 @@ public class Jobs_Activities_Tests
         {
             Teams(page, false);
             Transform list = page.Find("list/ListView");
+            Assert.Equal("Mage", list.Find("0/team_name").GetComponent<UILabel>().text);
+            Assert.Equal("3/4", list.Find("0/team_num").GetComponent<UILabel>().text);
             ActivityWorld.Shown();
             TestSupport.Click(list.Find("0").gameObject, "btn");
             Assert.Equal("MSG_ApplyTeam_Request 1=5", TestSupport.Request(EDalrotecMessageId.MSG_ApplyTeam_Request));
