@@ -32,7 +32,8 @@ static class SocialWorld
 [Collection("Engine")]
 public class Jobs_Social_Tests
 {
-    // A chat line typed is sent (an empty one is not), and another player's line from the server shows.
+    // The system tab hides the input line (and sets its check box up); a chat line typed is sent
+    // (an empty one is not), and another player's line from the server shows.
     [Fact]
     public void ChatOpensFromTheMainScreenSendsAndShowsTheReply()
     {
@@ -40,9 +41,19 @@ public class Jobs_Social_Tests
         TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
         GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
 
+        // The system tab takes no line: its input line is hidden, and its check box set up without a
+        // throw.
+        GameObject line = chat.transform.Find("Anchor/BgWindow/InputObj").gameObject;
+        int logged = TestSupport.Log.Count;
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab5");
+        Assert.False(line.activeSelf);
+        lock (TestSupport.Log)
+            Assert.DoesNotContain(TestSupport.Log.GetRange(logged, TestSupport.Log.Count - logged), l => l.Contains("Exception"));
+
         // On the world tab an empty line is not sent; the line typed is.
         UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        Assert.True(line.activeSelf);
         input.value = string.Empty;
         TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
         input.value = "hello all";
@@ -350,7 +361,7 @@ public class Jobs_Social_Tests
         GameUIPanelBase team = TestSupport.Open("team_panel", "CUITeamPanel");
         TestSupport.Click(team.gameObject, "rAnchor/Tab1");
         Transform applicants = team.transform.Find("Anchor/Window/examin/ListView");
-        Assert.Empty(applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf));
+        Assert.DoesNotContain(applicants.Cast<Transform>(), r => r.gameObject.activeSelf);
         TestSupport.Deliver(EDalrotecMessageId.MSG_TeamApplyerBaseData_Notice, new PBMsgTeamApplyerBaseDataNotice { base_data = new PBMsgTeamBaseData { present = true, full_id = 7003, name = System.Text.Encoding.UTF8.GetBytes("Dan") } });
         Transform[] applied = applicants.Cast<Transform>().Where(r => r.gameObject.activeSelf).ToArray();
         Assert.Equal(new[] { "Dan" }, applied.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
