@@ -98,9 +98,8 @@ internal class CUIPortraitMenu : GameUIPanelBase
     {
         if (GameUIManager.instance.IsPanelVisible("portrait_menu"))
         {
-            // ShowWindow on a panel that is already visible is used here to close it, and
-            // CloseWindow relies on the same behaviour.
-            GameUIManager.instance.ShowWindow("portrait_menu");
+            // ShowWindow with active false closes the menu, as CloseWindow does.
+            GameUIManager.instance.ShowWindow("portrait_menu", false);
         }
 
         NewCharInfoManager.Instance.PortraitIsinChecking(TPortraitOperate.enUploadFromCamera);
@@ -110,7 +109,7 @@ internal class CUIPortraitMenu : GameUIPanelBase
     {
         if (GameUIManager.instance.IsPanelVisible("portrait_menu"))
         {
-            GameUIManager.instance.ShowWindow("portrait_menu");
+            GameUIManager.instance.ShowWindow("portrait_menu", false);
         }
 
         NewCharInfoManager.Instance.PortraitIsinChecking(TPortraitOperate.enUploadFromPhoto);
@@ -120,7 +119,7 @@ internal class CUIPortraitMenu : GameUIPanelBase
     {
         if (GameUIManager.instance.IsPanelVisible("portrait_menu"))
         {
-            GameUIManager.instance.ShowWindow("portrait_menu");
+            GameUIManager.instance.ShowWindow("portrait_menu", false);
         }
         string fID = NewCharInfoManager.GetInstance().GetSelfFileID();
         if (NewCharInfoManager.GetInstance().checkImgExist(fID) == true)
@@ -182,6 +181,6 @@ internal class CUIPortraitMenu : GameUIPanelBase
         {
             return;
         }
-        GameUIManager.instance.ShowWindow("portrait_menu");
+        GameUIManager.instance.ShowWindow("portrait_menu", false);
     }
 }
