@@ -80,10 +80,13 @@ public class UIChangeBranch : GameUIPanelBase
 
     void OnStateChanged(ClientEvent eve)
     {
-        // Both subscribed events must carry exactly one byte parameter, the 1-based line number;
-        // anything else is ignored.
+        // A picked row carries one byte parameter, the 1-based line number; the server's line count
+        // or new line (no parameter) lists the lines again.
         if (eve.GetParametersCout() != 1)
+        {
+            FlushAllUI();
             return;
+        }
 
         System.Byte changeLine = 1;
         eve.GetParameterByte(ref changeLine, 0);
