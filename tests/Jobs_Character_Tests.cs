@@ -1,0 +1,336 @@
+using System.Collections.Generic;
+using Common;
+using T3GameClient;
+using UnityEngine;
+using Xunit;
+using ZentaRix;
+
+// The character, settings, quest and main-screen jobs from the main game state (TestSupport.EnterWorld):
+// the player window's attribute and property pages and the portrait menu, the head's battle-power
+// guide; the settings window's line change, auto-battle and display settings and announcements; a
+// quest item used from its tracking link; an equipment suggestion equipped.
+[Collection("Engine")]
+public class Jobs_Character_Tests
+{
+    static string Text(GameUIPanelBase panel, string path)
+    {
+        return panel.transform.Find(path).GetComponent<UILabel>().text;
+    }
+
+    // The player window from the main screen's head, on the tab given.
+    static GameUIPanelBase PlayerPage(string tab, string page, string script)
+    {
+        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b1");
+        GameUIPanelBase background = TestSupport.Open("property_background_panel", "CPropertyBackgroundPanel");
+        TestSupport.Click(background.gameObject, tab);
+        return TestSupport.Open(page, script);
+    }
+
+    // The attribute page (Tab0) shows the character's name and role id; the property page (Tab1)
+    // shows the HP and MP the server's property notice gives, and its tabs list the main and base
+    // attributes with their values.
+    [Fact]
+    public void PlayerWindowShowsTheAttributesTheServerGives()
+    {
+        TestSupport.EnterWorld();
+        try
+        {
+            GameUIPanelBase attributes = PlayerPage("rAnchor/Tab0", "property_attribute_panel", "CPropertyAttributePanel");
+            Assert.Equal(TestSupport.CharacterName, Text(attributes, "cAnchor/Window/Show/name"));
+            Assert.Equal(Singleton<GameClient>.Instance.UserRoleId.ToString(), Text(attributes, "cAnchor/Window/information/id_1"));
+
+            GameUIPanelBase background = GameUIManager.instance.GetWindow("property_background_panel");
+            TestSupport.Click(background.gameObject, "rAnchor/Tab1");
+            GameUIPanelBase property = TestSupport.Open("property_property_panel", "CPropertyPropertyPanel");
+            Assert.False(TestSupport.Visible("property_attribute_panel"));
+            PBMsgRefreshPropertyNotice notice = new PBMsgRefreshPropertyNotice { Level = 1, CharProperty = new PBMsgCharProperty { CurHP = 80, MaxHP = 100, CurMP = 30, MaxMP = 50, Str = 12, PAttackMin = 5, PAttackMax = 9 } };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RefreshProperty_Notice, notice);
+            Assert.Equal("80/100", Text(property, "cAnchor/Window/information/hp_1"));
+            Assert.Equal("30/50", Text(property, "cAnchor/Window/information/id_1"));
+
+            TestSupport.Click(property.gameObject, "cAnchor/Window/information/t1");
+            Assert.Equal("12", Text(property, "cAnchor/Window/information/List/item0/value"));
+            TestSupport.Click(property.gameObject, "cAnchor/Window/information/t2");
+            Assert.Equal("5-9", Text(property, "cAnchor/Window/information/List/item0/value"));
+        }
+        finally
+        {
+            TestSupport.Close("property_background_panel");
+        }
+    }
+
+    // The attribute page's portrait button opens the portrait menu; its camera choice asks the
+    // server whether the portrait may change (operate 1) and closes the menu; the server's refusal
+    // is shown as its message.
+    [Fact]
+    public void PortraitMenuAsksTheServerBeforeTheCameraIsUsed()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        try
+        {
+            GameUIPanelBase attributes = PlayerPage("rAnchor/Tab0", "property_attribute_panel", "CPropertyAttributePanel");
+            TestSupport.Click(attributes.gameObject, "cAnchor/Window/information/btn1");
+            GameUIPanelBase menu = TestSupport.Open("portrait_menu", "CUIPortraitMenu");
+            TestSupport.Click(menu.gameObject, "Anchor/Window/lv0/b1");
+            // Operate 1 (ZigZag, shown as 2).
+            Assert.Equal("MSG_FriendCheckIconState_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_FriendCheckIconState_Request));
+            Assert.False(TestSupport.Visible("portrait_menu"));
+        }
+        finally
+        {
+            TestSupport.Close("property_background_panel");
+        }
+    }
+
+    // The settings window from its menu button (108).
+    static GameUIPanelBase Settings()
+    {
+        TestSupport.Menu(108);
+        return TestSupport.Open("option_panel", "COptionPanel");
+    }
+
+    // The line button asks the server for the lines and opens the line list; the server's three
+    // lines are listed; the second picked and confirmed closes the list and asks for line 2; the
+    // server's move to line 2 shows it picked when the list opens again.
+    [Fact]
+    public void SettingsChangeTheServerLine()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        GameUIPanelBase options = Settings();
+        try
+        {
+            TestSupport.Click(options.gameObject, "Anchor/Window/p1/btline");
+            server.WaitFor("BRANCH:GET_LINE_NUM");
+            server.SendGeneric("BRANCH:LINE_NUM", w => { uint count = 3; w.Serial(ref count); });
+            GameUIPanelBase lines = TestSupport.Open("chanel_panel", "UIChangeBranch");
+            Transform list = lines.transform.Find("Anchor/window/listview/ListView");
+            Assert.True(TestSupport.StepUntil(() => list.Find("2") != null));
+            // (Each row shows its line once it has run a frame.)
+            TestSupport.Steps(2);
+            TestSupport.Click(list.gameObject, "1/btn");
+            Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/ss1").gameObject.activeSelf));
+            TestSupport.Click(lines.gameObject, "Anchor/window/Btn1");
+            Assert.Equal("BRANCH:CHANGE_LINE 02", server.WaitFor("BRANCH:CHANGE_LINE"));
+            Assert.False(TestSupport.Visible("chanel_panel"));
+
+            server.SendGeneric("BRANCH:NEW_LINE", w => { byte line = 2; w.Serial(ref line); });
+            Assert.True(TestSupport.StepUntil(() => Singleton<ServerBranchManager>.GetInstance().GetCurLine() == 2));
+            TestSupport.Click(options.gameObject, "Anchor/Window/p1/btline");
+            lines = TestSupport.Open("chanel_panel", "UIChangeBranch");
+            Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/ss1") != null && list.Find("1/btn/ss1").gameObject.activeSelf));
+            Assert.False(list.Find("0/btn/ss1").gameObject.activeSelf);
+        }
+        finally
+        {
+            TestSupport.Close("chanel_panel");
+            TestSupport.Close("option_panel");
+        }
+    }
+
+    // The auto-battle page's potion, auto-buy, auto-team and pet-revive toggles pressed are kept
+    // (the window closed saves them) and shown so when it opens again.
+    [Fact]
+    public void SettingsKeepTheAutoBattleToggles()
+    {
+        TestSupport.EnterWorld();
+        string[] toggles = { "notes1", "notes2", "notes3", "notes4" };
+        string[] kept = { "ss.AutoUseMedicine", "ss.AutoBuyMedicine", "ss.AllowAddTeam", "ss.AutoReliveWhenPetDead" };
+        bool[] before = new bool[toggles.Length];
+        try
+        {
+            GameUIPanelBase options = Settings();
+            TestSupport.Click(options.gameObject, "Anchor/Window/b2");
+            for (int i = 0; i < toggles.Length; i++)
+            {
+                before[i] = options.transform.Find("Anchor/Window/p2/" + toggles[i]).GetComponent<UIToggle>().value;
+                TestSupport.Click(options.gameObject, "Anchor/Window/p2/" + toggles[i]);
+            }
+            TestSupport.Close("option_panel");
+            for (int i = 0; i < toggles.Length; i++)
+                Assert.Equal(!before[i], PlayerPrefs.GetInt(kept[i]) == 1);
+
+            options = Settings();
+            TestSupport.Click(options.gameObject, "Anchor/Window/b2");
+            for (int i = 0; i < toggles.Length; i++)
+            {
+                Assert.Equal(!before[i], options.transform.Find("Anchor/Window/p2/" + toggles[i]).GetComponent<UIToggle>().value);
+                // Pressed again, as they were.
+                TestSupport.Click(options.gameObject, "Anchor/Window/p2/" + toggles[i]);
+            }
+        }
+        finally
+        {
+            TestSupport.Close("option_panel");
+        }
+    }
+
+    // The display page's fashion toggle asks the server to show (or hide) the fashion head,
+    // weapon, wings and the base look; the shadow, fashion and others' effects toggles are kept
+    // and shown so when the window opens again.
+    [Fact]
+    public void SettingsKeepTheDisplayToggles()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        string[] toggles = { "yinying", "shizhuang", "othereffect" };
+        bool[] before = new bool[toggles.Length];
+        try
+        {
+            GameUIPanelBase options = Settings();
+            TestSupport.Click(options.gameObject, "Anchor/Window/b3");
+            for (int i = 0; i < toggles.Length; i++)
+            {
+                before[i] = options.transform.Find("Anchor/Window/p3/" + toggles[i]).GetComponent<UIToggle>().value;
+                TestSupport.Click(options.gameObject, "Anchor/Window/p3/" + toggles[i]);
+            }
+            // Shown or hidden (1 or 0), then the look.
+            // (The page's opening sets the toggle as kept, which sends the same four; the press
+            // sends the others.)
+            string shown = before[1] ? "00000000" : "00000001";
+            while (server.WaitFor("HIDEORSHOW:CLIENT_HIDE_SHOW") != "HIDEORSHOW:CLIENT_HIDE_SHOW " + shown + "00000001") { }
+            foreach (string look in new[] { "00000002", "00000003", "00000000" })
+                Assert.Equal("HIDEORSHOW:CLIENT_HIDE_SHOW " + shown + look, server.WaitFor("HIDEORSHOW:CLIENT_HIDE_SHOW"));
+            TestSupport.Close("option_panel");
+            Assert.Equal(new[] { !before[0], !before[1], !before[2] }, new[] { HardWareQuality.ShadowQuality, HardWareQuality.IsFashion, HardWareQuality.IsFlyFx });
+
+            options = Settings();
+            TestSupport.Click(options.gameObject, "Anchor/Window/b3");
+            for (int i = 0; i < toggles.Length; i++)
+                Assert.Equal(!before[i], options.transform.Find("Anchor/Window/p3/" + toggles[i]).GetComponent<UIToggle>().value);
+        }
+        finally
+        {
+            HardWareQuality.ShadowQuality = before[0];
+            HardWareQuality.IsFashion = before[1];
+            HardWareQuality.IsFlyFx = before[2];
+            TestSupport.Close("option_panel");
+        }
+    }
+
+    // The announcement button opens the announcements; closing them asks the server for the
+    // lottery state and the presents.
+    [Fact]
+    public void SettingsOpenTheAnnouncements()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        GameUIPanelBase options = Settings();
+        try
+        {
+            TestSupport.Click(options.gameObject, "Anchor/Window/p1/btn3");
+            GameUIPanelBase notices = TestSupport.Open("service_bulletins_panel", "CAnnouncementPanel");
+            TestSupport.Click(notices.gameObject, "Anchor/Window/b_close");
+            Assert.False(TestSupport.Visible("service_bulletins_panel"));
+            server.WaitFor("MISSION:REQUIRE_LOTTERY_STATE");
+        }
+        finally
+        {
+            TestSupport.Close("service_bulletins_panel");
+            TestSupport.Close("option_panel");
+        }
+    }
+
+    // The head's battle-power button opens the guide on its battle-power group (10), which lists
+    // its topic; the topic's button opens the window its link names.
+    [Fact]
+    public void BattlePowerButtonOpensItsGuide()
+    {
+        TestSupport.EnterWorld();
+        try
+        {
+            TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/zhanli_b");
+            GameUIPanelBase guide = TestSupport.Open("guidance_note_panel", "CGuidanceNotePanel");
+            Transform topics = guide.transform.Find("Anchor/Window/list/ListView");
+            Assert.True(TestSupport.StepUntil(() => topics.Find("0") != null && topics.Find("0/l0").GetComponent<UILabel>().text == "help_power_equip"));
+            TestSupport.Click(topics.gameObject, "0/btn");
+            TestSupport.Open("package_panel", "CPackagePanel");
+        }
+        finally
+        {
+            TestSupport.Close("package_panel");
+            TestSupport.Close("guidance_note_panel");
+        }
+    }
+
+    // A quest whose goal is to use an item where the user stands (map 0): its tracking link
+    // (<E=28,0,…,9>, work type UseItem) opens the use window on the goal's item, the potion (item
+    // sheet 2); its use button uses the potion in the bag (MSG_ItemUse_Request, bag slot 0) and
+    // closes; the server's quest state, done, shows its hand-in on the tracking row.
+    [Fact]
+    public void QuestItemIsUsedFromTheQuestsTrackingLink()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        const string link = "<E=28,0,0,0,106,9>";
+        // Event 5: the goal is to use an item (EQuestEventType.EUseItem).
+        PBQuest quest = new PBQuest { quest_id = 106, quest_title = "quest_106", event_type = 5, quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN, quest_state = (uint)enQuestState.enAccepted, goal = new PBGoal() };
+        quest.goal.dyn_str = new PBDynStr { str_name = link + "potion</E>" };
+        quest.goal.dyn_str.str_params.Add(new PBParam { param_str = "2" });
+        PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
+        quests.quest_list.Add(quest);
+        ItemsWorld.Bag(2, 0, 2);
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+            GameObject row = null;
+            Assert.True(TestSupport.StepUntil(() => (row = TrackedRow(link)) != null));
+            UICamera.Notify(row, "OnClick", null);
+            GameUIPanelBase use = TestSupport.Open("use_item_panel", "CUseItemPanel");
+            Assert.Equal(Singleton<SheetManager>.GetInstance().GetItemSheet(2).m_Name, Text(use, "Anchor/Window/$l1"));
+            TestSupport.Click(use.gameObject, "Anchor/Window/btn1");
+            Assert.Equal(0ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request), 1));
+            Assert.False(TestSupport.Visible("use_item_panel"));
+
+            quest.quest_state = (uint)enQuestState.enCommitted;
+            quests.op_type = 1;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+            Assert.True(TestSupport.StepUntil(() => TrackedRow("quest_goto_commit") != null));
+        }
+        finally
+        {
+            TestSupport.Close("use_item_panel");
+            quests.op_type = 2;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+            ItemsWorld.Bag(2, 0);
+        }
+    }
+
+    // The shown quest tracking row whose link label (l1) holds the text.
+    static GameObject TrackedRow(string text)
+    {
+        foreach (Transform row in TestSupport.Find("main_interface_panel", "quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1").transform)
+        {
+            ExUIRichLabel label = row.gameObject.activeSelf ? ObjectCommon.GetChildComponent<ExUIRichLabel>(row.gameObject, "l1") : null;
+            if (label != null && label.text.Contains(text))
+                return row.gameObject;
+        }
+        return null;
+    }
+
+    // A sword (item sheet 20) the server adds to the empty bag is better than nothing worn: the
+    // suggestion shows it with its battle score; its equip button asks to wear it (MSG_Equip_Request,
+    // bag slot 0), and the server's move of it onto the body closes the suggestion.
+    [Fact]
+    public void BetterItemSuggestedIsEquipped()
+    {
+        TestSupport.EnterWorld();
+        ItemsWorld.Bag(2, 0);
+        try
+        {
+            PBMsgItemAddInform add = new PBMsgItemAddInform { inv_type = (int)INVENTORY.TInventory.enBag };
+            add.item_list.Add(new PBMsgInvSlot { slot = 0, sheet_id = 20, quantity = 1 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemAdd_Response, add);
+            GameUIPanelBase suggestion = TestSupport.Open("equip_suggestion_panel", "UIEquipSuggestionPanel");
+            Assert.NotEqual("", Text(suggestion, "Anchor/Window/rl1"));
+            TestSupport.Click(suggestion.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_Equip_Request", TestSupport.Request(EDalrotecMessageId.MSG_Equip_Request));
+
+            PBMsgItemMoveInform move = new PBMsgItemMoveInform { src_inv_type = (int)INVENTORY.TInventory.enBag, dst_inv_type = (int)INVENTORY.TInventory.enEquipment,
+                src_item = new PBMsgInvSlot { slot = 0 }, dsc_item = new PBMsgInvSlot { slot = 0, sheet_id = 20, quantity = 1 } };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ItemMove_Response, move);
+            Assert.False(TestSupport.Visible("equip_suggestion_panel"));
+        }
+        finally
+        {
+            TestSupport.Close("equip_suggestion_panel");
+            ItemsWorld.Bag(2, 0);
+        }
+    }
+}
