@@ -44,10 +44,16 @@ static class ActivityWorld
         return server.Received.FindAll(l => l == name || l.StartsWith(name + " ")).Count;
     }
 
-    // The system messages shown since the last call (their texts), read off MsgPanelManager's queue.
+    // The system messages shown since the last call (their texts): the message board
+    // (bulletin_board_panel, MsgPanel) takes them off MsgPanelManager's queue; read off its list,
+    // which is emptied for the next call, and off the queue.
     public static string Shown()
     {
-        MsgPanel.MsgInfoList list = new MsgPanel.MsgInfoList();
+        System.Reflection.FieldInfo shown = typeof(MsgPanel).GetField("mInfoList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        GameUIPanelBase board = GameUIManager.instance.GetWindow("bulletin_board_panel");
+        MsgPanel.MsgInfoList list = board == null ? null : (MsgPanel.MsgInfoList)shown.GetValue(board);
+        if (list == null) list = new MsgPanel.MsgInfoList();
+        else shown.SetValue(board, new MsgPanel.MsgInfoList());
         MsgPanelManager.GetInstance().AddMsgToList(ref list);
         return list.GetRichText() ?? string.Empty;
     }

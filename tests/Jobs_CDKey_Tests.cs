@@ -10,12 +10,10 @@ using Xunit;
 [Collection("Engine")]
 public class Jobs_CDKey_Tests
 {
-    // The texts queued for the screen's message panel (MsgPanelManager.ShowMsgPanel).
+    // The texts shown on the screen's message board since the last call (ActivityWorld.Shown).
     static List<string> Messages()
     {
-        object list = typeof(MsgPanelManager).GetField("mMsgTextList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .GetValue(MsgPanelManager.GetInstance());
-        return list == null ? new List<string>() : new List<string>((List<string>)list);
+        return new List<string>(ActivityWorld.Shown().Split('\n'));
     }
 
     // PRESENT:PUSH_PRESENT_LIST as PresentManager.ImpulsePersentList reads it: one present with no

@@ -12,12 +12,10 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_World_Tests
 {
-    // The texts queued for the screen's message panel (MsgPanelManager.ShowMsgPanel).
+    // The texts shown on the screen's message board since the last call (ActivityWorld.Shown).
     static List<string> Messages()
     {
-        object list = typeof(MsgPanelManager).GetField("mMsgTextList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .GetValue(MsgPanelManager.GetInstance());
-        return list == null ? new List<string>() : new List<string>((List<string>)list);
+        return new List<string>(ActivityWorld.Shown().Split('\n'));
     }
 
     // The shown row of a main-screen list whose link label (l1) holds the given text.
