@@ -333,4 +333,97 @@ public class Jobs_Character_Tests
             ItemsWorld.Bag(2, 0);
         }
     }
+
+    // A place of the main city (map 3300) in server units (GameClient.ClientPosToServerPos: the map
+    // id names its tile): where the user stands there (50, 50), or that many steps east of it.
+    static PBCharPosition CityPosition(float east)
+    {
+        int x = 0, y = 0, z = 0;
+        GameClient.ClientPosToServerPos(50f + east, 0f, 50f, ref x, ref y, ref z, 3300);
+        return new PBCharPosition { map_id = 3300, x = x, y = y };
+    }
+
+    // The server moves the user to the main city (map 3300), whose main screen shows its NPC
+    // group (menu_panel/MRAnchor/Window/Npc); the body runs there, then the user is moved back.
+    static void InMainCity(System.Action body)
+    {
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, CityPosition(0));
+            Assert.True(TestSupport.StepUntil(() => Singleton<GameStateManager>.GetInstance().GetCurrentStateType() == GameStateType.EMainGame
+                && TestSupport.Visible("main_interface_panel") && TestSupport.Find("main_interface_panel", "menu_panel/MRAnchor/Window/Npc").activeInHierarchy, 3000));
+            body();
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = GameServer.StartMap, x = GameServer.StartX, y = GameServer.StartY });
+            Assert.True(TestSupport.StepUntil(() => Singleton<GameStateManager>.GetInstance().GetCurrentStateType() == GameStateType.EMainGame
+                && TestSupport.Visible("main_interface_panel"), 3000));
+        }
+    }
+
+    // An NPC the server creates beside the user (with its NPC infos) shows the main screen's talk
+    // button once the user stands near it; its press talks to the nearest NPC: the talk window
+    // opens and asks the server for its functions.
+    [Fact]
+    public void MainScreenTalksToTheNearestNpc()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        const byte slot = 34;
+        InMainCity(() =>
+        {
+            PBCharPosition beside = CityPosition(1f);
+            server.SendVisualProperties(slot, (int)beside.x, (int)beside.y, new Dictionary<byte, long> { { 4, NpcWorld.Sheet } }, null, 3004);
+            Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot) is NPCEntity));
+            server.SendVisualProperties(slot, (int)beside.x, (int)beside.y, new Dictionary<byte, long>(), null);
+            Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot).GetPosition().x > 50.5f));
+            try
+            {
+                PBNPCInfoList infos = new PBNPCInfoList();
+                infos.npc_info.Add(new PBNPCInfo { npc_alias = 3004, word_welcome = "npc_welcome" });
+                TestSupport.Deliver(EDalrotecMessageId.MSG_NPCInfo_Response, infos);
+                // The server places the user where he stands, beside the NPC.
+                TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, CityPosition(0));
+                GameObject talk = TestSupport.Find("main_interface_panel", "menu_panel/MRAnchor/Window/Npc/Btn2");
+                Assert.True(TestSupport.StepUntil(() => talk.activeInHierarchy));
+                TestSupport.Press("main_interface_panel", "menu_panel/MRAnchor/Window/Npc/Btn2");
+                Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("talk_panel")));
+                server.WaitFor("BOTCHAT:NPC_FUNCTION_INFO");
+            }
+            finally
+            {
+                GameUIManager.instance.CloseWindowToRollback("talk_panel");
+                NpcWorld.Remove(server, slot);
+            }
+        });
+    }
+
+    // The main screen's mount button rides the mount the server names as last ridden (slot 1):
+    // it asks to ride it (MSG_MountRideOrRest_Request, slot 1, ride), and the server's ride puts
+    // the user on it.
+    [Fact]
+    public void MainScreenMountButtonRidesTheLastMount()
+    {
+        TestSupport.EnterWorld();
+        MountManager mounts = MountManager.GetInstance();
+        InMainCity(() =>
+        {
+            try
+            {
+                TestSupport.Deliver(EDalrotecMessageId.MSG_MountRideOrRest_Response, new PBMsgMountRideOrRestResponse { ret_code = 1, mount_slotid = 1, ride_or_rest = 2, server_map_id = 3300 });
+                GameObject mount = TestSupport.Find("main_interface_panel", "menu_panel/MRAnchor/Window/Npc/feijian");
+                Assert.True(mount.activeInHierarchy);
+                TestSupport.Steps(60);
+                TestSupport.Press("main_interface_panel", "menu_panel/MRAnchor/Window/Npc/feijian");
+                // Slot 1 and ride (1), ZigZag fields.
+                Assert.Equal("MSG_MountRideOrRest_Request 1=2 2=2", TestSupport.Request(EDalrotecMessageId.MSG_MountRideOrRest_Request));
+                TestSupport.Deliver(EDalrotecMessageId.MSG_MountRideOrRest_Response, new PBMsgMountRideOrRestResponse { ret_code = 1, mount_slotid = 1, ride_or_rest = 1, server_map_id = 3300 });
+                Assert.True(mounts.IsRealRideMount());
+            }
+            finally
+            {
+                TestSupport.Deliver(EDalrotecMessageId.MSG_MountRideOrRest_Response, new PBMsgMountRideOrRestResponse { ret_code = 1, mount_slotid = 1, ride_or_rest = 2, server_map_id = 3300 });
+            }
+        });
+    }
 }
