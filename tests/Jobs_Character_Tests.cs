@@ -240,6 +240,7 @@ public class Jobs_Character_Tests
             GameUIPanelBase guide = TestSupport.Open("guidance_note_panel", "CGuidanceNotePanel");
             Transform topics = guide.transform.Find("Anchor/Window/list/ListView");
             Assert.True(TestSupport.StepUntil(() => topics.Find("0") != null && topics.Find("0/l0").GetComponent<UILabel>().text == "help_power_equip"));
+            Assert.Equal("help_power_equip_desc", topics.Find("0/l1").GetComponent<UILabel>().text);
             TestSupport.Click(topics.gameObject, "0/btn");
             TestSupport.Open("package_panel", "CPackagePanel");
         }
