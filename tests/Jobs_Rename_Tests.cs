@@ -13,12 +13,11 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_Rename_Tests
 {
-    // The texts queued for the screen's message panel (MsgPanelManager.ShowMsgPanel).
+    // The system messages shown since the last call (ActivityWorld.Shown: the message board's list,
+    // then the queue).
     static List<string> Messages()
     {
-        object list = typeof(MsgPanelManager).GetField("mMsgTextList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .GetValue(MsgPanelManager.GetInstance());
-        return list == null ? new List<string>() : new List<string>((List<string>)list);
+        return new List<string>(ActivityWorld.Shown().Split('\n'));
     }
 
     [Fact]
