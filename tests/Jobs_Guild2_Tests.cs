@@ -90,12 +90,6 @@ public class Jobs_Guild2_Tests
         return panel.transform.Find(path).GetComponent<UILabel>().text;
     }
 
-    // The texts of that label in the shown rows of a list.
-    static string[] Shown(Transform list, string label)
-    {
-        return list.Cast<Transform>().Where(r => r.gameObject.activeSelf && r.name != "template").Select(r => r.Find(label).GetComponent<UILabel>().text).ToArray();
-    }
-
     // The details page's other-guilds button asks for the guild list and opens it; the server's
     // guilds are listed.
     [Fact]
@@ -112,7 +106,7 @@ public class Jobs_Guild2_Tests
                 all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
                 all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
                 Answer(EDalrotecMessageId.MSG_GuildSearch_Response, all);
-                Assert.Equal(new[] { "Ravens", "Owls" }, Shown(others.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
+                Assert.Equal(new[] { "Ravens", "Owls" }, Jobs_Social_Tests.Shown(others.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
             }
             finally
             {
@@ -270,8 +264,8 @@ public class Jobs_Guild2_Tests
         {
             GameUIPanelBase members = Management("it5", "guild_members_control_panel", "CGuildMembersControlPanel");
             Transform rows = members.transform.Find(Rows);
-            Assert.True(TestSupport.StepUntil(() => Shown(rows, "NameLabel").Length == 2));
-            Assert.Equal(new[] { "Ann", "Bo" }, Shown(rows, "NameLabel"));
+            Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").Length == 2));
+            Assert.Equal(new[] { "Ann", "Bo" }, Jobs_Social_Tests.Shown(rows, "NameLabel"));
             TestSupport.Click(rows.Find("it2").gameObject, "cb");
             TestSupport.Click(members.gameObject, "Anchor/Window/Btn1");
             Assert.Equal("MSG_GuildKickout_Request 1=42", TestSupport.Request(EDalrotecMessageId.MSG_GuildKickout_Request));
@@ -281,7 +275,7 @@ public class Jobs_Guild2_Tests
             left.guild_member.Add(guild.detail.members[0]);
             left.guild_member.Add(guild.detail.members[1]);
             Answer(EDalrotecMessageId.MSG_GuildMemberList_Response, left);
-            Assert.True(TestSupport.StepUntil(() => Shown(rows, "NameLabel").SequenceEqual(new[] { "Ann" })));
+            Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").SequenceEqual(new[] { "Ann" })));
         });
     }
 
@@ -318,7 +312,7 @@ public class Jobs_Guild2_Tests
         {
             GameUIPanelBase change = Management("it7", "guild_president_change_panel", "CGuildPresidentChangePanel");
             Transform rows = change.transform.Find(Rows);
-            Assert.True(TestSupport.StepUntil(() => Shown(rows, "NameLabel").Length == 2));
+            Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").Length == 2));
             Confirmed(rows.Find("it2"), "btn");
             Assert.Equal("MSG_GuildLeaderChange_Request 1=42", TestSupport.Request(EDalrotecMessageId.MSG_GuildLeaderChange_Request));
             PBGuildLeaderChangeResponse changed = new PBGuildLeaderChangeResponse

@@ -529,7 +529,7 @@ public class Jobs_Social_Tests
     }
 
     // The texts of the label at that path in the shown rows of a list view.
-    static string[] Shown(Transform list, string label)
+    internal static string[] Shown(Transform list, string label)
     {
         System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
         foreach (Transform row in list)
