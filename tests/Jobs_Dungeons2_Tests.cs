@@ -281,7 +281,7 @@ public class Jobs_Dungeons2_Tests
     [Fact]
     public void MeleeTokenCarrierIsTargetedFromTheBattleWindow()
     {
-        GameServer server = TestSupport.EnterWorld();
+        GameServer server = SocialWorld.Enter();
         UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
         const byte Slot = 42;
         int x = 0, y = 0, z = 0;
@@ -298,9 +298,8 @@ public class Jobs_Dungeons2_Tests
 
             PBMsgBattleDynamicInfoNotice state = new PBMsgBattleDynamicInfoNotice();
             state.info = new PBIMBattleDynamicInfo { battleId = 77, tokenPlayer = 4661, tokenCampB = true };
-            // Its id carries the 0xC000 bits: sent with the message code (1, success).
-            Assert.True(server.SendProto(EDalrotecMessageId.MSG_BattleDynamicInfo_Notice, 1, state));
-            Assert.True(TestSupport.StepUntil(() => target.activeSelf, 30));
+            SocialWorld.Answer(EDalrotecMessageId.MSG_BattleDynamicInfo_Notice, state);
+            Assert.True(target.activeSelf);
             TestSupport.Click(target, "btn");
             Assert.Equal(Slot, user.Selection);
         }
@@ -309,7 +308,7 @@ public class Jobs_Dungeons2_Tests
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
             TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null);
             user.Selection = 255;
-            server.SendProto(EDalrotecMessageId.MSG_BattleDynamicInfo_Notice, 1, new PBMsgBattleDynamicInfoNotice { info = new PBIMBattleDynamicInfo { battleId = 77 } });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_BattleDynamicInfo_Notice, new PBMsgBattleDynamicInfoNotice { info = new PBIMBattleDynamicInfo { battleId = 77 } });
             BackOnTheStartMap();
         }
     }

@@ -13,13 +13,12 @@ using ZentaRix;
 public class Jobs_Guild2_Tests
 {
     const string Rows = "Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1";
-    static GameServer Server;
 
     // The user (7) as the leader of Wolves (9), open to join, with Ann (41) and Bo (42), its skill
     // tower at that level, its boss closed; the body runs with the guild told, taken back after.
     static void Leader(int tower, Action<PBGuildSummary> body)
     {
-        Server = TestSupport.EnterWorld();
+        SocialWorld.Enter();
         PBGuildSummary guild = new PBGuildSummary { guild_id = 9, guild_name = "Wolves", limit_type = PBEGuildJointLimitType.eGJLT_Open, detail = new PBGuildDetail(), guild_building = new PBGuildBuilding(), guild_boss = new PBGuildBoss() };
         guild.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
         guild.detail.members.Add(new PBGuildMember { char_id = 41, char_name = "Ann", post = PBEGuildMemberPost.eGMP_Normal, combat_power = 200 });
@@ -57,17 +56,9 @@ public class Jobs_Guild2_Tests
         return TestSupport.Open(panel, script);
     }
 
-    // The server's answer (its id carries the bits of an answer with a message code: 1, done), then
-    // frames for NetManager to hand it on.
-    static void Answer(EDalrotecMessageId id, object pb)
-    {
-        Assert.True(Server.SendProto(id, 1, pb));
-        TestSupport.Steps(30);
-    }
-
     static void Modified(PBGuildSummary guild)
     {
-        Answer(EDalrotecMessageId.MSG_GuildModify_Response, new PBGuildModifyResponse { guild_info = guild });
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildModify_Response, new PBGuildModifyResponse { guild_info = guild });
     }
 
     // The guild's research as the server answers it: skill 1001 at that level.
@@ -75,7 +66,7 @@ public class Jobs_Guild2_Tests
     {
         PBSkillStudyInfoResponse researched = new PBSkillStudyInfoResponse { ret_code = 1 };
         researched.skill_tower_level.Add(new PBSkillStudy { secial_id = 1001, level = level });
-        Answer(EDalrotecMessageId.MSG_SkillStudyInfo_Response, researched);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_SkillStudyInfo_Response, researched);
     }
 
     // A row's button pressed and the confirmation it asks for (affirm_panel) accepted.
@@ -105,7 +96,7 @@ public class Jobs_Guild2_Tests
                 PBGuildSearchResponse all = new PBGuildSearchResponse { request = new PBGuildSearchRequest() };
                 all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
                 all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
-                Answer(EDalrotecMessageId.MSG_GuildSearch_Response, all);
+                SocialWorld.Answer(EDalrotecMessageId.MSG_GuildSearch_Response, all);
                 Assert.Equal(new[] { "Ravens", "Owls" }, Jobs_Social_Tests.Shown(others.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
             }
             finally
@@ -192,7 +183,7 @@ public class Jobs_Guild2_Tests
                 GameUIPanelBase study = TestSupport.Open("guild_skill_study_panel", "CGuildSkillStudyPanel");
                 PBGuildSkillInfoResponse learned = new PBGuildSkillInfoResponse { properties = new PBProperties() };
                 learned.skills_info.Add(new PBSkillInfo { skill_secial_id = 1001, level = 1 });
-                Answer(EDalrotecMessageId.MSG_GuildSkillInfo_Response, learned);
+                SocialWorld.Answer(EDalrotecMessageId.MSG_GuildSkillInfo_Response, learned);
                 Transform row = study.transform.Find("Anchor/Window/list/ListView/0");
                 // Learned at level 1 of the guild's researched 2; learning the next costs 50.
                 Assert.Equal("Strike(1/2Lvl)", row.Find("l0").GetComponent<UILabel>().text);
@@ -201,7 +192,7 @@ public class Jobs_Guild2_Tests
                 Confirmed(row, "btn0");
                 // Skill 1001 (zigzag-coded: 2002 on the wire).
                 Assert.Equal("MSG_SkillLearn_Request 1=2002", TestSupport.Request(EDalrotecMessageId.MSG_SkillLearn_Request));
-                Answer(EDalrotecMessageId.MSG_SkillLearn_Response, new PBSkillLearnResponse { ret_code = 1, properties = new PBProperties(), skill_info = new PBSkillInfo { skill_secial_id = 1001, level = 2 } });
+                SocialWorld.Answer(EDalrotecMessageId.MSG_SkillLearn_Response, new PBSkillLearnResponse { ret_code = 1, properties = new PBProperties(), skill_info = new PBSkillInfo { skill_secial_id = 1001, level = 2 } });
                 Assert.Equal("Strike(2/2Lvl)", row.Find("l0").GetComponent<UILabel>().text);
             }
             finally
@@ -229,7 +220,7 @@ public class Jobs_Guild2_Tests
             Confirmed(row, "btn0");
             // Skill 1001 (zigzag-coded: 2002 on the wire).
             Assert.Equal("MSG_SkillStudy_Request 1=2002", TestSupport.Request(EDalrotecMessageId.MSG_SkillStudy_Request));
-            Answer(EDalrotecMessageId.MSG_SkillStudy_Response, new PBSkillStudyResponse { ret_code = 1, skill_tower_level = new PBSkillStudy { secial_id = 1001, level = 2 }, guild_money = 700 });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_SkillStudy_Response, new PBSkillStudyResponse { ret_code = 1, skill_tower_level = new PBSkillStudy { secial_id = 1001, level = 2 }, guild_money = 700 });
             Assert.Equal("2Lvl", row.Find("l3").GetComponent<UILabel>().text);
             Assert.Equal("700", Text(research, "Anchor/Window/$l2_1"));
         });
@@ -250,7 +241,7 @@ public class Jobs_Guild2_Tests
             Assert.Equal("queding", state.spriteName);
             TestSupport.Click(row.gameObject, "btn0");
             Assert.Equal("MSG_OpenGuildBoss_Request 1=\"guildboss.dungeon\"", TestSupport.Request(EDalrotecMessageId.MSG_OpenGuildBoss_Request));
-            Answer(EDalrotecMessageId.MSG_OpenGuildBoss_Response, new PBOpenGuildBossResponse { ret_code = 1, boss_info = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open } });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_OpenGuildBoss_Response, new PBOpenGuildBossResponse { ret_code = 1, boss_info = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open } });
             Assert.Equal("kaiqi", state.spriteName);
         });
     }
@@ -269,12 +260,12 @@ public class Jobs_Guild2_Tests
             TestSupport.Click(rows.Find("it2").gameObject, "cb");
             TestSupport.Click(members.gameObject, "Anchor/Window/Btn1");
             Assert.Equal("MSG_GuildKickout_Request 1=42", TestSupport.Request(EDalrotecMessageId.MSG_GuildKickout_Request));
-            Answer(EDalrotecMessageId.MSG_GuildKickout_Response, null);
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildKickout_Response, null);
             TestSupport.Request(EDalrotecMessageId.MSG_GuildMemberList_Request);
             PBGuildMemberListesponse left = new PBGuildMemberListesponse();
             left.guild_member.Add(guild.detail.members[0]);
             left.guild_member.Add(guild.detail.members[1]);
-            Answer(EDalrotecMessageId.MSG_GuildMemberList_Response, left);
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildMemberList_Response, left);
             Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").SequenceEqual(new[] { "Ann" })));
         });
     }
@@ -320,7 +311,7 @@ public class Jobs_Guild2_Tests
                 my_info = new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Normal },
                 new_leader = new PBGuildMember { char_id = 42, char_name = "Bo", post = PBEGuildMemberPost.eGMP_Leader },
             };
-            Answer(EDalrotecMessageId.MSG_GuildLeaderChange_Response, changed);
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildLeaderChange_Response, changed);
             TestSupport.Click(GameUIManager.instance.GetWindow("guild_background_panel").gameObject, "rAnchor/Tab0");
             GameUIPanelBase details = TestSupport.Open("guild_detail_panel", "CGuildDetailPanel");
             Assert.Equal("Bo", Text(details, "Anchor/Window/group0/Label8"));
@@ -352,7 +343,7 @@ public class Jobs_Guild2_Tests
             Assert.Equal("1", Text(levelup, "Anchor/Window/l2_1"));
             TestSupport.Click(levelup.gameObject, "Anchor/Window/btn4");
             Assert.Equal("MSG_BuildingLvUp_Request 1=1", TestSupport.Request(EDalrotecMessageId.MSG_BuildingLvUp_Request));
-            Answer(EDalrotecMessageId.MSG_BuildingLvUp_Response, new PBBuildingLvUpResponse { ret_code = 1, building = new PBBuilding { type = PBEGuildingBuildingType.eGuildBuilding_SkillTower, level = 1 } });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_BuildingLvUp_Response, new PBBuildingLvUpResponse { ret_code = 1, building = new PBBuilding { type = PBEGuildingBuildingType.eGuildBuilding_SkillTower, level = 1 } });
             Assert.Equal("1", Text(levelup, "Anchor/Window/l1_1"));
             Assert.Equal("guild_building_level_top", Text(levelup, "Anchor/Window/details"));
             Assert.Equal("1Lvl", tower.Find("Label1").GetComponent<UILabel>().text);
@@ -376,7 +367,7 @@ public class Jobs_Guild2_Tests
                 TestSupport.Click(tavern.gameObject, "Anchor/Window0/P0/btn1");
                 // The second wine's type, 2 (zigzag-coded: 4 on the wire).
                 Assert.Equal("MSG_Drink_Request 1=4", TestSupport.Request(EDalrotecMessageId.MSG_Drink_Request));
-                Answer(EDalrotecMessageId.MSG_Drink_Response, new PBDrinkeResponse { ret_code = 1, increase_exp = 40 });
+                SocialWorld.Answer(EDalrotecMessageId.MSG_Drink_Response, new PBDrinkeResponse { ret_code = 1, increase_exp = 40 });
                 TestSupport.Deliver(EDalrotecMessageId.MSG_LeaveDrunkery_Notice, new PBLeaveDrunkeryNotice());
                 Assert.False(GameUIManager.instance.IsPanelVisible("guild_drink_panel"));
             }

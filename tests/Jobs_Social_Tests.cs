@@ -13,9 +13,17 @@ static class SocialWorld
 {
     public static GameServer Server;
 
-    public static void Enter()
+    public static GameServer Enter()
     {
-        Server = TestSupport.EnterWorld();
+        return Server = TestSupport.EnterWorld();
+    }
+
+    // The server's answer whose id carries the 0xC000 bits, sent with its message code (1, done), then
+    // frames for NetManager to hand it on.
+    public static void Answer(EDalrotecMessageId id, object pb)
+    {
+        Assert.True(Server.SendProto(id, 1, pb));
+        TestSupport.Steps(30);
     }
 
     // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel, once the main
@@ -322,8 +330,7 @@ public class Jobs_Social_Tests
         TestSupport.Click(team.gameObject, "rAnchor/Tab2");
         Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
         PBMsgScreenPlayerInfoResponse nearby = new PBMsgScreenPlayerInfoResponse { infos = { new PBScreenPlayerInfo { player_id = 7001, player_name = "Ann" }, new PBScreenPlayerInfo { player_id = 7002, player_name = "Bob" } } };
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, nearby);
         Transform[] players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeInHierarchy).ToArray();
         Assert.Equal(new[] { "Ann", "Bob" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
 
@@ -420,8 +427,7 @@ public class Jobs_Social_Tests
         // its details page shows the guild's name and id, and its level.
         PBGuildCreateResponse created = new PBGuildCreateResponse();
         created.guild_info = new PBGuildSummary { guild_id = 9, guild_name = "Wolves", guild_level = 1, detail = new PBGuildDetail() };
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildCreate_Response, created);
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
         TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
@@ -440,8 +446,7 @@ public class Jobs_Social_Tests
         PBGuildSearchResponse all = new PBGuildSearchResponse { request = new PBGuildSearchRequest() };
         all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
         all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, all));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildSearch_Response, all);
         Transform guilds = join.transform.Find("Anchor/Window/listview/ListView");
         Assert.Equal(new[] { "Ravens", "Owls" }, Shown(guilds, "l_name"));
 
@@ -482,8 +487,7 @@ public class Jobs_Social_Tests
         Assert.Equal("MSG_GuildSearch_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
         PBGuildSearchResponse one = new PBGuildSearchResponse { request = new PBGuildSearchRequest { guild_id = 32 } };
         one.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, one));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildSearch_Response, one);
         Assert.Equal(new[] { "Owls" }, Shown(search.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
         TestSupport.Close("guild_general_panel");
     }
@@ -506,8 +510,7 @@ public class Jobs_Social_Tests
         PBGuildApplicantsResponse applied = new PBGuildApplicantsResponse();
         applied.applicants.Add(new PBGuildApplicant { char_id = 41, char_name = "Ann" });
         applied.applicants.Add(new PBGuildApplicant { char_id = 42, char_name = "Bo" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplicants_Response, 1, applied));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildApplicants_Response, applied);
         Transform rows = applicants.transform.Find("Anchor/Window/listview/ListView");
         Assert.Equal(new[] { "Ann", "Bo" }, Shown(rows, "NameLabel"));
         TestSupport.Click(rows.Find("1").gameObject, "btn0");
@@ -653,8 +656,7 @@ public class Jobs_Social_Tests
         Assert.Equal("MSG_GetBattleLord_Request", TestSupport.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
         PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse { ret_code = 1 };
         battles.guild_battle.Add(new PBIMBattle { battle_id = 77, show_name = "North", battle_prog = progress });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GetBattleLord_Response, battles);
         Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);

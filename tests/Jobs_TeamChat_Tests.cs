@@ -216,7 +216,7 @@ public class Jobs_TeamChat_Tests
         Assert.Equal("MSG_PlayerPKRequest_Request 1=10302", TestSupport.Request(EDalrotecMessageId.MSG_PlayerPKRequest_Request));
         try
         {
-            Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_PlayerPKRequest_Response, 1, new PBMsgPlayerPKRequestResponse { ret_code = 1 }));
+            SocialWorld.Answer(EDalrotecMessageId.MSG_PlayerPKRequest_Response, new PBMsgPlayerPKRequestResponse { ret_code = 1 });
             GameUIPanelBase wait = TestSupport.Open("message_box_panel", "UIMessageBoxPanel");
             Assert.Equal("challenge_wait", wait.transform.Find("Anchor/Window/rl1").GetComponent<UIRichLabel>().text);
 
@@ -224,7 +224,7 @@ public class Jobs_TeamChat_Tests
             GameUIPanelBase clock = TestSupport.Open("clock_panel", "UIClock");
             Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("clock_panel"), 3000));
 
-            Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_PlayerPKResult_Notice, 1, new PBMsgPlayerPKResultNotice { result = (int)Common.PvPResult.Win }));
+            SocialWorld.Answer(EDalrotecMessageId.MSG_PlayerPKResult_Notice, new PBMsgPlayerPKResultNotice { result = (int)Common.PvPResult.Win });
             GameUIPanelBase result = TestSupport.Open("player_pk_panel", "UIPlayerPKResultPanel");
             Transform window = result.transform.Find("Anchor/Window");
             Assert.Equal(new[] { true, true, false, false }, new[] { "Img0", "Img1", "Img2", "Img3" }.Select(i => window.Find(i).gameObject.activeSelf));
