@@ -466,28 +466,17 @@ public class Jobs_Pets_Tests
             ItemsWorld.CloseAll();
         }
     }
+
     // Another player found by name and inspected from his menu: his window's pet page shows the pet
     // the server's answer carries.
     [Fact]
     public void AnotherPlayersPetPageShowsHisPet()
     {
-        SocialWorld.Enter();
-        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
-        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
+            { char_id = 6161, user_id = 89, char_name = "Dan", level = 20, visual_prop = new PBMsgVPInfo() }, pet_info = PetsWorld.Pet(90, PetsWorld.Fox, "Rusty", 6) } };
         try
         {
-            TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
-            friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Dan";
-            TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-            TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-            TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 6161, char_name = "Dan" } });
-            Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-            TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
-            TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
-            PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
-                { char_id = 6161, user_id = 89, char_name = "Dan", level = 20, visual_prop = new PBMsgVPInfo() }, pet_info = PetsWorld.Pet(90, PetsWorld.Fox, "Rusty", 6) } };
-            TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-            GameUIPanelBase menu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+            GameUIPanelBase menu = Jobs_Social_Tests.FoundPlayersMenu(info);
             TestSupport.Click(menu.gameObject, "Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
             TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
             TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);

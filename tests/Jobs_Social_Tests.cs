@@ -549,29 +549,34 @@ public class Jobs_Social_Tests
         return string.Join(",", names);
     }
 
-    // A found player inspected from their menu: their window's attribute page and the gems it asks for.
-    [Fact]
-    public void InspectAFoundPlayerFromTheirMenu()
+    // The friends window from the chat strip, the player info names searched for by name on its add
+    // page and found; the found row's menu button asks for his base information (eGetCharInfo_Base, 1)
+    // and info, the server's answer, opens the menu on him (one row for each configured entry).
+    internal static GameUIPanelBase FoundPlayersMenu(PBMsgCharInfoResponse info)
     {
+        PBMsgCharBase player = info.char_info.char_base;
         SocialWorld.Enter();
         TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
         GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
-        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
+        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = player.char_name;
         TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
         TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 5151, char_name = "Cid" } });
-
-        // The found player's menu button asks for the player's base information (eGetCharInfo_Base, 1).
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = player.char_id, char_name = player.char_name } });
         Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
         TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
-        Assert.Equal("MSG_CharInfo_Request 1=5151 2=1", TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request));
+        Assert.Equal("MSG_CharInfo_Request 1=" + player.char_id + " 2=1", TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
+        return TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+    }
 
-        // Its answer opens the menu on that player, one row for each configured entry.
+    // A found player inspected from their menu: their window's attribute page and the gems it asks for.
+    [Fact]
+    public void InspectAFoundPlayerFromTheirMenu()
+    {
         PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
             { char_id = 5151, user_id = 88, char_name = "Cid", level = 23, visual_prop = new PBMsgVPInfo() } } };
-        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+        GameUIPanelBase playerMenu = FoundPlayersMenu(info);
         Transform lookInfo = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(lookInfo.gameObject.activeSelf);
 

@@ -198,20 +198,8 @@ public class Jobs_TeamChat_Tests
     [Fact]
     public void PlayerChallengedFromHisMenuAndTheDuelsResultShown()
     {
-        SocialWorld.Enter();
-        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
-        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
-        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
-        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
-        TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-        TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 5151, char_name = "Cid" } });
-        Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-        TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
-        TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
+        GameUIPanelBase playerMenu = Jobs_Social_Tests.FoundPlayersMenu(new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
             { char_id = 5151, user_id = 88, char_name = "Cid", level = 23, visual_prop = new PBMsgVPInfo() } } });
-        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
         TestSupport.Click(playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it8").gameObject, ".");
         Assert.Equal("MSG_PlayerPKRequest_Request 1=10302", TestSupport.Request(EDalrotecMessageId.MSG_PlayerPKRequest_Request));
         try
