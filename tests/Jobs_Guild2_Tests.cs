@@ -69,10 +69,10 @@ public class Jobs_Guild2_Tests
         SocialWorld.Answer(EDalrotecMessageId.MSG_SkillStudyInfo_Response, researched);
     }
 
-    // A row's button pressed and the confirmation it asks for (affirm_panel) accepted.
-    static void Confirmed(Transform row, string button)
+    // A button (at that path under root) pressed and the confirmation it asks for (affirm_panel) accepted.
+    internal static void Confirmed(Transform root, string button)
     {
-        TestSupport.Click(row.gameObject, button);
+        TestSupport.Click(root.gameObject, button);
         TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
     }
 
