@@ -232,8 +232,7 @@ public class Jobs_TeamChat_Tests
     [Fact]
     public void RedPacketShakenShowsThePacketWon()
     {
-        GameUIPanelBase panel = RedPackets(0);
-        try
+        RedPackets(0, panel =>
         {
             TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/shake");
             Assert.Equal("MSG_RedPacketShake_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketShake_Request));
@@ -244,20 +243,14 @@ public class Jobs_TeamChat_Tests
             Assert.Equal("\uFFE52.50", panel.transform.Find("Anchor/Window/jilu/r/l_get_value").GetComponent<UILabel>().text);
             TestSupport.Click(won.gameObject, "p1/b1");
             Assert.False(GameUIManager.instance.IsPanelVisible("redpack_affirm_panel"));
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            TestSupport.Close("shake_red_pack_panel");
-        }
+        });
     }
 
     // The cash won (2.50) withdrawn: the server's answer shows its exchange code and the sum.
     [Fact]
     public void RedPacketCashWithdrawnShowsItsExchangeCode()
     {
-        GameUIPanelBase panel = RedPackets(250);
-        try
+        RedPackets(250, panel =>
         {
             TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/btn");
             Assert.Equal("MSG_RedPacketWeixinExchange_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketWeixinExchange_Request));
@@ -268,20 +261,14 @@ public class Jobs_TeamChat_Tests
             Assert.Equal("2.50", code.Find("redpack_money").GetComponent<UILabel>().text);
             TestSupport.Click(code.parent.gameObject, "b1");
             Assert.False(GameUIManager.instance.IsPanelVisible("redpack_affirm_panel"));
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            TestSupport.Close("shake_red_pack_panel");
-        }
+        });
     }
 
     // The record button asks for the exchanges made; the server's one (2.50) is listed.
     [Fact]
     public void RedPacketRecordListsTheExchangesMade()
     {
-        GameUIPanelBase panel = RedPackets(0);
-        try
+        RedPackets(0, panel =>
         {
             TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/btn1");
             Assert.Equal("MSG_RedPacketExchangeInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketExchangeInfo_Request));
@@ -293,26 +280,30 @@ public class Jobs_TeamChat_Tests
             Assert.Equal(new[] { "2.50" }, rows.Select(r => r.Find("exchange_money").GetComponent<UILabel>().text));
             TestSupport.Click(records.gameObject, "Anchor/Window/b_close");
             Assert.False(GameUIManager.instance.IsPanelVisible("redpack_record_panel"));
+        });
+    }
+
+    // The main screen's red-packet button opens the red-packet window, which asks for the event; the
+    // server's answer: open now, the cash won so far, the potion as its ticket, one in the bag. The
+    // body runs on the window, which is closed after and the ticket taken back.
+    static void RedPackets(int cash, System.Action<GameUIPanelBase> body)
+    {
+        SocialWorld.Enter();
+        ItemsWorld.Bag(1, 0, 2);
+        TestSupport.Menu(118);
+        GameUIPanelBase panel = TestSupport.Open("shake_red_pack_panel", "CShakeRedPackPanel");
+        try
+        {
+            TestSupport.Request(EDalrotecMessageId.MSG_RedPacketInfo_Request);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketInfo_Response, new PBMsgRedpacketInfoResponse
+                { ret_code = 1, is_opened = true, jifen = cash, start_time = 1, end_time = uint.MaxValue, menpiao_sheet = "potion.sitem" });
+            body(panel);
         }
         finally
         {
             ItemsWorld.Bag(2, 0);
             TestSupport.Close("shake_red_pack_panel");
         }
-    }
-
-    // The main screen's red-packet button opens the red-packet window, which asks for the event; the
-    // server's answer: open now, the cash won so far, the potion as its ticket, one in the bag.
-    static GameUIPanelBase RedPackets(int cash)
-    {
-        SocialWorld.Enter();
-        ItemsWorld.Bag(1, 0, 2);
-        TestSupport.Menu(118);
-        GameUIPanelBase panel = TestSupport.Open("shake_red_pack_panel", "CShakeRedPackPanel");
-        TestSupport.Request(EDalrotecMessageId.MSG_RedPacketInfo_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketInfo_Response, new PBMsgRedpacketInfoResponse
-            { ret_code = 1, is_opened = true, jifen = cash, start_time = 1, end_time = uint.MaxValue, menpiao_sheet = "potion.sitem" });
-        return panel;
     }
 
     // The rank window's level board, on which the server places the user first, shows its reward
