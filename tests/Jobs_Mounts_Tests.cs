@@ -147,9 +147,7 @@ public class Jobs_Mounts_Tests
             Assert.EndsWith("+6%", inherit.transform.Find("Anchor/oldscore").GetComponent<ExUIRichLabel>().text);
 
             // The new piece picked from the select window: the other sword.
-            TestSupport.Click(inherit.gameObject, "Anchor/new");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(inherit.transform, "Anchor/new");
             ItemInfo(TestSupport.Request(EDalrotecMessageId.MSG_Item_Request), fresh);
             Assert.EndsWith("+0%", inherit.transform.Find("Anchor/newscore").GetComponent<ExUIRichLabel>().text);
 
@@ -414,9 +412,7 @@ public class Jobs_Mounts_Tests
 
             // The empty open slot 0 offers the bag's rune; picked, its inlay is asked: bag slot 0 and
             // rune slot 0 (left out), mount slot 1.
-            TestSupport.Click(page.gameObject, "fuwen1/p1/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(page, "fuwen1/p1/it0");
             Assert.Equal("MSG_RuneMountRequest 1=1", TestSupport.Request(EDalrotecMessageId.MSG_RuneMountRequest));
 
             // The server fits it: the slot shows the fire rune.

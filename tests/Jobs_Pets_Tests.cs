@@ -45,6 +45,15 @@ static class PetsWorld
         return background;
     }
 
+    // The slot at that path under root pressed: the select window (skill_select_panel) opens, and its
+    // first row is chosen.
+    public static void ChooseFirst(Transform root, string slot)
+    {
+        TestSupport.Click(root.gameObject, slot);
+        GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+        TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+    }
+
     public static GameUIPanelBase Train()
     {
         return GameUIManager.instance.GetWindow("pet_train_panel");
@@ -195,9 +204,7 @@ public class Jobs_Pets_Tests
             GameUIPanelBase grow = TestSupport.Open("pet_grow_panel", "CPetGrowPanel");
             Assert.Equal("100", PetsWorld.Text(grow, "Anchor/train/a1/l1"));
 
-            TestSupport.Click(grow.gameObject, "Anchor/train/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(grow.transform, "Anchor/train/it0");
             TestSupport.Close("skill_select_panel");
             // Growth level 1 (savvy 10000) adds 5%: 1000 becomes 105.
             Assert.Equal("105", PetsWorld.Text(grow, "Anchor/train/a1/l2"));
@@ -229,9 +236,7 @@ public class Jobs_Pets_Tests
             TestSupport.Click(PetsWorld.Train().gameObject, "Anchor/zizhi/P1/btn5");
             GameUIPanelBase level = TestSupport.Open("pet_level_panel", "CPetLevelPanel");
             Assert.Equal("Lv.1", PetsWorld.Text(level, "Anchor/levelup/Bar0/Title"));
-            TestSupport.Click(level.gameObject, "Anchor/levelup/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(level.transform, "Anchor/levelup/it0");
             TestSupport.Close("skill_select_panel");
             Assert.Equal("Pet Meal", PetsWorld.Text(level, "Anchor/levelup/l0"));
             Assert.Equal("1", level.transform.Find("Anchor/levelup/Input").GetComponent<UIInput>().value);
@@ -341,9 +346,7 @@ public class Jobs_Pets_Tests
             GameUIPanelBase skills = TestSupport.Open("pet_skill_panel", "CPetSkillPanel");
             TestSupport.Click(skills.gameObject, "Anchor/Skill/btn1");
             GameUIPanelBase learn = TestSupport.Open("pet_get_skill_panel", "CPetSkillLearnPanel");
-            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(learn.transform, "Anchor/learn/skill/it0");
             Assert.Equal("300", PetsWorld.Text(learn, "Anchor/learn/skill/l1"));
 
             TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
@@ -380,9 +383,7 @@ public class Jobs_Pets_Tests
             Transform list = pick.transform.Find("Anchor/learn/skill/listview/ListView");
             Assert.Equal(1000, list.Find("0/it0").GetComponent<UIGameItemEx2>().GetSkillData().m_nSecialID);
 
-            TestSupport.Click(pick.gameObject, "Anchor/learn/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(pick.transform, "Anchor/learn/it0");
             Assert.Equal("500", PetsWorld.Text(pick, "Anchor/learn/skill/l1"));
 
             TestSupport.Click(pick.gameObject, "Anchor/learn/skill/Btn0");
