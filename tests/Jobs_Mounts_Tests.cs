@@ -103,9 +103,7 @@ public class Jobs_Mounts_Tests
 
             // Raised with 10 lingqi held, confirmed: ball 0 of the sword in bag slot 0 is asked.
             Jobs_Equip_Tests.Lingqi(10);
-            TestSupport.Click(high.gameObject, "Anchor/up");
-            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
-            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Jobs_Guild2_Tests.Confirmed(high.transform, "Anchor/up");
             Assert.Equal("MSG_Vita_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_Vita_Request));
 
             // The server raises it to quality 2, worth 4%: the window shows the sword's new bonus.
@@ -149,9 +147,7 @@ public class Jobs_Mounts_Tests
             Assert.EndsWith("+6%", inherit.transform.Find("Anchor/oldscore").GetComponent<ExUIRichLabel>().text);
 
             // The new piece picked from the select window: the other sword.
-            TestSupport.Click(inherit.gameObject, "Anchor/new");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(inherit.transform, "Anchor/new");
             ItemInfo(TestSupport.Request(EDalrotecMessageId.MSG_Item_Request), fresh);
             Assert.EndsWith("+0%", inherit.transform.Find("Anchor/newscore").GetComponent<ExUIRichLabel>().text);
 
@@ -265,9 +261,7 @@ public class Jobs_Mounts_Tests
             Assert.Equal(3502u, page.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
 
             // Classed up, confirmed: mount slot 1's class-up is asked (ZigZag 2).
-            TestSupport.Click(page.gameObject, "Btn2");
-            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
-            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Jobs_Guild2_Tests.Confirmed(page, "Btn2");
             Assert.Equal("MSG_MountClassUp_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_MountClassUp_Request));
 
             // The server makes it the class-1 horse (sheet 3500), the top class: no material is
@@ -310,9 +304,7 @@ public class Jobs_Mounts_Tests
             Assert.Equal("MountNotOpen", looks.Find("fashions/it0/already_get/l_tip").GetComponent<UILabel>().text);
 
             // Bought, confirmed: mount slot 1's look 1 for seven days (0) is asked.
-            TestSupport.Click(looks.gameObject, "mount_info1/Btn0");
-            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
-            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Jobs_Guild2_Tests.Confirmed(looks, "mount_info1/Btn0");
             Assert.Equal("MSG_MountBuyFashion_Request 1=1 2=1", TestSupport.Request(EDalrotecMessageId.MSG_MountBuyFashion_Request));
 
             // The server gives it: the look is marked as had.
@@ -420,9 +412,7 @@ public class Jobs_Mounts_Tests
 
             // The empty open slot 0 offers the bag's rune; picked, its inlay is asked: bag slot 0 and
             // rune slot 0 (left out), mount slot 1.
-            TestSupport.Click(page.gameObject, "fuwen1/p1/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(page, "fuwen1/p1/it0");
             Assert.Equal("MSG_RuneMountRequest 1=1", TestSupport.Request(EDalrotecMessageId.MSG_RuneMountRequest));
 
             // The server fits it: the slot shows the fire rune.
@@ -450,9 +440,7 @@ public class Jobs_Mounts_Tests
 
             // One draw, its price confirmed (the consume table's lingqi; the lottery config names
             // none), is asked (not the ten: is_ten left out).
-            TestSupport.Click(page.gameObject, "fuwen2/p3/b_one");
-            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
-            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Jobs_Guild2_Tests.Confirmed(page, "fuwen2/p3/b_one");
             Assert.Equal("MSG_RuneLottery_Request", TestSupport.Request(EDalrotecMessageId.MSG_RuneLottery_Request));
 
             // The server draws a fire rune: the drawn list shows it.

@@ -45,6 +45,15 @@ static class PetsWorld
         return background;
     }
 
+    // The slot at that path under root pressed: the select window (skill_select_panel) opens, and its
+    // first row is chosen.
+    public static void ChooseFirst(Transform root, string slot)
+    {
+        TestSupport.Click(root.gameObject, slot);
+        GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+        TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+    }
+
     public static GameUIPanelBase Train()
     {
         return GameUIManager.instance.GetWindow("pet_train_panel");
@@ -132,8 +141,7 @@ public class Jobs_Pets_Tests
             Assert.Equal("100", PetsWorld.Text(back, "Anchor/huantong/l1"));
             Assert.Equal("Baby", PetsWorld.Text(back, "Anchor/huantong/l2"));
 
-            TestSupport.Click(back.gameObject, "Anchor/huantong/btn1");
-            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            Jobs_Guild2_Tests.Confirmed(back.transform, "Anchor/huantong/btn1");
             Assert.Equal("MSG_PetRenascence_Request 1=74", TestSupport.Request(EDalrotecMessageId.MSG_PetRenascence_Request));
 
             // The answer, and the server's new aptitudes (modify_type 32).
@@ -196,9 +204,7 @@ public class Jobs_Pets_Tests
             GameUIPanelBase grow = TestSupport.Open("pet_grow_panel", "CPetGrowPanel");
             Assert.Equal("100", PetsWorld.Text(grow, "Anchor/train/a1/l1"));
 
-            TestSupport.Click(grow.gameObject, "Anchor/train/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(grow.transform, "Anchor/train/it0");
             TestSupport.Close("skill_select_panel");
             // Growth level 1 (savvy 10000) adds 5%: 1000 becomes 105.
             Assert.Equal("105", PetsWorld.Text(grow, "Anchor/train/a1/l2"));
@@ -230,9 +236,7 @@ public class Jobs_Pets_Tests
             TestSupport.Click(PetsWorld.Train().gameObject, "Anchor/zizhi/P1/btn5");
             GameUIPanelBase level = TestSupport.Open("pet_level_panel", "CPetLevelPanel");
             Assert.Equal("Lv.1", PetsWorld.Text(level, "Anchor/levelup/Bar0/Title"));
-            TestSupport.Click(level.gameObject, "Anchor/levelup/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(level.transform, "Anchor/levelup/it0");
             TestSupport.Close("skill_select_panel");
             Assert.Equal("Pet Meal", PetsWorld.Text(level, "Anchor/levelup/l0"));
             Assert.Equal("1", level.transform.Find("Anchor/levelup/Input").GetComponent<UIInput>().value);
@@ -342,9 +346,7 @@ public class Jobs_Pets_Tests
             GameUIPanelBase skills = TestSupport.Open("pet_skill_panel", "CPetSkillPanel");
             TestSupport.Click(skills.gameObject, "Anchor/Skill/btn1");
             GameUIPanelBase learn = TestSupport.Open("pet_get_skill_panel", "CPetSkillLearnPanel");
-            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(learn.transform, "Anchor/learn/skill/it0");
             Assert.Equal("300", PetsWorld.Text(learn, "Anchor/learn/skill/l1"));
 
             TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
@@ -381,9 +383,7 @@ public class Jobs_Pets_Tests
             Transform list = pick.transform.Find("Anchor/learn/skill/listview/ListView");
             Assert.Equal(1000, list.Find("0/it0").GetComponent<UIGameItemEx2>().GetSkillData().m_nSecialID);
 
-            TestSupport.Click(pick.gameObject, "Anchor/learn/it0");
-            GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
-            TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+            PetsWorld.ChooseFirst(pick.transform, "Anchor/learn/it0");
             Assert.Equal("500", PetsWorld.Text(pick, "Anchor/learn/skill/l1"));
 
             TestSupport.Click(pick.gameObject, "Anchor/learn/skill/Btn0");
@@ -466,28 +466,17 @@ public class Jobs_Pets_Tests
             ItemsWorld.CloseAll();
         }
     }
+
     // Another player found by name and inspected from his menu: his window's pet page shows the pet
     // the server's answer carries.
     [Fact]
     public void AnotherPlayersPetPageShowsHisPet()
     {
-        SocialWorld.Enter();
-        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
-        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
+        PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
+            { char_id = 6161, user_id = 89, char_name = "Dan", level = 20, visual_prop = new PBMsgVPInfo() }, pet_info = PetsWorld.Pet(90, PetsWorld.Fox, "Rusty", 6) } };
         try
         {
-            TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
-            friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Dan";
-            TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-            TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-            TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 6161, char_name = "Dan" } });
-            Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-            TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
-            TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
-            PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
-                { char_id = 6161, user_id = 89, char_name = "Dan", level = 20, visual_prop = new PBMsgVPInfo() }, pet_info = PetsWorld.Pet(90, PetsWorld.Fox, "Rusty", 6) } };
-            TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-            GameUIPanelBase menu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+            GameUIPanelBase menu = Jobs_Social_Tests.FoundPlayersMenu(info);
             TestSupport.Click(menu.gameObject, "Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
             TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
             TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);

@@ -13,9 +13,17 @@ static class SocialWorld
 {
     public static GameServer Server;
 
-    public static void Enter()
+    public static GameServer Enter()
     {
-        Server = TestSupport.EnterWorld();
+        return Server = TestSupport.EnterWorld();
+    }
+
+    // The server's answer whose id carries the 0xC000 bits, sent with its message code (1, done), then
+    // frames for NetManager to hand it on.
+    public static void Answer(EDalrotecMessageId id, object pb)
+    {
+        Assert.True(Server.SendProto(id, 1, pb));
+        TestSupport.Steps(30);
     }
 
     // A part of the main screen (main_interface_panel), scripted by CUIMainWindowPanel, once the main
@@ -333,8 +341,7 @@ public class Jobs_Social_Tests
         TestSupport.Click(team.gameObject, "rAnchor/Tab2");
         Assert.StartsWith("MSG_ScreenPlayerInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_ScreenPlayerInfo_Request));
         PBMsgScreenPlayerInfoResponse nearby = new PBMsgScreenPlayerInfoResponse { infos = { new PBScreenPlayerInfo { player_id = 7001, player_name = "Ann" }, new PBScreenPlayerInfo { player_id = 7002, player_name = "Bob" } } };
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, 1, nearby));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_ScreenPlayerInfo_Response, nearby);
         Transform[] players = team.transform.Find("Anchor/Window/nearby/ListView").Cast<Transform>().Where(r => r.gameObject.activeInHierarchy).ToArray();
         Assert.Equal(new[] { "Ann", "Bob" }, players.Select(r => r.Find("l1").GetComponent<ExUIRichLabel>().text));
 
@@ -431,8 +438,7 @@ public class Jobs_Social_Tests
         // its details page shows the guild's name and id, and its level.
         PBGuildCreateResponse created = new PBGuildCreateResponse();
         created.guild_info = new PBGuildSummary { guild_id = 9, guild_name = "Wolves", guild_level = 1, detail = new PBGuildDetail() };
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildCreate_Response, 1, created));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildCreate_Response, created);
         Assert.Equal(9ul, GuildManager.GetInstance().m_MyGuildID);
         Assert.False(GameUIManager.instance.IsPanelVisible("guild_general_panel"));
         TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
@@ -451,8 +457,7 @@ public class Jobs_Social_Tests
         PBGuildSearchResponse all = new PBGuildSearchResponse { request = new PBGuildSearchRequest() };
         all.guild_list.Add(new PBGuildSummary { guild_id = 31, guild_name = "Ravens" });
         all.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, all));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildSearch_Response, all);
         Transform guilds = join.transform.Find("Anchor/Window/listview/ListView");
         Assert.Equal(new[] { "Ravens", "Owls" }, Shown(guilds, "l_name"));
 
@@ -493,8 +498,7 @@ public class Jobs_Social_Tests
         Assert.Equal("MSG_GuildSearch_Request 1=32", TestSupport.Request(EDalrotecMessageId.MSG_GuildSearch_Request));
         PBGuildSearchResponse one = new PBGuildSearchResponse { request = new PBGuildSearchRequest { guild_id = 32 } };
         one.guild_list.Add(new PBGuildSummary { guild_id = 32, guild_name = "Owls" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildSearch_Response, 1, one));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildSearch_Response, one);
         Assert.Equal(new[] { "Owls" }, Shown(search.transform.Find("Anchor/Window/listview/ListView"), "l_name"));
         TestSupport.Close("guild_general_panel");
     }
@@ -517,8 +521,7 @@ public class Jobs_Social_Tests
         PBGuildApplicantsResponse applied = new PBGuildApplicantsResponse();
         applied.applicants.Add(new PBGuildApplicant { char_id = 41, char_name = "Ann" });
         applied.applicants.Add(new PBGuildApplicant { char_id = 42, char_name = "Bo" });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GuildApplicants_Response, 1, applied));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildApplicants_Response, applied);
         Transform rows = applicants.transform.Find("Anchor/Window/listview/ListView");
         Assert.Equal(new[] { "Ann", "Bo" }, Shown(rows, "NameLabel"));
         TestSupport.Click(rows.Find("1").gameObject, "btn0");
@@ -540,7 +543,7 @@ public class Jobs_Social_Tests
     }
 
     // The texts of the label at that path in the shown rows of a list view.
-    static string[] Shown(Transform list, string label)
+    internal static string[] Shown(Transform list, string label)
     {
         System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
         foreach (Transform row in list)
@@ -557,29 +560,34 @@ public class Jobs_Social_Tests
         return string.Join(",", names);
     }
 
-    // A found player inspected from their menu: their window's attribute page and the gems it asks for.
-    [Fact]
-    public void InspectAFoundPlayerFromTheirMenu()
+    // The friends window from the chat strip, the player info names searched for by name on its add
+    // page and found; the found row's menu button asks for his base information (eGetCharInfo_Base, 1)
+    // and info, the server's answer, opens the menu on him (one row for each configured entry).
+    internal static GameUIPanelBase FoundPlayersMenu(PBMsgCharInfoResponse info)
     {
+        PBMsgCharBase player = info.char_info.char_base;
         SocialWorld.Enter();
         TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
         GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
-        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
+        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = player.char_name;
         TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
         TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 5151, char_name = "Cid" } });
-
-        // The found player's menu button asks for the player's base information (eGetCharInfo_Base, 1).
+        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = player.char_id, char_name = player.char_name } });
         Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
         TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
-        Assert.Equal("MSG_CharInfo_Request 1=5151 2=1", TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request));
+        Assert.Equal("MSG_CharInfo_Request 1=" + player.char_id + " 2=1", TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request));
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
+        return TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+    }
 
-        // Its answer opens the menu on that player, one row for each configured entry.
+    // A found player inspected from their menu: their window's attribute page and the gems it asks for.
+    [Fact]
+    public void InspectAFoundPlayerFromTheirMenu()
+    {
         PBMsgCharInfoResponse info = new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
             { char_id = 5151, user_id = 88, char_name = "Cid", level = 23, visual_prop = new PBMsgVPInfo() } } };
-        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, info);
-        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+        GameUIPanelBase playerMenu = FoundPlayersMenu(info);
         Transform lookInfo = playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(lookInfo.gameObject.activeSelf);
 
@@ -664,8 +672,7 @@ public class Jobs_Social_Tests
         Assert.Equal("MSG_GetBattleLord_Request", TestSupport.Request(EDalrotecMessageId.MSG_GetBattleLord_Request));
         PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse { ret_code = 1 };
         battles.guild_battle.Add(new PBIMBattle { battle_id = 77, show_name = "North", battle_prog = progress });
-        Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_GetBattleLord_Response, 1, battles));
-        TestSupport.Steps(30);
+        SocialWorld.Answer(EDalrotecMessageId.MSG_GetBattleLord_Response, battles);
         Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);

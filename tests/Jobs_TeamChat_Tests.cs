@@ -198,25 +198,13 @@ public class Jobs_TeamChat_Tests
     [Fact]
     public void PlayerChallengedFromHisMenuAndTheDuelsResultShown()
     {
-        SocialWorld.Enter();
-        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/friends");
-        GameUIPanelBase friends = TestSupport.Open("friends_panel", "CFriendPanel");
-        TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab4");
-        friends.transform.Find("Anchor/Friends/add/sousuo/Input").GetComponent<UIInput>().value = "Cid";
-        TestSupport.Click(friends.gameObject, "Anchor/Friends/add/sousuo/btn3");
-        TestSupport.Request(EDalrotecMessageId.MSG_SearchFriend_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_SearchFriend_Response, new PBMsgFriendSearchFriendResponse { ret_code = 1, char_base = new PBCharFriendBase { char_id = 5151, char_name = "Cid" } });
-        Transform list = friends.transform.Find("Anchor/Friends/add/sousuo/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
-        TestSupport.Click(list.Cast<Transform>().Last(r => r.gameObject.activeSelf && r.name != "template").gameObject, "it1/b1");
-        TestSupport.Request(EDalrotecMessageId.MSG_CharInfo_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_CharInfo_Response, new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
+        GameUIPanelBase playerMenu = Jobs_Social_Tests.FoundPlayersMenu(new PBMsgCharInfoResponse { ret_code = 1, char_info = new PBMsgCharInfo { char_base = new PBMsgCharBase
             { char_id = 5151, user_id = 88, char_name = "Cid", level = 23, visual_prop = new PBMsgVPInfo() } } });
-        GameUIPanelBase playerMenu = TestSupport.Open("function_menu_panel", "UIPlayerMenu");
         TestSupport.Click(playerMenu.transform.Find("Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1/it8").gameObject, ".");
         Assert.Equal("MSG_PlayerPKRequest_Request 1=10302", TestSupport.Request(EDalrotecMessageId.MSG_PlayerPKRequest_Request));
         try
         {
-            Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_PlayerPKRequest_Response, 1, new PBMsgPlayerPKRequestResponse { ret_code = 1 }));
+            SocialWorld.Answer(EDalrotecMessageId.MSG_PlayerPKRequest_Response, new PBMsgPlayerPKRequestResponse { ret_code = 1 });
             GameUIPanelBase wait = TestSupport.Open("message_box_panel", "UIMessageBoxPanel");
             Assert.Equal("challenge_wait", wait.transform.Find("Anchor/Window/rl1").GetComponent<UIRichLabel>().text);
 
@@ -224,7 +212,7 @@ public class Jobs_TeamChat_Tests
             GameUIPanelBase clock = TestSupport.Open("clock_panel", "UIClock");
             Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("clock_panel"), 3000));
 
-            Assert.True(SocialWorld.Server.SendProto(EDalrotecMessageId.MSG_PlayerPKResult_Notice, 1, new PBMsgPlayerPKResultNotice { result = (int)Common.PvPResult.Win }));
+            SocialWorld.Answer(EDalrotecMessageId.MSG_PlayerPKResult_Notice, new PBMsgPlayerPKResultNotice { result = (int)Common.PvPResult.Win });
             GameUIPanelBase result = TestSupport.Open("player_pk_panel", "UIPlayerPKResultPanel");
             Transform window = result.transform.Find("Anchor/Window");
             Assert.Equal(new[] { true, true, false, false }, new[] { "Img0", "Img1", "Img2", "Img3" }.Select(i => window.Find(i).gameObject.activeSelf));
@@ -244,8 +232,7 @@ public class Jobs_TeamChat_Tests
     [Fact]
     public void RedPacketShakenShowsThePacketWon()
     {
-        GameUIPanelBase panel = RedPackets(0);
-        try
+        RedPackets(0, panel =>
         {
             TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/shake");
             Assert.Equal("MSG_RedPacketShake_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketShake_Request));
@@ -256,20 +243,14 @@ public class Jobs_TeamChat_Tests
             Assert.Equal("\uFFE52.50", panel.transform.Find("Anchor/Window/jilu/r/l_get_value").GetComponent<UILabel>().text);
             TestSupport.Click(won.gameObject, "p1/b1");
             Assert.False(GameUIManager.instance.IsPanelVisible("redpack_affirm_panel"));
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            TestSupport.Close("shake_red_pack_panel");
-        }
+        });
     }
 
     // The cash won (2.50) withdrawn: the server's answer shows its exchange code and the sum.
     [Fact]
     public void RedPacketCashWithdrawnShowsItsExchangeCode()
     {
-        GameUIPanelBase panel = RedPackets(250);
-        try
+        RedPackets(250, panel =>
         {
             TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/btn");
             Assert.Equal("MSG_RedPacketWeixinExchange_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketWeixinExchange_Request));
@@ -280,20 +261,14 @@ public class Jobs_TeamChat_Tests
             Assert.Equal("2.50", code.Find("redpack_money").GetComponent<UILabel>().text);
             TestSupport.Click(code.parent.gameObject, "b1");
             Assert.False(GameUIManager.instance.IsPanelVisible("redpack_affirm_panel"));
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            TestSupport.Close("shake_red_pack_panel");
-        }
+        });
     }
 
     // The record button asks for the exchanges made; the server's one (2.50) is listed.
     [Fact]
     public void RedPacketRecordListsTheExchangesMade()
     {
-        GameUIPanelBase panel = RedPackets(0);
-        try
+        RedPackets(0, panel =>
         {
             TestSupport.Click(panel.gameObject, "Anchor/Window/jilu/r/btn1");
             Assert.Equal("MSG_RedPacketExchangeInfo_Request", TestSupport.Request(EDalrotecMessageId.MSG_RedPacketExchangeInfo_Request));
@@ -305,26 +280,30 @@ public class Jobs_TeamChat_Tests
             Assert.Equal(new[] { "2.50" }, rows.Select(r => r.Find("exchange_money").GetComponent<UILabel>().text));
             TestSupport.Click(records.gameObject, "Anchor/Window/b_close");
             Assert.False(GameUIManager.instance.IsPanelVisible("redpack_record_panel"));
+        });
+    }
+
+    // The main screen's red-packet button opens the red-packet window, which asks for the event; the
+    // server's answer: open now, the cash won so far, the potion as its ticket, one in the bag. The
+    // body runs on the window, which is closed after and the ticket taken back.
+    static void RedPackets(int cash, System.Action<GameUIPanelBase> body)
+    {
+        SocialWorld.Enter();
+        ItemsWorld.Bag(1, 0, 2);
+        TestSupport.Menu(118);
+        GameUIPanelBase panel = TestSupport.Open("shake_red_pack_panel", "CShakeRedPackPanel");
+        try
+        {
+            TestSupport.Request(EDalrotecMessageId.MSG_RedPacketInfo_Request);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketInfo_Response, new PBMsgRedpacketInfoResponse
+                { ret_code = 1, is_opened = true, jifen = cash, start_time = 1, end_time = uint.MaxValue, menpiao_sheet = "potion.sitem" });
+            body(panel);
         }
         finally
         {
             ItemsWorld.Bag(2, 0);
             TestSupport.Close("shake_red_pack_panel");
         }
-    }
-
-    // The main screen's red-packet button opens the red-packet window, which asks for the event; the
-    // server's answer: open now, the cash won so far, the potion as its ticket, one in the bag.
-    static GameUIPanelBase RedPackets(int cash)
-    {
-        SocialWorld.Enter();
-        ItemsWorld.Bag(1, 0, 2);
-        TestSupport.Menu(118);
-        GameUIPanelBase panel = TestSupport.Open("shake_red_pack_panel", "CShakeRedPackPanel");
-        TestSupport.Request(EDalrotecMessageId.MSG_RedPacketInfo_Request);
-        TestSupport.Deliver(EDalrotecMessageId.MSG_RedPacketInfo_Response, new PBMsgRedpacketInfoResponse
-            { ret_code = 1, is_opened = true, jifen = cash, start_time = 1, end_time = uint.MaxValue, menpiao_sheet = "potion.sitem" });
-        return panel;
     }
 
     // The rank window's level board, on which the server places the user first, shows its reward
