@@ -11,7 +11,7 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_Gems_Tests
 {
-    internal static void CloseAll(params string[] names)
+    static void CloseAll(params string[] names)
     {
         foreach (string name in names)
             if (GameUIManager.instance.IsPanelVisible(name))
@@ -201,6 +201,9 @@ public class Jobs_Gems_Tests
             Transform choices = gift.transform.Find("Anchor/Window/ListView");
             Assert.Equal(40u, choices.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
             Assert.Equal(2301u, choices.Find("1/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            // Each cell counts its reward (UIGameItemEx2's l2): nothing for one fire item, 2 for the rubies.
+            Assert.Equal("", choices.Find("0/it/l2").GetComponent<UILabel>().text);
+            Assert.Equal("2", choices.Find("1/it/l2").GetComponent<UILabel>().text);
             Assert.True(choices.Find("0/select").gameObject.activeSelf);
 
             TestSupport.Click(choices.gameObject, "1/it");
