@@ -165,11 +165,12 @@ public class Jobs_TeamChat_Tests
         }
     }
 
-    // A friend's voice line in the friends window's chat with him shows its length; its bubble
-    // pressed plays it through the device, which holds the game's sound off until the device says
-    // the line has finished.
+    // A voice line recorded in the friends window's chat with a friend (its voice button held; the
+    // device's recording gives the text, then the record's id) goes to him as the client sends it;
+    // that line from him shows its text and length, and its bubble pressed plays the record through
+    // the device, which holds the game's sound off until the device says the line has finished.
     [Fact]
-    public void FriendsVoiceLinePlayedFromItsBubble()
+    public void FriendsVoiceLineSentShowsItsTextAndPlaysItsRecord()
     {
         SocialWorld.Enter();
         ulong bob = 4343UL << 24;
@@ -181,9 +182,19 @@ public class Jobs_TeamChat_Tests
         TestSupport.Click(friends.gameObject, "Anchor/Friends/Tab0");
         Transform contacts = friends.transform.Find("Anchor/Friends/contacts/List0/ListView");
         TestSupport.Click(contacts.Cast<Transform>().First(r => r.gameObject.activeSelf && r.Find("l0").GetComponent<UILabel>().text == "Bob").gameObject, ".");
+        GameObject record = friends.transform.Find("Anchor/Friends/contacts/btn0").gameObject;
+        UICamera.Notify(record, "OnPress", true);
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("yuyin_send_panel")));
+        TestSupport.Steps(75);
+        UICamera.Notify(record, "OnPress", false);
+        GameObject device = GameObject.Find("VoiceManager");
+        device.SendMessage("onRecordFinish", "hello:rec42");
+        device.SendMessage("onUploadFinish", "rec42:0");
+        string sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Private_Require);
         TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.p2p,
-            sender_id = bob, sender_name = "Bob", chat_content = new PBStr { original_str = "Voice$$:3:hello:rec42" } });
+            sender_id = bob, sender_name = "Bob", chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
         Transform bubble = friends.transform.Find("Anchor/Friends/contacts/List1/sv/ExUIGrid").Cast<Transform>().Last(r => r.gameObject.activeSelf && r.Find("voice") != null);
+        Assert.Equal("hello", bubble.Find("l2").GetComponent<ExUIRichLabel>().text);
         Assert.Equal("3s", bubble.Find("voice/time").GetComponent<UILabel>().text);
         TestSupport.Click(bubble.gameObject, "voice/rec42");
         Assert.True(AudioManager.GetInstance().IsAudioPause());

@@ -29,10 +29,10 @@ class VoiceManager : MonoBehaviour
     private const string VOICE_RECORD_KEY = "voicemgr_record";
 
     /// <summary>
-    /// Send format "Voice$$:seconds:url:text". When formatted with five arguments, the extra two
-    /// are ignored.
+    /// Send format "Voice$$:seconds:text:url", from the arguments seconds, url, text. When formatted
+    /// with five arguments, the extra two are ignored.
     /// </summary>
-    public static string mSendVoiceEvent = "Voice$$:{0}:{1}:{2}";//时间：语音ID：文本
+    public static string mSendVoiceEvent = "Voice$$:{0}:{2}:{1}";//时间：文本：语音ID
     /// <summary>
     /// The private-chat line carries seconds, url, text and two more fields inside
     /// &lt;E=360,...&gt; markup.
