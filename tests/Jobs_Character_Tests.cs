@@ -75,6 +75,9 @@ public class Jobs_Character_Tests
             // Operate 1 (ZigZag, shown as 2).
             Assert.Equal("MSG_FriendCheckIconState_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_FriendCheckIconState_Request));
             Assert.False(TestSupport.Visible("portrait_menu"));
+            ActivityWorld.Shown();
+            TestSupport.Deliver(EDalrotecMessageId.MSG_FriendCheckIconState_Response, new PBMsgHeadIconIsInCheckingResponse { result_code = 105001, operate_type = 1 });
+            Assert.Contains("105001", ActivityWorld.Shown());
         }
         finally
         {
@@ -305,9 +308,9 @@ public class Jobs_Character_Tests
         return null;
     }
 
-    // A sword (item sheet 20) the server adds to the empty bag is better than nothing worn: the
-    // suggestion shows it with its battle score; its equip button asks to wear it (MSG_Equip_Request,
-    // bag slot 0), and the server's move of it onto the body closes the suggestion.
+    // A sword (item sheet 20, battle score 120) the server adds to the empty bag is better than
+    // nothing worn: the suggestion shows it with its battle score; its equip button asks to wear it
+    // (MSG_Equip_Request, bag slot 0), and the server's move of it onto the body closes the suggestion.
     [Fact]
     public void BetterItemSuggestedIsEquipped()
     {
@@ -316,10 +319,11 @@ public class Jobs_Character_Tests
         try
         {
             PBMsgItemAddInform add = new PBMsgItemAddInform { inv_type = (int)INVENTORY.TInventory.enBag };
-            add.item_list.Add(new PBMsgInvSlot { slot = 0, sheet_id = 20, quantity = 1 });
+            add.item_list.Add(new PBMsgInvSlot { slot = 0, sheet_id = 20, quantity = 1, bat_score = 120 });
             TestSupport.Deliver(EDalrotecMessageId.MSG_ItemAdd_Response, add);
             GameUIPanelBase suggestion = TestSupport.Open("equip_suggestion_panel", "UIEquipSuggestionPanel");
-            Assert.NotEqual("", Text(suggestion, "Anchor/Window/rl1"));
+            Assert.Equal(20u, suggestion.transform.Find("Anchor/Window/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.Equal("120", Text(suggestion, "Anchor/Window/rl1"));
             TestSupport.Click(suggestion.gameObject, "Anchor/Window/b2");
             Assert.Equal("MSG_Equip_Request", TestSupport.Request(EDalrotecMessageId.MSG_Equip_Request));
 
