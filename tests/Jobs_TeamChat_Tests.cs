@@ -151,13 +151,13 @@ public class Jobs_TeamChat_Tests
             Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("yuyin_send_panel")));
             UICamera.Notify(talk, "OnPress", false);
             // The device's plug-in answers the object it was given (VoiceManager): the recording
-            // ("3" seconds at its address), then the upload.
+            // (its text, then its address), then the upload.
             GameObject device = GameObject.Find("VoiceManager");
-            device.SendMessage("onRecordFinish", "3:rec42");
+            device.SendMessage("onRecordFinish", "hello:rec42");
             TestSupport.Steps();
             Assert.False(GameUIManager.instance.IsPanelVisible("yuyin_send_panel"));
             device.SendMessage("onUploadFinish", "rec42:0");
-            Assert.Contains("Voice$$", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+            Assert.Contains("Voice$$:", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
         }
         finally
         {
