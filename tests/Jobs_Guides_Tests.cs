@@ -53,14 +53,10 @@ public class Jobs_Guides_Tests
     public void DungeonGuideLeadsThroughTheBattlefieldBoardToItsEnd()
     {
         TestSupport.EnterWorld();
-        Camera touched = UICamera.currentCamera;
         OnTheBattlefield(board =>
         {
             try
             {
-                // NGUI's touch makes the UI camera current (UICamera.Raycast), which the focus
-                // window places its pointer by; the stand-in's presses leave it unset.
-                UICamera.currentCamera = UICamera.mainCamera;
                 PBMsgDungeonClientEventNotice guide = new PBMsgDungeonClientEventNotice { event_id = (int)PBDungeonClientEvent.PBDUNGEON_EVENT_GUIDE };
                 guide.param_int.Add(1);
                 guide.param_string.Add("battle_rank;battle_enemy");
@@ -84,7 +80,6 @@ public class Jobs_Guides_Tests
                 if (TestSupport.Visible("guide_focus_panel"))
                     TestSupport.Press("guide_focus_panel", "Anchor/Window/b_skip");
                 TestSupport.Close("skill_select_panel");
-                UICamera.currentCamera = touched;
             }
         });
     }

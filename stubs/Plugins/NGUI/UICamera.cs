@@ -83,6 +83,8 @@ public class UICamera : MonoBehaviour
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (go == null || !go.activeInHierarchy) return;
+        // A touch makes the camera that takes it current.
+        if (eventHandler != null) currentCamera = eventHandler.cachedCamera;
         if (funcName == "OnPress" && obj is bool)
         {
             bool pressed = (bool)obj;
