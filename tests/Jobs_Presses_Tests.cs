@@ -31,4 +31,24 @@ public class Jobs_Presses_Tests
         TestSupport.Close("function_menu_panel");
         TestSupport.Close("chat_panel");
     }
+
+    // The level board's second player (Bob, 4242): his row's head opens his menu.
+    [Fact]
+    public void RankRowHeadOpensThePlayersMenu()
+    {
+        SocialWorld.Enter();
+        TestSupport.Menu(103);
+        GameUIPanelBase rank = TestSupport.Open("rank_panel", "UIRankPanelDev");
+        TestSupport.Request(EDalrotecMessageId.MSG_RankInfo_Request);
+        PBMsgCharRankResponse board = new PBMsgCharRankResponse { rank_scope = 0, rank_ty = (int)ERankType.ERank_PlayerLevel };
+        board.rank_chars.Add(new PBMsgRankCharNode { char_id = 4141, char_name = "Ann", char_level = 30 });
+        board.rank_chars.Add(new PBMsgRankCharNode { char_id = 4242, char_name = "Bob", char_level = 20 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_CharRank_Response, board);
+        UIListItem bob = rank.transform.Find("Anchor/Window/listview2/ListView").GetComponentsInChildren<UIListItem>().Single(r => r.index == 1);
+        TestSupport.Click(bob.gameObject, "head/ss");
+        TestSupport.Open("function_menu_panel", "UIPlayerMenu");
+        Assert.Equal(4242UL, Singleton<PlayerMenuManager>.GetInstance().PlayerId);
+        TestSupport.Close("function_menu_panel");
+        TestSupport.Close("rank_panel");
+    }
 }
