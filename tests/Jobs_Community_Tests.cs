@@ -58,14 +58,15 @@ public class Jobs_Community_Tests
         }
     }
 
-    // Two achievements as the server lists them: the photo one done, its title linking to the photo
-    // window (menu 114) with the quest's id, and the climb one in progress.
+    // Two achievements as the server lists them, each with its goal (the progress its row shows):
+    // the photo one done, its title linking to the photo window (menu 114) with the quest's id, and
+    // the climb one in progress.
     static PBQuestChangeResponse Achievements()
     {
         PBQuestChangeResponse achievements = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
         achievements.quest_list.Add(new PBQuest { quest_id = 301, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 3,
-            quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>" });
-        achievements.quest_list.Add(new PBQuest { quest_id = 302, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 2, quest_title = "Climb" });
+            quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>", goal = new PBGoal() });
+        achievements.quest_list.Add(new PBQuest { quest_id = 302, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 2, quest_title = "Climb", goal = new PBGoal() });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
         return achievements;
     }

@@ -51,4 +51,73 @@ public class Jobs_Presses_Tests
         TestSupport.Close("function_menu_panel");
         TestSupport.Close("rank_panel");
     }
+
+    // The welfare window's new-server tab, with the server's new-server data: its login reward of
+    // day 2 (day 1's taken) and the bought fund's reward of day 1, each claimed by its button and
+    // marked taken by the server's answer, and the seven-day task of day 1 claimed.
+    [Fact]
+    public void NewServerPageRewardsClaimed()
+    {
+        SocialWorld.Enter();
+        PBSignBaseConfig config = new PBSignBaseConfig { newsign_list = new PBNewerSign() };
+        for (int day = 0; day < 2; day++)
+        {
+            PBNewersignReward reward = new PBNewersignReward { id = day };
+            reward.item_list.Add(new Item { sheet = "potion.sitem", quantity = 2 });
+            config.newsign_list.newsign_reward.Add(reward);
+        }
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Sign_Config_Response, config);
+        TestSupport.Deliver(EDalrotecMessageId.Msg_sign_PlayerInfo_Notice, new PBMsgSignInfo { newersign_logindays = 2, newersign_rewardstate = 1 });
+        PBNewRoleCornActAll fund = new PBNewRoleCornActAll();
+        PBOneNewRoleCorn bowl = new PBOneNewRoleCorn { idx = 1, name = "Bowl" };
+        PBOneRewardRelation bowlDay = new PBOneRewardRelation { day = 1 };
+        bowlDay.reward_content.Add(new PBOneRewardContent { item_sheet = "potion.sitem", num = 3 });
+        bowl.reward_relation.Add(bowlDay);
+        fund.one_act.Add(new PBNewRoleCornAct { actid = 5, one_rolecon = { bowl } });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_NewRoleAct_SyncActData_Notice, fund);
+        PBNewRoleRoleDataOne bought = new PBNewRoleRoleDataOne { corn_idx = 1, buy_state = enNewRoleBuyState.enNewRoleBuyState_HasBuy };
+        bought.role_reward_state.Add(new PBNewRoleRoleDataState { day_th = 1, get_state = enRewardState.enRewardState_UnGet });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_NewRoleAct_SyncInfo_Notice, new PBMsgNewRoleRoleDataNotice { pb_one = { bought } });
+        PBMsgNewserverActivityStateNotice week = new PBMsgNewserverActivityStateNotice { day = 1 };
+        week.state_list.Add(new PBMsgNewserverActivityStateList { days = 1, id = 11, state = (int)Activity7DaysStauts.TAWARD_CAN_GET, cur = 5, max = 5 });
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, week);
+        try
+        {
+            // Built anew, as the game's unload timer leaves it, so its tab list sees the fund.
+            GameUIManager.instance.RemoveWindow("welfare_panel");
+            TestSupport.Menu(37);
+            GameUIPanelBase welfare = TestSupport.Open("welfare_panel", "CWelfarePanel");
+            TestSupport.Click(welfare.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab4");
+            Transform page = welfare.transform.Find("Anchor/Window/xinfu");
+
+            // It opens on the login rewards: day 2's is claimed.
+            Assert.False(page.Find("denglujiangli/a0/b1").gameObject.activeSelf);
+            TestSupport.Click(page.gameObject, "denglujiangli/a1/b1");
+            Assert.Equal("MSG_Sign_NewerReward_Request 1=1", TestSupport.Request(EDalrotecMessageId.MSG_Sign_NewerReward_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Sign_NewerReward_Response, new PBMsgNewerSignRewardResponse { ret_code = 1, state = 3 });
+            Assert.True(page.Find("denglujiangli/a1/ss2").gameObject.activeSelf);
+
+            // The fund's tab: the bought fund's day 1 (field 1 the activity, 2 the fund, 3 the day).
+            TestSupport.Click(page.gameObject, "listview1/ListView/1");
+            Transform rows = page.Find("jvbaopen/lv2/sv/ExUIGrid/ExUIDragPanelContents/mission");
+            TestSupport.Click(rows.Cast<Transform>().Single(r => r.gameObject.activeSelf).gameObject, "b_ok");
+            Assert.Equal("MSG_NewRoleAct_GetReward_Request 1=5 2=1 3=1", TestSupport.Request(EDalrotecMessageId.MSG_NewRoleAct_GetReward_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_NewRoleAct_GetReward_Response, new PBMsgNewRoleGetReward_Response { ret_code = 1, dayth = 1, reward_state = (uint)enRewardState.enRewardState_Get });
+            Assert.True(rows.Cast<Transform>().Single(r => r.gameObject.activeSelf).Find("ss").gameObject.activeSelf);
+
+            // Day 1's tab: its task's reward.
+            TestSupport.Click(page.gameObject, "listview1/ListView/2");
+            TestSupport.Click(page.gameObject, "7day/listview/ListView/0/btn1");
+            Assert.Equal("MSG_NewServer_Activity_Request 1=2 2=22", TestSupport.Request(EDalrotecMessageId.MSG_NewServer_Activity_Request));
+        }
+        finally
+        {
+            Singleton<NewComerFoundationManager>.GetInstance().ClearNewComerFoundationData();
+            Singleton<Activity7DaysManager>.GetInstance().ClearSysData();
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Sign_Config_Response, new PBSignBaseConfig());
+            TestSupport.Deliver(EDalrotecMessageId.Msg_sign_PlayerInfo_Notice, new PBMsgSignInfo());
+            TestSupport.Close("welfare_panel");
+            GameUIManager.instance.RemoveWindow("welfare_panel");
+        }
+    }
 }
