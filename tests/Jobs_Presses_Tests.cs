@@ -120,4 +120,33 @@ public class Jobs_Presses_Tests
             GameUIManager.instance.RemoveWindow("welfare_panel");
         }
     }
+
+    // The main screen's experience bar (its maximum taken when the screen shows, as on a map change)
+    // and the head's battle power follow the server's updates.
+    [Fact]
+    public void MainScreenExperienceBarAndBattlePowerFollowTheServersUpdate()
+    {
+        GameServer server = SocialWorld.Enter();
+        GameObject bar = TestSupport.Find("main_interface_panel", "menu_panel/EAnchor/Window");
+        UILabel power = TestSupport.Find("main_interface_panel", "head_panel/HAnchor/Window/zhanlivalue").GetComponent<UILabel>();
+        try
+        {
+            ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 1000));
+            GameUIManager.instance.ShowMainWindow(false);
+            TestSupport.Steps(5);
+            GameUIManager.instance.ShowMainWindow(true);
+            ServerDatabase.Send(("CHARACTER_INFO:EXP", 250));
+            Assert.Equal(0.25f, bar.transform.Find("Exp").GetComponent<UISlider>().value);
+            Assert.Equal("25%", bar.transform.Find("Label").GetComponent<UILabel>().text);
+            Assert.True(server.SendGeneric("USER:BATTLE_SCORE", w => { int score = 1234, extra = 0; w.Serial(ref score); w.Serial(ref extra); }));
+            TestSupport.Steps(30);
+            Assert.Equal("[b]1234[/b]", power.text);
+        }
+        finally
+        {
+            ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 0), ("CHARACTER_INFO:EXP", 0));
+            server.SendGeneric("USER:BATTLE_SCORE", w => { int score = 0, extra = 0; w.Serial(ref score); w.Serial(ref extra); });
+            TestSupport.Steps(30);
+        }
+    }
 }
