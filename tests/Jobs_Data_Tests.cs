@@ -38,4 +38,45 @@ public class Jobs_Data_Tests
             PetsWorld.Leave("affirm_panel");
         }
     }
+
+    // The server's debris held, as its debris answer gives it.
+    static void Debris(params PBMagicWeaponItem[] held)
+    {
+        PBMagicWeaponDebrisInfoResponse debris = new PBMagicWeaponDebrisInfoResponse { ret_code = 1, item_list = new PBMagicWeaponItemList() };
+        debris.item_list.item.AddRange(held);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MagicWeaponDebrisInfo_Response, debris);
+    }
+
+    // The collection's exchange tab asks the debris held and lists the exchange list's weapon (the
+    // bell, 2100) with the debris held of the ten it costs; its button asks the exchange.
+    [Fact]
+    public void TheExchangeTabListsItsWeaponAndExchangesIt()
+    {
+        TestSupport.EnterWorld();
+        TestSupport.Menu(32);
+        GameUIPanelBase fabao = TestSupport.Open("fabao_panel", "CFabao");
+        try
+        {
+            TestSupport.Click(fabao.gameObject, "Anchor/BgWindow/Tab3");
+            GameUIPanelBase collect = TestSupport.Open("fabao_collect_panel", "CFabaoCollect");
+            TestSupport.Click(collect.gameObject, "Anchor/Collect/Tab0");
+            TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponDebrisInfo_Request);
+            Debris(new PBMagicWeaponItem { sheet_id = 3801, count = 4 });
+
+            ExUIListViewTest list = collect.transform.Find("Anchor/Collect/p0/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>();
+            Assert.Equal(1, list.GetCount());
+            GameObject row = list.GetElmBySlot(0).GetMObj();
+            Assert.Contains("Bell", Text(row.transform, "name"));
+            Assert.Equal("4/10", Text(row.transform, "num"));
+            TestSupport.Click(row, "btn");
+            // The bell's sheet (ZigZag).
+            Assert.Equal("MSG_MagicWeaponExchange_Request 1=4200", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponExchange_Request));
+        }
+        finally
+        {
+            Debris();
+            Jobs_Gems_Tests.CloseAll("fabao_collect_panel");
+            TestSupport.Click(fabao.gameObject, "Anchor/BgWindow/Btn0");
+        }
+    }
 }

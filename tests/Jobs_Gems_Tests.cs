@@ -11,7 +11,7 @@ using ZentaRix;
 [Collection("Engine")]
 public class Jobs_Gems_Tests
 {
-    static void CloseAll(params string[] names)
+    internal static void CloseAll(params string[] names)
     {
         foreach (string name in names)
             if (GameUIManager.instance.IsPanelVisible(name))
