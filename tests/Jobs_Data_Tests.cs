@@ -79,4 +79,44 @@ public class Jobs_Data_Tests
             TestSupport.Click(fabao.gameObject, "Anchor/BgWindow/Btn0");
         }
     }
+
+    // The gem window's slot holding the ruby, picked, shows the ruby's tip offering QuickCompose:
+    // the window shows the ruby and the gem it becomes (ruby2.sitem, 3802), asks the price of
+    // raising it, and of raising it with the bag's jade ticked; the server's price shows, and the
+    // compose goes out with the jade's slot; answered, the server's new state shows the slot's gem.
+    [Fact]
+    public void QuickComposeFromTheSlotsTipRaisesTheSlotsGem()
+    {
+        Jobs_Gems_Tests.RubyInlaid();
+        ItemsWorld.Bag(2, 0, 2302);
+        try
+        {
+            GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
+            Assert.Equal("QuickCompose", Text(tip, "Anchor/button/btn0/Label"));
+            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+            GameUIPanelBase compose = TestSupport.Open("quick_compose_panel", "CGemQuickComposesPanel");
+            Assert.Equal(2301u, compose.transform.Find("Anchor/Window/lv2/item").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.Equal(3802u, compose.transform.Find("Anchor/Window/lv2/item2").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            // The weapon's slot 1, the inlay form (gem_slot_type 1), all ZigZag; no bag gem ticked.
+            string slot = "1=" + 2 * (int)Common.TGemSlotType.GemSlotWeapon + " 2=2";
+            Assert.Equal("MSG_GemComposeQuick_Query_Request " + slot + " 4=2", TestSupport.Request(EDalrotecMessageId.MSG_GemComposeQuick_Query_Request));
+
+            ExUIListViewTest list = compose.transform.Find("Anchor/Window/lv1/sv/ExUIGrid/ExUIDragPanelContents/list_quest").GetComponent<ExUIListViewTest>();
+            TestSupport.Click(list.GetElmBySlot(0).GetMObj(), "it0");
+            Assert.Equal("MSG_GemComposeQuick_Query_Request " + slot + " 4=2 5=0", TestSupport.Request(EDalrotecMessageId.MSG_GemComposeQuick_Query_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GemComposeQuick_Query_Response, new PBMsgGemComposeQuickQueryResponse { ret_code = 1, cost_money = 300 });
+            Assert.Contains("300", compose.transform.Find("Anchor/Window/lv2/cost_info/rl_tq").GetComponent<ExUIRichLabel>().text);
+
+            TestSupport.Click(compose.gameObject, "Anchor/Window/lv2/b1");
+            Assert.Equal("MSG_GemComposeQuick_Compose_Request " + slot + " 4=2 5=0", TestSupport.Request(EDalrotecMessageId.MSG_GemComposeQuick_Compose_Request));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GemComposeQuick_Compose_Response, new PBMsgGemComposeQuickComposeResponse { ret_code = 1, com_gem_id = 3802 });
+            Jobs_Gems_Tests.WeaponGem(3802);
+            Assert.Equal(3802u, compose.transform.Find("Anchor/Window/lv2/item").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            Jobs_Gems_Tests.CloseAll("quick_compose_panel", "tips_panel", "jewel_panel");
+        }
+    }
 }

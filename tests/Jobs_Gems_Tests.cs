@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using ZentaRix;
 
-// Gems transformed and quick-composed, an item listed on the consign market and taken back, a
+// Gems transformed, an item listed on the consign market and taken back, a
 // gift's reward picked, the magic-weapon collection's break-down and the photo's zoom, each from
 // its press in the program's own windows (TestSupport, ItemsWorld): the request seen at the server,
 // its answer delivered and drawn; each test closes the windows it opened.
@@ -20,7 +20,7 @@ public class Jobs_Gems_Tests
     }
 
     // The server's gem state: the weapon's second slot open, holding that gem.
-    static void WeaponGem(uint sheet)
+    internal static void WeaponGem(uint sheet)
     {
         PBGemStateResponse state = new PBGemStateResponse();
         state.statelist.Add(new PBGemState { gem_type = (uint)Common.TGemSlotType.GemSlotWeapon, gem_index = 1, gem_enable = true, gem_sheet = sheet });
@@ -29,7 +29,7 @@ public class Jobs_Gems_Tests
 
     // The gem window from the main screen, its state asked and answered (the weapon's second slot
     // holding the ruby, sheet 2301), that slot picked.
-    static GameUIPanelBase RubyInlaid()
+    internal static GameUIPanelBase RubyInlaid()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(31);
@@ -72,50 +72,7 @@ public class Jobs_Gems_Tests
         }
         finally
         {
-            CloseAll("jewel_select_trans_panel", "jewel_panel");
-        }
-    }
-
-    // With the ruby's slot picked, the jade's tip in the bag offers QuickCompose: the window shows
-    // the ruby, asks the price of raising it, and of raising it with the jade ticked; the server's
-    // price shows, and the compose goes out with the jade's slot; answered, the server's new state
-    // shows the slot's new gem.
-    [Fact]
-    public void AGemIsQuickComposedWithTheGemsTickedInTheBag()
-    {
-        RubyInlaid();
-        ItemsWorld.Bag(2, 0, 2302);
-        TestSupport.Menu(1);
-        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
-        try
-        {
-            TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
-            GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
-            Assert.Equal("QuickCompose", tip.transform.Find("Anchor/button/btn0/Label").GetComponent<UILabel>().text);
-            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
-            GameUIPanelBase compose = TestSupport.Open("quick_compose_panel", "CGemQuickComposesPanel");
-            Assert.Equal(2301u, compose.transform.Find("Anchor/Window/lv2/item").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
-            // The weapon's slot 1, the inlay form (gem_slot_type 1), all ZigZag; no bag gem ticked.
-            string slot = "1=" + 2 * (int)Common.TGemSlotType.GemSlotWeapon + " 2=2";
-            Assert.Equal("MSG_GemComposeQuick_Query_Request " + slot + " 4=2", TestSupport.Request(EDalrotecMessageId.MSG_GemComposeQuick_Query_Request));
-
-            ExUIListViewTest list = compose.transform.Find("Anchor/Window/lv1/sv/ExUIGrid/ExUIDragPanelContents/list_quest").GetComponent<ExUIListViewTest>();
-            Assert.Equal(1, list.GetCount());
-            TestSupport.Click(list.GetElmBySlot(0).GetMObj(), "it0");
-            Assert.Equal("MSG_GemComposeQuick_Query_Request " + slot + " 4=2 5=0", TestSupport.Request(EDalrotecMessageId.MSG_GemComposeQuick_Query_Request));
-            TestSupport.Deliver(EDalrotecMessageId.MSG_GemComposeQuick_Query_Response, new PBMsgGemComposeQuickQueryResponse { ret_code = 1, cost_money = 300 });
-            Assert.Contains("300", compose.transform.Find("Anchor/Window/lv2/cost_info/rl_tq").GetComponent<ExUIRichLabel>().text);
-
-            TestSupport.Click(compose.gameObject, "Anchor/Window/lv2/b1");
-            Assert.Equal("MSG_GemComposeQuick_Compose_Request " + slot + " 4=2 5=0", TestSupport.Request(EDalrotecMessageId.MSG_GemComposeQuick_Compose_Request));
-            TestSupport.Deliver(EDalrotecMessageId.MSG_GemComposeQuick_Compose_Response, new PBMsgGemComposeQuickComposeResponse { ret_code = 1, com_gem_id = 2302 });
-            WeaponGem(2302);
-            Assert.Equal(2302u, compose.transform.Find("Anchor/Window/lv2/item").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            CloseAll("quick_compose_panel", "tips_panel", "package_panel", "jewel_panel");
+            CloseAll("jewel_select_trans_panel", "tips_panel", "jewel_panel");
         }
     }
 

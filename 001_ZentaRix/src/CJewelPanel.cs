@@ -7,9 +7,9 @@ using UnityEngine;
 /// <summary>
 /// The gem window (jewel_panel, the main screen's gem button): the gem slots of one equipment part
 /// as GemSlotManager holds them ("part0".."part9" pick the part in GemSlotManager's order,
-/// "slot0".."slot5" the slot). The picked slot (with its gem, the one quick compose raises) is
-/// unlocked, given a gem from the bag, emptied, or its gem turned into another of its level; the
-/// answers come back through GemSlotManager.
+/// "slot0".."slot5" the slot). The picked slot (with its gem, the one quick compose raises; a gem
+/// picked shows its tip, which offers QuickCompose) is unlocked, given a gem from the bag, emptied,
+/// or its gem turned into another of its level; the answers come back through GemSlotManager.
 /// </summary>
 class CJewelPanel : GameUIPanelBase
 {
@@ -187,7 +187,12 @@ class CJewelPanel : GameUIPanelBase
         }
         mSlotIndex = index;
         GemSlot slot = CurSlot();
-        Singleton<GemSlotManager>.GetInstance().SetCurGemInfo(CurPartType(), mSlotIndex, slot == null ? null : Singleton<SheetManager>.GetInstance().GetItemSheet(slot.Sheetid));
+        ItemSheet gem = slot == null ? null : Singleton<SheetManager>.GetInstance().GetItemSheet(slot.Sheetid);
+        Singleton<GemSlotManager>.GetInstance().SetCurGemInfo(CurPartType(), mSlotIndex, gem);
+        if (gem != null)
+        {
+            Singleton<CommonTipsManager>.GetInstance().ShowItemToolTipByGemGrid(gem, Singleton<UIToolTipManagerEx>.GetInstance().GetConsumeBtnCSS(new string[] { "QuickCompose" }));
+        }
     }
 
     private void OnClickUnlock()
