@@ -119,4 +119,24 @@ public class Jobs_Data_Tests
             Jobs_Gems_Tests.CloseAll("quick_compose_panel", "tips_panel", "jewel_panel");
         }
     }
+
+    // The guild window's activity tab asks the bosses' state and lists activity_config's guild
+    // entry, the guild boss; its row pressed shows the boss in the details.
+    [Fact]
+    public void TheGuildActivityTabListsTheGuildBoss()
+    {
+        Jobs_Guild2_Tests.Leader(1, guild =>
+        {
+            Jobs_Guild2_Tests.Details();
+            TestSupport.Click(GameUIManager.instance.GetWindow("guild_background_panel").gameObject, "rAnchor/Tab2");
+            TestSupport.Request(EDalrotecMessageId.MSG_GuildBossStatus_Request);
+            GameUIPanelBase activity = TestSupport.Open("guild_activity_panel", "CGuildActivityPanel");
+            Transform rows = activity.transform.Find("Anchor/Window/list/ListView");
+            Assert.Equal(new[] { "[b]GuildBoss[/b]" }, Jobs_Social_Tests.Shown(rows, "Label1"));
+
+            TestSupport.Click(rows.gameObject, "0");
+            Assert.Equal("GuildBoss", Text(activity, "Anchor/Window/Label3"));
+            Assert.Equal("guildboss.activity_entry", GuildManager.Instance.m_SelectActivityGuildSheetName);
+        });
+    }
 }

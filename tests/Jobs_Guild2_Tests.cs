@@ -16,7 +16,7 @@ public class Jobs_Guild2_Tests
 
     // The user (7) as the leader of Wolves (9), open to join, with Ann (41) and Bo (42), its skill
     // tower at that level, its boss closed; the body runs with the guild told, taken back after.
-    static void Leader(int tower, Action<PBGuildSummary> body)
+    internal static void Leader(int tower, Action<PBGuildSummary> body)
     {
         SocialWorld.Enter();
         PBGuildSummary guild = new PBGuildSummary { guild_id = 9, guild_name = "Wolves", limit_type = PBEGuildJointLimitType.eGJLT_Open, detail = new PBGuildDetail(), guild_building = new PBGuildBuilding(), guild_boss = new PBGuildBoss() };
@@ -38,7 +38,7 @@ public class Jobs_Guild2_Tests
     }
 
     // The guild window from the main menu's guild button, on its details page.
-    static GameUIPanelBase Details()
+    internal static GameUIPanelBase Details()
     {
         TestSupport.Click(SocialWorld.MainMenu().gameObject, "MLAnchor/Window/group/guild");
         TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");

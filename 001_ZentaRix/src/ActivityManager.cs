@@ -72,11 +72,13 @@ public class ActivityManager : Singleton<ActivityManager>
 
     /// <summary>
     /// The activity panel's tabs ("activity_config/tab": name, type) and the activity entry
-    /// sheets each lists ("item": sheet).
+    /// sheets each lists ("item": sheet); the guild's activities ("activity_config/guild/item":
+    /// sheet) the same way.
     /// </summary>
     private void LoadActivityConfig(string xmlText)
     {
         m_TabConfList.Clear();
+        m_GuildList.Clear();
         System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
         xmlDoc.LoadXml(xmlText);
         foreach (System.Xml.XmlElement tabElement in xmlDoc.SelectNodes("activity_config/tab"))
@@ -91,6 +93,12 @@ public class ActivityManager : Singleton<ActivityManager>
                 tab.m_ActivityItemList.Add(item);
             }
             m_TabConfList.Add(tab);
+        }
+        foreach (System.Xml.XmlElement itemElement in xmlDoc.SelectNodes("activity_config/guild/item"))
+        {
+            ActiveItemConf item = new ActiveItemConf();
+            item.m_AcItem.m_ActSheetName = itemElement.GetAttribute("sheet");
+            m_GuildList.Add(item);
         }
     }
 
