@@ -139,4 +139,52 @@ public class Jobs_Data_Tests
             Assert.Equal("guildboss.activity_entry", GuildManager.Instance.m_SelectActivityGuildSheetName);
         });
     }
+
+    // After the VIP level's free card, another card asks the price vitem_table gives the paid card
+    // (DungeonRewardCost, 10, in unbound yuanbao, which the user holds), not the config-error
+    // window; confirmed, the paid card is drawn.
+    [Fact]
+    public void APaidRewardCardAsksItsPrice()
+    {
+        TestSupport.EnterWorld();
+        Jobs_Dungeons2_Tests.Running(true);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = 50 });
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_JusticeInfo_Notice, new PBMsgJusticeInfoNotice { justice_value = 30, justice_upvalue = 120, justice_level = 2 });
+            PBMsgDungeonSettleUpNotice settle = new PBMsgDungeonSettleUpNotice { is_success = 1, star_level = 2, exp_reward = 40 };
+            settle.draw_info.Add(new PBMsgDrawReward { draw_sheed_id = 2302, num = 1 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonSettleUp_Notice, settle);
+            GameUIPanelBase summary = TestSupport.Open("battle_summary_panel", "CBattleSummaryPanel");
+            UIButton next = summary.transform.Find("bgBtn").GetComponent<UIButton>();
+            Assert.True(TestSupport.StepUntil(() => next.enabled, 400));
+            TestSupport.Click(summary.gameObject, "bgBtn");
+            Transform cards = summary.transform.Find("Anchor/battle_info/right/card");
+            Assert.True(TestSupport.StepUntil(() => cards.Find("it0/ba").gameObject.activeSelf, 100));
+            TestSupport.Steps(10);
+
+            // The free card drawn.
+            TestSupport.Click(cards.gameObject, "it0/b2");
+            TestSupport.EnterWorld().WaitFor("DUNGN:SEL_RWD");
+            PBMsgDungeonDrawReponse drawn = new PBMsgDungeonDrawReponse { ret_code = 1, draw_num = 1, draw_reward = new PBMsgDrawReward { draw_sheed_id = 2302, num = 1 } };
+            TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonDraw_Response, drawn);
+            Assert.True(TestSupport.StepUntil(() => cards.Find("it0/bg").gameObject.activeSelf));
+
+            // The next card asks its price (the consume question, static_string's vitem_consume);
+            // confirmed, it is drawn.
+            TestSupport.Click(cards.gameObject, "it1/b2");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            Assert.Equal("vitem_consume", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            TestSupport.EnterWorld().WaitFor("DUNGN:SEL_RWD");
+        }
+        finally
+        {
+            Jobs_Gems_Tests.CloseAll("affirm_panel");
+            TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = 0 });
+            TestSupport.Close("battle_summary_panel");
+            Jobs_Dungeons2_Tests.Running(false);
+            Jobs_Dungeons2_Tests.BackOnTheStartMap();
+        }
+    }
 }

@@ -17,14 +17,14 @@ public class Jobs_Dungeons2_Tests
     }
 
     // The server's word that the cave (2303) runs, or no longer does.
-    static void Running(bool running)
+    internal static void Running(bool running)
     {
         TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonRun_Notice, new PBMsgDungeonRunNotice { sheet_id = 2303, running = running ? 1 : 0, left_time = 300 });
     }
 
     // The user moved to the guild battle map (2200) and back on the start map, whose loading shows the
     // main screen again.
-    static void BackOnTheStartMap()
+    internal static void BackOnTheStartMap()
     {
         TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = 2200, x = GameServer.StartX, y = GameServer.StartY });
         Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("melee_battle_panel")));
