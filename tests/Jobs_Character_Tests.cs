@@ -282,7 +282,7 @@ public class Jobs_Character_Tests
             quest.quest_state = (uint)enQuestState.enCommitted;
             quests.op_type = 1;
             TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
-            Assert.True(TestSupport.StepUntil(() => TrackedRow("quest_goto_commit") != null));
+            Assert.True(TestSupport.StepUntil(() => TrackedRow("Hand in") != null));
         }
         finally
         {

@@ -216,7 +216,7 @@ public class Jobs_TeamChat_Tests
             GameUIPanelBase result = TestSupport.Open("player_pk_panel", "UIPlayerPKResultPanel");
             Transform window = result.transform.Find("Anchor/Window");
             Assert.Equal(new[] { true, true, false, false }, new[] { "Img0", "Img1", "Img2", "Img3" }.Select(i => window.Find(i).gameObject.activeSelf));
-            Assert.Equal("challenge_pk_win", window.Find("rl0").GetComponent<ExUIRichLabel>().text);
+            Assert.StartsWith("You won the duel with", window.Find("rl0").GetComponent<ExUIRichLabel>().text);
             TestSupport.Click(window.gameObject, "Btn0");
             Assert.False(GameUIManager.instance.IsPanelVisible("player_pk_panel"));
         }
