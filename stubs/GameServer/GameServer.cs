@@ -1,4 +1,4 @@
-// Stand-in for the game's login server (HTTP) and game server (TCP), which are not rebuilt: it logs accounts in, keeps their characters while it runs, enters the world, and prints what the client sends.
+// Stand-in for the game's login server (HTTP) and game server (TCP), which are not rebuilt: it logs accounts in, keeps their characters while it runs, enters the world, serves the announcements and prints what the client sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +14,8 @@ using ZentaRix;
 /// HTTP, as LoginManager posts its forms: login.php (passportName, password), create_role.php (user_id, token, name,
 /// visual_prop_a/b/c, sheet_id) and join_shard.php (user_id, token, role_id), each answered with a LoginResponse
 /// (JSON); activation_code.php (GET: userName, gameId, gatewayId, keyCode), the CD-key check, answered with
-/// ActivationCodeAnswer. TCP, as NetManager talks: each message a big-endian length and that many bytes, the first
+/// ActivationCodeAnswer; news/announce.php (GET: cv, chid, key, device, dv), the announcements, answered with the text of
+/// announcement.txt beside the program. TCP, as NetManager talks: each message a big-endian length and that many bytes, the first
 /// byte its code.
 /// The enter-game login (code 0) is answered with MSG_Teleport_Inform (the character's map and position), the
 /// visual-property record (code 7) of slot 0 that creates the user and the update of the player's database with the
@@ -204,6 +205,11 @@ public class GameServer
                 }
                 Line("LOGIN_HTTP account=" + name + " user_id=" + account.UserId);
                 return Response(account, null);
+            }
+            if (path.EndsWith("/news/announce.php"))
+            {
+                Line("ANNOUNCE cv=" + Field(form, "cv") + " chid=" + Field(form, "chid"));
+                return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "announcement.txt"));
             }
             if (path.EndsWith("/activation_code.php"))
             {
