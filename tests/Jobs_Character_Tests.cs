@@ -18,7 +18,7 @@ public class Jobs_Character_Tests
     }
 
     // The player window from the main screen's head, on the tab given.
-    static GameUIPanelBase PlayerPage(string tab, string page, string script)
+    internal static GameUIPanelBase PlayerPage(string tab, string page, string script)
     {
         TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b1");
         GameUIPanelBase background = TestSupport.Open("property_background_panel", "CPropertyBackgroundPanel");
@@ -83,7 +83,7 @@ public class Jobs_Character_Tests
     }
 
     // The settings window from its menu button (108).
-    static GameUIPanelBase Settings()
+    internal static GameUIPanelBase Settings()
     {
         TestSupport.Menu(108);
         return TestSupport.Open("option_panel", "COptionPanel");

@@ -12,7 +12,7 @@ using ZentaRix;
 public class Jobs_TeamChat_Tests
 {
     // The main screen's team page, its team tab pressed twice: the team window.
-    static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
+    internal static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
     {
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
