@@ -12,7 +12,7 @@ using ZentaRix;
 public class Jobs_TeamChat_Tests
 {
     // The main screen's team page, its team tab pressed twice: the team window.
-    static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
+    internal static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
     {
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
@@ -227,7 +227,7 @@ public class Jobs_TeamChat_Tests
             GameUIPanelBase result = TestSupport.Open("player_pk_panel", "UIPlayerPKResultPanel");
             Transform window = result.transform.Find("Anchor/Window");
             Assert.Equal(new[] { true, true, false, false }, new[] { "Img0", "Img1", "Img2", "Img3" }.Select(i => window.Find(i).gameObject.activeSelf));
-            Assert.Equal("challenge_pk_win", window.Find("rl0").GetComponent<ExUIRichLabel>().text);
+            Assert.StartsWith("You won the duel with", window.Find("rl0").GetComponent<ExUIRichLabel>().text);
             TestSupport.Click(window.gameObject, "Btn0");
             Assert.False(GameUIManager.instance.IsPanelVisible("player_pk_panel"));
         }
