@@ -170,11 +170,11 @@ public class Jobs_Data_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_DungeonDraw_Response, drawn);
             Assert.True(TestSupport.StepUntil(() => cards.Find("it0/bg").gameObject.activeSelf));
 
-            // The next card asks its price (the consume question, static_string's vitem_consume);
-            // confirmed, it is drawn.
+            // The next card asks its price (static_string's vitem_consume with the 10 of
+            // vitem_table); confirmed, it is drawn.
             TestSupport.Click(cards.gameObject, "it1/b2");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
-            Assert.Equal("vitem_consume", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+            Assert.Equal("Spend 10?", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
             TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
             TestSupport.EnterWorld().WaitFor("DUNGN:SEL_RWD");
         }

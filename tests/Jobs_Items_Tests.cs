@@ -159,7 +159,7 @@ public class Jobs_Items_Tests
     }
 
     // The server's answer that the bag slot holds that many of the sheet.
-    internal static void Stack(int slot, uint sheet, int quantity)
+    static void Stack(int slot, uint sheet, int quantity)
     {
         PBMsgItemAddInform add = new PBMsgItemAddInform();
         add.inv_type = (int)INVENTORY.TInventory.enBag;

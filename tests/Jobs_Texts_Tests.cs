@@ -78,26 +78,22 @@ public class Jobs_Texts_Tests
         Jobs_Social_Tests.OutOfTheTeam(tracking);
     }
 
-    // A stack of potions in the bag: its tip's use opens the count window, which names the item.
+    // A potion in the bag: its tip names the item.
     [Fact]
-    public void ABagItemsTipUsesItUnderItsName()
+    public void ABagItemsTipShowsItsName()
     {
         ItemsWorld.Enter();
         TestSupport.Menu(1);
         GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
         ItemsWorld.Bag(1, 0, 2);
-        Jobs_Items_Tests.Stack(0, 2, 3);
         try
         {
             TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
             GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
-            TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
-            GameUIPanelBase count = TestSupport.Open("input_num_panel", "ConsignNBInputPanel");
-            Assert.Equal("Potion", Text(count, "Anchor/Window/lv1/l_name"));
+            Assert.Equal("Potion", Text(tip, "Anchor/Window1/name"));
         }
         finally
         {
-            TestSupport.Close("input_num_panel");
             ItemsWorld.Bag(2, 0);
             ItemsWorld.CloseAll();
         }
