@@ -297,7 +297,7 @@ public class Jobs_Character_Tests
     }
 
     // The shown quest tracking row whose link label (l1) holds the text.
-    static GameObject TrackedRow(string text)
+    internal static GameObject TrackedRow(string text)
     {
         foreach (Transform row in TestSupport.Find("main_interface_panel", "quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1").transform)
         {

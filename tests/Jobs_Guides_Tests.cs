@@ -8,8 +8,9 @@ using ZentaRix;
 // Guides, gathering and the battlefield, from the main game state (TestSupport.EnterWorld): the
 // server's dungeon guide event leading the user step by step through the battlefield board
 // (guide_config), or opening a notice of the beginner lesson; a harvestable creature (herb.creature,
-// 3700) gathered for its collect time; the battlefield (map 3700, battlefield.dungeon), whose main
-// screen shows the board with the server's ranking, left by the battle interface's exit.
+// 3700) gathered for its collect time, and a quest item with a using time (scroll.sitem, 3710) used
+// through the same progress; the battlefield (map 3700, battlefield.dungeon), whose main screen
+// shows the board with the server's ranking, left by the battle interface's exit.
 [Collection("Engine")]
 public class Jobs_Guides_Tests
 {
@@ -160,6 +161,50 @@ public class Jobs_Guides_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_OpCollection_Response, new PBMsgOpCollectionResponse { ret_code = 1, op_type = (int)EOpCollectType.enOpCollectType_Cancel, target_index = (int)Dataset });
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
             Assert.True(TestSupport.StepUntil(() => entities.GetEntity(Slot) == null));
+        }
+    }
+
+    // A quest item with a using time (scroll.sitem, 3710: three seconds) from the quest's tracking
+    // link: the use window's button opens the progress (collect_panel) instead of using it; it
+    // fills for the item's three seconds, then the scroll in the bag is used (MSG_ItemUse_Request,
+    // bag slot 0) and the progress closes.
+    [Fact]
+    public void TimedQuestItemIsUsedWhenItsProgressEnds()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        const string link = "<E=28,0,0,0,107,9>";
+        // Event 5: the goal is to use an item (EQuestEventType.EUseItem).
+        PBQuest quest = new PBQuest { quest_id = 107, quest_title = "quest_107", event_type = 5, quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN, quest_state = (uint)enQuestState.enAccepted, goal = new PBGoal() };
+        quest.goal.dyn_str = new PBDynStr { str_name = link + "scroll</E>" };
+        quest.goal.dyn_str.str_params.Add(new PBParam { param_str = "3710" });
+        PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
+        quests.quest_list.Add(quest);
+        ItemsWorld.Bag(2, 0, 3710);
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+            GameObject row = null;
+            Assert.True(TestSupport.StepUntil(() => (row = Jobs_Character_Tests.TrackedRow(link)) != null));
+            UICamera.Notify(row, "OnClick", null);
+            GameUIPanelBase use = TestSupport.Open("use_item_panel", "CUseItemPanel");
+            Assert.Equal("Scroll", Text(use.transform, "Anchor/Window/$l1"));
+            int before = server.Received.Count;
+            TestSupport.Click(use.gameObject, "Anchor/Window/btn1");
+            UISlider bar = TestSupport.Open("collect_panel", "CCollectPanel").transform.Find("Anchor/Window/bar").GetComponent<UISlider>();
+            Assert.False(TestSupport.Visible("use_item_panel"));
+            TestSupport.Steps(45);
+            Assert.InRange(bar.value, 0.45f, 0.6f);
+            Assert.DoesNotContain(server.Received.GetRange(before, server.Received.Count - before), line => line.StartsWith("MSG_ItemUse_Request"));
+            Assert.Equal(0ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request), 1));
+            Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("collect_panel"), 10));
+        }
+        finally
+        {
+            TestSupport.Close("collect_panel");
+            TestSupport.Close("use_item_panel");
+            quests.op_type = 2;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+            ItemsWorld.Bag(2, 0);
         }
     }
 
