@@ -86,19 +86,22 @@ public class ActivityManager : Singleton<ActivityManager>
             ActivityTabConf tab = new ActivityTabConf();
             tab.m_TabName = tabElement.GetAttribute("name");
             int.TryParse(tabElement.GetAttribute("type"), out tab.m_ActivityType);
-            foreach (System.Xml.XmlElement itemElement in tabElement.SelectNodes("item"))
-            {
-                ActiveItemConf item = new ActiveItemConf();
-                item.m_AcItem.m_ActSheetName = itemElement.GetAttribute("sheet");
-                tab.m_ActivityItemList.Add(item);
-            }
+            AddItemConfs(tabElement.SelectNodes("item"), tab.m_ActivityItemList);
             m_TabConfList.Add(tab);
         }
-        foreach (System.Xml.XmlElement itemElement in xmlDoc.SelectNodes("activity_config/guild/item"))
+        AddItemConfs(xmlDoc.SelectNodes("activity_config/guild/item"), m_GuildList);
+    }
+
+    /// <summary>
+    /// One entry for each "item" element, naming its activity entry sheet ("sheet").
+    /// </summary>
+    private static void AddItemConfs(System.Xml.XmlNodeList itemElements, List<ActiveItemConf> list)
+    {
+        foreach (System.Xml.XmlElement itemElement in itemElements)
         {
             ActiveItemConf item = new ActiveItemConf();
             item.m_AcItem.m_ActSheetName = itemElement.GetAttribute("sheet");
-            m_GuildList.Add(item);
+            list.Add(item);
         }
     }
 
