@@ -261,51 +261,65 @@ public class Jobs_Character_Tests
     [Fact]
     public void QuestItemIsUsedFromTheQuestsTrackingLink()
     {
-        GameServer server = TestSupport.EnterWorld();
-        const string link = "<E=28,0,0,0,106,9>";
-        // Event 5: the goal is to use an item (EQuestEventType.EUseItem).
-        PBQuest quest = new PBQuest { quest_id = 106, quest_title = "quest_106", event_type = 5, quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN, quest_state = (uint)enQuestState.enAccepted, goal = new PBGoal() };
-        quest.goal.dyn_str = new PBDynStr { str_name = link + "potion</E>" };
-        quest.goal.dyn_str.str_params.Add(new PBParam { param_str = "2" });
-        PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
-        quests.quest_list.Add(quest);
+        TestSupport.EnterWorld();
+        PBQuestChangeResponse quests = UseItemQuest(106, "potion", 2);
         ItemsWorld.Bag(2, 0, 2);
         try
         {
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
-            GameObject row = null;
-            Assert.True(TestSupport.StepUntil(() => (row = TrackedRow(link)) != null));
-            UICamera.Notify(row, "OnClick", null);
-            GameUIPanelBase use = TestSupport.Open("use_item_panel", "CUseItemPanel");
+            GameUIPanelBase use = UseWindowFromTheLink(quests);
             Assert.Equal(Singleton<SheetManager>.GetInstance().GetItemSheet(2).m_Name, Text(use, "Anchor/Window/$l1"));
             TestSupport.Click(use.gameObject, "Anchor/Window/btn1");
             Assert.Equal(0ul, ItemsWorld.Field(TestSupport.Request(EDalrotecMessageId.MSG_ItemUse_Request), 1));
             Assert.False(TestSupport.Visible("use_item_panel"));
 
-            quest.quest_state = (uint)enQuestState.enCommitted;
+            quests.quest_list[0].quest_state = (uint)enQuestState.enCommitted;
             quests.op_type = 1;
             TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
-            Assert.True(TestSupport.StepUntil(() => TrackedRow("Hand in") != null));
+            Assert.True(TestSupport.StepUntil(() => Jobs_World_Tests.TrackedRow(Tracking, "Hand in") != null));
         }
         finally
         {
             TestSupport.Close("use_item_panel");
-            quests.op_type = 2;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
-            ItemsWorld.Bag(2, 0);
+            QuestDropped(quests);
         }
     }
 
-    // The shown quest tracking row whose link label (l1) holds the text.
-    internal static GameObject TrackedRow(string text)
+    // An accepted quest whose goal is to use an item (event 5, EQuestEventType.EUseItem) where the
+    // user stands: its tracking link (<E=28,0,0,0,id,9>) names the item, and its parameter the
+    // item's sheet.
+    internal static PBQuestChangeResponse UseItemQuest(uint id, string item, uint sheet)
     {
-        foreach (Transform row in TestSupport.Find("main_interface_panel", "quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1").transform)
-        {
-            ExUIRichLabel label = row.gameObject.activeSelf ? ObjectCommon.GetChildComponent<ExUIRichLabel>(row.gameObject, "l1") : null;
-            if (label != null && label.text.Contains(text))
-                return row.gameObject;
-        }
-        return null;
+        PBQuest quest = new PBQuest { quest_id = id, quest_title = "quest_" + id, event_type = 5, quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN, quest_state = (uint)enQuestState.enAccepted, goal = new PBGoal() };
+        quest.goal.dyn_str = new PBDynStr { str_name = UseLink(id) + item + "</E>" };
+        quest.goal.dyn_str.str_params.Add(new PBParam { param_str = sheet.ToString() });
+        PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
+        quests.quest_list.Add(quest);
+        return quests;
+    }
+
+    const string Tracking = "quest_tracking_panel/Anchor/Window/TaskList/sv/ExUIGrid/ExUIDragPanelContents/lv1";
+
+    static string UseLink(uint id)
+    {
+        return "<E=28,0,0,0," + id + ",9>";
+    }
+
+    // The quest given to the user; its tracking link pressed opens the use window.
+    internal static GameUIPanelBase UseWindowFromTheLink(PBQuestChangeResponse quests)
+    {
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+        GameObject row = null;
+        Assert.True(TestSupport.StepUntil(() => (row = Jobs_World_Tests.TrackedRow(Tracking, UseLink(quests.quest_list[0].quest_id))) != null));
+        UICamera.Notify(row, "OnClick", null);
+        return TestSupport.Open("use_item_panel", "CUseItemPanel");
+    }
+
+    // The quest taken away from the user, and the bag's first slot emptied.
+    internal static void QuestDropped(PBQuestChangeResponse quests)
+    {
+        quests.op_type = 2;
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
+        ItemsWorld.Bag(2, 0);
     }
 
     // A sword (item sheet 20, battle score 120) the server adds to the empty bag is better than

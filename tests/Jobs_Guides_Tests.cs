@@ -172,21 +172,11 @@ public class Jobs_Guides_Tests
     public void TimedQuestItemIsUsedWhenItsProgressEnds()
     {
         GameServer server = TestSupport.EnterWorld();
-        const string link = "<E=28,0,0,0,107,9>";
-        // Event 5: the goal is to use an item (EQuestEventType.EUseItem).
-        PBQuest quest = new PBQuest { quest_id = 107, quest_title = "quest_107", event_type = 5, quest_type = (uint)enQuestType.MISSION_TYPE_ZHENGZHUAN, quest_state = (uint)enQuestState.enAccepted, goal = new PBGoal() };
-        quest.goal.dyn_str = new PBDynStr { str_name = link + "scroll</E>" };
-        quest.goal.dyn_str.str_params.Add(new PBParam { param_str = "3710" });
-        PBQuestChangeResponse quests = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
-        quests.quest_list.Add(quest);
+        PBQuestChangeResponse quests = Jobs_Character_Tests.UseItemQuest(107, "scroll", 3710);
         ItemsWorld.Bag(2, 0, 3710);
         try
         {
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
-            GameObject row = null;
-            Assert.True(TestSupport.StepUntil(() => (row = Jobs_Character_Tests.TrackedRow(link)) != null));
-            UICamera.Notify(row, "OnClick", null);
-            GameUIPanelBase use = TestSupport.Open("use_item_panel", "CUseItemPanel");
+            GameUIPanelBase use = Jobs_Character_Tests.UseWindowFromTheLink(quests);
             Assert.Equal("Scroll", Text(use.transform, "Anchor/Window/$l1"));
             int before = server.Received.Count;
             TestSupport.Click(use.gameObject, "Anchor/Window/btn1");
@@ -202,9 +192,7 @@ public class Jobs_Guides_Tests
         {
             TestSupport.Close("collect_panel");
             TestSupport.Close("use_item_panel");
-            quests.op_type = 2;
-            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, quests);
-            ItemsWorld.Bag(2, 0);
+            Jobs_Character_Tests.QuestDropped(quests);
         }
     }
 

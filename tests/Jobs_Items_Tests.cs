@@ -186,9 +186,11 @@ public class Jobs_Items_Tests
 
         try
         {
-            // The potions' tip, and its use button: the count window for the stack.
+            // The potions' tip, under the item's name, and its use button: the count window for
+            // the stack.
             TestSupport.Click(grid.gameObject, "0");
             GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
+            Assert.Equal("Potion", tip.transform.Find("Anchor/Window1/name").GetComponent<UILabel>().text);
             TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
             GameUIPanelBase count = TestSupport.Open("input_num_panel", "ConsignNBInputPanel");
             UIInput input = count.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>();

@@ -6,8 +6,9 @@ using ZentaRix;
 
 // The texts that windows draw, from the main game state (TestSupport.EnterWorld): a help button's
 // help (client_help_config), the server's message texts on the message board and its screen prompt
-// (client_config's channels), the team window's values in their phrases (static_string), a bag
-// item's name (its sheet), and the announcements the login server serves.
+// (client_config's channels), the team window's values in their phrases (static_string) and the
+// announcements the login server serves; a bag item's name (its sheet) in its tip is checked by the
+// bag test (Jobs_Items_Tests).
 [Collection("Engine")]
 public class Jobs_Texts_Tests
 {
@@ -76,27 +77,6 @@ public class Jobs_Texts_Tests
         Assert.Equal("Power: 1234", Text(team, "Anchor/Window/list/t0/l_pwr"));
         TestSupport.Close("team_panel");
         Jobs_Social_Tests.OutOfTheTeam(tracking);
-    }
-
-    // A potion in the bag: its tip names the item.
-    [Fact]
-    public void ABagItemsTipShowsItsName()
-    {
-        ItemsWorld.Enter();
-        TestSupport.Menu(1);
-        GameUIPanelBase bag = TestSupport.Open("package_panel", "CPackagePanel");
-        ItemsWorld.Bag(1, 0, 2);
-        try
-        {
-            TestSupport.Click(bag.transform.Find("Anchor/Window/ListView").gameObject, "0");
-            GameUIPanelBase tip = TestSupport.Open("tips_panel", "UIToolTipPanel");
-            Assert.Equal("Potion", Text(tip, "Anchor/Window1/name"));
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            ItemsWorld.CloseAll();
-        }
     }
 
     // The update control names the login server as its news address (as the shipped one names

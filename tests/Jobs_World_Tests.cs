@@ -19,7 +19,7 @@ public class Jobs_World_Tests
     }
 
     // The shown row of a main-screen list whose link label (l1) holds the given text.
-    static GameObject TrackedRow(string list, string text)
+    internal static GameObject TrackedRow(string list, string text)
     {
         foreach (Transform row in TestSupport.Find("main_interface_panel", list).transform)
         {
