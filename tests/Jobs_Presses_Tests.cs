@@ -54,7 +54,8 @@ public class Jobs_Presses_Tests
 
     // The welfare window's new-server tab, with the server's new-server data: its login reward of
     // day 2 (day 1's taken) and the bought fund's reward of day 1, each claimed by its button and
-    // marked taken by the server's answer, and the seven-day task of day 1 claimed.
+    // marked taken by the server's answer, and the seven-day task of day 1 (from the server's config
+    // notice: its text and reward) claimed.
     [Fact]
     public void NewServerPageRewardsClaimed()
     {
@@ -78,6 +79,10 @@ public class Jobs_Presses_Tests
         PBNewRoleRoleDataOne bought = new PBNewRoleRoleDataOne { corn_idx = 1, buy_state = enNewRoleBuyState.enNewRoleBuyState_HasBuy };
         bought.role_reward_state.Add(new PBNewRoleRoleDataState { day_th = 1, get_state = enRewardState.enRewardState_UnGet });
         TestSupport.Deliver(EDalrotecMessageId.MSG_NewRoleAct_SyncInfo_Notice, new PBMsgNewRoleRoleDataNotice { pb_one = { bought } });
+        PBMsgNewservreActivityCfgNotice tasks = new PBMsgNewservreActivityCfgNotice();
+        tasks.playerlevel.Add(new PBMsgNewserverActivityLevel { day = 1, id = 11, level = 30, rewardList = new PBMsgNewserverItemList
+            { item_list = { new PBMsgNewserverItem { sheetid = "potion.sitem", num = 2 } } } });
+        TestSupport.Deliver(EDalrotecMessageId.Msg_Newserver_Activity_Cfg_Notice, tasks);
         PBMsgNewserverActivityStateNotice week = new PBMsgNewserverActivityStateNotice { day = 1 };
         week.state_list.Add(new PBMsgNewserverActivityStateList { days = 1, id = 11, state = (int)Activity7DaysStauts.TAWARD_CAN_GET, cur = 5, max = 5 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, week);
@@ -105,8 +110,10 @@ public class Jobs_Presses_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_NewRoleAct_GetReward_Response, new PBMsgNewRoleGetReward_Response { ret_code = 1, dayth = 1, reward_state = (uint)enRewardState.enRewardState_Get });
             Assert.True(rows.Cast<Transform>().Single(r => r.gameObject.activeSelf).Find("ss").gameObject.activeSelf);
 
-            // Day 1's tab: its task's reward.
+            // Day 1's tab: its task's text and reward, claimed.
             TestSupport.Click(page.gameObject, "listview1/ListView/2");
+            Assert.Equal("Reach Lv.30:5/5", page.Find("7day/listview/ListView/0/name").GetComponent<ExUIRichLabel>().text);
+            Assert.Equal("2", page.Find("7day/listview/ListView/0/it0/l2").GetComponent<UILabel>().text);
             TestSupport.Click(page.gameObject, "7day/listview/ListView/0/btn1");
             Assert.Equal("MSG_NewServer_Activity_Request 1=2 2=22", TestSupport.Request(EDalrotecMessageId.MSG_NewServer_Activity_Request));
         }

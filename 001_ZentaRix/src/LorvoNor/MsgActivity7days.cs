@@ -7,8 +7,8 @@ namespace LorvoNor
 {
     /// <summary>
     /// 新服七日活动消息: takes the reward of one task (day, task id) of the new-server activity,
-    /// the arena-rank tasks through their own request; the task states the server sends go to
-    /// Activity7DaysManager.
+    /// the arena-rank tasks through their own request; the tasks and task states the server sends
+    /// go to Activity7DaysManager.
     /// </summary>
     public class MsgActivity7days : MsgSuperFather
     {
@@ -16,6 +16,13 @@ namespace LorvoNor
         {
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, OnActivityStateNotice);
             AddDalrotecMessageHandler(EDalrotecMessageId.MSG_NewServer_Activity_Response, OnAwardGetResponse);
+            AddDalrotecMessageHandler(EDalrotecMessageId.Msg_Newserver_Activity_Cfg_Notice, OnActivityCfgNotice);
+        }
+
+        public static void OnActivityCfgNotice(ref BitMemStream msg)
+        {
+            PBMsgNewservreActivityCfgNotice pb = msg.ReadPB<PBMsgNewservreActivityCfgNotice>();
+            Singleton<Activity7DaysManager>.GetInstance().OnActivityCfgNotice(pb);
         }
 
         public static void OnActivityStateNotice(ref BitMemStream msg)

@@ -5,8 +5,9 @@ using ZentaRix;
 namespace T3GameClient
 {
     /// <summary>
-    /// The seven-days activity of new servers: the tasks of each day (1..DayCount) with their
-    /// progress and reward state as the server's state notices report them, the day the server
+    /// The seven-days activity of new servers: the tasks of each day (1..DayCount) with their kind,
+    /// text and reward as the server's config notice gives them and their progress and reward
+    /// state as its state notices report them, the day the server
     /// has reached (mNewserverActivityDay) and the red-dot count of rewards waiting to be taken.
     /// </summary>
     public class Activity7DaysManager : Singleton<Activity7DaysManager>
@@ -67,6 +68,85 @@ namespace T3GameClient
             }
             RefreshNewServerDot();
             Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GERefreshActivity7DaysTask);
+        }
+
+        /// <summary>
+        /// The server's config notice: each entry of its lists becomes the task of its day and id,
+        /// with its reward and the list's static_string phrase formatted with the entry's goals.
+        /// Tells the panels.
+        /// </summary>
+        public void OnActivityCfgNotice(PBMsgNewservreActivityCfgNotice notice)
+        {
+            if (notice == null)
+            {
+                return;
+            }
+            foreach (PBMsgNewserverActivityEquipUp e in notice.equipup)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerEquipUp", e.equipnum, e.level, e.quality));
+            }
+            foreach (PBMsgNewserverActivityArena e in notice.arena)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Arena, e.rewardList, TaskDesc("NewServerArena", e.rank));
+            }
+            foreach (PBMsgNewserverActivityEquipVita e in notice.equipvita)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerEquipVita", e.equipnum, e.vita));
+            }
+            foreach (PBMsgNewserverActivityEquipAttr e in notice.equipattr)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerEquipAttr", e.equipnum, e.attrnum));
+            }
+            foreach (PBMsgNewserverActivityGems e in notice.gemsslot)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerGemsSlot", e.slotnum));
+            }
+            foreach (PBMsgNewserverActivityPetskill e in notice.petskill)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerPetSkill", e.skillnum, e.level));
+            }
+            foreach (PBMsgNewserverActivityLevel e in notice.playerlevel)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerPlayerLevel", e.level));
+            }
+            foreach (PBMsgNewserverActivityBattlescore e in notice.battlescore)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerBattleScore", e.battlescore));
+            }
+            foreach (PBMsgNewserverActivityEquipEnchance e in notice.equipenchance)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerEquipEnchance", e.equipnum, e.enchance));
+            }
+            foreach (PBMsgNewserverActivityYuanshen e in notice.yuanshen)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerYuanshen", e.level));
+            }
+            foreach (PBMsgNewservreActivityPetQuality e in notice.petquality)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerPetQuality", e.pet_num, e.pet_quality));
+            }
+            foreach (PBMsgNewserverActivityLearnGuildSkill e in notice.learnguildskill)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerLearnGuildSkill", e.learn_num));
+            }
+            foreach (PBMsgNewserverActivityGuildSkillLevel e in notice.guildskilllevel)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerGuildSkillLevel", e.skill_num, e.skill_level));
+            }
+            foreach (PBMsgNewserverActivityHonor e in notice.honorvalue)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerHonor", e.honor));
+            }
+            foreach (PBMsgNewserverActivityWeixin e in notice.wenxin)
+            {
+                AddTask(e.day, e.id, Activity7DaysDataType.Normal, e.rewardList, TaskDesc("NewServerWenxin"));
+            }
+            Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GERefreshActivity7DaysTask);
+        }
+
+        private static string TaskDesc(string key, params object[] goals)
+        {
+            return string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal(key), goals);
         }
 
         /// <summary>
@@ -131,23 +211,10 @@ namespace T3GameClient
             return new List<Activity7DaysData>();
         }
 
-        public void SetDayDesc(int day, string desc)
-        {
-            mDayDesc[day] = desc == null ? string.Empty : desc;
-        }
-
         public string GetDayDesc(int day)
         {
             string desc;
             return mDayDesc.TryGetValue(day, out desc) ? desc : string.Empty;
-        }
-
-        public void SetTaskProgressFormat(string format)
-        {
-            if (!string.IsNullOrEmpty(format))
-            {
-                mTaskProgressFormat = format;
-            }
         }
 
         /// <summary>Format of a task's progress, {0} current and {1} goal.</summary>
