@@ -43,6 +43,8 @@ public class Jobs_Character_Tests
             TestSupport.Click(background.gameObject, "rAnchor/Tab1");
             GameUIPanelBase property = TestSupport.Open("property_property_panel", "CPropertyPropertyPanel");
             Assert.False(TestSupport.Visible("property_attribute_panel"));
+            Assert.Equal(TestSupport.CharacterName, Text(property, "cAnchor/Window/Show/name"));
+            Assert.Equal("Battle power: " + EntityManager.GetInstance().GetUserEntity().GetBatScoreStr(), Text(property, "cAnchor/Window/Show/l1Value"));
             PBMsgRefreshPropertyNotice notice = new PBMsgRefreshPropertyNotice { Level = 1, CharProperty = new PBMsgCharProperty { CurHP = 80, MaxHP = 100, CurMP = 30, MaxMP = 50, Str = 12, PAttackMin = 5, PAttackMax = 9 } };
             TestSupport.Deliver(EDalrotecMessageId.MSG_RefreshProperty_Notice, notice);
             Assert.Equal("80/100", Text(property, "cAnchor/Window/information/hp_1"));

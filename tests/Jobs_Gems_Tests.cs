@@ -108,6 +108,7 @@ public class Jobs_Gems_Tests
             Transform places = mall.transform.Find("Anchor/consign/sell/ListView");
             Assert.NotNull(places.Find("1"));
             Assert.Null(places.Find("2"));
+            Assert.True(places.Find("0/tip").gameObject.activeSelf);
 
             TestSupport.Click(places.gameObject, "0/b_buy_M");
             GameUIPanelBase sell = TestSupport.Open("mallsell_panel", "CMallSellPanel");
@@ -124,6 +125,7 @@ public class Jobs_Gems_Tests
             TestSupport.Click(sell.gameObject, "Anchor/Window/b_close");
             Assert.Equal("60", places.Find("0/price").GetComponent<UILabel>().text);
             Assert.Equal(2u, places.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+            Assert.False(places.Find("0/tip").gameObject.activeSelf);
 
             Jobs_Guild2_Tests.Confirmed(places, "0/b_buy_M");
             Assert.Equal("MSG_Consign_Down_Request 1=9", TestSupport.Request(EDalrotecMessageId.MSG_Consign_Down_Request));

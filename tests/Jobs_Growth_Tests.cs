@@ -170,8 +170,10 @@ public class Jobs_Growth_Tests
         TestSupport.Click(stages.gameObject, "1/btn0");
         GameUIPanelBase info = Open<GameUIPanelBase>("battle_info_panel");
         Assert.Equal("[b]Keep[/b]", Text(info, "Anchor/Window/Titlebtn/Title"));
-        // Its reward config's item (the jade, sheet 2302) is shown; the set-up ran through.
+        // Its reward config's item (the jade, sheet 2302) and its first-clear reward (the ruby, 2301)
+        // are shown; the set-up ran through.
         Assert.Equal(2302u, info.transform.Find("Anchor/Window/Award/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        Assert.Equal(2301u, info.transform.Find("Anchor/Window/Award/it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
         lock (TestSupport.Log)
             Assert.DoesNotContain(TestSupport.Log.GetRange(logged, TestSupport.Log.Count - logged), l => l.Contains("Exception"));
         TestSupport.Click(info.gameObject, "Anchor/Window/Btn3");

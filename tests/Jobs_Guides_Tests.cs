@@ -72,6 +72,8 @@ public class Jobs_Guides_Tests
 
                 TestSupport.Click(board.gameObject, "Anchor/Window/b_select");
                 Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("skill_select_panel")));
+                // No enemy to list: the empty list's note shows its key (static_string has no phrase for it).
+                Assert.Equal("cst_no_context_0", TestSupport.Find("skill_select_panel", "Anchor/window/none/LabelTip").GetComponent<ExUIRichLabel>().text);
                 TestSupport.Steps(10);
                 Assert.False(GameUIManager.instance.IsPanelVisible("guide_focus_panel"));
             }

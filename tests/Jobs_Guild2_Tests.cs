@@ -237,6 +237,7 @@ public class Jobs_Guild2_Tests
             Transform row = active.transform.Find("Anchor/Window/list/item0");
             Assert.Equal("GuildBoss", row.Find("l0").GetComponent<UILabel>().text);
             Assert.Equal("500", row.Find("l2").GetComponent<UILabel>().text);
+            Assert.Equal("", row.Find("l3").GetComponent<UILabel>().text);
             UISprite state = row.Find("btn0/img").GetComponent<UISprite>();
             Assert.Equal("queding", state.spriteName);
             TestSupport.Click(row.gameObject, "btn0");
@@ -341,6 +342,7 @@ public class Jobs_Guild2_Tests
             Assert.Equal("100", Text(levelup, "Anchor/Window/l1value"));
             Assert.Equal("SkillTowerLv1", Text(levelup, "Anchor/Window/details"));
             Assert.Equal("1", Text(levelup, "Anchor/Window/l2_1"));
+            Assert.Equal(Common.ClientTime.GetDataTime(0).ToString("HH:mm:ss"), Text(levelup, "Anchor/Window/l0value"));
             TestSupport.Click(levelup.gameObject, "Anchor/Window/btn4");
             Assert.Equal("MSG_BuildingLvUp_Request 1=1", TestSupport.Request(EDalrotecMessageId.MSG_BuildingLvUp_Request));
             SocialWorld.Answer(EDalrotecMessageId.MSG_BuildingLvUp_Response, new PBBuildingLvUpResponse { ret_code = 1, building = new PBBuilding { type = PBEGuildingBuildingType.eGuildBuilding_SkillTower, level = 1 } });

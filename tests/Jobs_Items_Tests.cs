@@ -438,6 +438,11 @@ public class Jobs_Items_Tests
         buy = TestSupport.Open("mallbuy_panel", "SuperBuyPanel");
         TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
         Assert.False(ItemsWorld.Sent(EDalrotecMessageId.MSG_MallGoodsBuy_Request));
+
+        // Its cell shows the potion; pressed, it opens the potion's tip.
+        Assert.Equal(2u, buy.transform.Find("Anchor/Window/lv2/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
+        TestSupport.Click(buy.gameObject, "Anchor/Window/lv2/it1");
+        Assert.Equal("Potion", TestSupport.Open("tips_panel", "UIToolTipPanel").transform.Find("Anchor/Window1/name").GetComponent<UILabel>().text);
     }
 
     [Fact]

@@ -88,6 +88,7 @@ public class Jobs_Runes_Tests
         {
             GameUIPanelBase levelUp = OpenLevelUp();
             Assert.Equal("1", levelUp.transform.Find("Anchor/p1/l4").GetComponent<UILabel>().text);
+            Assert.Equal(40u, levelUp.transform.Find("Anchor/p1/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
             // The bag's level-1 rune is picked as material at once.
             Assert.NotNull(levelUp.transform.Find("Anchor/p2/list/ListView/0"));
 

@@ -206,6 +206,14 @@ public class Jobs_Social_Tests
         Assert.Equal("MSG_FriendGiveEnergy_Request 2=8484", TestSupport.Request(EDalrotecMessageId.MSG_FriendGiveEnergy_Request));
         TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateTFriends_Notice, new PBMsgFriendUpdateTFriendsNotice { char_id = 4242, friend_type = (int)EFriendType.EFriendType_Normal, key_type = EFriendUpdateType.EFriendUpdateType_GiveState, sint_val = 1 });
         Assert.False(bob().Find("b2").GetComponent<UIButton>().isEnabled);
+
+        // The invitation tab shows invite_conf_client's rewards: the invitee's jade, and the invite
+        // tiers' potion and messenger tiers' ruby in their lists.
+        TestSupport.Click(friends.gameObject, "rAnchor/Tab1");
+        TestSupport.Click(friends.gameObject, "Anchor/invitation/Tab0");
+        Func<string, uint> shown = path => friends.transform.Find("Anchor/invitation/" + path).GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID;
+        string tier = "/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1/it";
+        Assert.Equal(new uint[] { 2302, 2, 2301 }, new[] { "gift/reward/it0", "ready" + tier, "kakao" + tier }.Select(shown));
         TestSupport.Close("friends_panel");
     }
 
@@ -676,6 +684,11 @@ public class Jobs_Social_Tests
         Transform row = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1");
         Assert.True(row.gameObject.activeSelf);
         Assert.Contains("North", row.Find("l1").GetComponent<ExUIRichLabel>().text);
+        // The battle, selected, asks for its bids: the server's one (Wolves) is listed.
+        PBMsgApplyRankResponse bids = new PBMsgApplyRankResponse { battle_id = 77 };
+        bids.apply_list.Add(new PBIMBattleApply { battle_id = 77, guild_id = 9, guild_name = "Wolves", apply = 300 });
+        SocialWorld.Answer(EDalrotecMessageId.MSG_ApplyRank_Response, bids);
+        Assert.Equal("Wolves", bidding.transform.Find("Anchor/Window/List1/sv/ExUIGrid/ExUIDragPanelContents/lv1/it1/l1").GetComponent<UILabel>().text);
         return row;
     }
 }

@@ -340,6 +340,7 @@ public class Jobs_TeamChat_Tests
         Assert.Equal(2, rows.Length);
         Assert.EndsWith("5 ", rows[0].Find("award").GetComponent<UIRichLabel>().text);
         Assert.EndsWith("2 ", rows[1].Find("award").GetComponent<UIRichLabel>().text);
+        Assert.False(awards.transform.Find("Window/l4").gameObject.activeSelf);
         TestSupport.Click(awards.gameObject, "Window/Btn0");
         Assert.False(GameUIManager.instance.IsPanelVisible("rank_award_panel"));
         TestSupport.Close("rank_panel");
