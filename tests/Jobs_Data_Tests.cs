@@ -121,15 +121,20 @@ public class Jobs_Data_Tests
     }
 
     // The guild window's activity tab asks the bosses' state and lists activity_config's guild
-    // entry, the guild boss; its row pressed shows the boss in the details.
+    // entry, the guild boss; its row pressed shows the boss in the details, closed by the server's
+    // list (guildboss.dungeon, 3900). The leader's button asks to open it at guild_boss_cfg's first
+    // cost and, confirmed, opens it; the server's answer shows it open.
     [Fact]
-    public void TheGuildActivityTabListsTheGuildBoss()
+    public void TheGuildActivityTabListsTheGuildBossAndOpensIt()
     {
         Jobs_Guild2_Tests.Leader(1, guild =>
         {
             Jobs_Guild2_Tests.Details();
             TestSupport.Click(GameUIManager.instance.GetWindow("guild_background_panel").gameObject, "rAnchor/Tab2");
             TestSupport.Request(EDalrotecMessageId.MSG_GuildBossStatus_Request);
+            PBMsgGuildBossStatusResponse status = new PBMsgGuildBossStatusResponse();
+            status.closed_boss.Add(3900);
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildBossStatus_Response, status);
             GameUIPanelBase activity = TestSupport.Open("guild_activity_panel", "CGuildActivityPanel");
             Transform rows = activity.transform.Find("Anchor/Window/list/ListView");
             Assert.Equal(new[] { "[b]GuildBoss[/b]" }, Jobs_Social_Tests.Shown(rows, "Label1"));
@@ -137,6 +142,16 @@ public class Jobs_Data_Tests
             TestSupport.Click(rows.gameObject, "0");
             Assert.Equal("GuildBoss", Text(activity, "Anchor/Window/Label3"));
             Assert.Equal("guildboss.activity_entry", GuildManager.Instance.m_SelectActivityGuildSheetName);
+            Assert.All(new[] { "it0", "it1", "it2" }, cell => Assert.NotNull(activity.transform.Find("Anchor/Window/" + cell).GetComponent<UIGameItemEx2>()));
+            Assert.Equal("MEET_OPEN", Text(activity, "Anchor/Window/Btn0/l1"));
+
+            TestSupport.Click(activity.gameObject, "Anchor/Window/Btn0");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            Assert.Equal("Summon the guild boss for 500?", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
+            Assert.Equal("MSG_OpenGuildBoss_Request 1=\"guildboss.dungeon\"", TestSupport.Request(EDalrotecMessageId.MSG_OpenGuildBoss_Request));
+            SocialWorld.Answer(EDalrotecMessageId.MSG_OpenGuildBoss_Response, new PBOpenGuildBossResponse { ret_code = 1, boss_info = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open } });
+            Assert.Equal("SummonBoss_Enter", Text(activity, "Anchor/Window/Btn0/l1"));
         });
     }
 
