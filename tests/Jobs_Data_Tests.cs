@@ -1,3 +1,4 @@
+using System.Linq;
 using T3GameClient;
 using UnityEngine;
 using Xunit;
@@ -142,7 +143,7 @@ public class Jobs_Data_Tests
             TestSupport.Click(rows.gameObject, "0");
             Assert.Equal("GuildBoss", Text(activity, "Anchor/Window/Label3"));
             Assert.Equal("guildboss.activity_entry", GuildManager.Instance.m_SelectActivityGuildSheetName);
-            Assert.All(new[] { "it0", "it1", "it2" }, cell => Assert.NotNull(activity.transform.Find("Anchor/Window/" + cell).GetComponent<UIGameItemEx2>()));
+            Assert.Equal(new[] { "potion.sitem", "ruby.sitem" }, new[] { "it0", "it1" }.Select(cell => activity.transform.Find("Anchor/Window/" + cell).GetComponent<UIGameItemEx2>().GetSheet().sheetID.Name));
             Assert.Equal("MEET_OPEN", Text(activity, "Anchor/Window/Btn0/l1"));
 
             TestSupport.Click(activity.gameObject, "Anchor/Window/Btn0");
