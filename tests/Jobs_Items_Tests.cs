@@ -158,6 +158,47 @@ public class Jobs_Items_Tests
         Assert.DoesNotContain(ItemsWorld.Server.Received, l => l.StartsWith("USER:BUY_NOTIFY"));
     }
 
+    // For a player who has never paid, the top-up window's first tab is the first top-up page: it
+    // shows his class's reward (client_config's RechargeRewards); its claim opens the mail, where
+    // the reward comes, reading the mail it came in; its "go top up" opens the recharge offers.
+    [Fact]
+    public void FirstTopUpPageShowsItsRewardAndItsClaimReadsTheRewardMail()
+    {
+        ItemsWorld.Enter();
+        PBMail mail = new PBMail { mail_id = 9, title = "First top-up", send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+        PBMailResponse box = new PBMailResponse { change_type = 0 };
+        box.mail_list.Add(mail);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
+        try
+        {
+            TestSupport.Menu(45);
+            GameUIPanelBase topUp = TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
+            TestSupport.Click(topUp.transform.Find("rAnchor/sv/ExUIGrid/ExUIDragPanelContents/mission").GetComponent<ExUIListViewTest>().GetElmBySlot(0).GetMObj(), ".");
+            Transform page = topUp.transform.Find("Anchor/Window/shouchong");
+            Assert.True(page.gameObject.activeSelf);
+            Assert.Equal("Potion", page.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().m_Name);
+            Assert.Equal("2", page.Find("it0/l2").GetComponent<UILabel>().text);
+
+            TestSupport.Click(page.gameObject, "b2");
+            TestSupport.Open("mail_panel", "CMailPanel");
+            Assert.Equal("MSG_MailBox_Require 1=1 2=9", TestSupport.Request(EDalrotecMessageId.MSG_MailBox_Require));
+            TestSupport.Close("mail_panel");
+
+            TestSupport.Click(page.gameObject, "b1");
+            TestSupport.Open("recharge_panel", "UIChargePanel");
+            Assert.False(GameUIManager.instance.IsPanelVisible("top_up_panel"));
+        }
+        finally
+        {
+            box.change_type = 3;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
+            TestSupport.Close("mail_panel");
+            ItemsWorld.CloseAll();
+            // Unloaded, so the next opening asks the mall info again.
+            GameUIManager.instance.RemoveWindow("top_up_panel");
+        }
+    }
+
     // The server's answer that the bag slot holds that many of the sheet.
     static void Stack(int slot, uint sheet, int quantity)
     {
