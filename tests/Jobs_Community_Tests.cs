@@ -59,13 +59,14 @@ public class Jobs_Community_Tests
     }
 
     // Two achievements as the server lists them, each with its goal (the progress its row shows):
-    // the photo one done, its title linking to the photo window (menu 114) with the quest's id, and
-    // the climb one in progress.
+    // the photo one done, rewarding two potions, its title linking to the photo window (menu 114)
+    // with the quest's id, and the climb one in progress.
     static PBQuestChangeResponse Achievements()
     {
         PBQuestChangeResponse achievements = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
         achievements.quest_list.Add(new PBQuest { quest_id = 301, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 3,
             quest_title = "Photo <E=" + (int)Common.GameEventID.GEUIOPENByID + ",114,301>", goal = new PBGoal() });
+        achievements.quest_list[0].rewards.Add(new PBReward { sheet_id = 2, quantity = 2 });
         achievements.quest_list.Add(new PBQuest { quest_id = 302, quest_type = (uint)Common.enQuestType.MISSION_TYPE_ACHIEVE, quest_state = 2, quest_title = "Climb", goal = new PBGoal() });
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, achievements);
         return achievements;
@@ -155,7 +156,7 @@ public class Jobs_Community_Tests
     }
 
     // Of the two achievements listed, the one in progress can't be claimed from its row, the done
-    // one is, and the server's removal drops it.
+    // one (its row showing its reward) is, and the server's removal drops it.
     [Fact]
     public void AchievementDoneIsClaimedFromItsRowAndTheOneInProgressIsNot()
     {
@@ -164,6 +165,8 @@ public class Jobs_Community_Tests
         try
         {
             Transform list = AchievementPage();
+            Assert.Equal("2", Row(list, "Photo").transform.Find("it0/l2").GetComponent<UILabel>().text);
+            Assert.False(Row(list, "Climb").transform.Find("it0").gameObject.activeSelf);
             int committed = ActivityWorld.Count(server, "MSG_QuestOther_Commit");
             TestSupport.Click(Row(list, "Climb"), "Btn0");
             TestSupport.Steps(10);

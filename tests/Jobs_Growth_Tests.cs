@@ -259,6 +259,37 @@ public class Jobs_Growth_Tests
         TestSupport.Close("welfare_panel");
     }
 
+    // The welfare window's card tab shows the month card the server reports, its gift (two potions)
+    // and time left; its claim asks the gift, and the server's answer that it is taken disables it.
+    [Fact]
+    public void WelfareMonthCardClaimsItsGift()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBMsgRoboletInfo card = new PBMsgRoboletInfo { active = true, expiration = ClientCommon.GetServerCurTime() + 2 * 86400, has_gift = true };
+        card.reward_list.Add(new PBMsgItemQuantity { sheet_id = 2, count = 2 });
+        server.SendProto(EDalrotecMessageId.MSG_Robolet_InfoImpulse, card);
+        Assert.True(TestSupport.StepUntil(() => VipManager.GetInstance().GetRoboletInfo() != null));
+        TestSupport.Menu(37);
+        CWelfarePanel panel = Open<CWelfarePanel>("welfare_panel");
+        try
+        {
+            TestSupport.Click(panel.gameObject, "Anchor/Window/bgwindow/rAnchor/Tab0");
+            Transform month = panel.transform.Find("Anchor/Window/yueka/yueka");
+            Assert.Equal("2", Text(month, "it0/l2"));
+            Assert.StartsWith("1d ", Text(month, "l3"));
+            TestSupport.Click(month.gameObject, "btn2");
+            server.WaitFor("USER:VIPCARD_GIFT_GET");
+
+            card.has_gift = false;
+            server.SendProto(EDalrotecMessageId.MSG_Robolet_InfoImpulse, card);
+            Assert.True(TestSupport.StepUntil(() => !month.Find("btn2").GetComponent<UIButton>().isEnabled));
+        }
+        finally
+        {
+            TestSupport.Close("welfare_panel");
+        }
+    }
+
     // The daily activity window asks the liveness and shows the server's answer, a granted one only.
     [Fact]
     public void DailyActivityPanelAsksTheLivenessAndShowsIt()
