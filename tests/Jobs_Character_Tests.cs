@@ -130,15 +130,19 @@ public class Jobs_Character_Tests
         }
     }
 
-    // The auto-battle page's potion, auto-buy, auto-team and pet-revive toggles pressed are kept
-    // (the window closed saves them) and shown so when it opens again.
+    // The auto-battle page's potion, auto-buy, auto-team and pet-revive toggles pressed, its HP, MP
+    // and pet HP levels for potions and the potion to buy are kept (the window closed saves them)
+    // and shown so when it opens again.
     [Fact]
-    public void SettingsKeepTheAutoBattleToggles()
+    public void SettingsKeepTheAutoBattleSettings()
     {
         TestSupport.EnterWorld();
         string[] toggles = { "notes1", "notes2", "notes3", "notes4" };
         string[] kept = { "ss.AutoUseMedicine", "ss.AutoBuyMedicine", "ss.AllowAddTeam", "ss.AutoReliveWhenPetDead" };
+        string[] levels = { "ss.PlayerUseHPValue", "ss.PlayerUseMPValue", "ss.PetUseHPValue" };
         bool[] before = new bool[toggles.Length];
+        float[] beforeLevels = new float[levels.Length];
+        int buy = PlayerPrefs.GetInt("ss.BuyMedicineSelIndex", 1);
         try
         {
             GameUIPanelBase options = Settings();
@@ -148,9 +152,20 @@ public class Jobs_Character_Tests
                 before[i] = options.transform.Find("Anchor/Window/p2/" + toggles[i]).GetComponent<UIToggle>().value;
                 TestSupport.Click(options.gameObject, "Anchor/Window/p2/" + toggles[i]);
             }
+            for (int i = 0; i < levels.Length; i++)
+            {
+                UISlider slider = options.transform.Find("Anchor/Window/p2/setting" + (i + 1) + "/slider").GetComponent<UISlider>();
+                beforeLevels[i] = slider.value;
+                slider.value = 0.25f * (i + 1);
+            }
+            TestSupport.Click(options.gameObject, "Anchor/Window/p2/notes2/type2");
             TestSupport.Close("option_panel");
             for (int i = 0; i < toggles.Length; i++)
                 Assert.Equal(!before[i], PlayerPrefs.GetInt(kept[i]) == 1);
+            for (int i = 0; i < levels.Length; i++)
+                Assert.Equal(0.25f * (i + 1), PlayerPrefs.GetFloat(levels[i]));
+            // (The potion to buy is read while auto-buy is on.)
+            Assert.Equal(before[1] ? buy : 3, PlayerPrefs.GetInt("ss.BuyMedicineSelIndex"));
 
             options = Settings();
             TestSupport.Click(options.gameObject, "Anchor/Window/b2");
@@ -160,6 +175,12 @@ public class Jobs_Character_Tests
                 // Pressed again, as they were.
                 TestSupport.Click(options.gameObject, "Anchor/Window/p2/" + toggles[i]);
             }
+            for (int i = 0; i < levels.Length; i++)
+            {
+                Assert.Equal(25 * (i + 1) + "%", options.transform.Find("Anchor/Window/p2/setting" + (i + 1) + "/label0").GetComponent<UILabel>().text);
+                options.transform.Find("Anchor/Window/p2/setting" + (i + 1) + "/slider").GetComponent<UISlider>().value = beforeLevels[i];
+            }
+            Assert.True(options.transform.Find("Anchor/Window/p2/notes2/type2").GetComponent<UIToggle>().value);
         }
         finally
         {
