@@ -5,8 +5,9 @@ using Xunit;
 using ZentaRix;
 
 // Presses and shown values that the views carry for their scripts: the chat line's and the rank
-// row's heads, the welfare window's new-server page, the main screen's experience bar and battle
-// power; each reached in the world (TestSupport.EnterWorld) as a user reaches it.
+// row's heads, the welfare window's new-server page, the main screen's experience bar and the
+// head's battle power, HP and money; each reached in the world (TestSupport.EnterWorld) as a user
+// reaches it.
 [Collection("Engine")]
 public class Jobs_Presses_Tests
 {
@@ -122,13 +123,17 @@ public class Jobs_Presses_Tests
     }
 
     // The main screen's experience bar (its maximum taken when the screen shows, as on a map change)
-    // and the head's battle power follow the server's updates.
+    // and the head's battle power, HP (the user's bar in its visual-property record) and money follow
+    // the server's updates.
     [Fact]
-    public void MainScreenExperienceBarAndBattlePowerFollowTheServersUpdate()
+    public void MainScreenExperienceBarAndHeadPowerHpAndMoneyFollowTheServersUpdate()
     {
         GameServer server = SocialWorld.Enter();
         GameObject bar = TestSupport.Find("main_interface_panel", "menu_panel/EAnchor/Window");
-        UILabel power = TestSupport.Find("main_interface_panel", "head_panel/HAnchor/Window/zhanlivalue").GetComponent<UILabel>();
+        Transform head = TestSupport.Find("main_interface_panel", "head_panel/HAnchor/Window").transform;
+        UILabel power = head.Find("zhanlivalue").GetComponent<UILabel>();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        int hp = user.GetCurShowHp(), maxHp = user.GetCurShowMaxHp();
         try
         {
             ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 1000));
@@ -141,9 +146,15 @@ public class Jobs_Presses_Tests
             Assert.True(server.SendGeneric("USER:BATTLE_SCORE", w => { int score = 1234, extra = 0; w.Serial(ref score); w.Serial(ref extra); }));
             TestSupport.Steps(30);
             Assert.Equal("[b]1234[/b]", power.text);
+            Joins_Tests.ServerGivesUserHp(server, user, 950, 1000);
+            Assert.True(TestSupport.StepUntil(() => head.Find("pb3/l1").GetComponent<UILabel>().text == "950/1000", 100));
+            TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_money = 4321 });
+            Assert.Equal("4321", head.Find("P3/l").GetComponent<UILabel>().text);
         }
         finally
         {
+            Joins_Tests.ServerGivesUserHp(server, user, hp, maxHp);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice());
             ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 0), ("CHARACTER_INFO:EXP", 0));
             server.SendGeneric("USER:BATTLE_SCORE", w => { int score = 0, extra = 0; w.Serial(ref score); w.Serial(ref extra); });
             TestSupport.Steps(30);

@@ -11,7 +11,7 @@ public class Joins_Tests
 {
     // The user's HP bar (property 17: the current value in the high 32 bits, the most in the
     // low) in a visual-property record from the server, at the place the user stands.
-    static void ServerGivesUserHp(GameServer server, UserEntity user, int cur, int max)
+    internal static void ServerGivesUserHp(GameServer server, UserEntity user, int cur, int max)
     {
         int x = 0, y = 0, z = 0;
         Vector3 at = user.GetPosition();

@@ -331,6 +331,30 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// The user's HP and MP bars the server sends (its visual-property record) are its scores'
+        /// current and most (ScoresManager, which the head and the potions read; Score copies them
+        /// only for AP), passed on to the score listeners.
+        /// </summary>
+        public override void UpdateHP(int curHp, int maxHp)
+        {
+            base.UpdateHP(curHp, maxHp);
+            SetScore(ScoresType.HP, curHp, maxHp);
+        }
+
+        public override void UpdateMP(int curMp, int maxMp)
+        {
+            SetScore(ScoresType.MP, curMp, maxMp);
+        }
+
+        private static void SetScore(ScoresType type, int current, int max)
+        {
+            Score score = Singleton<ScoresManager>.GetInstance().GetScore(type);
+            score.GetScoresInfo().Current = current;
+            score.GetScoresInfo().Max = max;
+            score.UpdateChanges();
+        }
+
+        /// <summary>
         /// Whether the player has chosen to show the VIP mark with the name (SS.VIP setting).
         /// </summary>
         public bool IsVipNameShow()
