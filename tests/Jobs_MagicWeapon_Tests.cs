@@ -77,6 +77,8 @@ public class Jobs_MagicWeapon_Tests
         {
             TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/Tab1");
+            foreach (string cell in new[] { "it0", "it1", "it2" })
+                Assert.NotNull(upgrade.transform.Find("Anchor/UpGrade/P1/" + cell).GetComponent<UIGameItemEx2>());
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P1/Btn0");
             GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
             Assert.DoesNotContain("VITEM_CONF_ERROR", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
@@ -98,13 +100,15 @@ public class Jobs_MagicWeapon_Tests
     }
 
     // A weapon levelled on its level page: the experience item pet_config names that the bag
-    // holds is chosen and fed (the swallow request with the weapon's id and the item), and the
-    // server's update and answer show the weapon's new level; no step throws.
+    // holds is chosen (the level, bar and count it reaches previewed by magic_weapon.xp_table) and
+    // fed (the swallow request with the weapon's id and the item), and the server's update and
+    // answer show the weapon's new level; no step throws.
     [Fact]
     public void AWeaponFedAnExperienceItemShowsItsNewLevel()
     {
         TestSupport.EnterWorld();
         int logged = TestSupport.Log.Count;
+        byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
         ItemsWorld.Bag(2, 0, 2102);
         TestSupport.Menu(32);
         GameUIPanelBase panel = TestSupport.Open("fabao_panel", "CFabao");
@@ -113,8 +117,8 @@ public class Jobs_MagicWeapon_Tests
         ExUIListViewTest list = panel.transform.Find("Anchor/Attribute/List/sv/ExUIGrid/ExUIDragPanelContents/lv1").GetComponent<ExUIListViewTest>();
         try
         {
-            // The weapon (level 3) chosen (its preview asked): the level page shows its level.
-            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 7001), ("MAGIC_WEAPON:0:SHEET", 2100), ("MAGIC_WEAPON:0:LEVEL", 3));
+            // The weapon (level 3) chosen (its preview asked) by a user of level 9: the level page shows its level.
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 7001), ("MAGIC_WEAPON:0:SHEET", 2100), ("MAGIC_WEAPON:0:LEVEL", 3), ("CHARACTER_INFO:LEVEL", 9));
             TestSupport.Click(list.GetElmBySlot(0).GetMObj(), ".");
             TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponTryAdvance_Request);
             Assert.Equal("Lv.3", Label(upgrade, "Anchor/UpGrade/P0/l6"));
@@ -123,6 +127,11 @@ public class Jobs_MagicWeapon_Tests
             // goes out with the weapon's id (the count ZigZag, shown doubled).
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P0/it1");
             Assert.Equal("1", Label(upgrade, "Anchor/UpGrade/P0/num"));
+            // All held (its 500 experience): level 3's 300 and 200 of level 4's 400.
+            TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P0/bMax");
+            Assert.Equal("Lv.4", Label(upgrade, "Anchor/UpGrade/P0/l6"));
+            Assert.Equal("200/400", Label(upgrade, "Anchor/UpGrade/P0/Bar0/Label"));
+            Assert.Equal(0.5f, upgrade.transform.Find("Anchor/UpGrade/P0/Bar0").GetComponent<UISlider>().value);
             TestSupport.Click(upgrade.gameObject, "Anchor/UpGrade/P0/Btn0");
             Assert.Equal("MSG_MagicWeaponSwallow_Request 1=7001 2={3={1=2102 2=2}}", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponSwallow_Request));
 
@@ -137,7 +146,7 @@ public class Jobs_MagicWeapon_Tests
         finally
         {
             ItemsWorld.Bag(2, 0);
-            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0));
+            ServerDatabase.Send(("MAGIC_WEAPON:0:ID", 0), ("MAGIC_WEAPON:0:SHEET", 0), ("MAGIC_WEAPON:0:LEVEL", 0), ("CHARACTER_INFO:LEVEL", levelBefore));
             Singleton<MagicWeaponManager>.GetInstance().m_CurWeapon = null;
             TestSupport.Click(panel.gameObject, "Anchor/BgWindow/Btn0");
         }
