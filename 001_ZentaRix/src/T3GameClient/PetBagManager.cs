@@ -43,7 +43,7 @@ namespace T3GameClient
                 }
 
                 int needCount = exchangeSheet.GetExchangeDebrisCount(itemSheet);
-                uint debrisSheetId = exchangeSheet.GetExchangeDebrisSheetId(itemSheet);
+                uint debrisSheetId = exchangeSheet.GetMagicExchangeDebrisSheetId(itemSheet);
                 if (needCount <= 0 || 0 == debrisSheetId)
                 {
                     continue;
