@@ -350,8 +350,8 @@ public class Jobs_Activities_Tests
         }
     }
 
-    // Menu 117: the battle push window of act30 books its battlefield; the server's match list turns
-    // the button to cancel.
+    // Menu 117: the battle push window of act30 (its award cell bound) books its battlefield; the
+    // server's match list turns the button to cancel; queued for another activity only, it asks first.
     [Fact]
     public void BattlePushBooksTheBattlefieldAndTheMatchListTurnsItToCancel()
     {
@@ -362,6 +362,7 @@ public class Jobs_Activities_Tests
         {
             UILabel label = panel.transform.Find("Anchor/Window/lv0/b1/Label").GetComponent<UILabel>();
             Assert.Equal("pvp_battle", label.text);
+            Assert.NotNull(panel.transform.Find("Anchor/Window/lv1/it0").GetComponent<UIGameItemEx2>());
             // act30.activity_entry: the battlefield (battlefield.dungeon, sheet 2403) under counter_battle_pk (30).
             TestSupport.Click(panel.gameObject, "Anchor/Window/lv0/b1");
             Assert.Equal("MSG_MatchSignedUp_Request 1=30 2=2403", TestSupport.Request(EDalrotecMessageId.MSG_MatchSignedUp_Request));
@@ -369,6 +370,12 @@ public class Jobs_Activities_Tests
             list.matchingList.Add(new PBMatchingActivity { func_type = (uint)ECounterType.counter_battle_pk, func_id = 2403 });
             TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, list);
             Assert.Equal("pvp_cancel_battle", label.text);
+            list.matchingList[0].func_type = (uint)ECounterType.counter_dungeon;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MatchList_Notice, list);
+            TestSupport.Click(panel.gameObject, "Anchor/Window/lv0/b1");
+            GameUIPanelBase affirm = TestSupport.Open("affirm_panel", "CAffirmPanel");
+            Assert.Equal("Leave this activity and enter another?", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
+            TestSupport.Click(affirm.gameObject, "Anchor/Window/b3");
         }
         finally
         {
