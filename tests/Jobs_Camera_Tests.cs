@@ -18,9 +18,10 @@ public class Jobs_Camera_Tests
         TestSupport.Steps(2);
     }
 
-    // Two fingers pinched in push the camera nearer the user; pinched out, they pull it farther.
+    // Two fingers pinched in (a positive step) take the camera farther from the user; pinched out,
+    // they bring it nearer.
     [Fact]
-    public void PinchInBringsTheCameraNearerAndPinchOutFarther()
+    public void PinchInTakesTheCameraFartherAndPinchOutNearer()
     {
         TestSupport.EnterWorld();
         // The fingers are on the scene: no widget under a touch (the last one pressed is left off).
@@ -34,10 +35,10 @@ public class Jobs_Camera_Tests
             TestSupport.Steps(5);
             float start = away();
             Pinch("On_PinchIn", 60f);
-            Assert.True(away() < start - 0.1f);
+            Assert.True(away() > start + 0.1f);
             start = away();
             Pinch("On_PinchOut", 60f);
-            Assert.True(away() > start + 0.1f);
+            Assert.True(away() < start - 0.1f);
         }
         finally
         {

@@ -225,10 +225,9 @@ public class Jobs_Gems_Tests
         }
     }
 
-    // The photo window's zoom: held, btn- (a positive speed) takes the camera nearer the user, btn+
-    // (a negative one) farther.
+    // The photo window's zoom: held, btn- takes the camera farther from the user, btn+ nearer.
     [Fact]
-    public void PhotoZoomButtonsMoveTheCameraNearerAndFarther()
+    public void PhotoZoomButtonsMoveTheCameraFartherAndNearer()
     {
         TestSupport.EnterWorld();
         TestSupport.Menu(114);
@@ -246,9 +245,9 @@ public class Jobs_Gems_Tests
                 UICamera.Notify(zoom, "OnPress", false);
                 TestSupport.Steps(2);
                 if (button == "btn-")
-                    Assert.True(away() < start - 0.1f);
-                else
                     Assert.True(away() > start + 0.1f);
+                else
+                    Assert.True(away() < start - 0.1f);
                 start = away();
             }
         }

@@ -246,8 +246,8 @@ public class PhotographPanel : GameUIPanelBase
     // zooming
     private void OnZoomInPress(GameObject go, bool isPress)
     {
-        // The zoom-in button uses a negative speed, which SmoothCameraAdvanced takes as a move
-        // farther from the target (a positive one nearer).
+        // The zoom-in button uses a negative speed, because positive values passed to
+        // SmoothCameraAdvanced zoom out.
         mZoomingSpeed = isPress ? -ZOOMING_SPEED : float.NaN;
     }
 
@@ -267,7 +267,7 @@ public class PhotographPanel : GameUIPanelBase
 
     private void OnZoomMove(GameObject go, Vector2 delta)
     {
-        // Dragging down from the press point gives a positive offset, which moves nearer. For
+        // Dragging down from the press point gives a positive offset, which zooms out. For
         // example, 60 px down gives 0.15 * 60 = 9, and 200 px down is capped at 20.
         float offsetY = mZoomMoveStart.y - UICamera.currentTouch.pos.y;
         mZoomingSpeed = ZOOMING_SPEED_PER_DIP * offsetY;

@@ -93,12 +93,12 @@ public class SmoothCameraAdvanced : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the camera nearer the target by delta (farther when negative), within Distance's
+    /// Moves the camera farther from the target by delta (nearer when negative), within Distance's
     /// range.
     /// </summary>
     public static void SetControls(float delta)
     {
-        Distance.Current = Mathf.Clamp(Distance.Current - delta, Distance.Min, Distance.Max);
+        Distance.Current = Mathf.Clamp(Distance.Current + delta, Distance.Min, Distance.Max);
     }
 
     public static void FocusOn(Transform target)
