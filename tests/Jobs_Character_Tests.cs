@@ -86,7 +86,7 @@ public class Jobs_Character_Tests
     }
 
     // The settings window from its menu button (108).
-    internal static GameUIPanelBase Settings()
+    static GameUIPanelBase Settings()
     {
         TestSupport.Menu(108);
         return TestSupport.Open("option_panel", "COptionPanel");
@@ -209,23 +209,36 @@ public class Jobs_Character_Tests
         }
     }
 
-    // The announcement button opens the announcements; closing them asks the server for the
-    // lottery state and the presents.
+    // The update control names the login server as its news address (as the shipped one names
+    // 127.0.0.1:18080); the announcement button opens the announcements, asked of that address,
+    // which show the text the server serves; closing them asks the server for the lottery state and
+    // the presents.
     [Fact]
     public void SettingsOpenTheAnnouncements()
     {
         GameServer server = TestSupport.EnterWorld();
+        ServiceManager service = Singleton<ServiceManager>.GetInstance();
+        string cached = PlayerPrefs.GetString("updatecontrol");
+        string announced = Singleton<AnnouncementManager>.GetInstance().mAnnouncement;
+        string shipped = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "serverlist", "update_control.xml"));
+        Assert.True(service.LoadUpdateControl(shipped.Replace("news_addr=\"127.0.0.1:18080\"", "news_addr=\"" + server.LoginAddress + "\"")));
         GameUIPanelBase options = Settings();
         try
         {
             TestSupport.Click(options.gameObject, "Anchor/Window/p1/btn3");
             GameUIPanelBase notices = TestSupport.Open("service_bulletins_panel", "CAnnouncementPanel");
+            Assert.StartsWith("ANNOUNCE", server.WaitFor("ANNOUNCE"));
+            ExUIRichLabel text = notices.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>();
+            Assert.True(TestSupport.StepUntil(() => text.text == "The servers are open. Have a good game!"));
+            Assert.Equal("Welcome", Text(notices, "Anchor/Window/title"));
             TestSupport.Click(notices.gameObject, "Anchor/Window/b_close");
             Assert.False(TestSupport.Visible("service_bulletins_panel"));
             server.WaitFor("MISSION:REQUIRE_LOTTERY_STATE");
         }
         finally
         {
+            service.LoadUpdateControl(cached);
+            Singleton<AnnouncementManager>.GetInstance().mAnnouncement = announced;
             TestSupport.Close("service_bulletins_panel");
             TestSupport.Close("option_panel");
         }

@@ -12,7 +12,7 @@ using ZentaRix;
 public class Jobs_TeamChat_Tests
 {
     // The main screen's team page, its team tab pressed twice: the team window.
-    internal static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
+    static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
     {
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
@@ -20,8 +20,9 @@ public class Jobs_TeamChat_Tests
     }
 
     // In a team of three that the user (role 1) leads, the team window lists the three in the slots
-    // the roles took (a new role takes the last free one), the user in his; his own head offers him
-    // to disband or leave, no kick or hand-over.
+    // the roles took (a new role takes the last free one), the user in his, and a member's level and
+    // power as the server gives them; his own head offers him to disband or leave, no kick or
+    // hand-over.
     [Fact]
     public void TeamOfThreeListsTheUserInHisSlotAndHisOwnHeadOffersNoKick()
     {
@@ -29,11 +30,13 @@ public class Jobs_TeamChat_Tests
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
         Jobs_Social_Tests.InTeam();
         Jobs_Social_Tests.Member(1, 1001, "Hero");
-        Jobs_Social_Tests.Member(2, 7001, "Ann");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData
+            { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann"), level = 30, battle_score = 1234 } });
         Jobs_Social_Tests.Member(3, 7002, "Bob");
         GameUIPanelBase team = TeamWindow(tracking);
         Transform list = team.transform.Find("Anchor/Window/list");
         Assert.Equal(new[] { "Bob", "Ann", "Hero", "" }, new[] { "t0", "t1", "t2", "t3" }.Select(t => list.Find(t + "/l_name").GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "Lv.30", "Power: 1234" }, new[] { "t1/l_lv", "t1/l_pwr" }.Select(l => list.Find(l).GetComponent<UILabel>().text));
 
         TestSupport.Click(list.gameObject, "t2/head");
         GameUIPanelBase detail = TestSupport.Open("team_detail_panel", "CUITeamPlayerMenu");
