@@ -141,13 +141,15 @@ public class Jobs_TeamChat_Tests
 
     // A press held on the chat strip's chat button (in a guild: the guild channel) opens the record
     // window; let go, the device's recording ends, which closes it, and the line uploaded goes out on
-    // the guild channel.
+    // the guild channel (its seconds, text and record); that line from the server shows its text on
+    // the strip.
     [Fact]
-    public void VoiceLineHeldOnTheChatStripOpensTheRecordWindowAndClosesIt()
+    public void VoiceLineHeldOnTheChatStripIsRecordedSentAndShownThere()
     {
         SocialWorld.Enter();
         ActivityWorld.Guild(9);
-        GameObject talk = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat/Btn0").gameObject;
+        Transform strip = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat");
+        GameObject talk = strip.Find("Btn0").gameObject;
         try
         {
             UICamera.Notify(talk, "OnPress", true);
@@ -160,7 +162,11 @@ public class Jobs_TeamChat_Tests
             TestSupport.Steps();
             Assert.False(GameUIManager.instance.IsPanelVisible("yuyin_send_panel"));
             device.SendMessage("onUploadFinish", "rec42:0");
-            Assert.Contains("Voice$$:", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+            string sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require);
+            Assert.Matches("2=\"Voice\\$\\$:\\d+:hello:rec42\"$", sent);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.guild,
+                sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
+            Assert.Contains(strip.Find("List1/sv/ExUIGrid/ExUIDragPanelContents/lv1").Cast<Transform>(), l => l.GetComponent<ExUIRichLabel>().text.Contains("hello<I="));
         }
         finally
         {
