@@ -139,6 +139,25 @@ public class Jobs_TeamChat_Tests
         TestSupport.Close("chat_panel");
     }
 
+    // Another player's voice line in the chat window: its bubble pressed plays the line's record
+    // through the device, which holds the game's sound off until the device says it has finished.
+    [Fact]
+    public void ChatVoiceLinePlayedFromItsBubble()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.universe,
+            sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = "Voice$$:3:hello:rec42" } });
+        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
+        TestSupport.Click(grid.GetChild(grid.childCount - 1).gameObject, "voice/rec42");
+        Assert.True(AudioManager.GetInstance().IsAudioPause());
+        GameObject.Find("VoiceManager").SendMessage("onPlayerFinish", "rec42");
+        Assert.False(AudioManager.GetInstance().IsAudioPause());
+        TestSupport.Close("chat_panel");
+    }
+
     // A press held on the chat strip's chat button (in a guild: the guild channel) opens the record
     // window; let go, the device's recording ends, which closes it, and the line uploaded goes out on
     // the guild channel (its seconds, text and record); that line from the server shows its text on
