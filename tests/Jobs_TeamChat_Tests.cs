@@ -12,7 +12,7 @@ using ZentaRix;
 public class Jobs_TeamChat_Tests
 {
     // The main screen's team page, its team tab pressed twice: the team window.
-    internal static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
+    static GameUIPanelBase TeamWindow(GameUIPanelBase tracking)
     {
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
         TestSupport.Click(tracking.gameObject, "Anchor/Window/Tab1");
@@ -20,8 +20,9 @@ public class Jobs_TeamChat_Tests
     }
 
     // In a team of three that the user (role 1) leads, the team window lists the three in the slots
-    // the roles took (a new role takes the last free one), the user in his; his own head offers him
-    // to disband or leave, no kick or hand-over.
+    // the roles took (a new role takes the last free one), the user in his, and a member's level and
+    // power as the server gives them; his own head offers him to disband or leave, no kick or
+    // hand-over.
     [Fact]
     public void TeamOfThreeListsTheUserInHisSlotAndHisOwnHeadOffersNoKick()
     {
@@ -29,11 +30,13 @@ public class Jobs_TeamChat_Tests
         GameUIPanelBase tracking = SocialWorld.MainMenu("quest_tracking_panel");
         Jobs_Social_Tests.InTeam();
         Jobs_Social_Tests.Member(1, 1001, "Hero");
-        Jobs_Social_Tests.Member(2, 7001, "Ann");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_TeamBaseDataUpdate_Notice, new PBMsgTeamBaseDataUpdateNotice { role_id = 2, base_data = new PBMsgTeamBaseData
+            { present = true, full_id = 7001, name = System.Text.Encoding.UTF8.GetBytes("Ann"), level = 30, battle_score = 1234 } });
         Jobs_Social_Tests.Member(3, 7002, "Bob");
         GameUIPanelBase team = TeamWindow(tracking);
         Transform list = team.transform.Find("Anchor/Window/list");
         Assert.Equal(new[] { "Bob", "Ann", "Hero", "" }, new[] { "t0", "t1", "t2", "t3" }.Select(t => list.Find(t + "/l_name").GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "Lv.30", "Power: 1234" }, new[] { "t1/l_lv", "t1/l_pwr" }.Select(l => list.Find(l).GetComponent<UILabel>().text));
 
         TestSupport.Click(list.gameObject, "t2/head");
         GameUIPanelBase detail = TestSupport.Open("team_detail_panel", "CUITeamPlayerMenu");
@@ -136,15 +139,36 @@ public class Jobs_TeamChat_Tests
         TestSupport.Close("chat_panel");
     }
 
+    // Another player's voice line in the chat window: its bubble pressed plays the line's record
+    // through the device, which holds the game's sound off until the device says it has finished.
+    [Fact]
+    public void ChatVoiceLinePlayedFromItsBubble()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.universe,
+            sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = "Voice$$:3:hello:rec42" } });
+        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
+        TestSupport.Click(grid.GetChild(grid.childCount - 1).gameObject, "voice/rec42");
+        Assert.True(AudioManager.GetInstance().IsAudioPause());
+        GameObject.Find("VoiceManager").SendMessage("onPlayerFinish", "rec42");
+        Assert.False(AudioManager.GetInstance().IsAudioPause());
+        TestSupport.Close("chat_panel");
+    }
+
     // A press held on the chat strip's chat button (in a guild: the guild channel) opens the record
     // window; let go, the device's recording ends, which closes it, and the line uploaded goes out on
-    // the guild channel.
+    // the guild channel (its seconds, text and record); that line from the server shows its text on
+    // the strip.
     [Fact]
-    public void VoiceLineHeldOnTheChatStripOpensTheRecordWindowAndClosesIt()
+    public void VoiceLineHeldOnTheChatStripIsRecordedSentAndShownThere()
     {
         SocialWorld.Enter();
         ActivityWorld.Guild(9);
-        GameObject talk = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat/Btn0").gameObject;
+        Transform strip = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat");
+        GameObject talk = strip.Find("Btn0").gameObject;
         try
         {
             UICamera.Notify(talk, "OnPress", true);
@@ -157,7 +181,11 @@ public class Jobs_TeamChat_Tests
             TestSupport.Steps();
             Assert.False(GameUIManager.instance.IsPanelVisible("yuyin_send_panel"));
             device.SendMessage("onUploadFinish", "rec42:0");
-            Assert.Contains("Voice$$:", TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require));
+            string sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require);
+            Assert.Matches("2=\"Voice\\$\\$:\\d+:hello:rec42\"$", sent);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.guild,
+                sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
+            Assert.Contains(strip.Find("List1/sv/ExUIGrid/ExUIDragPanelContents/lv1").Cast<Transform>(), l => l.GetComponent<ExUIRichLabel>().text.Contains("hello<I="));
         }
         finally
         {
