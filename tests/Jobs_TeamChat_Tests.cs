@@ -144,14 +144,7 @@ public class Jobs_TeamChat_Tests
     [Fact]
     public void ChatVoiceLinePlayedFromItsBubble()
     {
-        SocialWorld.Enter();
-        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
-        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
-        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
-        TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.universe,
-            sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = "Voice$$:3:hello:rec42" } });
-        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
-        TestSupport.Click(grid.GetChild(grid.childCount - 1).gameObject, "voice/rec42");
+        TestSupport.Click(Jobs_Presses_Tests.AnnsChatLine("Voice$$:3:hello:rec42").gameObject, "voice/rec42");
         Assert.True(AudioManager.GetInstance().IsAudioPause());
         GameObject.Find("VoiceManager").SendMessage("onPlayerFinish", "rec42");
         Assert.False(AudioManager.GetInstance().IsAudioPause());
