@@ -267,7 +267,7 @@ public class Jobs_Growth_Tests
     public void WelfareMonthCardClaimsItsGift()
     {
         GameServer server = TestSupport.EnterWorld();
-        PBMsgRoboletInfo card = new PBMsgRoboletInfo { active = true, expiration = ClientCommon.GetServerCurTime() + 2 * 86400, has_gift = true };
+        PBMsgRoboletInfo card = new PBMsgRoboletInfo { active = true, expiration = ClientCommon.GetServerCurTime() + 2 * 86400 - 60, has_gift = true };
         card.reward_list.Add(new PBMsgItemQuantity { sheet_id = 2, count = 2 });
         server.SendProto(EDalrotecMessageId.MSG_Robolet_InfoImpulse, card);
         Assert.True(TestSupport.StepUntil(() => VipManager.GetInstance().GetRoboletInfo() != null));

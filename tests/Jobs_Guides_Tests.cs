@@ -72,8 +72,12 @@ public class Jobs_Guides_Tests
 
                 TestSupport.Click(board.gameObject, "Anchor/Window/b_select");
                 Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("skill_select_panel")));
-                // No enemy to list: the empty list's note shows its key (static_string has no phrase for it).
-                Assert.Equal("cst_no_context_0", TestSupport.Find("skill_select_panel", "Anchor/window/none/LabelTip").GetComponent<ExUIRichLabel>().text);
+                // No enemy to list: the empty list's note shows static_string's text for its fallback key, as
+                // the game's lookup (GalsaTix.StringManagerParser, an internal class, so reached by name) gives it.
+                System.Type strings = typeof(BellaZo.EntitySheet).Assembly.GetType("GalsaTix.StringManagerParser", true);
+                object parser = strings.GetMethod("instance").Invoke(null, null);
+                string note = (string)strings.GetMethod("GetStaticStringVal").Invoke(parser, new object[] { "cst_no_context_0" });
+                Assert.Equal(note, TestSupport.Find("skill_select_panel", "Anchor/window/none/LabelTip").GetComponent<ExUIRichLabel>().text);
                 TestSupport.Steps(10);
                 Assert.False(GameUIManager.instance.IsPanelVisible("guide_focus_panel"));
             }

@@ -73,6 +73,9 @@ public class Jobs_MagicWeapon_Tests
     [Fact]
     public void TheChosenWeaponsAdvanceIsSentWithItsIdAndRefusedAtTheTopLevel()
     {
+        // The grade page draws its bar from the current pet: the server's pet list, its first pet chosen.
+        PetsWorld.Open(PetsWorld.Pet(90, PetsWorld.Cat, "Tom", 2));
+        PetsWorld.Leave();
         TwoWeapons((upgrade, list) =>
         {
             TestSupport.Click(list.GetElmBySlot(1).GetMObj(), ".");
@@ -107,6 +110,9 @@ public class Jobs_MagicWeapon_Tests
     public void AWeaponFedAnExperienceItemShowsItsNewLevel()
     {
         TestSupport.EnterWorld();
+        // The grade page draws its bar from the current pet: the server's pet list, its first pet chosen.
+        PetsWorld.Open(PetsWorld.Pet(90, PetsWorld.Cat, "Tom", 2));
+        PetsWorld.Leave();
         int logged = TestSupport.Log.Count;
         byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
         ItemsWorld.Bag(2, 0, 2102);

@@ -137,8 +137,8 @@ public class Jobs_Presses_Tests
     }
 
     // The main screen's experience bar (its maximum taken when the screen shows, as on a map change)
-    // and the head's battle power, HP (the user's bar in its visual-property record) and money follow
-    // the server's updates.
+    // and the head's battle power, HP and MP (the user's bars in its visual-property record) and money
+    // follow the server's updates.
     [Fact]
     public void MainScreenExperienceBarAndHeadPowerHpAndMoneyFollowTheServersUpdate()
     {
@@ -148,6 +148,17 @@ public class Jobs_Presses_Tests
         UILabel power = head.Find("zhanlivalue").GetComponent<UILabel>();
         UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
         int hp = user.GetCurShowHp(), maxHp = user.GetCurShowMaxHp();
+        int mp = user.GetBars().mCurMP, maxMp = user.GetBars().mMaxMP;
+        // The user's MP bar (property 18) as the server gives it, as Joins_Tests.ServerGivesUserHp gives its HP.
+        void ServerGivesUserMp(int cur, int max)
+        {
+            int x = 0, y = 0, z = 0;
+            Vector3 at = user.GetPosition();
+            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+            System.Collections.Generic.Dictionary<byte, long> props = new System.Collections.Generic.Dictionary<byte, long>();
+            props[(byte)EntityPropertyID.BarsMp] = ((long)cur << 32) | (uint)max;
+            Assert.True(server.SendVisualProperties(0, x, y, props, null));
+        }
         try
         {
             ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 1000));
@@ -162,12 +173,15 @@ public class Jobs_Presses_Tests
             Assert.Equal("[b]1234[/b]", power.text);
             Joins_Tests.ServerGivesUserHp(server, user, 950, 1000);
             Assert.True(TestSupport.StepUntil(() => head.Find("pb3/l1").GetComponent<UILabel>().text == "950/1000", 100));
+            ServerGivesUserMp(300, 400);
+            Assert.True(TestSupport.StepUntil(() => head.Find("pb2/l1").GetComponent<UILabel>().text == "300/400", 100));
             TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_money = 4321 });
             Assert.Equal("4321", head.Find("P3/l").GetComponent<UILabel>().text);
         }
         finally
         {
             Joins_Tests.ServerGivesUserHp(server, user, hp, maxHp);
+            ServerGivesUserMp(mp, maxMp);
             TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice());
             ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 0), ("CHARACTER_INFO:EXP", 0));
             server.SendGeneric("USER:BATTLE_SCORE", w => { int score = 0, extra = 0; w.Serial(ref score); w.Serial(ref extra); });

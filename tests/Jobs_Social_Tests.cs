@@ -512,7 +512,7 @@ public class Jobs_Social_Tests
     }
 
     // A guild leader's guild window, from the menu's guild entry: its applicants tab asks for those
-    // who applied and lists them; the second is accepted.
+    // who applied and lists them; the second is accepted. The guild is left after.
     [Fact]
     public void GuildApplicantAcceptedFromTheLeadersApplicantsTab()
     {
@@ -521,20 +521,27 @@ public class Jobs_Social_Tests
         leader.guild_info = new PBGuildSummary { guild_id = 9, detail = new PBGuildDetail() };
         leader.guild_info.detail.members.Add(new PBGuildMember { char_id = 7, char_name = "Hero", post = PBEGuildMemberPost.eGMP_Leader });
         TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, leader);
-        TestSupport.Click(SocialWorld.MainMenu().gameObject, "MLAnchor/Window/group/guild");
-        GameUIPanelBase guild = TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
-        TestSupport.Click(guild.gameObject, "rAnchor/Tab4");
-        Assert.Equal("MSG_GuildApplicants_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplicants_Request));
-        GameUIPanelBase applicants = TestSupport.Open("guild_member_apply_panel", "CGuildMemberApplyPanel");
-        PBGuildApplicantsResponse applied = new PBGuildApplicantsResponse();
-        applied.applicants.Add(new PBGuildApplicant { char_id = 41, char_name = "Ann" });
-        applied.applicants.Add(new PBGuildApplicant { char_id = 42, char_name = "Bo" });
-        SocialWorld.Answer(EDalrotecMessageId.MSG_GuildApplicants_Response, applied);
-        Transform rows = applicants.transform.Find("Anchor/Window/listview/ListView");
-        Assert.Equal(new[] { "Ann", "Bo" }, Shown(rows, "NameLabel"));
-        TestSupport.Click(rows.Find("1").gameObject, "btn0");
-        Assert.Equal("MSG_GuildApplyConfirm_Request 1=42", SocialWorld.Server.WaitFor("MSG_GuildApplyConfirm_Request"));
-        TestSupport.Close("guild_background_panel");
+        try
+        {
+            TestSupport.Click(SocialWorld.MainMenu().gameObject, "MLAnchor/Window/group/guild");
+            GameUIPanelBase guild = TestSupport.Open("guild_background_panel", "CGuildBackgroundlPanel");
+            TestSupport.Click(guild.gameObject, "rAnchor/Tab4");
+            Assert.Equal("MSG_GuildApplicants_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildApplicants_Request));
+            GameUIPanelBase applicants = TestSupport.Open("guild_member_apply_panel", "CGuildMemberApplyPanel");
+            PBGuildApplicantsResponse applied = new PBGuildApplicantsResponse();
+            applied.applicants.Add(new PBGuildApplicant { char_id = 41, char_name = "Ann" });
+            applied.applicants.Add(new PBGuildApplicant { char_id = 42, char_name = "Bo" });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildApplicants_Response, applied);
+            Transform rows = applicants.transform.Find("Anchor/Window/listview/ListView");
+            Assert.Equal(new[] { "Ann", "Bo" }, Shown(rows, "NameLabel"));
+            TestSupport.Click(rows.Find("1").gameObject, "btn0");
+            Assert.Equal("MSG_GuildApplyConfirm_Request 1=42", SocialWorld.Server.WaitFor("MSG_GuildApplyConfirm_Request"));
+        }
+        finally
+        {
+            TestSupport.Close("guild_background_panel");
+            ActivityWorld.Guild(0);
+        }
     }
 
     // Without a guild, the menu's guild entry asks for the guild list and opens the guild hub; the
