@@ -127,9 +127,10 @@ public class Jobs_Data_Tests
     }
 
     // The guild window's activity tab asks the bosses' state and lists activity_config's guild
-    // entry, the guild boss; its row pressed shows the boss in the details, closed by the server's
+    // entry, the guild boss, with its openings against guild_boss_cfg's open_count for the guild's
+    // level (one at level 0); its row pressed shows the boss in the details, closed by the server's
     // list (guildboss.dungeon, 3900). The leader's button asks to open it at guild_boss_cfg's first
-    // cost and, confirmed, opens it; the server's answer shows it open.
+    // cost and, confirmed, opens it; the server's answer shows it open, opened once.
     [Fact]
     public void TheGuildActivityTabListsTheGuildBossAndOpensIt()
     {
@@ -144,6 +145,7 @@ public class Jobs_Data_Tests
             GameUIPanelBase activity = TestSupport.Open("guild_activity_panel", "CGuildActivityPanel");
             Transform rows = activity.transform.Find("Anchor/Window/list/ListView");
             Assert.Equal(new[] { "[b]GuildBoss[/b]" }, Jobs_Social_Tests.Shown(rows, "Label1"));
+            Assert.Equal(new[] { "0/1" }, Jobs_Social_Tests.Shown(rows, "Label3"));
 
             TestSupport.Click(rows.gameObject, "0");
             Assert.Equal("GuildBoss", Text(activity, "Anchor/Window/Label3"));
@@ -156,8 +158,9 @@ public class Jobs_Data_Tests
             Assert.Equal("Summon the guild boss for 500?", affirm.transform.Find("Anchor/Window/rl1").GetComponent<ExUIRichLabel>().text);
             TestSupport.Click(affirm.gameObject, "Anchor/Window/b2");
             Assert.Equal("MSG_OpenGuildBoss_Request 1=\"guildboss.dungeon\"", TestSupport.Request(EDalrotecMessageId.MSG_OpenGuildBoss_Request));
-            SocialWorld.Answer(EDalrotecMessageId.MSG_OpenGuildBoss_Response, new PBOpenGuildBossResponse { ret_code = 1, boss_info = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open } });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_OpenGuildBoss_Response, new PBOpenGuildBossResponse { ret_code = 1, boss_info = new PBGuildBossInfo { dungeon_sheet = "guildboss.dungeon", boss_status = PBEGuildBossStatus.eGuildBoss_Open, open_count = 1 } });
             Assert.Equal("SummonBoss_Enter", Text(activity, "Anchor/Window/Btn0/l1"));
+            Assert.Equal(new[] { "1/1" }, Jobs_Social_Tests.Shown(rows, "Label3"));
         });
     }
 
