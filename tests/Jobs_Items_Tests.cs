@@ -497,23 +497,33 @@ public class Jobs_Items_Tests
         Assert.Contains(VipManager.GetInstance().GetVipCardReward(), r => r.name == "yuanbao" && r.number == "10");
 
         // The server's VIP quests: the first level's reward (the first VipQuestID) claimed, the
-        // second level's (the second) ready to claim.
+        // second level's (the second), three potions and a ruby, ready to claim.
         PBQuestChangeResponse quests = new PBQuestChangeResponse();
         quests.op_type = 0;
         quests.quest_list.Add(new PBQuest { quest_id = 8000031, quest_type = 6, award_state = (uint)enRewardState.enRewardState_Get });
-        quests.quest_list.Add(new PBQuest { quest_id = 8000032, quest_type = 6, award_state = (uint)enRewardState.enRewardState_UnGet });
+        PBQuest second = new PBQuest { quest_id = 8000032, quest_type = 6, award_state = (uint)enRewardState.enRewardState_UnGet };
+        second.rewards.Add(new PBReward { sheet_id = 2, quantity = 3 });
+        second.rewards.Add(new PBReward { sheet_id = 2301, quantity = 1 });
+        quests.quest_list.Add(second);
         TestSupport.Deliver(EDalrotecMessageId.MSG_QuestVIP_Response, quests);
         Assert.True(vipTab.Find("prompt/s1").gameObject.activeSelf);
 
         // The first level's page shows its reward claimed; the next, the second's (the last level
-        // of the shipped VIP table), its claim button. A page past the last is refused: the page
-        // stays.
+        // of the shipped VIP table), its gift in the cells and its claim button. A page past the
+        // last is refused: the page stays.
         Transform claim = vip.Find("it1/item/b_ok"), done = vip.Find("it1/s1");
         Assert.True(done.gameObject.activeSelf);
         Assert.False(claim.gameObject.activeSelf);
         TestSupport.Click(vip.gameObject, "lv1/b_right");
         Assert.False(done.gameObject.activeSelf);
         Assert.True(claim.gameObject.activeSelf);
+        Transform gift = vip.Find("it1/item");
+        UIGameItemEx2[] cells = Array.ConvertAll(new[] { "it0", "it1", "it2", "it3" }, cell => gift.Find(cell).GetComponent<UIGameItemEx2>());
+        Assert.Equal(2u, cells[0].GetSheet().sheetID.ID);
+        Assert.Equal("3", gift.Find("it0/l2").GetComponent<UILabel>().text);
+        Assert.Equal(2301u, cells[1].GetSheet().sheetID.ID);
+        Assert.Null(cells[2].GetSheet());
+        Assert.Null(cells[3].GetSheet());
         TestSupport.Click(vip.gameObject, "lv1/b_right");
         Assert.True(claim.gameObject.activeSelf);
         TestSupport.Click(vip.gameObject, "it1/item/b_ok");
