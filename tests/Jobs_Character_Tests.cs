@@ -132,9 +132,10 @@ public class Jobs_Character_Tests
         }
     }
 
-    // The auto-battle page's potion, auto-buy, auto-team and pet-revive toggles pressed, its HP, MP
-    // and pet HP levels for potions and the potion to buy are kept (the window closed saves them)
-    // and shown so when it opens again.
+    // The auto-battle page's potion cells (HP, MP and pet HP) show the shipped potion
+    // (medicine.xml), and a cell pressed opens the potion choice listing it; its potion, auto-buy,
+    // auto-team and pet-revive toggles pressed, its HP, MP and pet HP levels for potions and the
+    // potion to buy are kept (the window closed saves them) and shown so when it opens again.
     [Fact]
     public void SettingsKeepTheAutoBattleSettings()
     {
@@ -149,6 +150,14 @@ public class Jobs_Character_Tests
         {
             GameUIPanelBase options = Settings();
             TestSupport.Click(options.gameObject, "Anchor/Window/b2");
+            for (int i = 0; i < levels.Length; i++)
+                Assert.Equal("potion.sitem", options.transform.Find("Anchor/Window/p2/setting" + (i + 1) + "/it0").GetComponent<UIGameItemEx2>().GetSheet()?.sheetID.Name);
+            TestSupport.Click(options.gameObject, "Anchor/Window/p2/setting1/it0");
+            GameUIPanelBase choice = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+            Transform choices = choice.transform.Find("Anchor/window/listview/ListView");
+            Assert.Equal("potion.sitem", choices.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.Name);
+            Assert.Null(choices.Find("1"));
+            TestSupport.Close("skill_select_panel");
             for (int i = 0; i < toggles.Length; i++)
             {
                 before[i] = options.transform.Find("Anchor/Window/p2/" + toggles[i]).GetComponent<UIToggle>().value;
@@ -186,6 +195,7 @@ public class Jobs_Character_Tests
         }
         finally
         {
+            TestSupport.Close("skill_select_panel");
             TestSupport.Close("option_panel");
         }
     }

@@ -163,9 +163,11 @@ public class Jobs_World_Tests
 
     // The settings window (menu 108), shown on its first tab (its quality settings reach the level
     // camera's bloom first), then on its auto-battle tab (b2): the respawn option shown ticked
-    // (fuhuo1 at the point, fuhuo2 paid where the user fell), then the one given ticked; the window
-    // closed keeps it (AutoBattlePanel.OnDisable).
-    static void ChooseAutoRespawn(string option, string shownTicked)
+    // (fuhuo1 at the point, fuhuo2 paid where the user fell), then the one given ticked, and the
+    // potions as given: drunk (notes1) at HP under the level (setting1), bought when none is held
+    // (notes2); the window closed keeps them (AutoBattlePanel.OnDisable). Returns the potions as
+    // they were shown.
+    static (bool use, bool buy, float level) ChooseAutoRespawn(string option, string shownTicked, (bool use, bool buy, float level) potions)
     {
         TestSupport.Menu(108);
         GameUIPanelBase options = TestSupport.Open("option_panel", "COptionPanel");
@@ -175,20 +177,31 @@ public class Jobs_World_Tests
         Assert.True(page.gameObject.activeInHierarchy);
         Assert.True(page.Find(shownTicked).GetComponent<UIToggle>().value);
         TestSupport.Click(page.gameObject, option);
+        UIToggle use = page.Find("notes1").GetComponent<UIToggle>(), buy = page.Find("notes2").GetComponent<UIToggle>();
+        UISlider level = page.Find("setting1/slider").GetComponent<UISlider>();
+        (bool use, bool buy, float level) shown = (use.value, buy.value, level.value);
+        use.value = potions.use;
+        buy.value = potions.buy;
+        level.value = potions.level;
         GameUIManager.instance.CloseWindowToRollback("option_panel");
         TestSupport.Steps(3);
+        return shown;
     }
 
     // The battle interface's hang-up button starts auto battle where the map allows it (map_auto_battle_config)
     // and tells the server; a respawn offered then is taken by auto battle as the settings page chose it
     // (the paid respawn where the user fell, instead of the default at the point) without opening
-    // resurrection_panel; a second press stops it.
+    // resurrection_panel; on this map (not the main city) the user's HP falling under the page's potion
+    // level buys the potion (medicine.xml) when none is held, and drinks it when one is; a second press
+    // stops it.
     [Fact]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
         GameServer server = TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        int hp = user.GetCurShowHp(), maxHp = user.GetCurShowMaxHp();
         Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
-        ChooseAutoRespawn("fuhuo2", "fuhuo1");
+        (bool use, bool buy, float level) potions = ChooseAutoRespawn("fuhuo2", "fuhuo1", (true, true, 0.5f));
         TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request 1=1", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
         try
@@ -201,11 +214,23 @@ public class Jobs_World_Tests
             });
             Assert.Equal("DEATH:T3_RESPAWN 0001", server.WaitFor("DEATH:T3_RESPAWN", 5000));
             Assert.False(TestSupport.Visible("resurrection_panel"));
+
+            // No potion held, HP at 30%: one is bought from shop 1 (shop_id ZigZag), the goods
+            // by its sheet name, one of them, at the buy type the page keeps (sel_index ZigZag).
+            ItemsWorld.Bag(2, 0);
+            Joins_Tests.ServerGivesUserHp(server, user, 300, 1000);
+            Assert.Equal("MSG_ShopGoodsBuy_Request 1=2 2={3=1 6=\"potion.sitem\" 7=" + 2 * PlayerPrefs.GetInt("ss.BuyMedicineSelIndex") + "}", server.WaitFor("MSG_ShopGoodsBuy_Request"));
+            // One held (bag slot 0, which goes as the field left out), HP at 20%: one of it is used.
+            ItemsWorld.Bag(2, 0, 2);
+            Joins_Tests.ServerGivesUserHp(server, user, 200, 1000);
+            Assert.Equal("MSG_ItemUse_Request 2=1", server.WaitFor("MSG_ItemUse_Request"));
         }
         finally
         {
             TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
-            ChooseAutoRespawn("fuhuo1", "fuhuo2");
+            ChooseAutoRespawn("fuhuo1", "fuhuo2", potions);
+            ItemsWorld.Bag(2, 0);
+            Joins_Tests.ServerGivesUserHp(server, user, hp, maxHp);
         }
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
     }
