@@ -164,6 +164,12 @@ public class Jobs_Presses_Tests
             Assert.True(TestSupport.StepUntil(() => head.Find("pb3/l1").GetComponent<UILabel>().text == "950/1000", 100));
             TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_money = 4321 });
             Assert.Equal("4321", head.Find("P3/l").GetComponent<UILabel>().text);
+            // HP at or below client_config's MedicationBeginFlashValue (of its most) opens the low-HP
+            // prompt; above it again, hides it.
+            Joins_Tests.ServerGivesUserHp(server, user, 40, 900);
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("hp_low_prompt_panel"), 100));
+            Joins_Tests.ServerGivesUserHp(server, user, 900, 900);
+            Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("hp_low_prompt_panel"), 100));
         }
         finally
         {

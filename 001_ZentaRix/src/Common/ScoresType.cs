@@ -10,6 +10,6 @@ namespace Common
         AP,
         NB_SocresType,
         MAXSCORES = NB_SocresType,
-        ST_CurScore,
+        ST_CurScore = HP,
     }
 }
