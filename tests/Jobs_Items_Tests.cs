@@ -159,18 +159,21 @@ public class Jobs_Items_Tests
     }
 
     // For a player who has never paid, the top-up window's first tab is the first top-up page: it
-    // shows his class's reward (client_config's RechargeRewards); its claim opens the mail, where
-    // the reward comes, reading the mail it came in; its "go top up" opens the recharge offers.
+    // shows his class's reward (client_config's RechargeRewards; here a MiaoYin's, the class the
+    // server's record of his looks gives him); its claim opens the mail, where the reward comes,
+    // reading the mail it came in; its "go top up" opens the recharge offers.
     [Fact]
     public void FirstTopUpPageShowsItsRewardAndItsClaimReadsTheRewardMail()
     {
         ItemsWorld.Enter();
+        ulong looks = GameClient.GetInstance().GetSelectChar().VisualPropB.VProperty64;
         PBMail mail = new PBMail { mail_id = 9, title = "First top-up", send_time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
         PBMailResponse box = new PBMailResponse { change_type = 0 };
         box.mail_list.Add(mail);
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
         try
         {
+            ServerGivesUserLooks(looks & ~0xFFUL | (byte)Common.ERole.MiaoYin);
             TestSupport.Menu(45);
             GameUIPanelBase topUp = TestSupport.Open("top_up_panel", "CUIPayAwardPanel2");
             TestSupport.Click(topUp.transform.Find("rAnchor/sv/ExUIGrid/ExUIDragPanelContents/mission").GetComponent<ExUIListViewTest>().GetElmBySlot(0).GetMObj(), ".");
@@ -196,7 +199,22 @@ public class Jobs_Items_Tests
             ItemsWorld.CloseAll();
             // Unloaded, so the next opening asks the mall info again.
             GameUIManager.instance.RemoveWindow("top_up_panel");
+            ServerGivesUserLooks(looks);
         }
+    }
+
+    // The user's looks (VPB, its class in the low byte) in a visual-property record from the
+    // server, at the place the user stands, until the user is of that class.
+    static void ServerGivesUserLooks(ulong looks)
+    {
+        int x = 0, y = 0, z = 0;
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        Vector3 at = user.GetPosition();
+        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+        System.Collections.Generic.Dictionary<byte, long> props = new System.Collections.Generic.Dictionary<byte, long>();
+        props[(byte)EntityPropertyID.Vpb] = (long)looks;
+        Assert.True(ItemsWorld.Server.SendVisualProperties(0, x, y, props, null));
+        Assert.True(TestSupport.StepUntil(() => user.mPlayerRole == (Common.ERole)(byte)looks, 100));
     }
 
     // The server's answer that the bag slot holds that many of the sheet.
