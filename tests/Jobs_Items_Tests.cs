@@ -207,13 +207,8 @@ public class Jobs_Items_Tests
     // server, at the place the user stands, until the user is of that class.
     static void ServerGivesUserLooks(ulong looks)
     {
-        int x = 0, y = 0, z = 0;
         UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
-        Vector3 at = user.GetPosition();
-        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
-        System.Collections.Generic.Dictionary<byte, long> props = new System.Collections.Generic.Dictionary<byte, long>();
-        props[(byte)EntityPropertyID.Vpb] = (long)looks;
-        Assert.True(ItemsWorld.Server.SendVisualProperties(0, x, y, props, null));
+        Joins_Tests.ServerGivesUserProperty(ItemsWorld.Server, user, EntityPropertyID.Vpb, (long)looks);
         Assert.True(TestSupport.StepUntil(() => user.mPlayerRole == (Common.ERole)(byte)looks, 100));
     }
 

@@ -150,15 +150,7 @@ public class Jobs_Presses_Tests
         int hp = user.GetCurShowHp(), maxHp = user.GetCurShowMaxHp();
         int mp = user.GetBars().mCurMP, maxMp = user.GetBars().mMaxMP;
         // The user's MP bar (property 18) as the server gives it, as Joins_Tests.ServerGivesUserHp gives its HP.
-        void ServerGivesUserMp(int cur, int max)
-        {
-            int x = 0, y = 0, z = 0;
-            Vector3 at = user.GetPosition();
-            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
-            System.Collections.Generic.Dictionary<byte, long> props = new System.Collections.Generic.Dictionary<byte, long>();
-            props[(byte)EntityPropertyID.BarsMp] = ((long)cur << 32) | (uint)max;
-            Assert.True(server.SendVisualProperties(0, x, y, props, null));
-        }
+        void ServerGivesUserMp(int cur, int max) => Joins_Tests.ServerGivesUserProperty(server, user, EntityPropertyID.BarsMp, ((long)cur << 32) | (uint)max);
         try
         {
             ServerDatabase.Send(("CHARACTER_INFO:MAX_EXP", 1000));

@@ -13,11 +13,18 @@ public class Joins_Tests
     // low) in a visual-property record from the server, at the place the user stands.
     internal static void ServerGivesUserHp(GameServer server, UserEntity user, int cur, int max)
     {
+        ServerGivesUserProperty(server, user, EntityPropertyID.BarsHp, ((long)cur << 32) | (uint)max);
+    }
+
+    // One of the user's visual properties in a visual-property record from the server, at the place
+    // the user stands.
+    internal static void ServerGivesUserProperty(GameServer server, UserEntity user, ushort property, long value)
+    {
         int x = 0, y = 0, z = 0;
         Vector3 at = user.GetPosition();
         GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
         Dictionary<byte, long> props = new Dictionary<byte, long>();
-        props[(byte)EntityPropertyID.BarsHp] = ((long)cur << 32) | (uint)max;
+        props[(byte)property] = value;
         Assert.True(server.SendVisualProperties(0, x, y, props, null));
     }
 
