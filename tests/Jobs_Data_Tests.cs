@@ -50,7 +50,7 @@ public class Jobs_Data_Tests
 
     // The collection's exchange tab asks the debris held and lists the exchange list's weapon (the
     // bell, 2100) with the debris held of the ten it costs; its button asks the exchange. Thirteen
-    // held pay for it: the main screen's pet button shows its dot.
+    // held pay for it: the main screen's magic-weapon button shows its dot.
     [Fact]
     public void TheExchangeTabListsItsWeaponAndExchangesIt()
     {
@@ -73,7 +73,7 @@ public class Jobs_Data_Tests
             TestSupport.Click(row, "btn");
             // The bell's sheet (ZigZag).
             Assert.Equal("MSG_MagicWeaponExchange_Request 1=4200", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponExchange_Request));
-            GameObject dot = TestSupport.Find("main_interface_panel", "menu_panel/MLAnchor/Window/group/pet/s3");
+            GameObject dot = TestSupport.Find("main_interface_panel", "menu_panel/MLAnchor/Window/group/magic_weapon/s3");
             Assert.False(dot.activeSelf);
             Debris(new PBMagicWeaponItem { sheet_id = 3801, count = 13 });
             Assert.True(dot.activeSelf);
