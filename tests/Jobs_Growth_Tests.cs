@@ -572,7 +572,7 @@ public class Jobs_Growth_Tests
     }
 
     [Fact]
-    public void SevenDayEventClaimsTheRewardOfATaskOfTheDay()
+    public void SevenDayEventLightsItsMenuDotAndClaimsTheRewardOfATaskOfTheDay()
     {
         GameServer server = TestSupport.EnterWorld();
         // The server's state of the new-server event: day 1, one task whose reward can be had.
@@ -588,6 +588,9 @@ public class Jobs_Growth_Tests
         server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
         Activity7DaysManager days = Singleton<Activity7DaysManager>.GetInstance();
         Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11) != null));
+        // The reward waiting lights the main screen's seven-day button dot.
+        GameObject dot = TestSupport.MenuButton(104).transform.Find("s3").gameObject;
+        Assert.True(TestSupport.StepUntil(() => dot.activeSelf));
 
         TestSupport.Menu(104);
         CActivity7DaysPanel panel = Open<CActivity7DaysPanel>("7day_activity_panel");
@@ -601,6 +604,7 @@ public class Jobs_Growth_Tests
         task.state = (int)Activity7DaysStauts.TAWARD_HAS_GOT;
         server.SendProto(EDalrotecMessageId.MSG_Newserver_Activity_State_Notice, notice);
         Assert.True(TestSupport.StepUntil(() => days.FindTask(1, 11).GetServerStatus() == (int)Activity7DaysStauts.TAWARD_HAS_GOT));
+        Assert.True(TestSupport.StepUntil(() => !dot.activeSelf));
         TestSupport.Close("7day_activity_panel");
     }
 

@@ -230,7 +230,7 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Counts the rewards waiting to be taken on the days reached so far.
+        /// Counts the rewards waiting to be taken on the days reached so far and tells the red dots.
         /// </summary>
         public void RefreshNewServerDot()
         {
@@ -251,6 +251,7 @@ namespace T3GameClient
                 }
             }
             mDotNum = IsActivityClose() ? 0u : num;
+            Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GENewServerRedPointNotice);
         }
 
         public uint GetNewServerActivityDotNum()
