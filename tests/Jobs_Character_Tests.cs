@@ -8,7 +8,7 @@ using ZentaRix;
 // The character, settings, quest and main-screen jobs from the main game state (TestSupport.EnterWorld):
 // the player window's attribute and property pages and the portrait menu, the head's battle-power
 // guide; the settings window's line change, auto-battle and display settings and announcements; a
-// quest item used from its tracking link; an equipment suggestion equipped.
+// quest item used from its tracking link; an equipment suggestion equipped, offered again on a score rise and a level-up.
 [Collection("Engine")]
 public class Jobs_Character_Tests
 {
@@ -371,8 +371,11 @@ public class Jobs_Character_Tests
     // A sword (item sheet 20, battle score 120) the server adds to the empty bag is better than
     // nothing worn: the suggestion shows it with its battle score; its equip button asks to wear it
     // (MSG_Equip_Request, bag slot 0), and the server's move of it onto the body closes the suggestion.
+    // A sword in the bag is offered again when the server's slot notice raises its score (150), and
+    // when the server's level update raises the user's level (1 to 2); the level the database gives
+    // after holding none (0 to 1, as on entering the world) is the first read and offers nothing.
     [Fact]
-    public void BetterItemSuggestedIsEquipped()
+    public void BetterItemSuggestedOnAddScoreRiseAndLevelUpIsEquipped()
     {
         TestSupport.EnterWorld();
         ItemsWorld.Bag(2, 0);
@@ -391,10 +394,25 @@ public class Jobs_Character_Tests
                 src_item = new PBMsgInvSlot { slot = 0 }, dsc_item = new PBMsgInvSlot { slot = 0, sheet_id = 20, quantity = 1 } };
             TestSupport.Deliver(EDalrotecMessageId.MSG_ItemMove_Response, move);
             Assert.False(TestSupport.Visible("equip_suggestion_panel"));
+
+            ItemsWorld.Bag(2, 0, 20);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Slot_Inform, new PBMsgSlotInform { inv_type = (int)INVENTORY.TInventory.enBag,
+                slot_info = new PBMsgInvSlot { slot = 0, sheet_id = 20, quantity = 1, bat_score = 150 } });
+            suggestion = TestSupport.Open("equip_suggestion_panel", "UIEquipSuggestionPanel");
+            Assert.Equal("150", Text(suggestion, "Anchor/Window/rl1"));
+            TestSupport.Close("equip_suggestion_panel");
+
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 0));
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 1));
+            Assert.False(TestSupport.Visible("equip_suggestion_panel"));
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 2));
+            suggestion = TestSupport.Open("equip_suggestion_panel", "UIEquipSuggestionPanel");
+            Assert.Equal(20u, suggestion.transform.Find("Anchor/Window/it1").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
         }
         finally
         {
             TestSupport.Close("equip_suggestion_panel");
+            ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 1));
             ItemsWorld.Bag(2, 0);
         }
     }

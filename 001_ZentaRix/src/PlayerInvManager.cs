@@ -1536,6 +1536,8 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             return;
         }
         INVENTORY.TInventory tInvType = (INVENTORY.TInventory)inform.inv_type;
+        GameItemSlot oldSlot = inform.slot_info != null ? this.GetItem(tInvType, inform.slot_info.slot) : null;
+        int oldBatScore = oldSlot != null ? oldSlot.GetBattleScore() : 0;
         this.UpdatePBSlot(tInvType, inform.slot_info);
 
         if (inform.slot_info != null)
@@ -1545,6 +1547,11 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             if (evt != null)
             {
                 evt.AddParameter(tInvLocation);
+            }
+            // A bag item whose battle score changed: the location and its new score.
+            if (tInvType == INVENTORY.TInventory.enBag && inform.slot_info.bat_score != oldBatScore)
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.enGEItemBatScoreChanged, tInvLocation, inform.slot_info.bat_score);
             }
         }
     }

@@ -91,7 +91,16 @@ namespace T3GameClient
         /// </summary>
         private void ObserveDatabase()
         {
-            mLevelObserver.OnUpdateChanges = level => SetLevel(level);
+            mLevelObserver.OnUpdateChanges = level =>
+            {
+                // A rise from a level already read (the first read finds 0) is a level-up.
+                byte oldLevel = mLevelValue;
+                SetLevel(level);
+                if (oldLevel != 0 && level > oldLevel)
+                {
+                    Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEOnLevelUp, level.ToString());
+                }
+            };
             mExpObserver.OnUpdateChanges = (exp, old) => SetExp(exp);
             mMaxExpObserver.OnUpdateChanges = SetMaxExp;
             mVipLevelObserver.OnUpdateChanges = level =>
