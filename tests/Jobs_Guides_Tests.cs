@@ -93,13 +93,17 @@ public class Jobs_Guides_Tests
 
     // On the battlefield the quest tracking gives way to the board; the server's standings list
     // every fighter by score (Ann's 50 before the user's 30) with the user's own name, kills and
-    // score and both camps' scores towards the victory score; the battle interface's exit, confirmed,
-    // asks to leave the dungeon.
+    // score and both camps' scores towards the victory score; Ann of the other camp, beside the
+    // user, picked from the board's enemy button, is the user's target, whose name, HP and bar the
+    // board's target block shows; the battle interface's exit, confirmed, asks to leave the dungeon.
     [Fact]
-    public void BattlefieldBoardShowsTheRankingAndItsExitLeaves()
+    public void BattlefieldBoardShowsTheRankingThePickedEnemyAndItsExitLeaves()
     {
         GameServer server = TestSupport.EnterWorld();
-        uint me = Singleton<EntityManager>.GetInstance().GetUserEntity().GetDatasetId();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        uint me = user.GetDatasetId();
+        const byte Slot = 45;
+        int x = 0, y = 0, z = 0;
         OnTheBattlefield(board =>
         {
             Assert.False(TestSupport.Find("main_interface_panel", "quest_tracking_panel").activeSelf);
@@ -121,6 +125,31 @@ public class Jobs_Guides_Tests
             Assert.Equal("30", Text(window, "lv1/l3"));
             Assert.Equal("30/300", RichText(board.transform, "Anchor2/Window/red/l2"));
             Assert.Equal("50/300", RichText(board.transform, "Anchor2/Window/blue/l2"));
+
+            try
+            {
+                Vector3 at = user.GetPosition();
+                GameClient.ClientPosToServerPos(at.x + 1f, at.y, at.z, ref x, ref y, ref z);
+                server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, (4661L << 32) | GameServer.PlayerSheetId }, { 12, 0 },
+                    { (byte)EntityPropertyID.BarsHp, (450L << 32) | 900 } }, "Ann");
+                Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) is PlayerEntity));
+                GameObject target = board.transform.Find("target").gameObject;
+                Assert.False(target.activeSelf);
+                TestSupport.Click(board.gameObject, "Anchor/Window/b_select");
+                GameUIPanelBase enemies = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
+                Assert.True(TestSupport.StepUntil(() => enemies.transform.Find("Anchor/window/listview/ListView/0") != null));
+                TestSupport.Click(enemies.gameObject, "Anchor/window/style1/Btn1");
+                Assert.True(TestSupport.StepUntil(() => user.Selection == Slot && target.activeSelf));
+                Assert.Equal("Ann(50%)", RichText(target.transform, "name"));
+                Assert.Equal(0.5f, target.transform.Find("hp").GetComponent<ExUIProgressBar>().sliderValue);
+            }
+            finally
+            {
+                TestSupport.Close("skill_select_panel");
+                server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+                TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(Slot) == null);
+                user.Selection = 255;
+            }
 
             Jobs_Guild2_Tests.Confirmed(GameUIManager.instance.GetWindow("battle_interface_panel").transform, "menu_panel/MAnchor/Window/Btn1");
             server.WaitFor("DUNGN:LEAVE");
