@@ -270,6 +270,7 @@ namespace T3GameClient
             if (mTargetObserver == null)
             {
                 mTargetObserver = new UserTargetObserver();
+                mTargetObserver.OnTargetChanged = () => Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEOnChangeTargetInfo);
                 mTargetObserver.Init();
             }
             return mTargetObserver;
