@@ -70,6 +70,10 @@ public class Jobs_Guides_Tests
                 Assert.True(TestSupport.StepUntil(() => ranking.localPosition.x == -300f, 60));
                 Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("guide_focus_panel") && Text(focus, "Anchor/Window/tips0/l") == "Pick an enemy"));
 
+                // The server's standings list the user alone: no enemy to list.
+                PBBattlefieldStatInform alone = new PBBattlefieldStatInform { victory_score = 300 };
+                alone.stat_info.Add(new PBBattlefieldStatInfo { char_id = Singleton<EntityManager>.GetInstance().GetUserEntity().GetDatasetId(), char_name = "Hero", char_camp_id = 3 });
+                TestSupport.Deliver(EDalrotecMessageId.MSG_BtlStat_Inform, alone);
                 TestSupport.Click(board.gameObject, "Anchor/Window/b_select");
                 Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("skill_select_panel")));
                 // No enemy to list: the empty list's note shows static_string's text for its fallback key, as
