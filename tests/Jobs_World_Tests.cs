@@ -324,9 +324,10 @@ public class Jobs_World_Tests
     // his head bar, and in the target window once he is selected, also when selected in the frame
     // his model is loaded again: two players come into view together (EntityVisibilityManager shows
     // both, PlayerEntity.OnShowObj drops their stand-in models) and the second one's model is made
-    // a frame after the first's (CharacterSpawnManagerEx takes one a frame).
+    // a frame after the first's (CharacterSpawnManagerEx takes one a frame). The server's update of
+    // the selected player's level (TARGET:BARS:LEVEL) shows in the target window.
     [Fact]
-    public void AnotherPlayerBearsHisNameOnHisHeadBarAndInTheTargetWindow()
+    public void AnotherPlayerBearsHisNameOnHisHeadBarAndInTheTargetWindowWithHisNewLevel()
     {
         GameServer server = TestSupport.EnterWorld();
         EntityManager entities = Singleton<EntityManager>.GetInstance();
@@ -350,9 +351,13 @@ public class Jobs_World_Tests
             Assert.Equal(Slot, user.Selection);
             ExUIRichLabel target = TestSupport.Find("battle_interface_panel", "head_panel/ToprightAnchor/normal/l1").GetComponent<ExUIRichLabel>();
             Assert.True(TestSupport.StepUntil(() => target.text == "Ann"));
+            Assert.True(server.SendDatabase(("TARGET:BARS:LEVEL", 23)));
+            UILabel level = TestSupport.Find("battle_interface_panel", "head_panel/ToprightAnchor/normal/l2").GetComponent<UILabel>();
+            Assert.True(TestSupport.StepUntil(() => level.text == "23"));
         }
         finally
         {
+            server.SendDatabase(("TARGET:BARS:LEVEL", 0));
             server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
             server.SendVisualProperties(Other, x, y, new Dictionary<byte, long>(), null, 0, 2);
             TestSupport.StepUntil(() => entities.GetEntity(Slot) == null && entities.GetEntity(Other) == null);
