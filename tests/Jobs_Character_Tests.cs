@@ -96,7 +96,7 @@ public class Jobs_Character_Tests
 
     // The line button asks the server for the lines and opens the line list; the server's three
     // lines are listed; the second picked and confirmed closes the list and asks for line 2; the
-    // server's move to line 2 shows it picked when the list opens again.
+    // server's move to line 2 shows on the window's line label, and picked when the list opens again.
     [Fact]
     public void SettingsChangeTheServerLine()
     {
@@ -120,6 +120,7 @@ public class Jobs_Character_Tests
 
             server.SendGeneric("BRANCH:NEW_LINE", w => { byte line = 2; w.Serial(ref line); });
             Assert.True(TestSupport.StepUntil(() => Singleton<ServerBranchManager>.GetInstance().GetCurLine() == 2));
+            Assert.True(TestSupport.StepUntil(() => Text(options, "Anchor/Window/p1/line") == "Line 2"));
             TestSupport.Click(options.gameObject, "Anchor/Window/p1/btline");
             lines = TestSupport.Open("chanel_panel", "UIChangeBranch");
             Assert.True(TestSupport.StepUntil(() => list.Find("1/btn/ss1") != null && list.Find("1/btn/ss1").gameObject.activeSelf));

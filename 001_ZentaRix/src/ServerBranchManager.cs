@@ -96,6 +96,7 @@ public class ServerBranchManager : Singleton<ServerBranchManager>
         byte cLine = 1;
         stream.Serial(ref cLine);
         mCurLine = cLine;
+        GameClient.GetInstance().LineId = cLine;
 
         // Both events are raised after mCurLine is set; only the flush event carries the new line
         // number as its parameter.
