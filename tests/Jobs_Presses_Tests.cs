@@ -170,11 +170,20 @@ public class Jobs_Presses_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_money = 4321 });
             Assert.Equal("4321", head.Find("P3/l").GetComponent<UILabel>().text);
             // HP at or below client_config's MedicationBeginFlashValue (of its most) opens the low-HP
-            // prompt; above it again, hides it.
+            // prompt and, the user below its UseMedicineGuideStopLevel, guide_config's potion guide
+            // yaopin1, pointed at the potion button; above it again, hides both.
             Joins_Tests.ServerGivesUserHp(server, user, 40, 900);
             Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("hp_low_prompt_panel"), 100));
+            GameUIPanelBase focus = TestSupport.Open("guide_focus_panel", "CFocusPanel");
+            Assert.Equal("HP low: drink a potion", focus.transform.Find("Anchor/Window/tips0/l").GetComponent<UILabel>().text);
+            // The step's object, as the game's guide manager (CGuideManager, an internal class, so
+            // reached by name) holds it.
+            System.Type guides = typeof(BellaZo.EntitySheet).Assembly.GetType("CGuideManager", true);
+            object guide = typeof(Singleton<>).MakeGenericType(guides).GetProperty("Instance").GetValue(null);
+            Assert.Same(TestSupport.Find("battle_interface_panel", "menu_panel/SAnchor/Window/dungeon/medicine/b1"), guides.GetField("m_CurActionObj").GetValue(guide));
             Joins_Tests.ServerGivesUserHp(server, user, 900, 900);
             Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("hp_low_prompt_panel"), 100));
+            Assert.False(GameUIManager.instance.IsPanelVisible("guide_focus_panel"));
         }
         finally
         {
