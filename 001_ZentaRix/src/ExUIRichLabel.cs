@@ -303,7 +303,9 @@ public class ExUIRichLabel : MonoBehaviour
 
         mParser.Init();
         mParser.mFont = font;
-        if (!mParser.ParseRichText(mText))
+        // The game writes its tags with angle brackets (<E=…>…</E>), the parser reads square ones,
+        // as UIRichLabel.Analyze turns them.
+        if (!mParser.ParseRichText(mText.Replace('<', '[').Replace('>', ']')))
         {
             return;
         }
