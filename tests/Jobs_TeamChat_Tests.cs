@@ -154,14 +154,22 @@ public class Jobs_TeamChat_Tests
     // A press held on the chat strip's chat button (in a guild: the guild channel) opens the record
     // window; let go, the device's recording ends, which closes it, and the line uploaded goes out on
     // the guild channel (its seconds, text and record); that line from the server shows its text on
-    // the strip.
+    // the strip. The server's answer to a help call (a member's map and place) goes out on the guild
+    // channel with its help link (<E=766,…>, GEHelpClanRevenge); that line from the server, in the
+    // chat window's guild tab, its link pressed offers the quick-travel item, and declined, the user
+    // walks to the place.
     [Fact]
-    public void VoiceLineHeldOnTheChatStripIsRecordedSentAndShownThere()
+    public void GuildVoiceLineShownOnTheStripAndHelpCallLinkWalksToThePlace()
     {
         SocialWorld.Enter();
         ActivityWorld.Guild(9);
         Transform strip = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat");
         GameObject talk = strip.Find("Btn0").gameObject;
+        ulong me = (ulong)GameClient.GetInstance().GetSelectChar().RoleID << 24;
+        // The help call's place: 4 units east of the user (server units are thousandths).
+        Vector3 from = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
+        int x = 0, y = 0, z = 0;
+        GameClient.ClientPosToServerPos(from.x + 4, from.y, from.z, ref x, ref y, ref z);
         try
         {
             UICamera.Notify(talk, "OnPress", true);
@@ -179,9 +187,27 @@ public class Jobs_TeamChat_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.guild,
                 sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
             Assert.Contains(strip.Find("List1/sv/ExUIGrid/ExUIDragPanelContents/lv1").Cast<Transform>(), l => l.GetComponent<ExUIRichLabel>().text.Contains("hello<I="));
+
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildMemberHelpTelport_Response, new PBMsgGuildMemberHelpTelportResponse { ret_code = 1, char_id = 4661,
+                map_id = GameClient.GetInstance().MapID, line_id = 2, pos_x = x, pos_y = y });
+            sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require);
+            Assert.Contains("<E=766," + GameClient.GetInstance().MapID + "," + x + "," + y + ",0,0,4661,2,0>", sent);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.guild,
+                sender_id = me, sender_name = TestSupport.CharacterName, chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
+            TestSupport.Click(strip.gameObject, "Btn0");
+            GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+            TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab3");
+            Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
+            ExUIRSBase link = grid.GetChild(grid.childCount - 1).Find("l0").GetComponentsInChildren<ExUIRSBase>().First(r => r.richNode.mEventInfo != null && r.richNode.mEventInfo.mEventID == 766);
+            UICamera.Notify(link.gameObject, "OnPress", true);
+            UICamera.Notify(link.gameObject, "OnPress", false);
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
+            Assert.True(TestSupport.StepUntil(() => Mathf.Abs(Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition().x - (from.x + 4)) < 0.5f, 1000));
         }
         finally
         {
+            AIController.GetInstance().Stop();
+            TestSupport.Close("chat_panel");
             ActivityWorld.Guild(0);
         }
     }

@@ -3,7 +3,8 @@ namespace Common
     /// <summary>
     /// Events of the client event manager: handlers are registered per id and fired by id. Ids
     /// also come from text as numbers: the first members carry the numbers the game's own rich-text
-    /// tags give them (<E=n,…>); the order of the others sets theirs.
+    /// tags give them (<E=n,…>), as GEHelpClanRevenge does in its place; the order of the others
+    /// sets theirs.
     /// GEIdCount, one past the last id, serves as "no event".
     /// </summary>
     public enum GameEventID
@@ -224,7 +225,8 @@ namespace Common
         GEGuildSkillStudy,
         GEGuildSkillStudyInfo,
         GEHandToOther,
-        GEHelpClanRevenge,
+        // <E=766,map,x,y,quest,type,char,line,camp> guild help links (static_string's GoClanRevenge, HelpClanRevenge): AIController.OnHelpClanRevenge reads those eight; pinned at the number its place gives it, so the members after it keep theirs
+        GEHelpClanRevenge = 766,
         GEHideLoadSceneLRArrow,
         GEHideTrageHpProgress,
         GEHonorEquipRes,
