@@ -538,6 +538,29 @@ public class Jobs_Growth_Tests
         Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 11));
         TestSupport.Close("pet_train_panel");
         TestSupport.Close("pet_background_panel");
+
+        // The pet of that entity id in the world is the user's: the battle interface shows its name
+        // and level, then its new level.
+        PetEntity cat = PetsWorld.Summoned(server, 11, 5);
+        try
+        {
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
+            Transform head = TestSupport.Find("battle_interface_panel", "head_panel/HAnchor/Window/Pet").transform;
+            Assert.True(TestSupport.StepUntil(() => Text(head, "l1") == "Kitty"));
+            Assert.Equal("5", Text(head, "l2"));
+            PetsWorld.PetProperty(server, cat, EntityPropertyID.Level, 6);
+            Assert.True(TestSupport.StepUntil(() => Text(head, "l2") == "6"));
+
+            // Deactivated, it is let go.
+            server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            Assert.True(TestSupport.StepUntil(() => PetAIController.GetInstance().GetMyPetEntity() == null));
+            Assert.False(cat.IsMyPet());
+            Assert.Equal(255, Singleton<EntityManager>.GetInstance().GetUserEntity().mPetSlot);
+        }
+        finally
+        {
+            PetsWorld.Gone(server);
+        }
     }
 
     [Fact]

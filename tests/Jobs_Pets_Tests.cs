@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using T3GameClient;
 using UnityEngine;
@@ -52,6 +53,42 @@ static class PetsWorld
         TestSupport.Click(root.gameObject, slot);
         GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
         TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+    }
+
+    public const byte PetSlot = 42;
+    const uint PetDataset = 4670;
+
+    // The active pet as the server puts it in the world beside the user: cat.pet, its HP bar (17), level
+    // (58), name and entity id (ArcID, 59), then where it stands; returned once the pet AI has it.
+    public static PetEntity Summoned(GameServer server, ulong id, uint level)
+    {
+        EntityManager entities = Singleton<EntityManager>.GetInstance();
+        Vector3 at = entities.GetUserEntity().GetPosition();
+        int x = GameServer.StartX + (int)((at.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((at.z - 50f) * 1000f);
+        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long> { { 4, ((long)PetDataset << 32) | Cat },
+            { (byte)EntityPropertyID.BarsHp, (1000L << 32) | 1000 }, { (byte)EntityPropertyID.Level, level }, { (byte)EntityPropertyID.ArcID, (long)id } }, "Kitty");
+        PetEntity pet = null;
+        Assert.True(TestSupport.StepUntil(() => (pet = entities.GetEntity(PetSlot) as PetEntity) != null && PetAIController.GetInstance().GetMyPetEntity() == pet));
+        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long>(), null);
+        return pet;
+    }
+
+    // One of the pet's visual properties from the server, where it stands.
+    public static void PetProperty(GameServer server, PetEntity pet, ushort property, long value)
+    {
+        int x = 0, y = 0, z = 0;
+        Vector3 at = pet.GetPosition();
+        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long> { { (byte)property, value } }, null);
+    }
+
+    // The server's removal of the pet from the world.
+    public static void Gone(GameServer server)
+    {
+        EntityManager entities = Singleton<EntityManager>.GetInstance();
+        if (entities.GetEntity(PetSlot) != null)
+            server.SendVisualProperties(PetSlot, GameServer.StartX, GameServer.StartY, new Dictionary<byte, long>(), null, 0, 2);
+        Assert.True(TestSupport.StepUntil(() => entities.GetEntity(PetSlot) == null));
     }
 
     public static GameUIPanelBase Train()

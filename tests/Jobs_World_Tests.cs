@@ -192,8 +192,8 @@ public class Jobs_World_Tests
     // and tells the server; a respawn offered then is taken by auto battle as the settings page chose it
     // (the paid respawn where the user fell, instead of the default at the point) without opening
     // resurrection_panel; on this map (not the main city) the user's HP falling under the page's potion
-    // level buys the potion (medicine.xml) when none is held, and drinks it when one is; a second press
-    // stops it.
+    // level buys the potion (medicine.xml) when none is held, and drinks it when one is; the user's pet
+    // under the pet's potion level has one bought for it too; a second press stops it.
     [Fact]
     public void AutoBattleStartsFromTheBattleInterfaceAndTakesTheOfferedRespawn()
     {
@@ -224,9 +224,20 @@ public class Jobs_World_Tests
             ItemsWorld.Bag(2, 0, 2);
             Joins_Tests.ServerGivesUserHp(server, user, 200, 1000);
             Assert.Equal("MSG_ItemUse_Request 2=1", server.WaitFor("MSG_ItemUse_Request"));
+
+            // The user's pet (active, then in the world) at 20% HP, under the pet's potion level, with
+            // none held: one is bought for it.
+            server.SendProto(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 12 });
+            Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 12));
+            PetEntity pet = PetsWorld.Summoned(server, 12, 5);
+            ItemsWorld.Bag(2, 0);
+            PetsWorld.PetProperty(server, pet, EntityPropertyID.BarsHp, (200L << 32) | 1000);
+            Assert.StartsWith("MSG_ShopGoodsBuy_Request 1=2 2={3=1 6=\"potion.sitem\"", server.WaitFor("MSG_ShopGoodsBuy_Request"));
         }
         finally
         {
+            server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Gone(server);
             TestSupport.Press("battle_interface_panel", "menu_panel/Btn0");
             ChooseAutoRespawn("fuhuo1", "fuhuo2", potions);
             ItemsWorld.Bag(2, 0);

@@ -217,9 +217,114 @@ namespace T3GameClient
             mPointRemove = false;
         }
 
+        /// <summary>
+        /// The pet whose entity id (ArcID) is the active pet's (PetManager.m_PetActiveId) is the
+        /// user's, whichever of the two comes first; it is let go when the id no longer matches
+        /// (deactivated) or when it leaves the world.
+        /// </summary>
+        public override void OnUpdateCommon()
+        {
+            base.OnUpdateCommon();
+            bool mine = mEntityID != 0 && (ulong)mEntityID == PetManager.GetInstance().m_PetActiveId;
+            if (mine != (mPlayerSlot == 0))
+            {
+                SetMine(mine);
+            }
+        }
+
+        /// <summary>
+        /// Master slot 0 (the user) and the user's pet slot, then the pet AI and the battle
+        /// interface told (GEBattlePetCreateFlag: present, the pet's slot); let go, both back to 255.
+        /// </summary>
+        private void SetMine(bool mine)
+        {
+            byte slot = GetSlot();
+            mPlayerSlot = mine ? (byte)0 : (byte)255;
+            UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+            if (user != null && (mine || user.mPetSlot == slot))
+            {
+                user.mPetSlot = mine ? slot : (byte)255;
+            }
+            Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetCreateFlag, mine, slot);
+        }
+
+        public override void OnRemoveOldEntity()
+        {
+            if (mPlayerSlot == 0)
+            {
+                SetMine(false);
+            }
+            base.OnRemoveOldEntity();
+        }
+
+        /// <summary>
+        /// The user's pet's bars and level go to the pet's listeners (the pet potion, the pet
+        /// skills' costs, the battle interface's pet level), not to the user's level labels.
+        /// </summary>
+        public override void UpdateHP(int curHp, int maxHp)
+        {
+            base.UpdateHP(curHp, maxHp);
+            if (IsMyPet())
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetHPChanged);
+            }
+        }
+
+        public override void UpdateMP(int curMp, int maxMp)
+        {
+            if (IsMyPet())
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetMPChanged);
+            }
+        }
+
+        public override void UpdateVisualLevel(uint gameCycle, long prop)
+        {
+            mLevelValue = (byte)prop;
+            if (IsMyPet())
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetLevelChanged);
+            }
+        }
+
+        /// <summary>
+        /// The sheet's name is the pet's until its name property comes.
+        /// </summary>
+        public override bool EngineBuild()
+        {
+            PetSheet sheet = mSheet as PetSheet;
+            if (sheet == null)
+            {
+                return false;
+            }
+            mBars.SetShowName(sheet.mShowName);
+            return base.EngineBuild();
+        }
+
+        /// <summary>
+        /// The pet's name property (its given name); the sheet's name stands until it comes. The
+        /// literal "NULL" is ignored, as for a player.
+        /// </summary>
+        public override void onStringAvailable(uint stringId, ref string value)
+        {
+            if (value == "NULL") return;
+            mBars.SetShowName(value);
+            OnUpdateHeadInfo();
+        }
+
+        /// <summary>
+        /// The head icon of the pet's sheet, in the rich text's image tag.
+        /// </summary>
+        public override string GetHeadIconImg()
+        {
+            PetSheet sheet = mSheet as PetSheet;
+            return sheet == null ? string.Empty : string.Format("<I=0,64,64,0>{0}</I>", sheet.mHeadIcon);
+        }
+
         public override void Reset()
         {
             base.Reset();
+            mEntityID = 0;
             mPlayerSlot = 255;
             mHatedList.Clear();
             mRegisterMount = false;

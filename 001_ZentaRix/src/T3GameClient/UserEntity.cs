@@ -78,6 +78,7 @@ namespace T3GameClient
                 AIController.GetInstance().OnInit(this);
                 UserController.GetInstance().OnInit(this);
                 Singleton<MainGame>.GetInstance().SetUser(this);
+                Singleton<PetAIController>.GetInstance().SetUser(this);
                 Singleton<BattleModule.SkillManager>.GetInstance().UserCreatedSuccessed();
                 ObserveDatabase();
                 Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEUserCreated);
