@@ -539,14 +539,15 @@ public class Jobs_Growth_Tests
         TestSupport.Close("pet_train_panel");
         TestSupport.Close("pet_background_panel");
 
-        // The pet of that entity id in the world is the user's: the battle interface shows its name
-        // and level, then its new level.
+        // The pet of that entity id in the world is the user's: the battle interface shows its name,
+        // its sheet's head icon and its level, then its new level.
         PetEntity cat = PetsWorld.Summoned(server, 11, 5);
         try
         {
             Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
             Transform head = TestSupport.Find("battle_interface_panel", "head_panel/HAnchor/Window/Pet").transform;
             Assert.True(TestSupport.StepUntil(() => Text(head, "l1") == "Kitty"));
+            Assert.Equal("<I=0,64,64,0>cat</I>", head.Find("head").GetComponent<ExUIRichLabel>().text);
             Assert.Equal("5", Text(head, "l2"));
             PetsWorld.PetProperty(server, cat, EntityPropertyID.Level, 6);
             Assert.True(TestSupport.StepUntil(() => Text(head, "l2") == "6"));

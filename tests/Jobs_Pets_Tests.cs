@@ -529,4 +529,38 @@ public class Jobs_Pets_Tests
             PetsWorld.Leave("player_background_panel", "function_menu_panel", "friends_panel");
         }
     }
+
+    // The user's pet, its model built and shown beside the user, runs after the user walking off (the
+    // stick held), telling the server where it goes (PetPosUpdate_Report); come to a stand near the
+    // user, its last report is its stop (cause 1) where it stands, in the server's units.
+    [Fact]
+    public void PetRunsAfterTheWalkingUserAndReportsWhereItStops()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        TestSupport.Deliver(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 13 });
+        PetEntity pet = PetsWorld.Summoned(server, 13, 5);
+        try
+        {
+            Assert.True(TestSupport.StepUntil(() => pet.GetEntityStatus() == EntityCL.TEntityStatus.Ready && !pet.IsHided));
+            Vector3 from = pet.GetPosition();
+            Start_GameTests.Walk(1);
+            System.Func<string> last = () => server.Received.LastOrDefault(l => l.StartsWith("MSG_PetPosUpdate_Report "));
+            // Come near the user (the walk runs along -x): its stop where it stands.
+            Assert.True(TestSupport.StepUntil(() => pet.GetPosition().x - user.GetPosition().x < 2.5f && last().EndsWith(" 6=1")));
+            Assert.True(from.x - pet.GetPosition().x > 3f);
+            int x = 0, y = 0, z = 0;
+            Vector3 at = pet.GetPosition();
+            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+            // pos_x, pos_y, pos_next_x, pos_next_y are zigzag fields.
+            long zx = (x << 1) ^ (x >> 31), zy = (y << 1) ^ (y >> 31);
+            Assert.StartsWith("MSG_PetPosUpdate_Report 1=" + zx + " 2=" + zy + " 3=" + zx + " 4=" + zy + " ", last());
+        }
+        finally
+        {
+            server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Gone(server);
+            Start_GameTests.Walk(-1);
+        }
+    }
 }

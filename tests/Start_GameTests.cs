@@ -37,7 +37,7 @@ public class Start_GameTests
     }
 
     // The stick held one way for a second, as EasyTouch reports it each frame, then let go.
-    static void Walk(float dir)
+    internal static void Walk(float dir)
     {
         for (int i = 0; i < 40; i++)
         {

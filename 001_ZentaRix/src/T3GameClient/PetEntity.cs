@@ -188,7 +188,8 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Only the user's own pet tells the server where it is and where it steps next.
+        /// Only the user's own pet tells the server where it is and where it steps next, in the
+        /// server's units (as its pet position notice gives them).
         /// </summary>
         protected override void SendPos(Vector3 srcPos, Vector3 destPos, float org, SendCause cause, bool sendNow = false)
         {
@@ -196,7 +197,10 @@ namespace T3GameClient
             {
                 return;
             }
-            LorvoNor.MsgPet.SendPetPosUpdateReport((int)srcPos.x, (int)srcPos.z, (int)destPos.x, (int)destPos.z, org, (byte)cause);
+            int srcX = 0, srcY = 0, srcZ = 0, destX = 0, destY = 0, destZ = 0;
+            GameClient.ClientPosToServerPos(srcPos.x, srcPos.y, srcPos.z, ref srcX, ref srcY, ref srcZ);
+            GameClient.ClientPosToServerPos(destPos.x, destPos.y, destPos.z, ref destX, ref destY, ref destZ);
+            LorvoNor.MsgPet.SendPetPosUpdateReport(srcX, srcY, destX, destY, org, (byte)cause);
         }
 
         /// <summary>
@@ -288,7 +292,8 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// The sheet's name is the pet's until its name property comes.
+        /// The pet's model is built as an NPC's: the sheet's mesh and first colour (its manager
+        /// key), its animation, and the sheet's name until the name property comes.
         /// </summary>
         public override bool EngineBuild()
         {
@@ -297,8 +302,65 @@ namespace T3GameClient
             {
                 return false;
             }
+            mModelName = sheet.mShowName;
+            mAnimationSheet = GetAnimationSheet(sheet.mAnimConfig, false);
             mBars.SetShowName(sheet.mShowName);
-            return base.EngineBuild();
+            mVpInfo.SetDefaultClothe(sheet.mMeshName, sheet.mColorName);
+            mManagerKey = string.Format("{0}-{1}", sheet.mMeshName, sheet.mColorName[0]);
+            if (!base.EngineBuild())
+            {
+                return false;
+            }
+            UpdateShowInfo();
+            return true;
+        }
+
+        /// <summary>
+        /// As NPCEntity's: the first request for the key loads the model, a later one waits on
+        /// the same spawn data (OnCharacterCreated when it is ready).
+        /// </summary>
+        public override void OnCharacterGenerate()
+        {
+            mCharacterSpawn.SetDataseID(GetDatasetId());
+            SpawnData data = CharacterSpawnManager.GetInstance().GetNpcSpawnData(mManagerKey);
+            if (data == null)
+            {
+                return;
+            }
+            if (SpawnData.SpawnStatus.READY == data.GetSpawnStatus() && null == data.mCharacterAssetSO)
+            {
+                data.SetSpawnStatus(SpawnData.SpawnStatus.EMPTY);
+                data.mUseCount = 0;
+            }
+            EntitySpawnData entityData;
+            entityData.mEntityType = mSlotType;
+            entityData.mEntityId = GetDatasetId();
+            entityData.mMapID = GameClient.GetInstance().MapID;
+            data.AddRequestEntityUID(entityData);
+            if (data.GetSpawnStatus() == SpawnData.SpawnStatus.EMPTY)
+            {
+                data.SetSpawnStatus(SpawnData.SpawnStatus.LOADING);
+                mCharacterSpawn.CreateOgreWithConfig(mModelName, mVpInfo);
+            }
+            else
+            {
+                mCharacterSpawn.SetManagerKey(mManagerKey);
+                SpawnDataManager.GetInstance().AddSpawnData(data);
+            }
+        }
+
+        /// <summary>
+        /// The model loaded: it is made the pet's object, as an NPC's, before the character's
+        /// setup (Ready, shown).
+        /// </summary>
+        public override void OnCharacterCreated()
+        {
+            SetEntityComponent();
+            if (GetInstance().InstanceObject == null)
+            {
+                return;
+            }
+            base.OnCharacterCreated();
         }
 
         /// <summary>
