@@ -8,7 +8,7 @@ using ZentaRix;
 // creates a monster beside the user, the monster is selected as a tap on it is handled (the
 // battle interface's target window shows it), the attack button sends UseSkill_Request at it,
 // the server's fight report of the hit drops its shown HP (its head bar's life bar), its HP bar
-// follows, and its death report and removal take it out.
+// follows, the user's pet attacks it, and its death report and removal take it out.
 [Collection("Engine")]
 public class Jobs_Combat_Tests
 {
@@ -44,7 +44,8 @@ public class Jobs_Combat_Tests
 
     // The monster selected and attacked with the normal attack (it0): UseSkill_Request names it;
     // a report of 100 damage leaves it 900 of 1000 HP, on it and on the target panel's bar; a
-    // report of its death marks it dead and the server's removal takes it out of EntityManager.
+    // report of its death marks it dead and the server's removal takes it out of EntityManager. The
+    // user's pet, its skill in the server's pet info, attacks the monster the user hit.
     [Fact]
     public void AttackOnASelectedMonsterHurtsAndKillsIt()
     {
@@ -80,6 +81,16 @@ public class Jobs_Combat_Tests
             // A tap lands only on a shown monster: it starts hidden (on its placeholder) until the
             // visibility pass (every 0.5 s) shows its model.
             Assert.True(TestSupport.StepUntil(() => !monster.IsHided));
+
+            // The user's pet beside it, with a skill (secial 1002: one target, offensive) in the
+            // server's pet info.
+            PBPetInfo pet = PetsWorld.Pet(14, PetsWorld.Cat, "Kitty", 5);
+            Jobs_Pets_Tests.Skills(pet, 1002);
+            PBPetListNotice pets = new PBPetListNotice { op_type = 0 };
+            pets.pet_list.Add(pet);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetList_Notice, pets);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 14 });
+            PetsWorld.Summoned(server, 14, 5);
 
             // The user's skills as the server lists them: the school's normal attack (suite 1000) sits
             // on the battle interface's attack button (it0).
@@ -120,6 +131,9 @@ public class Jobs_Combat_Tests
             Assert.True(TestSupport.StepUntil(() => monster.GetBars().mCurHP == 900));
             Assert.Equal(1000, monster.GetCurShowMaxHp());
             Assert.True(TestSupport.StepUntil(() => hp.text == "900/1000"));
+            // The user's hit sets the pet on the monster: its skill (suite 1002, zigzag 2004) at the
+            // monster goes to the server.
+            Assert.StartsWith("MSG_PetUseSkill_Request 1=2004 3=" + Dataset + " ", server.WaitFor("MSG_PetUseSkill_Request"));
 
             // The report of its death marks it dead; the server's removal then takes it out.
             Assert.True(server.SendProto(EDalrotecMessageId.MSG_FightReport_Notice,
@@ -135,6 +149,8 @@ public class Jobs_Combat_Tests
             TestSupport.StepUntil(() => entities.GetEntity(Slot) == null);
             user.Selection = 255;
             UserCampIs(server, user, 0);
+            server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Gone(server);
         }
     }
 }

@@ -358,7 +358,7 @@ public class Jobs_Pets_Tests
     }
 
     // A pet's skill list as the server gives it: list 1 the pet's own skills.
-    static void Skills(PBPetInfo pet, params int[] secialIds)
+    internal static void Skills(PBPetInfo pet, params int[] secialIds)
     {
         pet.skill_list.Clear();
         pet.skill_list.Add(new PBPetSkillList());

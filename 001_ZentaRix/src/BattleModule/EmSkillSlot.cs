@@ -2,11 +2,12 @@ namespace BattleModule
 {
     /// <summary>
     /// Skill slots of the player. Slots 0 to 4 hold the equipped skills, slot 5 the normal attack,
-    /// slot 8 the skills kept in the skill panel without a slot; Init is the unset slot.
+    /// slot 8 the skills kept in the skill panel without a slot; Init is the first of the battle
+    /// pet's skills (SkillManager.OnFlushBattlePetSkillList), where the pet AI looks for them.
     /// </summary>
     public enum EmSkillSlot
     {
-        Init = -1,
+        Init = 7,
         Slot0 = 0,
         Skill0 = Slot0,
         Skill1 = 1,

@@ -736,7 +736,7 @@ namespace T3GameClient
             }
 
             //step2:从后往前，trigger
-            int lastSkillSlot = 7 + SkillManager.s_nPetSkillCnt;
+            int lastSkillSlot = 7 + SkillManager.s_nPetSkillCnt - 1;
             for (int i = lastSkillSlot; i >= 7; --i)
             {
                 skill = Singleton<SkillManager>.GetInstance().GetSingleSkillLogic(i);
