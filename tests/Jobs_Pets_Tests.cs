@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using T3GameClient;
 using UnityEngine;
@@ -52,6 +53,42 @@ static class PetsWorld
         TestSupport.Click(root.gameObject, slot);
         GameUIPanelBase select = TestSupport.Open("skill_select_panel", "CSkillSelectPanel");
         TestSupport.Click(select.gameObject, "Anchor/window/listview/ListView/0");
+    }
+
+    public const byte PetSlot = 42;
+    const uint PetDataset = 4670;
+
+    // The active pet as the server puts it in the world beside the user: cat.pet, its HP bar (17), level
+    // (58), name and entity id (ArcID, 59), then where it stands; returned once the pet AI has it.
+    public static PetEntity Summoned(GameServer server, ulong id, uint level)
+    {
+        EntityManager entities = Singleton<EntityManager>.GetInstance();
+        Vector3 at = entities.GetUserEntity().GetPosition();
+        int x = GameServer.StartX + (int)((at.x - 50f) * 1000f) + 1000, y = GameServer.StartY - (int)((at.z - 50f) * 1000f);
+        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long> { { 4, ((long)PetDataset << 32) | Cat },
+            { (byte)EntityPropertyID.BarsHp, (1000L << 32) | 1000 }, { (byte)EntityPropertyID.Level, level }, { (byte)EntityPropertyID.ArcID, (long)id } }, "Kitty");
+        PetEntity pet = null;
+        Assert.True(TestSupport.StepUntil(() => (pet = entities.GetEntity(PetSlot) as PetEntity) != null && PetAIController.GetInstance().GetMyPetEntity() == pet));
+        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long>(), null);
+        return pet;
+    }
+
+    // One of the pet's visual properties from the server, where it stands.
+    public static void PetProperty(GameServer server, PetEntity pet, ushort property, long value)
+    {
+        int x = 0, y = 0, z = 0;
+        Vector3 at = pet.GetPosition();
+        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long> { { (byte)property, value } }, null);
+    }
+
+    // The server's removal of the pet from the world.
+    public static void Gone(GameServer server)
+    {
+        EntityManager entities = Singleton<EntityManager>.GetInstance();
+        if (entities.GetEntity(PetSlot) != null)
+            server.SendVisualProperties(PetSlot, GameServer.StartX, GameServer.StartY, new Dictionary<byte, long>(), null, 0, 2);
+        Assert.True(TestSupport.StepUntil(() => entities.GetEntity(PetSlot) == null));
     }
 
     public static GameUIPanelBase Train()
@@ -321,7 +358,7 @@ public class Jobs_Pets_Tests
     }
 
     // A pet's skill list as the server gives it: list 1 the pet's own skills.
-    static void Skills(PBPetInfo pet, params int[] secialIds)
+    internal static void Skills(PBPetInfo pet, params int[] secialIds)
     {
         pet.skill_list.Clear();
         pet.skill_list.Add(new PBPetSkillList());
@@ -490,6 +527,40 @@ public class Jobs_Pets_Tests
         finally
         {
             PetsWorld.Leave("player_background_panel", "function_menu_panel", "friends_panel");
+        }
+    }
+
+    // The user's pet, its model built and shown beside the user, runs after the user walking off (the
+    // stick held), telling the server where it goes (PetPosUpdate_Report); come to a stand near the
+    // user, its last report is its stop (cause 1) where it stands, in the server's units.
+    [Fact]
+    public void PetRunsAfterTheWalkingUserAndReportsWhereItStops()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        TestSupport.Deliver(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 13 });
+        PetEntity pet = PetsWorld.Summoned(server, 13, 5);
+        try
+        {
+            Assert.True(TestSupport.StepUntil(() => pet.GetEntityStatus() == EntityCL.TEntityStatus.Ready && !pet.IsHided));
+            Vector3 from = pet.GetPosition();
+            Start_GameTests.Walk(1);
+            System.Func<string> last = () => server.Received.LastOrDefault(l => l.StartsWith("MSG_PetPosUpdate_Report "));
+            // Come near the user (the walk runs along -x): its stop where it stands.
+            Assert.True(TestSupport.StepUntil(() => pet.GetPosition().x - user.GetPosition().x < 2.5f && last().EndsWith(" 6=1")));
+            Assert.True(from.x - pet.GetPosition().x > 3f);
+            int x = 0, y = 0, z = 0;
+            Vector3 at = pet.GetPosition();
+            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+            // pos_x, pos_y, pos_next_x, pos_next_y are zigzag fields.
+            long zx = (x << 1) ^ (x >> 31), zy = (y << 1) ^ (y >> 31);
+            Assert.StartsWith("MSG_PetPosUpdate_Report 1=" + zx + " 2=" + zy + " 3=" + zx + " 4=" + zy + " ", last());
+        }
+        finally
+        {
+            server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Gone(server);
+            Start_GameTests.Walk(-1);
         }
     }
 }

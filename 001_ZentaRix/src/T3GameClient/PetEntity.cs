@@ -188,7 +188,8 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Only the user's own pet tells the server where it is and where it steps next.
+        /// Only the user's own pet tells the server where it is and where it steps next, in the
+        /// server's units (as its pet position notice gives them).
         /// </summary>
         protected override void SendPos(Vector3 srcPos, Vector3 destPos, float org, SendCause cause, bool sendNow = false)
         {
@@ -196,7 +197,10 @@ namespace T3GameClient
             {
                 return;
             }
-            LorvoNor.MsgPet.SendPetPosUpdateReport((int)srcPos.x, (int)srcPos.z, (int)destPos.x, (int)destPos.z, org, (byte)cause);
+            int srcX = 0, srcY = 0, srcZ = 0, destX = 0, destY = 0, destZ = 0;
+            GameClient.ClientPosToServerPos(srcPos.x, srcPos.y, srcPos.z, ref srcX, ref srcY, ref srcZ);
+            GameClient.ClientPosToServerPos(destPos.x, destPos.y, destPos.z, ref destX, ref destY, ref destZ);
+            LorvoNor.MsgPet.SendPetPosUpdateReport(srcX, srcY, destX, destY, org, (byte)cause);
         }
 
         /// <summary>
@@ -217,9 +221,172 @@ namespace T3GameClient
             mPointRemove = false;
         }
 
+        /// <summary>
+        /// The pet whose entity id (ArcID) is the active pet's (PetManager.m_PetActiveId) is the
+        /// user's, whichever of the two comes first; it is let go when the id no longer matches
+        /// (deactivated) or when it leaves the world.
+        /// </summary>
+        public override void OnUpdateCommon()
+        {
+            base.OnUpdateCommon();
+            bool mine = mEntityID != 0 && (ulong)mEntityID == PetManager.GetInstance().m_PetActiveId;
+            if (mine != (mPlayerSlot == 0))
+            {
+                SetMine(mine);
+            }
+        }
+
+        /// <summary>
+        /// Master slot 0 (the user) and the user's pet slot, then the pet AI and the battle
+        /// interface told (GEBattlePetCreateFlag: present, the pet's slot); let go, both back to 255.
+        /// </summary>
+        private void SetMine(bool mine)
+        {
+            byte slot = GetSlot();
+            mPlayerSlot = mine ? (byte)0 : (byte)255;
+            UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+            if (user != null && (mine || user.mPetSlot == slot))
+            {
+                user.mPetSlot = mine ? slot : (byte)255;
+            }
+            Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetCreateFlag, mine, slot);
+        }
+
+        public override void OnRemoveOldEntity()
+        {
+            if (mPlayerSlot == 0)
+            {
+                SetMine(false);
+            }
+            base.OnRemoveOldEntity();
+        }
+
+        /// <summary>
+        /// The user's pet's bars and level go to the pet's listeners (the pet potion, the pet
+        /// skills' costs, the battle interface's pet level), not to the user's level labels.
+        /// </summary>
+        public override void UpdateHP(int curHp, int maxHp)
+        {
+            base.UpdateHP(curHp, maxHp);
+            if (IsMyPet())
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetHPChanged);
+            }
+        }
+
+        public override void UpdateMP(int curMp, int maxMp)
+        {
+            if (IsMyPet())
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetMPChanged);
+            }
+        }
+
+        public override void UpdateVisualLevel(uint gameCycle, long prop)
+        {
+            mLevelValue = (byte)prop;
+            if (IsMyPet())
+            {
+                Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEBattlePetLevelChanged);
+            }
+        }
+
+        /// <summary>
+        /// The pet's model is built as an NPC's: the sheet's mesh and first colour (its manager
+        /// key), its animation, and the sheet's name until the name property comes.
+        /// </summary>
+        public override bool EngineBuild()
+        {
+            PetSheet sheet = mSheet as PetSheet;
+            if (sheet == null)
+            {
+                return false;
+            }
+            mModelName = sheet.mShowName;
+            mAnimationSheet = GetAnimationSheet(sheet.mAnimConfig, false);
+            mBars.SetShowName(sheet.mShowName);
+            mVpInfo.SetDefaultClothe(sheet.mMeshName, sheet.mColorName);
+            mManagerKey = string.Format("{0}-{1}", sheet.mMeshName, sheet.mColorName[0]);
+            if (!base.EngineBuild())
+            {
+                return false;
+            }
+            UpdateShowInfo();
+            return true;
+        }
+
+        /// <summary>
+        /// As NPCEntity's: the first request for the key loads the model, a later one waits on
+        /// the same spawn data (OnCharacterCreated when it is ready).
+        /// </summary>
+        public override void OnCharacterGenerate()
+        {
+            mCharacterSpawn.SetDataseID(GetDatasetId());
+            SpawnData data = CharacterSpawnManager.GetInstance().GetNpcSpawnData(mManagerKey);
+            if (data == null)
+            {
+                return;
+            }
+            if (SpawnData.SpawnStatus.READY == data.GetSpawnStatus() && null == data.mCharacterAssetSO)
+            {
+                data.SetSpawnStatus(SpawnData.SpawnStatus.EMPTY);
+                data.mUseCount = 0;
+            }
+            EntitySpawnData entityData;
+            entityData.mEntityType = mSlotType;
+            entityData.mEntityId = GetDatasetId();
+            entityData.mMapID = GameClient.GetInstance().MapID;
+            data.AddRequestEntityUID(entityData);
+            if (data.GetSpawnStatus() == SpawnData.SpawnStatus.EMPTY)
+            {
+                data.SetSpawnStatus(SpawnData.SpawnStatus.LOADING);
+                mCharacterSpawn.CreateOgreWithConfig(mModelName, mVpInfo);
+            }
+            else
+            {
+                mCharacterSpawn.SetManagerKey(mManagerKey);
+                SpawnDataManager.GetInstance().AddSpawnData(data);
+            }
+        }
+
+        /// <summary>
+        /// The model loaded: it is made the pet's object, as an NPC's, before the character's
+        /// setup (Ready, shown).
+        /// </summary>
+        public override void OnCharacterCreated()
+        {
+            SetEntityComponent();
+            if (GetInstance().InstanceObject == null)
+            {
+                return;
+            }
+            base.OnCharacterCreated();
+        }
+
+        /// <summary>
+        /// The pet's name property (its given name); the sheet's name stands until it comes. The
+        /// literal "NULL" is ignored, as for a player.
+        /// </summary>
+        public override void onStringAvailable(uint stringId, ref string value)
+        {
+            if (value == "NULL") return;
+            mBars.SetShowName(value);
+            OnUpdateHeadInfo();
+        }
+
+        /// <summary>
+        /// The head icon of the pet's sheet, in the rich text's image tag.
+        /// </summary>
+        public override string GetHeadIconImg()
+        {
+            PetSheet sheet = mSheet as PetSheet;
+            return sheet == null ? string.Empty : string.Format("<I=0,64,64,0>{0}</I>", sheet.mHeadIcon);
+        }
+
         public override void Reset()
         {
             base.Reset();
+            mEntityID = 0;
             mPlayerSlot = 255;
             mHatedList.Clear();
             mRegisterMount = false;
