@@ -581,8 +581,9 @@ public class Jobs_Growth_Tests
         ranks.rank_chars.Add(new PBMsgRankCharNode { char_id = 8, char_name = "Second", char_level = 12 });
         server.SendProto(EDalrotecMessageId.MSG_CharRank_Response, ranks);
         Transform rows = panel.transform.Find("Anchor/Window/listview2/ListView");
-        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 2));
-        // Each row shows the name and level the server sent.
+        // Each row shows the name and level the server sent (an earlier board's rows stay until its answer comes).
+        Assert.True(TestSupport.StepUntil(() => rows.GetComponentsInChildren<UIListItem>().Length == 2
+            && Text(rows.GetComponentsInChildren<UIListItem>()[0], "l1") == "Top"));
         UIListItem[] shown = rows.GetComponentsInChildren<UIListItem>();
         TestSupport.Steps(2);
         Assert.Equal(new[] { "Top", "30", "Second", "12" }, new[] { Text(shown[0], "l1"), Text(shown[0], "l2"), Text(shown[1], "l1"), Text(shown[1], "l2") });
