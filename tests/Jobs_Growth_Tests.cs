@@ -549,7 +549,7 @@ public class Jobs_Growth_Tests
             Assert.True(TestSupport.StepUntil(() => Text(head, "l1") == "Kitty"));
             Assert.Equal("<I=0,64,64,0>cat</I>", head.Find("head").GetComponent<ExUIRichLabel>().text);
             Assert.Equal("5", Text(head, "l2"));
-            PetsWorld.PetProperty(server, cat, EntityPropertyID.Level, 6);
+            Joins_Tests.ServerGivesProperty(server, cat, EntityPropertyID.Level, 6);
             Assert.True(TestSupport.StepUntil(() => Text(head, "l2") == "6"));
 
             // Deactivated, it is let go.

@@ -73,15 +73,6 @@ static class PetsWorld
         return pet;
     }
 
-    // One of the pet's visual properties from the server, where it stands.
-    public static void PetProperty(GameServer server, PetEntity pet, ushort property, long value)
-    {
-        int x = 0, y = 0, z = 0;
-        Vector3 at = pet.GetPosition();
-        GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
-        server.SendVisualProperties(PetSlot, x, y, new Dictionary<byte, long> { { (byte)property, value } }, null);
-    }
-
     // The server's removal of the pet from the world.
     public static void Gone(GameServer server)
     {

@@ -231,7 +231,7 @@ public class Jobs_World_Tests
             Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 12));
             PetEntity pet = PetsWorld.Summoned(server, 12, 5);
             ItemsWorld.Bag(2, 0);
-            PetsWorld.PetProperty(server, pet, EntityPropertyID.BarsHp, (200L << 32) | 1000);
+            Joins_Tests.ServerGivesProperty(server, pet, EntityPropertyID.BarsHp, (200L << 32) | 1000);
             Assert.StartsWith("MSG_ShopGoodsBuy_Request 1=2 2={3=1 6=\"potion.sitem\"", server.WaitFor("MSG_ShopGoodsBuy_Request"));
         }
         finally

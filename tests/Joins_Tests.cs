@@ -20,12 +20,19 @@ public class Joins_Tests
     // the user stands.
     internal static void ServerGivesUserProperty(GameServer server, UserEntity user, ushort property, long value)
     {
+        ServerGivesProperty(server, user, property, value);
+    }
+
+    // One of an entity's visual properties in a visual-property record from the server, for its slot,
+    // at the place it stands.
+    internal static void ServerGivesProperty(GameServer server, CharacterEntity entity, ushort property, long value)
+    {
         int x = 0, y = 0, z = 0;
-        Vector3 at = user.GetPosition();
+        Vector3 at = entity.GetPosition();
         GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
         Dictionary<byte, long> props = new Dictionary<byte, long>();
         props[(byte)property] = value;
-        Assert.True(server.SendVisualProperties(0, x, y, props, null));
+        Assert.True(server.SendVisualProperties(entity.GetSlot(), x, y, props, null));
     }
 
     [Fact]
