@@ -252,8 +252,9 @@ public class Jobs_Social_Tests
         TestSupport.Close("mail_panel");
     }
 
-    // A read mail's two attachments show; its button takes them (kGetAccessory 3) without deleting
-    // the mail, and the server's answer (the mail with nothing attached) empties them.
+    // A read mail's two attachments show and light the chat strip's mail dot; its button takes them
+    // (kGetAccessory 3) without deleting the mail, and the server's answer (the mail with nothing
+    // attached) empties them and puts the dot out.
     [Fact]
     public void MailAttachmentsTakenWithoutDeletingTheMail()
     {
@@ -263,6 +264,8 @@ public class Jobs_Social_Tests
         box.mail_list[0].attachment.Add(new PBAttachment { sheet_id = 2301, quantity = 1 });
         box.mail_list[0].attachment.Add(new PBAttachment { sheet_id = 2302, quantity = 3 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, box);
+        GameObject dot = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat/mail/Dot").gameObject;
+        Assert.True(dot.activeSelf);
         TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/mail");
         GameUIPanelBase panel = TestSupport.Open("mail_panel", "CMailPanel");
         TestSupport.Steps(3);
@@ -276,6 +279,7 @@ public class Jobs_Social_Tests
         taken.mail_list.Add(new PBMail { mail_id = 6, status = 1 });
         TestSupport.Deliver(EDalrotecMessageId.MSG_MailBox_Response, taken);
         Assert.False(reward.Find("it0").gameObject.activeSelf);
+        Assert.False(dot.activeSelf);
         TestSupport.Close("mail_panel");
     }
 
