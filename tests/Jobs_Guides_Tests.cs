@@ -99,7 +99,8 @@ public class Jobs_Guides_Tests
     // every fighter by score (Ann's 50 before the user's 30) with the user's own name, kills and
     // score and both camps' scores towards the victory score; Ann of the other camp, beside the
     // user, picked from the board's enemy button, is the user's target, whose name, HP and bar the
-    // board's target block shows; the battle interface's exit, confirmed, asks to leave the dungeon.
+    // board's target block shows until a new scene drops the target; the battle interface's exit,
+    // confirmed, asks to leave the dungeon.
     [Fact]
     public void BattlefieldBoardShowsTheRankingThePickedEnemyAndItsExitLeaves()
     {
@@ -146,6 +147,9 @@ public class Jobs_Guides_Tests
                 Assert.True(TestSupport.StepUntil(() => user.Selection == Slot && target.activeSelf));
                 Assert.Equal("Ann(50%)", RichText(target.transform, "name"));
                 Assert.Equal(0.5f, target.transform.Find("hp").GetComponent<ExUIProgressBar>().sliderValue);
+                // A new scene drops the target: no target, and the block hides.
+                user.ChangedScence();
+                Assert.True(TestSupport.StepUntil(() => !target.activeSelf));
             }
             finally
             {

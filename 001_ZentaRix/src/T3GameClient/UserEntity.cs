@@ -234,9 +234,13 @@ namespace T3GameClient
                     targetUI.AddParameter(selection != null ? selection.GetDatasetId() : 0u);
                 }
                 // The battlefield board's and the guild battle's target block (SetListenRenderTarget):
-                // slot, name (empty for no target, which leaves the block as it is) and guild.
+                // slot, name (empty for no target) and guild; no target hides the block (HideTrageHpProgress).
                 Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEUIChangeRenderTarget, (int)value,
                     selection != null ? selection.GetShortName() : string.Empty, selection != null ? selection.GuildId : 0L);
+                if (selection == null)
+                {
+                    Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEHideTrageHpProgress);
+                }
             }
         }
 
