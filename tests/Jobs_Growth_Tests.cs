@@ -552,6 +552,12 @@ public class Jobs_Growth_Tests
             Joins_Tests.ServerGivesProperty(server, cat, EntityPropertyID.Level, 6);
             Assert.True(TestSupport.StepUntil(() => Text(head, "l2") == "6"));
 
+            // Shown, it has its head bar, whose HP bar follows the server's HP of the pet.
+            Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(PetsWorld.PetSlot)));
+            UIProgressBar bar = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + PetsWorld.PetSlot + "/pb1", false).GetComponent<UIProgressBar>();
+            Joins_Tests.ServerGivesProperty(server, cat, EntityPropertyID.BarsHp, (200L << 32) | 1000);
+            Assert.True(TestSupport.StepUntil(() => bar.gameObject.activeSelf && Mathf.Abs(bar.value - 0.2f) < 0.001f));
+
             // Deactivated, it is let go.
             server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
             Assert.True(TestSupport.StepUntil(() => PetAIController.GetInstance().GetMyPetEntity() == null));

@@ -546,6 +546,11 @@ public class Jobs_Pets_Tests
             // pos_x, pos_y, pos_next_x, pos_next_y are zigzag fields.
             long zx = (x << 1) ^ (x >> 31), zy = (y << 1) ^ (y >> 31);
             Assert.StartsWith("MSG_PetPosUpdate_Report 1=" + zx + " 2=" + zy + " 3=" + zx + " 4=" + zy + " ", last());
+            // Its heading (head) in the server's radians, as the user's report turns its orientation;
+            // a heading of 0 is left out of the message.
+            string head = last().Split(' ').Where(f => f.StartsWith("5=")).Select(f => f.Substring(2)).DefaultIfEmpty("0").First();
+            float radians = (pet.GetWantOrg() - 90) / 180f * Mathf.PI;
+            Assert.InRange(float.Parse(head, System.Globalization.CultureInfo.InvariantCulture), radians - 0.001f, radians + 0.001f);
         }
         finally
         {

@@ -189,7 +189,8 @@ namespace T3GameClient
 
         /// <summary>
         /// Only the user's own pet tells the server where it is and where it steps next, in the
-        /// server's units (as its pet position notice gives them).
+        /// server's units (as its pet position notice gives them), its heading in radians as the
+        /// user's report (UserEntity.SendPos).
         /// </summary>
         protected override void SendPos(Vector3 srcPos, Vector3 destPos, float org, SendCause cause, bool sendNow = false)
         {
@@ -200,7 +201,7 @@ namespace T3GameClient
             int srcX = 0, srcY = 0, srcZ = 0, destX = 0, destY = 0, destZ = 0;
             GameClient.ClientPosToServerPos(srcPos.x, srcPos.y, srcPos.z, ref srcX, ref srcY, ref srcZ);
             GameClient.ClientPosToServerPos(destPos.x, destPos.y, destPos.z, ref destX, ref destY, ref destZ);
-            LorvoNor.MsgPet.SendPetPosUpdateReport(srcX, srcY, destX, destY, org, (byte)cause);
+            LorvoNor.MsgPet.SendPetPosUpdateReport(srcX, srcY, destX, destY, (org - 90) / 180f * 3.1415925f, (byte)cause);
         }
 
         /// <summary>
@@ -361,6 +362,20 @@ namespace T3GameClient
                 return;
             }
             base.OnCharacterCreated();
+        }
+
+        /// <summary>
+        /// Shown, the pet gets its head bar (ShowLifeBar needs it for its HP), as an NPC or a
+        /// player does.
+        /// </summary>
+        public override bool OnEntityShow()
+        {
+            bool ret = base.OnEntityShow();
+            if (ret)
+            {
+                AddHeadBar();
+            }
+            return ret;
         }
 
         /// <summary>
