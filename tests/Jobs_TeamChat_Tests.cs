@@ -157,7 +157,8 @@ public class Jobs_TeamChat_Tests
     // the strip. The server's answer to a help call (a member's map and place) goes out on the guild
     // channel with its help link (<E=766,…>, GEHelpClanRevenge); that line from the server, in the
     // chat window's guild tab, its link pressed offers the quick-travel item, and declined, the user
-    // walks to the place.
+    // walks to the place and stops there (within the walk's reach, AutoAttack's range of 1.5 on the
+    // squared distance): 4 east of the user, then 2 east and 3 north, a path with bends walked leg by leg.
     [Fact]
     public void GuildVoiceLineShownOnTheStripAndHelpCallLinkWalksToThePlace()
     {
@@ -166,10 +167,7 @@ public class Jobs_TeamChat_Tests
         Transform strip = SocialWorld.MainMenu().transform.Find("CAnchor/Window/Chat");
         GameObject talk = strip.Find("Btn0").gameObject;
         ulong me = (ulong)GameClient.GetInstance().GetSelectChar().RoleID << 24;
-        // The help call's place: 4 units east of the user (server units are thousandths).
-        Vector3 from = Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition();
-        int x = 0, y = 0, z = 0;
-        GameClient.ClientPosToServerPos(from.x + 4, from.y, from.z, ref x, ref y, ref z);
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
         try
         {
             UICamera.Notify(talk, "OnPress", true);
@@ -188,24 +186,35 @@ public class Jobs_TeamChat_Tests
                 sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
             Assert.Contains(strip.Find("List1/sv/ExUIGrid/ExUIDragPanelContents/lv1").Cast<Transform>(), l => l.GetComponent<ExUIRichLabel>().text.Contains("hello<I="));
 
-            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildMemberHelpTelport_Response, new PBMsgGuildMemberHelpTelportResponse { ret_code = 1, char_id = 4661,
-                map_id = GameClient.GetInstance().MapID, line_id = 2, pos_x = x, pos_y = y });
-            sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require);
-            Assert.Contains("<E=766," + GameClient.GetInstance().MapID + "," + x + "," + y + ",0,0,4661,2,0>", sent);
-            TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.guild,
-                sender_id = me, sender_name = TestSupport.CharacterName, chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
             TestSupport.Click(strip.gameObject, "Btn0");
             GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
             TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab3");
             Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
-            ExUIRSBase link = grid.GetChild(grid.childCount - 1).Find("l0").GetComponentsInChildren<ExUIRSBase>().First(r => r.richNode.mEventInfo != null && r.richNode.mEventInfo.mEventID == 766);
-            UICamera.Notify(link.gameObject, "OnPress", true);
-            UICamera.Notify(link.gameObject, "OnPress", false);
-            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
-            Assert.True(TestSupport.StepUntil(() => Mathf.Abs(Singleton<EntityManager>.GetInstance().GetUserEntity().GetPosition().x - (from.x + 4)) < 0.5f, 1000));
+            foreach (Vector3 offset in new[] { new Vector3(4, 0, 0), new Vector3(2, 0, 3) })
+            {
+                // The help call's place (server units are thousandths).
+                Vector3 place = user.GetPosition() + offset;
+                int x = 0, y = 0, z = 0;
+                GameClient.ClientPosToServerPos(place.x, place.y, place.z, ref x, ref y, ref z);
+                SocialWorld.Answer(EDalrotecMessageId.MSG_GuildMemberHelpTelport_Response, new PBMsgGuildMemberHelpTelportResponse { ret_code = 1, char_id = 4661,
+                    map_id = GameClient.GetInstance().MapID, line_id = 2, pos_x = x, pos_y = y });
+                sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require);
+                Assert.Contains("<E=766," + GameClient.GetInstance().MapID + "," + x + "," + y + ",0,0,4661,2,0>", sent);
+                TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.guild,
+                    sender_id = me, sender_name = TestSupport.CharacterName, chat_content = new PBStr { original_str = sent.Substring(sent.IndexOf('"') + 1).TrimEnd('"') } });
+                ExUIRSBase link = grid.GetChild(grid.childCount - 1).Find("l0").GetComponentsInChildren<ExUIRSBase>().First(r => r.richNode.mEventInfo != null && r.richNode.mEventInfo.mEventID == 766);
+                UICamera.Notify(link.gameObject, "OnPress", true);
+                UICamera.Notify(link.gameObject, "OnPress", false);
+                TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
+                Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f, 1000));
+            }
         }
         finally
         {
+            // Arrived, the game turned auto battle on: off again (AutoBattleManager is internal to the
+            // game, so reached by name).
+            System.Type battle = typeof(GameClient).Assembly.GetType("T3GameClient.AutoBattleManager", true);
+            battle.GetMethod("AutoBattleStop").Invoke(typeof(Singleton<>).MakeGenericType(battle).GetProperty("Instance").GetValue(null), null);
             AIController.GetInstance().Stop();
             TestSupport.Close("chat_panel");
             ActivityWorld.Guild(0);

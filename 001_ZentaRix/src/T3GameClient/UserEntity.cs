@@ -52,6 +52,7 @@ namespace T3GameClient
         private MaxExpObserver mMaxExpObserver = new MaxExpObserver();
         private VipLevelObserver mVipLevelObserver = new VipLevelObserver();
         private VipExpObserver mVipExpObserver = new VipExpObserver();
+        private bool mPointRemove = false;
 
         public UserEntity()
         {
@@ -199,9 +200,24 @@ namespace T3GameClient
         {
             bool ret = base.OnUpdate(deltaTime);
             UserPostion = GetPosition();
-            // The user's auto-walk: arrival at its target (talk, teleport, attack, ...).
+            // The user's auto-walk: its next waypoint within 0.5 of the current destination or once a
+            // point was dropped (as the pet's), then arrival at its target (talk, teleport, attack, ...).
+            if (0.5f > GetDist2DestPos() || mPointRemove)
+            {
+                mPointRemove = false;
+                AIController.GetInstance().User2TargetRange(GetDist2DestPos());
+            }
             AIController.GetInstance().UpdateAI();
             return ret;
+        }
+
+        /// <summary>
+        /// A point of the walk dropped (stepped onto at once, or the walk blocked) is noted until the
+        /// auto-walk takes its next waypoint.
+        /// </summary>
+        public override void SetPointRemove()
+        {
+            mPointRemove = true;
         }
 
         /// <summary>
