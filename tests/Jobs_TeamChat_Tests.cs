@@ -206,6 +206,12 @@ public class Jobs_TeamChat_Tests
                 UICamera.Notify(link.gameObject, "OnPress", true);
                 UICamera.Notify(link.gameObject, "OnPress", false);
                 TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
+                // Stopped by the AI on arrival, the user stays where he stands (his height follows the ground).
+                Assert.True(TestSupport.StepUntil(() => AIController.GetInstance().MoveToType == Common.TMoveToWorkType.AutoAttack));
+                Assert.True(TestSupport.StepUntil(() => AIController.GetInstance().MoveToType == Common.TMoveToWorkType.Undefine));
+                Vector3 stopped = user.GetPosition();
+                TestSupport.Steps(10);
+                Assert.Equal((stopped.x, stopped.z), (user.GetPosition().x, user.GetPosition().z));
                 Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f, 1000));
             }
         }

@@ -212,6 +212,14 @@ namespace T3GameClient
             mPointRemove = true;
         }
 
+        /// <summary>
+        /// Told to stop (by its AI, before a knockback or a charge): it stops where it stands.
+        /// </summary>
+        public override void StopMove()
+        {
+            ForceStopMove();
+        }
+
         public bool GetPointRemoveFlag()
         {
             return mPointRemove;

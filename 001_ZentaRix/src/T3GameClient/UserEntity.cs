@@ -221,6 +221,15 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// Told to stop (by the AI, before a knockback or a charge, the game paused): it stops where
+        /// it stands.
+        /// </summary>
+        public override void StopMove()
+        {
+            ForceStopMove();
+        }
+
+        /// <summary>
         /// Changing the target moves the selection highlight from the old entity to the new one.
         /// </summary>
         public override byte Selection
