@@ -552,8 +552,17 @@ public class Jobs_Growth_Tests
             Joins_Tests.ServerGivesProperty(server, cat, EntityPropertyID.Level, 6);
             Assert.True(TestSupport.StepUntil(() => Text(head, "l2") == "6"));
 
-            // Shown, it has its head bar, whose HP bar follows the server's HP of the pet.
+            // Shown, it has its head bar, labelled with its name (the name property, over its sheet's
+            // "Cat"), then with a new name the server gives it; its HP bar follows the server's HP of
+            // the pet.
             Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(PetsWorld.PetSlot)));
+            ExUIRichLabel label = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + PetsWorld.PetSlot + "/r1", false).GetComponent<ExUIRichLabel>();
+            Assert.Equal("Kitty", label.text);
+            int x = 0, y = 0, z = 0;
+            Vector3 at = cat.GetPosition();
+            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
+            server.SendVisualProperties(PetsWorld.PetSlot, x, y, new Dictionary<byte, long>(), "Tom");
+            Assert.True(TestSupport.StepUntil(() => label.text == "Tom"));
             UIProgressBar bar = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + PetsWorld.PetSlot + "/pb1", false).GetComponent<UIProgressBar>();
             Joins_Tests.ServerGivesProperty(server, cat, EntityPropertyID.BarsHp, (200L << 32) | 1000);
             Assert.True(TestSupport.StepUntil(() => bar.gameObject.activeSelf && Mathf.Abs(bar.value - 0.2f) < 0.001f));

@@ -531,6 +531,9 @@ public class Jobs_Pets_Tests
         UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
         TestSupport.Deliver(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 13 });
         PetEntity pet = PetsWorld.Summoned(server, 13, 5);
+        // Its speed as the server gives it (mode property, 6 units a second in bits 44-59): a frame's
+        // step falls short of its point, so it turns as it runs.
+        Joins_Tests.ServerGivesProperty(server, pet, EntityPropertyID.Mode, (6000L << 44) | (long)MBEHAV.EMode.NORMAL);
         try
         {
             Assert.True(TestSupport.StepUntil(() => pet.GetEntityStatus() == EntityCL.TEntityStatus.Ready && !pet.IsHided));
@@ -546,11 +549,12 @@ public class Jobs_Pets_Tests
             // pos_x, pos_y, pos_next_x, pos_next_y are zigzag fields.
             long zx = (x << 1) ^ (x >> 31), zy = (y << 1) ^ (y >> 31);
             Assert.StartsWith("MSG_PetPosUpdate_Report 1=" + zx + " 2=" + zy + " 3=" + zx + " 4=" + zy + " ", last());
-            // Its heading (head) in the server's radians, as the user's report turns its orientation;
-            // a heading of 0 is left out of the message.
+            // Its heading (head) in the server's radians, as the user's report turns its orientation:
+            // turned to run along -x, about pi (a heading of 0 is left out of the message).
             string head = last().Split(' ').Where(f => f.StartsWith("5=")).Select(f => f.Substring(2)).DefaultIfEmpty("0").First();
             float radians = (pet.GetWantOrg() - 90) / 180f * Mathf.PI;
             Assert.InRange(float.Parse(head, System.Globalization.CultureInfo.InvariantCulture), radians - 0.001f, radians + 0.001f);
+            Assert.InRange(Mathf.Abs(radians), 3f, 3.3f);
         }
         finally
         {

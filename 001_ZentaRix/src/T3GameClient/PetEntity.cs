@@ -390,6 +390,15 @@ namespace T3GameClient
         }
 
         /// <summary>
+        /// The head bar's label is the pet's shown name, as an NPC's.
+        /// </summary>
+        public override void OnUpdateHeadInfo()
+        {
+            base.OnUpdateHeadInfo();
+            SetHeadInfo(mBars.mShowName);
+        }
+
+        /// <summary>
         /// The head icon of the pet's sheet, in the rich text's image tag.
         /// </summary>
         public override string GetHeadIconImg()
