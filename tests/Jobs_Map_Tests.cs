@@ -68,4 +68,31 @@ public class Jobs_Map_Tests
             Assert.True(TestSupport.StepUntil(() => entities.GetEntity(Slot) == null));
         }
     }
+
+    // A tap on the area map's picture walks the user to the place the tapped point stands for.
+    [Fact]
+    public void AreaMapTapWalksToThePlaceTapped()
+    {
+        TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        try
+        {
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("main_interface_panel")));
+            TestSupport.Press("main_interface_panel", "radar_panel/Anchor_Bottom/Window/o/bf/ss1");
+            Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("activity_map_panel")));
+            // The tap lands on the picture's point for a place a few steps off, as the map draws it.
+            Vector3 place = user.GetPosition() + new Vector3(3, 0, 2), local = Vector3.zero;
+            CUIAreaMapPanel.GetInstance().GetUIAreaMapPosTool().ComputeWorld2LocalPos(ref local, place);
+            UICamera.lastWorldPosition = TestSupport.Find("activity_map_panel", "Anchor/Window/scene").transform.parent.TransformPoint(local);
+            TestSupport.Press("activity_map_panel", "Anchor/Window/scene");
+            Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f, 1000));
+        }
+        finally
+        {
+            UICamera.lastWorldPosition = Vector3.zero;
+            AIController.GetInstance().Stop();
+            if (GameUIManager.instance.IsPanelVisible("activity_map_panel"))
+                GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
+        }
+    }
 }

@@ -85,6 +85,8 @@ public class UICamera : MonoBehaviour
         if (go == null || !go.activeInHierarchy) return;
         // A touch makes the camera that takes it current.
         if (eventHandler != null) currentCamera = eventHandler.cachedCamera;
+        // The touch's raycast hits the object: its collider, at the world point the touch lands on.
+        lastHit = new RaycastHit { collider = go.GetComponent<Collider>(), point = lastWorldPosition };
         if (funcName == "OnPress" && obj is bool)
         {
             bool pressed = (bool)obj;
@@ -93,6 +95,12 @@ public class UICamera : MonoBehaviour
             currentTouch.pressed = pressed ? go : null;
             currentTouch.current = go;
             if (onPress != null) onPress(go, pressed);
+        }
+        // A click ends a press on the object; NGUI clears the pressed object only after the click.
+        else if (funcName == "OnClick")
+        {
+            if (currentTouch == null) currentTouch = new MouseOrTouch();
+            currentTouch.pressed = currentTouch.current = go;
         }
         hoveredObject = go;
         if (obj == null) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
