@@ -212,6 +212,14 @@ namespace T3GameClient
             mPointRemove = true;
         }
 
+        /// <summary>
+        /// Told to stop (by its AI, before a knockback or a charge): it stops where it stands.
+        /// </summary>
+        public override void StopMove()
+        {
+            ForceStopMove();
+        }
+
         public bool GetPointRemoveFlag()
         {
             return mPointRemove;
@@ -387,6 +395,15 @@ namespace T3GameClient
             if (value == "NULL") return;
             mBars.SetShowName(value);
             OnUpdateHeadInfo();
+        }
+
+        /// <summary>
+        /// The head bar's label is the pet's shown name, as an NPC's.
+        /// </summary>
+        public override void OnUpdateHeadInfo()
+        {
+            base.OnUpdateHeadInfo();
+            SetHeadInfo(mBars.mShowName);
         }
 
         /// <summary>
