@@ -208,6 +208,19 @@ public class Jobs_TeamChat_Tests
                 TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
                 Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f, 1000));
             }
+            // A walk with nothing to do at its end (as the area map's) keeps its bent path once arrived; the next
+            // walk, far off (its way sought over frames), takes no step back along it: its first move report
+            // (POS_R2 tick, where to, heading, where from, cause 0) heads toward the new place.
+            Vector3 back = user.GetPosition() - new Vector3(2, 0, 3), far = back - new Vector3(40, 0, 40);
+            AIController.GetInstance().MoveToPosByAI(back);
+            Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(back.x, back.z)) < 0.5f));
+            int before = SocialWorld.Server.Received.Count, fx = 0, fy = 0, fz = 0;
+            AIController.GetInstance().MoveToPosByAI(far);
+            string[] report = null;
+            Assert.True(TestSupport.StepUntil(() => (report = SocialWorld.Server.Received.Skip(before).FirstOrDefault(l => l.StartsWith("POS_R2 ") && l.EndsWith(" 0"))?.Split(' ')) != null));
+            GameClient.ClientPosToServerPos(far.x, far.y, far.z, ref fx, ref fy, ref fz);
+            System.Func<int, float> off = i => Vector2.Distance(new Vector2(int.Parse(report[i]), int.Parse(report[i + 1])), new Vector2(fx, fy));
+            Assert.True(off(2) < off(6));
         }
         finally
         {

@@ -1152,6 +1152,7 @@ public class AIController
             return;
         }
         mPathPosIndex = 0;
+        mPathPos = null;
         mPathArrived = false;
         // The result comes back through FindPathSuccessedEx or FindFailed, hooked up in OnInit.
         PathManager.GetInstance().MoveToPosition(mUser.GetPosition(), pos);
@@ -1171,6 +1172,7 @@ public class AIController
             if (SSCampType == 0 || SSCampType == mPlayerCamp || mPlayerCamp > 3)
             {
                 mPathPosIndex = 0;
+                mPathPos = null;
                 // Unlike the single-map overload, mPathArrived is not reset here;
                 // FindPathSuccessedEx resets it when the path arrives.
                 PathManager.GetInstance().MoveToPosition(mUser.GetPosition(), pos);
