@@ -2,6 +2,7 @@
 //   Host game [FRAMES]  creates the first scene's objects (FirstScene) and runs frames; reads the
 //                       user's input from standard input, one line each, applied between frames:
 //                         click PANEL PATH       the object at PATH under PANEL clicked as UICamera clicks it
+//                         click PANEL PATH X Y   the same, the touch landing at the point X Y of the object
 //                         type PANEL PATH TEXT   TEXT typed into the UIInput at PATH under PANEL
 //                       a line waits until its object has been in the scene, active, for a frame
 //   Host pack DIR       does the editor's part for the battle config packer
@@ -58,6 +59,13 @@ public static class Program
             seen = null;
             if (parts[0] == "click" && parts.Length == 3)
                 UICamera.Notify(go, "OnClick", null);
+            else if (parts[0] == "click" && parts.Length == 4 && parts[3].Split(' ').Length == 2)
+            {
+                // The touch's point, in the object's own units from its centre, as the engine's raycast finds it.
+                string[] at = parts[3].Split(' ');
+                UICamera.lastWorldPosition = go.transform.TransformPoint(new Vector3(float.Parse(at[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(at[1], System.Globalization.CultureInfo.InvariantCulture), 0));
+                UICamera.Notify(go, "OnClick", null);
+            }
             else if (parts[0] == "type" && parts.Length >= 3 && go.GetComponent<UIInput>() != null)
                 go.GetComponent<UIInput>().value = parts.Length == 4 ? parts[3] : "";
             else

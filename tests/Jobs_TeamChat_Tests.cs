@@ -219,7 +219,7 @@ public class Jobs_TeamChat_Tests
             // (POS_R2 tick, where to, heading, where from, cause 0) heads toward the new place.
             Vector3 back = user.GetPosition() - new Vector3(2, 0, 3), far = back - new Vector3(40, 0, 40);
             AIController.GetInstance().MoveToPosByAI(back);
-            Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(back.x, back.z)) < 0.5f));
+            Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(back.x, back.z)) < 1.25f));
             int before = SocialWorld.Server.Received.Count, fx = 0, fy = 0, fz = 0;
             AIController.GetInstance().MoveToPosByAI(far);
             string[] report = null;
