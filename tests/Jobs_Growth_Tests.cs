@@ -558,10 +558,7 @@ public class Jobs_Growth_Tests
             Assert.True(TestSupport.StepUntil(() => UIHeadInfoPanelEx.instance.IsHasHeadInfo(PetsWorld.PetSlot)));
             ExUIRichLabel label = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + PetsWorld.PetSlot + "/r1", false).GetComponent<ExUIRichLabel>();
             Assert.Equal("Kitty", label.text);
-            int x = 0, y = 0, z = 0;
-            Vector3 at = cat.GetPosition();
-            GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
-            server.SendVisualProperties(PetsWorld.PetSlot, x, y, new Dictionary<byte, long>(), "Tom");
+            Joins_Tests.ServerGives(server, cat, new Dictionary<byte, long>(), "Tom");
             Assert.True(TestSupport.StepUntil(() => label.text == "Tom"));
             UIProgressBar bar = ObjectCommon.GetChild(UIHeadInfoPanelEx.GetHeadRoot(), "HeadBar_" + PetsWorld.PetSlot + "/pb1", false).GetComponent<UIProgressBar>();
             Joins_Tests.ServerGivesProperty(server, cat, EntityPropertyID.BarsHp, (200L << 32) | 1000);

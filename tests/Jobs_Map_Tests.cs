@@ -85,7 +85,7 @@ public class Jobs_Map_Tests
             CUIAreaMapPanel.GetInstance().GetUIAreaMapPosTool().ComputeWorld2LocalPos(ref local, place);
             UICamera.lastWorldPosition = TestSupport.Find("activity_map_panel", "Anchor/Window/scene").transform.parent.TransformPoint(local);
             TestSupport.Press("activity_map_panel", "Anchor/Window/scene");
-            Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f, 1000));
+            Assert.True(TestSupport.StepUntil(() => TestSupport.WalkedTo(user, place)));
         }
         finally
         {

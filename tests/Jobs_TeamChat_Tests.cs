@@ -212,14 +212,14 @@ public class Jobs_TeamChat_Tests
                 Vector3 stopped = user.GetPosition();
                 TestSupport.Steps(10);
                 Assert.Equal((stopped.x, stopped.z), (user.GetPosition().x, user.GetPosition().z));
-                Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f, 1000));
+                Assert.True(TestSupport.StepUntil(() => TestSupport.WalkedTo(user, place)));
             }
             // A walk with nothing to do at its end (as the area map's) keeps its bent path once arrived; the next
             // walk, far off (its way sought over frames), takes no step back along it: its first move report
             // (POS_R2 tick, where to, heading, where from, cause 0) heads toward the new place.
             Vector3 back = user.GetPosition() - new Vector3(2, 0, 3), far = back - new Vector3(40, 0, 40);
             AIController.GetInstance().MoveToPosByAI(back);
-            Assert.True(TestSupport.StepUntil(() => user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(back.x, back.z)) < 1.25f));
+            Assert.True(TestSupport.StepUntil(() => TestSupport.WalkedTo(user, back)));
             int before = SocialWorld.Server.Received.Count, fx = 0, fy = 0, fz = 0;
             AIController.GetInstance().MoveToPosByAI(far);
             string[] report = null;

@@ -27,12 +27,16 @@ public class Joins_Tests
     // at the place it stands.
     internal static void ServerGivesProperty(GameServer server, CharacterEntity entity, ushort property, long value)
     {
+        ServerGives(server, entity, new Dictionary<byte, long> { { (byte)property, value } }, null);
+    }
+
+    // The entity's visual properties (and name, where given) sent at its slot, where it stands.
+    internal static void ServerGives(GameServer server, CharacterEntity entity, Dictionary<byte, long> props, string name)
+    {
         int x = 0, y = 0, z = 0;
         Vector3 at = entity.GetPosition();
         GameClient.ClientPosToServerPos(at.x, at.y, at.z, ref x, ref y, ref z);
-        Dictionary<byte, long> props = new Dictionary<byte, long>();
-        props[(byte)property] = value;
-        Assert.True(server.SendVisualProperties(entity.GetSlot(), x, y, props, null));
+        Assert.True(server.SendVisualProperties(entity.GetSlot(), x, y, props, name));
     }
 
     [Fact]

@@ -54,6 +54,12 @@ static class TestSupport
         return done();
     }
 
+    // The user's walk has ended (nothing left to step) within its reach (1.25 on the ground) of the place.
+    public static bool WalkedTo(UserEntity user, Vector3 place)
+    {
+        return user.GetDist2DestPos() == 0 && Vector2.Distance(new Vector2(user.GetPosition().x, user.GetPosition().z), new Vector2(place.x, place.z)) < 1.25f;
+    }
+
     static GameStateType State { get { return Singleton<GameStateManager>.GetInstance().GetCurrentStateType(); } }
 
     // The game entered into its world once per process: the stand-in server started here (on free ports,
