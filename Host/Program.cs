@@ -57,13 +57,12 @@ public static class Program
                 return;
             }
             seen = null;
-            if (parts[0] == "click" && parts.Length == 3)
-                UICamera.Notify(go, "OnClick", null);
-            else if (parts[0] == "click" && parts.Length == 4 && parts[3].Split(' ').Length == 2)
+            string[] at = parts.Length == 4 ? parts[3].Split(' ') : new string[0];
+            if (parts[0] == "click" && (parts.Length == 3 || at.Length == 2))
             {
                 // The touch's point, in the object's own units from its centre, as the engine's raycast finds it.
-                string[] at = parts[3].Split(' ');
-                UICamera.lastWorldPosition = go.transform.TransformPoint(new Vector3(float.Parse(at[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(at[1], System.Globalization.CultureInfo.InvariantCulture), 0));
+                if (at.Length == 2)
+                    UICamera.lastWorldPosition = go.transform.TransformPoint(new Vector3(float.Parse(at[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(at[1], System.Globalization.CultureInfo.InvariantCulture), 0));
                 UICamera.Notify(go, "OnClick", null);
             }
             else if (parts[0] == "type" && parts.Length >= 3 && go.GetComponent<UIInput>() != null)
