@@ -250,7 +250,7 @@ public class AIController
             //到达目的地图
             if (mWalkBtwMapId == T3GameClient.Singleton<GameClient>.GetInstance().MapID)
             {
-                MoveToTalk(mWalkBtwMapId, mWalkBtwMapPos, mWalkBtwNpc, mQuestId, mWalkSSCampType);
+                MoveToTalk(mWalkBtwMapId, mWalkBtwMapPos, mWalkBtwNpc, mQuestId, mWalkBtwMapLineId, mWalkSSCampType);
             }
             else//去下一个传送点
             {
@@ -2119,8 +2119,8 @@ public class AIController
     /// </summary>
     private void PickFirstMaterial()
     {
-        // Walks every entity slot and sends a collect request for each harvestable NPC, not only
-        // the first. Selection ends on the last one found.
+        // Walks the entity slots and sends a collect request for the first harvestable NPC found,
+        // which also becomes the selection.
         for (int i = 0; i < EntityManager.GetInstance().entityList.Length; i++)
         {
             EntityCL entity = EntityManager.GetInstance().GetEntity(i);
@@ -2139,6 +2139,7 @@ public class AIController
                     param.Clear();
                     param.Add((uint)npc.GetDatasetId());
                     LorvoNor.MsgPhrase.SendCollect((uint)npc.GetDatasetId());
+                    return;
                 }
             }
         }
@@ -2409,8 +2410,8 @@ public class AIController
     static void OnCancelQusetGoTo()
     {
         // Re-raises the find-path event with the same parameter layout OnUIFindPath reads: 0 map,
-        // 1 x, 2 y, 3 sheet or quest id, 4 action type, 5 npc, 6 line, 8 camp. Here camp lands at
-        // index 7, so OnUIFindPath never reads it and falls back to the user's own camp.
+        // 1 x, 2 y, 3 sheet or quest id, 4 action type, 5 npc, 6 line, 8 camp. Index 7 is left
+        // empty, since OnUIFindPath does not read it.
         int eventId = (int)GameEventID.GEUIFindPath;
         List<string> paramList = new List<string>();
         paramList.Add(mapid.ToString());
@@ -2420,6 +2421,7 @@ public class AIController
         paramList.Add(actionType.ToString());
         paramList.Add(npcID.ToString());
         paramList.Add(line.ToString());
+        paramList.Add(string.Empty);
         paramList.Add(camp_id.ToString());
 
         ClientEvent eve = ClientEventManager.GetInstance().AddEvent((GameEventID)eventId);
