@@ -107,6 +107,7 @@ class AchievementItem : UIListItem
         ///////奖章的项目/////
         if (m_AwardItemEx != null)
         {
+            m_AwardItemEx.gameObject.SetActive(false);
             if (m_Quest.rewards != null && m_Quest.rewards.Count > 0)
             {
                 // Only the first reward is shown; any further rewards have no widget.
@@ -201,11 +202,9 @@ class AchievementItem : UIListItem
         }
         this.m_Quest = null;
 
-        // This clears the shared list in the singleton, so destroying one item empties the data
-        // for every other item.
+        // The list belongs to the singleton, so only this item's reference is dropped.
         if (m_DataList != null)
         {
-            m_DataList.Clear();
             m_DataList = null;
         }
     }
