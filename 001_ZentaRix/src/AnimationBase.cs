@@ -111,9 +111,9 @@ public class AnimationBase
             return false;
         }
 
-        // The state is looked up again only when the name changes; replaying the same name reuses
-        // the cached state, which is null if the earlier lookup failed.
-        if (mCurPlayingAnimDataName.AnimationName != animName.AnimationName)
+        // The state is looked up again when the name changes or no state is cached; replaying the
+        // same name otherwise reuses the cached state.
+        if (mAnimStateEngine == null || mCurPlayingAnimDataName.AnimationName != animName.AnimationName)
         {
             mAnimStateEngine = mAnimation[animName.AnimationName];//动画状态类
         }
