@@ -77,5 +77,6 @@ public class AnimationFxSet
             return;
         }
         Sheet = sheet;
+        mSpecialEffect = null;
     }
 }
