@@ -161,8 +161,13 @@ public class AttachedFX : IDisposable, IPooledObjSupporter
     {
 		if (FX != null)
 		{
-			// Returns the instance to the FxManager pool without stopping or unparenting it first,
-			// unlike Clear.
+			// Detaches and stops the instance before returning it to the FxManager pool, as Clear
+			// does.
+			if (FX.InstanceObject != null)
+			{
+				FX.InstanceObject.transform.parent = null;
+			}
+			FX.Stop();
 			Singleton<FxManager>.GetInstance().AddFX(FX, 0);
 			FX = null;
 		}
