@@ -429,7 +429,7 @@ namespace BattleModule
 
         public SkillUnitData GetSkillUnitData()
         {
-            // Lookup order: boot skill logic id if nonzero, then a fixed named unit, then the unit
+            // Lookup order: boot skill logic id if nonzero, then the pet sheet name, then the unit
             // at m_nSkillIndex. The result is cached until Clear.
             if(_SkillUnitData != null)
                 return _SkillUnitData;
@@ -441,7 +441,8 @@ namespace BattleModule
             SkillCfgData skillCfgData = GetSkillCfgData();
             if(skillCfgData == null)
                 return null;
-            _SkillUnitData = skillCfgData.GetSkillUnitData("040001001.pet");
+            if(!string.IsNullOrEmpty(m_SheetName))
+                _SkillUnitData = skillCfgData.GetSkillUnitData(m_SheetName);
             if(_SkillUnitData == null)
                 _SkillUnitData = skillCfgData.GetSkillUnitDataByIndex(m_nSkillIndex);
             return _SkillUnitData;
