@@ -484,7 +484,7 @@ namespace BattleModule
             des = des.Replace("max_mp", propertyManager.GetPropertyValue(CharPropertyType.CPT_MaxMP).ToString());
 
             int searchStart = 0;
-            int leftIndex = firstBrace;
+            int leftIndex = des.IndexOf('{');
             int rightIndex = des.IndexOf('}', searchStart);
             string expression = null;
             int[] values = null;
@@ -507,7 +507,7 @@ namespace BattleModule
 
                 searchStart = leftIndex + 1;
                 leftIndex = des.IndexOf('{', searchStart);
-                rightIndex = des.IndexOf('}', searchStart);
+                rightIndex = des.IndexOf('}', leftIndex + 1);
             }
 
             des = des.Replace("{", string.Empty);
