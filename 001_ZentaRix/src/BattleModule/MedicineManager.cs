@@ -350,7 +350,9 @@ namespace BattleModule
         //宠物血量
         private void OnPetHpChanged(ClientEvent eve)
         {
-            // Unlike the player check, this handler does not test whether auto battle is on.
+            // Like the player check, this handler acts only while auto battle is on.
+            if (!AutoBattleManager.IsAutoBattle) //挂机
+                return;
             if (CMapManager.GetInstance().IsMainCity()) //挂机中，但在主城不使用药水
                 return;
             if (!AutoBattleManager.GetInstance().AutoUseMedicineSwitch) //自动打怪设置界面是否开启自动喝药
