@@ -1243,7 +1243,7 @@ namespace BattleModule
                             // 每次遇到可攻击对象时，判断距离
                             if (!ValidRange(singleSkill.GetSlot(), skillUnitData.m_fMaxRange, character))
                             {
-                                CancelUseSkill();
+                                CancelUseSkill(mCurrentMainBody.m_nEntityIndex);
                                 return false;
                             }
                             secondPoint = character.GetPosition();
@@ -1277,7 +1277,7 @@ namespace BattleModule
 
                     if (!ValidRange(singleSkill.GetSlot(), skillUnitData.m_fMaxRange, character1))
                     {
-                        CancelUseSkill();
+                        CancelUseSkill(mCurrentMainBody.m_nEntityIndex);
                         return false;
                     }
 
