@@ -53,16 +53,15 @@ namespace BellaZo
                 return !(lhs == rhs);
 			}
 			/// <summary>
-			/// Not a strict ordering: id 1 level 5 and id 2 level 1 are each greater than the
-			/// other.
+			/// Orders by id first, then by level when the ids match.
 			/// </summary>
 			public static bool operator >(CSpellInfo lhs, CSpellInfo rhs)
 			{
-				return (int)lhs.ID > (int)rhs.ID || (int)lhs.Level > (int)rhs.Level;
+				return (int)lhs.ID > (int)rhs.ID || ((int)lhs.ID == (int)rhs.ID && (int)lhs.Level > (int)rhs.Level);
 			}
 			public static bool operator <(CSpellInfo lhs, CSpellInfo rhs)
 			{
-				return (int)lhs.ID < (int)rhs.ID || (int)lhs.Level < (int)rhs.Level;
+				return (int)lhs.ID < (int)rhs.ID || ((int)lhs.ID == (int)rhs.ID && (int)lhs.Level < (int)rhs.Level);
 			}
 		}
 
