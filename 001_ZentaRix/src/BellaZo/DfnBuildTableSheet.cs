@@ -101,16 +101,16 @@ namespace BellaZo
         }
 
         /// <summary>
-        /// Combines the null and range checks; for a negative index IsNull tests List[index] before
-        /// IsNotInArrange runs.
+        /// Combines the range and null checks; IsNotInArrange runs first, so IsNull never sees a
+        /// negative index.
         /// </summary>
         private bool IsFailed(int index)
         {
-            if (IsNull(index))
+            if (IsNotInArrange(index))
             {
                 return true;
             }
-            if (IsNotInArrange(index))
+            if (IsNull(index))
             {
                 return true;
             }
@@ -296,7 +296,7 @@ namespace BellaZo
                 return int.MaxValue;
             }
 
-            if (index < 0 && index > treeRewardItmCount)
+            if (index < 0 || index > treeRewardItmCount)
             {
                 return int.MaxValue;
             }
