@@ -114,10 +114,10 @@ namespace BellaZo
 		public double GroupDispersion { get { return _GroupDispersion; } }
 		private string _CanHitRun;
 		/// <summary>
-		/// Unlike most string columns here, CanHitRun returns the raw stored string and does not go
-		/// through KeyToValue.
+		/// Like the other string columns here, CanHitRun resolves its stored key through
+		/// KeyToValue.
 		/// </summary>
-		public string CanHitRun { get { return _CanHitRun; } }
+		public string CanHitRun { get { return SheetSerialCommon.KeyToValue(_CanHitRun); } }
 		private int _DeathFlyStage;
 		public int DeathFlyStage { get { return _DeathFlyStage; } }
 
