@@ -162,8 +162,12 @@ namespace BellaZo
         {
             get 
             {
-                // Unlike the other properties this one does not null-check RewardConfig.
-                return m2Dungeno.RewardConfig.ExpReward;
+                // Returns 0 when RewardConfig is missing.
+                if (m2Dungeno.RewardConfig != null)
+                {
+                    return m2Dungeno.RewardConfig.ExpReward;
+                }
+                return 0;
             }
         }
 
