@@ -290,6 +290,7 @@ namespace BellaZo
         private void LoadRoleReqList()
         {
             _RoleReqList = new List<ERole>();
+            mRoleReqList = _RoleReqList;
             int roles = (int)_RoleReq;
             const int maxRole = 7;
             // A mask of 0 means "no restriction". Setting every bit makes the loop below add all
