@@ -113,9 +113,9 @@ namespace BellaZo
                 return true;
             }
 
-            // Reached when no class matched; the caller gets true with a factor of 0, unlike
-            // GetTypeFactor which returns false here.
-            return true;
+            // Reached when no class matched; the caller gets false with a factor of 0, like
+            // GetTypeFactor.
+            return false;
 
         }
 
