@@ -154,10 +154,8 @@ namespace BellaZo
         /// </summary>
         public string GetBoneName(UInt32 showType, Common.EStickBone logicBone)
         {
-            // A showType is rejected when it is not below the dictionary's entry count, so the
-            // keys are effectively expected to run 0..Count-1. For example, with keys {0, 5} a
-            // showType of 5 returns empty.
-            if ((ulong)showType >= (ulong)_BodyToBone.Count || !_BodyToBone.ContainsKey(showType))
+            // A showType is rejected when the dictionary has no entry for it.
+            if (!_BodyToBone.ContainsKey(showType))
             {
                 return string.Empty;
             }
