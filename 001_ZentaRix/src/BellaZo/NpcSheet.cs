@@ -117,9 +117,9 @@ namespace BellaZo
             {
                 _MissionHarvestable = SheetSerialCommon.Int32ToBoolead(m2Creature.Harvest.MissionHarverstable);
                
-                // Reads Property inside the Harvest block, so a record with Harvest but no
-                // Property throws here.
-                if (m2Creature.Property.LootHarvestState == "HARVESTABLE")
+                // Reads Property inside the Harvest block; a record with Harvest but no
+                // Property is treated as not harvestable.
+                if (m2Creature.Property != null && m2Creature.Property.LootHarvestState == "HARVESTABLE")
                 {
                     _Harvestable = true;
                 }
