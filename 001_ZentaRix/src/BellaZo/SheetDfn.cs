@@ -291,11 +291,11 @@ namespace BellaZo
 		public Common.TOfficeLvl OfficeLvl { get{ return (Common.TOfficeLvl)_OfficeLvl;} }
 		public string HeadIcon { get{ return SheetSerialCommon.KeyToValue(_HeadIcon);} }
 		/// <summary>
-		/// PlayExp is stored as text and parsed with Convert.ToBoolean on each access without
+		/// PlayExp is stored as a key and parsed with Convert.ToBoolean on each access after
 		/// passing through KeyToValue; text other than a boolean literal makes the getter throw a
 		/// FormatException, and a null string gives false.
 		/// </summary>
-		public bool PlayExp { get{ return Convert.ToBoolean(_PlayExp);} }
+		public bool PlayExp { get{ return Convert.ToBoolean(SheetSerialCommon.KeyToValue(_PlayExp));} }
 		public string HalfAtlas { get{ return SheetSerialCommon.KeyToValue(_HalfAtlas);} }
 		public string HalfIcon { get{ return SheetSerialCommon.KeyToValue(_HalfIcon);} }
 	}
@@ -500,10 +500,10 @@ namespace BellaZo
 		public double AnimationSpeed { get{ return _AnimationSpeed;} }
 		public Common.EWrapMode AnimWrapMode { get{ return (Common.EWrapMode)_AnimWrapMode;} }
 		/// <summary>
-		/// Same rule as other text flags: the raw stored string goes to Convert.ToBoolean, so only
+		/// Same rule as other text flags: the looked-up value goes to Convert.ToBoolean, so only
 		/// "true" or "false" in any case, or null, avoid a FormatException here.
 		/// </summary>
-		public bool AnimationCrossFade { get{ return Convert.ToBoolean(_AnimationCrossFade);} }
+		public bool AnimationCrossFade { get{ return Convert.ToBoolean(SheetSerialCommon.KeyToValue(_AnimationCrossFade));} }
 	}
 
 	public class DfnAnimationAudio : SheetDfn {
