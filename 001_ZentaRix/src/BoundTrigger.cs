@@ -37,8 +37,8 @@ public class BoundTrigger : MonoBehaviour
         }
         if(null != animation && 0 == StayBoundNum)
         {
-			//Out EnterAnimationName, if animal is playing, return;
-			if(!CheckAnima(EnterAnimationName))
+			//Out ExitAnimationName, if animal is playing, return;
+			if(!CheckAnima(ExitAnimationName))
 				return;
 			
 			if(null != ExitAudio && null != audio)
