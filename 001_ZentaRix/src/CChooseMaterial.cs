@@ -138,12 +138,19 @@ class UISMagicInfo : EXUIListItemTest
     {
         if ((c_UnitInfo == null) || (c_UnitInfo.mItemSlot == null))
         {
-            // Items need a slot. The sheet is looked up by mSkillId, and the stack count comes
-            // from mNum.
+            // Items need a slot. The sheet is looked up by mSkillId, or else taken from the item
+            // in the slot, and the stack count comes from mNum.
             return;
         }
 
         ItemSheet itemSheet = Singleton<SheetManager>.GetInstance().GetItemSheet(c_UnitInfo.mSkillId);
+        GameItemSlot itemSlot = null;
+        if (itemSheet == null)
+        {
+            InvBase inv = Singleton<PlayerInvManager>.GetInstance().GetInventory(c_UnitInfo.mItemSlot.InvType);
+            itemSlot = (inv != null) ? inv.GetItemSlot((int)c_UnitInfo.mItemSlot.Slot) : null;
+            itemSheet = (itemSlot != null) ? itemSlot.GetSheet() : null;
+        }
         if (itemSheet == null)
         {
             return;
@@ -159,7 +166,14 @@ class UISMagicInfo : EXUIListItemTest
             c_MagicExp.text = string.Empty;
         }
 
-        c_GameItemUnit.SetSheet(itemSheet,c_UnitInfo.mNum, true);
+        if (itemSlot != null)
+        {
+            c_GameItemUnit.SetInfo(c_UnitInfo.mItemSlot.InvType, c_UnitInfo.mItemSlot.Slot);
+        }
+        else
+        {
+            c_GameItemUnit.SetSheet(itemSheet,c_UnitInfo.mNum, true);
+        }
     }
 
     //坐骑信息
@@ -188,6 +202,12 @@ class UISMagicInfo : EXUIListItemTest
         }
 
         ItemSheet itemSheet = Singleton<SheetManager>.GetInstance().GetItemSheet(c_UnitInfo.mSheetID);
+        if (itemSheet == null && c_UnitInfo.mItemSlot != null)
+        {
+            InvBase inv = Singleton<PlayerInvManager>.GetInstance().GetInventory(c_UnitInfo.mItemSlot.InvType);
+            GameItemSlot itemSlot = (inv != null) ? inv.GetItemSlot((int)c_UnitInfo.mItemSlot.Slot) : null;
+            itemSheet = (itemSlot != null) ? itemSlot.GetSheet() : null;
+        }
         if (itemSheet == null)
         {
             return;
@@ -847,6 +867,10 @@ public class CChooseMaterial : GameUIPanelBase
             // Bag entries are appended after the entries from the manager, so the manager entries
             // keep their indices. Every list index is also the row slot used by
             // FlushItemSelectState.
+            if (m_SelectUnitList == null)
+            {
+                m_SelectUnitList = new List<SelectUnit>();
+            }
             m_SelectUnitList.Add(curMagicWeapon);
         }
 
