@@ -155,8 +155,8 @@ public class CClimbTowerManager:Singleton<CClimbTowerManager>
     {
         if (isSucess)
         {
-            // Only the Simple difficulty is looked up here, whatever difficulty was being played.
-            ZentaRix.PBETowerDifficulty curDifficultType = ZentaRix.PBETowerDifficulty.eTowerDifficulty_Simple;
+            // The difficulty that was being played is looked up here.
+            ZentaRix.PBETowerDifficulty curDifficultType = m_CurDiffcult;
             ZentaRix.PBSingleClimbTowerInfo singleClimbTowerInfo = GetClimbTowerInfoFromSer(curDifficultType);
             if (singleClimbTowerInfo == null)
             {
