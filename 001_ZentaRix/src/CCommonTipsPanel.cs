@@ -1060,7 +1060,7 @@ class CCommonTipsPanel : GameUIPanelBase
         // shown.
         for (int i = 0; i < curLen; ++i)
         {
-            if (i >= statLen || i >= statProList.Count)
+            if (i >= statLen || i + addNum >= curLen || i >= statProList.Count)
             {
                 continue;
             }
@@ -1227,7 +1227,7 @@ class CCommonTipsPanel : GameUIPanelBase
 
         for (int i = 0; i < curLen; ++i)
         {
-            if (i >= statLen || i >= statProList.Count)
+            if (i >= statLen || i + addNum >= curLen || i >= statProList.Count)
             {
                 continue;
             }
@@ -1702,7 +1702,7 @@ class CCommonTipsPanel : GameUIPanelBase
 
         for (int i = 0; i < curLen; ++i)
         {
-            if (i >= statLen || i >= statProList.Count)
+            if (i >= statLen || i + addNum >= curLen || i >= statProList.Count)
             {
                 continue;
             }
@@ -1864,7 +1864,7 @@ class CCommonTipsPanel : GameUIPanelBase
 
         for (int i = 0; i < curLen; ++i)
         {
-            if (i >= statLen || i >= statProList.Count)
+            if (i >= statLen || i + addNum >= curLen || i >= statProList.Count)
             {
                 continue;
             }
@@ -2040,6 +2040,10 @@ class CCommonTipsPanel : GameUIPanelBase
 
         for (int i = 0; i < petSkillList.Count; ++i )
         {
+            if (i >= m_PetSkillItem.Length || m_PetSkillItem[i] == null)
+            {
+                continue;
+            }
             // A skill is flagged when it matches either of the sheet's two special skills.
             if (petSkillList[i] == sheet.SpSkill1 || petSkillList[i] == sheet.SpSkill2)
             {
