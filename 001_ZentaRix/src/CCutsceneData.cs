@@ -289,9 +289,8 @@ public class CCutsceneData : MonoBehaviour
         }
         
         m_UIGroup.Actor = uiTrans;
-        // A controller found in Start is reused even if it sits on the old placeholder rather than
-        // uiTrans.
-        if (m_UiController == null)
+        // A controller found in Start is reused only when it sits on uiTrans itself.
+        if (m_UiController == null || m_UiController.transform != uiTrans)
         {
             m_UiController = uiTrans.gameObject.GetComponent<CUIController>();
             if (m_UiController == null)
