@@ -533,14 +533,13 @@ class CDailyActivityPanel : GameUIPanelBase
 
         // This is static and shared with other code that reads the matching entries of the current
         // tab. It is reset on every list rebuild, so stale tabs never leak through.
-        m_MatchingDungeonList.Clear();
+        m_MatchingDungeonList = new Dictionary<int, uint>();
         Dictionary<int, Dictionary<int, uint>> matchActivityList = ActivityManager.GetInstance().GetMatchActivityIndex();
 
         if (matchActivityList != null && matchActivityList.ContainsKey(m_CurTabType))
         {
-            // This points at the manager's own inner dictionary rather than copying it. The Clear
-            // above therefore empties whatever was held before, which can be the manager's data
-            // for the previous tab.
+            // This points at the manager's own inner dictionary rather than copying it. The reset
+            // above replaces the reference instead of emptying it, so the manager's data is kept.
             m_MatchingDungeonList = matchActivityList[m_CurTabType];
         }
 
