@@ -190,10 +190,11 @@ class CEquipBaptizePanel:GameUIPanelBase
         {
             BellaZo.ItemSheet itemsheet = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItemSheet(m_CurrLoc);
          
-            switch (itemsheet.ItemClass)
+            switch (itemsheet != null ? itemsheet.ItemClass : Common.TItemClass.UnKnown)
             {
+                case Common.TItemClass.UnKnown:
                 case Common.TItemClass.White:
-                    m_EquipPopupList.value = GalsaTix.StringManagerParser.instance().GetStaticStringVal("WhiteEquip");
+                    m_EquipPopupList.value = GalsaTix.StringManagerParser.instance().GetStaticStringVal("AllEquip");
                     break;
                 case Common.TItemClass.Green:
                   m_EquipPopupList.value = GalsaTix.StringManagerParser.instance().GetStaticStringVal("GreenEquip");   
@@ -782,7 +783,7 @@ class CEquipBaptizePanel:GameUIPanelBase
             }
         }
 
-        SetProList(m_CurPropertys, m_PBEvaluateInfo.pro_cur.properties, mclass,
+        SetProList(m_CurPropertys, (m_PBEvaluateInfo == null || m_PBEvaluateInfo.pro_cur == null) ? null : m_PBEvaluateInfo.pro_cur.properties, mclass,
             T3GameClient.Singleton<BellaZo.AdditionalPropertySheetManager>.GetInstance().GetCountMaxByItemClass(mclass));
     }
 
