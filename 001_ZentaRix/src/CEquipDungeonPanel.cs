@@ -495,6 +495,10 @@ public class CEquipDungeonPanel : GameUIPanelBase
         {
             LorvoNor.MsgActivity.SendCancleTeamPvE(sheetID);
         }
+        if (TeamManager.GetInstance().IsMatching(sheetID, ECounterType.counter_Equipdungeon))
+        {
+            TeamManager.GetInstance().SendCancleBook(sheetID, (uint)ECounterType.counter_Equipdungeon);
+        }
 
         LorvoNor.MsgDungeon.SendEnterDungeonEx(sheetID, false);
 
