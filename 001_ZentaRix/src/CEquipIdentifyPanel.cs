@@ -139,10 +139,11 @@ class CEquipIdentifyPanel : GameUIPanelBase
                 // saved m_PopListSelect. White has no entry in mEquipPopupDataList, so WhiteEquip
                 // must not reach OnChangeEquipType's dictionary lookup.
                 BellaZo.ItemSheet item = Singleton<PlayerInvManager>.GetInstance().GetItemSheet(m_CurrLoc);
-                switch (item.ItemClass)
+                switch (item != null ? item.ItemClass : TItemClass.UnKnown)
                 {
+                    case TItemClass.UnKnown:
                     case TItemClass.White:
-                        m_EquipPopupList.value = StringManagerParser.instance().GetStaticStringVal("WhiteEquip");
+                        m_EquipPopupList.value = StringManagerParser.instance().GetStaticStringVal("AllEquip");
                         break;
                     case TItemClass.Green:
                         m_EquipPopupList.value = StringManagerParser.instance().GetStaticStringVal("GreenEquip");
@@ -683,7 +684,7 @@ class CEquipIdentifyPanel : GameUIPanelBase
         // loop stops at whichever is smaller, the label count or the property count.
         for (int i = 0; i < labelCount; ++i)
         {
-            if (i >= proCount || i >= tempList.Count || tempList[i] == null)
+            if (i >= proCount || i >= tempList.Count || paDmgCount + i >= labelCount || tempList[i] == null)
             {
                 continue;
             }
