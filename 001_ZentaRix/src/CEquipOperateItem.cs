@@ -125,8 +125,12 @@ public class CEquipOperateItem : EXUIListItemTest
             return;
         }
 
-        // A new UIGameItemEx2 is added on every call, and nothing here removes the earlier ones.
-        UIGameItemEx2 guiItem = m_GameSlotObj.AddComponent<UIGameItemEx2>();
+        // The UIGameItemEx2 already on the slot is reused; one is added only when none exists.
+        UIGameItemEx2 guiItem = m_GameSlotObj.GetComponent<UIGameItemEx2>();
+        if (null == guiItem)
+        {
+            guiItem = m_GameSlotObj.AddComponent<UIGameItemEx2>();
+        }
         if (null == guiItem)
         {
             return;
