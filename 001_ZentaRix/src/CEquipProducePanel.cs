@@ -185,7 +185,7 @@ class CEquipProducePanel : GameUIPanelBase
 
         if (m_BindCheckbox != null)
         {
-            m_BindCheckbox.isChecked = false;
+            m_BindCheckbox.isChecked = mIsUnBind;
             m_BindCheckbox.onClickEvent = OnBindClicked;
         }
 
@@ -1229,6 +1229,7 @@ class CEquipProducePanel : GameUIPanelBase
     {
         if (mCombineInfoResponse == null)
         {
+            mCostDiamond = 0;
             FlushPrice(0);
             FlushLegacyCost(0);
             return;
@@ -1237,11 +1238,13 @@ class CEquipProducePanel : GameUIPanelBase
         // is false, the no-legacy prices are shown even with the box checked.
         if (mCombineInfoResponse.canLegacy && mIsLegacy)
         {
+            mCostDiamond = mCombineInfoResponse.legacyYuanbao;
             FlushLegacyCost(mCombineInfoResponse.legacyYuanbao);
             FlushPrice(mCombineInfoResponse.legacyMoney);
         }
         else
         {
+            mCostDiamond = 0;
             FlushPrice(mCombineInfoResponse.noLegacyMoney);
             FlushLegacyCost(mCombineInfoResponse.noLegacyYuanbao);
         }
@@ -1594,8 +1597,8 @@ class CEquipProducePanel : GameUIPanelBase
         if (m_BindCheckbox != null)
         {
             // mIsUnBind is static, so the unbind choice is shared by every instance of this panel
-            // and survives while the class stays loaded, while the checkbox itself is reset to
-            // unchecked in OnReflectionInit.
+            // and survives while the class stays loaded; OnReflectionInit sets the checkbox from
+            // it.
             mIsUnBind = m_BindCheckbox.isChecked;
         }
         switch (m_CurEquipProduceType)
