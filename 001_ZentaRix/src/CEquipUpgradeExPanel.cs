@@ -108,8 +108,7 @@ class CEquipUpgradeExPanel : GameUIPanelBase
                 ItemSheet itemSheet = Singleton<PlayerInvManager>.GetInstance().GetItemSheet(m_CurrInvLocation);
                 if (itemSheet == null)
                 {
-                    // If the item's sheet is missing, the panel returns before SetEventListen, so
-                    // it registers no events on this show.
+                    SetEventListen(true);
                     return;
                 }
 

@@ -217,6 +217,7 @@ class CEquipUpgradePanel : GameUIPanelBase
             ItemSheet sheet = PlayerInvManager.GetInstance().GetItemSheet(m_CurrInvLocation);
             if (sheet == null)
             {
+                SetEventListen(true);
                 return;
             }
             switch (sheet.ItemClass)
@@ -829,7 +830,7 @@ class CEquipUpgradePanel : GameUIPanelBase
 
         for (int i = 0; i < labelCount; i++)
         {
-            if (i >= valueCount || i >= list.Count || list[i] == null)
+            if (i >= valueCount || i >= list.Count || count_pm + i >= labelCount || list[i] == null)
             {
                 continue;
             }
