@@ -233,7 +233,7 @@ public class CErrCode
     public const int ERR_NET_PDU_CHECKSUM_ERROR = -22716;    // PDU效验和错误
     public const int ERR_NET_PDU_INVALID_PROTOCOL = -22717;    // PDU无效的协议
     public const int ERR_NET_PDU_TIMEC_OUT = -22718;    // PDU超时
-    public const int ERR_NET_PDU_INVALID_FIELD = -22709;    // PDU字段非法
+    public const int ERR_NET_PDU_INVALID_FIELD = -22719;    // PDU字段非法
     public const int ERR_NET_PDU_UNKNOWN_VERSION = -22720;    // PDU未知的协议版本
     #endregion
 
