@@ -442,11 +442,11 @@ class ExRegionMapList :EXUIListItemTest
     }
     void OnClickBtn(int index )
     {
-        if (m_node == null || m_node.mSubChapter == null)
+        if (m_node == null || m_node.mSubChapter == null || index >= m_node.mSubChapter.Count)
             return;
 
-        // index comes from the button slot bound in Init, so it is assumed to be a valid position
-        // in mSubChapter. If no detail is found for the sub-chapter, nothing is tracked.
+        // index comes from the button slot bound in Init; a slot past the end of mSubChapter does
+        // nothing. If no detail is found for the sub-chapter, nothing is tracked.
         CRegionChapterDetail ned = DungeonManager.GetInstance().GetRegionMapListbyType(TDungeonGroupType.Normal, (int)m_node.mSubChapter[index].mSubIndex);
 
         if (ned == null)
