@@ -1016,7 +1016,9 @@ public class CFabao : GameUIPanelBase
                     // This is reachable only while nothing is pressed, and only for row 0. The
                     // first listed treasure becomes the selection and is shown with the "chuzhan"
                     // button, since no treasure is active.
-                    if (i == 0 && null == T3GameClient.Singleton<T3GameClient.MagicWeaponManager>.GetInstance().GetActiveMagicWeapon())
+                    if (i == 0 && null == T3GameClient.Singleton<T3GameClient.MagicWeaponManager>.GetInstance().GetActiveMagicWeapon()
+                        && (null == T3GameClient.Singleton<T3GameClient.MagicWeaponManager>.GetInstance().m_CurWeapon
+                            || !petlist.Exists(p => p.mPetId == T3GameClient.Singleton<T3GameClient.MagicWeaponManager>.GetInstance().m_CurWeapon.GetId())))
                     {
 
                         T3GameClient.MagicWeapon mgaic = T3GameClient.Singleton<T3GameClient.MagicWeaponManager>.GetInstance().GetMagicWeapnById(petlist[i].mPetId);
@@ -1120,6 +1122,11 @@ public class CFabao : GameUIPanelBase
         if (null != m_Title)
         {
             m_Title.text = GetMagicType(magicSheet.GetPetType());
+        }
+
+        if (null != m_TitleName)
+        {
+            m_TitleName.text = magicSheet.GetName();
         }
 
         if (null != m_WeaponName)
