@@ -497,6 +497,7 @@ public class CFabaoCollect : GameUIPanelBase {
         if (m_SelectUnitList == null || m_SelectUnitList.Count < 1)
         {
             Singleton<MessageCodeMgr>.GetInstance().ShowMessage("NO_FOUND_MAGICGREEN");
+            return;
         }
 
         // A fresh shared list holds only the green weapons. OnResolveSelected reads it and then
@@ -533,6 +534,7 @@ public class CFabaoCollect : GameUIPanelBase {
         if (m_SelectUnitList == null || m_SelectUnitList.Count < 1)
         {
             Singleton<MessageCodeMgr>.GetInstance().ShowMessage("NO_FOUND_MAGICBLUE");
+            return;
         }
 
         // Same flow as the green button, filtering on the blue class.
