@@ -157,7 +157,7 @@ public class CFriendTips : GameUIPanelBase
                 }
                 else
                 {
-                    LorvoNor.MsgGuild.SendGuildInviteRequest(nodeDate.guild_id);
+                    LorvoNor.MsgGuild.SendGuildInviteRequest(nodeDate.char_base.char_id);
                 }
                 break;
             case (int)EBtnType.ERemove:
@@ -265,8 +265,8 @@ public class CFriendTips : GameUIPanelBase
         }
     }
     /// <summary>
-    /// Any touch inside the screen closes the menu when the menu exists. The raycast result is not
-    /// used, so touches on the menu's own buttons also trigger the close.
+    /// Any touch inside the screen closes the menu when the menu exists. Touches that hit the
+    /// menu's own colliders are ignored, so its buttons can receive the click.
     /// </summary>
     void On_TouchDown(Gesture gesture)
     {
@@ -289,9 +289,14 @@ public class CFriendTips : GameUIPanelBase
         Ray ray = cam.ScreenPointToRay(pos);
         int mask = cam.cullingMask & (int)evt.eventReceiverMask;
         float dist = (evt.rangeDistance > 0.0f) ? evt.rangeDistance : (cam.farClipPlane - cam.nearClipPlane);
-        Physics.Raycast(ray, out hit, dist, mask);
+        bool hitAny = Physics.Raycast(ray, out hit, dist, mask);
 
         if (null == m_Trans)
+        {
+            return;
+        }
+
+        if (hitAny && null != hit.collider && hit.collider.transform.IsChildOf(m_Trans))
         {
             return;
         }
