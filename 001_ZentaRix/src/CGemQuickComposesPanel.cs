@@ -478,7 +478,7 @@ public class CGemQuickComposesPanel : GameUIPanelBase
     /// reaches mCurNeedGemPoint. Within each level, same-type gems are taken before other-type
     /// gems, so higher-level and same-type gems are spent first. If the bag never reaches the
     /// total, every listed stack at or below the current level ends up selected and mEnoughGemPoint
-    /// is left untouched. mCurItemSheet must be non-null here, or the gemLevel read throws.
+    /// is left untouched. With no current gem sheet, nothing is selected.
     /// </summary>
     private void DefaultSelect(List<TInvLocation> sameInvList, List<TInvLocation> otherInvList)
     {
@@ -486,6 +486,10 @@ public class CGemQuickComposesPanel : GameUIPanelBase
         ItemSheet sheet = null;
         List<TInvLocation> selectList = new List<TInvLocation>();
         int preVal = 0;
+        if (mCurItemSheet == null)
+        {
+            return;
+        }
         int curLv = mCurItemSheet.gemLevel;
         // Level 0 and below are never visited, so gems with gemLevel 0 are never preselected.
         for (int level = curLv; level > 0; level--)
