@@ -243,6 +243,7 @@ class CGuildActivityPanel : GameUIPanelBase
         }
         else
         {
+            openCost = cPBGBossCfg.open_cost[0].guild_money;
             for(int i = 0; i < mPBGuildBoss.info.Count; ++i)
             {
                 if (mPBGuildBoss.info[i] == null)
