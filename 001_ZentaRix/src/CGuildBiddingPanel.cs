@@ -247,7 +247,7 @@ public class CGuildBiddingPanel : GameUIPanelBase
             }
 
             // Slots from index upward no longer have a battle behind them after this refresh.
-            for (int j = index; j < mAllBattle.GetCount(); j++)
+            for (int j = mAllBattle.GetCount() - 1; j >= index; j--)
             {
                 mAllBattle.RemoveElmBySlot(j);
             }
@@ -507,7 +507,7 @@ public class CGuildBiddingPanel : GameUIPanelBase
             index++;
         }
 
-        for (int j = index; j < mAllCamp.GetCount(); j++)
+        for (int j = mAllCamp.GetCount() - 1; j >= index; j--)
         {
             mAllCamp.RemoveElmBySlot(j);
         }
