@@ -296,8 +296,8 @@ class CGuildDetailPanel : GameUIPanelBase
         if (Singleton<GuildManager>.GetInstance().m_MyGuildMember == null)
             return;
 
-        // The leave button is hidden only for ordinary members; every other post sees it.
-        if (Singleton<GuildManager>.GetInstance().m_MyGuildMember.post == PBEGuildMemberPost.eGMP_Normal)
+        // The leave button is hidden only for the chairman; every other post sees it.
+        if (Singleton<GuildManager>.GetInstance().m_MyGuildMember.post == PBEGuildMemberPost.eGMP_Chairman)
         {
             //隐藏退出工会按钮
             if (m_LeaveBtn != null)
@@ -339,6 +339,8 @@ class CGuildDetailPanel : GameUIPanelBase
         }
 
         //建造进度
+        if (m_BuildBar != null)
+            m_BuildBar.gameObject.SetActive(true);
         if (Config.level_config == null || Info.guild_level >= Config.level_config.Count)
         {
             if (m_BuildBar != null)
@@ -459,6 +461,8 @@ class CGuildDetailPanel : GameUIPanelBase
         if (Info.building_task.type != PBEGuildBuildingTaskType.eGBTT_No && Info.due_time > 0)
         {
             // Example: 3 finished tasks out of finish_times 10 gives 0.3 and "3/10".
+            if (m_BuildBar != null)
+                m_BuildBar.gameObject.SetActive(true);
             if (m_BuildBar != null)
                 m_BuildBar.value = (float)Info.finish_task_count / (float)guildConfig.guild_building.finish_times;
             if (m_Buildding != null)
