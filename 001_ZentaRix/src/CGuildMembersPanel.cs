@@ -629,11 +629,10 @@ internal class CGuildMembersPanel : GameUIPanelBase
     {
         // Additions and online changes keep the selection, while leaving and full reloads clear
         // it, because the selected member may no longer exist.
-        ChangeMemberList(m_ShowOutLine);
+        UpdateMemberList(m_ShowOutLine);
         if (m_MemberList != null)
         {
-            // Only refreshes existing items; if the count of visible members changes, only
-            // UpdateMemberList adds items.
+            // Refreshes the items that UpdateMemberList has just created for the current list.
             m_MemberList.ChangeAllItem();
         }
     }
@@ -643,7 +642,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
     {
         m_IsRefresh = true;
         m_SelectMember = null;
-        ChangeMemberList(m_ShowOutLine);
+        UpdateMemberList(m_ShowOutLine);
         if (m_MemberList != null)
         {
             m_MemberList.ChangeAllItem();
@@ -653,7 +652,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
     #region 工会成员上线或者下线
     public void MemberOnLine(ClientEvent eve)
     {
-        ChangeMemberList(m_ShowOutLine);
+        UpdateMemberList(m_ShowOutLine);
         if (m_MemberList != null)
         {
             m_MemberList.ChangeAllItem();
@@ -665,7 +664,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
     {
         m_IsRefresh = true;
         m_SelectMember = null;
-        ChangeMemberList(m_ShowOutLine);
+        UpdateMemberList(m_ShowOutLine);
         if (m_MemberList != null)
         {
             m_MemberList.ChangeAllItem();
