@@ -235,6 +235,12 @@ class CMallSellPanel : GameUIPanelBase
             m_CurrUIItem.SetInfo(invLoc);
         }
 
+        GameItemSlot selItem = Singleton<PlayerInvManager>.GetInstance().GetItem(invLoc);
+        if (selItem != null)
+        {
+            mMaxQuantity = selItem.GetQuantity();
+        }
+
         // A new selection always starts at quantity 1, whatever was typed for the previous item.
         mQuantity = 1;
         mSlot = invLoc.Slot;
@@ -879,12 +885,12 @@ class CMallSellPanel : GameUIPanelBase
     }
 
     /// <summary>
-    /// Checks run in this order: slot chosen, fee affordable, price entered, price parses, price in
+    /// Checks run in this order: slot and quantity chosen, fee affordable, price entered, price parses, price in
     /// range, free listing slot. The first one that fails shows its message and stops the send.
     /// </summary>
     private void OnButtonSellClicked()
     {
-        if (mSlot == IllegelSlot)
+        if (mSlot == IllegelSlot || mQuantity <= 0)
         {
             return;
         }
@@ -934,7 +940,7 @@ class CMallSellPanel : GameUIPanelBase
             return;
         }
 
-        // mQuantity is sent as it stands; the checks above do not look at it.
+        // mQuantity is sent as it stands; the first check above ensures it is at least 1.
         LorvoNor.MsgTrade.SendConsignUpRequest((uint)mSlot, mQuantity, price);
     }
 
