@@ -558,6 +558,8 @@ public class CMountIllusionPanel : GameUIPanelBase
         T3GameClient.MountFashionCost mountFashionCost = m_CurSelectMountUnit.GetMountFashionCfgUnit(m_FashionSlotId, m_ChargeType);
         if (mountFashionCost == null)
         {
+            m_CostMoney = 0;
+            m_CostType = Common.MountFashionChargeMoneyType.None;
             if (m_CostLabel != null)
             {
                 m_CostLabel.text = string.Empty;
