@@ -163,6 +163,7 @@ public class CMountRunesPanel : GameUIPanelBase
         m_CurMountUnit = mgr.GetMountUnitBySlotID(mgr.m_CurMountSlotId);
         if (m_CurMountUnit != null)
         {
+            m_CurLotteryIndex = m_CurMountUnit.m_CurLotterySlotId > 0 ? m_CurMountUnit.m_CurLotterySlotId : 1;
             FlushMountFashionAvatarShow((int)m_CurMountUnit.m_ShowIndex);
         }
         InitList();
