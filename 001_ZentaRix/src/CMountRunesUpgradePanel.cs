@@ -430,8 +430,8 @@ public class CMountRunesUpgradePanel : GameUIPanelBase
                 list = PlayerInvManager.GetInstance().GetSortedList(param, TItemAssemble.enRune);
                 break;
         }
-        // In the rune bag the rune being upgraded would appear in its own material list. The first
-        // entry with the same sheet is removed. The loop stops right away, because changing a list
+        // In the rune bag the rune being upgraded would appear in its own material list. The entry
+        // in the same slot is removed. The loop stops right away, because changing a list
         // inside foreach would throw on the next step.
         if(mCurRuneUnit.m_BagType == TInventory.enRune)
         {
@@ -448,7 +448,7 @@ public class CMountRunesUpgradePanel : GameUIPanelBase
                     {
                         continue;
                     }
-                    if(mCurRuneUnit.m_Sheet == slot.GetSheet())
+                    if((uint)slot.GetSlot() == (uint)mCurRuneUnit.m_SlotIndex)
                     {
                         list.Remove(loc);
                         break;
