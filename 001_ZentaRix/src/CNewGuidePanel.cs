@@ -98,6 +98,10 @@ public class CNewGuidePanel : GameUIPanelBase
         m_CurGuideNotice = T3GameClient.EGuideNotice.eGN_Count;
         MaskPressManager.mFocusGameObj = null;
         MaskPressManager.mFocusEnd = null;
+        if (CustomManager.GetInstance().CustomJoystickInput != null)
+        {
+            CustomManager.GetInstance().CustomJoystickInput.OnMoveDirectionEvent -= OnMoveEvent;
+        }
     }
 
     #region mono function
@@ -203,6 +207,7 @@ public class CNewGuidePanel : GameUIPanelBase
         // Moving the joystick also ends the rocker step; OnMoveEvent unsubscribes itself.
         if (m_CurGuideNotice == EGuideNotice.eGN_Rocker && CustomManager.GetInstance().CustomJoystickInput != null)
         {
+            CustomManager.GetInstance().CustomJoystickInput.OnMoveDirectionEvent -= OnMoveEvent;
             CustomManager.GetInstance().CustomJoystickInput.OnMoveDirectionEvent += OnMoveEvent;
         }
         if ("battle_interface_panel" == mGuidePanel[(int)m_CurGuideNotice])
@@ -308,6 +313,10 @@ public class CNewGuidePanel : GameUIPanelBase
         m_GuideInited = false;
         MaskPressManager.mFocusGameObj = null;
         MaskPressManager.mFocusEnd = null;
+        if (CustomManager.GetInstance().CustomJoystickInput != null)
+        {
+            CustomManager.GetInstance().CustomJoystickInput.OnMoveDirectionEvent -= OnMoveEvent;
+        }
 
         switch (m_CurGuideNotice)
         {
