@@ -308,6 +308,7 @@ public class CPetGrowPanel : GameUIPanelBase
         }
        
 
+        ttNextNode = null;
         for (int i = 0; i < PetManager.Instance.petsavvyTable.Table.Length; ++i)
         {
             if (PetManager.Instance.petsavvyTable.Table[i].SavvyLevel == tnewunder)
@@ -318,10 +319,10 @@ public class CPetGrowPanel : GameUIPanelBase
         }
 
         // Savvy levels are stored scaled by 10000. For example, 25000 shows as 2.5.
-        float tMaxLv = ((float)ttNextNode.SavvyLevel) / 10000f;
+        float tMaxLv = (ttNextNode != null) ? ((float)ttNextNode.SavvyLevel) / 10000f : 0f;
         if (mNewUnder != null)
         {
-            mNewUnder.text = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PetSavvyMaxLevel"),tMaxLv);
+            mNewUnder.text = (ttNextNode != null) ? string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PetSavvyMaxLevel"),tMaxLv) : string.Empty;
         }
         tMaxLv = ((float)PetManager.Instance.m_CurPetInfo.savvy) / 10000f;
         if (mCurUnder != null)
