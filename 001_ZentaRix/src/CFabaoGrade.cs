@@ -310,19 +310,20 @@ public class CFabaoGrade : GameUIPanelBase
 					ItemSheet itemSheet = item.GetSheet();
 					if (itemSheet != null)
 					{
-						// Items are matched by sheet reference. Only the first matching bag slot
-						// is counted, so a stack split across slots shows just the first slot's
-						// quantity.
+						// Items are matched by sheet reference.
 						if (itemSheet == sheet)
 						{
-							count = item.GetQuantity();
-							break;
+							count += item.GetQuantity();
 						}
 					}
 				}
 			}
 		}
 		this.m_ItemArray[index].SetSheet(sheet, count, false);
+		while (this.m_ItemNum.Count < index)
+		{
+			this.m_ItemNum.Add(0);
+		}
 		this.m_ItemNum.Add(count);
 		// The first experience item the player actually holds becomes the default selection, but
 		// only while nothing has been selected yet.
@@ -351,7 +352,7 @@ public class CFabaoGrade : GameUIPanelBase
 		}
 		// m_Max is the number of the selected item held in the bag, and it is the upper limit for
 		// the add and max buttons.
-		this.m_Max = this.m_ItemNum[this.m_CurGame.GetUIIndex];
+		this.m_Max = this.m_CurGame.GetUIIndex < this.m_ItemNum.Count ? this.m_ItemNum[this.m_CurGame.GetUIIndex] : 0;
 		// Picking an item resets the request to one unit. If none are held the request list is
 		// left empty and the quantity is zero, so the use button sends nothing.
 		if (this.m_Max > 0)

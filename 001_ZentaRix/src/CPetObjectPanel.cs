@@ -25,8 +25,8 @@ public class CPetObjectPanel : GameUIPanelBase
 	/// </summary>
 	UIGameItemEx2[] m_ItemArray = new UIGameItemEx2[4] ;//显示的丹药
 	/// <summary>
-	/// Parallel to m_ItemArray by UI index, but a slot whose sheet is missing adds no entry, so
-	/// later indices shift down and the Count can be below MAXITEM.
+	/// Parallel to m_ItemArray by UI index; a missing sheet in a trailing slot adds no entry, so
+	/// the Count can be below MAXITEM.
 	/// </summary>
 	List<int> m_ItemNum = new List<int>() ;//选择的药的数量
 	List<GameObject> m_ItemSelect = new List<GameObject>() ;
@@ -365,13 +365,12 @@ public class CPetObjectPanel : GameUIPanelBase
 	{
 		if(m_DrugSheet == null || m_CurGame == null)
 			return ;
-		// Guards only the icon update; the next line still indexes m_ItemNum and throws when a
-		// missing sheet left the list short.
+		// Guards the icon update; a slot beyond the list is treated as owning none.
 		if(m_CurGame.GetUIIndex < m_ItemNum.Count)
 		{
 			m_CurItem.SetSheet(m_DrugSheet,m_ItemNum[m_CurGame.GetUIIndex],true) ;
 		}
-		m_Max = m_ItemNum[m_CurGame.GetUIIndex] ;
+		m_Max = m_CurGame.GetUIIndex < m_ItemNum.Count ? m_ItemNum[m_CurGame.GetUIIndex] : 0 ;
 		// Selecting a potion starts the count at one if any are owned.
 		if(m_Max > 0 )
 		{
@@ -462,11 +461,12 @@ public class CPetObjectPanel : GameUIPanelBase
 				continue ;
 			if(curSheet == sheet)
 			{
-				count = item.GetQuantity() ;
-				break ;
+				count += item.GetQuantity() ;
 			}
 		}
 		m_ItemArray[index].SetSheet(sheet,count,false) ;
+		while(m_ItemNum.Count < index)
+			m_ItemNum.Add(0) ;
 		m_ItemNum.Add(count) ;
 	}
 	//刷新界面信息
