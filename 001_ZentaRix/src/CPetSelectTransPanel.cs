@@ -35,6 +35,7 @@ public class CPetSelectTransPanel : GameUIPanelBase
 
 	public override void OnShow (object showParam = null)
 	{
+		entityId = 0;
 		List<string> paramList = showParam as List<string>;
 		int classType = 0;
 		// A missing or unparseable parameter leaves the class at 0.
