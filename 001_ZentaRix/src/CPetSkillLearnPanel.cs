@@ -265,8 +265,9 @@ public class CPetSkillLearnPanel : GameUIPanelBase
             return;
         }
 
-        // A zero id means no book has been picked since the panel was built; mCurSkillId is never
-        // reset on close, so a book from an earlier opening still counts here.
+        // A zero id means no book has been picked since the panel was built, or the picked one ran
+        // out; mCurSkillId is never reset on close, so a book from an earlier opening still counts
+        // here.
         if (mCurSkillId == 0)
         {
             Singleton<Common.MessageCodeMgr>.GetInstance().ShowMessage("PetSkillBookFull");
@@ -394,6 +395,7 @@ public class CPetSkillLearnPanel : GameUIPanelBase
             {
                 mSkillBook.Clear();
             }
+            mCurSkillId = 0;
 
             if (mTips != null)
             {

@@ -392,6 +392,7 @@ public class CPetSkillPanel : GameUIPanelBase
     /// </summary>
     private void FlushUI(ClientEvent eve)
     {
+        mCurSkillId = 0;
         if (mCurSkillBookItem != null)
         {
             mCurSkillBookItem.Clear();
