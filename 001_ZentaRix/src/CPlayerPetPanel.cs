@@ -409,8 +409,8 @@ internal class CPlayerPetPanel : GameUIPanelBase
 					{
 						mSkillItem[i].Clear();
 						mSkillItem[i].SetSkillType(false);
-						// Slots at index spSkillNum and above are hidden here; later filled slots
-						// are not reactivated in this method.
+						// Slots at index spSkillNum and above are hidden here; slots later filled
+						// with self or master skills are reactivated when the skill is placed.
 						if (i < spSkillNum)
 						{
 							mSkillItem[i].SetLock(false);
@@ -472,6 +472,7 @@ internal class CPlayerPetPanel : GameUIPanelBase
 							}
 							if (nCount < 10)
 							{
+								mSkillItem[nCount].gameObject.SetActive(true);
 								mSkillItem[nCount].SetSkill(selfSkillData, Common.EPetSkillType.e_PetSkill_Self);
 								mSkillItem[nCount].SetSkillType(false);
 								nCount++;
@@ -493,6 +494,7 @@ internal class CPlayerPetPanel : GameUIPanelBase
 							}
 							if (nCount < 10)
 							{
+								mSkillItem[nCount].gameObject.SetActive(true);
 								mSkillItem[nCount].SetSkill(masterSkillData, Common.EPetSkillType.e_PetSkill_Master);
 								mSkillItem[nCount].SetSkillType(false);
 								nCount++;
