@@ -302,6 +302,7 @@ public class CQuestTrackingPanel : GameUIPanelBase
 		// view or the full team window.
 		m_IsFirstClickTask = true;
 		m_IsFirstClickTeam = true;
+		PlushTimeLimit();
 		OnScriptClickTab((int)m_CurrentDirection);
 		InitTeamUI();
 		InitTaskUIEx();
@@ -313,13 +314,9 @@ public class CQuestTrackingPanel : GameUIPanelBase
 		{
 			UnRegisterEvent();
 		}
-		// The star countdown is stopped and its target row dropped, so UpdateTimeLimit cannot
-		// write into a closed panel.
+		// The star countdown is paused while the panel is closed and started again in OnShow, so
+		// UpdateTimeLimit cannot write into a closed panel.
 		CancelInvoke("UpdateTimeLimit");
-		mCountTime = 0;
-		mTimelime = null;
-		mTimelimtLabel = string.Empty;
-		m_IsInDungeon = false;
 	}
 
     public override void OnRemove()
@@ -994,9 +991,10 @@ public class CQuestTrackingPanel : GameUIPanelBase
         ETabType tabType = ETabType.e_Task;
         if (index == 0)
         {
-			// In a wild boss fight, tab 0 keeps tabType as e_Task.
+			// In a wild boss fight, tab 0 opens the boss view.
 			if(m_IsInWildBoss)
 			{
+				tabType = ETabType.e_WildBoss;
 			}
             else if (m_IsInDungeon)
             {
@@ -1718,7 +1716,7 @@ public class CQuestTrackingPanel : GameUIPanelBase
 							mDungeonDate[i].mLabel.color = Color.green;
 						}
 					}
-					else if (star.starType == (int)state)
+					else if (star.starType != (int)state)
 					{
 						if (mDungeonDate[i].mSprite != null)
 						{
