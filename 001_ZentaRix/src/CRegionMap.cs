@@ -466,6 +466,7 @@ public class CRegionMap : GameUIPanelBase
                         m_TitleLabel.text = tempGroup[Singleton<DungeonManager>.GetInstance().TrakingList].StaticSheet.RegionMapName;
                     }
                     m_UICenterOnChildEx.pageIndex = Singleton<DungeonManager>.GetInstance().TrakingList;
+                    Singleton<CRegionMapManager>.GetInstance().SetCurChapter(tempGroup[Singleton<DungeonManager>.GetInstance().TrakingList]);
                 }
             }
         }
