@@ -428,6 +428,8 @@ public class CRegionMapList : GameUIPanelBase
             m_Listview.Clear();
         }
 
+        Singleton<CRegionMapManager>.GetInstance().m_StarNumList.Clear();
+
         m_CurStar = 0;
         m_CurAllStar = tempGroup.RegionDetailList.Count * 3;
         for (int i = 0; i < tempGroup.RegionDetailList.Count; i++)
