@@ -157,7 +157,14 @@ internal class CRoleStatOnGW : Singleton<CRoleStatOnGW>
         strRequestURL = string.Format(strRequestURL, PlatformManger.instance.TrueGameId, WWW.EscapeURL(pbRequestAccount.user_name), strMD5);
         Debug.Log(string.Format("Time:{0},RequestData Url:{1}", Common.ClientTime.GetSecondsSince1970().ToString(), strRequestURL));
         int nTimeOut = (xyjClient.Setting.NetConfig != null ? xyjClient.Setting.NetConfig.HttpCheckTimeout : 10000);
-        HttpAccessorManager.GetInstance().StartRequestGetEx(strRequestURL, new HttpAccessor.ResponseDelegateEx(OnResponseData), nTimeOut, false);
+        HttpAccessorManager.GetInstance().StartRequestGetEx(strRequestURL, new HttpAccessor.ResponseDelegateEx((code, wwwLoader) =>
+        {
+            if (mCurSession == null || mCurSession.mRequestAccount != pbRequestAccount || mCurSession.mNextIndex != nNextIndex)
+            {
+                return;
+            }
+            OnResponseData(code, wwwLoader);
+        }), nTimeOut, false);
         return 1;
     }
 
