@@ -1124,9 +1124,7 @@ class CSkillSelectPanel : GameUIPanelBase
 		{
 			return;
 		}
-		// One row is appended without Clear, and a row is added for every event, whatever the gift
-		// list holds.
-		m_ListView.AddItem<CItemGiftUseItem>(1);
-		m_ListView.SetSelectByIndex(0);
+		// The list is rebuilt from the current gift list on every event.
+		PlushItemGiftUse();
 	}
 }
