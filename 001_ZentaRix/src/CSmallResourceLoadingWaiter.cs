@@ -312,8 +312,14 @@ public class CSmallResourceLoadingWaiter
         }
 
         // The completion handler is attached before registration can fail. If registration then
-        // fails, the handler stays on loadComplete but does nothing while its slot is empty.
-        loadComplete += new WWWLoaderBatch.BatchComplete(waittingInfo.DelegateAssetLoaded);
+        // fails, the handler stays on loadComplete but does nothing unless its slot holds this key.
+        loadComplete += new WWWLoaderBatch.BatchComplete(batch =>
+        {
+            if (waittingInfo.IsEqual(key))
+            {
+                waittingInfo.DelegateAssetLoaded(batch);
+            }
+        });
         bool result = false;
         if(waittingInfo.IsEmpty())
         {
