@@ -341,9 +341,9 @@ internal class CStoreBuyPanel : GameUIPanelBase
         int num = 0;
         // UIInput.current is the input that raised this change event, here mInput.
         bool IsNum = int.TryParse(UIInput.current.value, out num);
-        // Text that is not a number, and zero, both reset the count to 1. Writing the value back
+        // Text that is not a number, and zero or below, all reset the count to 1. Writing the value back
         // raises this handler again with "1".
-        if (!IsNum || num == 0)
+        if (!IsNum || num <= 0)
         {
             m_NumValue = 1;
             UIInput.current.value = "1";
