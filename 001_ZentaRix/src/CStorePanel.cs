@@ -127,7 +127,7 @@ internal class CStorePanel : GameUIPanelBase
         m_AvatarSprite = null;
         mEveListen = false;
         m_RefreshStore = null;
-        mShowArgs.Clear();
+        if (mShowArgs != null) mShowArgs.Clear();
         m_StoreType = null;
         m_ShopId = -1;
         m_MaxRefresh = 0;
@@ -814,13 +814,13 @@ internal class CStorePanel : GameUIPanelBase
 
     #region //网络命令
     /// <summary>
-    /// SetExpend must run first. It fills m_MaxRefresh and m_PriceGrade, which PlushRefreshInfo
+    /// SetExpend must run after PlushStore and before PlushRefreshInfo. It fills m_MaxRefresh and m_PriceGrade, which PlushRefreshInfo
     /// reads through PlushExpend.
     /// </summary>
     void RefreshStoreInfo(ClientEvent eve)
     {
-        SetExpend();
         PlushStore();
+        SetExpend();
         RefreshBalanceInfo();
         PlushRefreshInfo();
     }
