@@ -463,6 +463,11 @@ public class CTalkPanel : GameUIPanelBase
     void OnFunctionItemReady(ClientEvent eve)
     {
         int index = 1;
+        // The quiz view of an in-progress quest of event type 58 owns every choice button.
+        if (m_Quest != null && m_Quest.quest_state == (uint)QuestItem.QuestStatus.EXCUTING && m_Quest.event_type == 58)
+        {
+            return;
+        }
         // 设置npc功能列表
         if ((m_Quest != null && m_Quest.quest_state == (uint)QuestItem.QuestStatus.EXCUTING) || m_Quest == null)
         {
