@@ -335,7 +335,8 @@ public class CUIJewelItemSelectPanel : GameUIPanelBase
     {
         // Confirmation uses the last clicked widget from the manager, not mSelectQueue, so only
         // one location is ever passed on.
-        if(mShowParam == null || T3GameClient.Singleton<ItemJewelSelectManager>.GetInstance().m_CurrentSelectItem == null)
+        if(mShowParam == null || T3GameClient.Singleton<ItemJewelSelectManager>.GetInstance().m_CurrentSelectItem == null
+            || !T3GameClient.Singleton<ItemJewelSelectManager>.GetInstance().m_IsCheck)
         {			
             return;
         }		
