@@ -291,6 +291,11 @@ public class CUIMainWindowPanel :GameUIPanelBase
         }
         while (m_MainWindows.Count > m_CurInstantiateIndex)
         {
+            if (m_MainWindows[m_CurInstantiateIndex] == null)
+            {
+                m_CurInstantiateIndex++;
+                continue;
+            }
             string name = m_MainWindows[m_CurInstantiateIndex].name;
             // The index moves forward before the checks, so a panel with no script or no child is
             // skipped for good, not retried.
