@@ -755,6 +755,7 @@ public class CUIMenuPanel : GameUIPanelBase
             eventMgr.RemoveProcessFunction(GameEventID.GEWindowStateChange, OnWindowStateChanged);
             eventMgr.RemoveProcessFunction(GameEventID.GEInterfaceShowChange, OnInterfaceShowChange);
             eventMgr.RemoveProcessFunction(GameEventID.GEExpChanged, OnExpChanged);
+            eventMgr.RemoveProcessFunction(GameEventID.GEMapIdChange, ChangeMenuShow);
             eventMgr.RemoveProcessFunction(GameEventID.GETeamAITipBtnStateChange, OnTeamAITipBtnStateChange);
             eventMgr.RemoveProcessFunction(GameEventID.GEAllInterfaceChange, OnAllInterfaceChange);
             eventMgr.RemoveProcessFunction(GameEventID.GEWelefareRedDotNotice, WelfareRedDotChanged);
@@ -1667,6 +1668,7 @@ public class CUIMenuPanel : GameUIPanelBase
         if (isPressed)
         {
             m_IsStartSendVoice = false;
+            m_SendVoiceTime = 0f;
         }
 
         m_IsSendVoicePress = isPressed;
@@ -2277,8 +2279,13 @@ public class CUIMenuPanel : GameUIPanelBase
     
     void OnExpChanged(ClientEvent eve)
     {
-        // Only the current value comes from the event. The maximum is read again only in OnShow.
+        // Only the current value comes from the event. The maximum is read again from the player.
         eve.GetParameterInt64(ref m_CurExp, 0);
+        UserEntity mainEntity = EntityManager.Instance.GetUserEntity();
+        if (mainEntity != null)
+        {
+            m_MaxExp = mainEntity.GetMaxExpValue();
+        }
         Flush();
     }
 
