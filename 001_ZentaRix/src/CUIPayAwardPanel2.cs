@@ -6,6 +6,7 @@ using UnityEngine;
 class CUIPayAwardPanel2 : GameUIPanelBase
 {
     private int mLastTabIndex = 0;
+    private bool mVipAutoSelected = false;
     private UIButton mQuitButton;
     private ExUIListViewTest mCloneTabList;
     private object mShowArgs;
@@ -126,6 +127,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
     public override void OnShow(object showParam = null)
     {
         mShowArgs = showParam;
+        mVipAutoSelected = false;
         ShowTabInfo();
         // Flush and change handlers exist only while the window is shown, and OnClose removes
         // them.
@@ -446,7 +448,7 @@ class CUIPayAwardPanel2 : GameUIPanelBase
 	    // selected again.
 	    ActivityTabItem selectActivityTabItem = null;
 		List<string> showClientEventPanelArgs = mShowArgs as List<string>;
-        if (showClientEventPanelArgs == null || showClientEventPanelArgs.Count <= 0)
+        if (!mVipAutoSelected && (showClientEventPanelArgs == null || showClientEventPanelArgs.Count <= 0))
          {
              uint canAwardVipQuestCount = Singleton<QuestMgrEx>.GetInstance().GetCanAwardVIPQuestNB();
              if (canAwardVipQuestCount > 0)
@@ -463,9 +465,10 @@ class CUIPayAwardPanel2 : GameUIPanelBase
                          }
                      }
                  }
-                 // The arguments are cleared once they have been used, so a later rebuild (flush,
+                 // This choice is made only once per show, so a later rebuild (flush,
                  // event change, VIP level change) falls back to the remembered tab rather than
                  // jumping to VIP each time.
+                 mVipAutoSelected = true;
                  mShowArgs = null;
                  return;
              }
