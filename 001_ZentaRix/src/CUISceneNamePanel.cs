@@ -76,6 +76,10 @@ public class CUISceneNamePanel : GameUIPanelBase
                 return;
             }
             mapId = curMapId;
+            if (gameObj != null)
+            {
+                gameObj.SetActive(true);
+            }
             if (sceneName != null)
             {
                 sceneName.text = T3GameClient.Singleton<T3GameClient.CMapManager>.GetInstance().GetSceneShowName(curMapId);
