@@ -359,6 +359,14 @@ public class CUITeamMateHead
         {
             mObjTeamMateRoot.SetActive(true);
         }
+        if (mObjHead != null)
+        {
+            mObjHead.SetActive(true);
+        }
+        if (mHead != null)
+        {
+            mHead.SetActive(true);
+        }
 
         if (mLabLevel != null)
         {
