@@ -21,6 +21,7 @@ public class CameraLookAtTarget : SPEBaseEngine
     /// or Delete.
     /// </summary>
     private SmoothCameraAdvanced.CameraSight mOldSight;
+    private bool mSightSaved;
     private float mOldFieldOfView;
 
     private Camera mCamera;
@@ -51,7 +52,7 @@ public class CameraLookAtTarget : SPEBaseEngine
             mCamera.fieldOfView = mOldFieldOfView;
         }
         var cam = SmoothCameraAdvanced.Instance;
-        if (cam != null)
+        if (cam != null && mSightSaved)
         {
             cam.SightType = mOldSight;
         }
@@ -63,6 +64,7 @@ public class CameraLookAtTarget : SPEBaseEngine
     public override void Reset()
     {
         mTarget = null;   
+        mSightSaved = false;
         mCamera = null;
         mDelay = 0;
         mDatasetID = 0;
@@ -165,10 +167,11 @@ public class CameraLookAtTarget : SPEBaseEngine
                 // Sight is restored as soon as the pull-back starts, so the zoom-out runs without
                 // following.
                 SmoothCameraAdvanced var_cam = SmoothCameraAdvanced.Instance;
-                if (var_cam != null)
+                if (var_cam != null && mSightSaved)
                 {
                     var_cam.SightType = mOldSight;
                 }
+                mSightSaved = false;
                 SmoothCameraAdvanced.LookatObj = null;
                 mElapsedTime = 0;
                 break;
@@ -178,9 +181,7 @@ public class CameraLookAtTarget : SPEBaseEngine
     private void DealNormalStatus()
     {
         SmoothCameraAdvanced _cam = SmoothCameraAdvanced.Instance;
-        // While the camera already follows, the target checks below are skipped. Death is
-        // therefore not noticed until the sight changes.
-        if (_cam == null || _cam.SightType == SmoothCameraAdvanced.CameraSight.Follow)
+        if (_cam == null)
             return;
 
         if (mTarget == null || mTarget.GetDatasetId() != mDatasetID)
@@ -193,9 +194,13 @@ public class CameraLookAtTarget : SPEBaseEngine
             ChangeStatus(EmSpecialEffectStatus.Delete);
             return;
         }
+        // While the camera already follows, the remaining steps are skipped.
+        if (_cam.SightType == SmoothCameraAdvanced.CameraSight.Follow)
+            return;
         // Runs only when the sight is not Follow, so the original mode is saved once and never
         // overwritten with Follow.
         mOldSight = _cam.SightType;
+        mSightSaved = true;
         _cam.SightType = SmoothCameraAdvanced.CameraSight.Follow;
         var _go =  mTarget.GetInstance().InstanceObject;
         SmoothCameraAdvanced.LookatObj = _go;
