@@ -23,9 +23,9 @@ public class CameraRayUser : MonoBehaviour
         var myPos = this.gameObject.transform.position;
         var dir = (camPos - myPos).normalized;
 
-        // The ray runs from the camera toward this object with no length limit, so every collider
-        // along that line is returned.
-        var rays = Physics.RaycastAll(camPos, -dir, float.PositiveInfinity);
+        // The ray runs from the camera toward this object and stops at it, so every collider
+        // between the two is returned.
+        var rays = Physics.RaycastAll(camPos, -dir, Vector3.Distance(camPos, myPos));
 
         for( int i = 0; i < rays.Length; i++ )
         {
