@@ -49,11 +49,11 @@ public class CameraRender : MonoBehaviour
 	private CharacterLight _characterLight;
 
 	/// <summary>
-	/// Caches the first CharacterLight it finds or adds, and keeps returning it even if a later
-	/// call passes a property on another character.
+	/// Caches the CharacterLight it finds or adds, and looks it up again when a later call passes
+	/// a property on another character.
 	/// </summary>
 	private CharacterLight GetCharacterLight(CameraRenderProperty property){
-		if(_characterLight != null){
+		if(_characterLight != null && _characterLight.gameObject == property.gameObject){
 			return _characterLight;
 		}
 		_characterLight = property.gameObject.GetComponent<CharacterLight>();
@@ -149,9 +149,12 @@ public class CameraRender : MonoBehaviour
 			SetObjAllChildLayer(OldObj,0);
 
 			OldObj = CharacterObj;
-			// Unlike Start, this assumes the new character has an animation with NewPlayAnimName.
-			CharacterObj.animation.Play(NewPlayAnimName);
-			CharacterObj.animation[NewPlayAnimName].wrapMode = WrapMode.Loop;
+			// As in Start, the animation plays only if the new character has one with NewPlayAnimName.
+			if(CharacterObj.animation != null && CharacterObj.animation[NewPlayAnimName] != null)
+			{
+				CharacterObj.animation.Play(NewPlayAnimName);
+				CharacterObj.animation[NewPlayAnimName].wrapMode = WrapMode.Loop;
+			}
 			SetObjAllChildLayer(CharacterObj,LayerMask.NameToLayer("User"));
 
 			CameraRenderProperty cameraRenderProperty = CharacterObj.GetComponent<CameraRenderProperty>();
@@ -404,8 +407,8 @@ public class CameraRender : MonoBehaviour
 			}
 		}
 
-		// Light is applied only when the saved flag is on; the light component is reused across
-		// characters through the cache.
+		// Light is applied only when the saved flag is on; the light component is the one on the
+		// property's character.
 		if(property._isOpenLight){
 			if(GetCharacterLight(property) != null){
 				GetCharacterLight(property).ShowType = property._showType;
