@@ -381,7 +381,7 @@ class CangQiongPKManager : Singleton<CangQiongPKManager>
         }
         int count = response.rank_list.Count;
         mKillRanks.Clear();
-        for (byte i = 0; i < count; ++i)
+        for (int i = 0; i < count; ++i)
         {
             // Null entries are skipped. The list can then be shorter than rank_list, and mRank
             // comes from the message rather than the position.
@@ -415,7 +415,7 @@ class CangQiongPKManager : Singleton<CangQiongPKManager>
         }
         int count = response.rank_list.Count;
         mRewardRanks.Clear();
-        for (byte i = 0; i < count; ++i)
+        for (int i = 0; i < count; ++i)
         {
             if (null == response.rank_list[i])
             {
