@@ -31,11 +31,11 @@ public class CharacterLight : MonoBehaviour {
 			return _showType;
 		}
 		set{
-			// The shader only swaps on a real change; before openLight finds a material this would
-			// dereference a null _mat.
+			// The shader only swaps on a real change; before openLight finds a material the swap is
+			// skipped and openLight applies it later.
 			if(_showType != value){
 				_showType = value;
-				changeShader();
+				if(_mat != null) changeShader();
 			}
 		}
 	}
