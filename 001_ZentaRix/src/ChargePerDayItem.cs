@@ -98,9 +98,11 @@ internal class ChargePerDayItem : EXUIListItemTest
         {
             for (int i = 0; i < mRewards.Length; ++i)
             {
-                // Each slot is dereferenced without a null check, so a slot left empty by Init
-                // throws here.
-                mRewards[i].Clear();
+                // Slots left empty by Init are skipped.
+                if (mRewards[i] != null)
+                {
+                    mRewards[i].Clear();
+                }
             }
         }
         mRewards = null;
@@ -158,7 +160,7 @@ internal class ChargePerDayItem : EXUIListItemTest
         // linger. For example, two rewards blank slots 2 and 3.
         for (; iIndex < mRewards.Length; ++iIndex)
         {
-            mRewards[iIndex].SetSheet(null, false);
+            if (mRewards[iIndex] != null) mRewards[iIndex].SetSheet(null, false);
         }
         if (mActivityDesc == null)
         {
@@ -389,11 +391,11 @@ internal class ChargePerDayItem : EXUIListItemTest
                 return;
             }
             ItemSheet item = Singleton<SheetManager>.GetInstance().GetItemSheet(info.itemSheetId);
-            if ( item != null)
+            if ( item != null && mRewards[iIndex] != null)
             {
                 if (list[iIndex].isPercentFormat)
                 {    
-                    // Unlike the two-argument overload, slots are not null-checked here or in the
+                    // As in the two-argument overload, empty slots are skipped here and in the
                     // blanking loop below.
                     mRewards[iIndex].SetSheet(item, info.count, false);
                 }
@@ -405,7 +407,7 @@ internal class ChargePerDayItem : EXUIListItemTest
         }
         for(; iIndex < mRewards.Length;++iIndex)
         {
-            mRewards[iIndex].SetSheet(null, false);
+            if (mRewards[iIndex] != null) mRewards[iIndex].SetSheet(null, false);
         }   
     }
     #endregion
