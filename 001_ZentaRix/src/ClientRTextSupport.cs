@@ -274,41 +274,50 @@ public class ClientRTextSupport
     public static bool GetLocalTimeRTextEx1(uint uUTCTime,ref string rOutStrRet)
     {
         System.DateTime localTime = Common.ClientTime.GetDataTime(uUTCTime);
+        System.TimeSpan elapsed = System.DateTime.Now - localTime;
+        if (elapsed < System.TimeSpan.Zero)
+        {
+            elapsed = System.TimeSpan.Zero;
+        }
+        System.DateTime ago = System.DateTime.MinValue.Add(elapsed);
+        int years = ago.Year - 1;
+        int months = ago.Month - 1;
+        int days = ago.Day - 1;
         // Fields are tested from year down to second and the first one above zero wins; when all
         // are zero rOutStrRet is left unchanged and true is still returned.
-        if (localTime.Year > 0)
+        if (years > 0)
         {
-            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Yearsago"), localTime.Year);
+            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Yearsago"), years);
             return true;
         }
 
-        if (localTime.Month > 0)
+        if (months > 0)
         {
-            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Monthsago"), localTime.Month);
+            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Monthsago"), months);
             return true;
         }
 
-        if (localTime.Day > 0)
+        if (days > 0)
         {
-            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Daysago"), localTime.Day);
+            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Daysago"), days);
             return true;
         }
 
-        if (localTime.Hour > 0)
+        if (ago.Hour > 0)
         {
-            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Hoursago"), localTime.Hour);
+            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Hoursago"), ago.Hour);
             return true;
         }
 
-        if (localTime.Minute > 0)
+        if (ago.Minute > 0)
         {
-            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Minutesago"), localTime.Minute);
+            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Minutesago"), ago.Minute);
             return true;
         }
 
-        if (localTime.Second > 0)
+        if (ago.Second > 0)
         {
-            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Secondsago"), localTime.Second);
+            rOutStrRet = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Secondsago"), ago.Second);
             return true;
         }
 
