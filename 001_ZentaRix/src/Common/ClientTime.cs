@@ -113,13 +113,13 @@ namespace Common
             //calculate curServerTick
             uint lastTickTime = mLastTickTime;
             // Adds one tick per full 50 ms past the last mark, using a strict '>': a 130 ms gap
-            // adds 2 ticks and exactly 100 ms adds 1. The mark then jumps to the current time, so
-            // the leftover 30 ms of the first case is not carried into the next frame.
+            // adds 2 ticks and exactly 100 ms adds 1. The mark then advances by the counted ticks, so
+            // the leftover 30 ms of the first case is carried into the next frame.
             while (mTickTime > lastTickTime + mMsPerTick)
             {
                 mCurrentServerTick++;
                 lastTickTime += mMsPerTick;
-                mLastTickTime = mTickTime;
+                mLastTickTime = lastTickTime;
             }
 
             //calculate mSynServerTick
@@ -134,7 +134,7 @@ namespace Common
             {
                 mSynServerTick++;
                 lastTickTime += mMsPerTick;
-                mLastSynServerTickTime = mTickTime;
+                mLastSynServerTickTime = lastTickTime;
             }
 
             mLastFramTick = mTickTime;
