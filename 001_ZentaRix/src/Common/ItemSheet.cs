@@ -441,9 +441,8 @@ namespace Common
             int originalValue = 0;
             
 
-            // Count is the number of slots holding a value, not the number of slots, so when empty
-            // slots come first the later filled slots are never reached.
-            for (int i = 0; i < Count; ++i)
+            // Every slot is visited, since filled slots may follow empty ones.
+            for (int i = 0; i < StaticPropertyNumMax; ++i)
             {
                 ItemStaticPropertyModifierValue itemStaticPropertyModifierValue = this[i];
                 if (null == itemStaticPropertyModifierValue || null == itemStaticPropertyModifierValue.mModifierValue)
