@@ -612,7 +612,7 @@ namespace Common
                     }
                     else
                     {
-                        mSB.AppendFormat(outputStrnoStyle);
+                        mSB.Append(outputStrnoStyle);
                     }
                     
                     //append颜色
