@@ -267,6 +267,9 @@ public class CObtainItem : EXUIListItemTest
             return;
         }
         mSheetName = sheetName;
+        mIsDungeon = false;
+        mIsActivity = false;
+        mIsDgShare = false;
 
         // The sheet name is checked as a dungeon, then an activity, then a shared dungeon, and the
         // first match wins. That means one call sets at most one of the three flags.

@@ -55,6 +55,9 @@ public class GoExploreItem : EXUIListItemTest
 			return;
 		}
 		mSheetName = sheetName;
+		mIsDungeon = false;
+		mIsActivity = false;
+		mIsDgShare = false;
 		DungeonSheet dSheet = SheetManager.Instance.GetSheetByName(sheetName) as DungeonSheet;
 		if (dSheet != null)
 		{
