@@ -71,9 +71,10 @@ public class CreatePlayerManager : Singleton<CreatePlayerManager>
         // Resets the preload counter with the config, so a reload starts progress from zero again.
         m_LoadRole = 0;
 
-        // Clearing any one config also drops the login-end handler added in Init. After that,
-        // OnLoginEnd no longer fires until Init runs again.
+        // Clearing any one config re-registers the login-end handler added in Init, so OnLoginEnd
+        // stays registered exactly once.
         Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GELoginGameEnd, OnLoginEnd);
+        Singleton<ClientEventManager>.GetInstance().AddProcessFunction(GameEventID.GELoginGameEnd, OnLoginEnd);
     }
 
     private void LoadColorConf(string xmlText)
@@ -835,6 +836,11 @@ public class CreatePlayerManager : Singleton<CreatePlayerManager>
         // Counted once for every role model whose spawn finishes loading. m_ProgressRate turns
         // this count into a fraction.
         m_LoadRole++;
+
+        if (m_RoleConifgList != null && m_LoadRole >= m_RoleConifgList.Count)
+        {
+            m_PreRoleLoadFinish = true;
+        }
     }
 
     // 0-1

@@ -1188,9 +1188,10 @@ namespace T3GameClient
                 m_ResourcePathMap.Clear();
                 m_ResourcePathMap = null;
             }
-            // Removes the GEStoryCreate handler registered in Init, so creation events are ignored
-            // until Init runs again.
+            // Re-registers the GEStoryCreate handler registered in Init, so it stays registered
+            // exactly once.
             ClientEventManager.GetInstance().RemoveProcessFunction(GameEventID.GEStoryCreate, new ClientEventManager.VoidDelegate(OnStoryCreate));
+            ClientEventManager.GetInstance().AddProcessFunction(GameEventID.GEStoryCreate, new ClientEventManager.VoidDelegate(OnStoryCreate));
         }
         //根据type和id获取CCutsceneCfg
         private CCutsceneCfg GetCutsceneCfg(ECutsceneType eCutsceneType, int id)

@@ -65,8 +65,8 @@ namespace T3GameClient
         public bool                     mShoutAlreadySet = false;
 
         /// <summary>
-        /// ClearConfigData removes these four handlers again, so after the help config is cleared
-        /// no dynamic help flags change until Init runs again.
+        /// ClearConfigData registers these four handlers again, so after the help config is cleared
+        /// the dynamic help flags still change.
         /// </summary>
         public void Init()
         {
@@ -148,11 +148,16 @@ namespace T3GameClient
                 m_HelpGroupCfgList = null;
             }
 
-            // Clearing the config also unregisters the dynamic help handlers that Init added.
+            // Clearing the config re-registers the dynamic help handlers that Init added, so they
+            // stay registered exactly once.
             Singleton<ClientEventManager>.instance.RemoveProcessFunction(GameEventID.GERefreshHelpInfo, RefreshHelpInfo);
             Singleton<ClientEventManager>.instance.RemoveProcessFunction(GameEventID.GEBattlePetRefresh, RefreshPet);
             Singleton<ClientEventManager>.instance.RemoveProcessFunction(GameEventID.GELevelChanged, OnLevelChanged);
             Singleton<ClientEventManager>.instance.RemoveProcessFunction(GameEventID.GEFlushQuestState, OnRefreshTaskInfo);
+            Singleton<ClientEventManager>.instance.AddProcessFunction(GameEventID.GERefreshHelpInfo, RefreshHelpInfo);
+            Singleton<ClientEventManager>.instance.AddProcessFunction(GameEventID.GEBattlePetRefresh, RefreshPet);
+            Singleton<ClientEventManager>.instance.AddProcessFunction(GameEventID.GELevelChanged, OnLevelChanged);
+            Singleton<ClientEventManager>.instance.AddProcessFunction(GameEventID.GEFlushQuestState, OnRefreshTaskInfo);
         }
 
         ///////////////////////////////////////////////////////////
