@@ -950,9 +950,13 @@ public class CrossGroupManager : T3GameClient.Singleton<CrossGroupManager>
         }
 
         // This must run after the sort, because the rank it returns is the 1-based position in the
-        // sorted list. When our guild is not in the list, mBiddingRank and mMySignCamp keep their
-        // previous values.
-        GetMySignCamp(ref mBiddingRank, ref mMySignCamp);
+        // sorted list. When our guild is not in the list, mBiddingRank is reset to 0 and
+        // mMySignCamp to null.
+        if (!GetMySignCamp(ref mBiddingRank, ref mMySignCamp))
+        {
+            mBiddingRank = 0;
+            mMySignCamp = null;
+        }
 
         mDeltaTimeToEnd = pbSignInfo.delta_time_to_end;
 
