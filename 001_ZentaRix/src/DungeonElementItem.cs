@@ -146,8 +146,11 @@ internal class DungeonElementItem : EXUIListItemTest
         uint actId = 0;
         eve.GetParameterUInt32(ref actId, 0);
 
-        // Only the team activity currently shown is updated; events for other activity ids are
-        // ignored, so unrelated items keep their text.
+        DbTeamPvE ownPve = GetOwnTeamPvE();
+        if (ownPve == null || ownPve.GetSheetId() != actId) return;
+
+        // Only the team activity currently shown is updated, and only on the item for that
+        // activity; events for other activity ids are ignored, so unrelated items keep their text.
         if (actId == pve.GetSheetId() && mDunCountLabel != null)
         {
             mStrBuilder.Length = 0;
@@ -164,6 +167,16 @@ internal class DungeonElementItem : EXUIListItemTest
                 mDunCountLabel.text = mStrBuilder.ToString();
             }
         }
+    }
+
+    private DbTeamPvE GetOwnTeamPvE()
+    {
+        DgActivitySheet dgActivitySheet = Singleton<DungeonManager>.GetInstance().GetSeeKSheet(mLabelIndex);
+        if (dgActivitySheet == null || dgActivitySheet.ActivityList == null) return null;
+        if (mDungeonIndex < 0 || mDungeonIndex >= dgActivitySheet.ActivityList.Length) return null;
+        ActivitySheet activitySheet = Singleton<SheetManager>.GetInstance().GetSheetByName(dgActivitySheet.ActivityList[mDungeonIndex]) as ActivitySheet;
+        if (activitySheet == null) return null;
+        return Singleton<TeamPvEManager>.GetInstance().GetActivityBySheetId(activitySheet.sheetID.ID);
     }
 
     /// <summary>
