@@ -2181,9 +2181,9 @@ public class AIController
                 Collider[] cs = obj.GetComponentsInChildren<Collider>();
                 for (int i = 0; i < cs.Length; ++i)
                 {
-                    if (cs[i].collider != null)
+                    if (cs[i] != null)
                     {
-                        cs[i].collider.enabled = true;
+                        cs[i].enabled = true;
                     }
                 }
             }
@@ -2198,9 +2198,9 @@ public class AIController
                 Collider[] cs = obj.GetComponentsInChildren<Collider>();
                 for (int i = 0; i < cs.Length; ++i)
                 {
-                    if (cs[i].collider != null)
+                    if (cs[i] != null)
                     {
-                        cs[i].collider.enabled = false;
+                        cs[i].enabled = false;
                     }
                 }
             }

@@ -67,9 +67,9 @@ public class EffectTriggerSwitch : ITriggerSwitch
                 Collider[] colliders = gameObject.GetComponentsInChildren<Collider>();
                 for (int iIndex = 0; iIndex < colliders.Length; iIndex++)
                 {
-                    if (null != colliders[iIndex].collider)
+                    if (null != colliders[iIndex])
                     {
-                        colliders[iIndex].collider.enabled = false;
+                        colliders[iIndex].enabled = false;
                     }
                 }
 				
@@ -92,9 +92,9 @@ public class EffectTriggerSwitch : ITriggerSwitch
 				Collider[] colliders = gameObject.GetComponentsInChildren<Collider>();
                 for (int iIndex = 0; iIndex < colliders.Length; iIndex++)
                 {
-                    if (null != colliders[iIndex].collider)
+                    if (null != colliders[iIndex])
                     {
-                        colliders[iIndex].collider.enabled = true;
+                        colliders[iIndex].enabled = true;
                     }
                 }
 			}
