@@ -643,7 +643,7 @@ public class CameraRender : MonoBehaviour
 				attachmentModel.transform.position = Vector3.zero;
 				attachmentModel.transform.rotation = Quaternion.identity;
 				
-				Transform[] subTransforms	=	attachmentModel.GetComponentsInChildren<Transform>();
+				Transform[] subTransforms	=	attachmentModel.GetComponentsInChildren<Transform>(true);
 				foreach(Transform subTransform in subTransforms)
 				{
 					if(subTransform.name == attachPointName)

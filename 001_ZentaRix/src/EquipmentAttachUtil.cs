@@ -47,7 +47,7 @@ public class EquipmentAttachUtil {
                 attachmentModel.transform.position = Vector3.zero;
                 attachmentModel.transform.rotation = Quaternion.identity;
 
-                Transform[] childTransforms = attachmentModel.GetComponentsInChildren<Transform>();
+                Transform[] childTransforms = attachmentModel.GetComponentsInChildren<Transform>(true);
 
                 foreach (Transform childTransform in childTransforms) {
 
