@@ -272,6 +272,10 @@ class ExpressionManager : T3GameClient.Singleton<ExpressionManager>
         {
             return;
         }
+        if (index > words.Length)
+        {
+            return;
+        }
         index = words.IndexOf(findStr, index);
         if (index == -1)
         {
