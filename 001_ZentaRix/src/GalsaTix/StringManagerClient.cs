@@ -148,7 +148,7 @@ namespace GalsaTix
                 // The index value packs the buffer offset above the low 10 bits and the length in
                 // them. For example, offset 5000 and length 12 are stored as 5000 * 1024 + 12 =
                 // 5120012, so shifting right by 10 gives 5000 and masking with 0x3ff gives 12.
-                int start = compLength >> 10;
+                int start = (int)((uint)compLength >> 10);
                 int size = compLength & 0x3ff;
 
                 result = _ReceivedStringsBuffer.ToString(start, size);
@@ -263,7 +263,7 @@ namespace GalsaTix
 
                 if (hasString)
                 {
-                    int start = compLength >> 10;
+                    int start = (int)((uint)compLength >> 10);
                     int size = compLength & 0x3ff;
 
                     string oldStr = _ReceivedStringsBuffer.ToString(start, size);
@@ -460,14 +460,18 @@ namespace GalsaTix
             {
                 restart = false;
                 // Erasing while enumerating the container is not allowed, so the scan restarts
-                // after each removal. Note that the whole id entry is erased, which drops the
-                // other waiters on that id too.
+                // after each removal. Only the given callback is removed; the id entry is erased
+                // once no other waiters remain on it.
                 foreach (var i in _StringsCallbacks)
                 {
                     List<IStringWaitCallback> array = i.Value;
                     if (array.Contains(callback))
                     {
-                        _StringsCallbacks.Erase(i.Key);
+                        array.Remove(callback);
+                        if (array.Count == 0)
+                        {
+                            _StringsCallbacks.Erase(i.Key);
+                        }
                         restart = true;
                         break;
                     }
@@ -483,7 +487,11 @@ namespace GalsaTix
                     List<IStringWaitCallback> array = i.Value;
                     if (array != null && array.Contains(callback))
                     {
-                        _DynStringsCallbacks.Erase(i.Key);
+                        array.Remove(callback);
+                        if (array.Count == 0)
+                        {
+                            _DynStringsCallbacks.Erase(i.Key);
+                        }
                         restart = true;
                         break;
                     }
