@@ -445,6 +445,8 @@ namespace GalsaTix
                         if (doc[curIt] == ']')
                             break;
                     }
+                    if (curIt == end)
+                        break;
                 }
             }
             // After the loop curIt always equals end, so any trailing text without a closing '}'
