@@ -216,14 +216,14 @@ public class GameObjOutLine : MonoBehaviour {
 
         if(SilhouetteTexture == null || m_OldTextureSize != m_TextureSize) {
             if(SilhouetteTexture) {
-                DestroyImmediate(SilhouetteTexture);
+                RenderTexture.ReleaseTemporary(SilhouetteTexture);
             }
             SilhouetteTexture = RenderTexture.GetTemporary(camera.pixelWidth, camera.pixelHeight, 16, RenderTextureFormat.ARGB32);
         }
 
         if(OccluderTexture == null || m_OldTextureSize != m_TextureSize) {
             if(OccluderTexture) {
-                DestroyImmediate(OccluderTexture);
+                RenderTexture.ReleaseTemporary(OccluderTexture);
             }
             OccluderTexture = RenderTexture.GetTemporary(camera.pixelWidth, camera.pixelHeight, 16, RenderTextureFormat.ARGB32);
         }
@@ -322,6 +322,36 @@ public class GameObjOutLine : MonoBehaviour {
 
         RenderTexture.ReleaseTemporary(tmp1);
         RenderTexture.ReleaseTemporary(tmp2);
+    }
+
+    void OnDisable() {
+        if(SilhouetteTexture) {
+            RenderTexture.ReleaseTemporary(SilhouetteTexture);
+            SilhouetteTexture = null;
+        }
+        if(OccluderTexture) {
+            RenderTexture.ReleaseTemporary(OccluderTexture);
+            OccluderTexture = null;
+        }
+        if(outterLineTexture) {
+            DestroyImmediate(outterLineTexture);
+            outterLineTexture = null;
+        }
+        if(SilhouetteCamGameObj) {
+            DestroyImmediate(SilhouetteCamGameObj);
+            SilhouetteCamGameObj = null;
+        }
+        if(OccluderCamGameObject) {
+            DestroyImmediate(OccluderCamGameObject);
+            OccluderCamGameObject = null;
+        }
+        foreach(DictionaryEntry entry in mOutLineCameras) {
+            Camera cam = entry.Value as Camera;
+            if(cam) {
+                DestroyImmediate(cam.gameObject);
+            }
+        }
+        mOutLineCameras.Clear();
     }
 
     /// <summary>
