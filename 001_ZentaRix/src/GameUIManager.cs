@@ -1492,19 +1492,20 @@ public class GameUIManager : MonoBehaviour
         {
             return;
         }
-        for (int i = 0; i < mShowActionWindow.Count; i++)
+        string[] keys = mShowActionWindow.ToArray();
+        for (int i = 0; i < keys.Length; i++)
         {
-            if(string.IsNullOrEmpty(mShowActionWindow[i]) ||
-                mShowActionWindow[i] == "login_panel" ||
-                mShowActionWindow[i] == "service_bulletins_panel" ||
-                mShowActionWindow[i] == "load_scene_panel")
+            if(string.IsNullOrEmpty(keys[i]) ||
+                keys[i] == "login_panel" ||
+                keys[i] == "service_bulletins_panel" ||
+                keys[i] == "load_scene_panel")
             {
                 continue;
             }
 
-            if (IsPanelVisible(mShowActionWindow[i]))
+            if (IsPanelVisible(keys[i]))
             {
-                ShowWindow(mShowActionWindow[i], false);
+                ShowWindow(keys[i], false);
             }
         }
         mCanRollbackOpenWindows.Clear();
@@ -1515,7 +1516,7 @@ public class GameUIManager : MonoBehaviour
 
         for (int i = 0; i < keys.Length; ++i)
         {
-            if (myPanel == "bulletin_board_panel")
+            if (keys[i] == "bulletin_board_panel")
             {
                 continue;
             }
