@@ -57,7 +57,7 @@ public class CSkillTipsPanel : GameUIPanelBase
 
     public override void OnClose()
     {
-        // Removes one subscription. ShowWindow adds one on every call, so each show needs a close.
+        // Removes the one subscription ShowWindow keeps, however often it was called.
         EasyTouch.On_TouchDown -= new EasyTouch.TouchDownHandler(On_TouchDown);
     }
 
@@ -69,6 +69,7 @@ public class CSkillTipsPanel : GameUIPanelBase
 
     public override void OnRemove()
     {
+        EasyTouch.On_TouchDown -= new EasyTouch.TouchDownHandler(On_TouchDown);
         m_Trans = null;
         m_Mask = null;
         m_Name = null;
@@ -187,6 +188,7 @@ public class CSkillTipsPanel : GameUIPanelBase
 
         GameUIManager.instance.ShowWindow("skill_tips_panel", true, null);
         ObjectCommon.SetObjActive(m_Mask, isShowMask);
+        EasyTouch.On_TouchDown -= new EasyTouch.TouchDownHandler(On_TouchDown);
         EasyTouch.On_TouchDown += new EasyTouch.TouchDownHandler(On_TouchDown);
     }
 

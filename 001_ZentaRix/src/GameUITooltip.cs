@@ -122,6 +122,7 @@ public class GameUITooltip : GameUIPanelBase {
 	public override void OnRemove()
 	{
 		// After this, Instance is null and all static Show and Hide calls do nothing.
+		EasyTouch.On_TouchDown -= On_TouchDown;
 		S_SB.Length = 0;
 		S_SB = null;
 
@@ -192,6 +193,7 @@ public class GameUITooltip : GameUIPanelBase {
 		GameUIManager.instance.ShowWindow("tooltips_panel");
 		ObjectCommon.SetObjActive (mMask, isShowMask);
 
+		EasyTouch.On_TouchDown -= On_TouchDown;
 		EasyTouch.On_TouchDown += On_TouchDown;
 	}
 
