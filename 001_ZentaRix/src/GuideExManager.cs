@@ -150,7 +150,7 @@ class GuideExManager:Singleton<GuideExManager>
         {
             return;
         }
-        if (isDesign(item))
+        if (isDesign(item) || isEquip(item))
         {
             List<GuideExInfo> guideExInfos = getGuideExInfos("GetItem");
             if (guideExInfos == null)
