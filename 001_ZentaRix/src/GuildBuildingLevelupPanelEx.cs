@@ -111,6 +111,8 @@ public class CGuildBuildingLevelupPanelEx : GameUIPanelBase
         // The selected tab is the index GuildManager keeps, so reopening returns to the same
         // building.
         mBuildingList.SetSelectByIndex(Singleton<GuildManager>.GetInstance().mCurBuildIndex);
+        mTabIndex = Singleton<GuildManager>.GetInstance().mCurBuildIndex;
+        FlushData();
     }
 
     private bool mEveListen = false;
