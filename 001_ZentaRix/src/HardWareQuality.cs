@@ -1726,41 +1726,44 @@ public class HardWareQuality
 			int vegetationLayer = LayerMask.NameToLayer("Vegetation");
 			int waterLayer = LayerMask.NameToLayer("Water");
 			int flyObjectLayer = LayerMask.NameToLayer("Fly_Object");
+			float[] cullDistances = camera.layerCullDistances;
 
 			if (terrainLayer >= 0)
 			{
-				camera.layerCullDistances[terrainLayer] = (qulityIAF.mTerrainLayerCullDistance);
+				cullDistances[terrainLayer] = (qulityIAF.mTerrainLayerCullDistance);
 			}
 
 			if (staticEffectLayer >= 0)
 			{
-				camera.layerCullDistances[staticEffectLayer] = (qulityIAF.mStaticEffectLayerCullDistance);
+				cullDistances[staticEffectLayer] = (qulityIAF.mStaticEffectLayerCullDistance);
 			}
 
 			if (monsterLayer >= 0)
 			{
-				camera.layerCullDistances[monsterLayer] = (qulityIAF.mMonsterLayerCullDistance);
+				cullDistances[monsterLayer] = (qulityIAF.mMonsterLayerCullDistance);
 			}
 
 			if (NPCLayer >= 0)
 			{
-				camera.layerCullDistances[NPCLayer] = (qulityIAF.mNPCLayerCullDistance);
+				cullDistances[NPCLayer] = (qulityIAF.mNPCLayerCullDistance);
 			}
 
 			if (vegetationLayer >= 0)
 			{
-				camera.layerCullDistances[vegetationLayer] = (qulityIAF.mVegetationLayerCullDistance);
+				cullDistances[vegetationLayer] = (qulityIAF.mVegetationLayerCullDistance);
 			}
 
 			if (waterLayer >= 0)
 			{
-				camera.layerCullDistances[waterLayer] = (qulityIAF.mWaterLayerCullDistance);
+				cullDistances[waterLayer] = (qulityIAF.mWaterLayerCullDistance);
 			}
 
 			if (flyObjectLayer >= 0)
 			{
-				camera.layerCullDistances[flyObjectLayer] = (qulityIAF.mFlyObjectLayerClipDistance);
+				cullDistances[flyObjectLayer] = (qulityIAF.mFlyObjectLayerClipDistance);
 			}
+
+			camera.layerCullDistances = cullDistances;
 		}
 	}
 
