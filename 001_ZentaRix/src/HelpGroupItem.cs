@@ -85,6 +85,7 @@ internal class HelpGroupItem : UIListItem
         // player's level has reached them; other topics are always kept.
         if (mCurHelpGroupList[mIndex].m_Type == 0)
         {
+            m_HelpGroupInfo.m_HelpInfoList.Clear();
             if (null != m_HelpGroupInfo.m_HelpInfoList && null != mCurHelpGroupList[mIndex].m_HelpInfoList)
             {
                 m_HelpGroupInfo.m_HelpInfoList.Clear();
@@ -135,9 +136,8 @@ internal class HelpGroupItem : UIListItem
         }
         else
         {
-            // This swaps the private copy for the shared config object, so later rebinds would
-            // Clear the shared topic list.
-            m_HelpGroupInfo = mCurHelpGroupList[mIndex];
+            // The group has no topic list, so the private copy is left with no topics.
+            m_HelpGroupInfo.m_HelpInfoList.Clear();
         }
 
         if(null != m_TitleLabel && null != m_HelpGroupInfo)
