@@ -50,7 +50,14 @@ public class KakaoManager : Singleton<KakaoManager>
 		//需要上传到服务器
 		string md5String = ClientCommon.MakeMD5(mStringSign);
 		string url = string.Format(KAKAOEMOTICON, emoticonUrl, WWW.EscapeURL(userId), grantLevel, WWW.EscapeURL(md5String));
-		HttpAccessorManager.GetInstance().StartRequestGet(url, new HttpAccessor.ResponseDelegate(KaKaoEmoticonBack), mRequestOutTime, false);
+		string requestSign = mStringSign;
+		int requestOKFlag = grentOKFlag;
+		HttpAccessorManager.GetInstance().StartRequestGet(url, new HttpAccessor.ResponseDelegate(delegate(string result)
+		{
+			mStringSign = requestSign;
+			mGrentOKFlag = requestOKFlag;
+			KaKaoEmoticonBack(result);
+		}), mRequestOutTime, false);
 	}
 	
 	private void KaKaoEmoticonBack(string result)
