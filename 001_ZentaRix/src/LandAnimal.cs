@@ -229,9 +229,9 @@ public class LandAnimal : MonoBehaviour
 			}
 		}
 
-		// A new idle clip is picked only when nothing is playing. idle1 is chosen with probability
+		// A new idle clip is picked only when no idle clip is playing. idle1 is chosen with probability
 		// idle_1_Percent; otherwise idle2 is used if that clip exists, else idle1.
-		if(animationComponent != null && animationComponent.isPlaying == false)
+		if(animationComponent != null && animationComponent.IsPlaying(animationIdle1) == false && animationComponent.IsPlaying(animationIdle2) == false)
 		{
 			float rand = Random.Range(0.0f, 1.0f);
 			
