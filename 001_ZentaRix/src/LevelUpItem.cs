@@ -107,6 +107,13 @@ internal class LevelUpItem
             m_LevelTipLabel.text = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("LevelUpLabel"),m_Data.level);
         }
         //------------------
+        for ( int i = 0;i < m_AwardNum; i++ )
+        {
+            if ( null != m_AwardItemList[i] )
+            {
+                m_AwardItemList[i].gameObject.SetActive(false);
+            }
+        }
         if ( null != m_Data.item_list )
         {
             // This loop writes item_list[i] into slot i with no check against m_AwardNum, so a
