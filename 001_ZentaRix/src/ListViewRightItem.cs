@@ -141,8 +141,8 @@ internal class ListViewRightItem : UIListItem
                     m_NameLabel.text = pBMsgRankCharInfo.char_name;
                 }
 
-                // The camp icon is only switched on for camps 1 to 3. Nothing here turns it off
-                // again, so a reused row can keep an earlier camp icon.
+                // The camp icon is only switched on for camps 1 to 3 and is hidden otherwise, so a
+                // reused row does not keep an earlier camp icon.
                 if (null != m_Camp && pBMsgRankCharInfo.char_camp >= 1 && pBMsgRankCharInfo.char_camp <= 3)
                 {
                     m_Camp.gameObject.SetActive(true);
@@ -150,6 +150,10 @@ internal class ListViewRightItem : UIListItem
                     string campSprite = string.Format("zhenying{0}", pBMsgRankCharInfo.char_camp);
 
                     m_Camp.spriteName = campSprite;
+                }
+                else if (null != m_Camp)
+                {
+                    m_Camp.gameObject.SetActive(false);
                 }
 
                 // The top three places use medal sprites. From the fourth place on, the numbered
@@ -300,6 +304,10 @@ internal class ListViewRightItem : UIListItem
 
                     string campSprite = string.Format("zhenying{0}", pBMsgRankGuildInfo.char_camp);
                     m_Camp.spriteName = campSprite;
+                }
+                else if (null != m_Camp)
+                {
+                    m_Camp.gameObject.SetActive(false);
                 }
 
                 //排行名次

@@ -202,8 +202,8 @@ public class UIApplyItem : EXUIListItemTest
             mDuty.text = T3GameClient.Singleton<CreatePlayerManager>.GetInstance().GetRoleName((byte)node.char_base.char_job); ;
         }
 
-        // Camp values outside 1..3 leave the camp sprite as it was. It is never hidden here, so a
-        // reused row can keep an earlier camp icon.
+        // Camp values outside 1..3 hide the camp sprite, so a reused row does not keep an earlier
+        // camp icon.
         if (null != m_camp && (null != node.char_base && node.char_base.char_camp >= 1 && node.char_base.char_camp <= 3))
         {
             m_camp.gameObject.SetActive(true);
@@ -211,6 +211,10 @@ public class UIApplyItem : EXUIListItemTest
             // For example, camp 2 gives sprite "zhenying2".
             string camp_icon = string.Format("zhenying{0}", node.char_base.char_camp);
             m_camp.spriteName = camp_icon;
+        }
+        else if (null != m_camp)
+        {
+            m_camp.gameObject.SetActive(false);
         }
     }
 
@@ -261,6 +265,10 @@ public class UIApplyItem : EXUIListItemTest
 
             string camp_icon = string.Format("zhenying{0}", node.camp_type);
             m_camp.spriteName = camp_icon;
+        }
+        else if (null != m_camp)
+        {
+            m_camp.gameObject.SetActive(false);
         }
     }
 

@@ -384,6 +384,10 @@ class WLPlayerListViewItem : UIListItem
                 string campName = String.Format("zhenying{0}", pbWlPlayerInfo.camp_type);
                 this.m_Camp.spriteName = campName;
             }
+            else if (this.m_Camp != null)
+            {
+                this.m_Camp.gameObject.SetActive(false);
+            }
         }
 
         if (this.m_bg != null)
