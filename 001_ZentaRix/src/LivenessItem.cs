@@ -222,6 +222,12 @@ using BellaZo;
 
             SetActivityIcon(mAwardIcon, entrySheet);
 
+            m_MatchingDungeon = dungeonSheetId;
+            if (CDailyActivityPanel.m_MatchingDungeonList != null && CDailyActivityPanel.m_MatchingDungeonList.ContainsKey(mIndex))
+            {
+                m_MatchingDungeon = CDailyActivityPanel.m_MatchingDungeonList[mIndex];
+            }
+
             //打开日常任务界面时选择活动
             if (mIndex == ActivityManager.GetInstance().m_InitActivityItemIndex)
             {
