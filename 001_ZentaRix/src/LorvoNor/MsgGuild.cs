@@ -74,7 +74,7 @@ namespace LorvoNor
             base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_MemberKillInfo_Notice, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMemberKillInfoNotice));
             base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_OpenGuildBoss_Response, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMessageOpenGuildBossResponse));
             base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_OpenGuildBoss_Notice, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMessageOpenGuildBossNotice));
-            base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_ImmortalMembersInfo_Request, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMessageGuildBossEndNotice));
+            base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_GuildBossEnd_Notice, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMessageGuildBossEndNotice));
             base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_GuildBossDamage_Notice, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMessageGuildBossDamageNotice));
             base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_GuildBossStatus_Response, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnMessageGuildBossStatusResponse));
             base.AddDalrotecMessageHandler(ZentaRix.EDalrotecMessageId.MSG_GuildMemberHelpTelport_Response, new ZenraLix.MsgHeaderDelegate(MsgGuild.OnGuildMemberHelpTelportResponse));
