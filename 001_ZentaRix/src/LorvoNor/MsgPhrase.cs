@@ -103,7 +103,12 @@ namespace LorvoNor {
                     stream.Serial(ref z);
                 }
 
-                // targetIDSet is used only for its count; the ids themselves are never written.
+                // Each target id in targetIDSet is written after the count carried in the name.
+                for (int i = 0; i < targetIDSet.Count; i++)
+                {
+                    uint targetID = targetIDSet[i];
+                    stream.Serial(ref targetID);
+                }
                 PushToServer(stream, true);                
             }
         }         
