@@ -853,9 +853,8 @@ namespace LorvoNor
             PBMsgTeamCallFriendRequest request = new PBMsgTeamCallFriendRequest();
             request.func_id = funcId;
             request.func_type = type;
-            // The request is sent under the id MSG_TeamSyncBuffUpdate_Notice, which is the id
-            // registered for the buff-update notice, not a call-friend request id.
-            SendToServer<PBMsgTeamCallFriendRequest>(ZentaRix.EDalrotecMessageId.MSG_TeamSyncBuffUpdate_Notice, request);
+            // The request is sent under the call-friend request id.
+            SendToServer<PBMsgTeamCallFriendRequest>(ZentaRix.EDalrotecMessageId.MSG_TeamCallFriend_Request, request);
         }
 
         public static void OnTeamCallFriendResponse(ref BitMemStream msg)
