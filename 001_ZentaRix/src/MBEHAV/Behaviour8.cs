@@ -215,7 +215,7 @@ namespace MBEHAV
             {
                 ulong val = value;
                 Data &= 0xFFFFFF00000000FF;
-                Data += val;
+                Data += val << 8;
             }
         }
 
