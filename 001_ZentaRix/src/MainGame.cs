@@ -121,9 +121,10 @@ public class MainGame : Singleton<MainGame>
             BloomAndLensFlares cBloom = Camera.main.gameObject.GetComponent<BloomAndLensFlares>();
             if (cBloom != null)
             {
-                // Bloom is enabled only when the stored string equals true.ToString(), which is
-                // "True". A missing key gives an empty string, so bloom stays off.
-                cBloom.enabled = (UnityEngine.PlayerPrefs.GetString("SS.HIDEBLOOMANDLENSFLARES") == true.ToString());
+                // Bloom is disabled only when the stored string equals true.ToString(), which is
+                // "True". A missing key gives an empty string, so bloom stays as the floodlight
+                // setting left it.
+                cBloom.enabled &= (UnityEngine.PlayerPrefs.GetString("SS.HIDEBLOOMANDLENSFLARES") != true.ToString());
             }
         }
     }
