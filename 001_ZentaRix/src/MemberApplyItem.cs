@@ -49,7 +49,7 @@ public class MemberApplyItem : UIListItem
     {
 		// 获取玩家头像
 		UISprite thMemberHead = ObjectCommon.GetChildUISlicedSprite(gameObject, "it/ss_icon");
-		UITexture thMemberIcon = ObjectCommon.GetChildUITexture(gameObject, "IT/head_tex");
+		UITexture thMemberIcon = ObjectCommon.GetChildUITexture(gameObject, "it/head_tex");
 		if (mHeadIcon != null)
 		{
 			mHeadIcon.SetIcon(thMemberHead, thMemberIcon);
