@@ -331,6 +331,7 @@ public class MemberItem : UIListItem
         }
         else
         {
+           listView.SetSelectByIndex(-1);
            ClientEvent e = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEGMemebeItemChanged);
             if (e != null)
             {
