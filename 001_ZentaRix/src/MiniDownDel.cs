@@ -94,7 +94,7 @@ public class MiniDownDel
         }
 
         //移除下载项
-        mRegData.Remove(dataInfo);
+        mRegData.RemoveAll(d => EqualityComparer<DataInfo>.Default.Equals(d, dataInfo));
 
         //保存数据还有下载项
         if (mRegData.Count > 0)
