@@ -243,8 +243,8 @@ public delegate void OnClickDelegate(int index);
             return;
         
         BellaZo.DfnMountShow mountShow = mountUint.GetShowDfnByIndex(m_FashionSlotId);
-        // Only ever turns the lock mask on; it is never turned off here, so a reused item keeps
-        // the mask until InitGo runs again.
+        // Turns the lock mask on for a slot without a look and off otherwise, so a reused item
+        // shows the mask only when its current slot needs it.
         if (mountShow == null)
         {
             if(m_LockGo != null)
@@ -254,6 +254,11 @@ public delegate void OnClickDelegate(int index);
 
             m_AlreadyGetGo.SetActive(false);
             return;
+        }
+
+        if(m_LockGo != null)
+        {
+            m_LockGo.SetActive(false);
         }
 
         m_AlreadyGetGo.SetActive(true);
