@@ -164,25 +164,27 @@ class NewComerFoundationRewardlPanel : TempPanelBase
         var backState = Singleton<NewComerFoundationManager>.GetInstance().GetGiftGetStatusByDay(back.day);
 
 
-        // Both branches return -1 whenever exactly one side is UnGet, so the result for a mixed
-        // pair depends on argument order, and the final order for mixed states depends on how Sort
-        // calls the comparer.
+        // When exactly one side is UnGet, the UnGet entry is placed first.
         if (backState == enRewardState.enRewardState_UnGet && frontState != enRewardState.enRewardState_UnGet)
         {
             return -1;
         }
         else if (backState != enRewardState.enRewardState_UnGet && frontState == enRewardState.enRewardState_UnGet)
         {
-            return -1;
+            return 1;
         }
 
-        if (back.day < front.day && backState == frontState)
+        if (back.day < front.day)
         {
             return -1;
         }
+        if (back.day > front.day)
+        {
+            return 1;
+        }
 
-        // Equal days with equal states also return 1, never 0.
-        return 1;
+        // Equal days compare equal.
+        return 0;
     }
 
     private void OnNewComerFoundationChange(ClientEvent evt)
