@@ -87,15 +87,18 @@ public class ObstacleTriggerSwitch : ITriggerSwitch
         {
             return;
         }
-        // Stored before the checks, so a request blocked by a playing clip is still recorded, and
-        // repeating it does nothing.
+        // Stored before the checks and restored when a playing clip blocks the request, so the
+        // request can be repeated later.
         BOpenDoorFlag = bOpenDoorFlag;
         if (BOpenDoorFlag)
         {
             if (null != animation)
             {
                 if(!CheckAnima(EnterAnimationName))
+                {
+                    BOpenDoorFlag = !bOpenDoorFlag;
                     return;
+                }
 				
                 if(null != EnterAudio && audio != null)
                 {
@@ -114,7 +117,10 @@ public class ObstacleTriggerSwitch : ITriggerSwitch
                 // Closing is gated on the enter list too, so it is refused while the opening
                 // sequence's last clip plays.
                 if(!CheckAnima(EnterAnimationName))
+                {
+                    BOpenDoorFlag = !bOpenDoorFlag;
                     return;
+                }
                 
                 if(null != ExitAudio && null != audio)
                 {
