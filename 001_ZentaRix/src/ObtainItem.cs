@@ -67,6 +67,11 @@ public class ObtainItem : UIListItem
     /// </summary>
     public override void OnInitItem()
     {
+        mIsDungeon = false;
+        mIsActivity = false;
+        mIsEntryActivity = false;
+        mIsDgShare = false;
+
         m_DungeonSheetNameList = ObtainItemManager.GetInstance().GetDungeonSheetNameList();
         if (m_DungeonSheetNameList == null) return;
 
