@@ -60,11 +60,14 @@ public class OtherCharManager : Singleton<OtherCharManager>
 
         // The three appearance words are copied into the public VisualProp fields before the
         // equipment and panels are built, so whatever opens next already sees this player's looks.
-        VisualPropA.VProperty64 = mPBMsgCharInfo.char_base.visual_prop.vpa_value;
+        if (mPBMsgCharInfo.char_base != null && mPBMsgCharInfo.char_base.visual_prop != null)
+        {
+            VisualPropA.VProperty64 = mPBMsgCharInfo.char_base.visual_prop.vpa_value;
 
-        VisualPropB.VProperty64 = mPBMsgCharInfo.char_base.visual_prop.vpb_value;
+            VisualPropB.VProperty64 = mPBMsgCharInfo.char_base.visual_prop.vpb_value;
 
-        VisualPropC.VProperty64 = mPBMsgCharInfo.char_base.visual_prop.vpc_value;
+            VisualPropC.VProperty64 = mPBMsgCharInfo.char_base.visual_prop.vpc_value;
+        }
 
         // 玩家装备信息
         SetEquip();
