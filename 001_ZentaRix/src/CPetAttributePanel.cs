@@ -781,13 +781,12 @@ public class CPetAttributePanel : GameUIPanelBase
             // slot.GetSheet returning the same instance for one item.
             if (item_1 == curSheet)
             {
-                // If the bag holds the same material in several slots, the last matching slot's
-                // quantity wins. The counts are not summed.
-                num_1 = slot.GetQuantity();
+                // If the bag holds the same material in several slots, their counts are summed.
+                num_1 += slot.GetQuantity();
             }
             if (item_2 == curSheet)
             {
-                num_2 = slot.GetQuantity();
+                num_2 += slot.GetQuantity();
             }
         }
         if(null!=mItemOne && null!=mItemTwe)

@@ -620,11 +620,19 @@ public class PetManager : T3GameClient.Singleton<PetManager>
                     // If a pet sheet is missing, the method returns without finishing the sort and
                     // without assigning m_PetInfoList.
                     if (CurTablePetSheet == null)
+                    {
+                        if (activePet != null)
+                            petList.Insert(0, activePet);
                         return;
+                    }
 
                     NextTablePetSheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetPetSheet(petList[j + 1].sheet_id);
                     if (NextTablePetSheet == null)
+                    {
+                        if (activePet != null)
+                            petList.Insert(0, activePet);
                         return;
+                    }
 
 					if(CurTablePetSheet.PetClass < NextTablePetSheet.PetClass)
 					{
@@ -635,7 +643,7 @@ public class PetManager : T3GameClient.Singleton<PetManager>
                 }
             }
         }
-        if (m_PetActiveId != 0)
+        if (activePet != null)
         {
             petList.Insert(0, activePet);
         }
@@ -1153,11 +1161,11 @@ public class PetManager : T3GameClient.Singleton<PetManager>
             // Items are matched by comparing sheet object references, not names.
             if (item == itemSheet)
             {
-                item1_num = itemslot.GetQuantity();
+                item1_num += itemslot.GetQuantity();
             }
             if (evolve_item == itemSheet)
             {
-                item2_num = itemslot.GetQuantity();
+                item2_num += itemslot.GetQuantity();
             }
         }
 
