@@ -55,12 +55,11 @@ public class PetSkillAltasManager : Singleton<PetSkillAltasManager>
         {
             CPetSkillCfg cfg = mCPetSkillCfg[i];
             dt = new SkillUIInfoDataForTips();
-            // The lookup can return null or a different type; dt is still added with a null
-            // m_UiInfo, because dt itself is never null.
+            // The lookup can return null or a different type; such an entry is skipped.
             dt.m_UiInfo = BattleDataManager.GetInstance().GetConfigData(BattleCfgType.BCT_SkillInfo,
                                                                                         cfg.m_ID, 0) as SkillUIInfoData;
             dt.m_Level = cfg.m_Level;
-            if (dt == null)
+            if (dt.m_UiInfo == null)
                 continue;
             mSkillUIInfoData.Add(dt);
         }
