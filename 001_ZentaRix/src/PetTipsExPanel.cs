@@ -767,7 +767,7 @@ public class PetTipsExPanel : GameUIPanelBase
         }
         if (m_ItemPetMP != null)
         {
-            m_ItemPetMP.text = string.Format("{0}/{1}", petInfo.property.cur_hp, petInfo.property.max_hp); 
+            m_ItemPetMP.text = string.Format("{0}/{1}", petInfo.property.cur_mp, petInfo.property.max_mp); 
         }
         if (m_ItemPetTile != null)
         {
