@@ -139,6 +139,7 @@ public class PlayMenuItem : EXUIListItemTest
 		{
 			return;
 		}
+        mButton.isEnabled = true;
         switch (type)
         {
             case TClickMenu.PrivateChat:
