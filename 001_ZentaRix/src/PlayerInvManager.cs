@@ -127,12 +127,12 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
     }
 
     /// <summary>
-    /// Indices outside the table cost 0. Needs mBagExpandCost loaded by Init, because Clear sets it
-    /// back to null.
+    /// Indices outside the table cost 0. A missing table, before Init or after Clear sets it back
+    /// to null, also costs 0.
     /// </summary>
     public long GetBagExpandCostBySlotIndex(int slotIndex)
     {
-        if (slotIndex < 0 || slotIndex >= this.mBagExpandCost.Length)
+        if (this.mBagExpandCost == null || slotIndex < 0 || slotIndex >= this.mBagExpandCost.Length)
         {
             return 0L;
         }
