@@ -86,7 +86,7 @@ public class PushMsgManger : T3GameClient.Singleton<PushMsgManger>
     {
         AndroidJavaObject singleObject = new AndroidJavaObject("com.lk.sdk.LkNotificationManager");
         // Does nothing until UpdatePushMsg has stored a type 1 entry.
-        if (singleObject != null && !string.IsNullOrEmpty(keyStr) && !string.IsNullOrEmpty(bodyStr))
+        if (singleObject != null && !mHidePushMsgState && !string.IsNullOrEmpty(keyStr) && !string.IsNullOrEmpty(bodyStr))
         {
             DateTime dt = DateTime.Now.AddSeconds(timeSinceNow);
             singleObject.Call("notify_unity", GetAlarmID(keyStr), PluginTool.instance.GetBundleId(),
