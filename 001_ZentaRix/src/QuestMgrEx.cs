@@ -1586,11 +1586,11 @@ class QuestMgrEx : Singleton<QuestMgrEx>
         {
             return false;
         }
-        // When no exception list is set, this returns false, which hides every id. An id is shown
-        // only when a list exists and the id is not in it.
+        // When no exception list is set, this returns true, which shows every id. Otherwise an id
+        // is shown only when it is not in the list.
         if (string.IsNullOrEmpty(xyjClient.Setting.ExceptionQuestId))
         {
-            return false;
+            return true;
         }
 
         // 添加了屏蔽过滤
