@@ -200,9 +200,9 @@ internal class RadarNPCInfo
         if (mGameObject != null)
         {
             // Turns the scale set in AnchorIcon into pixel size, e.g. (16,14,1) gives a 16x14
-            // sprite at scale 1; a second pass without AnchorIcon reads a scale of 1.
+            // sprite at scale 1; a second pass without AnchorIcon reads a scale of 1 and keeps the size.
             mTempVct3Container = mGameObject.transform.localScale;
-            if (mIcon != null)
+            if (mIcon != null && mTempVct3Container != Vector3.one)
             {
                 mIcon.width = (int)mTempVct3Container.x;
                 mIcon.height = (int)mTempVct3Container.y;
