@@ -301,6 +301,11 @@ public class RadarObjectInfo
 
     private void UpdataSpriteIcon(WWWLoaderBatch assetDep)
     {
+        if (mIcon != null && mGameObject != null)
+        {
+            mTempVct3Container.Set(mIcon.width, mIcon.height, 1);
+            mGameObject.transform.localScale = mTempVct3Container;
+        }
         SetSpriteIcon(mSpriteSet);
     }
 
