@@ -88,10 +88,9 @@ public class RankItem : EXUIListItemTest
 
         if (m_IconBase != null )
         {
-            // The icon is looked up from m_MyGuildSummary.icon_id, not from info, so every row
-            // shows the same icon.
+            // The icon is looked up from the listed guild's icon_id.
             GuildIcon iconInfo = T3GameClient.Singleton<GuildManager>.GetInstance().GetGuildIconByID(
-                T3GameClient.Singleton<GuildManager>.GetInstance().m_MyGuildSummary.icon_id);
+                info.icon_id);
             if(iconInfo != null)
             {
                 m_IconBase.SetIcon(iconInfo.m_AtlasName, iconInfo.m_SpriteName, DefaultIconType.DIT_Item);
