@@ -59,6 +59,8 @@ internal class RegionMapList : EXUIListItemTest
 			return;
 		
 		ClearObj ();
+		c_regionNameList.Clear ();
+		c_RoadChestList = new List<GameObject>();
 		SetIndex (i);
 		SetSheetID (tempGroup.RegionMapSheetId);
 		SetRegionInfo (tempGroup.RegionDetailList);
@@ -480,7 +482,7 @@ internal class RegionMapList : EXUIListItemTest
 					}
 				}
 			}
-			// c_RoadChestList is never cleared here or in Release, so it grows with each redraw.
+			// c_RoadChestList is replaced with a new list for each redraw in InitRegionInfo.
 			// ClearObj uses its count to find the "Road" children to destroy.
 			c_RoadChestList.Add(obj);
 		}		
@@ -505,9 +507,10 @@ internal class RegionMapList : EXUIListItemTest
 		}
 		if(!isItem)
 		{
-			// The single shared node is filled and added by both GetObjList and GetObjSubList.
+			// A new node is filled and added by either GetObjList or GetObjSubList.
 			// After the first add, the page index is found in the list, so the second call updates
 			// that entry and does not add another.
+			node = new CObjList();
 			node.index = mindex;
 			node.sheetId = c_regionSheetId;
 			node.regionAward = obj;
@@ -533,6 +536,7 @@ internal class RegionMapList : EXUIListItemTest
 		}
 		if(!isItem)
 		{
+			node = new CObjList();
 			node.index = mindex;
 			node.sheetId = c_regionSheetId;
 			node.awardList = objList;
