@@ -10,6 +10,7 @@ public class RenderQueueFixerInUIForParticle : MonoBehaviour {
     int mLastPanelRenderQueue = -1;
     UIPanel mPanel;
     private bool mAlreadDestroy = false;
+    private List<Material> mCopies = new List<Material>();
 
     /// <summary>
     /// A copy of a material with its own render queue, reference counted through retain and
@@ -116,8 +117,14 @@ public class RenderQueueFixerInUIForParticle : MonoBehaviour {
 
 
     Material getMaterial(Renderer r) {
-        // This is the shared material, so a queue change here applies to every renderer using it.
-        return r.sharedMaterial;
+        // Each renderer gets its own copy, so a queue change here applies to this renderer only.
+        Material mat = r.sharedMaterial;
+        if(mat == null || mCopies.Contains(mat))
+            return mat;
+        mat = new Material(mat);
+        mCopies.Add(mat);
+        r.sharedMaterial = mat;
+        return mat;
     }
 
     void recalc() {
@@ -181,5 +188,8 @@ public class RenderQueueFixerInUIForParticle : MonoBehaviour {
 
     void OnDestroy() {
         mAlreadDestroy = true;
+        for(int i = 0, imax = mCopies.Count; i < imax; ++i)
+            Object.DestroyImmediate(mCopies[i]);
+        mCopies.Clear();
     }
 }
