@@ -81,6 +81,7 @@ public partial class RenderTextureIconAtlas
 	private int mRenderTextureHeight = 1024;
 	private int mMargin = 1;
 
+	private RenderTextureIconAtlasLifeCircle mLifeCircle;
 	private Texture2D mClearTexture;
 	private RenderTexture mRenderTexture;
 	private Material mBlitMaterial;
@@ -132,6 +133,7 @@ public partial class RenderTextureIconAtlas
 		// The atlas hooks into the shared per-frame and pause/resume events so a lost render
 		// texture is detected and redrawn.
 		var lifeCircle = RenderTextureIconAtlasLifeCircle.Instance;
+		mLifeCircle = lifeCircle;
 		lifeCircle.onAppPause += onAppPause;
 		lifeCircle.onAppResume += checkRenderTexture;
 		lifeCircle.onUpdate += checkRenderTexture;
@@ -147,6 +149,13 @@ public partial class RenderTextureIconAtlas
 
 	public void dispose()
 	{
+		if ((object)mLifeCircle != null)
+		{
+			mLifeCircle.onAppPause -= onAppPause;
+			mLifeCircle.onAppResume -= checkRenderTexture;
+			mLifeCircle.onUpdate -= checkRenderTexture;
+			mLifeCircle = null;
+		}
 		destroy<Texture2D>(ref mClearTexture);
 		destroy<RenderTexture>(ref mRenderTexture);
 		destroy<Material>(ref mBlitMaterial);
@@ -348,8 +357,10 @@ public partial class RenderTextureIconAtlas
 			{
 				// find the last one
 				IconData lastData = null;
+				string lastKey = null;
 				foreach (var pair in mUnusedIcons)
 				{
+					lastKey = pair.Key;
 					lastData = pair.Value;
 					break;
 				}
@@ -361,7 +372,7 @@ public partial class RenderTextureIconAtlas
 				}
 				x = lastData.x;
 				y = lastData.y;
-				mUnusedIcons.Remove(lastData.path);
+				mUnusedIcons.Remove(lastKey);
 				// clear
 				mBlitMaterial.SetVector(mMaterialParamId, new Vector4(lastData.uv.xMin, lastData.uv.yMin, lastData.uv.xMax, lastData.uv.yMax));
 				Graphics.Blit(clearTexture, mRenderTexture, mBlitMaterial);
