@@ -177,7 +177,7 @@ public class ReturnLoginManagerEx : MonoBehaviour
         GameUIManager.instance.HideAllActivePanel(true);
 
         // mLoginSceneSetting must be non-null here or this throws. With no LoginScene the fallback
-        // passes a delegate that Reset does not clear, so it may still hold an earlier handler.
+        // passes the login completion handler directly.
         mSceneSetting = xyjClient.mLoginSceneSetting.LoginScene;
 
         if (mSceneSetting != null)
@@ -188,7 +188,7 @@ public class ReturnLoginManagerEx : MonoBehaviour
         }
         else
         {
-            StartCoroutine(ReturnLogin(mReturnLoginDelegate, true));
+            StartCoroutine(ReturnLogin(new VoidDelegate(OnReturn2LoginState), true));
         }
 
         // Set right away, while the scene loads asynchronously; OnReturn2LoginState sets it again
@@ -227,7 +227,7 @@ public class ReturnLoginManagerEx : MonoBehaviour
         }
         else
         {
-            StartCoroutine(ReturnLogin(mReturnLoginDelegate, true));
+            StartCoroutine(ReturnLogin(new VoidDelegate(OnReturn2SelectCharState), true));
         }
     }
 
