@@ -72,10 +72,11 @@ public class RuneManager : T3GameClient.Singleton<RuneManager>
                 m_SelectLvPackRune.m_RuneExp = itemSlot.GetRuneExp();
                 m_SelectLvPackRune.m_Sheet = itemSlot.GetSheet();
                 m_SelectLvPackRune.m_SlotIndex = itemSlot.GetSlot();
+                m_SelectLvRuneSlotIndex = -1;
                 break;
             case INVENTORY.TInventory.enRuneEquip:
-                // Only the equipped path sets the slot index; picking a bag rune does not reset it
-                // to -1, so an earlier equipped pick still wins in GetSelectRuneUnit.
+                // Only the equipped path sets a slot index; picking a bag rune resets it to -1,
+                // so GetSelectRuneUnit returns the bag pick.
                 m_SelectLvRuneSlotIndex = runeIndex;
                 break;
             default:
