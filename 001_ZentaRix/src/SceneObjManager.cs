@@ -191,10 +191,10 @@ public class SceneObjManager : Singleton<SceneObjManager>
     {
         switch (entityType)
         {
-            // A User request resets the NPC pool, not the User pool. Mount has no case and falls
+            // Mount has no case and falls
             // to default.
             case EntityType.User:
-                mNpcPool.RestPool();
+                mUserPool.RestPool();
                 break;
             case EntityType.NPC:
                 mNpcPool.RestPool();
