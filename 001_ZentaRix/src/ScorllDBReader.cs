@@ -129,8 +129,8 @@ public class SortArray<T> where T : SortArrayData
     }
 
     /// <summary>
-    /// Binary search by key. It gives null while the flag set by ReSort is on, and only Resize
-    /// clears that flag.
+    /// Binary search by key. It gives null while the flag is on; ReSort and Resize clear that
+    /// flag.
     /// </summary>
     public T QuickFind(object value)
     {
@@ -184,18 +184,21 @@ public class SortArray<T> where T : SortArrayData
 
 
     /// <summary>
-    /// Returns an index, or -1. The one-element case always checks slot 0 rather than min.
+    /// Returns an index, or -1. The one-element case checks slot min.
     /// </summary>
     public int QuickFind(int min, int max, T value)
     {
         if (mArrayData == null || mDataCount == 0)
             return -1;
 
+        if (min > max)
+            return -1;
+
         int count = max - min;
 
         if (count == 0)
         {
-            return (mArrayData[0].Compare(value) == 0) ? 0 : -1;
+            return (mArrayData[min].Compare(value) == 0) ? min : -1;
         }
 
         int mid = min + count / 2;
@@ -220,7 +223,7 @@ public class SortArray<T> where T : SortArrayData
         if (mDataCount == 0 || mArrayData == null)
             return;
 
-        mbNeedQuickFind = true;
+        mbNeedQuickFind = false;
 
         for (int i = newIndex - 1; i >= 0; --i)
         {
