@@ -131,11 +131,11 @@ public class ScreenEffectManager : Singleton<ScreenEffectManager>
             return;
         }
 
-        // This adds a new component on every call rather than reusing one; mScreenBlendModes then
-        // refers only to the newest one.
-        mScreenBlendModes = Camera.main.gameObject.AddComponent<ScreenBlendModes>();
+        // This reuses the camera's existing component and adds one only when none is present.
+        CheckScreenEffect();
         if (mScreenBlendModes != null)
         {
+            mScreenBlendModes.enabled = true;
             mScreenBlendModes.intensity = 0f;
             mBlendTime = duration;
             mScreenBlendModes.overlayShader = Shader.Find("Hidden/ScreenBlendModes");
