@@ -52,8 +52,11 @@ public class ScreenShots : MonoBehaviour
 			camera.targetTexture = null;
 			RenderTexture.active = null;
 			Destroy(rt);
-			// Only the name is built and logged; the pixels are never encoded or written here.
+			// The pixels are encoded as PNG and written to the built name, which is then logged.
+			byte[] bytes = screenShot.EncodeToPNG();
 			string filename = ScreenShotName(resWidth, resHeight);
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(filename));
+			System.IO.File.WriteAllBytes(filename, bytes);
  
 			//在控制台打印截图存储的路径位置。
 			Debug.Log(string.Format("Took screenshot to: {0}", filename));
