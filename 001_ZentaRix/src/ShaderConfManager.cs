@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using Common;
@@ -161,13 +162,13 @@ class ShaderConfManager : Singleton<ShaderConfManager>
         if (reader.GetAttribute("u_speed") != null)
         {
             float _speed = 0;
-            float.TryParse(reader.GetAttribute("u_speed"), out _speed);
+            float.TryParse(reader.GetAttribute("u_speed"), NumberStyles.Float, CultureInfo.InvariantCulture, out _speed);
             rConf.u_speed = _speed;
         }
         if (reader.GetAttribute("v_speed") != null)
         {
             float _speed = 0;
-            float.TryParse(reader.GetAttribute("v_speed"), out _speed);
+            float.TryParse(reader.GetAttribute("v_speed"), NumberStyles.Float, CultureInfo.InvariantCulture, out _speed);
             rConf.v_speed = _speed;
         }
         if (reader.GetAttribute("scale") != null)
@@ -178,7 +179,7 @@ class ShaderConfManager : Singleton<ShaderConfManager>
                 string[] _list = _s.Split(',');
                 if (_list != null && _list.Length == 3)
                 {
-                    rConf.scale = new Vector3(Convert.ToSingle(_list[0]), Convert.ToSingle(_list[1]), Convert.ToSingle(_list[2]));
+                    rConf.scale = new Vector3(Convert.ToSingle(_list[0], CultureInfo.InvariantCulture), Convert.ToSingle(_list[1], CultureInfo.InvariantCulture), Convert.ToSingle(_list[2], CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -205,7 +206,7 @@ class ShaderConfManager : Singleton<ShaderConfManager>
                 string[] _list = _s.Split(',');
                 if (_list != null && _list.Length == 3)
                 {
-                    rConf.loaclOffset = new Vector3(Convert.ToSingle(_list[0]), Convert.ToSingle(_list[1]), Convert.ToSingle(_list[2]));
+                    rConf.loaclOffset = new Vector3(Convert.ToSingle(_list[0], CultureInfo.InvariantCulture), Convert.ToSingle(_list[1], CultureInfo.InvariantCulture), Convert.ToSingle(_list[2], CultureInfo.InvariantCulture));
                 }
             }
         }
