@@ -213,6 +213,8 @@ public class ShadowRender :ICameraNotify {
 
 	public override void OnPreDraw(Camera camera)
 	{
+		CreateShadowMap();
+
 		//计算光照位置
 		Vector3 cameraPosInWorld = _centerTarget.localPosition;
 		cameraPosInWorld += _Offset;
