@@ -353,6 +353,9 @@ public class ShadowRenderEx : MonoBehaviour
     {
         if (_cameraShadowmap != null)
         {
+            _cameraShadowmap.orthographicSize = _viewSize;
+            _cameraShadowmap.nearClipPlane = _nearClipPlane;
+            _cameraShadowmap.farClipPlane = _farClipPlane;
             return;
         }
 
