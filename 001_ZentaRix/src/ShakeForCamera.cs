@@ -74,6 +74,11 @@ public class ShakeForCamera : MonoBehaviour
         enabled = true;
     }
 
+    private void Update()
+    {
+        OnUpdate();
+    }
+
     /// <summary>
     /// Counts the delay down once per call and plays the clip when it reaches zero, then disables
     /// the component once playback has finished.
