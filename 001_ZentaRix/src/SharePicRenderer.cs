@@ -162,6 +162,7 @@ public class SharePicRenderer : MonoBehaviour
         // The camera goes back to disabled with no target, so it never draws on its own.
         mCam.enabled = false;
         mCam.targetTexture = null;
+        Destroy(go);
 
         // read pixels from render texture
         RenderTexture previousActive = RenderTexture.active;
