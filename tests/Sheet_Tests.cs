@@ -54,12 +54,10 @@ public class Sheet_Tests
         SheetByteContainer container = new SheetByteContainer();
         container.LoadSheetBytes(cut);
 
-        // Reading past the data throws inside the sheet; the container logs it and hands back the
-        // sheet unfinished.
+        // Reading past the data throws inside the sheet; the container logs it and drops the
+        // unfinished sheet.
         CallPetListSheet sheet = container.GetEntitySheet(FirstRecord, EntitySheet.ESheetType.eST_CallPetList) as CallPetListSheet;
-        Assert.NotNull(sheet);
-        Assert.False(sheet.IsLoaded);
-        Assert.Equal(0, sheet.GetConsumeCallPrice(TCallType.CALL_TYPE1));
+        Assert.Null(sheet);
     }
 
     [Fact]

@@ -89,8 +89,7 @@ public class SheetByteContainer : T3GameClient.Singleton<SheetByteContainer>
         memstream.Serial(ref sheetTypeindex);
         memstream.Serial(ref sheetid);
         memstream.Serial(ref sheetName);
-        // A body that throws is only logged; the partly read sheet is still returned and still
-        // given its id and name.
+        // A body that throws is logged and the partly read sheet is dropped.
         try
         {
             if (!sheetBase.Serial(ref memstream))
@@ -102,6 +101,7 @@ public class SheetByteContainer : T3GameClient.Singleton<SheetByteContainer>
         catch (System.Exception er)
         {
             Debug.LogError(string.Format("Load Sheet {0} Filed, Message:{1}", sheetName, er.Message));
+            return null;
         }
         // The id and name come from the record header, not from the sheet body.
         if (null != sheetBase.sheetID)
