@@ -8,7 +8,7 @@ using T3GameClient;
 public class SimpleWorld : Singleton<SimpleWorld>
 {
    	/// <summary>
-   	/// GetPosByIndex adds a fixed 0.5 to x rather than half a cell, so the two stay consistent only
+   	/// GetPosByIndex adds a fixed 0.5 to x and z rather than half a cell, so the two stay consistent only
    	/// while this stays 1.
    	/// </summary>
    	public static float c_cellSize   = 1.0f;
@@ -75,9 +75,9 @@ public class SimpleWorld : Singleton<SimpleWorld>
 		//get the middle point of the grid
 		int col = GetColumn( index );
 		int row = GetRow( index );		
-		// Only x gets the half-cell offset; z is the row's lower edge. With cell size 1, index 5
-		// on a 4-wide map is col 1, row 1, giving (1.5, 0, 1).
-		Vector3 offset = new Vector3(col * c_cellSize + 0.5f, 0.0f, (row * c_cellSize));
+		// Both x and z get the half-cell offset. With cell size 1, index 5
+		// on a 4-wide map is col 1, row 1, giving (1.5, 0, 1.5).
+		Vector3 offset = new Vector3(col * c_cellSize + 0.5f, 0.0f, (row * c_cellSize + 0.5f));
 
 		return offset;
 	}	
@@ -406,15 +406,16 @@ public class SimpleWorld : Singleton<SimpleWorld>
             return;
         }
         // The first two bytes hold the side length little-endian, e.g. bytes 0x00 0x01 give 256.
-        m_numberOfSide = (ushort)(blockFile[1] << 8);
-        m_numberOfSide = (ushort)(m_numberOfSide | blockFile[0]);
+        int side = (ushort)(blockFile[1] << 8);
+        side = (ushort)(side | blockFile[0]);
         // The file must hold exactly side*side cell bytes after the 2-byte header; otherwise the
         // old map stays in place.
-        if (m_numberOfSide * m_numberOfSide + 2 != blockFile.Length)
+        if (side * side + 2 != blockFile.Length)
         {
             Debug.Log("the length of the blockfile is not right");
             return;
         }
+        m_numberOfSide = side;
 
         //initialize the block info
         m_solidList = new byte[m_numberOfSide, m_numberOfSide];
