@@ -47,8 +47,8 @@ public class SpecialActivityPanel : MonoBehaviour
     private Activity7DaysPanel mActivity7DaysPanel = null;
 
     /// <summary>
-    /// Null until the first tab is selected; LeftTabClickHandler casts it to int, so it must be set
-    /// before a click arrives.
+    /// Null until the first tab is selected; LeftTabClickHandler compares it with the clicked index,
+    /// so a click may arrive before it is set.
     /// </summary>
     public EDailyType? mCurDailyTab { get; private set; }
 
@@ -168,8 +168,8 @@ public class SpecialActivityPanel : MonoBehaviour
 
     public void LeftTabClickHandler(int index)
     {
-        // Throws if no tab has been selected yet, since mCurDailyTab is still null.
-        if ((int)mCurDailyTab == index)
+        // Does nothing if the clicked tab is already current; a null mCurDailyTab never matches.
+        if (mCurDailyTab == (EDailyType)index)
         {
             return;
         }
