@@ -422,7 +422,7 @@ public class CSpeedyBuyPanel : GameUIPanelBase
 
     private void UpdateCostLabel()
     {
-        if (m_BuyCostLabel != null)
+        if (m_BuyCostLabel != null && m_PriceSheet != null)
         {
             if (m_BuyNumLabel != null)
             {
@@ -433,8 +433,8 @@ public class CSpeedyBuyPanel : GameUIPanelBase
             int totalCost = m_BuyNum * m_Price;
 
             m_StrBuilder.Length = 0;
-            // m_PriceSheet must be set before this runs; SetUIValues sets it only when a goods and
-            // price sheet exist.
+            // SetUIValues sets m_PriceSheet only when a goods and price sheet exist; without it the
+            // label is left as it is.
             m_StrBuilder.AppendFormat("{0}<I=100,25,25,0>#{1}:{2}</I>", totalCost.ToString(), m_PriceSheet.m_Atlas, m_PriceSheet.m_SmallIcon);
             m_BuyCostLabel.text = m_StrBuilder.ToString();
         }

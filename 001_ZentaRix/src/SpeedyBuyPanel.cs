@@ -551,7 +551,7 @@ public class SpeedyBuyPanel : GameUIPanelBase
     /// </summary>
     private void UpdateCostLabel()
     {
-        if (this.m_BuyCostLabel != null)
+        if (this.m_BuyCostLabel != null && this.m_PriceSheet != null)
         {
             if (this.m_BuyNumLabel != null)
             {
