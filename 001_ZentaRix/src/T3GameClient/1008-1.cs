@@ -17,8 +17,6 @@ namespace T3GameClient
 
         public void LoadConfig(XmlReader xmlReader)
         {
-            Singleton<AnswerManager>.GetInstance().mAllAnswerList.Clear();
-
             if (xmlReader == null)
                 return;
 
@@ -182,6 +180,7 @@ namespace T3GameClient
                 mAnswerList = new List<AnswerInfo>();
             }
             mAnswerList.Clear();
+            mAllAnswerList.Clear();
 
             while (xmlReader.Read())
             {
