@@ -923,9 +923,9 @@ namespace T3GameClient
             }
             if (needMoveToAttack)
             {
-                // The second argument passed here is the default HP medicine percent, not a
-                // distance.
-                AIController.GetInstance().MoveToAttack(logic.GetSlot(), xyjClient.Setting.DefaultPlayerUseMedicineHPPercent);
+                // The second argument passed here is the configured skill range, squared as
+                // MoveToAttack compares it.
+                AIController.GetInstance().MoveToAttack(logic.GetSlot(), mAttackDistance * mAttackDistance);
             }
             else
             {
