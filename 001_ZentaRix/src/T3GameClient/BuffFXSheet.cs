@@ -20,10 +20,10 @@ namespace T3GameClient
             }
             set
             {
-                Int64 tempValue = value;
+                Int64 tempValue = value & 0xFFFF;
                 FXValue = FXValue & unchecked((Int64)0xFFFFFFFFFFFF0000);//抹掉低16位
-                // Adding a negative short carries through into the upper fields; -1 fills all 64
-                // bits, not only the low 16.
+                // The value is kept to its low 16 bits, so a negative short does not carry into
+                // the upper fields.
                 FXValue = FXValue + tempValue;
             }
         }
@@ -35,7 +35,7 @@ namespace T3GameClient
             }
             set
             {
-                Int64 tempValue = value;
+                Int64 tempValue = value & 0xFFFF;
                 FXValue = FXValue & unchecked((Int64)0xFFFFFFFF0000FFFF);
                 FXValue = FXValue + (tempValue << 16);
             }
@@ -48,7 +48,7 @@ namespace T3GameClient
             }
             set
             {
-                Int64 tempValue = value;
+                Int64 tempValue = value & 0xFFFF;
                 FXValue = FXValue & unchecked((Int64)0xFFFF0000FFFFFFFF);
                 FXValue = FXValue + (tempValue << 32);
             }
