@@ -87,7 +87,10 @@ namespace T3GameClient
             GameObject go = GetInstance().InstanceObject;
             // Detaches the weapon before removal so it is not removed together with the master's
             // hierarchy.
-            go.transform.parent = null;
+            if (null != go)
+            {
+                go.transform.parent = null;
+            }
             EntityManager.GetInstance().RemoveObjEntity(EntitySlot);
         }
 
