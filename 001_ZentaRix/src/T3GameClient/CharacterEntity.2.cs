@@ -607,7 +607,6 @@ namespace T3GameClient
                 {
                     mWing.RegisterLoadCompleteHanle(OnRefreshUI);
                     mWing.UnEquip(true);
-                    HasWeapon = false;
                 }
             }
             else
