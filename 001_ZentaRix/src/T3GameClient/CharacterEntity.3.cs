@@ -242,6 +242,8 @@ namespace T3GameClient
 		 */
 		public void SetSkillCultivation(int skillCultivation)
 		{
+			mSkillCultivationValue = skillCultivation;
+
 			ClientEvent _event = Singleton<ClientEventManager>.GetInstance().AddEvent(Common.GameEventID.GESkillCultivationChanged);
             if (_event != null)
             {
