@@ -718,11 +718,17 @@ namespace T3GameClient
             // Height follows h = h0 + v·t − g·t²/2 from the launch time.
             float tDelta = Time.time - mfFlyStartTimePoint;
             mfFlyHeight = mfFlyStartHeight + mfVerticalSpeed * tDelta - mGravity * tDelta * tDelta * 0.5f;
-            // At the peak, the speed is brought to that moment (zero or below) and the flag is
-            // cleared; IsJumpDown then reports falling from speed values of zero or below.
-            if (tDelta >= mfUpMoveTime)
+            // At the peak, the speed is brought to that moment (zero or below) and the launch is
+            // restarted from the peak height, so IsJumpDown then reports falling. The flag is
+            // cleared once the fall has lasted as long as the rise.
+            if (mfVerticalSpeed > 0 && tDelta >= mfUpMoveTime)
             {
                 mfVerticalSpeed = mfVerticalSpeed - mGravity * tDelta;
+                mfFlyStartHeight = mfFlyHeight;
+                mfFlyStartTimePoint = Time.time;
+            }
+            else if (mfVerticalSpeed <= 0 && tDelta >= mfUpMoveTime)
+            {
                 mIsFly = false;
             }
 
