@@ -125,6 +125,31 @@ public class Jobs_Community_Tests
         }
     }
 
+    // The done achievement's row shows its reward (two potions), the one in progress none; the
+    // done one removed by the server while the page shows, the row left for the other shows no reward.
+    [Fact]
+    public void AchievementRowShowsOnlyItsOwnReward()
+    {
+        TestSupport.EnterWorld();
+        PBQuestChangeResponse achievements = Achievements();
+        try
+        {
+            Transform list = AchievementPage();
+            Assert.True(Row(list, "Photo").transform.Find("it0").gameObject.activeSelf);
+            Assert.False(Row(list, "Climb").transform.Find("it0").gameObject.activeSelf);
+
+            PBQuestChangeResponse done = new PBQuestChangeResponse { ret_code = 1, op_type = (uint)Common.enQuestOpType.enRemove };
+            done.quest_list.Add(achievements.quest_list[0]);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_QuestOther_Response, done);
+            Assert.True(TestSupport.StepUntil(() => list.GetComponentsInChildren<UIListItem>().Length == 1));
+            Assert.False(Row(list, "Climb").transform.Find("it0").gameObject.activeSelf);
+        }
+        finally
+        {
+            LeaveAchievements(achievements);
+        }
+    }
+
     // The photo window (menu 114) shows the user's name. Held down, its left arrow turns the user's
     // model for the picture; let go, it stops. The photo taken is saved as a JPEG picture for
     // sharing. Photo mode hides the main screen; closed, it comes back.
