@@ -246,6 +246,33 @@ public class Jobs_World_Tests
         Assert.Equal("MSG_CLIENT_AUTOBATTLE_Request", server.WaitFor("MSG_CLIENT_AUTOBATTLE_Request"));
     }
 
+    // Without auto battle the settings page's potions are not taken: the user's pet under the pet's
+    // potion level, with none held and buying on, has none bought for it.
+    [Fact]
+    public void PetUnderItsPotionLevelBuysNothingWithoutAutoBattle()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("battle_interface_panel")));
+        (bool use, bool buy, float level) potions = ChooseAutoRespawn("fuhuo2", "fuhuo1", (true, true, 0.5f));
+        try
+        {
+            server.SendProto(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 12 });
+            Assert.True(TestSupport.StepUntil(() => PetManager.GetInstance().m_PetActiveId == 12));
+            PetEntity pet = PetsWorld.Summoned(server, 12, 5);
+            ItemsWorld.Bag(2, 0);
+            int bought = ActivityWorld.Count(server, "MSG_ShopGoodsBuy_Request");
+            Joins_Tests.ServerGivesProperty(server, pet, EntityPropertyID.BarsHp, (200L << 32) | 1000);
+            TestSupport.Steps(30);
+            Assert.Equal(bought, ActivityWorld.Count(server, "MSG_ShopGoodsBuy_Request"));
+        }
+        finally
+        {
+            server.SendProto(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Gone(server);
+            ChooseAutoRespawn("fuhuo1", "fuhuo2", potions);
+        }
+    }
+
     // A skill the server lists as equipped in slot 1 (SkillInfo_Notice) sits on the battle interface's
     // second skill button (Skill1, "it1"); pressing it uses the skill, which goes to the server as
     // UseSkill_Request with the skill's id (suite 1001).
