@@ -680,6 +680,44 @@ public class Jobs_Social_Tests
         }
     }
 
+    // The server's battle list shrunk from three battles to one: only the one left stays listed.
+    [Fact]
+    public void GuildBattleListShrunkByTheServerShowsOnlyTheBattlesLeft()
+    {
+        SocialWorld.Enter();
+        ActivityWorld.Guild(9);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "TopAnchor/parent/Topmenu/guild_battle");
+        GameUIPanelBase bidding = TestSupport.Open("bidding_time_panel", "CGuildBiddingPanel");
+        try
+        {
+            TestSupport.Request(EDalrotecMessageId.MSG_GetBattleLord_Request);
+            PBMsgGetBattleLordResponse battles = new PBMsgGetBattleLordResponse { ret_code = 1 };
+            battles.guild_battle.Add(new PBIMBattle { battle_id = 77, show_name = "North" });
+            battles.guild_battle.Add(new PBIMBattle { battle_id = 78, show_name = "South" });
+            battles.guild_battle.Add(new PBIMBattle { battle_id = 79, show_name = "East" });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GetBattleLord_Response, battles);
+            Transform rows = bidding.transform.Find("Anchor/Window/List0/sv/ExUIGrid/ExUIDragPanelContents/lv1");
+            Assert.Equal(3, Battles(rows).Length);
+
+            battles.guild_battle.RemoveRange(1, 2);
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GetBattleLord_Response, battles);
+            Assert.Contains("North", Assert.Single(Battles(rows)));
+        }
+        finally
+        {
+            TestSupport.Close("bidding_time_panel");
+        }
+    }
+
+    // The texts of the shown battle rows.
+    static string[] Battles(Transform rows)
+    {
+        System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+        foreach (Transform row in rows)
+            if (row.gameObject.activeSelf && row.Find("l1") != null) texts.Add(row.Find("l1").GetComponent<ExUIRichLabel>().text);
+        return texts.ToArray();
+    }
+
     // In a guild, the menu's guild battle entry opens the battle list, which asks for the battles; the
     // server's one battle (North, 77) at that progress is listed: its row.
     static Transform GuildBattleRow(int progress)
