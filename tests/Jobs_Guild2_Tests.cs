@@ -320,6 +320,23 @@ public class Jobs_Guild2_Tests
         });
     }
 
+    // An ordinary member (the user, Bo the leader) finds the details page's leave button and,
+    // confirmed, leaves the guild.
+    [Fact]
+    public void AMemberLeavesTheGuildFromTheDetailsPage()
+    {
+        Leader(1, guild =>
+        {
+            guild.detail.members[0].post = PBEGuildMemberPost.eGMP_Normal;
+            guild.detail.members[2].post = PBEGuildMemberPost.eGMP_Leader;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, new PBGuildIdInform { guild_id = 9, my_char_id = 7, guild_info = guild });
+            GameUIPanelBase details = Details();
+            Assert.Equal("GMP_Normal", Text(details, "Anchor/Window/group0/Label10"));
+            Confirmed(details.transform, "Anchor/Window/Btn3");
+            Assert.Equal("MSG_GuildQuit_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildQuit_Request));
+        });
+    }
+
     // The building page lists the guild config's building at the guild's level; its level-up window
     // shows the cost, the level-up is asked for, and the server's answer shows the new level there
     // and on the building page.
