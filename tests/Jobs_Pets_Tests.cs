@@ -392,6 +392,42 @@ public class Jobs_Pets_Tests
         }
     }
 
+    // The learn window's only book learned and gone from the bag: its slot is empty again, and a
+    // second press of learn sends nothing.
+    [Fact]
+    public void LearnWithItsBookUsedUpSendsNothing()
+    {
+        PBPetInfo cat = PetsWorld.Pet(91, PetsWorld.Cat, "Tom", 2);
+        Skills(cat);
+        GameUIPanelBase background = PetsWorld.Open(cat);
+        ItemsWorld.Bag(2, 0, PetsWorld.StrikeBook);
+        try
+        {
+            TestSupport.Click(background.gameObject, "rAnchor/Tab3");
+            GameUIPanelBase skills = TestSupport.Open("pet_skill_panel", "CPetSkillPanel");
+            TestSupport.Click(skills.gameObject, "Anchor/Skill/btn1");
+            GameUIPanelBase learn = TestSupport.Open("pet_get_skill_panel", "CPetSkillLearnPanel");
+            PetsWorld.ChooseFirst(learn.transform, "Anchor/learn/skill/it0");
+            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
+            TestSupport.Request(EDalrotecMessageId.MSG_PetSkillLearn_Request);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetSkillLearn_Response, new PBPetSkillLearnResponse { ret_code = 1 });
+            ItemsWorld.Bag(2, 0);
+            Skills(cat, 1001);
+            PetsWorld.Modify(cat, 16);
+            Assert.Null(learn.transform.Find("Anchor/learn/skill/it0").GetComponent<UIGameItemEx2>().GetSheet());
+
+            int before = ItemsWorld.Server.Received.Count;
+            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
+            TestSupport.Steps(20);
+            Assert.DoesNotContain(ItemsWorld.Server.Received.GetRange(before, ItemsWorld.Server.Received.Count - before), line => line.StartsWith("MSG_PetSkillLearn_Request"));
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            PetsWorld.Leave("skill_select_panel");
+        }
+    }
+
     // The skill page's pick window lists the pet's skills and takes the blank book chosen from the
     // bag, at its configured cost; the forget goes out with the book, and the skill the server takes
     // leaves the list.
