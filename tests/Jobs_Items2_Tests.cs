@@ -98,6 +98,30 @@ public class Jobs_Items2_Tests
         }
     }
 
+    // A count typed below one is taken as one: the request buys one of the goods.
+    [Fact]
+    public void ShopCountTypedBelowOneBuysOne()
+    {
+        ItemsWorld.Enter();
+        try
+        {
+            GameUIPanelBase store = OpenStore();
+            TestSupport.Request(EDalrotecMessageId.MSG_ShopInfo_Request);
+            ItemsWorld.Money(100);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_ShopInfo_Response, ShopInfo(5, 0));
+
+            TestSupport.Click(store.transform.Find("Anchor/Window/ListView/0").gameObject, "b_buy_M");
+            GameUIPanelBase buy = TestSupport.Open("buy_panel", "CStoreBuyPanel");
+            buy.transform.Find("Anchor/Window/lv2/Input/ss1").GetComponent<UIInput>().value = "-2";
+            TestSupport.Click(buy.gameObject, "Anchor/Window/lv1/b1");
+            Assert.Equal("MSG_ShopGoodsBuy_Request 1=2 2={2=7 3=1 5=30}", TestSupport.Request(EDalrotecMessageId.MSG_ShopGoodsBuy_Request));
+        }
+        finally
+        {
+            CloseMine();
+        }
+    }
+
     [Fact]
     public void ShopRefusesGoodsAboveTheUsersLevel()
     {
