@@ -60,4 +60,21 @@ public class Jobs_Texts_Tests
             TestSupport.Close("target_tip_panel");
         }
     }
+
+    // A screen prompt whose text holds braces (its channel has no colour key) shows as written.
+    [Fact]
+    public void PromptTextWithBracesShowsAsWritten()
+    {
+        TestSupport.EnterWorld();
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_DynamicNotice_Response, new PBDynStr { str_name = "&SCRPROMPT&The {East} gate opens" });
+            GameUIPanelBase prompt = TestSupport.Open("target_tip_panel", "CTargetTipPanel");
+            Assert.Equal("The {East} gate opens", Text(prompt, "Anchor/Window/l1"));
+        }
+        finally
+        {
+            TestSupport.Close("target_tip_panel");
+        }
+    }
 }
