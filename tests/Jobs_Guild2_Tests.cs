@@ -271,6 +271,24 @@ public class Jobs_Guild2_Tests
         });
     }
 
+    // The management page's members row shows how long ago an offline member left: Ann, gone two
+    // hours, reads "2 hours ago".
+    [Fact]
+    public void OfflineMemberShowsHowLongAgoHeLeft()
+    {
+        Leader(1, guild =>
+        {
+            GameUIPanelBase members = Management("it5", "guild_members_control_panel", "CGuildMembersControlPanel");
+            Transform rows = members.transform.Find(Rows);
+            PBGuildMemberListesponse list = new PBGuildMemberListesponse();
+            list.guild_member.Add(guild.detail.members[0]);
+            list.guild_member.Add(new PBGuildMember { char_id = 41, char_name = "Ann", post = PBEGuildMemberPost.eGMP_Normal, offline_time = (uint)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 2 * 3600) });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildMemberList_Response, list);
+            Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").SequenceEqual(new[] { "Ann" })));
+            Assert.Equal(new[] { "2 hours ago" }, Jobs_Social_Tests.Shown(rows, "OnlinetimeLabel"));
+        });
+    }
+
     // The management page's settings row shows the guild's settings; a new name and the join type
     // turned back to restricted are sent with the rest, and the server's answer shows them.
     [Fact]
