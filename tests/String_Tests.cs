@@ -38,4 +38,18 @@ public class String_Tests
         // A phrase the file does not hold comes back as its key.
         Assert.Equal("SYSTEM_MISSING", Lookup(type, parser, "SYSTEM_MISSING"));
     }
+
+    // A phrase file whose last text opens a bracket it never closes, loaded as the update step
+    // loads the system phrases: the phrases before it are still found.
+    [Fact]
+    public void PhrasesBeforeAnUnclosedBracketAreKept()
+    {
+        Type type;
+        object parser = Parser(out type);
+        type.GetMethod("Clear").Invoke(parser, null);
+        string text = "SYSTEM_OK ()\n{\n\tok [&OK&Confirm]\n}\n\nSYSTEM_ERROR ()\n{\n\terr [&ERR&Load failed\n";
+        ScriptsLoader.LoadSystemLangPhraseFile(Encoding.UTF8.GetBytes(text));
+
+        Assert.Equal("Confirm", Lookup(type, parser, "SYSTEM_OK"));
+    }
 }
