@@ -387,6 +387,25 @@ public class Jobs_Guild2_Tests
         });
     }
 
+    // The unbuilt tower's own button on the building page opens the level-up window on it: its name
+    // and cost show before any tab is pressed, and the level-up asks for it.
+    [Fact]
+    public void GuildBuildingButtonOpensItsLevelUpWindow()
+    {
+        Leader(0, guild =>
+        {
+            Details();
+            TestSupport.Click(GameUIManager.instance.GetWindow("guild_background_panel").gameObject, "rAnchor/Tab3");
+            GameUIPanelBase buildings = TestSupport.Open("guild_building_panel", "CGuildBuildingPanel");
+            TestSupport.Click(buildings.gameObject, "Anchor/Window/list/ListView/0/b1");
+            GameUIPanelBase levelup = TestSupport.Open("guild_building_levelup_panel", "CGuildBuildingLevelupPanelEx");
+            Assert.Equal("SkillTower", Text(levelup, "Anchor/Window/Label0"));
+            Assert.Equal("100", Text(levelup, "Anchor/Window/l1value"));
+            TestSupport.Click(levelup.gameObject, "Anchor/Window/btn4");
+            Assert.Equal("MSG_BuildingLvUp_Request 1=1", TestSupport.Request(EDalrotecMessageId.MSG_BuildingLvUp_Request));
+        });
+    }
+
     // The server's notice of the user entering the guild tavern opens it; the second wine is chosen
     // and drunk, and the server's notice of leaving closes the tavern.
     [Fact]
