@@ -218,6 +218,33 @@ public class Jobs_Pets_Tests
         }
     }
 
+    // The active pet taken off the list by the server (op 2): the list shows the pet left, and the
+    // server's later change of that pet (its name, modify_type 1) still shows.
+    [Fact]
+    public void ActivePetTakenOffTheListLeavesTheOtherShownAndChanged()
+    {
+        PBPetInfo fox = PetsWorld.Pet(85, PetsWorld.Fox, "Red", 2);
+        GameUIPanelBase background = PetsWorld.Open(PetsWorld.Pet(84, PetsWorld.Cat, "Tom", 4), fox);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 84 });
+        try
+        {
+            PBPetListNotice gone = new PBPetListNotice { op_type = 2 };
+            gone.pet_list.Add(new PBPetInfo { entity_id = 84 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetList_Notice, gone);
+            Transform list = background.transform.Find("Anchor/Bgwindow/listview/ListView");
+            Assert.Equal("Red", PetsWorld.Text(list, "0/name"));
+
+            fox.name = "Rusty";
+            PetsWorld.Modify(fox, 1);
+            Assert.Equal("Rusty", PetsWorld.Text(list, "0/name"));
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Leave();
+        }
+    }
+
     // On the grow page the bag's growth fruit is chosen from the growth table's items and fed; the
     // server's new growth level shows the grown attributes.
     [Fact]
