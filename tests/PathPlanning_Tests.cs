@@ -73,6 +73,24 @@ public class PathPlanning_Tests
         Assert.True(throughGap);
     }
 
+    // A block file whose header names another side than its cells hold (9, over 8 x 8 cells) is
+    // refused: the map loaded before stays, and the way still goes through its gap.
+    [Fact]
+    public void ABlockFileOfTheWrongLengthLeavesTheLoadedMap()
+    {
+        SimpleWorld world = SimpleWorld.GetInstance();
+        SimpleWorld.Flying = false;
+        world.LoadBlockFile(BlockFile(4, 7, 1));
+        byte[] wrong = BlockFile(4, 7, 1);
+        wrong[0] = Side + 1;
+        world.LoadBlockFile(wrong);
+
+        AStarPlannerEx planner = Plan(new Vector3(1.5f, 0f, 3f), new Vector3(6.5f, 0f, 3f));
+
+        Assert.True(planner.HasPlanSucceeded());
+        Assert.Contains(planner.Solution, n => world.GetColumn(n.Index) == 4 && world.GetRow(n.Index) == 7);
+    }
+
     [Fact]
     public void FailsWhenTheWallIsClosed()
     {
