@@ -271,6 +271,24 @@ public class Jobs_Guild2_Tests
         });
     }
 
+    // The management page's members row shows how long ago an offline member left: Ann, gone two
+    // hours, reads "2 hours ago".
+    [Fact]
+    public void OfflineMemberShowsHowLongAgoHeLeft()
+    {
+        Leader(1, guild =>
+        {
+            GameUIPanelBase members = Management("it5", "guild_members_control_panel", "CGuildMembersControlPanel");
+            Transform rows = members.transform.Find(Rows);
+            PBGuildMemberListesponse list = new PBGuildMemberListesponse();
+            list.guild_member.Add(guild.detail.members[0]);
+            list.guild_member.Add(new PBGuildMember { char_id = 41, char_name = "Ann", post = PBEGuildMemberPost.eGMP_Normal, offline_time = (uint)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 2 * 3600) });
+            SocialWorld.Answer(EDalrotecMessageId.MSG_GuildMemberList_Response, list);
+            Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").SequenceEqual(new[] { "Ann" })));
+            Assert.Equal(new[] { "2 hours ago" }, Jobs_Social_Tests.Shown(rows, "OnlinetimeLabel"));
+        });
+    }
+
     // The management page's settings row shows the guild's settings; a new name and the join type
     // turned back to restricted are sent with the rest, and the server's answer shows them.
     [Fact]
@@ -320,6 +338,23 @@ public class Jobs_Guild2_Tests
         });
     }
 
+    // An ordinary member (the user, Bo the leader) finds the details page's leave button and,
+    // confirmed, leaves the guild.
+    [Fact]
+    public void AMemberLeavesTheGuildFromTheDetailsPage()
+    {
+        Leader(1, guild =>
+        {
+            guild.detail.members[0].post = PBEGuildMemberPost.eGMP_Normal;
+            guild.detail.members[2].post = PBEGuildMemberPost.eGMP_Leader;
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GuildId_Inform, new PBGuildIdInform { guild_id = 9, my_char_id = 7, guild_info = guild });
+            GameUIPanelBase details = Details();
+            Assert.Equal("GMP_Normal", Text(details, "Anchor/Window/group0/Label10"));
+            Confirmed(details.transform, "Anchor/Window/Btn3");
+            Assert.Equal("MSG_GuildQuit_Request", TestSupport.Request(EDalrotecMessageId.MSG_GuildQuit_Request));
+        });
+    }
+
     // The building page lists the guild config's building at the guild's level; its level-up window
     // shows the cost, the level-up is asked for, and the server's answer shows the new level there
     // and on the building page.
@@ -349,6 +384,25 @@ public class Jobs_Guild2_Tests
             Assert.Equal("1", Text(levelup, "Anchor/Window/l1_1"));
             Assert.Equal("guild_building_level_top", Text(levelup, "Anchor/Window/details"));
             Assert.Equal("1Lvl", tower.Find("Label1").GetComponent<UILabel>().text);
+        });
+    }
+
+    // The unbuilt tower's own button on the building page opens the level-up window on it: its name
+    // and cost show before any tab is pressed, and the level-up asks for it.
+    [Fact]
+    public void GuildBuildingButtonOpensItsLevelUpWindow()
+    {
+        Leader(0, guild =>
+        {
+            Details();
+            TestSupport.Click(GameUIManager.instance.GetWindow("guild_background_panel").gameObject, "rAnchor/Tab3");
+            GameUIPanelBase buildings = TestSupport.Open("guild_building_panel", "CGuildBuildingPanel");
+            TestSupport.Click(buildings.gameObject, "Anchor/Window/list/ListView/0/b1");
+            GameUIPanelBase levelup = TestSupport.Open("guild_building_levelup_panel", "CGuildBuildingLevelupPanelEx");
+            Assert.Equal("SkillTower", Text(levelup, "Anchor/Window/Label0"));
+            Assert.Equal("100", Text(levelup, "Anchor/Window/l1value"));
+            TestSupport.Click(levelup.gameObject, "Anchor/Window/btn4");
+            Assert.Equal("MSG_BuildingLvUp_Request 1=1", TestSupport.Request(EDalrotecMessageId.MSG_BuildingLvUp_Request));
         });
     }
 

@@ -218,6 +218,33 @@ public class Jobs_Pets_Tests
         }
     }
 
+    // The active pet taken off the list by the server (op 2): the list shows the pet left, and the
+    // server's later change of that pet (its name, modify_type 1) still shows.
+    [Fact]
+    public void ActivePetTakenOffTheListLeavesTheOtherShownAndChanged()
+    {
+        PBPetInfo fox = PetsWorld.Pet(85, PetsWorld.Fox, "Red", 2);
+        GameUIPanelBase background = PetsWorld.Open(PetsWorld.Pet(84, PetsWorld.Cat, "Tom", 4), fox);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_PetAcitve_Response, new PBPetActiveResponse { ret_code = 1, entity_id = 84 });
+        try
+        {
+            PBPetListNotice gone = new PBPetListNotice { op_type = 2 };
+            gone.pet_list.Add(new PBPetInfo { entity_id = 84 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetList_Notice, gone);
+            Transform list = background.transform.Find("Anchor/Bgwindow/listview/ListView");
+            Assert.Equal("Red", PetsWorld.Text(list, "0/name"));
+
+            fox.name = "Rusty";
+            PetsWorld.Modify(fox, 1);
+            Assert.Equal("Rusty", PetsWorld.Text(list, "0/name"));
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetDeacitve_Response, new PBPetDeactiveResponse { ret_code = 1 });
+            PetsWorld.Leave();
+        }
+    }
+
     // On the grow page the bag's growth fruit is chosen from the growth table's items and fed; the
     // server's new growth level shows the grown attributes.
     [Fact]
@@ -384,6 +411,42 @@ public class Jobs_Pets_Tests
             PetsWorld.Modify(cat, 16);
             Assert.Equal(1001, learn.transform.Find("Anchor/learn/skill0/it0").GetComponent<UIGameItemEx2>().GetSkillData().m_nSecialID);
             Assert.Equal(1001, skills.transform.Find("Anchor/Skill/it0").GetComponent<UIGameItemEx2>().GetSkillData().m_nSecialID);
+        }
+        finally
+        {
+            ItemsWorld.Bag(2, 0);
+            PetsWorld.Leave("skill_select_panel");
+        }
+    }
+
+    // The learn window's only book learned and gone from the bag: its slot is empty again, and a
+    // second press of learn sends nothing.
+    [Fact]
+    public void LearnWithItsBookUsedUpSendsNothing()
+    {
+        PBPetInfo cat = PetsWorld.Pet(91, PetsWorld.Cat, "Tom", 2);
+        Skills(cat);
+        GameUIPanelBase background = PetsWorld.Open(cat);
+        ItemsWorld.Bag(2, 0, PetsWorld.StrikeBook);
+        try
+        {
+            TestSupport.Click(background.gameObject, "rAnchor/Tab3");
+            GameUIPanelBase skills = TestSupport.Open("pet_skill_panel", "CPetSkillPanel");
+            TestSupport.Click(skills.gameObject, "Anchor/Skill/btn1");
+            GameUIPanelBase learn = TestSupport.Open("pet_get_skill_panel", "CPetSkillLearnPanel");
+            PetsWorld.ChooseFirst(learn.transform, "Anchor/learn/skill/it0");
+            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
+            TestSupport.Request(EDalrotecMessageId.MSG_PetSkillLearn_Request);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_PetSkillLearn_Response, new PBPetSkillLearnResponse { ret_code = 1 });
+            ItemsWorld.Bag(2, 0);
+            Skills(cat, 1001);
+            PetsWorld.Modify(cat, 16);
+            Assert.Null(learn.transform.Find("Anchor/learn/skill/it0").GetComponent<UIGameItemEx2>().GetSheet());
+
+            int before = ItemsWorld.Server.Received.Count;
+            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
+            TestSupport.Steps(20);
+            Assert.DoesNotContain(ItemsWorld.Server.Received.GetRange(before, ItemsWorld.Server.Received.Count - before), line => line.StartsWith("MSG_PetSkillLearn_Request"));
         }
         finally
         {
