@@ -407,46 +407,19 @@ public class Jobs_Pets_Tests
             TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
             Assert.Equal("MSG_PetSkillLearn_Request 1=81 2=" + PetsWorld.StrikeBook, TestSupport.Request(EDalrotecMessageId.MSG_PetSkillLearn_Request));
             TestSupport.Deliver(EDalrotecMessageId.MSG_PetSkillLearn_Response, new PBPetSkillLearnResponse { ret_code = 1 });
+            ItemsWorld.Bag(2, 0);
             Skills(cat, 1001);
             PetsWorld.Modify(cat, 16);
             Assert.Equal(1001, learn.transform.Find("Anchor/learn/skill0/it0").GetComponent<UIGameItemEx2>().GetSkillData().m_nSecialID);
             Assert.Equal(1001, skills.transform.Find("Anchor/Skill/it0").GetComponent<UIGameItemEx2>().GetSkillData().m_nSecialID);
-        }
-        finally
-        {
-            ItemsWorld.Bag(2, 0);
-            PetsWorld.Leave("skill_select_panel");
-        }
-    }
 
-    // The learn window's only book learned and gone from the bag: its slot is empty again, and a
-    // second press of learn sends nothing.
-    [Fact]
-    public void LearnWithItsBookUsedUpSendsNothing()
-    {
-        PBPetInfo cat = PetsWorld.Pet(91, PetsWorld.Cat, "Tom", 2);
-        Skills(cat);
-        GameUIPanelBase background = PetsWorld.Open(cat);
-        ItemsWorld.Bag(2, 0, PetsWorld.StrikeBook);
-        try
-        {
-            TestSupport.Click(background.gameObject, "rAnchor/Tab3");
-            GameUIPanelBase skills = TestSupport.Open("pet_skill_panel", "CPetSkillPanel");
-            TestSupport.Click(skills.gameObject, "Anchor/Skill/btn1");
-            GameUIPanelBase learn = TestSupport.Open("pet_get_skill_panel", "CPetSkillLearnPanel");
-            PetsWorld.ChooseFirst(learn.transform, "Anchor/learn/skill/it0");
-            TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
-            TestSupport.Request(EDalrotecMessageId.MSG_PetSkillLearn_Request);
-            TestSupport.Deliver(EDalrotecMessageId.MSG_PetSkillLearn_Response, new PBPetSkillLearnResponse { ret_code = 1 });
-            ItemsWorld.Bag(2, 0);
-            Skills(cat, 1001);
-            PetsWorld.Modify(cat, 16);
+            // The only book is gone from the bag: its slot is empty again, and a second press of
+            // learn sends nothing.
             Assert.Null(learn.transform.Find("Anchor/learn/skill/it0").GetComponent<UIGameItemEx2>().GetSheet());
-
-            int before = ItemsWorld.Server.Received.Count;
+            int learns = ActivityWorld.Count(ItemsWorld.Server, "MSG_PetSkillLearn_Request");
             TestSupport.Click(learn.gameObject, "Anchor/learn/skill/Btn0");
             TestSupport.Steps(20);
-            Assert.DoesNotContain(ItemsWorld.Server.Received.GetRange(before, ItemsWorld.Server.Received.Count - before), line => line.StartsWith("MSG_PetSkillLearn_Request"));
+            Assert.Equal(learns, ActivityWorld.Count(ItemsWorld.Server, "MSG_PetSkillLearn_Request"));
         }
         finally
         {
