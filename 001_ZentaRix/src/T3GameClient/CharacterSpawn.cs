@@ -707,13 +707,13 @@ namespace T3GameClient{
                     continue;
                 }
 
-                // A part's material is added only when it differs from the first one, so body,
-                // hair and face sharing one material give a single material slot.
+                // Each part adds its own material, so the material slots line up with the
+                // unmerged submeshes even when body, hair and face share one material.
                 if (mTmpMaterials.Count == 0)
                 {
                     mTmpMaterials.Add(mat);
                 }
-                else if (mTmpMaterials[0] != mat)
+                else
                 {
                     mTmpMaterials.Add(mat);
                 }
@@ -761,6 +761,11 @@ namespace T3GameClient{
                 r.bones = mTmpBones.ToArray();
                 r.materials = mTmpMaterials.ToArray();
                 r.sharedMesh.RecalculateBounds();
+            }
+
+            for (int k = 0; k < mTmpCombineInstances.Count; ++k)
+            {
+                UnityEngine.Object.Destroy(mTmpCombineInstances[k].mesh);
             }
            
 
