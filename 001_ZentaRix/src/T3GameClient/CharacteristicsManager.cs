@@ -82,12 +82,17 @@ namespace T3GameClient
         /// <summary> 根据类型得到特征属性</summary>
         public Characteristic GetCharacteristic(CharacteristicsType type)
         {
-            // Only the upper bound is checked. The list is null until Init finds CHARACTER_INFO.
-            // Missing branches are not added, which shifts later entries down, so the index
-            // matches the type only when all five branches exist.
-            if ((int)type < CharacteristicsCount)
+            // The list is null until Init finds CHARACTER_INFO. Missing branches are not added,
+            // so entries are matched by their type rather than by position.
+            if ((int)type < CharacteristicsCount && mCharPhysicalCharacteristics != null)
             {
-                return mCharPhysicalCharacteristics[(int)type];
+                foreach (Characteristic characteristic in mCharPhysicalCharacteristics)
+                {
+                    if (characteristic.type == type)
+                    {
+                        return characteristic;
+                    }
+                }
             }
             return null;
         }
