@@ -913,7 +913,7 @@ namespace T3GameClient
                 if (i != 0)
                     res = string.Format("{0}{1}", '$', res);
 
-                if (str == null || str.Length < 6)
+                if (i == 0 || str == null || str.Length < 6)
                 {
                     mItLKStrBuilder.Append(res);
                     continue;
