@@ -267,7 +267,7 @@ namespace T3GameClient
         {
             // Each call replaces the whole CustomEvent for that slot, dropping any key set earlier
             // for the event.
-            if ((int)eventId < 0 || (int)eventId > 29)
+            if ((int)eventId < 0 || (int)eventId >= CustomEventArray.Length)
             {
                 return;
             }
@@ -279,7 +279,7 @@ namespace T3GameClient
         /// <summary> 设置按键的功能键值 </summary>
         public void SetCustomKey(ECustomEvent eventId, Int16 ctrl, Int16 alt, Int16 shift, Int16 key)
         {
-            if ((int)eventId < 0 || (int)eventId > 29)
+            if ((int)eventId < 0 || (int)eventId >= CustomEventArray.Length)
             {
                 return;
             }
