@@ -136,6 +136,7 @@ internal class DungeonTeammateInfoManager : T3GameClient.Singleton<DungeonTeamma
             mMateLevel.Add(uiTeammateLevel);
             mMateHp.Add(uiTeammateHp);
             mMateMp.Add(uiTeammateMp);
+            mMateVipLevel.Add(0);
             mMateSlot.Add(uiTeammateSlot);
         }
 
@@ -180,6 +181,7 @@ internal class DungeonTeammateInfoManager : T3GameClient.Singleton<DungeonTeamma
             mMateLevel.RemoveAt(mateIndex);
             mMateHp.RemoveAt(mateIndex);
             mMateMp.RemoveAt(mateIndex);
+            mMateVipLevel.RemoveAt(mateIndex);
             mMateSlot.RemoveAt(mateIndex);
         }
 
