@@ -648,14 +648,6 @@ namespace T3GameClient
             {
                 entity.OnShowObj();
             }
-            else
-            {
-                --mShowPetNum;
-                if (mShowPetNum < 0)
-                {
-                    mShowPetNum = 0;
-                }
-            } 
         }
 
         public int GetCurrentDisplayPetConfig()
