@@ -104,12 +104,14 @@ namespace T3GameClient
 
         /// <summary>
         /// Runs when the mini client finishes the queued downloads; clears the id first so
-        /// BuildWeapon does not unregister a callback that has already fired, then rebuilds with
-        /// the real assets.
+        /// BuildWeapon does not unregister a callback that has already fired, then detaches the
+        /// default weapon and rebuilds with the real assets.
         /// </summary>
         protected void OnMiniDownComplete(params object[] objs)
         {
             mMiniRegId = 0;
+            UnAttachAllWeaponFx();
+            UnAttachWeapon();
             BuildWeapon();
         }
 
