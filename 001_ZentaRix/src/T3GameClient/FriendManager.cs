@@ -1194,7 +1194,7 @@ namespace T3GameClient
                 }
                 else if (friend.isOnline == true)
                 {
-                    bool isAdded = false;
+                    int insertIndex = 0;
                     for (int j = 0; j < sortCount; ++j)
                     {
                         FriendInfo sort = sortFriendList[j];
@@ -1203,20 +1203,15 @@ namespace T3GameClient
                             continue;
                         }
 
-                        // The new entry goes right after the first online entry whose score is at
+                        // The new entry goes right after the last online entry whose score is at
                         // least its own. If there is none, it goes to the front.
                         if (friend.pvpScore <= sort.pvpScore)
                         {
-                            sortFriendList.Insert(j + 1, friend);
-                            isAdded = true;
-                            break;
+                            insertIndex = j + 1;
                         }
                     }
 
-                    if (isAdded == false)
-                    {
-                        sortFriendList.Insert(0, friend);
-                    }
+                    sortFriendList.Insert(insertIndex, friend);
                 }
                 else
                 {
