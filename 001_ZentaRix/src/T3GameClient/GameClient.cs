@@ -728,7 +728,7 @@ namespace T3GameClient
 
         void OnMapInfoLoaded(WWWLoaderBatch batch)
         {
-            // At least two loaders are required because the block package is taken from
+            // At least two loaders are required because the height package is taken from
             // AssetLoaderQueue[1]. A batch with fewer loaders is ignored without loading anything.
             if (batch == null || batch.AssetLoaderQueue== null || batch.AssetLoaderQueue.Count < 2)
             {
@@ -736,17 +736,17 @@ namespace T3GameClient
             }
             UnityEngine.Debug.LogError("OnMapInfoLoaded ============= " + MapID);
             Loader loader = batch.MainLoader;
-            string pkg = string.Format("{0}{1}", PkgSetting.PkgHeightDataName, MapID);
+            string pkg = string.Format("{0}{1}", PkgSetting.PkgBlockDataName, MapID);
 
             FileHolder fileHolder = loader.Load(pkg) as FileHolder;
             // The file inside each package is named after the decimal map ID, the same number that
             // forms the package name suffix.
-            byte[] heightData = fileHolder.GetFileBinByName(MapID.ToString());
+            byte[] blockData = fileHolder.GetFileBinByName(MapID.ToString());
 
             loader = batch.AssetLoaderQueue[1];
-            string pkg2 = string.Format("{0}{1}", PkgSetting.PkgBlockDataName, MapID);
+            string pkg2 = string.Format("{0}{1}", PkgSetting.PkgHeightDataName, MapID);
             fileHolder = loader.Load(pkg2) as FileHolder;
-            byte[] blockData = fileHolder.GetFileBinByName(MapID.ToString());
+            byte[] heightData = fileHolder.GetFileBinByName(MapID.ToString());
             SimpleWorld mWorld = SimpleWorld.GetInstance(mIndex);
             mWorld.LoadBlockAndHeight(blockData, heightData);
         }
