@@ -84,7 +84,9 @@ namespace T3GameClient
             // Each entry's gem_type and gem_index are used directly as array indices: type must be
             // below 12 and index below 6. A slot already present is updated in place, so
             // references to it see the new values.
-            int nCount = pbState.statelist.Count;
+            UserEntity self = EntityManager.GetInstance().GetUserEntity();
+            ulong selfId = self != null ? (ulong)self.mEntityID : 0;
+            int nCount = selfId == pbState.player_id ? pbState.statelist.Count : 0;
             uint gemType = 0;
             uint gemIndex = 0;
             for (int i = 0; i < nCount; i++)
@@ -114,8 +116,8 @@ namespace T3GameClient
                 entityId = (ulong)player.mEntityID;
             }
 
-            // Viewing another player's gems loads into the same matrix, so it overwrites the local
-            // player's slot data until the next load of our own state.
+            // Another player's gems are not written into the matrix; they are only passed on
+            // with the event.
             if (entityId == pbState.player_id)
             {
                 // 给自己宝石事件
