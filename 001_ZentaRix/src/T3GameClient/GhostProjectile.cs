@@ -136,7 +136,7 @@ namespace T3GameClient
             }
 
             string animationName = animationSheet.AnimaitonName;
-            if (string.IsNullOrEmpty(animationName) || m_Animation[animationName] == null)
+            if (m_Animation == null || string.IsNullOrEmpty(animationName) || m_Animation[animationName] == null)
             {
                 return;
             }
