@@ -477,12 +477,12 @@ namespace T3GameClient
 		}
 
         /// <summary>
-        /// Position is taken from m11, m12 and m13, and scale from the diagonal. There is no null
+        /// Position is taken from m03, m13 and m23, and scale from the diagonal. There is no null
         /// check, so a transform must already be bound.
         /// </summary>
         public void SetMatrix(Matrix4x4 matrix)
         {
-            mTempPos.Set(matrix.m11, matrix.m12, matrix.m13);
+            mTempPos.Set(matrix.m03, matrix.m13, matrix.m23);
             mTransform.position = mTempPos;
             mTempPos.Set(matrix.m00, matrix.m11, matrix.m22);
             mTransform.localScale = mTempPos;
