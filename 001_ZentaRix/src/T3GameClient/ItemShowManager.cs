@@ -94,7 +94,7 @@ class ItemShowManager : Singleton<ItemShowManager>
     {
         if (null == lootItem) { return; }
 
-        if (null == mItemInfoList) { mItemInfoList = new List<ShowItemInfo>();}
+        mItemInfoList = new List<ShowItemInfo>();
         mItemInfoList.Clear();
 
         for (int i = 0; i < lootItem.Length; i++)
@@ -335,13 +335,12 @@ class ItemShowManager : Singleton<ItemShowManager>
     {
         if (null == ActiveItems) { return; }
 
-        if (null == mItemInfoList) { mItemInfoList = new List<ShowItemInfo>(); }
+        mItemInfoList = new List<ShowItemInfo>();
         mButtonClicked = fun;
         mButtonName = buttonName;
         mTitle = title;
 
-        // Clearing happens after the list is reused, so this overwrites whatever list the panel
-        // last showed.
+        // A fresh list is filled here, so the list the panel last showed is left as it was.
         mItemInfoList.Clear();
         for (int i = 0; i < ActiveItems.Length; i++)
         {
