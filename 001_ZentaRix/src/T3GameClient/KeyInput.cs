@@ -176,41 +176,41 @@ namespace T3GameClient
                         }
                     }
                     break;
-                // Follow view: the offset is rotated by the camera rotation each time. Because the
-                // whole accumulated vector is rotated again, it is rotated once per key press.
+                // Follow view: the offset is rotated by the camera rotation each time. Only the new
+                // key's offset is rotated, so earlier contributions are not rotated again.
                 case SmoothCameraAdvanced.CameraSight.Follow:
                     {
                         switch (cEvent)
                         {
                             case ECustomEvent.MoveLeft:
-                                this.DesiredDir.x += -1;
+                                this.DesiredDir.x = this.DesiredDir.x;
                                 this.DesiredDir.y = this.DesiredDir.y;
                                 this.DesiredDir.z = this.DesiredDir.z;
 
-                                DesiredDir = SmoothCameraAdvanced.CameraDir * DesiredDir;
+                                DesiredDir += SmoothCameraAdvanced.CameraDir * new Vector3(-1, 0, 0);
                                 break;
                             case ECustomEvent.MoveDown:
                                 this.DesiredDir.x = this.DesiredDir.x;
                                 this.DesiredDir.y = this.DesiredDir.y;
-                                this.DesiredDir.z += -1;
+                                this.DesiredDir.z = this.DesiredDir.z;
 
-                                DesiredDir = SmoothCameraAdvanced.CameraDir * DesiredDir;
+                                DesiredDir += SmoothCameraAdvanced.CameraDir * new Vector3(0, 0, -1);
 
                                 break;
                             case ECustomEvent.MoveRight:
-                                this.DesiredDir.x += 1;
+                                this.DesiredDir.x = this.DesiredDir.x;
                                 this.DesiredDir.y = this.DesiredDir.y;
                                 this.DesiredDir.z = this.DesiredDir.z;
 
-                                DesiredDir = SmoothCameraAdvanced.CameraDir * DesiredDir;
+                                DesiredDir += SmoothCameraAdvanced.CameraDir * new Vector3(1, 0, 0);
 
                                 break;
                             case ECustomEvent.MoveUp:
                                 this.DesiredDir.x = this.DesiredDir.x;
                                 this.DesiredDir.y = this.DesiredDir.y;
-                                this.DesiredDir.z += 1;
+                                this.DesiredDir.z = this.DesiredDir.z;
 
-                                DesiredDir = SmoothCameraAdvanced.CameraDir * DesiredDir;
+                                DesiredDir += SmoothCameraAdvanced.CameraDir * new Vector3(0, 0, 1);
 
                                 break;
                         }
