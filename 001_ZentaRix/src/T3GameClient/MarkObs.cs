@@ -69,7 +69,7 @@ namespace T3GameClient
         {
             // Objects are destroyed immediately so that a redraw in the same frame does not find
             // the old cubes still in place.
-            for (ushort i = 0; i != mCubeObject.Count; ++i)
+            for (int i = 0; i != mCubeObject.Count; ++i)
             {
                 NGUITools.DestroyImmediate(mCubeObject[i]);
             }
