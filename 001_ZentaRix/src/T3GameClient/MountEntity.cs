@@ -584,8 +584,8 @@ namespace T3GameClient
             EntityCL.mTmpStringBuffer.AppendFormat("{0}-{1}", mMountShowDfn.MeshName, mMountShowDfn.TextureName);
             mManagerKey = EntityCL.mTmpStringBuffer.ToString();
 
-            // This passes MeshName as the animation config, while BuildEntity passes AnimConfig.
-            mAnimationSheet = GetAnimationSheet(mMountShowDfn.MeshName, false);
+            // This passes AnimConfig as the animation config, as BuildEntity does.
+            mAnimationSheet = GetAnimationSheet(mMountShowDfn.AnimConfig, false);
 
             OnCharacterGenerate();
         }
