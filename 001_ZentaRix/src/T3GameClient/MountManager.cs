@@ -1858,7 +1858,7 @@ namespace T3GameClient
                 // Every rune whose slot index matches is replaced. If none matches, the new rune
                 // is appended below, so the list holds at most one entry per slot only if it held
                 // at most one before.
-                if (mountUnit.m_RuneList[i].m_SlotIndex == response.rune_slot)
+                if (mountUnit.m_RuneList[i] != null && mountUnit.m_RuneList[i].m_SlotIndex == response.rune_slot)
                 {
                     isReplace = true;
                     mountUnit.m_RuneList[i] = tmpUnit;

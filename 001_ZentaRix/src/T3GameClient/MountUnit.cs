@@ -455,7 +455,7 @@ namespace T3GameClient
 
 			for(int i= 0; i < m_RuneList.Count; ++i)
 			{
-				if (m_RuneList[i].m_SlotIndex == slotID)
+				if (m_RuneList[i] != null && m_RuneList[i].m_SlotIndex == slotID)
 					return m_RuneList[i];
 			}
 
@@ -473,8 +473,7 @@ namespace T3GameClient
 				if(m_RuneList[i].m_SlotIndex == slotId)
 				{
 					// The result is stored even if GenerateRuneUnit returns null. Later entries
-					// are skipped by the null check here, but FindRuneUnit reads m_SlotIndex with
-					// no null check.
+					// are skipped by the null check here, and FindRuneUnit skips null entries too.
 					m_RuneList[i] = MountManager.GenerateRuneUnit(msgItem, slotId);
 				}
 			}
@@ -482,7 +481,7 @@ namespace T3GameClient
 
 		public void SetRuneProperty(RuneUnit runeUnit)
 		{
-			if (m_RuneList == null || runeUnit == null || runeUnit.m_SlotIndex >= m_RuneList.Count)
+			if (m_RuneList == null || runeUnit == null)
 				return;
 
 			for(int i = 0; i < m_RuneList.Count; ++i)
