@@ -469,6 +469,7 @@ namespace T3GameClient
 		public UpdatChanges OnUpdateChanges;
 
         private long CastBeginTime;
+        private long CastEndTime;
 		public CastTypeObserver() { }
 
 		public override void Clear()
@@ -477,12 +478,13 @@ namespace T3GameClient
 		}
 
 		/// <summary>
-		/// Only the begin-time node is kept. Until Init runs, it stays 0, and Reset sets it back to
+		/// The begin-time and end-time nodes are kept. Until Init runs, they stay 0, and Reset sets them back to
 		/// 0.
 		/// </summary>
 		public void Init(long castBegin, long castEnd)
 		{
             CastBeginTime = castBegin;
+            CastEndTime = castEnd;
 		}
 
 		public override void Update(long node)
@@ -494,11 +496,12 @@ namespace T3GameClient
         private void InitCommon()
         {
             CastBeginTime = 0;
+            CastEndTime = 0;
         }
 
 
 		/// <summary>
-		/// Both times are read from the stored begin-time node and passed as unsigned, so a
+		/// The times are read from the stored begin-time and end-time nodes and passed as unsigned, so a
 		/// negative stored value such as -1 arrives as 4294967295.
 		/// </summary>
 		private void UpdateData(int castType)
@@ -506,7 +509,7 @@ namespace T3GameClient
 			if (OnUpdateChanges != null)
 			{
 				int beginTime = Singleton<DBRoot>.GetInstance().GetValue32(CastBeginTime);
-				int endTime = Singleton<DBRoot>.GetInstance().GetValue32(CastBeginTime);
+				int endTime = Singleton<DBRoot>.GetInstance().GetValue32(CastEndTime);
                 OnUpdateChanges((int)castType, (uint)beginTime, (uint)endTime);
 			}
 		}
