@@ -15,6 +15,7 @@ namespace T3GameClient
         private Vector3 dest;
         private float m_fElapsedTime;
         private bool isShowPath;
+        private bool isMapPosReached;
         private const float c_re_find_target_time = 1.0f;//重新识别周围目标的时间间隔
         private const float c_disappear_dis = 3.0f;//当距离目标点3米时箭头就消失
         private Vector3 tempPos;
@@ -217,7 +218,13 @@ namespace T3GameClient
                     }
 
                     //还处于隐藏指针的状态
-                    if (!isShowPath)
+                    bool lastUnreached = !isMapPosReached && mapInfo.mapIndex >= 1 && mapInfo.mapIndex <= maxCount;
+                    if (!isShowPath && lastUnreached)
+                    {
+                        dest = mapInfo.GetMapPos(mapInfo.mapIndex - 1);
+                        reFind = true;
+                    }
+                    else if (!isShowPath)
                     {
                         //起始地图点，关卡刚刚开始
                         if (mapInfo.mapIndex < maxCount)
@@ -225,10 +232,11 @@ namespace T3GameClient
                             dest = mapInfo.GetMapPos(mapInfo.mapIndex);
                             reFind = true;
                         }
-                        // The waypoint index moves forward each time the arrow is hidden when a
-                        // scan runs, so each hidden-to-shown cycle moves to the next waypoint.
+                        // The waypoint index moves forward when the arrow is hidden when a scan
+                        // runs and the current waypoint was reached, so the next waypoint is shown.
                         // After index N, the else-if shows waypoint N-1.
                         mapInfo.mapIndex++;
+                        isMapPosReached = false;
                     }
                     else if (mapInfo.mapIndex >= 1 && mapInfo.mapIndex <= maxCount)
                     {
@@ -249,6 +257,14 @@ namespace T3GameClient
             if (footArrowParticel != null && footArrowParticel.InstanceObject != null)
             {
                 tempPos = footArrowParticel.InstanceObject.transform.position;
+                // The current waypoint counts as reached once the player comes within the
+                // disappear distance of it, whatever the arrow points at.
+                if (mapInfo.mapPos != null && mapInfo.mapIndex >= 1 && mapInfo.mapIndex <= mapInfo.mapPos.Length)
+                {
+                    Vector3 lastPos = mapInfo.GetMapPos(mapInfo.mapIndex - 1);
+                    lastPos.y = tempPos.y;
+                    isMapPosReached |= Vector3.Distance(lastPos, tempPos) <= c_disappear_dis;
+                }
                 // Height is ignored, so the 3 m disappear check measures only horizontal distance.
                 dest.y = tempPos.y;
                 //离目标点接近3米距离就消失指针
