@@ -335,9 +335,9 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Keeps only candidates listed in the config, then cuts the list to nCount before sorting.
-        /// The kept units are the first nCount in source order, not the highest priorities. For
-        /// example, with 5 matches and nCount 3, the first 3 are kept and then ordered by priority.
+        /// Keeps only candidates listed in the config, sorts them by priority, then cuts the list
+        /// to nCount. The kept units are the nCount highest priorities. For example, with 5
+        /// matches and nCount 3, the 3 highest-priority units are kept, in priority order.
         /// </summary>
         public void GetAutoSelectMagicWeaponList(int nCount)
         {
@@ -362,6 +362,7 @@ namespace T3GameClient
                 autoList.Add(unit);
             }
 
+            autoList.Sort(AutoComparer);
             int nTotal = autoList.Count;
             if (nTotal > nCount)
             {
