@@ -788,7 +788,8 @@ namespace T3GameClient
             if (tmpSheet != null)
             {
                 mDefaultManagerKey = mManagerKey;
-                mManagerKey = string.Format("{0}-{1}", tmpSheet.mMeshName, tmpSheet.mColorName[0]);
+                mManagerKey = string.Format("{0}-{1}", tmpSheet.mMeshName,
+                    (tmpSheet.mColorName != null && tmpSheet.mColorName.Length > 0) ? tmpSheet.mColorName[0] : string.Empty);
                 this.mCharacterSpawn.SetManagerKey(mManagerKey);
             }
 
