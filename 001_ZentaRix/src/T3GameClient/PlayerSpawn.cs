@@ -239,11 +239,11 @@ namespace T3GameClient
             string textureResPath;
             string meshAssetName = ClientCommon.GetAssetFileNameForWildcard(partNameAsset, mRole, mSex);
 
-            // This logs the error and goes on, and the later assignment overwrites the old batch
-            // without releasing it.
+            // This logs the error and releases the old batch before a new one is created.
             if (PlayerSpawnBatch != null)
             {
                 Debug.LogError("Spawn batch create error...mark two ");
+                ClearBatch();
             }
             List<object> resList = new List<object>();
 
