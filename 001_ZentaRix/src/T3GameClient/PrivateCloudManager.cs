@@ -184,11 +184,18 @@ namespace T3GameClient
             WWWForm form = GetSecurityForm();
 
             MemoryStream ms = new MemoryStream();
-            // The system info is built twice, once to serialize and once to log, so the two
-            // snapshots are separate objects.
-            Serializer.Serialize(ms, GetSystemInfoPB());
-            Debug.Log(GenericXmlSerializer.WriteToXmlString(GetSystemInfoPB()));
-            form.AddBinaryData("system_info", ms.ToArray());
+            Serializer.Serialize(ms, priData);
+            form.AddField("device_private", WWW.EscapeURL(System.Text.Encoding.UTF8.GetString(ms.ToArray())));
+
+            if (withSystemInfo)
+            {
+                ms.SetLength(0);
+                // The system info is built twice, once to serialize and once to log, so the two
+                // snapshots are separate objects.
+                Serializer.Serialize(ms, GetSystemInfoPB());
+                Debug.Log(GenericXmlSerializer.WriteToXmlString(GetSystemInfoPB()));
+                form.AddBinaryData("system_info", ms.ToArray());
+            }
             ms.Close();
 
             string url = string.Format(CLOUD_DATA_UPLOAD_URL, Singleton<ServiceManager>.GetInstance().GetCouldDataAddr(),
