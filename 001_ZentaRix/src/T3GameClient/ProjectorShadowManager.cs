@@ -13,7 +13,7 @@ namespace T3GameClient
     {
         Dictionary<string, GameObject> mProjectorShadowEffect;
 
-        List<int> mTempGameobjectSlot;
+        List<KeyValuePair<int, string>> mTempGameobjectSlot;
 
         public ProjectorShadowManager()
         {
@@ -23,7 +23,7 @@ namespace T3GameClient
         public void OnInit()
         {
             mProjectorShadowEffect = new Dictionary<string, GameObject>();
-            mTempGameobjectSlot = new List<int>();
+            mTempGameobjectSlot = new List<KeyValuePair<int, string>>();
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace T3GameClient
                 batchLoader.CmpInsertElementToBatch(LoadComplete);
                 // Every uncached request adds its slot, including repeated requests for a name
                 // that is still loading, so one name can start several batch loads.
-                mTempGameobjectSlot.Add(slot);
+                mTempGameobjectSlot.Add(new KeyValuePair<int, string>(slot, shadowName));
             }
             if (shadowObj != null)
             {
@@ -86,17 +86,19 @@ namespace T3GameClient
                     UnityEngine.Object.DontDestroyOnLoad(shadowPrb);
                     mProjectorShadowEffect.Add((string)batch.batchParams[0], shadowPrb);
                 }
-                // All queued slots are notified with this batch's name, even slots that asked for
-                // another shadow. The list is then cleared.
-                for (int index = 0; index < mTempGameobjectSlot.Count; index++)
+                // Only the queued slots that asked for this batch's shadow are notified with its
+                // name and dequeued; slots waiting for another shadow stay queued.
+                string batchName = (string)batch.batchParams[0];
+                List<KeyValuePair<int, string>> doneSlots = mTempGameobjectSlot.FindAll(x => x.Value == batchName);
+                mTempGameobjectSlot.RemoveAll(x => x.Value == batchName);
+                for (int index = 0; index < doneSlots.Count; index++)
                 {
-                    CharacterEntity entity = EntityManager.GetInstance().GetEntity(mTempGameobjectSlot[index]) as CharacterEntity;
+                    CharacterEntity entity = EntityManager.GetInstance().GetEntity(doneSlots[index].Key) as CharacterEntity;
                     if (entity != null)
                     {
-                        entity.OnBlackShadow((string)batch.batchParams[0]);
+                        entity.OnBlackShadow(batchName);
                     }
                 }
-                mTempGameobjectSlot.Clear();
             }
         }
     }
