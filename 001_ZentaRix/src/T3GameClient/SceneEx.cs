@@ -321,18 +321,19 @@ namespace T3GameClient
             int count = mSceneData.mSceneData.Count;
             int find = 0;
             // This picks the data level that matches the quality, as 2 minus the quality level
-            // with a floor of 0. If none matches, the highest level seen is used as an index.
+            // with a floor of 0. If none matches, the entry with the highest level seen is used.
             int bestV = Math.Max(2 - (int)HardWareQuality.CurQualityLevel, 0);
             int maxV = 0;
+            int maxIdx = 0;
             for (; find < count;++find )
             {
-                maxV = Math.Max(maxV, (int)mSceneData.mSceneData[find].mLevel);
+                if ((int)mSceneData.mSceneData[find].mLevel > maxV) { maxV = (int)mSceneData.mSceneData[find].mLevel; maxIdx = find; }
                 if ((int)mSceneData.mSceneData[find].mLevel == bestV)
                     break;
 
             }
             if (find == count)
-                find = maxV;
+                find = maxIdx;
             mPreloadResources = AddWWWLoaderQueueToBatch(mSceneData.mSceneData[find].mPath, dependes, this.LoadSceneComplete, true, AssetPRI.DownloadPRI_High);
             //当加载出错的情况下不会删除这个值
             if (mPreloadResources != null)
