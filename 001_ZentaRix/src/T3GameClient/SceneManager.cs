@@ -899,8 +899,11 @@ namespace T3GameClient
 			HardWareQuality.SetTerrainQuality();
             HardWareQuality.SetCameraQuality();
 
-            // Not null-checked, unlike the same call in OnLoadSceneEnd.
-            Singleton<CustomManager>.GetInstance().CustomJoystickInput.easyTouch.SetMainCamera(Camera.main);
+            // Null-checked, like the same call in OnLoadSceneEnd.
+            if (Singleton<CustomManager>.GetInstance().CustomJoystickInput != null && Singleton<CustomManager>.GetInstance().CustomJoystickInput.easyTouch)
+            {
+                Singleton<CustomManager>.GetInstance().CustomJoystickInput.easyTouch.SetMainCamera(Camera.main);
+            }
         }
 
 		public void ChangeSceneObjectBoundSize()
