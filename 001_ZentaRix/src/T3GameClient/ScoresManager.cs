@@ -63,7 +63,8 @@ namespace T3GameClient
         {
             if (mScoresList != null)
             {
-                return mScoresList[(int)type].GetScoresInfo();
+                if ((int)type < mScoresList.Count)
+                    return mScoresList[(int)type].GetScoresInfo();
             }
             return null;
         }
