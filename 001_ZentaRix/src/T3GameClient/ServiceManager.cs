@@ -742,7 +742,7 @@ namespace T3GameClient
 				if (zoneList [i] == null) {
 					continue;
 				}
-				if (zoneList [i].ZoneId == (int)ServerZoneList.EZoneListType.ZL_TYPE_RECOMMEND) {
+				if (zoneList [i].ZoneType == (int)ServerZoneList.EZoneListType.ZL_TYPE_RECOMMEND) {
 					return i;
 				}
 			}
