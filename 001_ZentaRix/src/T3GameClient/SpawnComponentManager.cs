@@ -55,12 +55,14 @@ namespace T3GameClient
                 objList.RemoveAt(num - 1);
                 return obj;
             }
-            // The root holds at most one instance. Any existing one is destroyed before a new one
-            // is added, which leaves earlier rented but unreturned components destroyed.
+            // The root holds at most one instance. When it already has one, the new instance is
+            // added to a new child GameObject under the root.
             UnityEngine.Object component = mRootGameObject[type].GetComponent(type);
             if (component != null)
             {
-                UnityEngine.Object.DestroyImmediate(component);
+                GameObject holder = new GameObject();
+                holder.transform.parent = mRootGameObject[type].transform;
+                return holder.AddComponent(type);
             }
             component = mRootGameObject[type].AddComponent(type);
             return component;
