@@ -543,7 +543,7 @@ namespace T3GameClient
 
         public void UpdateZoneList(EZoneListType hideZoneType)
         {
-            for (int i = m_ZoneList.Count - 1; i > 0; --i)
+            for (int i = m_ZoneList.Count - 1; i >= 0; --i)
             {
                 ZoneInfo zone = m_ZoneList[i];
                 if (zone == null)
