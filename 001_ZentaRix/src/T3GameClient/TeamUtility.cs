@@ -327,6 +327,7 @@ namespace T3GameClient
             mLeaveDungeonAndAcceptOrder = false;
             VoidDelegate agree = new VoidDelegate(() =>
             {
+                mStartTipConfirmCountDown = false;
                 ChangeTeamAITipState(false);
                 if (IsCurSceneSupportTeamAI())
                 {
@@ -344,6 +345,7 @@ namespace T3GameClient
 
             VoidDelegate disagree = new VoidDelegate(() =>
                 {
+                    mStartTipConfirmCountDown = false;
                     TeamAIController.GetInstance().HandleTeamAIConfirmInfo(false);
                 }
                 );
