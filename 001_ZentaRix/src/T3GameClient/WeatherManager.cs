@@ -97,7 +97,10 @@ namespace T3GameClient
                         weatherStopEvent.SetTimeLapse(time);
                     }
 
-                    weatherParticle.Play();
+                    if (weatherParticle != null)
+                    {
+                        weatherParticle.Play();
+                    }
                   
                 }
 
@@ -123,8 +126,8 @@ namespace T3GameClient
                 weatherParticle.InstanceObject.transform.parent = Camera.main.transform;
                 weatherParticle.InstanceObject.transform.localPosition = Vector3.zero;
                 weatherParticle.InstanceObject.transform.localRotation = Quaternion.identity;
+                weatherParticle.Play();
             }
-            weatherParticle.Play();
         }
 
         public void OnWeatherStop(ClientEvent eve)
