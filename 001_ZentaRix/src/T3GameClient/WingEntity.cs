@@ -279,6 +279,8 @@ namespace T3GameClient
             UnAttachWeapon();
             mSheet = null;
             mAttachObjectAnim = null;
+            mGameObjectSpawn.LoadCompleteEvent -= LoadWeaponResourceComplete;
+            mGameObjectSpawn.Reset();
             // Listeners are told only on a refresh, so EquipCharacter's internal unequip does not
             // fire an extra event.
             if (isRefresh)
