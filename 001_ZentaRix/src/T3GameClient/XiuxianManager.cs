@@ -584,8 +584,8 @@ namespace T3GameClient{
             }
             else if (pbp.funcMode == 3 || pbp.funcMode == 4)                           //比
             {
-                // Ratio bonus shown multiplied by 100.
-                proStr = string.Format("{0} +{1}",Singleton<BellaZo.AdditionalPropertySheetManager>.GetInstance().GetNameByID(pbp.funcType), pbp.value * 100);
+                // Ratio bonus stored in hundredths, shown divided by 100.
+                proStr = string.Format("{0} +{1}",Singleton<BellaZo.AdditionalPropertySheetManager>.GetInstance().GetNameByID(pbp.funcType), (int)(pbp.value / 100f));
             }
             return proStr;
         }
