@@ -270,7 +270,7 @@ namespace T3TipsManager
                     TipsCacheManager tlcm = new TipsCacheManager();
                     for (int j = 0; j < xmlrankNodeList.Count; j++)
                     {
-                        XmlElement xmlrank = (XmlElement)xmlrankNodeList.Item(j);
+                        XmlElement xmlrank = xmlrankNodeList.Item(j) as XmlElement;
                         if (xmlrank == null)
                         {
                             continue;
@@ -317,7 +317,7 @@ namespace T3TipsManager
 
             for (int i = 0; i < xmlgenTipNodeLst.Count; i++)
             {
-                XmlElement xmlgenTip = (XmlElement)xmlgenTipNodeLst.Item(i);
+                XmlElement xmlgenTip = xmlgenTipNodeLst.Item(i) as XmlElement;
                 if (xmlgenTip == null)
                 {
                     continue;
