@@ -178,7 +178,7 @@ class MultiMatchItem : UIListItem
         {
             difValue = ActivityManager.GetInstance().GetDiffValueContainDungeon(CMultipPlayerActivityPanel.Select_DungeonId);
         }
-        if (difValue == -1)
+        if (difValue == -1 || entrySheet != entrySheetContainDungeon)
         {
             difValue = ActivityManager.GetInstance().GetNearDif(entrySheet);
         }

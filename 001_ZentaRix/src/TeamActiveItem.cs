@@ -179,7 +179,7 @@ class TeamActiveItem : UIListItem
     {
         int tempDiffVal = -1;
         ActivityEntrySheet sheet = ActivityManager.GetInstance().GetActivitySheetContainDungeon(CMultipPlayerActivityPanel.Select_DungeonId, out tempDiffVal);
-        if (tempDiffVal == -1)
+        if (tempDiffVal == -1 || sheet != entrySheet)
             tempDiffVal = ActivityManager.GetInstance().GetNearDif(entrySheet);
         return tempDiffVal;
     }
