@@ -70,7 +70,7 @@ public class CountryMapItem : MonoBehaviour
     {
         // mCfg can come back null for an index with no config, and WhereGoClick checks for that.
         mCfg = Singleton<MapMarkManager>.GetInstance().GetCountryCfg(mIndex);
-        if (mNameLabel != null)
+        if (mNameLabel != null && mCfg != null)
         {
             mNameLabel.text = mCfg.m_name;
         }
