@@ -268,6 +268,11 @@ public class UIAreaMapMarkInfo : MonoBehaviour
     /// </summary>
     protected void AtlasLoadComplete(WWWLoaderBatch NullPointer)
     {
+        if (mInfo == null)
+        {
+            return;
+        }
+
         SetSprite(iconSprite, mInfo.atlasName, mInfo.spriteName);
     }
 
