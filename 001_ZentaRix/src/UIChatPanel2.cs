@@ -486,8 +486,8 @@ internal class UIChatPanel2 : GameUIPanelBase
             if (chatInfo.content.IndexOf(child) > 0)
             {
                 chatInfo.content = refString;
-                // richlabel holds line0Rich, the text label, and not the voice label shown for
-                // voice entries.
+                // richlabel holds the label shown for the entry, the voice label for voice
+                // entries.
                 chatInfo.richlabel.text = refString;
                 return;
             }
@@ -708,6 +708,7 @@ internal class UIChatPanel2 : GameUIPanelBase
         }
         
         // The old items are removed before the coroutine rebuilds the list for the new channel.
+        StopAllCoroutines();
         ClearChat();
         StartCoroutine(CoroutineShow());
     }
@@ -1221,7 +1222,7 @@ internal class UIChatPanel2 : GameUIPanelBase
         // height plus the configured spacing. Example: a bubble 60 high with spacing 10 moves the
         // next entry from 0 to -70.
         mChatPosition -= chatHei + xyjClient.Setting.ChatItemInterval;
-        UIChatInfo item = new UIChatInfo(msgType, name, content, line0Rich, headicon);
+        UIChatInfo item = new UIChatInfo(msgType, name, content, content2, headicon);
         mUIChatInfoList.Add(item);
     }
 
