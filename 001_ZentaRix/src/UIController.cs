@@ -172,13 +172,20 @@ class UIController : Singleton<UIController>
             m_WindowStates[i] = pbMsgUIOpenInfo.ui_state[i];
         }
 
+        bool bChanged = false;
         for (int i = 0; i < c_WindowCount; i++)
         {
             if (oldStates[i] != m_WindowStates[i])
             {
                 OnUIChanged(i, oldStates[i], m_WindowStates[i]);
+                bChanged = true;
             }
         }
+
+        // Cleared once every changed segment has been announced, so later notifications raise
+        // GEGuideExBegin as well.
+        if (mIsFirstUpdate && bChanged)
+            mIsFirstUpdate = false;
 
         // The story and guide lists are replaced wholesale by each notice, not merged.
         m_StoryStateList.Clear();
@@ -237,11 +244,6 @@ class UIController : Singleton<UIController>
                 NotifyChange((Common.Window)(segment * 64 + i));
             }
         }
-
-        // Cleared once the first changed segment has been announced, so later notifications raise
-        // GEGuideExBegin as well.
-        if (mIsFirstUpdate)
-            mIsFirstUpdate = false;
     }
 
     void NotifyChange(Common.Window window)
