@@ -173,6 +173,7 @@ public class UIDragableIcon : UIIconBase
         }
         // The dragged icon moves into draggedIconCopy so OnItemDrop on the target icon can still
         // read it after the drag ends.
+        draggedIconCopy = null;
         if (draggedIcon != null)
         {
             draggedIconCopy = draggedIcon;
