@@ -304,9 +304,9 @@ internal class UIEnemyHead : GameUIPanelBase
              ScoresInfo retScore = scoresManager.GetScoresInfo(Common.ScoresType.HP);
              cur = retScore.Current;
              max = retScore.Max;
-             // A zero current or max leaves the bar untouched. This avoids dividing by zero, and
-             // it also means a bar never visibly drops to 0. For example, 30 of 120 HP shows 0.25.
-             if (cur == 0 || max == 0)
+             // A zero max leaves the bar untouched, which avoids dividing by zero. For example,
+             // 30 of 120 HP shows 0.25.
+             if (max == 0)
                 return;
                 // For slot 0 the bar side follows mIsLeftSide directly.
                 if (PvPManager.GetInstance().mIsLeftSide)
@@ -328,7 +328,7 @@ internal class UIEnemyHead : GameUIPanelBase
                     return;
                 cur = entityAttacher.GetBars().mCurHP;
                 max = entityAttacher.GetBars().mMaxHP;
-                if (cur == 0 || max == 0)
+                if (max == 0)
                     return;
                 // The branch is inverted here because this slot is the opponent, who sits on the
                 // side opposite the local player.
@@ -347,7 +347,7 @@ internal class UIEnemyHead : GameUIPanelBase
     }
 
     /// <summary>
-    /// Same slot rules and zero handling as UpdateHpBar, applied to MP and the MP bars.
+    /// Same slot rules as UpdateHpBar, applied to MP and the MP bars.
     /// </summary>
     private void UpdateMpBar(byte slotId)
 	{
