@@ -121,8 +121,12 @@ class UIFestivalActivity : TempPanelBase
                         DebugLog.LogException(ex.Message.ToString());
                     }
 
-                    // Index is not range-checked; a value at or past the number of visible tabs
-                    // throws here or in RefreshTabContent.
+                    // An index outside the visible tabs falls back to the first tab.
+                    if (index < 0 || index >= mFestivalTabItemList.Count)
+                    {
+                        SelectFirstItem();
+                        return;
+                    }
                     if (mFestivalTabItemList.Count > 0 && mFestivalTabItemList[index] != null)
                     {
                         ExUITab tmpTabItem = mFestivalTabItemList[index].GetComponent<ExUITab>();
