@@ -245,6 +245,10 @@ class UIFriendItem : UIListItem
                     string camp_icon = string.Format("zhenying{0}", mlist[mIndex].char_base.char_camp);
                     m_camp.spriteName = camp_icon;
                 }
+                else if (null != m_camp)
+                {
+                    m_camp.gameObject.SetActive(false);
+                }
             }
         }
     }
