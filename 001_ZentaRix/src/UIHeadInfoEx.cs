@@ -250,7 +250,7 @@ public class UIHeadInfoEx : MonoBehaviour
     {
         if (PlayerPrefs.GetString("SS.BLOODBARVISIBLE") == true.ToString())
         {
-            ShowBloodBar(false);
+            ShowBloodBar(true);
             return;
         }
 
