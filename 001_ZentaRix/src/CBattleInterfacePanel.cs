@@ -685,10 +685,6 @@ public class CBattleInterfacePanel : GameUIPanelBase
 
     private void LeaveDun()
     {
-        if (DungeonManager.GetInstance().GetDunType() == TDungeonType.Meet)
-        {
-            return;
-        }
         DungeonManager.GetInstance().LeaveDungeon();
     }
 
@@ -886,8 +882,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
 
     private void OnLeaveClick()
     {
-        // "Meet" dungeons ask for confirmation, but LeaveDun returns early for that type, so
-        // confirming there does not leave.
+        // "Meet" dungeons ask for confirmation with their own text; confirming leaves as for others.
         if (DungeonManager.GetInstance().GetDunType() == TDungeonType.Meet)
         {
             AffrimManager.GetInstance().ShowAffrimWindow(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Leave_Meet_Dungeon"), new VoidDelegate(this.LeaveDun), null, TConsumeFunction.None);

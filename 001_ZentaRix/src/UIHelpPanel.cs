@@ -95,10 +95,11 @@ public class UIHelpPanel : GameUIPanelBase
 
     private void LeaveDun()
     {
-        // When the Meet type is confirmed, nothing is done. LeaveDungeon is called only for other
+        // LeaveDungeon is called once the leave is confirmed, for the Meet type and for other
         // dungeon types.
         if (T3GameClient.Singleton<T3GameClient.DungeonManager>.GetInstance().GetDunType() == Common.TDungeonType.Meet)
         {
+            T3GameClient.Singleton<T3GameClient.DungeonManager>.GetInstance().LeaveDungeon();
         }
         else
         {
