@@ -159,11 +159,11 @@ public class UIItemSelect : GameUIPanelBase
 		}
 
 		List<INVENTORY.TInvLocation> ret = new List<INVENTORY.TInvLocation>();
-		// Assumes the list holds no more than MAX_ITEM_NUMBER entries, since mItemSelectState has
+		// Entries at or past MAX_ITEM_NUMBER are never selected, since mItemSelectState has
 		// that fixed length.
 		for ( int i= 0 , max = items.Count; i < max ; ++ i )
 		{
-			if ( !mItemSelectState[i] )
+			if ( i >= MAX_ITEM_NUMBER || !mItemSelectState[i] )
 			{
 				continue;
 			}
@@ -760,6 +760,10 @@ public class UIItemSelect : GameUIPanelBase
 		for ( int i = 0 ; i < MAX_ITEM_NUMBER; ++ i )
 		{
 			mItemSelectState[i] = false; 
+		}
+		if ( mSelectQueue != null )
+		{
+			mSelectQueue.Clear();
 		}
 
 		if ( mPageInfo != null )
