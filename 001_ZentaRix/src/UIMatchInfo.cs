@@ -108,12 +108,10 @@ class UIMatchInfo : EXUIListItemTest
                 m_MatchBtn.gameObject.SetActive(false);
             if (null != m_Time)
             {
-                // Only minutes and seconds are compared, so the elapsed time wraps each hour.
-                // Start 10:59:50 and now 11:00:10 give 0*60+10-59*60-50 = -3580, and Abs turns
-                // that into 3580.
+                // Elapsed time is the full difference between now and the match start.
                 DateTime start = ClientTime.GetDataTime((uint)Singleton<TeamManager>.GetInstance().GetMatchTime(m_sheetId));
                 DateTime now = ClientTime.GetCurDataTime();
-                int Secnod = now.Minute * 60 + now.Second - start.Minute * 60 - start.Second;
+                int Secnod = (int)(now - start).TotalSeconds;
                 if (Secnod <= 0)
                     Secnod = System.Math.Abs(Secnod);
                 // Counts up from Secnod once per second on client time. FlushCountDown redraws the
