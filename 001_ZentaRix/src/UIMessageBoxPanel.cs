@@ -73,6 +73,7 @@ public class UIMessageBoxPanel : GameUIPanelBase
             param.TryGetValue("type", out str3);
             Int32.TryParse(str1, out buttonCount);
             Int32.TryParse(str2, out time);
+            Int32.TryParse(str3, out uiType);
 
             // A count of 1 uses the single button b1 for OK; 2 shows group lv1 with b2 as OK and
             // b3 as Cancel. Other counts leave the buttons as they were.
