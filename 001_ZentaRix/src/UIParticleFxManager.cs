@@ -99,7 +99,7 @@ public class ProjectileUIFx : System.IDisposable, IPooledObjSupporter
         // StartDelay shifts only StartTime. OnUpdate waits until Time.time reaches StartTime.
         StartTime = Time.time + StartDelay;
 
-        EndTime = Time.time + (EndPos - StartPos).sqrMagnitude / FlySpeed;
+        EndTime = StartTime + (EndPos - StartPos).magnitude / FlySpeed;
 
         Fx = Singleton<FxManager>.GetInstance().CreateParticleInstance(FXName, StartPos, 10);
 
@@ -144,7 +144,10 @@ public class ProjectileUIFx : System.IDisposable, IPooledObjSupporter
         // The end node is read again every frame, so the projectile follows a UI element that
         // moves during flight.
         GameObject endNode = GameUIManager.instance.GetUINodeByName(EndWindowName, EndUINodeName);
-        EndPos = endNode.transform.position + EndOffset;
+        if (endNode != null)
+        {
+            EndPos = endNode.transform.position + EndOffset;
+        }
 
         Vector3 deltaDis = EndPos - StartPos;
         double totalTime = EndTime - StartTime;
@@ -252,6 +255,10 @@ public class AttachedUIFX : System.IDisposable, IPooledObjSupporter
                 // The particle is placed one unit lower in z than the node it sits on.
                 instancePos.z = attachedUINode.gameObject.transform.position.z - 1f;
                 Fx = Singleton<FxManager>.GetInstance().CreateParticleInstance(FxName, instancePos, 10);
+                if (Fx == null)
+                {
+                    return false;
+                }
                 StartTime = Time.time;
                 int uiLayer = LayerMask.NameToLayer("UI");
                 if (Fx.GetLayer() != uiLayer)
