@@ -72,6 +72,8 @@ internal class UIPlayerInfo : UIListItem
         {
             if (mIndex < selfCampReward.member_infos.Count && selfCampReward.member_infos[mIndex] != null)
             {
+                if (MyObj != null)
+                    MyObj.SetActive(true);
                 if (MyName != null)
                     MyName.text = selfCampReward.member_infos[mIndex].member_name;
                 if (MyRed != null)
@@ -84,6 +86,8 @@ internal class UIPlayerInfo : UIListItem
 
             if (mIndex < rivalryCampReward.member_infos.Count && rivalryCampReward.member_infos[mIndex] != null)
             {
+                if (OtObj != null)
+                    OtObj.SetActive(true);
                 if (OtName != null)
                     OtName.text = rivalryCampReward.member_infos[mIndex].member_name;
                 if (OtRed != null)
