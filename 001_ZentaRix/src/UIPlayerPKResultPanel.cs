@@ -16,6 +16,7 @@ public class UIPlayerPKResultPanel : GameUIPanelBase
     private UISprite c_SpriteTitle1;
     private UISprite c_SpriteTitle2;
     private UISprite c_SpriteTitle3;
+    private string c_SpriteTitleName;
 
     /// <summary>
     /// 您被XXX所败!
@@ -32,6 +33,7 @@ public class UIPlayerPKResultPanel : GameUIPanelBase
         GameObject winGob = ObjectCommon.GetChild(gameObject, "Anchor/Window", false);
 
         c_SpriteTitle = ObjectCommon.GetChildUISprite(winGob, "Img0");
+        c_SpriteTitleName = null != c_SpriteTitle ? c_SpriteTitle.spriteName : null;
         c_SpriteTitle1 = ObjectCommon.GetChildUISprite(winGob, "Img1");
         c_SpriteTitle2 = ObjectCommon.GetChildUISprite(winGob, "Img2");
         c_SpriteTitle3 = ObjectCommon.GetChildUISprite(winGob, "Img3");
@@ -82,6 +84,7 @@ public class UIPlayerPKResultPanel : GameUIPanelBase
         switch ((Common.PvPResult)PvPManager.GetInstance().pkResult)
         {
             case Common.PvPResult.Win:
+                c_SpriteTitle.spriteName = c_SpriteTitleName;
                 c_SpriteTitle.gameObject.SetActive(true);
                 c_SpriteTitle1.gameObject.SetActive(true);
                 c_SpriteTitle2.gameObject.SetActive(false);
