@@ -399,6 +399,12 @@ internal class UIQuestPanel : GameUIPanelBase
                         mTabBianjing.pressed = true;
                     break;
                 }
+            case TTabMission.enActive:
+                {
+                    if (mTabActive != null)
+                        mTabActive.pressed = true;
+                    break;
+                }
             default:
                 {
                     break;
