@@ -644,7 +644,7 @@ public class UIResourceManager : MonoBehaviour
                 for (int i = 0; i < removeList.Count; ++i)
                 {
                     string name = removeList[i];
-                    if (string.IsNullOrEmpty(name))
+                    if (!string.IsNullOrEmpty(name))
                     {
                         mRemoveAtlasInfoMap.Remove(name);
                     }
