@@ -407,11 +407,10 @@ public class RuneTipsExPanel : GameUIPanelBase
 			
 			for(int i = mBtnList.Count; i < nCoumnt; i++)
 			{
-				if(string.IsNullOrEmpty(buttonConf[i]))
-					continue;
+				bool bEmpty = string.IsNullOrEmpty(buttonConf[i]);
 
 				GameObject go = GameObject.Instantiate(m_TipButtonTemp) as GameObject;
-				go.SetActive(true);
+				go.SetActive(!bEmpty);
 				go.name = string.Format("btn{0}", i);
 				go.transform.parent = m_TipButtonList.transform;
 				go.transform.localScale = Vector3.one;  
@@ -420,10 +419,11 @@ public class RuneTipsExPanel : GameUIPanelBase
 				
 				TipButton temp = new TipButton();
 				temp.Init(go);
-				temp.SetInfo(buttonConf[i], i, new TipButton.HandleOnClicked(OnBtnClicked));
+				if(!bEmpty)
+					temp.SetInfo(buttonConf[i], i, new TipButton.HandleOnClicked(OnBtnClicked));
 				
-				// An entry skipped as empty is never added, so later slots shift down in mBtnList
-				// while keeping their buttonConf index for SetInfo.
+				// An empty entry still gets a hidden button, so mBtnList slots stay aligned with
+				// their buttonConf index.
 				mBtnList.Add(temp);
 			}
 		}
