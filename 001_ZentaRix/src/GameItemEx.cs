@@ -624,10 +624,8 @@ public class GameItemEx
 
     private bool AppendBKGDescriptionToolTip(ref StringBuilderEx strBuilder)
     {
-        if (mBaseItem != null && !string.IsNullOrEmpty(mBaseItem.itemDescription))
+        if (mBaseItem != null && !string.IsNullOrEmpty(mBaseItem.GetItemBackGroundDescription()))
         {
-            // This checks the plain description but prints the background description, so the
-            // block shows only when the item also has a plain description.
             strBuilder.AppendFormat(tpStyleStrDes, mBaseItem.GetItemBackGroundDescription());
             return true;
         }

@@ -318,11 +318,11 @@ public class UISheetItem : UIDragableIcon {
     }
 
     /// <summary>
-    /// The check is made on itemDescription, but the text written is the background description. A
-    /// sheet without a description never shows its background text.
+    /// The check is made on the background description, which is also the text written. A
+    /// sheet without background text writes nothing and returns false.
     /// </summary>
     private bool AppendBKGDescriptionToolTip(ref System.Text.StringBuilderEx strBuilder) {
-        if (mItemSheet != null && !string.IsNullOrEmpty(mItemSheet.itemDescription)) {
+        if (mItemSheet != null && !string.IsNullOrEmpty(mItemSheet.GetItemBackGroundDescription())) {
             strBuilder.AppendFormat(GameItemEx.tpStyleStrDes, mItemSheet.GetItemBackGroundDescription());
             return true;
         }
