@@ -128,9 +128,10 @@ public class UITeamMemberNode : MonoBehaviour
             mIconBg.gameObject.SetActive(true);
         }
         
-        // IsLeader reads mData, which still holds the previous member at this point, so the flag
-        // can lag by one refresh when a different member moves into this slot.
-        bool bIsLeader = IsLeader();
+        // mData still holds the previous member at this point, so the leader check uses the new
+        // member data directly.
+        CTeamMemberDataEx leader = Singleton<TeamManager>.GetInstance().GetTeamMember(Singleton<TeamManager>.GetInstance().GetLeaderIndex());
+        bool bIsLeader = Singleton<TeamManager>.GetInstance().IsInTeam() && leader != null && leader.FullId == data.FullId;
         if (mFlag != null)
         {
             mFlag.gameObject.SetActive(bIsLeader);
