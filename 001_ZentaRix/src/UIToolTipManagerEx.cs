@@ -447,7 +447,7 @@ public class UIToolTipManagerEx : T3GameClient.Singleton<UIToolTipManagerEx>
             {
                 string strName = TipPlaceTable[i];
                 if (strName == strType)
-                    return (TTipPlaceType)i;
+                    return strName == "Other" ? TTipPlaceType.enOther : (TTipPlaceType)i;
             }
             return TTipPlaceType.enNB;
         }
@@ -934,8 +934,8 @@ public class UIToolTipManagerEx : T3GameClient.Singleton<UIToolTipManagerEx>
         if (String.IsNullOrEmpty(strTipPlace))
             return false;
         // A place name becomes an array index through CTipConfig.FromString. Unknown names map to
-        // enNB (257) and are rejected by the bounds check. "Other" maps to 4, which is not the
-        // enum's enOther value of 256.
+        // enNB (257) and are rejected by the bounds check. "Other" maps to the enum's enOther
+        // value of 256.
         int placeIndex = (int)CTipConfig.FromString(strTipPlace);
         if (placeIndex < 0 || placeIndex >= mTipConfigList.Length)
             return false;
@@ -1020,7 +1020,7 @@ public class UIToolTipManagerEx : T3GameClient.Singleton<UIToolTipManagerEx>
         // previous configuration rather than adding to it.
         mBtnCSSList = new List<CTipBtnCSS>();
         // The array has enNB (257) slots so that any place value below 257 can index it directly.
-        // Only the indices FromString can produce, 0 to 4, are ever filled.
+        // Only the indices FromString can produce, 0 to 3 and 256, are ever filled.
         mTipConfigList = new CTipConfig[(int)TTipPlaceType.enNB];
         mItemUseConfigList = new CUseConfigList();
 
