@@ -2291,7 +2291,7 @@ public class UIToolTipPanel : GameUIPanelBase
     /// <summary>
     /// For runes, appends a rune experience line after a blank line. If runeExp is still 0 after
     /// the lookup, only the plain description is shown, with no "0" line. The appended number is
-    /// looked up again from the sheet, not taken from runeExp.
+    /// the resulting runeExp value.
     /// </summary>
     private void SetObjectDesc(ItemSheet itemSheet, uint runeExp = 0u)
     {
@@ -2309,7 +2309,7 @@ public class UIToolTipPanel : GameUIPanelBase
                     m_ObjectDesc.text = stringBuilder.ToString();
                     return;
                 }
-                stringBuilder.Append("\n\n" + StringManagerParser.instance().GetStaticStringVal("RuneExp") + Singleton<UIToolTipManagerEx>.GetInstance().GetRuneExp(itemSheet));
+                stringBuilder.Append("\n\n" + StringManagerParser.instance().GetStaticStringVal("RuneExp") + runeExp);
             }
             m_ObjectDesc.text = stringBuilder.ToString();
         }
@@ -4691,7 +4691,7 @@ public class UIToolTipPanel : GameUIPanelBase
         else if (mShowTipsType == ShowTipsType.STT_CheckPlayer)
         {
             PBMsgItem msgItem = mHandleParam as PBMsgItem;
-            if (msgItem != null)
+            if (msgItem != null && msgItem.slot_info != null)
             {
                 ItemSheet msgSheet = Singleton<SheetManager>.GetInstance().GetSheetByID(msgItem.slot_info.sheet_id) as ItemSheet;
                 if (msgSheet != null && (msgSheet.m_ItemType == TItemType.LtArm || msgSheet.m_ItemType == TItemType.MiArm || msgSheet.m_ItemType == TItemType.HeArm || msgSheet.m_ItemType == TItemType.Fashion_Raiment))
@@ -4707,6 +4707,29 @@ public class UIToolTipPanel : GameUIPanelBase
         }
         else
         {
+            if (mShowTipsType == ShowTipsType.STT_Obtain || mShowTipsType == ShowTipsType.STT_LocationObtain)
+            {
+                ItemSheet obtainSheet = mHandleParam as ItemSheet;
+                INVENTORY.TInvLocation obtainLoc = mHandleParam as INVENTORY.TInvLocation;
+                if (obtainLoc != null)
+                {
+                    GameItemSlot obtainSlot = Singleton<PlayerInvManager>.GetInstance().GetItem(obtainLoc);
+                    if (obtainSlot != null)
+                    {
+                        obtainSheet = obtainSlot.GetSheet();
+                    }
+                }
+                if (obtainSheet != null && (obtainSheet.m_ItemType == TItemType.Fashion_Raiment || (mShowTipsType == ShowTipsType.STT_LocationObtain && (obtainSheet.m_ItemType == TItemType.LtArm || obtainSheet.m_ItemType == TItemType.MiArm || obtainSheet.m_ItemType == TItemType.HeArm))))
+                {
+                    List<ERole> obtainReqList = obtainSheet.GetRolReqList();
+                    if (obtainReqList != null && obtainReqList.Count > 0)
+                    {
+                        Singleton<CommonTipsManager>.GetInstance().ClearCharacter();
+                        Singleton<ClientEventManager>.GetInstance().AddEvent(Common.GameEventID.GEOpenAvatar);
+                    }
+                }
+                return;
+            }
             if (mShowTipsType != ShowTipsType.STT_ItemSheet)
             {
                 return;
