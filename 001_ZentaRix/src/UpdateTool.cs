@@ -239,6 +239,7 @@ public class UpdateTool : MonoBehaviour
                     //sd卡不够了
                     string message = StringManagerParser.instance().GetCClauseStr("SYSTEM_SPACENOTENOUGH");
                     SystemMessageBox.MessageErrorBox(message, "title", "ok");
+                    yield break;
                 }
             }
 
@@ -247,6 +248,10 @@ public class UpdateTool : MonoBehaviour
         catch (System.Exception ex)
         {
             Debug.LogError("url = " + url + ", filePath = " + filePath + ",  " + ex.ToString());
+            string strTitle = StringManagerParser.instance().GetCClauseStr("SYSTEM_NETWORKERROR");
+            string strMsg = StringManagerParser.instance().GetCClauseStr("UPDATE_ERROR");
+            string strExit = StringManagerParser.instance().GetCClauseStr("SYSTEM_EXIT");
+            SystemMessageBox.ShowCancel(strTitle, strMsg, strExit);
         }
     }
 
@@ -490,7 +495,19 @@ public class UpdateTool : MonoBehaviour
                 if (updateposition != mToltalSize)
                 {
                     //连接断开
-                    yield return 0;
+                    hwrp.Close();
+                    if (mHttpDownLoadCount++ < mHttpDownLoadRepat)
+                    {
+                        StartCoroutine(HttpDownLoad(url));
+                    }
+                    else
+                    {
+                        string strTitle = StringManagerParser.instance().GetCClauseStr("SYSTEM_NETWORKERROR");
+                        string strMsg = StringManagerParser.instance().GetCClauseStr("UPDATE_ERROR");
+                        string strExit = StringManagerParser.instance().GetCClauseStr("SYSTEM_EXIT");
+                        SystemMessageBox.ShowCancel(strTitle, strMsg, strExit);
+                    }
+                    yield break;
                 }
                 else
                 {
