@@ -381,7 +381,7 @@ public class VItemManager : Singleton<VItemManager>
             case TConsumeType.ZhenQi:
                 if (limitPlayer != null)
                 {
-                    nFortune = Singleton<Riches>.GetInstance().GetRiches(TRichesType.LingQi);
+                    nFortune = (int)limitPlayer.GetZhenQiValue();
                 }
                 else
                 {
