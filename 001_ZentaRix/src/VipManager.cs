@@ -314,7 +314,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
     }
     public int GetVipExpByLvl(int lvl)
     {
-        if (lvl < 0 || lvl >= mVipExp.Length)
+        if (mVipExp == null || lvl < 0 || lvl >= mVipExp.Length)
         {
             return 0;
         }
@@ -326,7 +326,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
     /// </summary>
     public int GetVipRealExpByLvl(int lvl)
     {
-        if (lvl <= 0 || lvl >= mVipExp.Length)
+        if (mVipExp == null || lvl <= 0 || lvl >= mVipExp.Length)
         {
             return 0;
         }
