@@ -50,9 +50,9 @@ public class WelfarePanel : TempPanelBase
 
         for (int i = 0; i < mWelfare.Count; i++)
         {
-            // Items are added but never filled here, so each item keeps the defaults set in its
-            // Init.
+            // Each item is added and then filled with its welfare entry.
             UIWelfareItem welfarItem = mWelfareList.AddElmToList<UIWelfareItem>();
+            welfarItem.Fill(mWelfare[i]);
         }
     }
 }
