@@ -620,8 +620,16 @@ public class WorldLevelPanel : GameUIPanelBase
         int count = m_WorldLevelNameList.dataCount;
         int maxCnt = Singleton<WorldLevelManager>.GetInstance().GetCurWorldLevelMaxCnt();
         // The tabs are rebuilt only when the unlocked count changes. An unchanged count keeps the
-        // existing tabs and their selection.
-        if (count == maxCnt) return;
+        // existing tabs and moves the highlight and player list to the stored selection.
+        if (count == maxCnt)
+        {
+            if (count > 0)
+            {
+                this.m_WorldLevelNameList.SetSelectByIndex(Singleton<WorldLevelManager>.GetInstance().SelectIndex);
+                FlushWorldLevelPlayerList(null);
+            }
+            return;
+        }
 
         count = maxCnt;
 
