@@ -691,6 +691,11 @@ class XiuxianPanel : GameUIPanelBase
                 m_PropertyUpLabel.text = StringManagerParser.instance().GetStaticStringVal("XiuxianLevelUpEnough");
             }
 
+            if (m_SingleChannelSlider != null)
+            {
+                m_SingleChannelSlider.value = (float)curjd / XiuXianMaxNum;
+            }
+
             return;
         }
 
