@@ -49,6 +49,7 @@ namespace ZenraLix
             byte[] buf = _Message.BufferToFill(msgLength);
             from.SerialBuffer(ref buf, 4, msgLength);
             _Message.Invert();
+            _MessageLength = msgLength;
         }
 
         public override void Reset()
