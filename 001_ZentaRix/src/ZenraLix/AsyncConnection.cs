@@ -185,8 +185,10 @@ namespace ZenraLix
                 _Socket.ConnectAsync(_EventArgConnect);
                 return true;
             } catch (Exception) {
-                if (quiet)
+                if (quiet) {
+                    _NetState = NetState.State_ConnectFailed;
                     return false;
+                }
                 InformDisconnected(NetState.State_ConnectFailed);
                 return false;
             }
