@@ -130,10 +130,13 @@ namespace ZenraLix
                     bool success = result.AsyncWaitHandle.WaitOne(DEFAULT_TIMEOUT, false);
                     Debug.Log("connect confirm by jdoe" + DateTime.Now.ToLongTimeString());
 
-                    _Socket.EndConnect(result);
+                    if (success)
+                    {
+                        _Socket.EndConnect(result);
+                    }
                     result.AsyncWaitHandle.Close();
                     result = null;
-                    _Socket.Blocking = false;
+                    _Socket.Blocking = true;
 
                     if(success)
                     {
@@ -141,7 +144,7 @@ namespace ZenraLix
                         InitConnection();
                         if (_Socket != null)
                         {
-                            _Socket.Blocking = false;
+                            _Socket.Blocking = true;
                             _Socket.ReceiveTimeout = DEFAULT_TIMEOUT;
                             _Socket.SendTimeout = DEFAULT_TIMEOUT;
                             _Socket.SendBufferSize = SYS_SEND_BUF_SIZE;
