@@ -145,10 +145,8 @@ namespace ZenraLix
 					positionAction.Unpack(ref msgin);
 
 					_PropertyDecoder.Receive(_CurrentReceivedNumber, positionAction);
-					if (positionAction.Position[0] == 0 || positionAction.Position[1] == 0)
+					if (positionAction.Position[0] != 0 && positionAction.Position[1] != 0)
 					{
-						return;
-					}
 					T3GameClient.Singleton<DBRoot>.GetInstance().SavePos3D(slot, positionAction.Position[0], positionAction.Position[1], positionAction.Position[2]);
 					
                     bool isInterior = positionAction.Interior;
@@ -161,6 +159,7 @@ namespace ZenraLix
 					mTempChange.PositionInfo.PredictedInterval = predictedInterval;
 					mTempChange.PositionInfo.IsInterior = isInterior;
 					_Changes.Enqueue(mTempChange);
+					}
 				}
 				currentNode = currentNode.b();
 				msgin.Serial(ref currentNode.BranchHasPayload);
