@@ -378,7 +378,8 @@ namespace ZenraLix
 			if (m_Root != null)
 			{
 				CMessageNode mt = m_Root.select(branch);
-				mr = mt.m_Format;
+				if (mt != null)
+					mr = mt.m_Format;
 			}
 			return mr;
 		}
