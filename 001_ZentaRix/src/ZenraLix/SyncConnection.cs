@@ -289,7 +289,18 @@ namespace ZenraLix
                 int tmplen = 0;
                 do
                 {
-                    tmplen = _Socket.Send(sendbuf, nsendlen, sendlen - nsendlen, SocketFlags.None);
+                    try
+                    {
+                        tmplen = _Socket.Send(sendbuf, nsendlen, sendlen - nsendlen, SocketFlags.None);
+                    }
+                    catch (SocketException se)
+                    {
+                        if (se.SocketErrorCode != SocketError.WouldBlock || !_Socket.Poll(DEFAULT_TIMEOUT * 1000, SelectMode.SelectWrite))
+                        {
+                            throw;
+                        }
+                        tmplen = 0;
+                    }
                     nsendlen += tmplen;
                 }
                 while (nsendlen < sendlen);
