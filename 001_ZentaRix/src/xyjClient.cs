@@ -390,7 +390,7 @@ public class xyjClient
     {
         int devId = GetDeviceLimit();
 
-        if (devId != 0)
+        if (devId < 0)
         {
             string msg = GalsaTix.StringManagerParser.instance().GetCClauseStr("DEVICE_OS_ISSUE");
             string strMemory = SystemInfo.systemMemorySize.ToString();
