@@ -277,6 +277,7 @@ public class xyjClientProxy : MonoBehaviour
         catch (Exception e)
         {
             Debug.LogWarning(e.ToString());
+            SystemMessageBox.ShowCancel("Load version error", e.ToString(), "Cancel");
             return;
         }
     }
@@ -307,9 +308,12 @@ public class xyjClientProxy : MonoBehaviour
             mLoginConfigLoaded = true;
             OnInit();
         }
-        catch
+        catch (Exception e)
         {
             Debug.LogWarning("Load version failed!!");
+            string strTitle = GalsaTix.StringManagerParser.instance().GetCClauseStr("SYSTEM_ERROR");
+            string strOK = GalsaTix.StringManagerParser.instance().GetCClauseStr("SYSTEM_EXIT");
+            SystemMessageBox.ShowCancel(strTitle, path + e.ToString(), strOK);
         }
     }
 
