@@ -305,6 +305,7 @@ public class BattleCfgManager
         // For a type with no data class, GenerateConfigData returns null and
         // AddConfigDataToManager ignores it, so the caller gets null.
         temp_data = GenerateConfigData(type);
+        if (temp_data != null) { temp_data.m_nID = id; }
         AddConfigDataToManager(temp_data, type);
         return temp_data;
     }
