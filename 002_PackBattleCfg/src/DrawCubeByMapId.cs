@@ -48,12 +48,20 @@ public class DrawCubeByMapId
 
         m_solidList[i, j] = state;
         UpdateCubeColor(mCubes[i, j], state);
+        mFillPending.Clear();
+        mFillPending.Push(i);
+        mFillPending.Push(j);
+        while (mFillPending.Count > 0)
+        {
+            j = mFillPending.Pop();
+            i = mFillPending.Pop();
         
-        int i1 = i - 1;
-        int i2 = i + 1;
-        int j1 = j - 1;
-        int j2 = j + 1;
-        UpdateAllCubeData(i1, i2, j1, j2, state);
+            int i1 = i - 1;
+            int i2 = i + 1;
+            int j1 = j - 1;
+            int j2 = j + 1;
+            UpdateAllCubeData(i1, i2, j1, j2, state);
+        }
     }
 
     static void UpdateAllCubeData(int i1, int i2, int j1, int j2, byte state)
@@ -70,12 +78,15 @@ public class DrawCubeByMapId
 
                 byte curState = m_solidList[i, j];
                 if (curState == BlockType)
-                    break;
+                    continue;
 
                 if (curState == state)
                     continue;
 
-                UpdateCubeData(i, j, state);
+                m_solidList[i, j] = state;
+                UpdateCubeColor(mCubes[i, j], state);
+                mFillPending.Push(i);
+                mFillPending.Push(j);
             }
         }
         
@@ -271,6 +282,7 @@ public class DrawCubeByMapId
     public static GameObject mCubeObject;
     public static GameObject[,] mCubes;
 	static byte[,] m_solidList;
+	static System.Collections.Generic.Stack<int> mFillPending = new System.Collections.Generic.Stack<int>();
     static ushort mObsSize;//场景阻挡大小
     
 	private static Vector3 tempVector3;
