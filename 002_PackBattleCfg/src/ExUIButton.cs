@@ -356,7 +356,7 @@ public class ExUIButton : ExUIWidget
         // Counts down in real frame time: 0.5 s at 60 fps clears the flag after about 30 frames.
         if (mHasStartClickInterval)
         {
-            mCurrentClickIntervalTime -= Time.deltaTime;
+            mCurrentClickIntervalTime -= Time.unscaledDeltaTime;
             if (mCurrentClickIntervalTime <= 0.0f)
             {
                 mHasStartClickInterval = false;
