@@ -155,7 +155,7 @@ public class ExUICenterOnChild : MonoBehaviour
         }
         else if (pageCount == 2)
         {
-            childArray[0].gameObject.SetActive(false);
+            childArray[0].gameObject.SetActive(true);
             childArray[1].gameObject.SetActive(true);
             childArray[2].gameObject.SetActive(true);
         }
