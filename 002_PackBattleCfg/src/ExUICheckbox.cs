@@ -107,7 +107,8 @@ public class ExUICheckbox : ExUIWidget
     {
 		if (enabled)
 		{
-        	isChecked = !isChecked;
+        	if (!(type == CheckboxType.Type_Radiobox && isChecked && !optionCanBeNone))
+        		isChecked = !isChecked;
 		}
 		
 		if( onClickEvent != null )
