@@ -171,13 +171,13 @@ public class ExUIListViewTest : MonoBehaviour
 
         // Free entries are reused before cloning, which keeps their objects and drag listeners
         // from an earlier use.
-        if (mFreeChildern.Count > 0)
+        int freeIndex = mFreeChildern.FindIndex(c => c is T);
+        if (freeIndex >= 0)
         {
-            // A pooled entry is cast to T; if it was created as another item type the cast gives
-            // null and the next line throws.
-            elm = mFreeChildern[0] as T;
+            // Only a pooled entry created as item type T is reused; otherwise a new one is cloned.
+            elm = mFreeChildern[freeIndex] as T;
             elm.SetActive(true);
-            mFreeChildern.RemoveAt(0);
+            mFreeChildern.RemoveAt(freeIndex);
         }
         else
         {
