@@ -211,7 +211,7 @@ public class ExUIProgressBar : ExUIWidget
 
     public void ForceUpdate()
     {
-        Set(rawValue, true);
+        Set(_step_value, true);
     }
 
 }
