@@ -281,9 +281,9 @@ public class ExUIRichCommon
 		Color32 c = cols[0];
 		cols.Clear();
 		
-		// 36 * 4 = 144 colours, one for each of the 72 vertices twice; every colour is copied from
+		// 36 * 2 = 72 colours, one for each of the 72 vertices; every colour is copied from
 		// the first original vertex.
-		seqment *= 4;
+		seqment *= 2;
 		for(int i=0;i<seqment;++i)
 		{
 			cols.Add(c);
