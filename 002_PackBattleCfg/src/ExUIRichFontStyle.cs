@@ -207,7 +207,8 @@ public class ExUIRichStyle
 
         public void FreeFontStyleList()
         {
-            mFontStyleList.Clear();
+            if (mFontStyleList != null)
+                mFontStyleList.Clear();
             mFontStyleList = null;
             mStyleCount = 0;
         }
@@ -373,9 +374,9 @@ public class ExUIRichStyle
 
     public void Init(string styleName)
     {
-        // Frees the current StyleInfo's list before switching; because StyleInfos are shared, this
-        // also empties a style taken from the static table.
-        Free();
+        // Starts from a fresh StyleInfo before switching, so a style shared from the static table
+        // is left untouched.
+        mStyleInfo = new StyleInfo();
         mStyleInfo.mFrameInterval = 0;
         if (styleName != null && styleName.Length > 0)
         {
