@@ -360,6 +360,7 @@ public class ExUIRichParser
         if (mCacheRawFlag)
         {
             mRawText = richText;
+            mRawTextLen = richText.Length;
             rawInfo.mTagStart = 0;
             rawInfo.mTagLength = richText.Length;
             rawInfo.mValueStart = 0;
@@ -968,9 +969,9 @@ public class ExUIRichParser
         newRichfont.mFont = mFont;
         if (richParam.mRichFont != null)
         {
-            // When a font is already inherited, that same object is updated rather than the new
-            // one. Its tag range and colour are overwritten for this span.
-            newRichfont = richParam.richFont;
+            // When a font is already inherited, the new object takes its font. The inherited
+            // object keeps its own tag range and colour.
+            newRichfont.mFont = richParam.richFont.mFont;
         }
 
         newRichfont.mTagStart = nRichText;
