@@ -146,7 +146,7 @@ public class ExUIRichTextNode
                 mRawRange.mRawNode.Free();
                 mRawRange.mRawNode = null;
             }
-            mRawRange = null;
+            mRawRange = new ExUIRichRawRange();
         }
 
         mEventInfo = null;
