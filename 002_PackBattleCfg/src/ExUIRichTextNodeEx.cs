@@ -308,9 +308,10 @@ public class ExUIRichTextNodeEx
 				
 				// This is min(nStartCharIndex, mTextLen), which keeps Substring in range. For
 				// example, start 12 on 10 characters gives 10. The measured span runs from there
-				// to the end of mText.
+				// for nCharCount characters, limited to the end of mText.
 				int startIndex = GetTextLen( 0, mTextLen, 0, nStartCharIndex );
-				return ExUIRichCommon.GetStringWidth( mText.Substring( startIndex ), mTextLen - startIndex, font );
+				int nCount = GetTextLen( 0, mText.Length, startIndex, nCharCount );
+				return ExUIRichCommon.GetStringWidth( mText.Substring( startIndex, nCount ), nCount, font );
 		}
 	}
 
