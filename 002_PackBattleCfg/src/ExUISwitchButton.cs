@@ -248,6 +248,7 @@ public class ExUISwitchButton : ExUIWidget
         if ( disable ) return;
         // The click toggles the state. OnPress changes only the artwork.
         PressDown = !isPressDown;
+        if ( OnButtonClick != null ) OnButtonClick();
     }
 
     void OnPress( bool pressed )

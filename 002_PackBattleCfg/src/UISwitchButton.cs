@@ -100,6 +100,8 @@ public class UISwitchButton : ExUIButton
 
         // Each click flips the state, making this a two-state toggle rather than a held press.
         PressDown = !isPressDown;
+        if (OnButtonClick != null)
+            OnButtonClick();
 
     }
 }
