@@ -45,6 +45,8 @@ public class ExUITweenWindowEffect : MonoBehaviour {
 	private bool mUIPanelShowAlphaBegin;
 	private bool mUIPanelCloseAlphaBegin;
 	private float mUIPanelAlphaTime;
+	private TweenWindow mShowAlphaEffect;
+	private TweenWindow mCloseAlphaEffect;
 	
 	public VOIDDELEGATE OnShowComplete;
 	public VOIDDELEGATE OnCloseComplete;
@@ -59,58 +61,57 @@ public class ExUITweenWindowEffect : MonoBehaviour {
 	
 	void Update ()
 	{
-		// The fade always takes its duration and alphaTo from entry 0, whatever type that entry
-		// is.
-		if (mUIPanelShowAlphaBegin && mShowEffectList.Count > 0 && mShowEffectList[0]!=null)
+		// Each fade takes its duration and alphaTo from the alpha entry that started it.
+		if (mUIPanelShowAlphaBegin && mShowAlphaEffect != null)
 		{
 			mUIPanelAlphaTime += Time.deltaTime;
 			// A non-positive duration is replaced by 1 second in the stored entry itself, which
 			// avoids dividing by zero. The change stays in the list.
-			if (mShowEffectList[0].duration <= 0.0f)
+			if (mShowAlphaEffect.duration <= 0.0f)
 			{
-				mShowEffectList[0].duration = 1f;
+				mShowAlphaEffect.duration = 1f;
 			}
 			if (mAlphaWidget != null) {
 				// The ramp runs linearly from 0, not from alphaFrom. At 0.2 s of a 0.4 s duration,
 				// alpha is 0.5. A widget on tweenTarget takes priority over the panel on this
 				// object.
-				mAlphaWidget.alpha = mUIPanelAlphaTime / mShowEffectList[0].duration;
+				mAlphaWidget.alpha = mUIPanelAlphaTime / mShowAlphaEffect.duration;
 			} else if (mUIPanel != null) {
-				mUIPanel.alpha = mUIPanelAlphaTime / mShowEffectList[0].duration;
+				mUIPanel.alpha = mUIPanelAlphaTime / mShowAlphaEffect.duration;
 			}
 			
-			if (mUIPanelAlphaTime > mShowEffectList[0].duration)
+			if (mUIPanelAlphaTime > mShowAlphaEffect.duration)
 			{
 				mUIPanelShowAlphaBegin = false;
 				if (mAlphaWidget != null) {
-					mAlphaWidget.alpha = mShowEffectList[0].alphaTo;
+					mAlphaWidget.alpha = mShowAlphaEffect.alphaTo;
 				} else if (mUIPanel != null) {
-					mUIPanel.alpha = mShowEffectList[0].alphaTo;
+					mUIPanel.alpha = mShowAlphaEffect.alphaTo;
 				}
 			}
 		}
 		
-		if (mUIPanelCloseAlphaBegin && mCloseEffectList.Count > 0 && mCloseEffectList[0]!=null)
+		if (mUIPanelCloseAlphaBegin && mCloseAlphaEffect != null)
 		{
 			mUIPanelAlphaTime += Time.deltaTime;
-			if (mCloseEffectList[0].duration <= 0.0f)
+			if (mCloseAlphaEffect.duration <= 0.0f)
 			{
-				mCloseEffectList[0].duration = 1f;
+				mCloseAlphaEffect.duration = 1f;
 			}
 			if (mAlphaWidget != null) {
 				// The close ramp goes from 1 down to 0. At the end, alpha snaps to alphaTo.
-				mAlphaWidget.alpha = 1 - mUIPanelAlphaTime / mCloseEffectList[0].duration;
+				mAlphaWidget.alpha = 1 - mUIPanelAlphaTime / mCloseAlphaEffect.duration;
 			} else if (mUIPanel != null) {
-				mUIPanel.alpha = 1 - mUIPanelAlphaTime / mCloseEffectList[0].duration;
+				mUIPanel.alpha = 1 - mUIPanelAlphaTime / mCloseAlphaEffect.duration;
 			}
 			
-			if (mUIPanelAlphaTime > mCloseEffectList[0].duration)
+			if (mUIPanelAlphaTime > mCloseAlphaEffect.duration)
 			{
 				mUIPanelCloseAlphaBegin = false;
 				if (mAlphaWidget != null) {
-					mAlphaWidget.alpha =  mCloseEffectList[0].alphaTo;
+					mAlphaWidget.alpha =  mCloseAlphaEffect.alphaTo;
 				} else if (mUIPanel != null) {
-					mUIPanel.alpha = mCloseEffectList[0].alphaTo;
+					mUIPanel.alpha = mCloseAlphaEffect.alphaTo;
 				}
 				// Finishing the close fade raises OnCloseComplete here, and OnCloseFinished raises
 				// it as well.
@@ -196,6 +197,7 @@ public class ExUITweenWindowEffect : MonoBehaviour {
 					mUIPanel.alpha = effect.alphaFrom;
 				}
 				mUIPanelAlphaTime = 0;
+				mShowAlphaEffect = effect;
 				mUIPanelShowAlphaBegin = true;
 				break;
 			}
@@ -257,6 +259,7 @@ public class ExUITweenWindowEffect : MonoBehaviour {
 					mUIPanel.alpha = effect.alphaFrom;
 				}
 				mUIPanelAlphaTime = 0;
+				mCloseAlphaEffect = effect;
 				mUIPanelCloseAlphaBegin = true;
 				break;
 			}
