@@ -33,6 +33,11 @@ public class UICameraUtil : MonoBehaviour
         UICamera.onPress += OnPress;
     }
 
+    void OnDestroy()
+    {
+        UICamera.onPress -= OnPress;
+    }
+
     void OnPress(GameObject g, bool p)
     {
         // Presses on fallThrough do not count as UI.
