@@ -25,22 +25,35 @@ public class UIEffect : UITweener
 		ReversePlay,
 	}
 	private UISprite sprite;
+	private GameObject mAtlasObject;
+	private Material mAtlasMaterial;
 	void Awake()
 	{
 		CreateAtlas();
 	}
+	void OnDestroy()
+	{
+		if (mAtlasMaterial != null)
+		{
+			Destroy(mAtlasMaterial);
+		}
+		if (mAtlasObject != null)
+		{
+			Destroy(mAtlasObject);
+		}
+	}
 	void CreateAtlas()
 	{
-		// Without an effect texture no sprite is created, so OnUpdate would then dereference a
-		// null sprite.
+		// Without an effect texture no sprite is created, so OnUpdate then does nothing.
 		if (mEffectTexture == null)
 		{
 			return;
 		}
 		sprite = gameObject.AddComponent<UISprite>();
 		GameObject go = new GameObject("TemData");
+		mAtlasObject = go;
 		UIAtlas mAtlas = go.AddComponent<UIAtlas>();
-		// The atlas object outlives scene loads and is never destroyed here.
+		// The atlas object outlives scene loads and is destroyed together with this component.
 		DontDestroyOnLoad(mAtlas.gameObject);
 		if (sprite == null || mAtlas == null)
 		{
@@ -48,6 +61,7 @@ public class UIEffect : UITweener
 		}
 		Shader shader = Shader.Find("Custom/UiTest");
 		Material material = new Material(shader);
+		mAtlasMaterial = material;
 		material.SetTexture("_MainTex", mEffectTexture);
 		mAtlas.spriteMaterial = material;
 		UISpriteData spr = new UISpriteData();
@@ -74,6 +88,10 @@ public class UIEffect : UITweener
 
 	override protected void OnUpdate(float factor, bool isFinished)
 	{
+		if (sprite == null)
+		{
+			return;
+		}
 		if (PlayerType != PlayType.NoPlay)
 		{
 			if (PlayerType == PlayType.ReversePlay)
