@@ -323,8 +323,8 @@ public class UIEffectControl : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		// The snapshot is taken before any play changes the delays. Later builds copy whatever
-		// delays are live at that moment.
+		// The snapshot is taken before any play changes the delays. Later builds after a play
+		// keep the recorded base of elements that are already cached.
 		SetEffectObj();
 		SetCloseEffectObj();
 	}
@@ -338,7 +338,6 @@ public class UIEffectControl : MonoBehaviour
 		// have changed after Awake.
 		tempShowTime = null;
 		tempCloseTime= null;
-		isPlay = false;
 		
         SetEffectObj();
         SetCloseEffectObj();
@@ -377,8 +376,8 @@ public class UIEffectControl : MonoBehaviour
 	private void SetEffectObj()
 	{
 		// The list is rebuilt from scratch, so any element removed from effectObj drops out of it.
-		// Null slots are skipped, so an entry's index moves back by one for each null slot before
-		// it.
+		// Null slots get a null entry, so each entry keeps the index of its slot.
+		List<EffectData> oldList = isPlay ? new List<EffectData>(mEffectDataList) : null;
 		mEffectDataList.Clear();
 
 		if(effectObj == null)
@@ -390,6 +389,13 @@ public class UIEffectControl : MonoBehaviour
 		{
 			if(effectObj[i] == null)
 			{
+				mEffectDataList.Add(null);
+				continue;
+			}
+			EffectData oldData = FindEffectData(oldList, effectObj[i]);
+			if(oldData != null)
+			{
+				mEffectDataList.Add(oldData);
 				continue;
 			}
 
@@ -489,6 +495,7 @@ public class UIEffectControl : MonoBehaviour
 	/// </summary>
 	private void SetCloseEffectObj()
 	{
+		List<EffectData> oldList = isPlay ? new List<EffectData>(mCloseEffectDataList) : null;
 		mCloseEffectDataList.Clear();
 		
 		if(closeEffectObj == null)
@@ -500,6 +507,13 @@ public class UIEffectControl : MonoBehaviour
 		{
 			if(closeEffectObj[i] == null)
 			{
+				mCloseEffectDataList.Add(null);
+				continue;
+			}
+			EffectData oldData = FindEffectData(oldList, closeEffectObj[i]);
+			if(oldData != null)
+			{
+				mCloseEffectDataList.Add(oldData);
 				continue;
 			}
 			
@@ -588,6 +602,22 @@ public class UIEffectControl : MonoBehaviour
 			
 			mCloseEffectDataList.Add(data);
 		}
+	}
+	
+	private static EffectData FindEffectData(List<EffectData> list, Transform obj)
+	{
+		if(list == null)
+		{
+			return null;
+		}
+		for(int i=0; i < list.Count; i++)
+		{
+			if(list[i] != null && list[i].mEffectObj == obj)
+			{
+				return list[i];
+			}
+		}
+		return null;
 	}
 	
 	/// <summary>
@@ -747,8 +777,8 @@ public class UIEffectControl : MonoBehaviour
 				mSound.Play();
 			}
 			
-			// This is set once any element has been started. Nothing in this class clears it
-			// except Start and OnDestroy.
+			// This is set once any element has been started, because the played delays stay on the
+			// components. Nothing in this class clears it except OnDestroy.
 			isPlay = true;
 		}
 		
