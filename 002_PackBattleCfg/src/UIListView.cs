@@ -534,8 +534,6 @@ public class UIListView : MonoBehaviour
         mChildren.Sort(SortByIndex);
 		for(int i = 0; i<mChildren.Count; i++)
 		{
-			if(i == 0)
-				continue;
 			
             UIListItem item = mChildren[i];
 			if(item == null)
@@ -647,8 +645,8 @@ public class UIListView : MonoBehaviour
 		mPanel.clipOffset = co;
 		
 		//update data
-		int min_index = (index - max_index >= 1) ? (index - max_index + 1) : 0;
-		int max_index1 = (min_index != 0) ? index : max_index;
+		int min_index = (index - max_index >= 0) ? (index - max_index + 1) : 0;
+		int max_index1 = (min_index != 0) ? index : max_index - 1;
 		//move scroll bar
 		mScrollView.UpdateScrollbars(false);
 
@@ -677,6 +675,7 @@ public class UIListView : MonoBehaviour
 		Vector3 to_pos = GetTotalSize(0, 0);
 		Vector3 offset = to_pos - (mOrcPos - mTran.localPosition);
         Vector2 co = mPanel.clipOffset;
+		Vector3 start_pos = mTran.localPosition;
 		
 		if(mScrollView.movement == UIScrollView.Movement.Horizontal)
 		{
@@ -699,7 +698,9 @@ public class UIListView : MonoBehaviour
 		
 		if(!immediately)
 		{
-			SpringPanel.Begin(gameObject, (mTran.localPosition - offset), 13f).strength = 8f;
+			Vector3 target_pos = mTran.localPosition;
+			mTran.localPosition = start_pos;
+			SpringPanel.Begin(gameObject, target_pos, 13f).strength = 8f;
 			return;
 		}
 		
@@ -1203,8 +1204,8 @@ public class UIListView : MonoBehaviour
 			co += new Vector2(num * itemWidth, 0);
 		}
 		else if (mScrollView.movement == UIScrollView.Movement.Vertical) {
-			// The vertical step is also num times itemWidth.
-			co -= new Vector2(0, num * itemWidth);
+			// The vertical step is num times itemSize.
+			co -= new Vector2(0, num * itemSize);
 		}
 		
 		// Content and clipOffset move in opposite directions by the same amount, so the panel
@@ -1291,7 +1292,14 @@ public class UIListView : MonoBehaviour
 
     public List<T> GetInstanceList<T>() where T : UIListItem 
     {
-        // The 'as' cast is only non-null when T is exactly UIListItem.
-        return mChildren as List<T>;
+        // Collects every pooled item that is of type T.
+        List<T> list = new List<T>();
+        for (int i = 0; i < mChildren.Count; i++)
+        {
+            T t = mChildren[i] as T;
+            if (t != null)
+                list.Add(t);
+        }
+        return list;
     }
 }
