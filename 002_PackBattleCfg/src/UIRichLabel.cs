@@ -834,6 +834,7 @@ public class UIRichLabel : MonoBehaviour
 
         m_StartIndex = 0;
         m_EndIndex = 0;
+        m_Hight = 0;
 
         if (mObjectNodes == null)
         {
@@ -1110,7 +1111,7 @@ public class UIRichLabel : MonoBehaviour
                                 // m_Hight records the tallest image that exceeds one line
                                 // (fontSize + spacingY). It later widens the line spacing of the
                                 // whole label so that tall icons do not overlap the next line. It
-                                // is not reset in Reset, so it only grows across refreshes.
+                                // is reset in Reset, so each refresh starts again from 0.
                                 if (structNew.m_RichImgPram.m_ImgHeight > fontSize + spacingY && structNew.m_RichImgPram.m_ImgHeight > m_Hight)
                                 {
                                     m_Hight = structNew.m_RichImgPram.m_ImgHeight;
