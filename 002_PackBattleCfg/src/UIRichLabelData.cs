@@ -345,7 +345,7 @@ public class UIRichLabelData {
 
     /// <summary>
     /// First match wins. A StyleInfo element with no attributes is still added with a null m_Name,
-    /// and reaching it throws here.
+    /// and it matches only a null name here.
     /// </summary>
     public static StyleInfo GetStyleInfoByName(string name)
     {
@@ -362,7 +362,7 @@ public class UIRichLabelData {
                 continue;
             }
 
-            if (m_StyleInfoList[i].m_Name.Equals(name))
+            if (string.Equals(m_StyleInfoList[i].m_Name, name))
             {
                 pResult = m_StyleInfoList[i];
                 break;
