@@ -86,9 +86,9 @@ public class UITextureAnimation : MonoBehaviour
            
            
             // The cell column comes from mCurNum % mX, and v counts down from the top row. For
-            // example, with mX=4 and mY=2, frame 5 gives u=0.25 and v=(2-1)/2=0.5.
+            // example, with mX=4 and mY=2, frame 5 gives u=0.25 and v=(2-1-1)/2=0.
             float u = (float)(mCurNum % mX) / mX;
-            float v = (mY - mCurNum / mX) / (float)mY;
+            float v = (mY - 1 - mCurNum / mX) / (float)mY;
             Rect tmpuv = new Rect(u, v, mStepU, mStepV);
             
             texture.uvRect = tmpuv;
