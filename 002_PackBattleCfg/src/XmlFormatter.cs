@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// 负责解析xml文本中的数据
@@ -190,17 +191,15 @@ public class XmlFormatter
         string[] arr1 = str.Split(',');
 
         Vector2 result = new Vector2();
-        result.x = float.Parse(arr1[0]);
-        result.y = float.Parse(arr1[1]);
+        result.x = float.Parse(arr1[0], CultureInfo.InvariantCulture);
+        result.y = float.Parse(arr1[1], CultureInfo.InvariantCulture);
         return result;
     }
 
     public static string Write(Vector2 val)
     {
-        // Components are written in the current culture's float format and joined with ','. If
-        // that culture uses ',' as its decimal separator, "1,5,2" splits into the wrong parts when
-        // read back.
-        return val.x + "," + val.y;
+        // Components are written in the invariant culture's float format and joined with ','.
+        return val.x.ToString(CultureInfo.InvariantCulture) + "," + val.y.ToString(CultureInfo.InvariantCulture);
     }
 
     public static Vector3 ReadVector3(string str)
@@ -209,15 +208,15 @@ public class XmlFormatter
         string[] arr2 = str.Split(',');
 
         Vector3 result = new Vector3();
-        result.x = float.Parse(arr2[0]);
-        result.y = float.Parse(arr2[1]);
-        result.z = float.Parse(arr2[2]);
+        result.x = float.Parse(arr2[0], CultureInfo.InvariantCulture);
+        result.y = float.Parse(arr2[1], CultureInfo.InvariantCulture);
+        result.z = float.Parse(arr2[2], CultureInfo.InvariantCulture);
         return result;
     }
 
     public static string Write(Vector3 val)
     {
-        return val.x + "," + val.y + "," + val.z;
+        return val.x.ToString(CultureInfo.InvariantCulture) + "," + val.y.ToString(CultureInfo.InvariantCulture) + "," + val.z.ToString(CultureInfo.InvariantCulture);
     }
 
     public static Vector4 ReadVector4(string str)
@@ -225,15 +224,15 @@ public class XmlFormatter
         string[] arr3 = str.Split(',');
 
         Vector4 result = new Vector4();
-        result.x = float.Parse(arr3[0]);
-        result.y = float.Parse(arr3[1]);
-        result.z = float.Parse(arr3[2]);
-        result.w = float.Parse(arr3[3]);
+        result.x = float.Parse(arr3[0], CultureInfo.InvariantCulture);
+        result.y = float.Parse(arr3[1], CultureInfo.InvariantCulture);
+        result.z = float.Parse(arr3[2], CultureInfo.InvariantCulture);
+        result.w = float.Parse(arr3[3], CultureInfo.InvariantCulture);
         return result;
     }
 
     public static string Write(Vector4 val)
     {
-        return val.x + "," + val.y + "," + val.z + "," + val.w;
+        return val.x.ToString(CultureInfo.InvariantCulture) + "," + val.y.ToString(CultureInfo.InvariantCulture) + "," + val.z.ToString(CultureInfo.InvariantCulture) + "," + val.w.ToString(CultureInfo.InvariantCulture);
     }
 }
