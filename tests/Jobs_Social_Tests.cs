@@ -96,6 +96,25 @@ public class Jobs_Social_Tests
         TestSupport.Close("chat_panel");
     }
 
+    // A line typed before an item's link (the bag's first slot, the potion) goes out with the link
+    // turned into the item's tag, not as the raw "$002048".
+    [Fact]
+    public void ChatLineWithTextBeforeAnItemLinkSendsTheItemTag()
+    {
+        SocialWorld.Enter();
+        ItemsWorld.Bag(2, 0, 2);
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        UIInput input = chat.transform.Find("Anchor/BgWindow/InputObj/Input").GetComponent<UIInput>();
+        input.value = "look at this " + new INVENTORY.TInvLocation(INVENTORY.TInventory.enBag, 0).ToChatString();
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/InputObj/btn2");
+        string sent = TestSupport.Request(EDalrotecMessageId.MSG_Chat_Require);
+        Assert.Contains("2=\"look at this <E=42,", sent);
+        Assert.DoesNotContain("$002048", sent);
+        TestSupport.Close("chat_panel");
+    }
+
     // A player found by name (an empty name refused) is asked to be friends; the yes takes the row off.
     [Fact]
     public void FriendsFindAPlayerByNameAndAskToAddThem()
