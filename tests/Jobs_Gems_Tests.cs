@@ -76,6 +76,26 @@ public class Jobs_Gems_Tests
         }
     }
 
+    // Another player's gem state (his weapon's second slot holding the jade) leaves my own slots
+    // as they were: my inlaid ruby's transform still offers the jade.
+    [Fact]
+    public void AnotherPlayersGemStateLeavesMyOwnSlots()
+    {
+        GameUIPanelBase jewel = RubyInlaid();
+        try
+        {
+            PBGemStateResponse other = new PBGemStateResponse { player_id = 4242 };
+            other.statelist.Add(new PBGemState { gem_type = (uint)Common.TGemSlotType.GemSlotWeapon, gem_index = 1, gem_enable = true, gem_sheet = 2302 });
+            TestSupport.Deliver(EDalrotecMessageId.MSG_GemState_Response, other);
+            TestSupport.Click(jewel.gameObject, "Anchor/Window/b_transform");
+            Assert.Equal(2302u, Offered());
+        }
+        finally
+        {
+            CloseAll("jewel_select_trans_panel", "tips_panel", "jewel_panel");
+        }
+    }
+
     // My listing as the server sends it: the potion (sheet 2) at 60, for an hour more.
     static PBMsgMyConsign Listing()
     {
