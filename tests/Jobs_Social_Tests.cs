@@ -78,6 +78,34 @@ public class Jobs_Social_Tests
         TestSupport.Close("chat_panel");
     }
 
+    // The world tab pressed and, before its history is built, the system tab: the world history stops
+    // building, so the system tab shows its own lines once each and nothing throws.
+    [Fact]
+    public void ChatTabChangedWhileTheHistoryBuildsShowsOnlyTheNewTab()
+    {
+        SocialWorld.Enter();
+        TestSupport.Click(SocialWorld.MainMenu().gameObject, "CAnchor/Window/Chat/Btn0");
+        GameUIPanelBase chat = TestSupport.Open("chat_panel", "UIChatPanel2");
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab1");
+        for (int i = 0; i < 12; i++)
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Chat_Response, new PBChatContent { chat_channel = (uint)Common.TChatChannel.universe,
+                sender_id = 77, sender_name = "Ann", chat_content = new PBStr { original_str = "line " + i } });
+        TestSupport.Click(chat.gameObject, "Anchor/BgWindow/Tab5");
+        Transform grid = chat.transform.Find("Anchor/BgWindow/List1/sv/ExUIGrid");
+        Func<string[]> shown = () => Enumerable.Range(0, grid.childCount).Select(grid.GetChild)
+            .Where(c => c.gameObject.activeSelf && c.Find("l0") != null).Select(c => c.Find("l0").GetComponent<ExUIRichLabel>().text).ToArray();
+        string[] system = shown();
+
+        int logged = TestSupport.Log.Count;
+        UICamera.Notify(chat.transform.Find("Anchor/BgWindow/Tab1").gameObject, "OnClick", null);
+        UICamera.Notify(chat.transform.Find("Anchor/BgWindow/Tab5").gameObject, "OnClick", null);
+        TestSupport.Steps(10);
+        Assert.Equal(system, shown());
+        lock (TestSupport.Log)
+            Assert.DoesNotContain(TestSupport.Log.GetRange(logged, TestSupport.Log.Count - logged), l => l.Contains("Exception"));
+        TestSupport.Close("chat_panel");
+    }
+
     // The chat window's expression button opens the expressions; the one picked is added to the line
     // typed as its phrase (new_expression's second, /wave).
     [Fact]
