@@ -79,7 +79,8 @@ public class Jobs_TeamChat_Tests
     // A member (role 1; Ann, role 2, leads) asks to follow the leader from the main screen's team
     // page. The leader's call to follow reaches him on the guild-battle map, where no one follows:
     // the chat strip's prompt button shows; pressed, it asks again, and the member declines
-    // (field 1 is_accept 0, left out on the wire).
+    // (field 1 is_accept 0, left out on the wire); called again, he agrees, and the prompt's timer
+    // sends no refusal after.
     [Fact]
     public void TeamFollowAskedByAMemberAndTheLeadersCallAnsweredFromTheChatStrip()
     {
@@ -104,6 +105,16 @@ public class Jobs_TeamChat_Tests
             TestSupport.Click(prompt, ".");
             TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
             Assert.Equal("MSG_TeamMemberFollowOrder_Request", TestSupport.Request(EDalrotecMessageId.MSG_TeamMemberFollowOrder_Request));
+
+            // Called again and agreed there (the answer waits until he has left the map): no refusal
+            // goes out when the prompt's 10 seconds are up.
+            TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeaderFollowOrder_Notice, new PBMsgTeamFollowOrderNotice
+                { leader_info = new PBTeamLeaderMapInfo { map_id = (int)GameServer.StartMap, pos_x = (int)GameServer.StartX, pos_y = (int)GameServer.StartY } });
+            TestSupport.Click(prompt, ".");
+            TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
+            int answered = SocialWorld.Server.Received.Count;
+            TestSupport.Steps(330);
+            Assert.DoesNotContain(SocialWorld.Server.Received.Skip(answered), l => l.StartsWith("MSG_TeamMemberFollowOrder_Request"));
         }
         finally
         {
