@@ -37,6 +37,14 @@ public class Jobs_World_Tests
         return shown;
     }
 
+    static List<string> ListedTitles()
+    {
+        List<string> titles = new List<string>();
+        foreach (Transform row in TestSupport.Find("task_panel", "cAnchor/List/sv/ListView/items").transform)
+            if (row.gameObject.activeSelf) titles.Add(row.Find("name").GetComponent<UILabel>().text);
+        return titles;
+    }
+
     static bool QuestRowSelected()
     {
         foreach (Transform row in TestSupport.Find("task_panel", "cAnchor/List/sv/ListView/items").transform)
@@ -128,6 +136,26 @@ public class Jobs_World_Tests
         TestSupport.Press("task_panel", "cAnchor/P0/Btn1");
         Assert.Throws<System.TimeoutException>(() => server.WaitFor("MSG_QuestAbandon_Request", 50));
         SendQuests(server, 2, Quest(102, false));
+        GameUIManager.instance.CloseWindowToRollback("task_panel");
+    }
+
+    // An activity quest ready to hand in, the only one: task_panel opened without a tab lists it on
+    // the activity tab.
+    [Fact]
+    public void TaskPanelOpensOnTheActivityTabForAnActivityQuestReadyToHandIn()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        PBQuest quest = Quest(103, true);
+        quest.quest_type = (uint)enQuestType.MISSION_TYPE_HUODONG;
+        quest.quest_state = (uint)enQuestState.enCommitted;
+        quest.quest_title = "Lantern Night";
+        PBQuestChangeResponse rsp = new PBQuestChangeResponse { ret_code = 1, op_type = 0 };
+        rsp.quest_list.Add(quest);
+        TestSupport.Deliver(EDalrotecMessageId.MSG_QuestAccepted_Response, rsp);
+        TestSupport.Menu(2);
+        Assert.True(TestSupport.StepUntil(() => TestSupport.Visible("task_panel")));
+        Assert.True(TestSupport.StepUntil(() => ListedQuests() == 1 && ListedTitles().Contains("Lantern Night"), 50));
+        SendQuests(server, 2, quest);
         GameUIManager.instance.CloseWindowToRollback("task_panel");
     }
 
