@@ -95,6 +95,49 @@ public class Jobs_Guides_Tests
         });
     }
 
+    // The function states as a login starts them (UIController.Reset, as T3MemoryManager's reset
+    // calls it): the next notice is the first.
+    static void FunctionStatesAsAtLogin()
+    {
+        System.Type controller = typeof(BellaZo.EntitySheet).Assembly.GetType("UIController", true);
+        object instance = typeof(Singleton<>).MakeGenericType(controller).GetMethod("GetInstance", System.Type.EmptyTypes).Invoke(null, null);
+        controller.GetMethod("Reset").Invoke(instance, null);
+    }
+
+    // The first function states after a login open windows in two segments (5 and 70): they are
+    // only reported, no function guide begins for any of them.
+    [Fact]
+    public void FirstFunctionStatesBeginNoGuideInAnySegment()
+    {
+        TestSupport.EnterWorld();
+        List<int> begun = new List<int>();
+        ClientEventManager.VoidDelegate seen = delegate (ClientEvent eve)
+        {
+            Common.Window window = Common.Window.WindowCount;
+            eve.GetParameter<Common.Window>(ref window, 0);
+            begun.Add((int)window);
+        };
+        Singleton<ClientEventManager>.GetInstance().AddProcessFunction(GameEventID.GEGuideExBegin, seen);
+        try
+        {
+            FunctionStatesAsAtLogin();
+            PBMsgUIOpenInfoNotice open = new PBMsgUIOpenInfoNotice();
+            open.ui_state.Add(1L << 5);
+            open.ui_state.Add(1L << 6);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_UIOpenInfo_Notice, open);
+            TestSupport.Steps(5);
+            Assert.Empty(begun);
+        }
+        finally
+        {
+            Singleton<ClientEventManager>.GetInstance().RemoveProcessFunction(GameEventID.GEGuideExBegin, seen);
+            // The world's function states again (none sent), as a first notice so no guide begins.
+            FunctionStatesAsAtLogin();
+            TestSupport.Deliver(EDalrotecMessageId.MSG_UIOpenInfo_Notice, new PBMsgUIOpenInfoNotice());
+            TestSupport.Steps(3);
+        }
+    }
+
     // On the battlefield the quest tracking gives way to the board; the server's standings list
     // every fighter by score (Ann's 50 before the user's 30) with the user's own name, kills and
     // score and both camps' scores towards the victory score; Ann of the other camp, beside the
