@@ -201,4 +201,41 @@ public class Protocol_Tests
         // The whole record was read: only the padding of the last byte is left.
         Assert.True(w.Length() * 8 - w.GetPosInBit() < 8);
     }
+
+    [Fact]
+    public void RecordWhosePositionIsAtXZeroStillDecodesItsMainVisual()
+    {
+        // One record (slot 6) whose position decodes to X 0 (the reference's), then its main
+        // visual: the position is not taken, but the rest of the record is read.
+        BitMemStream w = new BitMemStream(false);
+        byte slot = 6;
+        uint association = 1;
+        bool yes = true;
+        bool no = false;
+        w.Serial(ref slot);
+        w.Serial(ref association, 2);
+        w.Serial(ref no);
+        w.Serial(ref yes);
+        ActionPosition pos = new ActionPosition();
+        pos.Position16[0] = 0;
+        pos.Position16[1] = 200;
+        pos.Position16[2] = 1;
+        pos.Pack(ref w);
+        w.Serial(ref yes);
+        w.Serial(ref yes);
+        ulong mainVisual = 0x0102030405UL;
+        w.Serial(ref mainVisual, 64);
+        w.Serial(ref no);
+        w.Invert();
+
+        DecodeProperties decoder = new DecodeProperties();
+        decoder._CurrentServerTick = 1000;
+        decoder.DecodeVisualProperties(ref w);
+
+        Change[] changes = decoder._Changes.ToArray();
+        Assert.Single(changes);
+        Assert.Equal(6, changes[0].ShortId);
+        Assert.Equal(3, changes[0].Property);
+        Assert.True(w.Length() * 8 - w.GetPosInBit() < 8);
+    }
 }
