@@ -25,4 +25,50 @@ public class Plugins_NguiTests
         Assert.Equal(1, clicks);
         Assert.Equal("CLICK_TOO_SOON", refusedKey);
     }
+
+    // A paused screen (time scale 0): the interval runs in real time, so the button takes clicks
+    // again once it has passed.
+    [Fact]
+    public void ButtonTakesClicksAgainAfterItsIntervalWhileTimeIsPaused()
+    {
+        GameObject go = new GameObject("pause_ok_button");
+        ExUIButton button = go.AddComponent<ExUIButton>();
+        int clicks = 0;
+        button.OnButtonClick = () => clicks++;
+        button.mClickIntervalTime = 0.5f;
+        Time.timeScale = 0f;
+        try
+        {
+            UICamera.Notify(go, "OnClick", null);
+            for (int i = 0; i < 30; i++) Engine.Step();
+            UICamera.Notify(go, "OnClick", null);
+            Assert.Equal(2, clicks);
+        }
+        finally
+        {
+            Time.timeScale = 1f;
+            Object.Destroy(go);
+        }
+    }
+
+    // A font tag inside another: the outer text before and after it keeps the outer colour.
+    [Fact]
+    public void RichLabelTextAroundANestedFontTagKeepsTheOuterColour()
+    {
+        GameObject go = new GameObject("rich_label");
+        ExUIRichLabel label = go.AddComponent<ExUIRichLabel>();
+        try
+        {
+            label.text = "<F=255,0,0>red<F=0,255,0>green</F>tail</F>";
+            UILabel[] pieces = go.GetComponentsInChildren<UILabel>();
+            Assert.Equal(new[] { "red", "green", "tail" }, System.Array.ConvertAll(pieces, l => l.text));
+            Assert.Equal(Color.red, pieces[0].color);
+            Assert.Equal(Color.green, pieces[1].color);
+            Assert.Equal(Color.red, pieces[2].color);
+        }
+        finally
+        {
+            Object.Destroy(go);
+        }
+    }
 }
