@@ -303,6 +303,10 @@ public class Jobs_Mounts_Tests
             Assert.EndsWith("30", looks.Find("mount_info1/o_cost/cost").GetComponent<UIRichLabel>().text);
             Assert.Equal("MountNotOpen", looks.Find("fashions/it0/already_get/l_tip").GetComponent<UILabel>().text);
 
+            // The seven-day box, already ticked, pressed again stays ticked: one duration is always chosen.
+            TestSupport.Click(looks.gameObject, "mount_info1/days/cb0");
+            Assert.True(looks.Find("mount_info1/days/cb0").GetComponent<ExUICheckbox>().isChecked);
+
             // Bought, confirmed: mount slot 1's look 1 for seven days (0) is asked.
             Jobs_Guild2_Tests.Confirmed(looks, "mount_info1/Btn0");
             Assert.Equal("MSG_MountBuyFashion_Request 1=1 2=1", TestSupport.Request(EDalrotecMessageId.MSG_MountBuyFashion_Request));
