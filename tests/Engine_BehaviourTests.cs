@@ -40,4 +40,33 @@ public class Engine_BehaviourTests
             Object.DestroyImmediate(button);
         }
     }
+
+    [Fact]
+    public void PressAfterTheUtilIsDestroyedIsNotHeldAsUi()
+    {
+        UICamera.onPress = null;
+        UICamera.currentTouch = null;
+        UICamera.hoveredObject = null;
+        GameObject host = new GameObject("ui camera util");
+        GameObject button = new GameObject("button");
+        try
+        {
+            host.AddComponent<UICameraUtil>();
+            Engine.Step();
+            Object.Destroy(host);
+            Engine.Step();
+
+            // A press after the util went (with its scene) leaves no UI flag set for good, which
+            // the joystick and world taps read (JoystickInput, MouseInput).
+            if (UICamera.onPress != null) UICamera.onPress(button, true);
+            Engine.Step();
+            Assert.False(UICameraUtil.isOverUI);
+        }
+        finally
+        {
+            UICamera.onPress = null;
+            Object.DestroyImmediate(host);
+            Object.DestroyImmediate(button);
+        }
+    }
 }
