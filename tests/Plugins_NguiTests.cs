@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Presses the game's own NGUI widgets the way NGUI's camera does (an OnClick message to the object).
+// Presses the game's own NGUI widgets the way NGUI's camera does (an OnClick message to the object),
+// and plays the window effects of its NGUI extensions.
 [Collection("Engine, own setup")]
 public class Plugins_NguiTests
 {
@@ -69,6 +70,56 @@ public class Plugins_NguiTests
         finally
         {
             Object.Destroy(go);
+        }
+    }
+
+    [Fact]
+    public void EffectControlPlaysAFilledSlotThatFollowsAnEmptyOne()
+    {
+        GameObject window = new GameObject("window");
+        GameObject star = new GameObject("star");
+        star.transform.parent = window.transform;
+        star.SetActive(false);
+        TweenPosition move = star.AddComponent<TweenPosition>();
+        move.delay = 0.1f;
+        UIEffectControl effects = window.AddComponent<UIEffectControl>();
+        try
+        {
+            // The first show slot is left unassigned; the second holds the star at 0.5 s.
+            effects.AddEffectObj(2, new Transform[] { null, star.transform }, new float[] { 0f, 0.5f });
+            effects.OnShow();
+            Assert.True(star.activeSelf);
+            Assert.Equal(0.6f, move.delay, 3);
+        }
+        finally
+        {
+            Object.DestroyImmediate(window);
+        }
+    }
+
+    [Fact]
+    public void EffectControlShownBeforeItsStartAddsTheSlotDelayOnce()
+    {
+        GameObject window = new GameObject("window");
+        GameObject star = new GameObject("star");
+        star.transform.parent = window.transform;
+        TweenPosition move = star.AddComponent<TweenPosition>();
+        move.delay = 0.1f;
+        UIEffectControl effects = window.AddComponent<UIEffectControl>();
+        try
+        {
+            effects.AddEffectObj(1, new Transform[] { star.transform }, new float[] { 0.5f });
+            // Shown in the frame the window is made, before the control's Start runs.
+            effects.OnShow();
+            Engine.Step();
+            // A slot is added after that play; the star's slot stays.
+            effects.effectCount = 2;
+            effects.OnShow();
+            Assert.Equal(0.6f, move.delay, 3);
+        }
+        finally
+        {
+            Object.DestroyImmediate(window);
         }
     }
 }
