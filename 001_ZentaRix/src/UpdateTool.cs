@@ -400,6 +400,24 @@ public class UpdateTool : MonoBehaviour
 
 
     #region 旧版
+    // Starts the download again while tries are left, else shows the network error box.
+    private void RetryHttpDownLoad(string url)
+    {
+        if (mHttpDownLoadCount++ < mHttpDownLoadRepat)
+        {
+            StartCoroutine(HttpDownLoad(url));
+        }
+        else
+        {
+            //打开系统提示框
+            string strTitle = StringManagerParser.instance().GetCClauseStr("SYSTEM_NETWORKERROR");
+            string strMsg = StringManagerParser.instance().GetCClauseStr("UPDATE_ERROR");
+            string strExit = StringManagerParser.instance().GetCClauseStr("SYSTEM_EXIT");
+
+            SystemMessageBox.ShowCancel(strTitle, strMsg, strExit);
+        }
+    }
+
     public IEnumerator HttpDownLoad(string url)
     {
         //获取临时文件大小
@@ -439,19 +457,7 @@ public class UpdateTool : MonoBehaviour
         catch
         {
             Debug.LogWarning("updatetool - 158");
-            if (mHttpDownLoadCount++ < mHttpDownLoadRepat)
-            {
-                StartCoroutine(HttpDownLoad(url));
-            }
-            else
-            {
-                //打开系统提示框
-                string strTitle = StringManagerParser.instance().GetCClauseStr("SYSTEM_NETWORKERROR");
-                string strMsg = StringManagerParser.instance().GetCClauseStr("UPDATE_ERROR");
-                string strExit = StringManagerParser.instance().GetCClauseStr("SYSTEM_EXIT");
-
-                SystemMessageBox.ShowCancel(strTitle, strMsg, strExit);
-            }
+            RetryHttpDownLoad(url);
             yield break;
         }
 
@@ -496,17 +502,7 @@ public class UpdateTool : MonoBehaviour
                 {
                     //连接断开
                     hwrp.Close();
-                    if (mHttpDownLoadCount++ < mHttpDownLoadRepat)
-                    {
-                        StartCoroutine(HttpDownLoad(url));
-                    }
-                    else
-                    {
-                        string strTitle = StringManagerParser.instance().GetCClauseStr("SYSTEM_NETWORKERROR");
-                        string strMsg = StringManagerParser.instance().GetCClauseStr("UPDATE_ERROR");
-                        string strExit = StringManagerParser.instance().GetCClauseStr("SYSTEM_EXIT");
-                        SystemMessageBox.ShowCancel(strTitle, strMsg, strExit);
-                    }
+                    RetryHttpDownLoad(url);
                     yield break;
                 }
                 else
