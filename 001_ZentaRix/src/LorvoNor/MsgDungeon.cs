@@ -1385,7 +1385,7 @@ namespace LorvoNor
             // The target dungeon id is stored before the failure handler runs, so the handler can
             // read it.
             DungeonManager.GetInstance().c_forcedungeonId = pb.dg_sheet_id;
-            DungeonManager.GetInstance().DungeonEnterFailedEx(pb.dg_sheet_id, (ulong)pb.notice_code);
+            DungeonManager.GetInstance().DungeonEnterFailedEx(pb.dg_sheet_id, pb.notice_code);
         }
 
         /// <summary>

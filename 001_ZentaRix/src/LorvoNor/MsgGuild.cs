@@ -108,7 +108,7 @@ namespace LorvoNor
         public static void OnApplyRankResponse(ref ZenraLix.BitMemStream msg)
         {
             PBMsgApplyRankResponse pBMsg = msg.ReadPB<PBMsgApplyRankResponse>();
-            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode((int)pBMsg.ret_code))
+            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode(pBMsg.ret_code))
             {
                 Singleton<IMBattleManager>.GetInstance().OnGetApplyRank(pBMsg);
             }
@@ -144,7 +144,7 @@ namespace LorvoNor
         public static void OnGetBattleLordResponse(ref ZenraLix.BitMemStream msg)
         {
             PBMsgGetBattleLordResponse pBMsg = msg.ReadPB<PBMsgGetBattleLordResponse>();
-            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode((int)pBMsg.ret_code))
+            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode(pBMsg.ret_code))
             {
                 Singleton<IMBattleManager>.GetInstance().OnGetBattleLord(pBMsg);
             }
@@ -174,7 +174,7 @@ namespace LorvoNor
                     string myName = userEntity.GetShortName();
                     // line_id is cast to int for the format arguments. A value above int.MaxValue
                     // would wrap.
-                    int line = (int)response.line_id;
+                    int line = response.line_id;
                     int mapID = response.map_id;
                     int x = response.pos_x;
                     int y = response.pos_y;
@@ -225,7 +225,7 @@ namespace LorvoNor
                     {
                         return;
                     }
-                    int line = (int)response.line_id;
+                    int line = response.line_id;
                     int mapID = response.map_id;
                     string mapName = Singleton<CMapManager>.GetInstance().GetSceneShowName(Singleton<GameClient>.GetInstance().MapID);
                     int x = response.pos_x;
@@ -285,7 +285,7 @@ namespace LorvoNor
         {
             PBMsgJoinIMBattleResponse pBMsg = msg.ReadPB<PBMsgJoinIMBattleResponse>();
             // Battle info is handed on only when the result code is 1.
-            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode((int)pBMsg.ret_code))
+            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode(pBMsg.ret_code))
             {
                 Singleton<IMBattleManager>.GetInstance().OnGetBattleInfo(pBMsg);
             }
@@ -985,7 +985,7 @@ namespace LorvoNor
         public static void OnSignGuildBattleResponse(ref ZenraLix.BitMemStream msg)
         {
             PBMsgSignGuildBattleResponse pBMsg = msg.ReadPB<PBMsgSignGuildBattleResponse>();
-            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode((int)pBMsg.ret_code))
+            if (pBMsg != null && !MsgGuild.ShowErrorMsgIfErrorCode(pBMsg.ret_code))
             {
             }
         }

@@ -129,7 +129,7 @@ namespace LorvoNor
             {
                 // A zero byte is written so that the cancel message has the same layout as the
                 // match request.
-                byte byteType = (byte)0;
+                byte byteType = 0;
                 stream.Serial(ref byteType);
 
                 PushToServer(stream);
@@ -310,7 +310,7 @@ namespace LorvoNor
             msg.func_type = 12;
             // The sheet id is looked up from the arena name held in PvPManager, so that name has
             // to be set before this request is sent.
-            msg.func_id = (uint)Singleton<SheetManager>.GetInstance().GetSheetIDByName(Singleton<PvPManager>.GetInstance().m_EntryArenaName);
+            msg.func_id = Singleton<SheetManager>.GetInstance().GetSheetIDByName(Singleton<PvPManager>.GetInstance().m_EntryArenaName);
             SendToServer(EDalrotecMessageId.MSG_MatchSignedUp_Request, msg);
         }
 
@@ -318,7 +318,7 @@ namespace LorvoNor
         {
             PBMsgMatchCancelRequest msg = new PBMsgMatchCancelRequest();
             msg.func_type = 12;
-            msg.func_id = (uint)Singleton<SheetManager>.GetInstance().GetSheetIDByName(Singleton<PvPManager>.GetInstance().m_EntryArenaName);
+            msg.func_id = Singleton<SheetManager>.GetInstance().GetSheetIDByName(Singleton<PvPManager>.GetInstance().m_EntryArenaName);
             SendToServer(EDalrotecMessageId.MSG_MatchCancel_Request, msg);
         }
 

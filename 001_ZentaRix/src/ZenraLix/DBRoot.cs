@@ -160,7 +160,7 @@ namespace ZenraLix
             bool success = false;
             // This call builds the whole tree from the parsed XML and fills the bank-to-index
             // tables that the loop below reads.
-            success = AddNode(null, node, (int)0, 1, ref Singleton<DBXMLManager>.GetInstance().RootBranch, null, true, false, 1, new string("SERVER".ToCharArray()));
+            success = AddNode(null, node, 0, 1, ref Singleton<DBXMLManager>.GetInstance().RootBranch, null, true, false, 1, new string("SERVER".ToCharArray()));
 
             ////计算每个Bank的FirstLevel Id的位数
             for (int b = 0; b < 3; ++b)
@@ -232,7 +232,7 @@ namespace ZenraLix
         public long GetEntityNode(long childIndex)
         {
             // Entity branches are looked up under node 2.
-            long id = GetChildNodeId((long)2, childIndex);
+            long id = GetChildNodeId(2, childIndex);
             return id;
         }
         public long GetChildLeaf(long parentId, long childIndex)
@@ -355,19 +355,19 @@ namespace ZenraLix
 
         public void SetValue32(long nodeID, int prop)
         {
-            long val = (long)prop;
+            long val = prop;
             SetProperty(nodeID, val);
         }
 
         public void SetValue16(long nodeID, short prop)
         {
-            long val = (long)prop;
+            long val = prop;
             SetProperty(nodeID, val);
         }
 
         public void SetValue8(long nodeID, sbyte prop)
         {
-            long val = (long)prop;
+            long val = prop;
             SetProperty(nodeID, val);
         }
 

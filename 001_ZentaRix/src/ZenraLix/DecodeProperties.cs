@@ -64,7 +64,7 @@ namespace ZenraLix
 			}
 			if (n == 1)
 			{
-				return (float) dataset[0];
+				return dataset[0];
 			}
 			
 			float r = rp * (n - 1);
@@ -114,7 +114,7 @@ namespace ZenraLix
                     if (_PropertyDecoder.IsUsed(slot))
                     {
                         _PropertyDecoder.RemoveEntity(slot);
-                        mTempChange.Reset(slot, (byte)129, 0);
+                        mTempChange.Reset(slot, 129, 0);
 						this._Changes.Enqueue(mTempChange);
                     }
 				}
@@ -153,7 +153,7 @@ namespace ZenraLix
 					int predictedInterval = 0;
 					
 					// Position changes are queued as property 0.
-					mTempChange.Reset(slot, (byte)0, timestamp);
+					mTempChange.Reset(slot, 0, timestamp);
 					
 					// 首先要解包完才能用.....
 					mTempChange.PositionInfo.PredictedInterval = predictedInterval;
@@ -177,7 +177,7 @@ namespace ZenraLix
 						
 						// 首先要解包完才能用.....
 						_Changes.Enqueue(mTempChange);						
-						T3GameClient.Singleton<DBRoot>.GetInstance().SaveOneEntityProperty(slot, (ushort)3, mainVisualAction.GetValue());
+						T3GameClient.Singleton<DBRoot>.GetInstance().SaveOneEntityProperty(slot, 3, mainVisualAction.GetValue());
 					}	
 					
                     // DecodeDiscreetProperty reads slot and timestamp from these static fields, so
@@ -228,14 +228,14 @@ namespace ZenraLix
                     count = MAX_SLOTS;
                 else // 填入塞满的位置.
                 {
-                    TargetSlotsList.Add((byte)255);
+                    TargetSlotsList.Add(255);
                     count++;
                 }
                 ulong sid = 0ul;
                 // Packs slot bytes lowest byte first, eight per property, starting at index 19.
                 // Example: slots 5 and 7 plus marker 255 give 0xFF0705 at index 19; nine slots
                 // plus the marker fill index 19 and the low two bytes of index 20.
-                for (int i = 0; i < (int)count; i++)
+                for (int i = 0; i < count; i++)
                 {
                     if (e_count == 0)
                         sid = 0;
@@ -284,7 +284,7 @@ namespace ZenraLix
                     }
 
                     // Property 128 with cycle 0 marks the new entity in the change queue.
-                    mTempChange.Reset(sheetId, slot, (byte)128, 0);
+                    mTempChange.Reset(sheetId, slot, 128, 0);
                     mTempChange.NewEntityInfo.DataSetIndex = (uint)((valueAction.GetValue() >> 32) & 0xffffffff);
                     mTempChange.NewEntityInfo.Alias = alias;
                     _Changes.Enqueue(mTempChange);
@@ -337,7 +337,7 @@ namespace ZenraLix
                     // time.
                     if( propIndex == 17 )
                         nChangeTimeStamp = _CurrentServerTick;
-                    mTempChange.Reset(slot, (byte)propIndex, nChangeTimeStamp);
+                    mTempChange.Reset(slot, propIndex, nChangeTimeStamp);
                     _Changes.Enqueue(mTempChange);
                     DbRoot.SaveOneEntityProperty(slot, propIndex, valueAction.GetValue());
                 }

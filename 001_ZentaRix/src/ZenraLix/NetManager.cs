@@ -265,7 +265,7 @@ public class NetManager : ThreadReviceConnection
         // 强行退出游戏
         string str = Singleton<StrMgrEx>.GetInstance().GetStr(reason);
         T3GameClient.Singleton<AffrimManager>.GetInstance().ShowAffrimWindow(str, ReturnToLogin, ReturnToLogin, TConsumeFunction.None);
-        DisconnectServer((int)reasonConfigID);
+        DisconnectServer(reasonConfigID);
         return 0;
     }
 

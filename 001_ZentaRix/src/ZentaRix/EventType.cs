@@ -6,9 +6,9 @@ namespace ZentaRix
     /// </summary>
     public enum EventType
     {
-        EVENT_NPC_DIALOG = (int)Common.EQuestEventType.EFindNpc,
-        EVENT_BATTLEFIELD = (int)Common.EQuestEventType.BattleField,
-        EVENT_ITEM_DONATE = (int)Common.EQuestEventType.ECollectItem,
-        EVENT_COPY_CLEARUP = (int)Common.EQuestEventType.EDungeon,
+        EVENT_NPC_DIALOG = Common.EQuestEventType.EFindNpc,
+        EVENT_BATTLEFIELD = Common.EQuestEventType.BattleField,
+        EVENT_ITEM_DONATE = Common.EQuestEventType.ECollectItem,
+        EVENT_COPY_CLEARUP = Common.EQuestEventType.EDungeon,
     }
 }
