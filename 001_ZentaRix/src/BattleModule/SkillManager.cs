@@ -231,7 +231,7 @@ namespace BattleModule
                 }
                 if (List[i].skill_secial_id == info.skill_secial_id)
                 {
-                    List[i].level = (int)info.level;
+                    List[i].level = info.level;
                     bFind = true;
                     break;
                 }
@@ -747,7 +747,7 @@ namespace BattleModule
                 {
                     continue;
                 }
-                return (int)equip.slot_idx;
+                return equip.slot_idx;
             }
             // 没有装备，放在技能面板里
             return (int)EmSkillSlot.Slot8;
@@ -793,7 +793,7 @@ namespace BattleModule
                 skillID = sPBSkillInfo.skill_secial_id;
                 // Unlearned temporary entries still use level 1, so their config can load.
                 // ActualLevel keeps the real 0.
-                skillLevel = sPBSkillInfo.level > 0 ? (int)sPBSkillInfo.level : 1;
+                skillLevel = sPBSkillInfo.level > 0 ? sPBSkillInfo.level : 1;
                 singleSkillLogic = GetSingleSkillLogicBySkillID(skillID);
                 if (singleSkillLogic == null)
                 {
@@ -2190,7 +2190,7 @@ namespace BattleModule
                     return false;
                 }
                 result = Singleton<BattleDataManager>.GetInstance().IfCanLearnNextSkill(
-                pbSkillInfo.skill_secial_id, pbSkillInfo.level, (int)user.GetLevelValue());
+                pbSkillInfo.skill_secial_id, pbSkillInfo.level, user.GetLevelValue());
                 return result;
             }
             else if (skillType == 1)
@@ -2205,7 +2205,7 @@ namespace BattleModule
                     return false;
                 }
                 result = Singleton<BattleDataManager>.GetInstance().IfCanLearnNextSkill(
-                pbSkillInfo.skill_secial_id, pbSkillInfo.level, (int)user.GetLevelValue());
+                pbSkillInfo.skill_secial_id, pbSkillInfo.level, user.GetLevelValue());
                 return result;
             }
             return false;
@@ -2234,7 +2234,7 @@ namespace BattleModule
                     continue;
                 }
                 result = Singleton<BattleDataManager>.GetInstance().IfCanLearnNextSkill(
-                pbSkillInfo.skill_secial_id, pbSkillInfo.level, (int)user.GetLevelValue());
+                pbSkillInfo.skill_secial_id, pbSkillInfo.level, user.GetLevelValue());
                 if (result)
                 {
                     return true;
@@ -2254,7 +2254,7 @@ namespace BattleModule
                     continue;
                 }
                 result = Singleton<BattleDataManager>.GetInstance().IfCanLearnNextSkill(
-                pbSkillInfo.skill_secial_id, pbSkillInfo.level, (int)user.GetLevelValue());
+                pbSkillInfo.skill_secial_id, pbSkillInfo.level, user.GetLevelValue());
                 if (result)
                 {
                     return true;
@@ -2282,7 +2282,7 @@ namespace BattleModule
                     continue;
                 }
                 result = Singleton<BattleDataManager>.GetInstance().IfCanLearnNextSkill(
-                pbSkillInfo.skill_secial_id, pbSkillInfo.level, (int)user.GetLevelValue());
+                pbSkillInfo.skill_secial_id, pbSkillInfo.level, user.GetLevelValue());
                 if (result)
                 {
                     return true;
@@ -2314,7 +2314,7 @@ namespace BattleModule
                     continue;
                 }
                 result = Singleton<BattleDataManager>.GetInstance().IfCanLearnNextSkill(
-                pbSkillInfo.skill_secial_id, pbSkillInfo.level, (int)user.GetLevelValue());
+                pbSkillInfo.skill_secial_id, pbSkillInfo.level, user.GetLevelValue());
                 if (result)
                 {
                     return true;

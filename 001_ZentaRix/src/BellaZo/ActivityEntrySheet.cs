@@ -15,7 +15,7 @@ namespace BellaZo
         /// </summary>
         public enum enCounter
         {
-            e_Counter_DuetsArena = (int)T3GameClient.ECounterType.counter_arena,
+            e_Counter_DuetsArena = T3GameClient.ECounterType.counter_arena,
             e_Counter_TupleOrganized = 36,
         }
 

@@ -162,7 +162,7 @@ namespace BellaZo
 		public void SetAudioInfo(int audioMaxTime, double audioOffsetX, double audioOffsetY, double audioOffsetZ, uint audioStickMode)
 		{
 			// Max time comes in milliseconds and is stored in seconds, so 1500 becomes 1.5.
-			this.mAudioMaxTime = (float)audioMaxTime / 1000f;
+			this.mAudioMaxTime = audioMaxTime / 1000f;
 			this.mAudioOffsetX = (float)audioOffsetX;
 			this.mAudioOffsetY = (float)audioOffsetY;
 			this.mAudioOffsetZ = (float)audioOffsetZ;

@@ -46,7 +46,7 @@ namespace BellaZo
 				{
 					return false;
 				}
-				return (int)lhs.Level == (int)rhs.Level && (int)lhs.ID == (int)rhs.ID;
+				return lhs.Level == rhs.Level && lhs.ID == rhs.ID;
 			}
 			public static bool operator !=(CSpellInfo lhs, CSpellInfo rhs)
 			{
@@ -57,11 +57,11 @@ namespace BellaZo
 			/// </summary>
 			public static bool operator >(CSpellInfo lhs, CSpellInfo rhs)
 			{
-				return (int)lhs.ID > (int)rhs.ID || ((int)lhs.ID == (int)rhs.ID && (int)lhs.Level > (int)rhs.Level);
+				return lhs.ID > rhs.ID || (lhs.ID == rhs.ID && lhs.Level > rhs.Level);
 			}
 			public static bool operator <(CSpellInfo lhs, CSpellInfo rhs)
 			{
-				return (int)lhs.ID < (int)rhs.ID || ((int)lhs.ID == (int)rhs.ID && (int)lhs.Level < (int)rhs.Level);
+				return lhs.ID < rhs.ID || (lhs.ID == rhs.ID && lhs.Level < rhs.Level);
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace BellaZo
 				{
 					// Keeps the upper 32 bits and replaces the lower 32 with the new value.
 					this.Data &= 18446744069414584320uL;
-					this.Data += (ulong)value;
+					this.Data += value;
 				}
 			}
 			public uint DamageShieldType
@@ -130,7 +130,7 @@ namespace BellaZo
 				set
 				{
 					this.Data &= 18446744069414584320uL;
-					this.Data += (ulong)value;
+					this.Data += value;
 				}
 			}
 		}

@@ -145,7 +145,7 @@ namespace BellaZo
             if (null == levelInfo)
                 return 0;
             // The unbound money value is cast to int; any value above int.MaxValue would wrap.
-            return (int)levelInfo.UnBoundMoney;
+            return levelInfo.UnBoundMoney;
         }
 
         /// <summary>

@@ -214,7 +214,7 @@ namespace BellaZo
                         {
                             DfnItemCharacteristicsMod dfnChar = iCharacterMod.CharacteristicsList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(dfnChar.Modifier, dfnChar.Multifier,
-                                CharacterPropertyType.Characteristic, (int)dfnChar.Type, SpecialPropertyStateType.NB_SpecialProperty);
+                                CharacterPropertyType.Characteristic, dfnChar.Type, SpecialPropertyStateType.NB_SpecialProperty);
                             _MaxProperty.Add(value);
                         }
                     }
@@ -225,7 +225,7 @@ namespace BellaZo
                         {
                             DfnItemScoreMod dfnChar = iCharacterMod.ScoreList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(dfnChar.Modifier, dfnChar.Multifier,
-                                CharacterPropertyType.Score, (int)dfnChar.Type, SpecialPropertyStateType.NB_SpecialProperty);
+                                CharacterPropertyType.Score, dfnChar.Type, SpecialPropertyStateType.NB_SpecialProperty);
                             _MaxProperty.Add(value);
                         }
                     }
@@ -236,7 +236,7 @@ namespace BellaZo
                         {
                             DfnItemBattleMod battleMod = iCharacterMod.BattleList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(battleMod.Modifier, battleMod.Multifier,
-                                CharacterPropertyType.BattleProperty, (int)battleMod.Type, SpecialPropertyStateType.NB_SpecialProperty);
+                                CharacterPropertyType.BattleProperty, battleMod.Type, SpecialPropertyStateType.NB_SpecialProperty);
                             _MaxProperty.Add(value);
                         }
                     }
@@ -247,7 +247,7 @@ namespace BellaZo
                         {
                             DfnItemSpecialPropMod specMod = iCharacterMod.SpceialPropList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(specMod.Modifier, specMod.Multifier,
-                                CharacterPropertyType.SpecialProperty, (int)specMod.Type, (SpecialPropertyStateType)specMod.StateType);
+                                CharacterPropertyType.SpecialProperty, specMod.Type, (SpecialPropertyStateType)specMod.StateType);
                             _MaxProperty.Add(value);
                         }
                     }

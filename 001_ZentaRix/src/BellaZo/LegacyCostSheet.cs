@@ -80,7 +80,7 @@ namespace BellaZo
 
                 // The stored cost is narrowed to int, so a value beyond int range does not keep
                 // its size.
-                rOutFactor = (int)typeInfo.mCostMoney;
+                rOutFactor = typeInfo.mCostMoney;
                 return true;
             }
             return false;
@@ -109,7 +109,7 @@ namespace BellaZo
                 if (classInfo.mItemClass != iRealClass)
                     continue;
 
-                rOutFactor = (int)classInfo.mCostFactor;
+                rOutFactor = classInfo.mCostFactor;
                 return true;
             }
 
@@ -135,7 +135,7 @@ namespace BellaZo
                 return false;
             }
 
-            rOutFactor = (int)mSoulCountFactorList[echLv];
+            rOutFactor = mSoulCountFactorList[echLv];
 
             return true;
         }

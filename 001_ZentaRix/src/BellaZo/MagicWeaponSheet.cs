@@ -161,12 +161,12 @@ namespace BellaZo
 
         public int GetConsumeMoney()
         {
-            return (int)m2MagicWeapon.ConsumeMoney;
+            return m2MagicWeapon.ConsumeMoney;
         }
 
         public int GetConsumeLingQi()
         {
-            return (int)m2MagicWeapon.ConsumeLingQi;
+            return m2MagicWeapon.ConsumeLingQi;
         }
 
         public DfnMWConsumeItem[] GetConsumeItems()
@@ -280,7 +280,7 @@ namespace BellaZo
 
         public int GetResolveCost()
         {
-            return (int)m2MagicWeapon.ResolveCost;
+            return m2MagicWeapon.ResolveCost;
         }
 
 

@@ -102,7 +102,7 @@ namespace Common
             // DeltaTime unchanged.
             if (mLastFramTick != 0)
             {
-                mDeltaTime = (float)(mTickTime - mLastFramTick) / 1000.0f;
+                mDeltaTime = (mTickTime - mLastFramTick) / 1000.0f;
             }
 
             if (mLastTickTime == 0)
@@ -142,13 +142,13 @@ namespace Common
 
         public static float GetStandardTimeByMillSeconds(uint millSeconds)
         {
-            return (float)millSeconds / 1000.0f;
+            return millSeconds / 1000.0f;
         }
 
         public static float GetStandardTimeByTicks(uint ticks)
         {
             // Seconds equal ticks times ms per tick divided by 1000; 20 ticks at 50 ms give 1.0.
-            return (float)ticks / 1000.0f * mMsPerTick;
+            return ticks / 1000.0f * mMsPerTick;
         }
 
         public static float GetStandardTimeByMillSeconds(int millSeconds)

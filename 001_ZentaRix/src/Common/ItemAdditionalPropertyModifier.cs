@@ -125,7 +125,7 @@ namespace Common
             // 品质信息
             // 
             binProperty = binProperty >> 1;
-            localProperty = binProperty & (long)255;
+            localProperty = binProperty & 255;
             if (mModifierValue != null)
                 mModifierValue.Quality = (int)localProperty;
 

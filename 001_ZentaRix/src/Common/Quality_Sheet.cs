@@ -7,14 +7,14 @@ namespace Common
     {
         public enum ECategory
         {
-            Unknown = (int)Quality.Unknown,
-            White = (int)Quality.White,
-            Green = (int)Quality.Green,
-            Blue = (int)Quality.Blue,
-            Purple = (int)Quality.Purple,
-            Orange = (int)Quality.Orange,
-            Shen = (int)Quality.Shen,
-            Sheng = (int)Quality.Sheng,
+            Unknown = Quality.Unknown,
+            White = Quality.White,
+            Green = Quality.Green,
+            Blue = Quality.Blue,
+            Purple = Quality.Purple,
+            Orange = Quality.Orange,
+            Shen = Quality.Shen,
+            Sheng = Quality.Sheng,
         }
     }
 }

@@ -6,7 +6,7 @@ namespace DataCommon
     /// </summary>
     public enum QuestType
     {
-        EveryDayActive = (int)Common.enQuestType.MISSION_TYPE_DAILY,
-        BianjingDaily = (int)Common.enQuestType.MISSION_TYPE_DAILY_TRACE,
+        EveryDayActive = Common.enQuestType.MISSION_TYPE_DAILY,
+        BianjingDaily = Common.enQuestType.MISSION_TYPE_DAILY_TRACE,
     }
 }

@@ -24,7 +24,7 @@ namespace T3GameClient
 
         public const int ConstMaxTeamMateCount = 4;
         public const int ConstMaxApplyerCount = 20;    //申请列表最大值
-        public const byte ConstInvalidTeamIndex = (byte)255;
+        public const byte ConstInvalidTeamIndex = 255;
         public const ushort ConstInvalidTeamId = 0;
 
         private bool mIsLoad = false;

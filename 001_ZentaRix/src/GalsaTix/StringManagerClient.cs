@@ -189,23 +189,23 @@ namespace GalsaTix
                 return true;
             }
 
-            bool hasString = _ReceivedDynStrings.Contains((object)dynStringId);
+            bool hasString = _ReceivedDynStrings.Contains(dynStringId);
             if (hasString == true)
             {
                 TDynStringInfo info = (TDynStringInfo)(_ReceivedDynStrings[dynStringId]);
 
                 result = info.Str;
 
-                if (_WaitingDynStrings.Contains((object)dynStringId))
+                if (_WaitingDynStrings.Contains(dynStringId))
                 {
                     DebugLog.Log("CStringManager::getDynString : the string" + dynStringId + "is received but still in _WaintingDynStrings !");
-                    _WaitingDynStrings.Remove((object)dynStringId);
+                    _WaitingDynStrings.Remove(dynStringId);
                 }
                 return true;
             }
             else
             {
-                bool hasString2 = _WaitingDynStrings.Contains((object)dynStringId);
+                bool hasString2 = _WaitingDynStrings.Contains(dynStringId);
                 if (hasString2 == false)
                 {
                     // An id that is in neither table is not requested from the server here. Only
@@ -702,11 +702,11 @@ namespace GalsaTix
                             // form. Anything longer adds hours.
                             if (it < 60 * 60)
                             {
-                                tiemStr = CountDownManager.GetInstance().GetSecondMinuteStr((float)it);
+                                tiemStr = CountDownManager.GetInstance().GetSecondMinuteStr(it);
                             }
                             else
                             {
-                                tiemStr = CountDownManager.GetInstance().GetSecondMinuteHourStr((float)it);
+                                tiemStr = CountDownManager.GetInstance().GetSecondMinuteHourStr(it);
                             }
 
                             newString += dynInfo.Str.Substring(lastPoint, value.ReplacementPoint - lastPoint)

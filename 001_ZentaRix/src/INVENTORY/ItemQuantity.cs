@@ -39,7 +39,7 @@ namespace INVENTORY
 
             // Casting to object forces a reference comparison, so distinct sheets with equal
             // content do not merge.
-            if ((object)this.mItemSheet != (object)itemQuantity.GetSheet()) 
+            if (this.mItemSheet != itemQuantity.GetSheet()) 
             {
                 return false;
             }

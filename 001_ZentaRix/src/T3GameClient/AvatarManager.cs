@@ -1223,7 +1223,7 @@ namespace T3GameClient
             // fashion id is widened to long so it compares with the int argument.
             if (m_CurEntityType == EntityType.Mount && m_MountEntity != null && entitySheet != null
                 && entitySheet.sheetID != null && m_MountEntity.GetEntitySheetName() == entitySheet.sheetID.Name
-                && mAvatarSprite == avatarSprite && (long)m_MountFashionId == fashionSlotId)
+                && mAvatarSprite == avatarSprite && m_MountFashionId == fashionSlotId)
             {
                 return;
             }

@@ -173,10 +173,10 @@ namespace T3GameClient
 			// Counts are stored only after the state tip has been updated. The event parameter is
 			// true only for enMatchingStatus, not for enMatchingSpanStatus.
 			mMatchStatus = tmp_status;
-			mMatchCountDown = (int)response.match_time;
-			mMatchMemberCount = (int)response.member_count;
-			mMatchOpenCount = (int)response.open_count;
-			mMatchMaxCount = (int)response.max_count;
+			mMatchCountDown = response.match_time;
+			mMatchMemberCount = response.member_count;
+			mMatchOpenCount = response.open_count;
+			mMatchMaxCount = response.max_count;
 			ClientEvent evt = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEActivityMatchChange);
 			if (null != evt)
 			{
@@ -301,7 +301,7 @@ namespace T3GameClient
 						if (user == null)
 							break;
 						user.ChangeAnimation(TAnimStateStateId.Stand);
-						Singleton<QuestMgrEx>.GetInstance().mCollectTime = (int)time;
+						Singleton<QuestMgrEx>.GetInstance().mCollectTime = time;
 						GameUIManager.instance.ShowWindow("collect_panel", true);
 					}
 					break;
@@ -469,13 +469,13 @@ namespace T3GameClient
                 if (camp_info[i] == null)
                     continue;
                 if (camp_info[i].camp_id == allyCampId)
-                    mAllyScore = (int)camp_info[i].score;
+                    mAllyScore = camp_info[i].score;
                 else
-                    mEnemyScore = (int)camp_info[i].score;
+                    mEnemyScore = camp_info[i].score;
                 if (camp_info[i].camp_id == 3u)//红色阵营
-                    mRedTotalScore = (int)camp_info[i].score;
+                    mRedTotalScore = camp_info[i].score;
                 else
-                    mBlueTotalScore = (int)camp_info[i].score;
+                    mBlueTotalScore = camp_info[i].score;
             }
         }
 
@@ -509,7 +509,7 @@ namespace T3GameClient
 			}
 			mEnemyInfoList.Clear();
 
-			int nCount = (int)charInfoList.Count;
+			int nCount = charInfoList.Count;
 			for (int i = 0; i < nCount; ++i)
 			{
 				if (charInfoList[i].char_camp_id == userInfo.char_camp_id)
@@ -543,7 +543,7 @@ namespace T3GameClient
 			if (user == null)
 				return null;
 
-			int nCount = (int)charInfoList.Count;
+			int nCount = charInfoList.Count;
 			for (int i = 0; i < nCount; ++i)
 			{
 				if (charInfoList[i].char_id == user.GetDatasetId())

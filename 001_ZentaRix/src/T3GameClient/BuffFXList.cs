@@ -281,36 +281,36 @@ namespace T3GameClient
 
             if (mOldBuff.FX1 > 0)
             {
-                mOldBuffShowIdList.Add((int)mOldBuff.FX1);
+                mOldBuffShowIdList.Add(mOldBuff.FX1);
             }
             if (mOldBuff.FX2 > 0)
             {
-                mOldBuffShowIdList.Add((int)mOldBuff.FX2);
+                mOldBuffShowIdList.Add(mOldBuff.FX2);
             }
             if (mOldBuff.FX3 > 0)
             {
-                mOldBuffShowIdList.Add((int)mOldBuff.FX3);
+                mOldBuffShowIdList.Add(mOldBuff.FX3);
             }
             if (mOldBuff.FX4 > 0)
             {
-                mOldBuffShowIdList.Add((int)mOldBuff.FX4);
+                mOldBuffShowIdList.Add(mOldBuff.FX4);
             }
 
             if (EntityCL.mUnionBF.FX1 > 0)
             {
-                mNewBuffShowIdList.Add((int)EntityCL.mUnionBF.FX1);
+                mNewBuffShowIdList.Add(EntityCL.mUnionBF.FX1);
             }
             if (EntityCL.mUnionBF.FX2 > 0)
             {
-                mNewBuffShowIdList.Add((int)EntityCL.mUnionBF.FX2);
+                mNewBuffShowIdList.Add(EntityCL.mUnionBF.FX2);
             }
             if (EntityCL.mUnionBF.FX3 > 0)
             {
-                mNewBuffShowIdList.Add((int)EntityCL.mUnionBF.FX3);
+                mNewBuffShowIdList.Add(EntityCL.mUnionBF.FX3);
             }
             if (EntityCL.mUnionBF.FX4 > 0)
             {
-                mNewBuffShowIdList.Add((int)EntityCL.mUnionBF.FX4);
+                mNewBuffShowIdList.Add(EntityCL.mUnionBF.FX4);
             }
 
             //去除相同的数据

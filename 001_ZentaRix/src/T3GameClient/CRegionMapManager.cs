@@ -844,7 +844,7 @@ namespace T3GameClient
                     }
                     RewarBoxItem Awarditem = new RewarBoxItem();
                     Awarditem.m_sheetId = response.rush_result[i].rush_reward[j].draw_sheed_id;
-                    Awarditem.m_Count = (int)response.rush_result[i].rush_reward[j].num;
+                    Awarditem.m_Count = response.rush_result[i].rush_reward[j].num;
 
                     Rush.m_AwardList.Add(Awarditem);
                 }
@@ -1008,7 +1008,7 @@ namespace T3GameClient
 
                 // Full marks are 3 stars times the number of maps. A null map still counts toward
                 // the target but adds nothing, so that chapter can never qualify.
-                nAllStar = (int)3 * ChapterInfo[i].RegionDetailList.Count;
+                nAllStar = 3 * ChapterInfo[i].RegionDetailList.Count;
 
                 // 每个章节二段星数据
                 int nSmallStar = 0;
@@ -1061,7 +1061,7 @@ namespace T3GameClient
                         return false;
                     }
 
-                    nAllStar = (int)3 * ChapterInfo[i].RegionDetailList.Count;
+                    nAllStar = 3 * ChapterInfo[i].RegionDetailList.Count;
                     int nSmallStar = 0;// 每个章节二段星数据
                     for (int j = 0; j < ChapterInfo[i].RegionDetailList.Count; ++j)// 每个地图的星级
                     {

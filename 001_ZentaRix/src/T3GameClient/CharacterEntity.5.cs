@@ -76,7 +76,7 @@ namespace T3GameClient
                 return;
             }
 
-            if (mSlot == (byte)0)
+            if (mSlot == 0)
             {
                 mStages.RemoveUserPostitionStage();
             }
@@ -624,7 +624,7 @@ namespace T3GameClient
 
             // Param[0] is read only when it exists, with 0 as the fallback; in this method the
             // value is not used again.
-            int tBuffId = pbData.Param.Count > 0 ? (int)pbData.Param[0] : 0;
+            int tBuffId = pbData.Param.Count > 0 ? pbData.Param[0] : 0;
             if (pbData.ActionID == EFightAction.RemoveBuff)
             {
             }
@@ -1081,7 +1081,7 @@ namespace T3GameClient
 				case EFightAction.Hurt:
 					if (pbData.Param.Count > 2)
 					{
-				        switch ((int)pbData.Param[2])
+				        switch (pbData.Param[2])
 						{
 							case (int)EFightStyle.Critical:
 								return "CriticalAttack";
@@ -1117,12 +1117,12 @@ namespace T3GameClient
             switch (pbData.ActionID)
             {
                 case EFightAction.Hurt:
-					return pbData.Param.Count > 0 ? (int)pbData.Param[0] : 0;
+					return pbData.Param.Count > 0 ? pbData.Param[0] : 0;
                 case EFightAction.Cure:
 				case EFightAction.CureMp:
-				    return pbData.Param.Count > 1 ? (int)pbData.Param[1] : 0;
+				    return pbData.Param.Count > 1 ? pbData.Param[1] : 0;
 				case EFightAction.AbSorbHp:
-					return pbData.Param.Count > 3 ? (int)pbData.Param[3] : 0;
+					return pbData.Param.Count > 3 ? pbData.Param[3] : 0;
                 default:
 				    return 0;
             }

@@ -13,7 +13,7 @@ namespace T3GameClient
         /// </summary>
         public enum ChatType
         {
-            CT_Trumpet_Special = (int)Common.TChatChannel.HornNotice,
+            CT_Trumpet_Special = Common.TChatChannel.HornNotice,
         }
 
         public class ChatInfo
@@ -216,7 +216,7 @@ namespace T3GameClient
             UserEntity userEntity = EntityManager.GetInstance().GetUserEntity();
             if (userEntity == null)
                 return;
-            int campType = (int)userEntity.mSSCampType;
+            int campType = userEntity.mSSCampType;
             CChatMsg msg = CreateChatMsg(0, 0, channel, contentId, null, campType);
             mChatMsg.Add(msg);
         }
@@ -226,7 +226,7 @@ namespace T3GameClient
             UserEntity userEntity = EntityManager.GetInstance().GetUserEntity();
             if (userEntity == null)
                 return;
-            int campType = (int)userEntity.mSSCampType;
+            int campType = userEntity.mSSCampType;
             CChatMsg msg = CreateChatMsg(0, 0, channel, 0, content, campType);
             mChatMsg.Add(msg);
         }

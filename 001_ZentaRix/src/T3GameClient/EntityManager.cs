@@ -501,7 +501,7 @@ namespace T3GameClient
             if (user == null)
                 return null;
 
-            NPCEntity select = Singleton<EntityManager>.GetInstance().GetEntity((int)user.Selection) as NPCEntity;
+            NPCEntity select = Singleton<EntityManager>.GetInstance().GetEntity(user.Selection) as NPCEntity;
 
             return select;
         }
@@ -631,7 +631,7 @@ namespace T3GameClient
             if (user == null)
                 return null;
 
-            return Singleton<EntityManager>.GetInstance().GetEntity((int)user.Selection) as NPCEntity;
+            return Singleton<EntityManager>.GetInstance().GetEntity(user.Selection) as NPCEntity;
         }
 
         public EntityCL GetEntityByCompressedIndex(UInt32 compressedIndex)

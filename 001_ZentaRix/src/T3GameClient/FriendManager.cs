@@ -137,7 +137,7 @@ namespace T3GameClient
             // is present. For example, a configured limit of 50 with justice level 3 gives 53.
             if (MoneyManger.GetInstance().mJusticeEvilValue != null)
             {
-                return (int)MoneyManger.GetInstance().mJusticeEvilValue.justice_level + mMyFriendLimit;
+                return MoneyManger.GetInstance().mJusticeEvilValue.justice_level + mMyFriendLimit;
             }
             return mMyFriendLimit;
         }
@@ -325,11 +325,11 @@ namespace T3GameClient
                     // gives 212, and offline level 60 camp 1 gives 61.
                     if ((date.char_base.char_state & 0x1) != 0)
                     {
-                        date.mPrivate = 200 + (int)date.char_base.char_level + (int)date.char_base.char_camp;
+                        date.mPrivate = 200 + date.char_base.char_level + date.char_base.char_camp;
                     }
                     else
                     {
-                        date.mPrivate = 0 + (int)date.char_base.char_level + (int)date.char_base.char_camp;
+                        date.mPrivate = 0 + date.char_base.char_level + date.char_base.char_camp;
                     }
                 }
             }

@@ -36,7 +36,7 @@ namespace T3GameClient
             // 0x0140 = 320 cells per side.
             ushort num = (ushort)(pkgConfig[1] << 8);
             num |= pkgConfig[0];
-            int mMapSize = (int)num;
+            int mMapSize = num;
             // The map is a square grid of size by size cells, so the data must hold at least
             // size*size+2 bytes.
             for (ushort i = 0; i < mMapSize; ++i)

@@ -608,7 +608,7 @@ namespace T3GameClient
 			if (OnUpdateChanges != null)
 			{
 				long exp = Singleton<DBRoot>.GetInstance().GetValue64(node);
-				OnUpdateChanges((long)exp);
+				OnUpdateChanges(exp);
 			}
 		}
 

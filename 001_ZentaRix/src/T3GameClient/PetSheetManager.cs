@@ -216,23 +216,23 @@ namespace T3GameClient
                 // and the rest are skipped; the partial score is still returned.
                 try
                 {
-                    coefficient = (float)Convert.ToInt32(mPetAttributeCoefficient.mConstitution);
+                    coefficient = Convert.ToInt32(mPetAttributeCoefficient.mConstitution);
                     baseProperty = petSheet.ProperyBase(CharacteristicsType.CCons);
                     sorceScore = sorceScore + coefficient / 10000f * Convert.ToInt32(baseProperty);
 
-                    coefficient = (float)Convert.ToInt32(mPetAttributeCoefficient.mEnergy);
+                    coefficient = Convert.ToInt32(mPetAttributeCoefficient.mEnergy);
                     baseProperty = petSheet.ProperyBase(CharacteristicsType.CEne);
                     sorceScore = sorceScore + coefficient / 10000f * Convert.ToInt32(baseProperty);
 
-                    coefficient = (float)Convert.ToInt32(mPetAttributeCoefficient.mStrength);
+                    coefficient = Convert.ToInt32(mPetAttributeCoefficient.mStrength);
                     baseProperty = petSheet.ProperyBase(CharacteristicsType.CStr);
                     sorceScore = sorceScore + coefficient / 10000f * Convert.ToInt32(baseProperty);
 
-                    coefficient = (float)Convert.ToInt32(mPetAttributeCoefficient.mInterlligence);
+                    coefficient = Convert.ToInt32(mPetAttributeCoefficient.mInterlligence);
                     baseProperty = petSheet.ProperyBase(CharacteristicsType.CIntl);
                     sorceScore = sorceScore + coefficient / 10000f * Convert.ToInt32(baseProperty);
 
-                    coefficient = (float)Convert.ToInt32(mPetAttributeCoefficient.mDexterity);
+                    coefficient = Convert.ToInt32(mPetAttributeCoefficient.mDexterity);
                     baseProperty = petSheet.ProperyBase(CharacteristicsType.CDex);
                     sorceScore = sorceScore + coefficient / 10000f * Convert.ToInt32(baseProperty);
                 }

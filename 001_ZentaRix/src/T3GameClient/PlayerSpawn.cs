@@ -761,7 +761,7 @@ namespace T3GameClient
                     DefaultResource.DefaultPlayerAsset defaultPlayer = xyjClient.GetDefaultPlayerReSource(role);
                     if (defaultPlayer != null)
                     {
-                        LoadElement("hair", defaultPlayer.DefaultHair.DefaultMesh, defaultPlayer.DefaultHair.DefaultMat.ToArray(), (uint)partNameList.HairStyleID, ref resList, mDataseID);
+                        LoadElement("hair", defaultPlayer.DefaultHair.DefaultMesh, defaultPlayer.DefaultHair.DefaultMat.ToArray(), partNameList.HairStyleID, ref resList, mDataseID);
                     }
                 }
             }

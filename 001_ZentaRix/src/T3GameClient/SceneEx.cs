@@ -322,7 +322,7 @@ namespace T3GameClient
             int find = 0;
             // This picks the data level that matches the quality, as 2 minus the quality level
             // with a floor of 0. If none matches, the entry with the highest level seen is used.
-            int bestV = Math.Max(2 - (int)HardWareQuality.CurQualityLevel, 0);
+            int bestV = Math.Max(2 - HardWareQuality.CurQualityLevel, 0);
             int maxV = 0;
             int maxIdx = 0;
             for (; find < count;++find )

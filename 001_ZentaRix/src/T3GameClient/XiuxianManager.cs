@@ -305,17 +305,17 @@ namespace T3GameClient{
             // null.
             if (advanceDetail.Length >= index + 1 && advanceDetail[index] != null)
             {
-                levelUp.request_money = (int)advanceDetail[index].Request_money;
-                levelUp.request_zhenqi = (int)advanceDetail[index].Request_zhenqi;
-                levelUp.extra_attribute = (int)advanceDetail[index].Extra_increment_point;
+                levelUp.request_money = advanceDetail[index].Request_money;
+                levelUp.request_zhenqi = advanceDetail[index].Request_zhenqi;
+                levelUp.extra_attribute = advanceDetail[index].Extra_increment_point;
                 if (detail.mLineQuality == 5)
                 {
                     // At quality 5 the attribute type is read from the previous entry.
-                    levelUp.extra_property = (int)advanceDetail[index - 1].AttributeType;
+                    levelUp.extra_property = advanceDetail[index - 1].AttributeType;
                 }
                 else
                 {
-                    levelUp.extra_property = (int)advanceDetail[index].AttributeType;
+                    levelUp.extra_property = advanceDetail[index].AttributeType;
                 }
                 
                 if (advanceDetail[index].XiuxianRequestItem != null && 
@@ -325,7 +325,7 @@ namespace T3GameClient{
                     {
                         XiuxianRequestItem item;
                         item = new XiuxianRequestItem();
-                        item.count = (int)((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem)[i].Count;
+                        item.count = ((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem)[i].Count;
                         item.sheetName = ((BellaZo.DfnReqItem[])advanceDetail[index].XiuxianRequestItem)[i].Request_sheetname;
                         levelUp.items.Add(item);
                     }
@@ -351,7 +351,7 @@ namespace T3GameClient{
             {
                 return 0;
             }
-            level = (int)req.XiuxianReqDetail[xiuxianLevel - 1].RequestLeve;
+            level = req.XiuxianReqDetail[xiuxianLevel - 1].RequestLeve;
             return level;
         }
         /// <summary>

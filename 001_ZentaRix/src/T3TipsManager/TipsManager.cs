@@ -343,8 +343,8 @@ namespace T3TipsManager
             }
 
             TipsCacheManager tlcm = new TipsCacheManager();
-            tlcm.mlvmin = (int)InvaildLevel;
-            tlcm.mlvmax = (int)InvaildLevel;
+            tlcm.mlvmin = InvaildLevel;
+            tlcm.mlvmax = InvaildLevel;
            
             tlcm.tempTipsList = GenTipList;
             mAllTipsList.Add (tlcm);
