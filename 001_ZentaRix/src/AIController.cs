@@ -575,7 +575,7 @@ public class AIController
                             return;
                         }
                         Stop();
-                        LorvoNor.MsgItem.SendPickItem((uint)mTargetDataSetId);
+                        LorvoNor.MsgItem.SendPickItem(mTargetDataSetId);
                     }
                 }
                 break;
@@ -2137,8 +2137,8 @@ public class AIController
                     mUser.Selection = npc.GetSlot();
                     List<uint> param = new List<uint>();
                     param.Clear();
-                    param.Add((uint)npc.GetDatasetId());
-                    LorvoNor.MsgPhrase.SendCollect((uint)npc.GetDatasetId());
+                    param.Add(npc.GetDatasetId());
+                    LorvoNor.MsgPhrase.SendCollect(npc.GetDatasetId());
                     return;
                 }
             }

@@ -69,7 +69,7 @@ public class AttachedFX : IDisposable, IPooledObjSupporter
         public void Reset()
         {
             // 255 marks an unset slot; IsValid tests only this field.
-            Slot = (byte)255;
+            Slot = 255;
             StickMode = null;
             StickOffset.Set(0, 0, 0);
             DefaultPos.Set(0, 0, 0);

@@ -363,9 +363,9 @@ public class CBattleInfo : GameUIPanelBase
 			// but 2 attempts left gives 2.
 			if (m_CurGroupType == Common.TDungeonGroupType.Elite)
 			{
-				if (TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3) < m_WipeTimes)
+				if (TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3) < m_WipeTimes)
 				{
-					m_WipeTimes = TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3);
+					m_WipeTimes = TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3);
 				}
 			}
 			
@@ -556,9 +556,9 @@ public class CBattleInfo : GameUIPanelBase
 			
 			if (m_CurGroupType == Common.TDungeonGroupType.Elite)
 			{
-				if (TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3) < m_WipeTimes)
+				if (TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3) < m_WipeTimes)
 				{
-					m_WipeTimes = TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3);
+					m_WipeTimes = TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3);
 				}
 			}
 			
@@ -750,7 +750,7 @@ public class CBattleInfo : GameUIPanelBase
 			if (null != m_ChallengeNum && m_DungeonDetail.StaticSheet != null && m_DungeonDetail.StaticSheet.sheetID != null)
 			{
 				m_ChallengeNum.text = string.Format("[b]{0}[/b]", TimeManager.GetInstance().GetLeftTimeStr((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3));
-				if (TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3) <= 0)
+				if (TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3) <= 0)
 				{
 					m_ChallengeNum.color = PkgSetting.LackRed;
 				}
@@ -893,7 +893,7 @@ public class CBattleInfo : GameUIPanelBase
 		
 		// Checks run in this order: tickets, then stamina, then elite attempts. The first failure
 		// decides which message or panel appears.
-		if (m_CurGroupType == Common.TDungeonGroupType.Elite && TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3) <= 0)
+		if (m_CurGroupType == Common.TDungeonGroupType.Elite && TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3) <= 0)
 		{
 			// On an elite stage with no attempts left, the sweep opens the attempt purchase panel
 			// and sends nothing.
@@ -933,7 +933,7 @@ public class CBattleInfo : GameUIPanelBase
 			return;
 		}
 		
-		if (m_CurGroupType == Common.TDungeonGroupType.Elite && TimeManager.GetInstance().GetLeftNum((uint)m_DungeonDetail.StaticSheet.sheetID.ID, 3) <= 0)
+		if (m_CurGroupType == Common.TDungeonGroupType.Elite && TimeManager.GetInstance().GetLeftNum(m_DungeonDetail.StaticSheet.sheetID.ID, 3) <= 0)
 		{
 			OnClickResetBtn();
 			return;

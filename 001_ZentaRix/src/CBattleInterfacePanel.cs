@@ -780,7 +780,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
     {
         // A break of 0.5 on a 600-wide bar is placed 300 units right of the slider's original
         // local x. The y position is always 0.
-        float x = (float)this.m_BackgroudSpNewWidth * line;
+        float x = this.m_BackgroudSpNewWidth * line;
         return new Vector3(this.m_ExpPos.x + x, 0f);
     }
 
@@ -1544,7 +1544,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
         // Only HP updates for the slot currently shown are applied. mCurSelectSlot is -1 when
         // nothing is tracked, and a byte slot can never equal -1, so every update is ignored in
         // that state.
-        if (this.mCurSelectSlot != (int)slotId)
+        if (this.mCurSelectSlot != slotId)
         {
             return;
         }
@@ -1564,7 +1564,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
             this.SetTargetLevel(b);
             return;
         }
-        CharacterEntity characterEntity = EntityManager.Instance.GetEntity((int)this.mCurSelectSlot) as CharacterEntity;
+        CharacterEntity characterEntity = EntityManager.Instance.GetEntity(this.mCurSelectSlot) as CharacterEntity;
         // If an event arrives, the level is refreshed only when the tracked target is a player. A
         // null event, as sent from RefreshTargetLevel for non-NPCs, always refreshes.
         if (characterEntity == null || !characterEntity.IsPlayer())
@@ -1585,7 +1585,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        CharacterEntity characterEntity = EntityManager.Instance.GetEntity((int)slotId) as CharacterEntity;
+        CharacterEntity characterEntity = EntityManager.Instance.GetEntity(slotId) as CharacterEntity;
         if (characterEntity == null)
         {
             return;
@@ -1621,7 +1621,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
             return;
         }
         byte selection = userEntity.Selection;
-        EntityCL entity = EntityManager.Instance.GetEntity((int)selection);
+        EntityCL entity = EntityManager.Instance.GetEntity(selection);
         this.RefreshTargetLevel(entity);
     }
 

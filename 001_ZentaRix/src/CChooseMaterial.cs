@@ -148,7 +148,7 @@ class UISMagicInfo : EXUIListItemTest
         if (itemSheet == null)
         {
             InvBase inv = Singleton<PlayerInvManager>.GetInstance().GetInventory(c_UnitInfo.mItemSlot.InvType);
-            itemSlot = (inv != null) ? inv.GetItemSlot((int)c_UnitInfo.mItemSlot.Slot) : null;
+            itemSlot = (inv != null) ? inv.GetItemSlot(c_UnitInfo.mItemSlot.Slot) : null;
             itemSheet = (itemSlot != null) ? itemSlot.GetSheet() : null;
         }
         if (itemSheet == null)
@@ -205,7 +205,7 @@ class UISMagicInfo : EXUIListItemTest
         if (itemSheet == null && c_UnitInfo.mItemSlot != null)
         {
             InvBase inv = Singleton<PlayerInvManager>.GetInstance().GetInventory(c_UnitInfo.mItemSlot.InvType);
-            GameItemSlot itemSlot = (inv != null) ? inv.GetItemSlot((int)c_UnitInfo.mItemSlot.Slot) : null;
+            GameItemSlot itemSlot = (inv != null) ? inv.GetItemSlot(c_UnitInfo.mItemSlot.Slot) : null;
             itemSheet = (itemSlot != null) ? itemSlot.GetSheet() : null;
         }
         if (itemSheet == null)
@@ -593,7 +593,7 @@ public class CChooseMaterial : GameUIPanelBase
         {
             clientEvent.SetID(eventId);
             // Listeners receive two parameters in this order: the pet id, boxed, and then m_Data.
-            clientEvent.AddParameter<object>((object)petId);
+            clientEvent.AddParameter<object>(petId);
             clientEvent.AddParameter<object>(m_Data);
         }
 
@@ -934,14 +934,14 @@ public class CChooseMaterial : GameUIPanelBase
             || (m_SelectType == Common.TSelectPetType.enMountUpgradeFood)
             || (m_SelectType == Common.TSelectPetType.enRune))
         {
-            if (m_MagicIndexList.Contains((int)index))
+            if (m_MagicIndexList.Contains(index))
             {
-                m_MagicIndexList.Remove((int)index);
+                m_MagicIndexList.Remove(index);
                 
             }
             else
             {
-                m_MagicIndexList.Add((int)index);
+                m_MagicIndexList.Add(index);
                 
                 // Multi-select keeps at most m_Data entries and drops the oldest pick first. For
                 // example, with m_Data 3 and picks 0, 2 and 5, picking 7 leaves 2, 5 and 7. When
@@ -957,7 +957,7 @@ public class CChooseMaterial : GameUIPanelBase
             // Single-select types replace the selection. Clicking the same entry again keeps it
             // selected.
             m_MagicIndexList.Clear();
-            m_MagicIndexList.Add((int)index);
+            m_MagicIndexList.Add(index);
         }
 
         FlushItemSelectState();

@@ -680,7 +680,7 @@ class CCommonTipsPanel : GameUIPanelBase
         // starNum) are turned off. For example, starNum 3 hides star0 and star1 and leaves star2
         // to star4 lit. With starNum 5 or more, the hiding loop does not run and every star stays
         // visible.
-        int starNum = (int)itemSlot.GetProStar();
+        int starNum = itemSlot.GetProStar();
         for (int i = 0; i < m_EquipStar.Length; ++i)
         {
             if (null == m_EquipStar[i])
@@ -1941,7 +1941,7 @@ class CCommonTipsPanel : GameUIPanelBase
 
         // The name, level, life and score come from the live pet info. The icon, type and grow
         // caps come from its sheet. Without a sheet, the window is shown but not filled.
-        PetSheet sheet = SheetManager.GetInstance().GetSheetByID((uint)petInfo.sheet_id) as PetSheet;
+        PetSheet sheet = SheetManager.GetInstance().GetSheetByID(petInfo.sheet_id) as PetSheet;
         if (sheet == null)
         {
             return;
@@ -1989,23 +1989,23 @@ class CCommonTipsPanel : GameUIPanelBase
         // matched against the sheet's GrowType.
         if (0 < petInfo.grow_pro.property.Count)
         {
-            SetPetProBar(m_PetConBar, m_PetConValue, petInfo.grow_pro.property[0], 0, (uint)petInfo.sheet_id);
+            SetPetProBar(m_PetConBar, m_PetConValue, petInfo.grow_pro.property[0], 0, petInfo.sheet_id);
         }
         if (2 < petInfo.grow_pro.property.Count)
         {
-            SetPetProBar(m_PetStrBar, m_PetStrValue, petInfo.grow_pro.property[2], 2, (uint)petInfo.sheet_id);
+            SetPetProBar(m_PetStrBar, m_PetStrValue, petInfo.grow_pro.property[2], 2, petInfo.sheet_id);
         }
         if (3 < petInfo.grow_pro.property.Count)
         {
-            SetPetProBar(m_PetWisBar, m_PetWisValue, petInfo.grow_pro.property[3], 3, (uint)petInfo.sheet_id);
+            SetPetProBar(m_PetWisBar, m_PetWisValue, petInfo.grow_pro.property[3], 3, petInfo.sheet_id);
         }
         if (4 < petInfo.grow_pro.property.Count)
         {
-            SetPetProBar(m_PetStaBar, m_PetStaValue, petInfo.grow_pro.property[4], 4, (uint)petInfo.sheet_id);
+            SetPetProBar(m_PetStaBar, m_PetStaValue, petInfo.grow_pro.property[4], 4, petInfo.sheet_id);
         }
         if (1 < petInfo.grow_pro.property.Count)
         {
-            SetPetProBar(m_PetSprBar, m_PetSprValue, petInfo.grow_pro.property[1], 1, (uint)petInfo.sheet_id);
+            SetPetProBar(m_PetSprBar, m_PetSprValue, petInfo.grow_pro.property[1], 1, petInfo.sheet_id);
         }
 
         // All skill slots are cleared first, so a pet with fewer skills does not show entries left
@@ -2157,9 +2157,9 @@ class CCommonTipsPanel : GameUIPanelBase
             }
             // The first BaseProperty entry whose GrowType equals index supplies the cap. Later
             // duplicates are ignored.
-            if (index == (long)sheet.BaseProperty[i].GrowType)
+            if (index == sheet.BaseProperty[i].GrowType)
             {
-                max = (int)sheet.BaseProperty[i].GrowMax;
+                max = sheet.BaseProperty[i].GrowMax;
                 break;
             }
         }
@@ -2190,10 +2190,10 @@ class CCommonTipsPanel : GameUIPanelBase
             {
                 continue;
             }
-            if (index == (long)sheet.BaseProperty[i].GrowType)
+            if (index == sheet.BaseProperty[i].GrowType)
             {
-                max = (int)sheet.BaseProperty[i].GrowMax;
-                min = (int)sheet.BaseProperty[i].GrowMin;
+                max = sheet.BaseProperty[i].GrowMax;
+                min = sheet.BaseProperty[i].GrowMin;
                 break;
             }
         }
@@ -2362,7 +2362,7 @@ class CCommonTipsPanel : GameUIPanelBase
             case ECommonTipsDataType.ECTDT_Pet:
                 // This looks the pet sheet up again from the live pet's sheet_id to get
                 // mPetLootSrc.
-                PetSheet petSheet = SheetManager.GetInstance().GetSheetByID((uint)m_CommonTipsData.m_PBPetInfo.sheet_id) as PetSheet;
+                PetSheet petSheet = SheetManager.GetInstance().GetSheetByID(m_CommonTipsData.m_PBPetInfo.sheet_id) as PetSheet;
                 if (petSheet == null)
                 {
                     return;

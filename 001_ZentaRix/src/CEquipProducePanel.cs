@@ -482,7 +482,7 @@ class CEquipProducePanel : GameUIPanelBase
         }
 
         m_EquipList.Clear();
-        int newCount = (int)m_LocationList.Count;
+        int newCount = m_LocationList.Count;
         m_EquipList.AddItem<CEquipProduceItem>(newCount);
         if (m_CurrLoc == null)
         {
@@ -556,7 +556,7 @@ class CEquipProducePanel : GameUIPanelBase
         }
 
         m_EquipList.Clear();
-        int newCount = (int)m_LocationList.Count;
+        int newCount = m_LocationList.Count;
         m_EquipList.AddItem<CEquipProduceItem>(newCount);
         if (m_CurrLoc == null)
         {

@@ -447,7 +447,7 @@ class ExRegionMapList :EXUIListItemTest
 
         // index comes from the button slot bound in Init; a slot past the end of mSubChapter does
         // nothing. If no detail is found for the sub-chapter, nothing is tracked.
-        CRegionChapterDetail ned = DungeonManager.GetInstance().GetRegionMapListbyType(TDungeonGroupType.Normal, (int)m_node.mSubChapter[index].mSubIndex);
+        CRegionChapterDetail ned = DungeonManager.GetInstance().GetRegionMapListbyType(TDungeonGroupType.Normal, m_node.mSubChapter[index].mSubIndex);
 
         if (ned == null)
         {
@@ -455,7 +455,7 @@ class ExRegionMapList :EXUIListItemTest
         }
         // TrakingList is set before the refresh event is raised, so handlers of GERefreshMapList
         // see the new tracked sub-chapter.
-        DungeonManager.GetInstance().TrakingList = (int)m_node.mSubChapter[index].mSubIndex;
+        DungeonManager.GetInstance().TrakingList = m_node.mSubChapter[index].mSubIndex;
         DungeonManager.GetInstance().SetDungeonGroupType( TDungeonGroupType.Normal);
         
         CRegionMapManager.GetInstance().SetCurChapter(ned);

@@ -304,7 +304,7 @@ public class CGemQuickComposesPanel : GameUIPanelBase
             Singleton<MessageCodeMgr>.Instance.ShowMessage(pb.ret_code + string.Empty);
             return;
         }
-        ItemSheet item = Singleton<SheetManager>.GetInstance().GetItemSheet((uint)pb.com_gem_id);
+        ItemSheet item = Singleton<SheetManager>.GetInstance().GetItemSheet(pb.com_gem_id);
         if (item != null)
         {
             string text = Singleton<StrMgrEx>.GetInstance().GetStr("QuickCompose_Gem_Success");
@@ -351,7 +351,7 @@ public class CGemQuickComposesPanel : GameUIPanelBase
 
         uint gem_type = response.statelist[0].gem_type;
         uint gem_index = response.statelist[0].gem_index;
-        ItemSheet itemSheet = Singleton<SheetManager>.GetInstance().GetSheetByID((uint)response.statelist[0].gem_sheet) as ItemSheet;
+        ItemSheet itemSheet = Singleton<SheetManager>.GetInstance().GetSheetByID(response.statelist[0].gem_sheet) as ItemSheet;
         Singleton<GemSlotManager>.GetInstance().SetCurGemInfo((TGemSlotType)gem_type, (byte)gem_index, itemSheet);
         InitQuickComposesGem();
     }

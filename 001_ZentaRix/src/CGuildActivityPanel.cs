@@ -260,7 +260,7 @@ class CGuildActivityPanel : GameUIPanelBase
                     }
                     else
                     {
-                        openCost = cPBGBossCfg.open_cost[(int)mPBGuildBoss.info[i].open_count].guild_money;
+                        openCost = cPBGBossCfg.open_cost[mPBGuildBoss.info[i].open_count].guild_money;
                     }
                     break;
                 }

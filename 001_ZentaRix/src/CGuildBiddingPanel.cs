@@ -213,7 +213,7 @@ public class CGuildBiddingPanel : GameUIPanelBase
             float signCountDown = 0f;
             // With the defaults 0 and 4, FlushSignCountDown cancels any running timer and uses an
             // empty label prefix.
-            byte status = (byte)4;
+            byte status = 4;
             for (int i = 0; i < blen; i++)
             {
                 // Entries without battle info are skipped and take no slot.

@@ -363,7 +363,7 @@ class CGuildDetailPanel : GameUIPanelBase
         //头像
         if (mHeadIcon != null)
         {
-            mHeadIcon.SetIconData((int)Info.leader_sex, Info.icon_id, Info.guild_icon);
+            mHeadIcon.SetIconData(Info.leader_sex, Info.icon_id, Info.guild_icon);
         }
 
         

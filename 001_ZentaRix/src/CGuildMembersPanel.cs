@@ -553,7 +553,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
             Singleton<MessageCodeMgr>.GetInstance().ShowMessage("GMPETHATCHFIALTIPS");
             return;
         }
-        Singleton<GroupManager>.GetInstance().Recruit((int)uYuanbao);
+        Singleton<GroupManager>.GetInstance().Recruit(uYuanbao);
     }
     void OnClickCloseRenmoingBtn()
     {

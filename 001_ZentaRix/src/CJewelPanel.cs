@@ -84,7 +84,7 @@ class CJewelPanel : GameUIPanelBase
         UserEntity user = EntityManager.GetInstance().GetUserEntity();
         if (user != null)
         {
-            userId = (long)user.mEntityID;
+            userId = user.mEntityID;
         }
         Singleton<GemSlotManager>.GetInstance().SendGemStateRequest(userId);
         FlushSlots();

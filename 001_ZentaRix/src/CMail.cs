@@ -375,7 +375,7 @@ public class CMailPanel : GameUIPanelBase
                     {
                         continue;
                     }
-                    int value = (int)mMail.attachment[i].quantity;
+                    int value = mMail.attachment[i].quantity;
                     ItemSheet item = SheetManager.Instance.GetItemSheet(mMail.attachment[i].sheet_id);
                     if (null == item)
                     {

@@ -16,50 +16,50 @@ public class CMountBasePanel : GameUIPanelBase
   /// calls through GetRollbackdata.
   /// </summary>
   private EMountTab m_MountTab = EMountTab.e_Illusion;
-  private ExUITab m_AttributeTab = (ExUITab) null;
-  private ExUITab m_RuneTab = (ExUITab) null;
-  private ExUITab m_IllusionTab = (ExUITab) null;
-  private UIButton m_CloseBtn = (UIButton) null;
-  private CUserBalancePanel m_UserBalancePanel = (CUserBalancePanel) null;
-  private GameObject m_AttributeGo = (GameObject) null;
-  private GameObject m_RuneGo = (GameObject) null;
-  private GameObject m_FashionGo = (GameObject) null;
-  private GameUIPanelBase m_AttributePanel = (GameUIPanelBase) null;
-  private GameUIPanelBase m_RunePanel = (GameUIPanelBase) null;
-  private GameUIPanelBase m_FashionPanel = (GameUIPanelBase) null;
+  private ExUITab m_AttributeTab = null;
+  private ExUITab m_RuneTab = null;
+  private ExUITab m_IllusionTab = null;
+  private UIButton m_CloseBtn = null;
+  private CUserBalancePanel m_UserBalancePanel = null;
+  private GameObject m_AttributeGo = null;
+  private GameObject m_RuneGo = null;
+  private GameObject m_FashionGo = null;
+  private GameUIPanelBase m_AttributePanel = null;
+  private GameUIPanelBase m_RunePanel = null;
+  private GameUIPanelBase m_FashionPanel = null;
   private bool mEveListen = false;
 
   private void Awake()
   {
     GameObject child1 = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
-    if ((UnityEngine.Object) child1 != (UnityEngine.Object) null)
+    if (child1 != null)
     {
       this.m_CloseBtn = ObjectCommon.GetChildUIButton(child1, "Btn0");
-      if ((UnityEngine.Object) this.m_CloseBtn != (UnityEngine.Object) null)
+      if (this.m_CloseBtn != null)
         EventDelegate.Set(this.m_CloseBtn.onClick, new EventDelegate.Callback(this.OnClickCloseBtn));
     }
     // The same "trAnchor" child is looked up again. The balance panel lives on the object that
     // holds the close button.
     GameObject child2 = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
-    if ((UnityEngine.Object) child2 != (UnityEngine.Object) null)
+    if (child2 != null)
     {
       this.m_UserBalancePanel = child2.GetComponent<CUserBalancePanel>();
-      if ((UnityEngine.Object) this.m_UserBalancePanel == (UnityEngine.Object) null)
+      if (this.m_UserBalancePanel == null)
         this.m_UserBalancePanel = child2.AddComponent<CUserBalancePanel>();
     }
     GameObject child3 = ObjectCommon.GetChild(((Component) this).gameObject, "Anchor");
     // If "Anchor" or "rAnchor" is missing, Awake returns early, leaving the tab fields and panel
     // objects null. Every later use is null-checked for this reason.
-    if ((UnityEngine.Object) child3 == (UnityEngine.Object) null)
+    if (child3 == null)
       return;
     this.m_AttributeGo = ObjectCommon.GetChild(child3, "attribute");
     this.m_RuneGo = ObjectCommon.GetChild(child3, "fuwen");
     this.m_FashionGo = ObjectCommon.GetChild(child3, "fashion");
     GameObject child4 = ObjectCommon.GetChild(((Component) this).gameObject, "rAnchor");
-    if ((UnityEngine.Object) child4 == (UnityEngine.Object) null)
+    if (child4 == null)
       return;
     this.m_AttributeTab = ObjectCommon.GetChildExUITab(child4, "Tab0");
-    if ((UnityEngine.Object) this.m_AttributeTab != (UnityEngine.Object) null)
+    if (this.m_AttributeTab != null)
     {
       ((ExUIWidget) this.m_AttributeTab).data = 0;
       this.m_AttributeTab.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickTab);
@@ -69,7 +69,7 @@ public class CMountBasePanel : GameUIPanelBase
       this.m_AttributeTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.FuncOpenHadler);
     }
     this.m_RuneTab = ObjectCommon.GetChildExUITab(child4, "Tab1");
-    if ((UnityEngine.Object) this.m_RuneTab != (UnityEngine.Object) null)
+    if (this.m_RuneTab != null)
     {
       ((ExUIWidget) this.m_RuneTab).data = 1;
       this.m_RuneTab.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickTab);
@@ -77,7 +77,7 @@ public class CMountBasePanel : GameUIPanelBase
       this.m_RuneTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.OnFuncOpenHadler);
     }
     this.m_IllusionTab = ObjectCommon.GetChildExUITab(child4, "Tab2");
-    if (!((UnityEngine.Object) this.m_IllusionTab != (UnityEngine.Object) null))
+    if (!(this.m_IllusionTab != null))
       return;
     ((ExUIWidget) this.m_IllusionTab).data = 2;
     this.m_IllusionTab.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickTab);
@@ -87,14 +87,14 @@ public class CMountBasePanel : GameUIPanelBase
 
   public void PlushMoney()
   {
-    if (!((UnityEngine.Object) this.m_UserBalancePanel != (UnityEngine.Object) null))
+    if (!(this.m_UserBalancePanel != null))
       return;
     this.m_UserBalancePanel.RefreshBalanceInfo();
   }
 
   public override void OnShow(object showParam = null)
   {
-    if ((UnityEngine.Object) this.m_CloseBtn != (UnityEngine.Object) null)
+    if (this.m_CloseBtn != null)
       ((Behaviour) this.m_CloseBtn).enabled = true;
     // Only the first string is read. A value that fails to parse leaves result at -1, which keeps
     // the previous tab. Any other integer is cast to EMountTab without a range check.
@@ -129,29 +129,29 @@ public class CMountBasePanel : GameUIPanelBase
 
   public override void OnRemove()
   {
-    this.m_AttributeTab = (ExUITab) null;
-    this.m_RuneTab = (ExUITab) null;
-    this.m_IllusionTab = (ExUITab) null;
-    this.m_UserBalancePanel = (CUserBalancePanel) null;
-    this.m_AttributeGo = (GameObject) null;
-    this.m_CloseBtn = (UIButton) null;
-    this.m_RuneGo = (GameObject) null;
-    this.m_FashionGo = (GameObject) null;
+    this.m_AttributeTab = null;
+    this.m_RuneTab = null;
+    this.m_IllusionTab = null;
+    this.m_UserBalancePanel = null;
+    this.m_AttributeGo = null;
+    this.m_CloseBtn = null;
+    this.m_RuneGo = null;
+    this.m_FashionGo = null;
     // Each sub-panel gets its own OnRemove before its reference is dropped.
-    if ((UnityEngine.Object) this.m_AttributePanel != (UnityEngine.Object) null)
+    if (this.m_AttributePanel != null)
     {
       this.m_AttributePanel.OnRemove();
-      this.m_AttributePanel = (GameUIPanelBase) null;
+      this.m_AttributePanel = null;
     }
-    if ((UnityEngine.Object) this.m_RunePanel != (UnityEngine.Object) null)
+    if (this.m_RunePanel != null)
     {
       this.m_RunePanel.OnRemove();
-      this.m_RunePanel = (GameUIPanelBase) null;
+      this.m_RunePanel = null;
     }
-    if (!((UnityEngine.Object) this.m_FashionPanel != (UnityEngine.Object) null))
+    if (!(this.m_FashionPanel != null))
       return;
     this.m_FashionPanel.OnRemove();
-    this.m_FashionPanel = (GameUIPanelBase) null;
+    this.m_FashionPanel = null;
   }
 
   public override void InitGameUIPanelBase()
@@ -166,11 +166,11 @@ public class CMountBasePanel : GameUIPanelBase
 
   private GameUIPanelBase GetPanelBase(string panel, GameObject attchGo)
   {
-    if ((UnityEngine.Object) attchGo == (UnityEngine.Object) null)
-      return (GameUIPanelBase) null;
+    if (attchGo == null)
+      return null;
     string panelScripts = GameUIManager.instance.GetPanelScripts(panel);
     if (string.IsNullOrEmpty(panelScripts))
-      return (GameUIPanelBase) null;
+      return null;
     // The component is added by the script name that GameUIManager looks up. An unknown panel
     // name, or a script that is not a GameUIPanelBase, results in null.
     return attchGo.AddComponent(panelScripts) as GameUIPanelBase;
@@ -201,19 +201,19 @@ public class CMountBasePanel : GameUIPanelBase
     switch (this.m_MountTab)
     {
       case EMountTab.e_Attribute:
-        if (!((UnityEngine.Object) this.m_AttributeTab != (UnityEngine.Object) null))
+        if (!(this.m_AttributeTab != null))
           break;
         // Setting pressed is expected to fire the tab's click flow and show its sub-panel. This
         // panel never calls OnClickTab itself.
         this.m_AttributeTab.pressed = true;
         break;
       case EMountTab.e_Illusion:
-        if (!((UnityEngine.Object) this.m_IllusionTab != (UnityEngine.Object) null))
+        if (!(this.m_IllusionTab != null))
           break;
         this.m_IllusionTab.pressed = true;
         break;
       case EMountTab.e_Rune:
-        if (!((UnityEngine.Object) this.m_RuneTab != (UnityEngine.Object) null))
+        if (!(this.m_RuneTab != null))
           break;
         this.m_RuneTab.pressed = true;
         break;
@@ -223,7 +223,7 @@ public class CMountBasePanel : GameUIPanelBase
   private void OnClickCloseBtn()
   {
     GameUIManager.instance.CloseWindowToRollback("mount_panel");
-    if (!((UnityEngine.Object) this.m_CloseBtn != (UnityEngine.Object) null))
+    if (!(this.m_CloseBtn != null))
       return;
     ((Behaviour) this.m_CloseBtn).enabled = false;
   }
@@ -245,7 +245,7 @@ public class CMountBasePanel : GameUIPanelBase
 
   private void OnClickTab(ExUIWidget sender)
   {
-    if ((UnityEngine.Object) sender == (UnityEngine.Object) null)
+    if (sender == null)
       return;
     // Every sub-panel gets OnClose before the new one is shown, even if that one was already open.
     // Only the chosen panel is activated here; the others are not deactivated.
@@ -255,33 +255,33 @@ public class CMountBasePanel : GameUIPanelBase
     switch (this.m_MountTab)
     {
       case EMountTab.e_Attribute:
-        if (!((UnityEngine.Object) this.m_AttributePanel != (UnityEngine.Object) null))
+        if (!(this.m_AttributePanel != null))
           break;
         ((Component) this.m_AttributePanel).gameObject.SetActive(true);
-        this.m_AttributePanel.OnShow((object) null);
+        this.m_AttributePanel.OnShow(null);
         break;
       case EMountTab.e_Illusion:
-        if (!((UnityEngine.Object) this.m_FashionPanel != (UnityEngine.Object) null))
+        if (!(this.m_FashionPanel != null))
           break;
         ((Component) this.m_FashionPanel).gameObject.SetActive(true);
-        this.m_FashionPanel.OnShow((object) null);
+        this.m_FashionPanel.OnShow(null);
         break;
       case EMountTab.e_Rune:
-        if (!((UnityEngine.Object) this.m_RunePanel != (UnityEngine.Object) null))
+        if (!(this.m_RunePanel != null))
           break;
         ((Component) this.m_RunePanel).gameObject.SetActive(true);
-        this.m_RunePanel.OnShow((object) null);
+        this.m_RunePanel.OnShow(null);
         break;
     }
   }
 
   private void CloseAllUI()
   {
-    if ((UnityEngine.Object) this.m_FashionPanel != (UnityEngine.Object) null)
+    if (this.m_FashionPanel != null)
       this.m_FashionPanel.OnClose();
-    if ((UnityEngine.Object) this.m_AttributePanel != (UnityEngine.Object) null)
+    if (this.m_AttributePanel != null)
       this.m_AttributePanel.OnClose();
-    if (!((UnityEngine.Object) this.m_RunePanel != (UnityEngine.Object) null))
+    if (!(this.m_RunePanel != null))
       return;
     this.m_RunePanel.OnClose();
   }

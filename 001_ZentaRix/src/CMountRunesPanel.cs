@@ -510,7 +510,7 @@ public class CMountRunesPanel : GameUIPanelBase
     {
         // m_CurLotteryIndex is 1-based (1 to 4), and the select effects are 0-based. An index over
         // 4 returns early, and an index under 1 highlights the first tier.
-        int selectIndex = (int)m_CurLotteryIndex - 1;
+        int selectIndex = m_CurLotteryIndex - 1;
 
         if (m_DrawAwardSelectEffects == null || selectIndex >= m_DrawAwardSelectEffects.Length || m_DrawAwardBgSp == null)
         {

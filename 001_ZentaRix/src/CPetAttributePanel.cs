@@ -566,7 +566,7 @@ public class CPetAttributePanel : GameUIPanelBase
             return;
         }
 
-        BellaZo.PetSheet sheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetSheetByID((uint)T3GameClient.Singleton<PetManager>.GetInstance().m_CurPetInfo.sheet_id) as BellaZo.PetSheet;
+        BellaZo.PetSheet sheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetSheetByID(T3GameClient.Singleton<PetManager>.GetInstance().m_CurPetInfo.sheet_id) as BellaZo.PetSheet;
         if (sheet == null)
         {
             return;
@@ -593,7 +593,7 @@ public class CPetAttributePanel : GameUIPanelBase
             return;
         }
         // 当前宠物表 数据
-        BellaZo.PetSheet sheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetSheetByID((uint)T3GameClient.Singleton<PetManager>.GetInstance().m_CurPetInfo.sheet_id) as BellaZo.PetSheet;
+        BellaZo.PetSheet sheet = T3GameClient.Singleton<SheetManager>.GetInstance().GetSheetByID(T3GameClient.Singleton<PetManager>.GetInstance().m_CurPetInfo.sheet_id) as BellaZo.PetSheet;
         if (sheet == null)
         {
             return;

@@ -336,7 +336,7 @@ public class CPetGrowPanel : GameUIPanelBase
             if (mGrowInfo[0].mCurLabel != null)
             {
                 // Grow is shown divided by 100. For example, 500 shows as 5.
-                temp = ((float)ttNode.Grow / 100f);
+                temp = (ttNode.Grow / 100f);
                 mGrowInfo[0].mCurLabel.text = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PetChengZhang"), temp.ToString());
             }
 
@@ -344,7 +344,7 @@ public class CPetGrowPanel : GameUIPanelBase
             {
                 if (mGrowInfo[0].mNewLabel != null)
                 {
-                    temp = ((float)ttNextNode.Grow / 100f);
+                    temp = (ttNextNode.Grow / 100f);
                     mGrowInfo[0].mNewLabel.text = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PetChengZhang"), temp.ToString());
                 }
             }

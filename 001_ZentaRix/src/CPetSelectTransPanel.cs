@@ -64,12 +64,12 @@ public class CPetSelectTransPanel : GameUIPanelBase
 			//classType == 2  <=2, else  == classType
 			if(classType == 2)
 			{	
-				if((long)sheet.PetClass <= classType && petList[i].bind ==0)
+				if(sheet.PetClass <= classType && petList[i].bind ==0)
 					T3GameClient.Singleton<PetManager>.GetInstance().mContainPetList.Add(petList[i]);
 			}
 			else
 			{	
-				if((long)sheet.PetClass == classType && petList[i].bind ==0)
+				if(sheet.PetClass == classType && petList[i].bind ==0)
 					T3GameClient.Singleton<PetManager>.GetInstance().mContainPetList.Add(petList[i]);
                 
 			}

@@ -1253,7 +1253,7 @@ public class CQuestTrackingPanel : GameUIPanelBase
 			m_IsInDungeon = false;
 			// If the task tab is already current, nothing more is done. Otherwise the task list is
 			// hidden first and the left tab is rebuilt.
-			if ((int)m_TabType == 0)
+			if (m_TabType == 0)
 			{
 				return;
 			}
@@ -1333,7 +1333,7 @@ public class CQuestTrackingPanel : GameUIPanelBase
         NGUITools.SetActive(m_BgGo, m_IsShow);
         // An m_TabType of 0 is e_Task. The goal, guild boss and world boss views are not toggled
         // here, so they stay visible while the panel slides.
-        if ((int)m_TabType == 0) 
+        if (m_TabType == 0) 
             NGUITools.SetActive(m_TaskGo, m_IsShow);
 		else if (m_TabType == ETabType.e_WildBoss)
 		{
@@ -1381,7 +1381,7 @@ public class CQuestTrackingPanel : GameUIPanelBase
 				m_WildBossList.Clear();
 			}
 			UpdatePlayerDamageList();
-			if ((int)m_TabType == 0 || m_TabType == ETabType.e_Max)
+			if (m_TabType == 0 || m_TabType == ETabType.e_Max)
 			{
 				return;
             }
@@ -1802,7 +1802,7 @@ public class CQuestTrackingPanel : GameUIPanelBase
 		}
 		// A zero begin state or the fail state shows the unlit star, and the finish state the lit
 		// one. Any other state keeps the sprite from before.
-		if ((int)state == 0 || state == ZentaRix.EStarRating_State.enStarRatingState_Fail)
+		if (state == 0 || state == ZentaRix.EStarRating_State.enStarRatingState_Fail)
 		{
 			if (UInode.mSprite != null)
 			{

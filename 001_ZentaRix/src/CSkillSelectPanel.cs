@@ -436,7 +436,7 @@ class CSkillSelectPanel : GameUIPanelBase
 
         // The mode cast to int is used both as the row index and, cast back, as the stored mode.
         // The list order must follow the enum order.
-        int index = (int)uEntity.GetAttackMode();
+        int index = uEntity.GetAttackMode();
 
         if (index < count && index > -1)
         {

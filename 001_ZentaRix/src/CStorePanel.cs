@@ -261,7 +261,7 @@ internal class CStorePanel : GameUIPanelBase
         {
             // The cast makes the check use Unity's null test, which also catches destroyed
             // components.
-            if ((UnityEngine.Object)m_ShopTabs[j] == null) continue;
+            if (m_ShopTabs[j] == null) continue;
             m_ShopTabs[j].gameObject.SetActive(false);
         }
         // A tab index beyond the configured tabs or the available tab widgets falls back to the
@@ -271,7 +271,7 @@ internal class CStorePanel : GameUIPanelBase
         {
             // Tabs beyond the number of widgets are not shown.
             if (i >= m_ShopTabs.Length) break;
-            if (m_StoreType.m_TabList[i] == null || (UnityEngine.Object)m_ShopTabs[i] == null || (UnityEngine.Object)m_ShopTabs[i].label == null) continue;
+            if (m_StoreType.m_TabList[i] == null || m_ShopTabs[i] == null || m_ShopTabs[i].label == null) continue;
             m_ShopTabs[i].gameObject.SetActive(true);
             m_ShopTabs[i].label.text = m_StoreType.m_TabList[i].m_Name;
             // The tab stores its shop id, which OnClickTabHandler reads back as m_ShopId.

@@ -188,7 +188,7 @@ public class CUINewOverAllRadar : GameUIPanelBase
             {
                 this.mSceneCameraStateIsReady = true;
             }
-            yield return (object)1;
+            yield return 1;
         }
         this.RefreshUI();
         yield break;
@@ -464,21 +464,21 @@ public class CUINewOverAllRadar : GameUIPanelBase
         // sprite. Slot 255 is never visited here.
         for (byte b = 1; b < 255; b += 1)
         {
-            EntityCL entity = instance.GetEntity((int)b);
+            EntityCL entity = instance.GetEntity(b);
             if (entity == null)
             {
-                if (this.mRadarObjArray[(int)b] != null)
+                if (this.mRadarObjArray[b] != null)
                 {
-                    this.mRadarObjArray[(int)b].UnActive();
+                    this.mRadarObjArray[b].UnActive();
                 }
             }
-            else if (this.mRadarObjArray[(int)b] == null)
+            else if (this.mRadarObjArray[b] == null)
             {
                 this.CreateRadarObjByIndex(b, entity);
             }
             else
             {
-                this.mRadarObjArray[(int)b].ReActive(entity);
+                this.mRadarObjArray[b].ReActive(entity);
             }
         }
     }
@@ -533,18 +533,18 @@ public class CUINewOverAllRadar : GameUIPanelBase
         {
             return;
         }
-        EntityCL entity = Singleton<EntityManager>.GetInstance().GetEntity((int)b);
+        EntityCL entity = Singleton<EntityManager>.GetInstance().GetEntity(b);
         if (entity == null)
         {
             return;
         }
-        if (this.mRadarObjArray[(int)b] == null)
+        if (this.mRadarObjArray[b] == null)
         {
             this.CreateRadarObjByIndex(b, entity);
         }
         else
         {
-            this.mRadarObjArray[(int)b].ChangeIcon();
+            this.mRadarObjArray[b].ChangeIcon();
         }
     }
 
@@ -554,16 +554,16 @@ public class CUINewOverAllRadar : GameUIPanelBase
         // missing entities are left as they are.
         for (byte b = 1; b < 255; b += 1)
         {
-            EntityCL entity = Singleton<EntityManager>.GetInstance().GetEntity((int)b);
+            EntityCL entity = Singleton<EntityManager>.GetInstance().GetEntity(b);
             if (entity != null)
             {
-                if (this.mRadarObjArray[(int)b] == null)
+                if (this.mRadarObjArray[b] == null)
                 {
                     this.CreateRadarObjByIndex(b, entity);
                 }
                 else
                 {
-                    this.mRadarObjArray[(int)b].ChangeIcon();
+                    this.mRadarObjArray[b].ChangeIcon();
                 }
             }
         }
@@ -579,14 +579,14 @@ public class CUINewOverAllRadar : GameUIPanelBase
         eve.GetParameterByte(ref b, 0);
         // A delete can arrive for an index that never had an icon. A deactivated object is created
         // anyway so that later adds can ReActive it.
-        if (this.mRadarObjArray[(int)b] == null)
+        if (this.mRadarObjArray[b] == null)
         {
             this.CreateRadarObjByIndex(b, null);
-            this.mRadarObjArray[(int)b].UnActive();
+            this.mRadarObjArray[b].UnActive();
         }
         else
         {
-            this.mRadarObjArray[(int)b].UnActive();
+            this.mRadarObjArray[b].UnActive();
         }
     }
 
@@ -598,32 +598,32 @@ public class CUINewOverAllRadar : GameUIPanelBase
         }
         byte b = 0;
         eve.GetParameterByte(ref b, 0);
-        EntityCL entity = Singleton<EntityManager>.GetInstance().GetEntity((int)b);
+        EntityCL entity = Singleton<EntityManager>.GetInstance().GetEntity(b);
         // Index 0 is the user and never gets a radar object here.
         if (b == 0)
         {
             return;
         }
-        if (this.mRadarObjArray[(int)b] == null)
+        if (this.mRadarObjArray[b] == null)
         {
             this.CreateRadarObjByIndex(b, entity);
         }
         else
         {
-            this.mRadarObjArray[(int)b].ReActive(entity);
+            this.mRadarObjArray[b].ReActive(entity);
         }
     }
 
     private void CreateRadarObjByIndex(byte index, EntityCL entity)
     {
-        if (this.mRadarObjArray == null || (int)index < 0 || (int)index >= this.mRadarObjArray.Length)
+        if (this.mRadarObjArray == null || index < 0 || index >= this.mRadarObjArray.Length)
         {
             return;
         }
         this.mRadarObjArray[(int)index] = new NewRadarObjectInfo(index, entity, (this.mMapBackGroundFrame == null) ? null : this.mMapBackGroundFrame.transform, 9);
         // Called once with zero sizes right after creation. Real sizes arrive on the next
         // UpdateAllEnityInRadar.
-        this.mRadarObjArray[(int)index].OnUpdate(0f, 0f, 0f);
+        this.mRadarObjArray[index].OnUpdate(0f, 0f, 0f);
     }
 
     public void OnTokenChange(ClientEvent eve)
