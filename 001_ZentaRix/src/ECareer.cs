@@ -3,9 +3,9 @@
 /// </summary>
 public enum ECareer
 {
-    Career_TianMen = (int)Common.ERole.TianMen,
-    Career_BaiCao = (int)Common.ERole.BaiCao,
-    Career_MiaoYin = (int)Common.ERole.MiaoYin,
-    Career_LingYun = (int)Common.ERole.LingYun,
-    Career_DianCang = (int)Common.ERole.DianCang,
+    Career_TianMen = Common.ERole.TianMen,
+    Career_BaiCao = Common.ERole.BaiCao,
+    Career_MiaoYin = Common.ERole.MiaoYin,
+    Career_LingYun = Common.ERole.LingYun,
+    Career_DianCang = Common.ERole.DianCang,
 }

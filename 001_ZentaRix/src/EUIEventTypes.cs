@@ -4,5 +4,5 @@
 /// </summary>
 public enum EUIEventTypes
 {
-    UI_OpenDungeonManorPanel = (int)Common.Window.Dungeon,
+    UI_OpenDungeonManorPanel = Common.Window.Dungeon,
 }

@@ -4,7 +4,7 @@
 /// </summary>
 public enum E_VIT_BALL_STATUE
 {
-    enBS_READY = (int)Common.TItemSoulState.Empty,
-    enBS_UNLOCK = (int)Common.TItemSoulState.Valid,
-    enBS_LOCK_GOT = (int)Common.TItemSoulState.Full,
+    enBS_READY = Common.TItemSoulState.Empty,
+    enBS_UNLOCK = Common.TItemSoulState.Valid,
+    enBS_LOCK_GOT = Common.TItemSoulState.Full,
 }

@@ -7,5 +7,5 @@ public enum ErrInfo
     /// <summary>
     /// The trade (consign) window, as the mall's trade tab reports it (ShowMesage(6)).
     /// </summary>
-    UN_OPEN_MOUR = (int)Common.Window.Consign,
+    UN_OPEN_MOUR = Common.Window.Consign,
 }

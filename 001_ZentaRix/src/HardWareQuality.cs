@@ -795,7 +795,7 @@ public class HardWareQuality
 	{
 		// Mode 0 takes the base level and multiplayer takes the special level. Any other mode
 		// keeps the current level but still reapplies it.
-		if ((int)mode == 0)
+		if (mode == 0)
 		{
 			HardWareLevel = mBaseHardWareLevel;
 		}

@@ -35,7 +35,7 @@ public class HeightmapComponent_UnityTerrain : MonoBehaviour, IHeightmap
         {
             return 0;
         }
-        float r = (float)m_heightData[x, z];
+        float r = m_heightData[x, z];
         return r;
     }
 

@@ -1005,7 +1005,7 @@ public class IMBattleManager : T3GameClient.Singleton<IMBattleManager>
                 info = new IMBattleRewrdInfo.ItemInfo();
 
                 // Each reward item is stored by its sheet id only.
-                info.sheetId = (uint)response.reward.infos[i].itemInfo[j];
+                info.sheetId = response.reward.infos[i].itemInfo[j];
                 rInfo.infos[j] = info;
             }
             rInfo.version = (byte)response.reward.infos[i].version;

@@ -431,7 +431,7 @@ internal class ListViewRightItem : UIListItem
             lOtherCharInfo.camp = pBMsgRankGuildInfo.char_camp;
             lOtherCharInfo.role = (Common.ERole)pBMsgRankGuildInfo.char_role;
             lOtherCharInfo.sex = (Common.ESex)pBMsgRankGuildInfo.char_sex;
-            lOtherCharInfo.level = (int)pBMsgRankGuildInfo.char_level;
+            lOtherCharInfo.level = pBMsgRankGuildInfo.char_level;
             lOtherCharInfo.headName = pBMsgRankGuildInfo.head_icon;
 
             Singleton<OtherCharManager>.GetInstance().ShowOtherCharMenuRequest(lOtherCharInfo, false);
@@ -470,7 +470,7 @@ internal class ListViewRightItem : UIListItem
             lOtherCharInfo.camp = pBMsgRankCharInfo.char_camp;
             lOtherCharInfo.role = (Common.ERole)pBMsgRankCharInfo.char_role;
             lOtherCharInfo.sex = (Common.ESex)pBMsgRankCharInfo.char_sex;
-            lOtherCharInfo.level = (int)pBMsgRankCharInfo.char_level;
+            lOtherCharInfo.level = pBMsgRankCharInfo.char_level;
             lOtherCharInfo.headName = pBMsgRankCharInfo.head_icon;
 
             Singleton<OtherCharManager>.GetInstance().ShowOtherCharMenuRequest(lOtherCharInfo, false);

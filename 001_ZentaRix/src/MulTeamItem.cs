@@ -90,7 +90,7 @@ public class MulTeamItem : UIListItem
         if(null != m_TeamNumSlider && null != m_TeamNumLabel)
         {
             int maxTeamNum = 4;     // 队伍人数是4个
-            int curTeamNum = (int)m_ItemInfo.member_num;
+            int curTeamNum = m_ItemInfo.member_num;
             // Fill fraction is member_num over 4, e.g. 3 members gives 0.75 and "3/4"; a count
             // above 4 pushes the value past 1.
             m_TeamNumSlider.value = (float)curTeamNum / (float)maxTeamNum;          

@@ -231,7 +231,7 @@ public class OtherCharManager : Singleton<OtherCharManager>
             return 0;
         }
 
-        return (int)mPBMsgCharInfo.char_base.teamMemberCount;
+        return mPBMsgCharInfo.char_base.teamMemberCount;
     }
 
     /// <summary>
@@ -386,7 +386,7 @@ public class OtherCharManager : Singleton<OtherCharManager>
             return 0;
         }
 
-        return (int)mPBMsgCharInfo.char_base.justice;
+        return mPBMsgCharInfo.char_base.justice;
     }
 
     /// <summary>
@@ -1055,7 +1055,7 @@ public class OtherCharManager : Singleton<OtherCharManager>
             return 0;
         }
 
-        return (int)mPBMsgCharInfo.char_base.battle_score;
+        return mPBMsgCharInfo.char_base.battle_score;
     }
 
     /// <summary>

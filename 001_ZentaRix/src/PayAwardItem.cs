@@ -194,35 +194,35 @@ internal class PayAwardItem : EXUIListItemTest
             switch (tActivityTypeEx)
             {
                 case TActivityTypeEx.enChargeFirst:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enChargeFirstTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enChargeFirstTitle");
                     rewards = cChargeActExContent.mValue.ToString();
                     break;
                 case TActivityTypeEx.enChargePerDay:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enChargePerDayTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enChargePerDayTitle");
                     rewards = cChargeActExContent.mValue.ToString();
                     break;
                 case TActivityTypeEx.enChargeSum:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enChargeSumTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enChargeSumTitle");
                     rewards = string.Format(descFormat, chargeProgress.ToString(), cChargeActExContent.mValue.ToString());
                     break;
                 case TActivityTypeEx.enChargeEach:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enChargeEachTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enChargeEachTitle");
                     rewards = string.Format(descFormat, chargeProgress.ToString(),cChargeActExContent.mValue.ToString());
                     break;
                 case TActivityTypeEx.enConsumeFirst:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enChargeConsumeTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enChargeConsumeTitle");
                     rewards = cChargeActExContent.mValue.ToString();
                     break;
                 case TActivityTypeEx.enConsumePerDay:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enConsumePerDayTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enConsumePerDayTitle");
                     rewards = cChargeActExContent.mValue.ToString();
                     break;
                 case TActivityTypeEx.enConsumeSum:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enConsumeSumTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enConsumeSumTitle");
                     rewards = string.Format(descFormat, chargeProgress.ToString(), cChargeActExContent.mValue.ToString());
                     break;
                 case TActivityTypeEx.enConsumeEach:
-                    desc = (string)StringManagerParser.instance().GetStaticStringVal("enConsumeEachTitle");
+                    desc = StringManagerParser.instance().GetStaticStringVal("enConsumeEachTitle");
                     rewards = string.Format(descFormat, chargeProgress.ToString(), cChargeActExContent.mValue.ToString());
                     break;
                 // For types without a case, desc stays empty and the row shows an empty

@@ -4,8 +4,8 @@
 /// </summary>
 public enum PetOpT
 {
-    enPetListInit = (int)Common.EPetOpType.e_OpInit,
-    enPetListNew = (int)Common.EPetOpType.e_OpAdd,
-    enPetListDel = (int)Common.EPetOpType.e_OpDelete,
-    enPetListModify = (int)Common.EPetOpType.e_OpModify,
+    enPetListInit = Common.EPetOpType.e_OpInit,
+    enPetListNew = Common.EPetOpType.e_OpAdd,
+    enPetListDel = Common.EPetOpType.e_OpDelete,
+    enPetListModify = Common.EPetOpType.e_OpModify,
 }

@@ -605,7 +605,7 @@ internal class UIFriend : EXUIListItemTest
         PetHouseManager.Instance.SetStateInPetHouse();
         PetHouseManager.Instance.FriendName = mInfo.name;
         // Cast to match the unsigned id kept by PetHouseManager.
-        PetHouseManager.Instance.FriendId = (ulong)mInfo.fullID;
+        PetHouseManager.Instance.FriendId = mInfo.fullID;
         LorvoNor.MsgMagicWeapon.SendEnterPetHouse(mInfo.fullID);
     }
 }

@@ -1688,7 +1688,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     continue;
                 }
 
-                if ((int)item.ItemClass != 0)
+                if (item.ItemClass != 0)
                 {
                     gItem.SetNewItem(true);
                 }

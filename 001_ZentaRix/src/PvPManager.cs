@@ -402,8 +402,8 @@ public class PvPManager : T3GameClient.Singleton<PvPManager>
 				continue;
 			}
 			T3GameClient.RewarBoxItem extraAward = new T3GameClient.RewarBoxItem();
-			extraAward.m_sheetId = (uint)response.ext_rewards[index].reward_sheed_id;
-			extraAward.m_Count = (int)response.ext_rewards[index].num;
+			extraAward.m_sheetId = response.ext_rewards[index].reward_sheed_id;
+			extraAward.m_Count = response.ext_rewards[index].num;
 			m_PvPExtraList.Add(extraAward);
 		}
 
@@ -416,13 +416,13 @@ public class PvPManager : T3GameClient.Singleton<PvPManager>
 				continue;
 			}
 			T3GameClient.RewarBoxItem extraAward = new T3GameClient.RewarBoxItem();
-			extraAward.m_sheetId = (uint)response.participate_rewards[index].reward_sheed_id;
-			extraAward.m_Count = (int)response.participate_rewards[index].num;
+			extraAward.m_sheetId = response.participate_rewards[index].reward_sheed_id;
+			extraAward.m_Count = response.participate_rewards[index].num;
 			m_PvPFixList.Add(extraAward);
 		}
 
 		// kills is read even on a draw. The draw flag is set last.
-		c_Kills = (int)response.kills;
+		c_Kills = response.kills;
 
 		PvPManager.Instance.SetPvPIsDraw(response.is_draw);
 	}
@@ -549,7 +549,7 @@ public class PvPManager : T3GameClient.Singleton<PvPManager>
 	{
 		ZentaRix.PBMsgSinglePvPEnterNotice response = bms.ReadPB<ZentaRix.PBMsgSinglePvPEnterNotice>();
 		mIsLeftSide = response.is_left;
-		mEnemyLevel = (int)response.other_level;
+		mEnemyLevel = response.other_level;
 		// The enemy name arrives as raw bytes and is decoded as UTF-8.
 		mEnemyName = System.Text.Encoding.UTF8.GetString(response.other_name);
 		// Listeners read mIsLeftSide, mEnemyLevel and mEnemyName after this event, so the fields

@@ -8,8 +8,8 @@ public static class QuestItem
     /// </summary>
     public enum QuestStatus
     {
-        ACCEPTABLE = (int)Common.enQuestState.enCanAccept,
-        EXCUTING = (int)Common.enQuestState.enAccepted,
-        FINISH = (int)Common.enQuestState.enCommitted,
+        ACCEPTABLE = Common.enQuestState.enCanAccept,
+        EXCUTING = Common.enQuestState.enAccepted,
+        FINISH = Common.enQuestState.enCommitted,
     }
 }

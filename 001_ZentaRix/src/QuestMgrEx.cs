@@ -20,9 +20,9 @@ class QuestMgrEx : Singleton<QuestMgrEx>
     /// </summary>
     public enum EQuestState
     {
-        NOAVAILABLE = (int)enQuestState.enCanAccept,
-        REWARD = (int)enQuestState.enAccepted,
-        COMPLETED = (int)enQuestState.enCommitted,
+        NOAVAILABLE = enQuestState.enCanAccept,
+        REWARD = enQuestState.enAccepted,
+        COMPLETED = enQuestState.enCommitted,
     }
 
     /// <summary>

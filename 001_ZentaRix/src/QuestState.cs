@@ -4,7 +4,7 @@
 /// </summary>
 public enum QuestState
 {
-    QS_New = (int)Common.enQuestState.enCanAccept,
-    QS_Processing = (int)Common.enQuestState.enAccepted,
-    QS_CanBeSumbit = (int)Common.enQuestState.enCommitted,
+    QS_New = Common.enQuestState.enCanAccept,
+    QS_Processing = Common.enQuestState.enAccepted,
+    QS_CanBeSumbit = Common.enQuestState.enCommitted,
 }

@@ -5,10 +5,10 @@
 /// </summary>
 public enum SIGN_STATE
 {
-    HAS_NOT_SIGN = (int)ZentaRix.eDailySignState.eDailySign_Retroactive,
-    CAN_RESIGN = (int)ZentaRix.eDailySignState.eDailySign_VipReplace,
-    HAS_CAN_SIGN = (int)ZentaRix.eDailySignState.eDailySign_CanSign,
-    OUT_OF_DATE = (int)ZentaRix.eDailySignState.eDailySign_HasSignNotVip,
-    SIGNED = (int)ZentaRix.eDailySignState.eDailySign_AllSign,
-    CAN_NOT_SIGN = (int)ZentaRix.eDailySignState.eDailySign_NotDate,
+    HAS_NOT_SIGN = ZentaRix.eDailySignState.eDailySign_Retroactive,
+    CAN_RESIGN = ZentaRix.eDailySignState.eDailySign_VipReplace,
+    HAS_CAN_SIGN = ZentaRix.eDailySignState.eDailySign_CanSign,
+    OUT_OF_DATE = ZentaRix.eDailySignState.eDailySign_HasSignNotVip,
+    SIGNED = ZentaRix.eDailySignState.eDailySign_AllSign,
+    CAN_NOT_SIGN = ZentaRix.eDailySignState.eDailySign_NotDate,
 }

@@ -736,7 +736,7 @@ public class ShorttcutButton : MonoBehaviour
             return;
         }
 
-        SkillManager.GetInstance().UseSkill((int)skillSlot);
+        SkillManager.GetInstance().UseSkill(skillSlot);
     }
     
 

@@ -424,7 +424,7 @@ public class SimpleWorld : Singleton<SimpleWorld>
         for (int i = 2; i < blockFile.Length; ++i)
         {
             int col = GetColumn(i - 2);
-            int row = (int)GetRow(i - 2);
+            int row = GetRow(i - 2);
             m_solidList[col, row] = blockFile[i];
             m_dynSolidList[col, row] = false;
         }

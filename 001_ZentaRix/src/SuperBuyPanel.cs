@@ -195,7 +195,7 @@ public class SuperBuyPanel : GameUIPanelBase
             return;
         }
         // The id is taken from the resolved goods, so a later buy targets pushed goods too.
-        mGoodsId = (int)superGoods._ID;
+        mGoodsId = superGoods._ID;
 
         ItemSheet sheet = SheetManager.Instance.GetItemSheet(superGoods._GoodsSheet);
         if(sheet == null)
@@ -203,7 +203,7 @@ public class SuperBuyPanel : GameUIPanelBase
             return;
         }
         mGoodsSheet = sheet;
-        mPrice = (int)superGoods._Price;
+        mPrice = superGoods._Price;
         mPriceType = (int)superGoods._Price_type;
 
         if (mCurrentItem != null)
@@ -276,7 +276,7 @@ public class SuperBuyPanel : GameUIPanelBase
         }
         // Integer division floors the result, e.g. 95 held / 20 → 4. _Price must be nonzero here,
         // since int division by zero throws.
-        mMaxQuantity = ownTotalValue / (int)superGoods._Price;
+        mMaxQuantity = ownTotalValue / superGoods._Price;
 
         // Remaining stock caps the maximum only when the goods have a total or per-player limit.
         // Otherwise _LeftQuantity is ignored.
@@ -284,7 +284,7 @@ public class SuperBuyPanel : GameUIPanelBase
         {
             if(mMaxQuantity > superGoods._LeftQuantity)
             {
-                mMaxQuantity = (int)superGoods._LeftQuantity;
+                mMaxQuantity = superGoods._LeftQuantity;
             }
         }
 

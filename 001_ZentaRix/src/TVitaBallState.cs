@@ -4,9 +4,9 @@
 /// </summary>
 public enum TVitaBallState
 {
-    VBALL_CLOSE = (int)Common.TItemSoulState.Empty,
-    VBALL_OPEN = (int)Common.TItemSoulState.Valid,
-    VBALL_LOCK = (int)Common.TItemSoulState.Invalid,
-    VBALL_FULL = (int)Common.TItemSoulState.Full,
-    VBALL_DISABLE = (int)Common.TItemSoulState.UnKnown,
+    VBALL_CLOSE = Common.TItemSoulState.Empty,
+    VBALL_OPEN = Common.TItemSoulState.Valid,
+    VBALL_LOCK = Common.TItemSoulState.Invalid,
+    VBALL_FULL = Common.TItemSoulState.Full,
+    VBALL_DISABLE = Common.TItemSoulState.UnKnown,
 }

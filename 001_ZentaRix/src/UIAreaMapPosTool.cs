@@ -63,11 +63,11 @@ public class UIAreaMapPosTool
         switch (mapType)
         {
             case ZentaRix.PBEMapCameraType.LeftTop:
-                mMapRotationAngle = (float)45;
+                mMapRotationAngle = 45;
                 break;
 
             case ZentaRix.PBEMapCameraType.RightTop:
-                mMapRotationAngle = (float)-45;
+                mMapRotationAngle = -45;
                 break;
 
             default:
@@ -94,7 +94,7 @@ public class UIAreaMapPosTool
         // Zoom is UI pixels per scene unit, e.g. 548 / 128 = 4.28.
         mCurrentZoom = mMapSpriteSize / mMapOriSize;
 
-        if (mMapRotationAngle == (float)45 || mMapRotationAngle == (float)-45)
+        if (mMapRotationAngle == 45 || mMapRotationAngle == -45)
         {
             // A rotated square's diagonal is about 1.4 times its side, so zoom is lowered to keep
             // the map inside the sprite.

@@ -694,7 +694,7 @@ class UIBattleDungeonPanel : GameUIPanelBase
             return;
         }
 
-        userObj.Selection = (byte)entity.GetSlot();
+        userObj.Selection = entity.GetSlot();
     }
 
     private int mOldSlot = -1;                              //当前监听目标的slot
@@ -714,7 +714,7 @@ class UIBattleDungeonPanel : GameUIPanelBase
 
         // HP events for every slot arrive here. Only the slot set by SetListenRenderTarget updates
         // the bar.
-        if (mOldSlot != (int)slotParam)
+        if (mOldSlot != slotParam)
         {
             return;
         }

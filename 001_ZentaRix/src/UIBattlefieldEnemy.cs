@@ -81,7 +81,7 @@ class UIBattlefieldEnemy
 
         // The slot is cast to byte to match the Selection field. The same cast is used in
         // OnChangeTarget in the panel.
-        user.Selection = (byte)enemy.GetSlot();
+        user.Selection = enemy.GetSlot();
 
         if(mOnBtnClicked != null)
         {

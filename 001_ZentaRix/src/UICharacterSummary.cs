@@ -11,7 +11,7 @@ internal class UICharacterSummary
     /// <summary>
     /// Slot index passed to mClicked when the tab is clicked; the owner sets it per slot.
     /// </summary>
-    public byte mSlot = (byte)3;
+    public byte mSlot = 3;
     private float m_TweenDuration = 0.5f;
     private UILabel mNameLabel;
     private UILabel mLevelLabel;

@@ -161,7 +161,7 @@ class UIController : Singleton<UIController>
             oldStates[i] = m_WindowStates[i];
         }
         Array.Clear(m_WindowStates, 0, c_WindowCount);
-        int nCount = (int)pbMsgUIOpenInfo.ui_state.Count;
+        int nCount = pbMsgUIOpenInfo.ui_state.Count;
         for (int i = 0; i < nCount; ++i)
         {
             // Segments past the fourth are ignored. Segments the notice omits stay zero.
@@ -189,14 +189,14 @@ class UIController : Singleton<UIController>
 
         // The story and guide lists are replaced wholesale by each notice, not merged.
         m_StoryStateList.Clear();
-        nCount = (int)pbMsgUIOpenInfo.ui_story.Count;
+        nCount = pbMsgUIOpenInfo.ui_story.Count;
         for (int i = 0; i < nCount; ++i)
         {
             m_StoryStateList.Add(pbMsgUIOpenInfo.ui_story[i]);
         }
 
         m_GuideStateList.Clear();
-        nCount = (int)pbMsgUIOpenInfo.ui_guide.Count;
+        nCount = pbMsgUIOpenInfo.ui_guide.Count;
         for (int i = 0; i < nCount; ++i)
         {
             m_GuideStateList.Add(pbMsgUIOpenInfo.ui_guide[i]);
@@ -209,7 +209,7 @@ class UIController : Singleton<UIController>
         int iSegment = (int)window / 64;
         int iBit = (int)window % 64;
 
-        if (iSegment < 0 || iSegment >= (int)c_WindowCount)
+        if (iSegment < 0 || iSegment >= c_WindowCount)
         {
             return false;
         }

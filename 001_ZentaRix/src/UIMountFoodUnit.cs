@@ -8,23 +8,23 @@ using Common;
 /// </summary>
 public class UIMountFoodUnit
 {
-  private byte mIndex = (byte) 0;
-  private GameObject m_UnitGo = (GameObject) null;
-  private UIGameItemEx2 mGameItemUnit = (UIGameItemEx2) null;
-  private GameObject mAddGo = (GameObject) null;
-  public T3GameClient.SelectUnit mUnitInfo = (T3GameClient.SelectUnit) null;
-  public Common.ByteDelegate mClicked = (Common.ByteDelegate) null;
+  private byte mIndex = 0;
+  private GameObject m_UnitGo = null;
+  private UIGameItemEx2 mGameItemUnit = null;
+  private GameObject mAddGo = null;
+  public T3GameClient.SelectUnit mUnitInfo = null;
+  public Common.ByteDelegate mClicked = null;
 
   /// <summary>
   /// A null obj leaves every field unset, so later FillData and Clear calls do nothing.
   /// </summary>
   public void Init(GameObject obj, byte i)
   {
-    if ((UnityEngine.Object) obj == (UnityEngine.Object) null)
+    if (obj == null)
       return;
     this.m_UnitGo = obj;
     this.mGameItemUnit = ObjectCommon.AddChildComponent<UIGameItemEx2>(obj, "it0");
-    if ((UnityEngine.Object) this.mGameItemUnit != (UnityEngine.Object) null)
+    if (this.mGameItemUnit != null)
       this.mGameItemUnit.SetOnClicked(new UIGameItemEx2.HandleItemClicked(this.OnButtonClicked));
     this.mAddGo = ObjectCommon.GetChild(obj, "add");
     // The index is stored last. A null obj returns before this point, and clicks would then report
@@ -35,7 +35,7 @@ public class UIMountFoodUnit
   public void FillData(T3GameClient.SelectUnit unitInfo)
   {
     // Rejected input leaves the previous selection and display unchanged.
-    if (unitInfo == null || (UnityEngine.Object) this.mGameItemUnit == (UnityEngine.Object) null || (UnityEngine.Object) this.mAddGo == (UnityEngine.Object) null)
+    if (unitInfo == null || this.mGameItemUnit == null || this.mAddGo == null)
       return;
     this.mUnitInfo = unitInfo;
     this.mGameItemUnit.SetInfo(this.mUnitInfo.mItemSlot.InvType, this.mUnitInfo.mItemSlot.Slot);
@@ -53,12 +53,12 @@ public class UIMountFoodUnit
 
   public void Clear()
   {
-    this.mUnitInfo = (T3GameClient.SelectUnit) null;
-    if ((UnityEngine.Object) this.mGameItemUnit != (UnityEngine.Object) null)
+    this.mUnitInfo = null;
+    if (this.mGameItemUnit != null)
       this.mGameItemUnit.Clear();
     // The slot only counts as empty when mUnitInfo is null, not by whether the add marker is
     // visible.
-    if (!((UnityEngine.Object) this.mAddGo != (UnityEngine.Object) null))
+    if (!(this.mAddGo != null))
       return;
     this.mAddGo.SetActive(true);
   }
@@ -70,8 +70,8 @@ public class UIMountFoodUnit
 
   public void ReleaseObj()
   {
-    this.m_UnitGo = (GameObject) null;
-    this.mGameItemUnit = (UIGameItemEx2) null;
-    this.mAddGo = (GameObject) null;
+    this.m_UnitGo = null;
+    this.mGameItemUnit = null;
+    this.mAddGo = null;
   }
 }

@@ -327,7 +327,7 @@ public class UIParticleFxManager : Singleton<UIParticleFxManager>
     {
         // The pool is keyed by hash code, so only objects rented from this pool should be given
         // back.
-        mAttachedUIFxPool.GiveBackObject((int)afx.GetHashCode());
+        mAttachedUIFxPool.GiveBackObject(afx.GetHashCode());
     }
 
     public ProjectileUIFx CreateProjectileUIFx()
@@ -337,7 +337,7 @@ public class UIParticleFxManager : Singleton<UIParticleFxManager>
 
     public void DestroyProjectileUIFx(ProjectileUIFx pfx)
     {
-        mProjectileUIFxPool.GiveBackObject((int)pfx.GetHashCode());
+        mProjectileUIFxPool.GiveBackObject(pfx.GetHashCode());
     }
 
     public void AddToAttachedList(AttachedUIFX uiFx)

@@ -665,13 +665,13 @@ class UIRankPanelDev : GameUIPanelBase
                                     m_RewardBtnRedObj.gameObject.SetActive(true);
                                 }
                                 // 世界分页
-                                if (m_WorldTabRedObj != null && (int)loopRankScope == 0)
+                                if (m_WorldTabRedObj != null && loopRankScope == 0)
                                 {
                                     m_WorldTabRedObj.gameObject.SetActive(true);
                                 }
 
                                 // 国家分页
-                                if (m_CampTabRedObj != null && (int)loopRankScope != 0)
+                                if (m_CampTabRedObj != null && loopRankScope != 0)
                                 {
                                     m_CampTabRedObj.gameObject.SetActive(true);
                                 }
@@ -956,11 +956,11 @@ class UIRankPanelDev : GameUIPanelBase
         Singleton<RankNewManager>.GetInstance().mTabSelectIndex = sender.data;
 
         // 切换世界或者国家的分页会影响到子级菜单的切换显示
-        if ((int)Singleton<RankNewManager>.GetInstance().mRankScopeType == 0 && m_WorldTab != null)
+        if (Singleton<RankNewManager>.GetInstance().mRankScopeType == 0 && m_WorldTab != null)
         {
             m_WorldTab.pressed = true;
         }
-        else if ((int)Singleton<RankNewManager>.GetInstance().mRankScopeType != 0 && m_CampTab != null)
+        else if (Singleton<RankNewManager>.GetInstance().mRankScopeType != 0 && m_CampTab != null)
         {
             m_CampTab.pressed = true;
         }

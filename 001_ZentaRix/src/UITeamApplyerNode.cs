@@ -129,7 +129,7 @@ public class UITeamApplyerNode : UIListItem
 
         if(mHeadIcon != null)
         {
-            mHeadIcon.SetIconData((int)mData.Sex, (int)mData.Role, mData.CustomIcon);
+            mHeadIcon.SetIconData(mData.Sex, mData.Role, mData.CustomIcon);
         }
 
         if (mVocationLabel != null)

@@ -223,7 +223,7 @@ public class UITeamMemberNode : MonoBehaviour
         }
         mPlayerEntity.LoadLight = false;
         // The entity is built with a fixed id of 254 and no lighting, for preview use only.
-        mPlayerEntity.BuildEntity((byte)254, sheet);
+        mPlayerEntity.BuildEntity(254, sheet);
         mPlayerEntity.SetMode(MBEHAV.EMode.NORMAL);
        
         PlayerSpawn charSpawn = mPlayerEntity.EntitySpawn as PlayerSpawn;

@@ -399,7 +399,7 @@ public class UIToolTipManagerEx : T3GameClient.Singleton<UIToolTipManagerEx>
             {
                 // The sheet ID is cast to uint and then compared with an int from the config. Both
                 // sides are promoted to long, so a negative configured ID never matches.
-                if ((uint)tSheetID.ID == mDefSheetIDList[i])
+                if (tSheetID.ID == mDefSheetIDList[i])
                     return true;
             }
             return false;
@@ -1284,7 +1284,7 @@ public class UIToolTipManagerEx : T3GameClient.Singleton<UIToolTipManagerEx>
         // Items whose itemClassValue minus one is 3 or more first show the "warning_pet_sell"
         // confirmation; the sale only happens from OnSendDisintegrate. Lower values are sold at
         // once with the full stack quantity.
-        if(((int)itemSheet.itemClassValue - 1) >= 3)
+        if((itemSheet.itemClassValue - 1) >= 3)
         {
             string strText = GalsaTix.StringManagerParser.instance().GetStaticStringVal("warning_pet_sell");
             AffrimManager.GetInstance().ShowAffrimWindow(strText, OnSendDisintegrate, null);

@@ -2854,11 +2854,11 @@ public class UIToolTipPanel : GameUIPanelBase
                 proData = new ProData();
                 proData.m_ProFuc = 9;
                 proData.m_Quality = 0;
-                if ((int)maxFirst.ProFuc == 1 || (int)maxFirst.ProFuc == 2)
+                if (maxFirst.ProFuc == 1 || maxFirst.ProFuc == 2)
                 {
                     proData.m_Value = string.Format("{0} - {1}", minFirst.Value, maxFirst.Value);
                 }
-                else if ((int)maxFirst.ProFuc == 3 || (int)maxFirst.ProFuc == 4)
+                else if (maxFirst.ProFuc == 3 || maxFirst.ProFuc == 4)
                 {
                     proData.m_Value = string.Format("{0}% - {1}%", minFirst.Value / 100f, maxFirst.Value / 100f);
                 }
@@ -2868,11 +2868,11 @@ public class UIToolTipPanel : GameUIPanelBase
                 proData = new ProData();
                 proData.m_ProFuc = 10;
                 proData.m_Quality = 0;
-                if ((int)maxSecond.ProFuc == 1 || (int)maxSecond.ProFuc == 2)
+                if (maxSecond.ProFuc == 1 || maxSecond.ProFuc == 2)
                 {
                     proData.m_Value = string.Format("{0} - {1}", minSecond.Value, maxSecond.Value);
                 }
-                else if ((int)maxSecond.ProFuc == 3 || (int)maxSecond.ProFuc == 4)
+                else if (maxSecond.ProFuc == 3 || maxSecond.ProFuc == 4)
                 {
                     proData.m_Value = string.Format("{0}% - {1}%", minSecond.Value / 100f, maxSecond.Value / 100f);
                 }
@@ -2886,11 +2886,11 @@ public class UIToolTipPanel : GameUIPanelBase
                 proData = new ProData();
                 proData.m_ProFuc = 9;
                 proData.m_Quality = 0;
-                if ((int)maxFirst.ProFuc == 1 || (int)maxFirst.ProFuc == 2)
+                if (maxFirst.ProFuc == 1 || maxFirst.ProFuc == 2)
                 {
                     proData.m_Value = string.Format("{0} - {1}", minFirst.Value, maxFirst.Value);
                 }
-                else if ((int)maxFirst.ProFuc == 3 || (int)maxFirst.ProFuc == 4)
+                else if (maxFirst.ProFuc == 3 || maxFirst.ProFuc == 4)
                 {
                     proData.m_Value = string.Format("{0}% - {1}%", minFirst.Value / 100f, maxFirst.Value / 100f);
                 }
@@ -2901,11 +2901,11 @@ public class UIToolTipPanel : GameUIPanelBase
                 proData = new ProData();
                 proData.m_ProFuc = 10;
                 proData.m_Quality = 0;
-                if ((int)maxSecond.ProFuc == 1 || (int)maxSecond.ProFuc == 2)
+                if (maxSecond.ProFuc == 1 || maxSecond.ProFuc == 2)
                 {
                     proData.m_Value = string.Format("{0} - {1}", minSecond.Value, maxSecond.Value);
                 }
-                else if ((int)maxSecond.ProFuc == 3 || (int)maxSecond.ProFuc == 4)
+                else if (maxSecond.ProFuc == 3 || maxSecond.ProFuc == 4)
                 {
                     proData.m_Value = string.Format("{0}% - {1}%", minSecond.Value / 100f, maxSecond.Value / 100f);
                 }
@@ -2919,13 +2919,13 @@ public class UIToolTipPanel : GameUIPanelBase
                 proData = new ProData();
                 proData.m_ProFuc = (int)validList[i].PropertyType;
                 proData.m_Quality = 0;
-                if ((int)validList[i].ProFuc == 1 || (int)validList[i].ProFuc == 2)
+                if (validList[i].ProFuc == 1 || validList[i].ProFuc == 2)
                 {
                     proData.m_Value = $"{validList[i].Value}";
                 }
-                else if ((int)validList[i].ProFuc == 3 || (int)validList[i].ProFuc == 4)
+                else if (validList[i].ProFuc == 3 || validList[i].ProFuc == 4)
                 {
-                    proData.m_Value = $"{(float)validList[i].Value / 100f}%";
+                    proData.m_Value = $"{validList[i].Value / 100f}%";
                 }
                 proList.Add(proData);
             }

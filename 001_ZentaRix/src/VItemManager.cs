@@ -460,7 +460,7 @@ public class VItemManager : Singleton<VItemManager>
             int nScale = ConvertTable[(int)item.MainConsume.ConsumeType][(int)tipType];
             CConsumePrice resultPrice = new CConsumePrice();
             resultPrice.type = tipType;
-            resultPrice.count = nLastCount / nScale + (int)((nLastCount % nScale != 0) ? 1 : 0);
+            resultPrice.count = nLastCount / nScale + ((nLastCount % nScale != 0) ? 1 : 0);
             totalPrice.Add(resultPrice);
         }
         else if(ConvertTable[(int)tipType][(int)item.MainConsume.ConsumeType] != 0)

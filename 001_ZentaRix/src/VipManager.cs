@@ -695,7 +695,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return vip;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         // Builds an inline image tag whose name is the level number appended to a fixed prefix, as
         // in level 3 giving "#vip:vip3".
         vip = "<I=1,80,34>#vip:vip" + level + "</I>";
@@ -710,7 +710,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return vip;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         // Level 0 and below use the bare icon name and a narrower size instead of a numbered icon.
         if (level<=0)
         {
@@ -738,7 +738,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return buyTimes;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         uint times = GetTeamPvEBuyTimes(level);
         string vip = GetVipText(level);
         buyTimes = string.Format(StringManagerParser.instance().GetStaticStringVal("VipBuyTims"), vip, times);
@@ -757,7 +757,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return text;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         int curLevel = level;
 
         uint times = GetNextTeamPvEBuyTimes(ref curLevel);
@@ -783,7 +783,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return buyTimes;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         uint times = GetTowerBuyTimes(level);
         string vip = GetVipText(level);
         buyTimes = string.Format(StringManagerParser.instance().GetStaticStringVal("VipBuyTims"), vip, times);
@@ -799,7 +799,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return text;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         int curLevel = level;
 
         uint times = GetNextTowerBuyTimes(ref curLevel);
@@ -825,7 +825,7 @@ public class VipManager : T3GameClient.Singleton<VipManager>
         {
             return text;
         }
-        int level = (int)userInfo.GetVipLevelValue();
+        int level = userInfo.GetVipLevelValue();
         int curLevel = level;
 
         // Both lookups share curLevel. The free-times search starts from the level found for total

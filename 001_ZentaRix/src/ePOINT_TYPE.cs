@@ -4,7 +4,7 @@
 /// </summary>
 public enum ePOINT_TYPE
 {
-    ePOINT_NPCVISIBLE = (int)MarkType.MarkType_NPC,
-    ePOINT_AREAPORT = (int)MarkType.MarkType_Teleport,
-    ePOINT_MONSTERVISIBLE = (int)MarkType.MarkType_Monster,
+    ePOINT_NPCVISIBLE = MarkType.MarkType_NPC,
+    ePOINT_AREAPORT = MarkType.MarkType_Teleport,
+    ePOINT_MONSTERVISIBLE = MarkType.MarkType_Monster,
 }
