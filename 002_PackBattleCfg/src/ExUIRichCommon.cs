@@ -11,7 +11,7 @@ public class ExUIRichCommon
 	/// </summary>
 	public enum GlobalEvent
 	{
-		PlayWaterFlag = (int)Common.GameEventID.GEGetDefaultDoorState,
+		PlayWaterFlag = Common.GameEventID.GEGetDefaultDoorState,
 	}
 	public delegate UIFont	DelegateGetFont(string name);
 	public delegate void    OnEventClick(int eventID, List<string> param); 

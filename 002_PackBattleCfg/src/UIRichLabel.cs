@@ -1711,7 +1711,7 @@ public class UIRichLabel : MonoBehaviour
                 bool bDuCee = false;	// 设置该文本是否是独立的
                 BMGlyph bmGlyph = null;
 
-                bmGlyph = bitmapFont.bmFont.GetGlyph((int)ch);
+                bmGlyph = bitmapFont.bmFont.GetGlyph(ch);
 
                 if (bmGlyph != null)
                 {
@@ -2011,7 +2011,7 @@ public class UIRichLabel : MonoBehaviour
                 bool bDuCee = false;	// 设置该文本是否是独立的
                 BMGlyph bmGlyph = null;
 
-                bmGlyph = bitmapFont.bmFont.GetGlyph((int)ch);
+                bmGlyph = bitmapFont.bmFont.GetGlyph(ch);
 
                 if (bmGlyph != null)
                 {
