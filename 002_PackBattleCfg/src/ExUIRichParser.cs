@@ -204,15 +204,15 @@ public class ExUIRichParser
         int carryPosition = -1;
         // The ']' is searched only within the span, so a tag head with no ']' gives -1 and the ref
         // ranges are left as the caller set them.
-        int index2 = mRichText.IndexOf(']', richIndex, nTextLen);
-        if (index2 == -1)
+        int nTagEndIndex = mRichText.IndexOf(']', richIndex, nTextLen);
+        if (nTagEndIndex == -1)
         {
             return -1;
         }
         // Adding 3 skips the "[X=" head.
         rRetParamIndex = richIndex + 3;
-        rRetParamLen = index2 - rRetParamIndex;
-        rRetValueIndex = index2 + 1;
+        rRetParamLen = nTagEndIndex - rRetParamIndex;
+        rRetValueIndex = nTagEndIndex + 1;
 
         int tagCount = 1;
         int tempRichIndex = rRetValueIndex;
@@ -348,7 +348,7 @@ public class ExUIRichParser
             return false;
         }
 
-        int index1 = -1;
+        int nRichIndex = -1;
         int nRichTextLen = 0;
 
         ExUIRichRawInfo rawInfo = new ExUIRichRawInfo();
@@ -367,19 +367,19 @@ public class ExUIRichParser
             rawInfo.mValueLength = richText.Length;
         }
 
-        index1 = 0;
+        nRichIndex = 0;
         // Each call consumes one token and returns the next index. The loop ends on -1 or when the
         // end of the string is reached.
-        while (index1 != -1)
+        while (nRichIndex != -1)
         {
-            nRichTextLen = richText.Length - index1;
-            if (index1 >= richText.Length)
+            nRichTextLen = richText.Length - nRichIndex;
+            if (nRichIndex >= richText.Length)
             {
                 break;
             }
             richParam.richRawInfo = rawInfo;
             richParam.mRichAlign = mAlign;
-            index1 = ParseRichText(index1, nRichTextLen, richParam);
+            nRichIndex = ParseRichText(nRichIndex, nRichTextLen, richParam);
         }
 
         mRichText = string.Empty;
@@ -541,7 +541,7 @@ public class ExUIRichParser
         int nRichParamLen = 0;
         int nRichValueIndex = -1;
         int nRichValueLen = 0;
-        int nRetPos7 = GetTag(richIndex, nTextLen, ExUIRichType.ExUIRichTypeEvent, 'E', ref nRichParamIndex, ref nRichParamLen, ref nRichValueIndex, ref nRichValueLen);
+        int nRetPos = GetTag(richIndex, nTextLen, ExUIRichType.ExUIRichTypeEvent, 'E', ref nRichParamIndex, ref nRichParamLen, ref nRichValueIndex, ref nRichValueLen);
         if (nRichParamIndex == -1)
         {
             ParsePlainText(richIndex, nTextLen, richParam);
@@ -569,7 +569,7 @@ public class ExUIRichParser
         if (!InspectLicity('E', rawInfo.mTagStart, rawInfo.mTagLength, rawInfo.mValueStart, rawInfo.mValueLength))
         {
             ParsePlainText(rawInfo.mTagStart, rawInfo.mTagLength, richParam);
-            return nRetPos7;
+            return nRetPos;
         }
 
         string strEventParam = mRichText.Substring(nRichParamIndex, nRichParamLen);
@@ -631,7 +631,7 @@ public class ExUIRichParser
         // This param is a private copy, so clearing it affects only later uses of this copy.
         richParam.richEvent = null;
 
-        return nEndPos != -1 ? nRetPos7 : -1;
+        return nEndPos != -1 ? nRetPos : -1;
     }
 
     /// <summary>
@@ -943,7 +943,7 @@ public class ExUIRichParser
 
         richParam.richStyle = null;
 
-        int nRetPos3 = GetTag(nRichText, nTextLen, ExUIRichType.ExUIRichTypeFont, 'F', ref nRichParamIndex, ref nRichParamLen, ref nRichValueIndex, ref nRichValueLen);
+        int nRetPos = GetTag(nRichText, nTextLen, ExUIRichType.ExUIRichTypeFont, 'F', ref nRichParamIndex, ref nRichParamLen, ref nRichValueIndex, ref nRichValueLen);
         if (nRichParamIndex == -1)
         {
             ParsePlainText(nRichText, nTextLen, richParam);
@@ -963,7 +963,7 @@ public class ExUIRichParser
         if (!InspectLicity('F', rawInfo.mTagStart, rawInfo.mTagLength, rawInfo.mValueStart, rawInfo.mValueLength))
         {
             ParsePlainText(rawInfo.mTagStart, rawInfo.mTagLength, richParam);
-            return nRetPos3;
+            return nRetPos;
         }
 
         newRichfont.mFont = mFont;
@@ -1044,7 +1044,7 @@ public class ExUIRichParser
         }
 
         richParam.richFont = null;
-        return nParsedLen == -1 ? -1 : nRetPos3;
+        return nParsedLen == -1 ? -1 : nRetPos;
     }
 
     //解析样式
@@ -1062,7 +1062,7 @@ public class ExUIRichParser
 
         richParam.richFont = null;
 
-        int nRetPos4 = GetTag(nRichText, nTextLen, ExUIRichType.ExUIRichTypeStyle, 'S', ref nRichParamIndex, ref nRichParamLen, ref nRichValueIndex, ref nRichValueLen);
+        int nRetPos = GetTag(nRichText, nTextLen, ExUIRichType.ExUIRichTypeStyle, 'S', ref nRichParamIndex, ref nRichParamLen, ref nRichValueIndex, ref nRichValueLen);
         // The second condition is always true when the first holds, so this behaves like the tag
         // check in the other handlers.
         if (nRichParamIndex == -1 && nRichParamIndex < mRichText.Length)
@@ -1084,7 +1084,7 @@ public class ExUIRichParser
         if (!InspectLicity('S', rawInfo.mTagStart, rawInfo.mTagLength, rawInfo.mValueStart, rawInfo.mValueLength))
         {
             ParsePlainText(rawInfo.mTagStart, rawInfo.mTagLength, richParam);
-            return nRetPos4;
+            return nRetPos;
         }
 
         rfParam = mRichText.Substring(nRichParamIndex, nRichParamLen);
@@ -1108,7 +1108,7 @@ public class ExUIRichParser
             nParsedLen = ParseRichText(nParsedLen, tempParsedLen, richParam);
         }
 
-        return nParsedLen != -1 ? nRetPos4 : -1;
+        return nParsedLen != -1 ? nRetPos : -1;
     }
 
 
