@@ -959,7 +959,7 @@ public class UIRichLabel : MonoBehaviour
         string temp = string.Empty;
 
         int index = 0;
-        int index2 = 0;
+        int tagEndIndex = 0;
         string styleName = string.Empty;
 
         // First pass: expand each known style tag by inserting its foreground color right after
@@ -974,17 +974,17 @@ public class UIRichLabel : MonoBehaviour
                 temp += str.Substring(0, index);
                 str = str.Remove(0, index);
 
-                index2 = str.IndexOf("]");
+                tagEndIndex = str.IndexOf("]");
                 // An opening "[S=" with no closing bracket anywhere is passed through as three
                 // literal characters so that the loop still advances.
-                if (index2 == -1)
+                if (tagEndIndex == -1)
                 {
                     temp += str.Substring(0, 3);
                     str = str.Remove(0, 3);
                     continue;
                 }
 
-                styleName = str.Substring(3, index2 - 3);
+                styleName = str.Substring(3, tagEndIndex - 3);
 
                 StyleInfo styleInfo = UIRichLabelData.GetStyleInfoByName(styleName);
 
@@ -992,37 +992,37 @@ public class UIRichLabel : MonoBehaviour
                 // of them no color is inserted for this style.
                 if (styleInfo == null)
                 {
-                    temp += str.Substring(0, index2);
-                    str = str.Remove(0, index2 + 1);
+                    temp += str.Substring(0, tagEndIndex);
+                    str = str.Remove(0, tagEndIndex + 1);
                 }
                 else if (styleInfo.m_FontFrameList == null)
                 {
-                    temp += str.Substring(0, index2);
-                    str = str.Remove(0, index2 + 1);
+                    temp += str.Substring(0, tagEndIndex);
+                    str = str.Remove(0, tagEndIndex + 1);
                 }
                 else if (styleInfo.m_FontFrameList.Count == 0)
                 {
-                    temp += str.Substring(0, index2);
-                    str = str.Remove(0, index2 + 1);
+                    temp += str.Substring(0, tagEndIndex);
+                    str = str.Remove(0, tagEndIndex + 1);
                 }
                 else if (styleInfo.m_FontFrameList[0] == null)
                 {
-                    temp += str.Substring(0, index2);
-                    str = str.Remove(0, index2 + 1);
+                    temp += str.Substring(0, tagEndIndex);
+                    str = str.Remove(0, tagEndIndex + 1);
                 }
                 else if(styleInfo.m_FontFrameList[0].m_ForeFontStyle == null)
                 {
-                    temp += str.Substring(0, index2);
-                    str = str.Remove(0, index2 + 1);
+                    temp += str.Substring(0, tagEndIndex);
+                    str = str.Remove(0, tagEndIndex + 1);
                 }
                 else
                 {
                     // The color is inserted after the closing bracket, and only the text before
                     // that bracket is moved to temp. The next iteration then copies the rest of
                     // the tag and the color in one piece.
-                    str = str.Insert(index2 + 1, string.Format("[{0}]", styleInfo.m_FontFrameList[0].m_ForeFontStyle.m_Color));
-                    temp += str.Substring(0, index2);
-                    str = str.Remove(0, index2);
+                    str = str.Insert(tagEndIndex + 1, string.Format("[{0}]", styleInfo.m_FontFrameList[0].m_ForeFontStyle.m_Color));
+                    temp += str.Substring(0, tagEndIndex);
+                    str = str.Remove(0, tagEndIndex);
                 }
             }
             else
@@ -2770,15 +2770,15 @@ public class UIRichLabel : MonoBehaviour
             }
         }
 
-        GameObject temp2 = new GameObject();
-        temp2.layer = NGUIExTools.mUILayer;
-        Transform tan = temp2.transform;
+        GameObject node = new GameObject();
+        node.layer = NGUIExTools.mUILayer;
+        Transform tan = node.transform;
         tan.parent = parent.transform;
         tan.localPosition = Vector3.zero;
         tan.localRotation = Quaternion.identity;
         tan.localScale = Vector3.one;
 
-        return temp2;
+        return node;
     }
 
 
