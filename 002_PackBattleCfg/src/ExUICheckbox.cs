@@ -202,7 +202,6 @@ public class ExUICheckbox : ExUIWidget
 	 
 	public override string ToString()
 	{
-		string retStr = " name:" + transform.parent.gameObject.name + ",selected:" + isChecked.ToString();
-		return retStr;
+		return " name:" + transform.parent.gameObject.name + ",selected:" + isChecked.ToString();
 	}
 }

@@ -371,8 +371,7 @@ public class ExUIListViewTest : MonoBehaviour
             panelXY1.y -= mPanel.clipSoftness.y;
         }
 
-        Vector2 tempVector2 = ExNGUIMath.ConstrainHeight(xy0, xy1, panelXY0, panelXY1);
-        return tempVector2;
+        return ExNGUIMath.ConstrainHeight(xy0, xy1, panelXY0, panelXY1);
     }
 
     //=============================
