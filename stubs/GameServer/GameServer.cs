@@ -554,7 +554,7 @@ public class GameServer
         ActionPosition position = new ActionPosition();
         position.Position16[0] = (ushort)(x >> 4);
         position.Position16[1] = (ushort)(y >> 4);
-        position.Position16[2] = (ushort)(126000 >> 4);
+        position.Position16[2] = 126000 >> 4;
         position.Pack(ref s);
         bool hasRest = true;
         s.Serial(ref hasRest);

@@ -103,7 +103,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!instanced && shared != null) { shared = (Mesh)Object.Instantiate(shared); instanced = true; }
+                if (!instanced && shared != null) { shared = Object.Instantiate(shared); instanced = true; }
                 return shared;
             }
             set { shared = value; instanced = true; }

@@ -24,7 +24,7 @@ public static class NGUITools
 
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        return Attach(Object.Instantiate(prefab) as GameObject, parent);
+        return Attach(Object.Instantiate(prefab), parent);
     }
 
     // Puts go under parent at the parent's origin, on the parent's layer.
