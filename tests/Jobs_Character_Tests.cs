@@ -67,7 +67,7 @@ public class Jobs_Character_Tests
     [Fact]
     public void PortraitMenuAsksTheServerBeforeTheCameraIsUsed()
     {
-        GameServer server = TestSupport.EnterWorld();
+        TestSupport.EnterWorld();
         try
         {
             GameUIPanelBase attributes = PlayerPage("rAnchor/Tab0", "property_attribute_panel", "CPropertyAttributePanel");
