@@ -221,7 +221,7 @@ public class Jobs_Dungeons2_Tests
     public void ArenaRulesShowInTheTipWindow()
     {
         TestSupport.EnterWorld();
-        byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        byte levelBefore = Singleton<EntityManager>.GetInstance().GetUserEntity().GetLevelValue();
         ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 9));
         try
         {

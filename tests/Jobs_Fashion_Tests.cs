@@ -20,7 +20,7 @@ public class Jobs_Fashion_Tests
     static GameObject OpenPage(string tab, string page, params uint[] bag)
     {
         TestSupport.EnterWorld();
-        UserEntity user = (UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
         levelBefore = user.GetLevelValue();
         lingqiBefore = Singleton<Riches>.GetInstance().GetRiches(Common.TRichesType.LingQi);
         ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 40));

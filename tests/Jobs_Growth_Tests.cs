@@ -358,7 +358,7 @@ public class Jobs_Growth_Tests
     public void ArenaMenuIsRefusedBelowLevelNine()
     {
         TestSupport.EnterWorld();
-        Assert.True(((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue() < 9);
+        Assert.True(Singleton<EntityManager>.GetInstance().GetUserEntity().GetLevelValue() < 9);
         TestSupport.Menu(12);
         TestSupport.StepUntil(() => false, 20);
         Assert.False(GameUIManager.instance.IsPanelVisible("arena_panel"));
@@ -368,7 +368,7 @@ public class Jobs_Growth_Tests
     // level, and the level before back after.
     static void AtTheArena(System.Action<CArenaPanel> steps)
     {
-        byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        byte levelBefore = Singleton<EntityManager>.GetInstance().GetUserEntity().GetLevelValue();
         ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 9));
         try
         {

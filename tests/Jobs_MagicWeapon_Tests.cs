@@ -114,7 +114,7 @@ public class Jobs_MagicWeapon_Tests
         PetsWorld.Open(PetsWorld.Pet(90, PetsWorld.Cat, "Tom", 2));
         PetsWorld.Leave();
         int logged = TestSupport.Log.Count;
-        byte levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        byte levelBefore = Singleton<EntityManager>.GetInstance().GetUserEntity().GetLevelValue();
         ItemsWorld.Bag(2, 0, 2102);
         TestSupport.Menu(32);
         GameUIPanelBase panel = TestSupport.Open("fabao_panel", "CFabao");

@@ -190,7 +190,7 @@ public class Jobs_Mounts_Tests
     static Transform AttributePage(int mountLevel, int money, params PBMsgInvSlot[] bag)
     {
         ItemsWorld.Enter();
-        levelBefore = ((UserEntity)Singleton<EntityManager>.GetInstance().GetUserEntity()).GetLevelValue();
+        levelBefore = Singleton<EntityManager>.GetInstance().GetUserEntity().GetLevelValue();
         ServerDatabase.Send(("CHARACTER_INFO:LEVEL", 40));
         Opened(Common.Window.MountAttribute);
         TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_money = money });
