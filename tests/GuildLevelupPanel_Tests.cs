@@ -38,7 +38,7 @@ public class GuildLevelupPanel_Tests
                 uiRoot.transform.parent = gui.transform;
             }
             ResourceConfigManager.instance.Init();
-            ResourceConfigManager.instance.LoadAllConfig((Loader)null);
+            ResourceConfigManager.instance.LoadAllConfig(null);
             // The manager finds the scene's UI root in Init (it may exist already from an earlier start).
             GameUIManager.instance.Init();
 

@@ -457,9 +457,9 @@ public class Jobs_Character_Tests
         InMainCity(() =>
         {
             PBCharPosition beside = CityPosition(1f);
-            server.SendVisualProperties(slot, (int)beside.x, (int)beside.y, new Dictionary<byte, long> { { 4, NpcWorld.Sheet } }, null, 3004);
+            server.SendVisualProperties(slot, beside.x, beside.y, new Dictionary<byte, long> { { 4, NpcWorld.Sheet } }, null, 3004);
             Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot) is NPCEntity));
-            server.SendVisualProperties(slot, (int)beside.x, (int)beside.y, new Dictionary<byte, long>(), null);
+            server.SendVisualProperties(slot, beside.x, beside.y, new Dictionary<byte, long>(), null);
             Assert.True(TestSupport.StepUntil(() => Singleton<EntityManager>.GetInstance().GetEntity(slot).GetPosition().x > 50.5f));
             try
             {

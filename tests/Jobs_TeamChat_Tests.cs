@@ -100,7 +100,7 @@ public class Jobs_TeamChat_Tests
             TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = 2200, x = GameServer.StartX, y = GameServer.StartY });
             TestSupport.Open("melee_battle_panel", "CMeleeBattlePanel");
             TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeaderFollowOrder_Notice, new PBMsgTeamFollowOrderNotice
-                { leader_info = new PBTeamLeaderMapInfo { map_id = (int)GameServer.StartMap, pos_x = (int)GameServer.StartX, pos_y = (int)GameServer.StartY } });
+                { leader_info = new PBTeamLeaderMapInfo { map_id = (int)GameServer.StartMap, pos_x = GameServer.StartX, pos_y = GameServer.StartY } });
             Assert.True(prompt.activeSelf);
             TestSupport.Click(prompt, ".");
             TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b3");
@@ -109,7 +109,7 @@ public class Jobs_TeamChat_Tests
             // Called again and agreed there (the answer waits until he has left the map): no refusal
             // goes out when the prompt's 10 seconds are up.
             TestSupport.Deliver(EDalrotecMessageId.MSG_TeamLeaderFollowOrder_Notice, new PBMsgTeamFollowOrderNotice
-                { leader_info = new PBTeamLeaderMapInfo { map_id = (int)GameServer.StartMap, pos_x = (int)GameServer.StartX, pos_y = (int)GameServer.StartY } });
+                { leader_info = new PBTeamLeaderMapInfo { map_id = (int)GameServer.StartMap, pos_x = GameServer.StartX, pos_y = GameServer.StartY } });
             TestSupport.Click(prompt, ".");
             TestSupport.Click(TestSupport.Open("affirm_panel", "CAffirmPanel").gameObject, "Anchor/Window/b2");
             int answered = SocialWorld.Server.Received.Count;

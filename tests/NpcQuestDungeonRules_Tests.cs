@@ -27,7 +27,7 @@ public class NpcQuestDungeonRules_Tests
         int[] offsets = new int[kinds.Length];
         for (int i = 0; i < kinds.Length; i++)
         {
-            offsets[i] = (int)sheets.Length();
+            offsets[i] = sheets.Length();
             uint id = FirstSheetId + (uint)i;
             string name = kinds[i] + ".creature";
             sheets.Serial(ref type);
