@@ -413,22 +413,22 @@ namespace T3GameClient
         //福利界面所有红点
         public void RefreshAllRedDot()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
-            num += RedDotOfMonthCard();
+            dotNum += RedDotOfMonthCard();
             // New-player sign and new-server activity dots only count when the seven-day feature
             // is on, though RedDotOfNewerSign still updates its own field when called directly.
             if(DiffManagerKorea.GetInstance().ServerSevenDay)
             {
-                num += RedDotOfNewerSign();
-                num += Activity7DaysManager.GetInstance().GetNewServerActivityDotNum();
+                dotNum += RedDotOfNewerSign();
+                dotNum += Activity7DaysManager.GetInstance().GetNewServerActivityDotNum();
             }
-            num += RedDotOfAchive();
-            num += RedDotOfSignIn();
-            num += RedDotOfLevelUp();
-            num += RedDotOfEnergy();
+            dotNum += RedDotOfAchive();
+            dotNum += RedDotOfSignIn();
+            dotNum += RedDotOfLevelUp();
+            dotNum += RedDotOfEnergy();
 
-            mWelfareDotNum = num;
+            mWelfareDotNum = dotNum;
 
             ClientEventManager.GetInstance().AddEvent(GameEventID.GEWelefareRedDotNotice);
         }
@@ -436,7 +436,7 @@ namespace T3GameClient
         //月卡红点
         public uint RedDotOfMonthCard()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             PBMsgRoboletInfo info = VipManager.GetInstance().GetRoboletInfo();
 
@@ -448,7 +448,7 @@ namespace T3GameClient
                 bool show = info.active && !(info.expiration < nowtime);
                 if (show && info.has_gift)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
@@ -460,23 +460,23 @@ namespace T3GameClient
                 bool show = info2.active && !(info2.expiration < nowtime);
                 if (show && info2.has_gift)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mMonthCardDotNum = num;
+            mMonthCardDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //新手7日红点
         public uint RedDotOfNewerSign()
         {
-            uint num = 0;
+            uint dotNum = 0;
             // 新手服务器7日签到配置表
             if (mPBNewerSign == null || mPBNewerSign.newsign_reward == null)
             {
-                return num;
+                return dotNum;
             }
             
             for (int i = 0; i < mPBNewerSign.newsign_reward.Count; i++)
@@ -489,28 +489,28 @@ namespace T3GameClient
 
                 // Reward id n becomes claimable once login days reach n + 1 and bit n of the
                 // status is clear, e.g. id 0 on day 1.
-                uint flag = (uint)1 << info.id;
-                if (info.id + 1 <= m_NewerSignDays && (m_NewerSignStatus & flag) == 0)
+                uint rewardBit = (uint)1 << info.id;
+                if (info.id + 1 <= m_NewerSignDays && (m_NewerSignStatus & rewardBit) == 0)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mNewerSignDotNum = num;
+            mNewerSignDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //成就红点
         public uint RedDotOfAchive()
         {
-            uint num = 0;
+            uint dotNum = 0;
             // 成就全部任务数据
             List<PBQuest> achiveList = QuestMgrEx.GetInstance().GetOtherQuestList(enQuestType.MISSION_TYPE_ACHIEVE);
 
             if (achiveList == null)
             {
-                return num;
+                return dotNum;
             }
 
             for (int i = 0; i < achiveList.Count; i++)
@@ -524,26 +524,26 @@ namespace T3GameClient
                 // Quest state 3 is taken as completed but unclaimed.
                 if (q.quest_state == 3)
                 {
-                    num += 1;
+                    dotNum += 1;
                     continue;
                 }
             }
 
-            mAchiveDotNum = num;
+            mAchiveDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //签到红点
         public uint RedDotOfSignIn()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             List<PBMonthsignReward> list = m_DailySignDataList;
 
             if (list == null)
             {
-                return num;
+                return dotNum;
             }
 
             for (int i = 0; i < list.Count; i++)
@@ -558,24 +558,24 @@ namespace T3GameClient
                 // Sign-in rewards in state 2 or 3 each add one dot.
                 if (state == 2 || state == 3)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mSignInDotNum = num;
+            mSignInDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //升级红点
         public uint RedDotOfLevelUp()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             UserEntity entity = EntityManager.GetInstance().GetUserEntity();
             if (entity == null)
             {
-                return num;
+                return dotNum;
             }
 
             int curLevel = entity.GetLevelValue();
@@ -585,7 +585,7 @@ namespace T3GameClient
             List<PBLevelRewardList> levelList = GetLevelUpNewData();
             if (levelList == null)
             {
-                return num;
+                return dotNum;
             }
 
             for (int i = 0; i < levelList.Count; i++)
@@ -598,28 +598,28 @@ namespace T3GameClient
 
                 if (curLevel >= item.level)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mLevelUpDotNum = num;
+            mLevelUpDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //补给红点
         public uint RedDotOfEnergy()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             if (m_KitchenStatus != null && m_KitchenStatus.can_get)
             {
-                num += 1;
+                dotNum += 1;
             }
 
-            mEnergyDotNum = num;
+            mEnergyDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
 

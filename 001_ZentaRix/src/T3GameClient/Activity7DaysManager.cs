@@ -234,7 +234,7 @@ namespace T3GameClient
         /// </summary>
         public void RefreshNewServerDot()
         {
-            uint num = 0;
+            uint dotNum = 0;
             foreach (KeyValuePair<int, List<Activity7DaysData>> pair in mDayData)
             {
                 if (mNewserverActivityDay > 0 && pair.Key > mNewserverActivityDay)
@@ -246,11 +246,11 @@ namespace T3GameClient
                 {
                     if (list[i].GetServerStatus() == (int)Activity7DaysStauts.TAWARD_CAN_GET)
                     {
-                        num++;
+                        dotNum++;
                     }
                 }
             }
-            mDotNum = IsActivityClose() ? 0u : num;
+            mDotNum = IsActivityClose() ? 0u : dotNum;
             Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GENewServerRedPointNotice);
         }
 
