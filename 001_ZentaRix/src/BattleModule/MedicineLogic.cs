@@ -118,15 +118,15 @@ namespace BattleModule
         //药品数检查是否启动CD
         public void CheckIfStartCD()
         {
-            int num = PlayerInvManager.GetInstance().GetItemCount(GetItemSheet(), TItemAssemble.enBag, false);
+            int itemCount = PlayerInvManager.GetInstance().GetItemCount(GetItemSheet(), TItemAssemble.enBag, false);
             // Fires only on a real change, and compares against the cached count before it is
             // updated below.
-            if (numChanged != null && m_ItemCnt != num)
+            if (numChanged != null && m_ItemCnt != itemCount)
             {
                 numChanged();
             }
 
-            m_ItemCnt = num;
+            m_ItemCnt = itemCount;
         }
 
 

@@ -64,9 +64,9 @@ namespace BattleModule
             else
                 AutoBattleManager.GetInstance().ActualBuyMedicineSelIndex = 3; //实际购买药水的位置 3：剩余的
 
-            int num = medicineLogic.GetMedicineCnt();
+            int medicineCount = medicineLogic.GetMedicineCnt();
             // With no stock and buying not allowed there is nothing to request.
-            if (num == 0 && !bNeedBuy)
+            if (medicineCount == 0 && !bNeedBuy)
             {
                 return;
             }
@@ -81,7 +81,7 @@ namespace BattleModule
             // starts only when a potion is actually in the bag.
             ClientEvent userEvent = ClientEventManager.GetInstance().AddEvent(GameEventID.GEUSEITEMEX);
             userEvent.AddParameter(itemSheet.sheetID.ID);//背包ITEM的Id
-            if (num > 0)
+            if (medicineCount > 0)
             {
                 medicineLogic.StartCD();
                 userEvent.AddParameter(false);//找到有药水不用补充购买

@@ -172,16 +172,16 @@ namespace BattleModule
             //开始状态
             m_bStartAutoState = BattleAsset.ReadBoolean(bytes, ref offsetIndex);
                 //单体施法技能类型
-            int num = BattleAsset.ReadInt(bytes, ref offsetIndex);
+            int autoType = BattleAsset.ReadInt(bytes, ref offsetIndex);
 
             //屏蔽类型
-            if (num == -1)
+            if (autoType == -1)
             {
                 m_nAutoType = AutoBattleType.Normal;
             }
             else
             {
-                m_nAutoType = (AutoBattleType)num;
+                m_nAutoType = (AutoBattleType)autoType;
             }
             m_nAutoParam = BattleAsset.ReadInt(bytes, ref offsetIndex);
         }

@@ -635,12 +635,12 @@ namespace T3GameClient
             for (int i = 0; i < count; i++)
             {
                 uint sheetId = 0;
-                int num = 0;
+                int itemCount = 0;
                 int binded = 0;
                 impulse.Serial(ref sheetId);
-                impulse.Serial(ref num);
+                impulse.Serial(ref itemCount);
                 impulse.Serial(ref binded);
-                mRewardItemInfo.Add(sheetId, num);
+                mRewardItemInfo.Add(sheetId, itemCount);
             }
         }
 
