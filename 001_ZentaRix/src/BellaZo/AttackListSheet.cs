@@ -31,17 +31,17 @@ namespace BellaZo
 			if (this.m2AttackList.Attacks != null && this.m2AttackList.Attacks.Length > 0)
 			{
 				this.Attacks = new List<CAttackListSheetEntry>();
-				int num = this.m2AttackList.Attacks.Length;
-				for (int i = 0; i < num; i++)
+				int attackCount = this.m2AttackList.Attacks.Length;
+				for (int i = 0; i < attackCount; i++)
 				{
-					CAttackListSheetEntry CAttackListSheetEntry = new CAttackListSheetEntry();
-					CAttackListSheetEntry.Attack = new CAttackSheet();
+					CAttackListSheetEntry entry = new CAttackListSheetEntry();
+					entry.Attack = new CAttackSheet();
 					// Each entry is built from its own definition; the sheet builders replace
 					// their default definitions with these.
-					CAttackListSheetEntry.Attack.BuildSheet(this.m2AttackList.Attacks[i].Attack);
-					CAttackListSheetEntry.ID = new CAttackIDSheet();
-					CAttackListSheetEntry.ID.BuildSheet(this.m2AttackList.Attacks[i].ID);
-					this.Attacks.Add(CAttackListSheetEntry);
+					entry.Attack.BuildSheet(this.m2AttackList.Attacks[i].Attack);
+					entry.ID = new CAttackIDSheet();
+					entry.ID.BuildSheet(this.m2AttackList.Attacks[i].ID);
+					this.Attacks.Add(entry);
 				}
 			}
 			return true;

@@ -26,21 +26,21 @@ namespace BellaZo
 			// When the data has no modes, Modes stays null and both lookups below return null.
 			if (m2Animation.Modes != null && m2Animation.Modes.Length > 0)
 			{
-				int num = m2Animation.Modes.Length;
-				Modes = new CModeSheet[num];
-				for (int i = 0; i < num; i++)
+				int modeCount = m2Animation.Modes.Length;
+				Modes = new CModeSheet[modeCount];
+				for (int i = 0; i < modeCount; i++)
 				{
-					CModeSheet CModeSheet2 = new CModeSheet();
-					CModeSheet2.Build(m2Animation.Modes[i]);
-					if (CModeSheet2.StateKeys != null)
+					CModeSheet modeSheet = new CModeSheet();
+					modeSheet.Build(m2Animation.Modes[i]);
+					if (modeSheet.StateKeys != null)
 					{
-						for (int j = 0; j < CModeSheet2.StateKeys.Length; j++)
+						for (int j = 0; j < modeSheet.StateKeys.Length; j++)
 						{
-							if (CModeSheet2.StateKeys[j].AnimationName != null)
+							if (modeSheet.StateKeys[j].AnimationName != null)
 							{
-								if (CModeSheet2.StateKeys[j].AnimationName.AnimationAudio != null)
+								if (modeSheet.StateKeys[j].AnimationName.AnimationAudio != null)
 								{
-									string audioName = CModeSheet2.StateKeys[j].AnimationName.AnimationAudio.AudioName;
+									string audioName = modeSheet.StateKeys[j].AnimationName.AnimationAudio.AudioName;
 									if (!string.IsNullOrEmpty(audioName))
 									{
 										// An animation that already names its own sound keeps it;
@@ -50,16 +50,16 @@ namespace BellaZo
 								}
 								// Fallback: look up a shared sound by animation name and attach it
 								// only when one is found.
-								string commonAnimationAudio = GetCommonAnimationAudio(CModeSheet2.StateKeys[j].AnimationName.AnimaitonName);
+								string commonAnimationAudio = GetCommonAnimationAudio(modeSheet.StateKeys[j].AnimationName.AnimaitonName);
 								if (!string.IsNullOrEmpty(commonAnimationAudio))
 								{
-									CModeSheet2.StateKeys[j].AnimationName.AnimationAudio = new AudioSheet();
-									CModeSheet2.StateKeys[j].AnimationName.AnimationAudio.LoadAudioSheet(commonAnimationAudio);
+									modeSheet.StateKeys[j].AnimationName.AnimationAudio = new AudioSheet();
+									modeSheet.StateKeys[j].AnimationName.AnimationAudio.LoadAudioSheet(commonAnimationAudio);
 								}
 							}
 						}
 					}
-					Modes[i] = CModeSheet2;
+					Modes[i] = modeSheet;
 				}
 			}
 			return true;
@@ -77,8 +77,8 @@ namespace BellaZo
 			}
 			if (m2Animation.AnimationAudio != null && m2Animation.AnimationAudio.Length > 0)
 			{
-				int num = m2Animation.AnimationAudio.Length;
-				for (int i = 0; i < num; i++)
+				int audioCount = m2Animation.AnimationAudio.Length;
+				for (int i = 0; i < audioCount; i++)
 				{
 					if (m2Animation.AnimationAudio[i].AnimationName == animationName)
 					{
@@ -100,8 +100,8 @@ namespace BellaZo
 			}
 			if (m2Animation.AnimationSpeed != null && m2Animation.AnimationSpeed.Length > 0)
 			{
-				int num = m2Animation.AnimationSpeed.Length;
-				for (int i = 0; i < num; i++)
+				int speedCount = m2Animation.AnimationSpeed.Length;
+				for (int i = 0; i < speedCount; i++)
 				{
 					if (m2Animation.AnimationSpeed[i].AnimationName == animationName)
 					{

@@ -33,7 +33,7 @@ namespace BellaZo
             if (m2CombineList.EquipCombine == null)
                 return true;
 
-            for (int num = m2CombineList.EquipCombine.Length, i = 0; i < num; i++)
+            for (int combineCount = m2CombineList.EquipCombine.Length, i = 0; i < combineCount; i++)
             {
                 DfnCombineDesigner dfn = m2CombineList.EquipCombine[i];
                 if (dfn == null)
