@@ -129,20 +129,20 @@ namespace BellaZo
             if (null == dfn.CommonDebris)
                 return 0;
 
-            int num = 0;
+            int debrisCount = 0;
             for (int i = 0; i < dfn.CommonDebris.Length; ++i)
             {
                 string sheetName = dfn.CommonDebris[i];
-                num += T3GameClient.Singleton<PlayerInvManager>.GetInstance().
+                debrisCount += T3GameClient.Singleton<PlayerInvManager>.GetInstance().
                     GetItemCount(sheetName, TItemAssemble.enBagEquip, false);
             }
 
             // Guards the cast below, so a non-positive sum comes back as 0 rather than a huge
             // unsigned value.
-            if (num <= 0)
+            if (debrisCount <= 0)
                 return 0;
 
-            return (uint)num;
+            return (uint)debrisCount;
         }
 
         /// <summary>

@@ -206,11 +206,11 @@ namespace BellaZo
                     // All four modifier groups go into one list, in this order: characteristics,
                     // scores, battle, special. Lookups such as GetPhyAtk scan the whole list.
                     _MaxProperty = new List<ItemStaticPropertyModifierValue>();
-                    int num = 0;
+                    int modCount = 0;
                     if (null != iCharacterMod.CharacteristicsList)
                     {
-                        num = iCharacterMod.CharacteristicsList.Length;
-                        for (int i = 0; i < num; ++i)
+                        modCount = iCharacterMod.CharacteristicsList.Length;
+                        for (int i = 0; i < modCount; ++i)
                         {
                             DfnItemCharacteristicsMod dfnChar = iCharacterMod.CharacteristicsList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(dfnChar.Modifier, dfnChar.Multifier,
@@ -220,8 +220,8 @@ namespace BellaZo
                     }
                     if (null != iCharacterMod.ScoreList)
                     {
-                        num = iCharacterMod.ScoreList.Length;
-                        for (int i = 0; i < num; ++i)
+                        modCount = iCharacterMod.ScoreList.Length;
+                        for (int i = 0; i < modCount; ++i)
                         {
                             DfnItemScoreMod dfnChar = iCharacterMod.ScoreList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(dfnChar.Modifier, dfnChar.Multifier,
@@ -231,8 +231,8 @@ namespace BellaZo
                     }
                     if (null != iCharacterMod.BattleList)
                     {
-                        num = iCharacterMod.BattleList.Length;
-                        for (int i = 0; i < num; ++i)
+                        modCount = iCharacterMod.BattleList.Length;
+                        for (int i = 0; i < modCount; ++i)
                         {
                             DfnItemBattleMod battleMod = iCharacterMod.BattleList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(battleMod.Modifier, battleMod.Multifier,
@@ -242,8 +242,8 @@ namespace BellaZo
                     }
                     if (null != iCharacterMod.SpceialPropList)
                     {
-                        num = iCharacterMod.SpceialPropList.Length;
-                        for (int i = 0; i < num; ++i)
+                        modCount = iCharacterMod.SpceialPropList.Length;
+                        for (int i = 0; i < modCount; ++i)
                         {
                             DfnItemSpecialPropMod specMod = iCharacterMod.SpceialPropList[i];
                             Common.ItemStaticPropertyModifierValue value = new ItemStaticPropertyModifierValue(specMod.Modifier, specMod.Multifier,
@@ -301,8 +301,8 @@ namespace BellaZo
             }
             for (int i = 1; i < maxRole; ++i)
             {
-                int flag = 1 << i;
-                if (0 == (flag & roles))
+                int roleBit = 1 << i;
+                if (0 == (roleBit & roles))
                     continue;
                 _RoleReqList.Add((ERole)i);
             }
@@ -325,9 +325,9 @@ namespace BellaZo
                 null == m2Sitem.ItemClient.ClothColor)
                 return null;
             DfnClothColor[] pColors = m2Sitem.ItemClient.ClothColor;
-            int num = pColors.Length;
+            int colorCount = pColors.Length;
             string roleName = CharacterEntity.GetRoleName(role);
-            for (int i = 0; i < num; ++i)
+            for (int i = 0; i < colorCount; ++i)
             {
                 if (roleName == pColors[i].Role.ToLower())
                     return pColors[i].Color;
@@ -368,12 +368,12 @@ namespace BellaZo
                 return false;
             }
             DfnEnchantOneCost[] pCosts = this.m2Sitem.ItemEnchantOneCost.CostList;
-            int num = 0;
+            int costCount = 0;
             if (null != pCosts)
-                num = pCosts.Length;
+                costCount = pCosts.Length;
 
             DfnEnchantOneCost pOneCost = null;
-            for (int i = 0; i < num; ++i)
+            for (int i = 0; i < costCount; ++i)
             {
                 pOneCost = pCosts[i];
                 if (null == pOneCost)
