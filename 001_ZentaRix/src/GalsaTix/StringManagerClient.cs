@@ -336,10 +336,10 @@ namespace GalsaTix
 
                         if (getDynString(dynStrId, ref dynStr))
                         {
-                            List<IStringWaitCallback> array2 = this._DynStringsCallbacks.Find(dynStrId);
-                            if (array2 != null && array2.Count != 0)
+                            List<IStringWaitCallback> waitCallbacks = this._DynStringsCallbacks.Find(dynStrId);
+                            if (waitCallbacks != null && waitCallbacks.Count != 0)
                             {
-                                foreach (IStringWaitCallback callback in array2)
+                                foreach (IStringWaitCallback callback in waitCallbacks)
                                 {
                                     callback.onDynStringAvailable(dynStrId, ref dynStr);
                                 }

@@ -238,14 +238,15 @@ namespace GalsaTix
                 return null;
             }
             
-            int num = mLoadingTipsList.Count;
-            if (num < 1)
+            int tipCount = mLoadingTipsList.Count;
+            if (tipCount < 1)
             {                
                 return tip;
             }
 
-            // Random.Range with int arguments excludes the upper bound, so ind stays in 0..num-1.
-            int ind = Random.Range(0, num);
+            // Random.Range with int arguments excludes the upper bound, so ind stays in
+            // 0..tipCount-1.
+            int ind = Random.Range(0, tipCount);
             tip = mLoadingTipsList[ind];
 
             // Square brackets in tip text become angle brackets, turning "[b]" into "<b>" for

@@ -85,18 +85,18 @@ namespace INVENTORY
                     i--;
                     continue;
                 } 
-                var flag = false; 
+                var merged = false; 
                 for(var j = 0; j < listContainer.Count; j++){
                     var tempQuantity = listContainer[j] ; 
                     if(null == tempQuantity)
                         continue;
                     if (tempQuantity.Merge(quantity)) { 
-                        flag = true;
+                        merged = true;
                         break;
                     } 
                 }
                 
-                if (flag == false) { 
+                if (merged == false) { 
                     listContainer.Add(quantity); 
                 } 
             } 
