@@ -1145,7 +1145,7 @@ namespace T3GameClient
         {
             CStage s = null;
             List<CStage> stage = mStages.GetStageList();
-            bool flag = false;
+            bool hasPosition = false;
             for (int i = 0; i < stage.Count; i++)
             {
                 s = stage[i];
@@ -1153,14 +1153,14 @@ namespace T3GameClient
                 if (null == s) continue;
                 if (s.GetPosition(ref mTempPos))
                 {
-                    flag = true;
+                    hasPosition = true;
                     s.RemoveProperty(0u);
                 }
             }
 
             // SetPosition runs at most once, and only when some stage supplied a position.
             // Otherwise the entity is not moved.
-            if (flag)
+            if (hasPosition)
             {
                 SetPosition(mTempPos);
             }

@@ -808,7 +808,7 @@ namespace T3GameClient
                 return true;
             }
 
-            bool flag = true;
+            bool allAdded = true;
 
             for (int i = 0; i < numChildren; ++i)
             {
@@ -818,11 +818,11 @@ namespace T3GameClient
 
                 if (!AddAllChildBonesToBuffer(child))
                 {
-                    flag = false;
+                    allAdded = false;
                 }
             }
 
-            return flag;
+            return allAdded;
         }
 		
         protected GameObject mObject = null;

@@ -17,7 +17,7 @@ namespace T3GameClient
         public OnShowEntity ShowEvent;
 
 	    private static KeyInput instance = null;
-	    private bool flag = true;
+	    private bool hideOnNextPress = true;
 
 	    /// <summary>
 	    /// Lazily creates the single instance on first use; there is no locking, so it assumes
@@ -276,19 +276,19 @@ namespace T3GameClient
         }
 
         /// <summary>
-        /// Toggles between hiding the UI and restoring it; flag records whether the next press
-        /// hides (true) or restores (false).
+        /// Toggles between hiding the UI and restoring it; hideOnNextPress records whether the next
+        /// press hides (true) or restores (false).
         /// </summary>
         public void ShowPackPanel(ECustomEvent cEvent)
         {
-            if (flag == true)
+            if (hideOnNextPress == true)
             {
-                flag = false;
+                hideOnNextPress = false;
                 HideAllPanel();
             }
             else
             {
-                flag = true;
+                hideOnNextPress = true;
                 Singleton<SceneUiManager>.GetInstance().OnLoadSceneEnd(null);
             }
         }

@@ -46,13 +46,13 @@ namespace T3GameClient
             {
                 return null;
             }
-            int num = objList.Count;
+            int pooledCount = objList.Count;
             // Takes from the end of the list, so the component returned most recently is reused
             // first.
-            if ( num > 0)
+            if ( pooledCount > 0)
             {
-                UnityEngine.Object obj = objList[num -1];
-                objList.RemoveAt(num - 1);
+                UnityEngine.Object obj = objList[pooledCount -1];
+                objList.RemoveAt(pooledCount - 1);
                 return obj;
             }
             // The root holds at most one instance. When it already has one, the new instance is
