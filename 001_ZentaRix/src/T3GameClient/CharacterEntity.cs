@@ -763,8 +763,7 @@ namespace T3GameClient
 
             mLastFrameTime = ((float)ClientTime.GetInstance().TickTime) / 1000.0f;
 
-            bool r = base.EngineBuild();
-            if (!r)
+            if (!base.EngineBuild())
                 return false;
 
             // Effect-only sheets have no character model, so spawn setup and visual callbacks are

@@ -643,8 +643,7 @@ namespace T3GameClient{
                 return mCharacterAssetSO;
             }
 
-            GameObject result = Generate(mCharacterAssetSO);
-            return result;
+            return Generate(mCharacterAssetSO);
         }
 
         //--------------------------------------------------------------------------

@@ -647,8 +647,7 @@ namespace T3GameClient
         // 引擎加载结束
         public override bool EngineBuild()
         {
-            bool flag = base.EngineBuild();
-            if (!flag)
+            if (!base.EngineBuild())
                 return false;
 
             ItemSheet sheet = mSheet as ItemSheet;

@@ -480,8 +480,7 @@ namespace T3GameClient
                     }
                 }
             }
-            bool result = base.OnUpdate(deltaTime);
-            return result;
+            return base.OnUpdate(deltaTime);
         }
 
         public override void OnUpdateCommon()

@@ -283,8 +283,7 @@ namespace T3GameClient
 		/// </summary>
 		public void EndAnimTransition()
 		{
-			bool result = mAnimationManager.PlayNextAnim();
-			if (result)
+			if (mAnimationManager.PlayNextAnim())
 			{
 				return;
 			}
