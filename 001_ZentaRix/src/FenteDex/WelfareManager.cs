@@ -640,8 +640,7 @@ namespace T3GameClient
             for (int i = 0; i < itemCfg.energyItemUse.list.Count; i++)
             {
                 string sheet = itemCfg.energyItemUse.list[i].sheet;
-                bool b = PlayerInvManager.GetInstance().UseItemBySheetName(sheet, true);
-                if (b) return;
+                if (PlayerInvManager.GetInstance().UseItemBySheetName(sheet, true)) return;
             }
             AddEnergy();
         }

@@ -698,8 +698,7 @@ namespace T3GameClient
                 skillLogic = Singleton<SkillManager>.GetInstance().GetSingleSkillLogic(skillMainBody.m_nWantUseSkillSlot);
                 // The requested slot is checked only for readiness and skips
                 // CheckUseSkillStragery, so HP, MP and interval rules do not apply to it.
-                bool result = SkillManager.IfSingleSkillReady(skillLogic);
-                if (result)
+                if (SkillManager.IfSingleSkillReady(skillLogic))
                 {
                     return skillLogic;
                 }

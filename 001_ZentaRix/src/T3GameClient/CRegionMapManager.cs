@@ -1000,8 +1000,7 @@ namespace T3GameClient
                     continue;
                 }
 
-                bool flag = CRegionMapManager.GetInstance().IsRegionChest(ChapterInfo[i].RegionMapSheetId);
-                if (flag)
+                if (CRegionMapManager.GetInstance().IsRegionChest(ChapterInfo[i].RegionMapSheetId))
                 {
                     continue;
                 }
@@ -1055,8 +1054,7 @@ namespace T3GameClient
                 if (sheetId == ChapterInfo[i].RegionMapSheetId)
                 {
                     // 每个章节二段星数据
-                    bool flag = CRegionMapManager.GetInstance().IsRegionChest(ChapterInfo[i].RegionMapSheetId);
-                    if (flag)
+                    if (CRegionMapManager.GetInstance().IsRegionChest(ChapterInfo[i].RegionMapSheetId))
                     {
                         return false;
                     }

@@ -847,8 +847,7 @@ namespace T3GameClient
 
                 if (!string.IsNullOrEmpty(asset.text))
                 {
-					bool result = this.LoadServerList(asset.text);
-                    if (!result)
+                    if (!this.LoadServerList(asset.text))
                     {
                         SystemMessageBox.ShowCancel("Load ServerList Error", asset.text, "Cancel", null);
                     }
@@ -924,8 +923,7 @@ namespace T3GameClient
 
 				if (!string.IsNullOrEmpty(asset.text))
 				{
-					bool result = this.LoadUpdateControl(asset.text);
-					if (!result)
+					if (!this.LoadUpdateControl(asset.text))
 					{
 						SystemMessageBox.ShowCancel("Load update control Error", asset.text, "Cancel", null);
 					}
