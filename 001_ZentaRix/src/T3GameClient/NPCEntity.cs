@@ -113,11 +113,10 @@ namespace T3GameClient
                             resultStr = "NameMonsterCapital";
                             break;
                         case TOfficeLvl.Boss:
-                            // The value from IsFriendlyWithUserByPvpCamp is stored as isEnemy. A
-                            // boss counted as friendly gets "MyNameBOSS"; otherwise it gets
+                            // A boss counted as friendly gets "MyNameBOSS"; otherwise it gets
                             // "NameBOSS".
-                            bool isEnemy = AttackModeManager.IsFriendlyWithUserByPvpCamp(player, this);
-                            if (!isEnemy)
+                            bool isFriendly = AttackModeManager.IsFriendlyWithUserByPvpCamp(player, this);
+                            if (!isFriendly)
                                 resultStr = "NameBOSS";
                             else
                                 resultStr = "MyNameBOSS";
