@@ -571,7 +571,7 @@ namespace T3GameClient
                 ZoneInfo zone = m_ZoneList[i];
                 if (zone == null)
                     continue;
-                if (zone.ZoneType != 0 && zone.ZoneType != 1)
+                if (zone.ZoneType != (int)EZoneListType.ZLT_ManualList && zone.ZoneType != (int)EZoneListType.ZLT_Check)
                     continue;
 
                 List<ServerInfo> siList = zone.m_ServerInfo;
@@ -624,7 +624,7 @@ namespace T3GameClient
                 ZoneInfo zone = m_ZoneList[i];
                 if (zone == null)
                     continue;
-                if (zone.ZoneType != 0 && zone.ZoneType != 1)
+                if (zone.ZoneType != (int)EZoneListType.ZLT_ManualList && zone.ZoneType != (int)EZoneListType.ZLT_Check)
                     continue;
 
                 List<ServerInfo> siList = zone.m_ServerInfo;
