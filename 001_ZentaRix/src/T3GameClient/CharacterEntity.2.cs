@@ -1323,8 +1323,9 @@ namespace T3GameClient
             }
 
             // Before the entity is Ready, or while the first position is still pending, the mode
-            // is applied at once and not queued. This also happens while mMode is still 0.
-            if (mMode == 0 || mEntityStatus != TEntityStatus.Ready || mIsFirstPos)
+            // is applied at once and not queued. This also happens while mMode is still
+            // UNKNOWN_MODE.
+            if (mMode == MBEHAV.EMode.UNKNOWN_MODE || mEntityStatus != TEntityStatus.Ready || mIsFirstPos)
             {
                 MBEHAV.EMode OldMode = mMode;
                 mMode = mTheoreticalMode;
