@@ -452,13 +452,13 @@ namespace T3GameClient
                 }
             }
 
-            PBMsgQuarterCardNotice info2 = VipManager.GetInstance().GetSeasonInfo();
+            PBMsgQuarterCardNotice seasonInfo = VipManager.GetInstance().GetSeasonInfo();
 
-            if (info2 != null)
+            if (seasonInfo != null)
             {
                 uint nowtime = ClientCommon.GetServerCurTime();
-                bool show = info2.active && !(info2.expiration < nowtime);
-                if (show && info2.has_gift)
+                bool show = seasonInfo.active && !(seasonInfo.expiration < nowtime);
+                if (show && seasonInfo.has_gift)
                 {
                     dotNum += 1;
                 }
@@ -648,8 +648,8 @@ namespace T3GameClient
         public void AddEnergy()
         {
             int done = 0;
-            uint time1 = 0;
-            uint time2 = 0;
+            uint curBuyTimes = 0;
+            uint nextBuyTimes = 0;
             int curVip = 0;
             int nextVip = 0;
 
@@ -660,45 +660,45 @@ namespace T3GameClient
             VipLimitTableSheet vip = SheetManager.GetInstance().GetSheetByName("vip_limit.vip_limit_table") as VipLimitTableSheet;
             if (vip != null)
             {
-                DfnVipLimit vipLimit1 = vip.GetCurVipListDfn(curVip);
-                if (vipLimit1 == null)
+                DfnVipLimit curVipLimit = vip.GetCurVipListDfn(curVip);
+                if (curVipLimit == null)
                 {
                     // With no VIP row for the current level, nothing is shown at all.
                     return;
                 }
                 nextVip = curVip;
-                DfnVipLimit vipLimit2 = null;
+                DfnVipLimit nextVipLimit = null;
                 // Scans upward for the first VIP level whose daily buy limit is higher than the
                 // current one; the loop ends at the first missing row.
                 while (true)
                 {
-                    vipLimit2 = vip.GetCurVipListDfn(nextVip);
-                    if (vipLimit2 == null || vipLimit2.EnergyBuyTimes > vipLimit1.EnergyBuyTimes) break;
+                    nextVipLimit = vip.GetCurVipListDfn(nextVip);
+                    if (nextVipLimit == null || nextVipLimit.EnergyBuyTimes > curVipLimit.EnergyBuyTimes) break;
                     nextVip++;
                 }
                 // No higher limit exists, so the next level or, at the top, the current level is
-                // used; then time1 equals time2.
-                if (vipLimit2 == null)
+                // used; then curBuyTimes equals nextBuyTimes.
+                if (nextVipLimit == null)
                 {
                     if (vip.GetCurVipListDfn(curVip + 1) == null)
                     {
                         nextVip = curVip;
-                        vipLimit2 = vipLimit1;
+                        nextVipLimit = curVipLimit;
                     }
                     else
                     {
                         nextVip = curVip + 1;
-                        vipLimit2 = vip.GetCurVipListDfn(curVip + 1);
+                        nextVipLimit = vip.GetCurVipListDfn(curVip + 1);
                     }
                 }
 
-                time1 = vipLimit1.EnergyBuyTimes;
-                time2 = vipLimit2.EnergyBuyTimes;
+                curBuyTimes = curVipLimit.EnergyBuyTimes;
+                nextBuyTimes = nextVipLimit.EnergyBuyTimes;
             }
             // The block message shows only when today's limit is used up and no VIP level raises
             // it; otherwise the purchase window opens, even with no VIP sheet since all values are
             // then 0.
-            if (time1 == done && time1 == time2)
+            if (curBuyTimes == done && curBuyTimes == nextBuyTimes)
             {
                 MessageCodeMgr.GetInstance().ShowMsgText(GalsaTix.StringManagerParser.instance().GetStaticStringVal("CantBuyEnergyTips"));
             }
