@@ -528,9 +528,9 @@ namespace T3GameClient
                     break;
 
                 case 117:
-                    List<string> param5 = new List<string>();
-                    param5.Add("act30.activity_entry");
-                    GameUIManager.instance.ShowWindow("battle_push_panel", true, param5);
+                    List<string> activityEntries = new List<string>();
+                    activityEntries.Add("act30.activity_entry");
+                    GameUIManager.instance.ShowWindow("battle_push_panel", true, activityEntries);
                     break;
 
                 case 118:

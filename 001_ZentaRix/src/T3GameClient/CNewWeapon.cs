@@ -44,34 +44,34 @@ namespace T3GameClient
         /// </summary>
         private void UpdateAttach()
         {
-            GameObject go1 = null;
-            GameObject go2 = null;
+            GameObject masterObj = null;
+            GameObject weaponObj = null;
             EntityCL master = EntityManager.GetInstance().GetEntityByCompressedIndex(mMasterID);
             if (null == master)
                 return;
-            go1 = master.GetInstance().InstanceObject;
-            go2 = GetInstance().InstanceObject;
-            if (null != go2 && null != go1)
+            masterObj = master.GetInstance().InstanceObject;
+            weaponObj = GetInstance().InstanceObject;
+            if (null != weaponObj && null != masterObj)
             {
                 if (mIsMount)
                 {
                     // While mounted, the weapon goes to fixed points, is shifted back by mLocalZ,
                     // and is scaled by mMaxScale from its current scale.
-                    AttachSuccess = EquipmentAttachUtil.AttachObjectTo(master.GetInstance(), "HP_root", go2, "HP_chest", false);
-                    Vector3 localposition = go2.transform.localPosition;
-                    localposition.z = go2.transform.localPosition.z - mLocalZ;
-                    go2.transform.localPosition = localposition;
+                    AttachSuccess = EquipmentAttachUtil.AttachObjectTo(master.GetInstance(), "HP_root", weaponObj, "HP_chest", false);
+                    Vector3 localposition = weaponObj.transform.localPosition;
+                    localposition.z = weaponObj.transform.localPosition.z - mLocalZ;
+                    weaponObj.transform.localPosition = localposition;
                     // Keeps the pre-multiplied scale so that dismounting can restore it in the
                     // branch below.
-                    mScale = go2.transform.localScale;
-                    go2.transform.localScale = mScale * mMaxScale;
+                    mScale = weaponObj.transform.localScale;
+                    weaponObj.transform.localScale = mScale * mMaxScale;
                 }
                 else
                 {
-                    AttachSuccess = EquipmentAttachUtil.AttachObjectTo(master.GetInstance(), AttachObjPointC, go2, AttachObjPointW, true);
+                    AttachSuccess = EquipmentAttachUtil.AttachObjectTo(master.GetInstance(), AttachObjPointC, weaponObj, AttachObjPointW, true);
                     if (mScale != Vector3.zero)
                     {
-                        go2.transform.localScale = mScale;
+                        weaponObj.transform.localScale = mScale;
                     }
                     SaveFXTrasform();
                 }

@@ -424,12 +424,12 @@ namespace T3GameClient
 
             if (!GameUIManager.instance.IsPanelVisible("service_bulletins_panel"))
             {
-                List<string> vect3 = new List<string>();
+                List<string> tabNames = new List<string>();
                 string tabStr = TabType.Help.ToString();
-                vect3.Add(tabStr);
+                tabNames.Add(tabStr);
 
                 // The panel opens on the Help tab only if it is not already visible.
-                GameUIManager.instance.ShowWindow("service_bulletins_panel", true, vect3, null);
+                GameUIManager.instance.ShowWindow("service_bulletins_panel", true, tabNames, null);
             }
         }
 
