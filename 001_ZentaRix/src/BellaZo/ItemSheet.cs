@@ -1672,8 +1672,7 @@ namespace BellaZo
                 }
             }
 
-            string returnStr = builer.ToString();
-            return returnStr;
+            return builer.ToString();
         }
 
         //得到RunePro列表
@@ -1742,8 +1741,7 @@ namespace BellaZo
         public string GetImgRText(int width = 30, int height = 30)
         {
             // Uses the small icon, so an icon field without ';' falls back to the full icon name.
-            string RImg = string.Format("<I=1,{0},{1}>#{2}:{3}</I>",width, height, m_Atlas, m_SmallIcon);
-            return RImg;
+            return string.Format("<I=1,{0},{1}>#{2}:{3}</I>",width, height, m_Atlas, m_SmallIcon);
         }
 
         // 获取 事件图片 字符串

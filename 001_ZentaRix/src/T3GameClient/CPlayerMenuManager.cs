@@ -158,8 +158,7 @@ namespace T3GameClient
         {
             // Width and height come from the IconSize element in the menu configuration, and stay
             // 0 until it is loaded.
-            string tempStr = string.Format("<I=1,{0},{1}>#{2}:{3}</I>  ", mIconWidth, mIconHeight, atlas, Sprite);
-            return tempStr;
+            return string.Format("<I=1,{0},{1}>#{2}:{3}</I>  ", mIconWidth, mIconHeight, atlas, Sprite);
         }
 
         #region ExChatSpecail

@@ -804,8 +804,7 @@ namespace T3GameClient
 
         public bool IsMount()
         {
-            bool res = false;
-            return res;
+            return false;
         }
 
         public void SetMount(bool isMount, float localZ, float maxScale)

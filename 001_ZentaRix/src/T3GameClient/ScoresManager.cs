@@ -20,16 +20,14 @@ namespace T3GameClient
 
         public static string GetNameStr(Common.ScoresType tType)
         {
-            string strName = StringManagerParser.instance().GetStaticStringVal(tType.ToString());
-            return strName;
+            return StringManagerParser.instance().GetStaticStringVal(tType.ToString());
         }
         public string GetValueStr(Common.ScoresType tType)
         {
             ScoresInfo scInfo = GetScoresInfo(tType);
             if (scInfo == null)
                 return string.Empty;
-            string str = string.Format("{0}/{1}", scInfo.Current, scInfo.Max);
-            return str;
+            return string.Format("{0}/{1}", scInfo.Current, scInfo.Max);
         }
         public float GetScoreValue(Common.ScoresType tType)
         {
