@@ -413,22 +413,22 @@ namespace T3GameClient
         //福利界面所有红点
         public void RefreshAllRedDot()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
-            num += RedDotOfMonthCard();
+            dotNum += RedDotOfMonthCard();
             // New-player sign and new-server activity dots only count when the seven-day feature
             // is on, though RedDotOfNewerSign still updates its own field when called directly.
             if(DiffManagerKorea.GetInstance().ServerSevenDay)
             {
-                num += RedDotOfNewerSign();
-                num += Activity7DaysManager.GetInstance().GetNewServerActivityDotNum();
+                dotNum += RedDotOfNewerSign();
+                dotNum += Activity7DaysManager.GetInstance().GetNewServerActivityDotNum();
             }
-            num += RedDotOfAchive();
-            num += RedDotOfSignIn();
-            num += RedDotOfLevelUp();
-            num += RedDotOfEnergy();
+            dotNum += RedDotOfAchive();
+            dotNum += RedDotOfSignIn();
+            dotNum += RedDotOfLevelUp();
+            dotNum += RedDotOfEnergy();
 
-            mWelfareDotNum = num;
+            mWelfareDotNum = dotNum;
 
             ClientEventManager.GetInstance().AddEvent(GameEventID.GEWelefareRedDotNotice);
         }
@@ -436,7 +436,7 @@ namespace T3GameClient
         //月卡红点
         public uint RedDotOfMonthCard()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             PBMsgRoboletInfo info = VipManager.GetInstance().GetRoboletInfo();
 
@@ -448,35 +448,35 @@ namespace T3GameClient
                 bool show = info.active && !(info.expiration < nowtime);
                 if (show && info.has_gift)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            PBMsgQuarterCardNotice info2 = VipManager.GetInstance().GetSeasonInfo();
+            PBMsgQuarterCardNotice seasonInfo = VipManager.GetInstance().GetSeasonInfo();
 
-            if (info2 != null)
+            if (seasonInfo != null)
             {
                 uint nowtime = ClientCommon.GetServerCurTime();
-                bool show = info2.active && !(info2.expiration < nowtime);
-                if (show && info2.has_gift)
+                bool show = seasonInfo.active && !(seasonInfo.expiration < nowtime);
+                if (show && seasonInfo.has_gift)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mMonthCardDotNum = num;
+            mMonthCardDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //新手7日红点
         public uint RedDotOfNewerSign()
         {
-            uint num = 0;
+            uint dotNum = 0;
             // 新手服务器7日签到配置表
             if (mPBNewerSign == null || mPBNewerSign.newsign_reward == null)
             {
-                return num;
+                return dotNum;
             }
             
             for (int i = 0; i < mPBNewerSign.newsign_reward.Count; i++)
@@ -489,28 +489,28 @@ namespace T3GameClient
 
                 // Reward id n becomes claimable once login days reach n + 1 and bit n of the
                 // status is clear, e.g. id 0 on day 1.
-                uint flag = (uint)1 << info.id;
-                if (info.id + 1 <= m_NewerSignDays && (m_NewerSignStatus & flag) == 0)
+                uint rewardBit = (uint)1 << info.id;
+                if (info.id + 1 <= m_NewerSignDays && (m_NewerSignStatus & rewardBit) == 0)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mNewerSignDotNum = num;
+            mNewerSignDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //成就红点
         public uint RedDotOfAchive()
         {
-            uint num = 0;
+            uint dotNum = 0;
             // 成就全部任务数据
             List<PBQuest> achiveList = QuestMgrEx.GetInstance().GetOtherQuestList(enQuestType.MISSION_TYPE_ACHIEVE);
 
             if (achiveList == null)
             {
-                return num;
+                return dotNum;
             }
 
             for (int i = 0; i < achiveList.Count; i++)
@@ -524,26 +524,26 @@ namespace T3GameClient
                 // Quest state 3 is taken as completed but unclaimed.
                 if (q.quest_state == 3)
                 {
-                    num += 1;
+                    dotNum += 1;
                     continue;
                 }
             }
 
-            mAchiveDotNum = num;
+            mAchiveDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //签到红点
         public uint RedDotOfSignIn()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             List<PBMonthsignReward> list = m_DailySignDataList;
 
             if (list == null)
             {
-                return num;
+                return dotNum;
             }
 
             for (int i = 0; i < list.Count; i++)
@@ -558,24 +558,24 @@ namespace T3GameClient
                 // Sign-in rewards in state 2 or 3 each add one dot.
                 if (state == 2 || state == 3)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mSignInDotNum = num;
+            mSignInDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //升级红点
         public uint RedDotOfLevelUp()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             UserEntity entity = EntityManager.GetInstance().GetUserEntity();
             if (entity == null)
             {
-                return num;
+                return dotNum;
             }
 
             int curLevel = entity.GetLevelValue();
@@ -585,7 +585,7 @@ namespace T3GameClient
             List<PBLevelRewardList> levelList = GetLevelUpNewData();
             if (levelList == null)
             {
-                return num;
+                return dotNum;
             }
 
             for (int i = 0; i < levelList.Count; i++)
@@ -598,28 +598,28 @@ namespace T3GameClient
 
                 if (curLevel >= item.level)
                 {
-                    num += 1;
+                    dotNum += 1;
                 }
             }
 
-            mLevelUpDotNum = num;
+            mLevelUpDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
         //补给红点
         public uint RedDotOfEnergy()
         {
-            uint num = 0;
+            uint dotNum = 0;
 
             if (m_KitchenStatus != null && m_KitchenStatus.can_get)
             {
-                num += 1;
+                dotNum += 1;
             }
 
-            mEnergyDotNum = num;
+            mEnergyDotNum = dotNum;
 
-            return num;
+            return dotNum;
         }
 
 
@@ -640,8 +640,7 @@ namespace T3GameClient
             for (int i = 0; i < itemCfg.energyItemUse.list.Count; i++)
             {
                 string sheet = itemCfg.energyItemUse.list[i].sheet;
-                bool b = PlayerInvManager.GetInstance().UseItemBySheetName(sheet, true);
-                if (b) return;
+                if (PlayerInvManager.GetInstance().UseItemBySheetName(sheet, true)) return;
             }
             AddEnergy();
         }
@@ -649,8 +648,8 @@ namespace T3GameClient
         public void AddEnergy()
         {
             int done = 0;
-            uint time1 = 0;
-            uint time2 = 0;
+            uint curBuyTimes = 0;
+            uint nextBuyTimes = 0;
             int curVip = 0;
             int nextVip = 0;
 
@@ -661,45 +660,45 @@ namespace T3GameClient
             VipLimitTableSheet vip = SheetManager.GetInstance().GetSheetByName("vip_limit.vip_limit_table") as VipLimitTableSheet;
             if (vip != null)
             {
-                DfnVipLimit vipLimit1 = vip.GetCurVipListDfn(curVip);
-                if (vipLimit1 == null)
+                DfnVipLimit curVipLimit = vip.GetCurVipListDfn(curVip);
+                if (curVipLimit == null)
                 {
                     // With no VIP row for the current level, nothing is shown at all.
                     return;
                 }
                 nextVip = curVip;
-                DfnVipLimit vipLimit2 = null;
+                DfnVipLimit nextVipLimit = null;
                 // Scans upward for the first VIP level whose daily buy limit is higher than the
                 // current one; the loop ends at the first missing row.
                 while (true)
                 {
-                    vipLimit2 = vip.GetCurVipListDfn(nextVip);
-                    if (vipLimit2 == null || vipLimit2.EnergyBuyTimes > vipLimit1.EnergyBuyTimes) break;
+                    nextVipLimit = vip.GetCurVipListDfn(nextVip);
+                    if (nextVipLimit == null || nextVipLimit.EnergyBuyTimes > curVipLimit.EnergyBuyTimes) break;
                     nextVip++;
                 }
                 // No higher limit exists, so the next level or, at the top, the current level is
-                // used; then time1 equals time2.
-                if (vipLimit2 == null)
+                // used; then curBuyTimes equals nextBuyTimes.
+                if (nextVipLimit == null)
                 {
                     if (vip.GetCurVipListDfn(curVip + 1) == null)
                     {
                         nextVip = curVip;
-                        vipLimit2 = vipLimit1;
+                        nextVipLimit = curVipLimit;
                     }
                     else
                     {
                         nextVip = curVip + 1;
-                        vipLimit2 = vip.GetCurVipListDfn(curVip + 1);
+                        nextVipLimit = vip.GetCurVipListDfn(curVip + 1);
                     }
                 }
 
-                time1 = vipLimit1.EnergyBuyTimes;
-                time2 = vipLimit2.EnergyBuyTimes;
+                curBuyTimes = curVipLimit.EnergyBuyTimes;
+                nextBuyTimes = nextVipLimit.EnergyBuyTimes;
             }
             // The block message shows only when today's limit is used up and no VIP level raises
             // it; otherwise the purchase window opens, even with no VIP sheet since all values are
             // then 0.
-            if (time1 == done && time1 == time2)
+            if (curBuyTimes == done && curBuyTimes == nextBuyTimes)
             {
                 MessageCodeMgr.GetInstance().ShowMsgText(GalsaTix.StringManagerParser.instance().GetStaticStringVal("CantBuyEnergyTips"));
             }

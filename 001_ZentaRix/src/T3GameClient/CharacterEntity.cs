@@ -763,8 +763,7 @@ namespace T3GameClient
 
             mLastFrameTime = ((float)ClientTime.GetInstance().TickTime) / 1000.0f;
 
-            bool r = base.EngineBuild();
-            if (!r)
+            if (!base.EngineBuild())
                 return false;
 
             // Effect-only sheets have no character model, so spawn setup and visual callbacks are
@@ -1145,7 +1144,7 @@ namespace T3GameClient
         {
             CStage s = null;
             List<CStage> stage = mStages.GetStageList();
-            bool flag = false;
+            bool hasPosition = false;
             for (int i = 0; i < stage.Count; i++)
             {
                 s = stage[i];
@@ -1153,14 +1152,14 @@ namespace T3GameClient
                 if (null == s) continue;
                 if (s.GetPosition(ref mTempPos))
                 {
-                    flag = true;
+                    hasPosition = true;
                     s.RemoveProperty(0u);
                 }
             }
 
             // SetPosition runs at most once, and only when some stage supplied a position.
             // Otherwise the entity is not moved.
-            if (flag)
+            if (hasPosition)
             {
                 SetPosition(mTempPos);
             }
