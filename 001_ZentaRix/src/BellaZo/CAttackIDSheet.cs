@@ -92,9 +92,9 @@ namespace BellaZo
 					// Casting a negative short to ulong sign-extends, so a negative id spills into
 					// the level and mode bits.
 					ulong data = (ulong)value.ID;
-					ulong num = (ulong)((ulong)value.Level << 16);
-					ulong num2 = (ulong)((ulong)((long)value.Mode) << 32);
-					this.Data = data + num + num2;
+					ulong levelBits = (ulong)((ulong)value.Level << 16);
+					ulong modeBits = (ulong)((ulong)((long)value.Mode) << 32);
+					this.Data = data + levelBits + modeBits;
 				}
 			}
 			public TRangeWeaponType RangeWeaponType

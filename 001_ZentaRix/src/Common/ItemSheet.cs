@@ -205,8 +205,7 @@ namespace Common
             }
             else if (mModifierValue.ID.characterPropertyType == CharacterPropertyType.SpecialProperty)
             {
-                string str_ = string.Format("{0}_{1}", (SpecialPropertyType)mModifierValue.ID.typeIndex, mModifierValue.ID.specialPropertyStateType).ToString();
-                return str_;
+                return string.Format("{0}_{1}", (SpecialPropertyType)mModifierValue.ID.typeIndex, mModifierValue.ID.specialPropertyStateType);
             }
             return "UnKnown Type";
         }

@@ -631,8 +631,7 @@ namespace T3GameClient
                 // acts as 30.
                 if (skill.AutoType == 2 || skill.AutoType == 3)
                 {
-                    bool result = CheckHpMpSkill(skill.AutoType, (int)(skill.AutoParam));
-                    return result;
+                    return CheckHpMpSkill(skill.AutoType, (int)(skill.AutoParam));
                 }
                 if (skill.AutoType == 1)
                 {

@@ -34,18 +34,18 @@ namespace T3GameClient
             byte[] pkgConfig = ScriptsLoader.LoadPkgConfig(url, pkgName, mapId.ToString(), false);
             // The first two bytes hold the side length, low byte first, so bytes 0x40,0x01 give
             // 0x0140 = 320 cells per side.
-            ushort num = (ushort)(pkgConfig[1] << 8);
-            num |= pkgConfig[0];
-            int mMapSize = num;
+            ushort sideLength = (ushort)(pkgConfig[1] << 8);
+            sideLength |= pkgConfig[0];
+            int mapSize = sideLength;
             // The map is a square grid of size by size cells, so the data must hold at least
             // size*size+2 bytes.
-            for (ushort i = 0; i < mMapSize; ++i)
+            for (ushort i = 0; i < mapSize; ++i)
             {
-                for (ushort j = 0; j < mMapSize; ++j)
+                for (ushort j = 0; j < mapSize; ++j)
                 {
                     // The offset of 2 skips the size header, so in a 320-wide map row i=1, column
                     // j=3 reads byte 1*320+3+2 = 325.
-                    int index = i * mMapSize + j + 2;
+                    int index = i * mapSize + j + 2;
                     // A cell byte of zero marks a blocked cell, and only those cells get a cube.
                     if (pkgConfig[index] == 0)
                     {
