@@ -690,18 +690,18 @@ public class UIToolTipPanel : GameUIPanelBase
     /// </summary>
     private void ProbeAppendBtnEx(TConsumeBtn type, ref string[] btnList)
     {
-        int num = ((btnList == null) ? 0 : btnList.Length);
-        string[] array = new string[num + 1];
+        int oldLength = ((btnList == null) ? 0 : btnList.Length);
+        string[] grown = new string[oldLength + 1];
         if (btnList == null)
         {
-            array[0] = type.ToString();
-            btnList = array;
+            grown[0] = type.ToString();
+            btnList = grown;
         }
         else
         {
-            btnList.CopyTo(array, 0);
-            array[num] = type.ToString();
-            btnList = array;
+            btnList.CopyTo(grown, 0);
+            grown[oldLength] = type.ToString();
+            btnList = grown;
         }
     }
 
@@ -712,31 +712,31 @@ public class UIToolTipPanel : GameUIPanelBase
     /// </summary>
     private void ProbeAppendBtn(TConsumeBtn type, ref string[] btnList)
     {
-        int num = ((mItemList == null) ? 0 : mItemList.Count);
-        int num2 = ((btnList == null) ? 0 : btnList.Length);
-        if (num < 1)
+        int itemCount = ((mItemList == null) ? 0 : mItemList.Count);
+        int oldLength = ((btnList == null) ? 0 : btnList.Length);
+        if (itemCount < 1)
         {
             return;
         }
-        string[] array = new string[num2 + 2];
+        string[] grown = new string[oldLength + 2];
         if (btnList == null)
         {
-            array[0] = TConsumeBtn.TryEquip.ToString();
-            btnList = array;
+            grown[0] = TConsumeBtn.TryEquip.ToString();
+            btnList = grown;
             return;
         }
-        btnList.CopyTo(array, 0);
+        btnList.CopyTo(grown, 0);
         if (type == TConsumeBtn.Compare)
         {
-            array[num2] = TConsumeBtn.Compare.ToString();
-            array[num2 + 1] = TConsumeBtn.TryEquip.ToString();
+            grown[oldLength] = TConsumeBtn.Compare.ToString();
+            grown[oldLength + 1] = TConsumeBtn.TryEquip.ToString();
         }
         else if (type == TConsumeBtn.Obtain)
         {
-            array[num2] = TConsumeBtn.Obtain.ToString();
-            array[num2 + 1] = TConsumeBtn.TryEquip.ToString();
+            grown[oldLength] = TConsumeBtn.Obtain.ToString();
+            grown[oldLength + 1] = TConsumeBtn.TryEquip.ToString();
         }
-        btnList = array;
+        btnList = grown;
     }
 
     /// <summary>
@@ -2411,11 +2411,11 @@ public class UIToolTipPanel : GameUIPanelBase
         SetNaiJIu(item, m_EquipNaiJiu);
         SetExpirtedTime(item, m_EquipExpirtedTime);
         SetEquipColorStyle(sheet, item.GetColorStyleId(), m_EquipColor);
-        // num receives the number of base property rows. SetEquipP2Pos uses it to place the
+        // baseRowCount receives the number of base property rows. SetEquipP2Pos uses it to place the
         // additional-property block directly beneath them.
-        int num = 0;
-        SetEquipBasePro(item.GetEquipMainProList(), sheet.ItemClass, ref num);
-        SetEquipP2Pos(num, m_EquipP2);
+        int baseRowCount = 0;
+        SetEquipBasePro(item.GetEquipMainProList(), sheet.ItemClass, ref baseRowCount);
+        SetEquipP2Pos(baseRowCount, m_EquipP2);
         if ((Object)(object)m_EquipMainProNum != (Object)null)
         {
             // The format string takes the current number of additional properties and the class
@@ -2562,9 +2562,9 @@ public class UIToolTipPanel : GameUIPanelBase
                 SetNaiJIu(item, m_EquipNaiJiu);
                 SetExpirtedTime(item, m_EquipExpirtedTime);
                 SetEquipColorStyle(msgSheet, item.slot_info.color_style_id, m_EquipColor);
-                int num = 0;
-                SetEquipBasePro(item.slot_info.stat_pro.properties, msgSheet.ItemClass, ref num);
-                SetEquipP2Pos(num, m_EquipP2);
+                int baseRowCount = 0;
+                SetEquipBasePro(item.slot_info.stat_pro.properties, msgSheet.ItemClass, ref baseRowCount);
+                SetEquipP2Pos(baseRowCount, m_EquipP2);
                 if ((Object)(object)m_EquipMainProNum != (Object)null)
                 {
                     m_EquipMainProNum.text = string.Format(StringManagerParser.instance().GetStaticStringVal("EquipAddProNum"), item.slot_info.add_pro.properties.Count, Singleton<AdditionalPropertySheetManager>.GetInstance().GetCountMaxByItemClass(msgSheet.ItemClass));
@@ -2582,9 +2582,9 @@ public class UIToolTipPanel : GameUIPanelBase
     /// Builds the base-property rows from a slot's property list. Property types 13/14 are the
     /// minimum and maximum of the first range and become one row with type 9. Types 15/16 do the
     /// same for the second range and become type 10. Range rows come first, then the remaining
-    /// properties in list order. num returns the row count.
+    /// properties in list order. rowCount receives the number of rows.
     /// </summary>
-    private void SetEquipBasePro(List<ZentaRix.PBProperty> list, TItemClass mClass, ref int num)
+    private void SetEquipBasePro(List<ZentaRix.PBProperty> list, TItemClass mClass, ref int rowCount)
     {
         if (!((Object)(object)m_EquipP1 == (Object)null) && !((Object)(object)m_EquipBaseProObj == (Object)null) && list != null)
         {
@@ -2729,7 +2729,7 @@ public class UIToolTipPanel : GameUIPanelBase
                     proList.Add(proData);
                 }
             }
-            num = proList.Count;
+            rowCount = proList.Count;
             // Rows are pooled. Existing PropertyItems are refilled first, new ones are
             // instantiated only for the surplus, and extra old rows are hidden, never destroyed.
             // The pool only grows for the life of the panel.
@@ -3118,9 +3118,9 @@ public class UIToolTipPanel : GameUIPanelBase
         SetExpirtedTime(item, m_CompareExpirtedTime);
         SetEquipColorStyle(sheet, item.GetColorStyleId(), m_CompareColor);
         SetEquipStar(m_CompareStars, item.GetProStar());
-        int num = 0;
-        SetCompareBasePro(item.GetEquipMainProList(), sheet.ItemClass, ref num);
-        SetEquipP2Pos(num, m_CompareP2);
+        int baseRowCount = 0;
+        SetCompareBasePro(item.GetEquipMainProList(), sheet.ItemClass, ref baseRowCount);
+        SetEquipP2Pos(baseRowCount, m_CompareP2);
         if ((Object)(object)m_CompareMainProNum != (Object)null)
         {
             m_CompareMainProNum.text = string.Format(StringManagerParser.instance().GetStaticStringVal("EquipAddProNum"), item.GetEquipAddProList().Count, Singleton<AdditionalPropertySheetManager>.GetInstance().GetCountMaxByItemClass(sheet.ItemClass));
@@ -3396,23 +3396,23 @@ public class UIToolTipPanel : GameUIPanelBase
                 label.text = StringManagerParser.instance().GetStaticStringVal("weizhi");
                 return;
             }
-            int num = 0;
-            int num2 = 0;
+            int maxEndurance = 0;
+            int curEndurance = 0;
             for (int i = 0; i < enduranceProList.Count; i++)
             {
                 if (enduranceProList[i] != null)
                 {
                     if (enduranceProList[i].funcType == 95)
                     {
-                        num = enduranceProList[i].value;
+                        maxEndurance = enduranceProList[i].value;
                     }
                     else if (enduranceProList[i].funcType == 94)
                     {
-                        num2 = enduranceProList[i].value;
+                        curEndurance = enduranceProList[i].value;
                     }
                 }
             }
-            label.text = $"{num2}/{num}";
+            label.text = $"{curEndurance}/{maxEndurance}";
         }
     }
 
@@ -3445,23 +3445,23 @@ public class UIToolTipPanel : GameUIPanelBase
                 label.text = StringManagerParser.instance().GetStaticStringVal("weizhi");
                 return;
             }
-            int num = 0;
-            int num2 = 0;
+            int maxEndurance = 0;
+            int curEndurance = 0;
             for (int i = 0; i < properties.Count; i++)
             {
                 if (properties[i] != null)
                 {
                     if (properties[i].funcType == 95)
                     {
-                        num = properties[i].value;
+                        maxEndurance = properties[i].value;
                     }
                     else if (properties[i].funcType == 94)
                     {
-                        num2 = properties[i].value;
+                        curEndurance = properties[i].value;
                     }
                 }
             }
-            label.text = $"{num2}/{num}";
+            label.text = $"{curEndurance}/{maxEndurance}";
         }
     }
 
@@ -3533,15 +3533,15 @@ public class UIToolTipPanel : GameUIPanelBase
     }
 
     /// <summary>
-    /// Places the additional-property block 30 units per base row below y = −120. For example, num
-    /// 4 gives −120 − 90 = −210, and num 0 gives −90.
+    /// Places the additional-property block 30 units per base row below y = −120. For example, baseRowCount
+    /// 4 gives −120 − 90 = −210, and baseRowCount 0 gives −90.
     /// </summary>
-    private void SetEquipP2Pos(int num, GameObject obj)
+    private void SetEquipP2Pos(int baseRowCount, GameObject obj)
     {
         if ((Object)(object)obj != (Object)null)
         {
             obj.SetActive(true);
-            obj.transform.localPosition = new Vector3(-18f, (float)(-120 + -30 * (num - 1)), 0f);
+            obj.transform.localPosition = new Vector3(-18f, (float)(-120 + -30 * (baseRowCount - 1)), 0f);
         }
     }
 
@@ -3549,7 +3549,7 @@ public class UIToolTipPanel : GameUIPanelBase
     /// Compare-column copy of SetEquipBasePro(List). It uses the same range pairing and pooling,
     /// but its own pool m_CompareProList under m_CompareP1.
     /// </summary>
-    private void SetCompareBasePro(List<ZentaRix.PBProperty> list, TItemClass mClass, ref int num)
+    private void SetCompareBasePro(List<ZentaRix.PBProperty> list, TItemClass mClass, ref int rowCount)
     {
         if (!((Object)(object)m_CompareP1 == (Object)null) && !((Object)(object)m_CompareBaseProObj == (Object)null) && list != null)
         {
@@ -3685,7 +3685,7 @@ public class UIToolTipPanel : GameUIPanelBase
                     proList.Add(proData);
                 }
             }
-            num = proList.Count;
+            rowCount = proList.Count;
             if (proList.Count > m_CompareProList.Count)
             {
                 for (int k = 0; k < m_CompareProList.Count; k++)
@@ -3885,13 +3885,13 @@ public class UIToolTipPanel : GameUIPanelBase
         if (!string.IsNullOrEmpty(OriginPlace) && !((Object)(object)m_ObtainList == (Object)null))
         {
             m_ObtainList.Clear();
-            string[] array = OriginPlace.Split(new char[1] { ';' });
+            string[] places = OriginPlace.Split(new char[1] { ';' });
             List<string> list = new List<string>();
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < places.Length; i++)
             {
-                if (!string.IsNullOrEmpty(array[i]))
+                if (!string.IsNullOrEmpty(places[i]))
                 {
-                    list.Add(array[i]);
+                    list.Add(places[i]);
                 }
             }
             Singleton<ObtainItemManager>.GetInstance().SetDungeonSheetNameList(list);
@@ -3907,14 +3907,14 @@ public class UIToolTipPanel : GameUIPanelBase
     {
         if (sheet != null && !string.IsNullOrEmpty(sheet.OriginPlace))
         {
-            string[] array = sheet.OriginPlace.Split(new char[1] { ';' });
-            if (array != null && array.Length != 0)
+            string[] places = sheet.OriginPlace.Split(new char[1] { ';' });
+            if (places != null && places.Length != 0)
             {
                 ClientEvent enterEvent = Singleton<ClientEventManager>.GetInstance().AddEvent(Common.GameEventID.GEENTERDUNGDON);
                 if (enterEvent != null)
                 {
                     enterEvent.SetID(Common.GameEventID.GEENTERDUNGDON);
-                    enterEvent.AddParameter(array[0]);
+                    enterEvent.AddParameter(places[0]);
                 }
             }
         }
@@ -4639,12 +4639,12 @@ public class UIToolTipPanel : GameUIPanelBase
     {
         if (reqList != null && m_RoleBtn != null && !(m_RoleBtnNormalSprite == string.Empty) && !(m_RoleBtnPressedSprite == string.Empty))
         {
-            int num = 0;
-            for (int length = m_RoleBtn.Length; num < length; num++)
+            int i = 0;
+            for (int length = m_RoleBtn.Length; i < length; i++)
             {
-                if (num < reqList.Count && (Object)(object)m_RoleBtn[num] != (Object)null)
+                if (i < reqList.Count && (Object)(object)m_RoleBtn[i] != (Object)null)
                 {
-                    m_RoleBtn[num].normalSprite = ((role != reqList[num]) ? m_RoleBtnNormalSprite : m_RoleBtnPressedSprite);
+                    m_RoleBtn[i].normalSprite = ((role != reqList[i]) ? m_RoleBtnNormalSprite : m_RoleBtnPressedSprite);
                 }
             }
         }
