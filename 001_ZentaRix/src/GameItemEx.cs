@@ -378,10 +378,9 @@ public class GameItemEx
     /// </summary>
     public int GetAddPropertiesCount()
     {
-        int num = -1;
         if (mItemAddPropList == null)
         {
-            return num;
+            return -1;
         }
 
         return mItemAddPropList.Count;

@@ -222,8 +222,7 @@ public class MemberControlItem : EXUIListItemTest
                 string time = string.Empty;
                 // If the offline time cannot be formatted the label is blanked instead of showing
                 // a stale value.
-                bool flag = ClientRTextSupport.GetLocalTimeRTextEx1(member.offline_time, ref time);
-                if (flag)
+                if (ClientRTextSupport.GetLocalTimeRTextEx1(member.offline_time, ref time))
                 {
                     m_Time.text = time;
                 }

@@ -489,8 +489,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
     }
     /// <summary>
     /// Returns the shared filter instance preset for a selection screen, or null for any select
-    /// type not listed. The list, list2 and similar locals only alias classList or typeList and add
-    /// no separate state.
+    /// type not listed.
     /// </summary>
     public CItemFilterParam GetFormulaFilterParam(TItemSelectType tSelectType)
     {
@@ -500,21 +499,8 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             return param;
         }
 
-        List<TItemClass> list = null;
-        List<TItemClass> list2 = null;
-        List<TItemClass> list3 = null;
-        List<TItemClass> list4 = null;
-        List<TItemClass> list5 = null;
         List<TItemType> typeList = null;
-        List<TItemType> designerList = null;
-        List<TItemType> itemDesignerList = null;
-        List<TItemType> fashList = null;
-        List<TItemType> fashTransMainList = null;
-        List<TItemType> fashTransViceList = null;
-        List<TItemType> dyeFashList = null;
-        List<TItemType> dyeEquipList = null;
         string value = null;
-        List<TItemType> giftTypeList = null;
         List<TItemClass> classList = null;
 
         switch (tSelectType)
@@ -545,8 +531,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     classList.Add(TItemClass.Blue);
                     classList.Add(TItemClass.Purple);
                     classList.Add(TItemClass.Orange);
-                    list = classList;
-                    param.SetParam(TItemFilterType.enClassList, list);
+                    param.SetParam(TItemFilterType.enClassList, classList);
                     break;
                 }
             case TItemSelectType.UnderGreen:
@@ -555,8 +540,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     classList = new List<TItemClass>();
                     classList.Add(TItemClass.White);
                     classList.Add(TItemClass.Green);
-                    list2 = classList;
-                    param.SetParam(TItemFilterType.enClassList, list2);
+                    param.SetParam(TItemFilterType.enClassList, classList);
                     break;
                 }
             case TItemSelectType.UnderBlue:
@@ -566,8 +550,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     classList.Add(TItemClass.White);
                     classList.Add(TItemClass.Green);
                     classList.Add(TItemClass.Blue);
-                    list3 = classList;
-                    param.SetParam(TItemFilterType.enClassList, list3);
+                    param.SetParam(TItemFilterType.enClassList, classList);
                     break;
                 }
             case TItemSelectType.UnderPurple:
@@ -578,8 +561,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     classList.Add(TItemClass.Green);
                     classList.Add(TItemClass.Blue);
                     classList.Add(TItemClass.Purple);
-                    list4 = classList;
-                    param.SetParam(TItemFilterType.enClassList, list4);
+                    param.SetParam(TItemFilterType.enClassList, classList);
                     break;
                 }
             case TItemSelectType.UnderOrange:
@@ -591,8 +573,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     classList.Add(TItemClass.Blue);
                     classList.Add(TItemClass.Purple);
                     classList.Add(TItemClass.Orange);
-                    list5 = classList;
-                    param.SetParam(TItemFilterType.enClassList, list5);
+                    param.SetParam(TItemFilterType.enClassList, classList);
                     break;
                 }
             case TItemSelectType.Green:
@@ -673,8 +654,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList.Add(TItemType.Designer);
                     typeList.Add(TItemType.Material);
                     typeList.Add(TItemType.RuneChip);
-                    designerList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, designerList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.DesignerList:
@@ -683,8 +663,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList = new List<TItemType>();
                     typeList.Add(TItemType.Designer);
                     typeList.Add(TItemType.ItemDesigner);
-                    itemDesignerList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, itemDesignerList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.ItemDesigner:
@@ -701,8 +680,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList.Add(TItemType.BeginFashion);
                     typeList.Add(TItemType.Fashion_Raiment);
                     typeList.Add(TItemType.Fashion_Wing);
-                    fashList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, fashList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.FashTransMain:
@@ -713,8 +691,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList.Add(TItemType.BeginFashion);
                     typeList.Add(TItemType.Fashion_Raiment);
                     typeList.Add(TItemType.Fashion_Wing);
-                    fashTransMainList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, fashTransMainList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.FashTransVice:
@@ -725,8 +702,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList.Add(TItemType.BeginFashion);
                     typeList.Add(TItemType.Fashion_Raiment);
                     typeList.Add(TItemType.Fashion_Wing);
-                    fashTransViceList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, fashTransViceList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.FashDyeItem:
@@ -734,8 +710,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     param.mType = TItemFilterType.enTypeList;
                     typeList = new List<TItemType>();
                     typeList.Add(TItemType.FashionColorDyeItem);
-                    dyeFashList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, dyeFashList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.DyeEquip:
@@ -746,8 +721,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList.Add(TItemType.MiArm);
                     typeList.Add(TItemType.HeArm);
                     typeList.Add(TItemType.Fashion_Raiment);
-                    dyeEquipList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, dyeEquipList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             case TItemSelectType.UnBindedItems:
@@ -818,8 +792,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
                     typeList.Add(TItemType.Gift);
                     typeList.Add(TItemType.PickGiftItem);
                     typeList.Add(TItemType.SelectableGift);
-                    giftTypeList = typeList;
-                    param.SetParam(TItemFilterType.enTypeList, giftTypeList);
+                    param.SetParam(TItemFilterType.enTypeList, typeList);
                     break;
                 }
             default:
@@ -870,8 +843,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             INVENTORY.TInvLocation tInvLocation = new INVENTORY.TInvLocation(INVENTORY.TInventory.enEquipment, iSlot);
             list.Add(tInvLocation);
         }
-        List<INVENTORY.TInvLocation> ret = this.CloneList(list);
-        return ret;
+        return this.CloneList(list);
     }
 
     /// <summary>
@@ -1317,8 +1289,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
         {
             return false;
         }
-        bool ret = ivn.UpdateSlot(pbSlot);
-        return ret;
+        return ivn.UpdateSlot(pbSlot);
     }
 
     private bool UpdatePBPlayerInvInfo(INVENTORY.TInventory tInvType, PBMsgInvGrid pbGrid)
@@ -1348,8 +1319,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
         {
             return false;
         }
-        bool ret = ivn.UpdatePlayerInvInfo(pbGrid);
-        return ret;
+        return ivn.UpdatePlayerInvInfo(pbGrid);
     }
 
     private bool UpdatePBItem(PBMsgItem pbItem)

@@ -175,8 +175,7 @@ public class SimpleWorld : Singleton<SimpleWorld>
        
         // m_heightData is never filled by LoadHeightData, so this read needs the array assigned
         // elsewhere beforehand.
-        int ret = m_heightData[col, row];
-        return ret;
+        return m_heightData[col, row];
     }
 
     /// <summary>

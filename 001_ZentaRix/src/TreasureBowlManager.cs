@@ -233,8 +233,7 @@ class TreasureBowlManager : Singleton<TreasureBowlManager>
         {
             return String.Empty;
         }
-        string ret = String.Format(StringManagerParser.instance().GetStaticStringVal("BowlLoginDayNumber"), this.mPBTreasureBowlInfo.days);
-        return ret;
+        return String.Format(StringManagerParser.instance().GetStaticStringVal("BowlLoginDayNumber"), this.mPBTreasureBowlInfo.days);
     }
 
     public int GetMaxChargeInEvent()
