@@ -143,25 +143,25 @@ class GMCommandManager
 
     static void AddBot(string args)
     {
-        int num = 0;
+        int botCount = 0;
         
         try
         {
-            // A non-numeric argument is logged and leaves num at 0, which the next check rejects.
-            num = Convert.ToInt32(args);
+            // A non-numeric argument is logged and leaves botCount at 0, which the next check rejects.
+            botCount = Convert.ToInt32(args);
         }
         catch(Exception e)
         {
             Common.DebugLog.LogException(e.Message.ToString());
         }
 
-        if (num < 1)
+        if (botCount < 1)
         {
             ClientCommon.Log("Are you kiding me,sir? Why would you let me add no bot by pressing such a command?");
             return;
         }
 
-        if (Global.g_clientCount + num > 1)
+        if (Global.g_clientCount + botCount > 1)
         {
             ClientCommon.Log("Wow, i can't provide so many bots.Please forgive me, sir. %>_<%");
             return;
@@ -169,10 +169,10 @@ class GMCommandManager
 
         // New client indices run from the old count to the new count minus one. g_index is set for
         // each one so that init and login apply to that client, then restored to the main index.
-        int _temp_clientCount = Global.g_clientCount;
-        Global.g_clientCount += num;
+        int oldClientCount = Global.g_clientCount;
+        Global.g_clientCount += botCount;
 
-        for (int i = _temp_clientCount; i < Global.g_clientCount; ++i)
+        for (int i = oldClientCount; i < Global.g_clientCount; ++i)
         {
             Global.g_index = i;
             ScriptsLoader.InitDbAndMsg();
@@ -184,18 +184,18 @@ class GMCommandManager
 
     static void Heroics(string args)
     {
-        int num = 0;
+        int clientIndex = 0;
 
         try
         {
-            num = Convert.ToInt32(args);
+            clientIndex = Convert.ToInt32(args);
         }
         catch (Exception e)
         {
             Common.DebugLog.LogException(e.Message.ToString());
         }
 
-        if (num < 0 || num >= Global.g_clientCount)
+        if (clientIndex < 0 || clientIndex >= Global.g_clientCount)
         {
             ClientCommon.Log("Hey,man.I can't possessed a bot that is not excisiting.");
             return;
@@ -205,7 +205,7 @@ class GMCommandManager
         // that is the main client switched and rebuilt.
         Global.g_index = Global.g_mainIndex;
         Singleton<EntityManager>.GetInstance().EngineRemoveAll();
-        Global.g_mainIndex = num;
+        Global.g_mainIndex = clientIndex;
         Global.g_index = Global.g_mainIndex;
         Singleton<CustomManager>.GetInstance().Init();
         Singleton<EntityManager>.GetInstance().EngineBuildAll();
@@ -215,32 +215,32 @@ class GMCommandManager
 
     static void VisitMyFriend(string args)
     {
-        int num = 0;
+        int clientIndex = 0;
 
         try
         {
-            num = Convert.ToInt32(args);
+            clientIndex = Convert.ToInt32(args);
         }
         catch (Exception e)
         {
             Common.DebugLog.LogException(e.Message.ToString());
         }
 
-        if (num < 0 || num >= Global.g_clientCount)
+        if (clientIndex < 0 || clientIndex >= Global.g_clientCount)
         {
             ClientCommon.Log("Hum, what's the hell you want me visit?");
             return;
         }
 
-        // Client num must have a user entity. Its dataset id is sent as the argument of
+        // The client at clientIndex must have a user entity. Its dataset id is sent as the argument of
         // enterDungeon to EGS.
-        if (Singleton<EntityManager>.GetInstance(num).GetUserEntity() == null)
+        if (Singleton<EntityManager>.GetInstance(clientIndex).GetUserEntity() == null)
         {
             ClientCommon.Log("Some strange things happend, i can't find my freind's bot");
             return;
         }
 
-        uint sceneID = Singleton<EntityManager>.GetInstance(num).GetUserEntity().GetDatasetId();
+        uint sceneID = Singleton<EntityManager>.GetInstance(clientIndex).GetUserEntity().GetDatasetId();
         LorvoNor.MsgDebug.command2Server(true, "EGS", "enterDungeon", sceneID.ToString());
     }
 

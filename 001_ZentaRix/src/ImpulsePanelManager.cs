@@ -85,14 +85,14 @@ public class ImpulsePanelManager : Singleton<ImpulsePanelManager>
     // "PanelId.Nb_ClientPanel PanelOperation.OpenPanel"
     public void ImpulsePanelAction(string strParam)
     {
-        string[] array = strParam.Split(' ');
-        if (array.Length == 2 || array.Length == 3)
+        string[] parts = strParam.Split(' ');
+        if (parts.Length == 2 || parts.Length == 3)
         {
             TClientPanelId id = TClientPanelId.Nb_ClientPanel;
             TClientPanelAction action = TClientPanelAction.Nb_PanelAction;
             try
             {
-                id = (TClientPanelId)Enum.Parse(typeof(TClientPanelId), array[0]);
+                id = (TClientPanelId)Enum.Parse(typeof(TClientPanelId), parts[0]);
             }
             catch
             {
@@ -101,7 +101,7 @@ public class ImpulsePanelManager : Singleton<ImpulsePanelManager>
 
             try
             {
-                action = (TClientPanelAction)Enum.Parse(typeof(TClientPanelAction), array[1]);
+                action = (TClientPanelAction)Enum.Parse(typeof(TClientPanelAction), parts[1]);
             }
             catch
             {

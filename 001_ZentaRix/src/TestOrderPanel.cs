@@ -342,14 +342,14 @@ class TestOrderPanel : GameUIPanelBase
 
     void OnChangeInputNum()
     {
-        int num = 0;
-        bool bTemp = int.TryParse(UIInput.current.value, out num);
+        int count = 0;
+        bool parsed = int.TryParse(UIInput.current.value, out count);
         // Input that is not a number, or is zero or less, is reset to "1" and returns early,
         // leaving m_SendNum unchanged.
-        if (!bTemp || num <= 0)
+        if (!parsed || count <= 0)
         {
             UIInput.current.value = "1";
-            num = 1;
+            count = 1;
             return;
         }
 
@@ -358,7 +358,7 @@ class TestOrderPanel : GameUIPanelBase
             m_InputNum.value = UIInput.current.value;
         }
 
-        m_SendNum = num;
+        m_SendNum = count;
     }
 
     void OnClickCloseBtn()

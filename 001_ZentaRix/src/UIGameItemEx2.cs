@@ -242,12 +242,12 @@ public class UIGameItemEx2 : MonoBehaviour
     /// </summary>
     public void SetSheetNum(ItemSheet sheet)
     {
-        int num = 0;
+        int heldCount = 0;
         if (sheet != null)
         {
-            num = Singleton<PlayerInvManager>.GetInstance().GetItemCount(sheet);
+            heldCount = Singleton<PlayerInvManager>.GetInstance().GetItemCount(sheet);
         }
-        SetSheet(sheet, num, 0, false);
+        SetSheet(sheet, heldCount, 0, false);
     }
 
     /// <summary>

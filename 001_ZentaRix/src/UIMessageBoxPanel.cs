@@ -63,17 +63,17 @@ public class UIMessageBoxPanel : GameUIPanelBase
     {
         if (showParam != null)
         {
-            string str1, str2,str3;
+            string buttonCountText, timeText,typeText;
             Dictionary<string, string> param = showParam as Dictionary<string, string>;
             // If a key is missing or a number fails to parse, TryParse gives 0. A buttonCount of 0
             // skips the button setup, and a time of 0 shows "0".
-            param.TryGetValue("buttonCount", out str1);
-            param.TryGetValue("time", out str2);
+            param.TryGetValue("buttonCount", out buttonCountText);
+            param.TryGetValue("time", out timeText);
             param.TryGetValue("desc", out desc);
-            param.TryGetValue("type", out str3);
-            Int32.TryParse(str1, out buttonCount);
-            Int32.TryParse(str2, out time);
-            Int32.TryParse(str3, out uiType);
+            param.TryGetValue("type", out typeText);
+            Int32.TryParse(buttonCountText, out buttonCount);
+            Int32.TryParse(timeText, out time);
+            Int32.TryParse(typeText, out uiType);
 
             // A count of 1 uses the single button b1 for OK; 2 shows group lv1 with b2 as OK and
             // b3 as Cancel. Other counts leave the buttons as they were.
