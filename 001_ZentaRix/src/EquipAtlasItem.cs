@@ -194,7 +194,7 @@ public class EquipAtlasItem : UIListItem {
 
         ItemSheet sheet = null;
         ItemSheet targetSheet = null;
-        int num = 0;
+        int ownedCount = 0;
         // Starts true; any missing base item, blueprint or short material turns it off.
         bool isCanCompose = true;
 
@@ -236,11 +236,11 @@ public class EquipAtlasItem : UIListItem {
             }
 
             locList = null;
-            num = PlayerInvManager.GetInstance().GetItemCount(info.Legacyitem,ref locList, TItemAssemble.enBagEquip, mIsUnBind);
+            ownedCount = PlayerInvManager.GetInstance().GetItemCount(info.Legacyitem,ref locList, TItemAssemble.enBagEquip, mIsUnBind);
 
             if (m_LegacyUIItem != null)
             {
-                if (num < 1)
+                if (ownedCount < 1)
                 {
                     m_LegacyUIItem.SetGrey(true);
                     isCanCompose = false;
@@ -262,11 +262,11 @@ public class EquipAtlasItem : UIListItem {
                 // it shows the real bag entry.
                 if (mLegacyLoc == null)
                 {
-                    m_LegacyUIItem.SetSheet(sheet, num, 1, true);
+                    m_LegacyUIItem.SetSheet(sheet, ownedCount, 1, true);
                 }
                 else
                 {
-                    m_LegacyUIItem.SetInfo(mLegacyLoc, num, 1);
+                    m_LegacyUIItem.SetInfo(mLegacyLoc, ownedCount, 1);
                 }
             }
 
@@ -279,11 +279,11 @@ public class EquipAtlasItem : UIListItem {
             }
 
             locList = null;
-            num = PlayerInvManager.GetInstance().GetItemCount(info.Designer, ref locList, TItemAssemble.enBagEquip, mIsUnBind);
+            ownedCount = PlayerInvManager.GetInstance().GetItemCount(info.Designer, ref locList, TItemAssemble.enBagEquip, mIsUnBind);
 
             if (m_DesignerUIItem != null)
             {
-                if (num < 1)
+                if (ownedCount < 1)
                 {
                     isCanCompose = false;
                     m_DesignerUIItem.SetGrey(true);
@@ -301,11 +301,11 @@ public class EquipAtlasItem : UIListItem {
 
                 if (mDesignerLoc == null)
                 {
-                    m_DesignerUIItem.SetSheet(sheet, num, 1, true);
+                    m_DesignerUIItem.SetSheet(sheet, ownedCount, 1, true);
                 }
                 else
                 {
-                    m_DesignerUIItem.SetInfo(mDesignerLoc, num, 1);
+                    m_DesignerUIItem.SetInfo(mDesignerLoc, ownedCount, 1);
                 }
             }
 
@@ -331,18 +331,18 @@ public class EquipAtlasItem : UIListItem {
                 }
 
                 locList = null;
-                num = PlayerInvManager.GetInstance().GetItemCount(info.MaterialInfoList[i].Material, ref locList, TItemAssemble.enBagEquip, mIsUnBind);
+                ownedCount = PlayerInvManager.GetInstance().GetItemCount(info.MaterialInfoList[i].Material, ref locList, TItemAssemble.enBagEquip, mIsUnBind);
 
                 // Forging needs the full required count, e.g. owning 2 of a required 3 disables
                 // it, while the slot is greyed only at 0.
-                if (num < info.MaterialInfoList[i].Count)
+                if (ownedCount < info.MaterialInfoList[i].Count)
                 {
                     isCanCompose = false;
                 }
 
                 if (m_MaterialUIItem[i] != null)
                 {
-                    if (num < 1)
+                    if (ownedCount < 1)
                     {
                         m_MaterialUIItem[i].SetGrey(true);
                     }
@@ -355,16 +355,16 @@ public class EquipAtlasItem : UIListItem {
                     {
                         if (locList[0] == null)
                         {
-                            m_MaterialUIItem[i].SetSheet(sheet, num,info.MaterialInfoList[i].Count,true);
+                            m_MaterialUIItem[i].SetSheet(sheet, ownedCount,info.MaterialInfoList[i].Count,true);
                         }
                         else
                         {
-                            m_MaterialUIItem[i].SetInfo(locList[0], num, info.MaterialInfoList[i].Count);
+                            m_MaterialUIItem[i].SetInfo(locList[0], ownedCount, info.MaterialInfoList[i].Count);
                         }
                     }
                     else
                     {
-                        m_MaterialUIItem[i].SetSheet(sheet, num, info.MaterialInfoList[i].Count, true);
+                        m_MaterialUIItem[i].SetSheet(sheet, ownedCount, info.MaterialInfoList[i].Count, true);
                     }
                 }
             }

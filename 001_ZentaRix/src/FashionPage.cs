@@ -53,26 +53,26 @@ internal class FashionPage : EXUIListItemTest
                 int count = this.m_FashionItemList.Count;
                 if (list.Count <= count)
                 {
-                    int num3;
-                    for (num3 = 0; num3 < list.Count; num3++)
+                    int cell;
+                    for (cell = 0; cell < list.Count; cell++)
                     {
-                        if ((this.m_FashionItemList[num3] != null) && this.m_FashionItemList[num3].m_Obj)
+                        if ((this.m_FashionItemList[cell] != null) && this.m_FashionItemList[cell].m_Obj)
                         {
-                            this.m_FashionItemList[num3].m_Obj.SetActive(true);
-                            this.m_FashionItemList[num3].m_Obj.transform.localScale = Vector3.one;
+                            this.m_FashionItemList[cell].m_Obj.SetActive(true);
+                            this.m_FashionItemList[cell].m_Obj.transform.localScale = Vector3.one;
                             // Two columns 230 apart, rows 150 down: cell 3 sits at (230, -150). z
                             // is -1 for every cell.
-                            this.m_FashionItemList[num3].m_Obj.transform.localPosition = new Vector3((float) ((num3 % 2) * 230), (float) ((num3 / 2) * -150), -1f);
-                            this.m_FashionItemList[num3].SetInfo(list[num3]);
+                            this.m_FashionItemList[cell].m_Obj.transform.localPosition = new Vector3((float) ((cell % 2) * 230), (float) ((cell / 2) * -150), -1f);
+                            this.m_FashionItemList[cell].SetInfo(list[cell]);
                         }
                     }
                     // Cells left over from a longer earlier fill are hidden, not destroyed, so a
                     // later fill can reuse them.
-                    for (num3 = list.Count; num3 < count; num3++)
+                    for (cell = list.Count; cell < count; cell++)
                     {
-                        if ((this.m_FashionItemList[num3] != null) && this.m_FashionItemList[num3].m_Obj)
+                        if ((this.m_FashionItemList[cell] != null) && this.m_FashionItemList[cell].m_Obj)
                         {
-                            this.m_FashionItemList[num3].m_Obj.SetActive(false);
+                            this.m_FashionItemList[cell].m_Obj.SetActive(false);
                         }
                     }
                     return;
@@ -89,15 +89,15 @@ internal class FashionPage : EXUIListItemTest
                 }
                 for (int j = count; j < list.Count; j++)
                 {
-                    GameObject obj2 = UnityEngine.Object.Instantiate(this.m_TemplateObj) as GameObject;
-                    obj2.SetActive(true);
+                    GameObject cellObj = UnityEngine.Object.Instantiate(this.m_TemplateObj) as GameObject;
+                    cellObj.SetActive(true);
                     // Clone names use the index across all pages: page 1, cell 2 is item8.
-                    obj2.name = string.Format("item{0}", j + (page * 6));
-                    obj2.transform.parent = this.m_List.transform;
-                    obj2.transform.localScale = Vector3.one;
-                    obj2.transform.localPosition = new Vector3((float) ((j % 2) * 230), (float) ((j / 2) * -150), -1f);
+                    cellObj.name = string.Format("item{0}", j + (page * 6));
+                    cellObj.transform.parent = this.m_List.transform;
+                    cellObj.transform.localScale = Vector3.one;
+                    cellObj.transform.localPosition = new Vector3((float) ((j % 2) * 230), (float) ((j / 2) * -150), -1f);
                     FashionItem item = new FashionItem();
-                    item.Init(obj2);
+                    item.Init(cellObj);
                     item.SetInfo(list[j]);
                     this.m_FashionItemList.Add(item);
                 }
@@ -122,23 +122,23 @@ internal class FashionPage : EXUIListItemTest
                 int count = this.m_FashionItemList.Count;
                 if (list.Count <= count)
                 {
-                    int num4;
-                    for (num4 = 0; num4 < list.Count; num4++)
+                    int cell;
+                    for (cell = 0; cell < list.Count; cell++)
                     {
-                        if ((this.m_FashionItemList[num4] != null) && this.m_FashionItemList[num4].m_Obj)
+                        if ((this.m_FashionItemList[cell] != null) && this.m_FashionItemList[cell].m_Obj)
                         {
-                            this.m_FashionItemList[num4].m_Obj.SetActive(true);
-                            this.m_FashionItemList[num4].m_Obj.transform.localScale = Vector3.one;
-                            this.m_FashionItemList[num4].m_Obj.transform.localPosition = new Vector3((float) ((num4 % 2) * 230), (float) ((num4 / 2) * -150), -1f);
+                            this.m_FashionItemList[cell].m_Obj.SetActive(true);
+                            this.m_FashionItemList[cell].m_Obj.transform.localScale = Vector3.one;
+                            this.m_FashionItemList[cell].m_Obj.transform.localPosition = new Vector3((float) ((cell % 2) * 230), (float) ((cell / 2) * -150), -1f);
                             // Goods index is the cell plus six per page, so page 2, cell 1 is 13.
-                            this.m_FashionItemList[num4].SetInfo(list[num4], shop_id, (uint) (num4 + (page * 6)));
+                            this.m_FashionItemList[cell].SetInfo(list[cell], shop_id, (uint) (cell + (page * 6)));
                         }
                     }
-                    for (num4 = list.Count; num4 < count; num4++)
+                    for (cell = list.Count; cell < count; cell++)
                     {
-                        if ((this.m_FashionItemList[num4] != null) && this.m_FashionItemList[num4].m_Obj)
+                        if ((this.m_FashionItemList[cell] != null) && this.m_FashionItemList[cell].m_Obj)
                         {
-                            this.m_FashionItemList[num4].m_Obj.SetActive(false);
+                            this.m_FashionItemList[cell].m_Obj.SetActive(false);
                         }
                     }
                     return;
@@ -155,14 +155,14 @@ internal class FashionPage : EXUIListItemTest
                 }
                 for (int j = count; j < list.Count; j++)
                 {
-                    GameObject obj2 = UnityEngine.Object.Instantiate(this.m_TemplateObj) as GameObject;
-                    obj2.SetActive(true);
-                    obj2.name = string.Format("item{0}", j + (page * 6));
-                    obj2.transform.parent = this.m_List.transform;
-                    obj2.transform.localScale = Vector3.one;
-                    obj2.transform.localPosition = new Vector3((float) ((j % 2) * 230), (float) ((j / 2) * -150), -1f);
+                    GameObject cellObj = UnityEngine.Object.Instantiate(this.m_TemplateObj) as GameObject;
+                    cellObj.SetActive(true);
+                    cellObj.name = string.Format("item{0}", j + (page * 6));
+                    cellObj.transform.parent = this.m_List.transform;
+                    cellObj.transform.localScale = Vector3.one;
+                    cellObj.transform.localPosition = new Vector3((float) ((j % 2) * 230), (float) ((j / 2) * -150), -1f);
                     FashionItem item = new FashionItem();
-                    item.Init(obj2);
+                    item.Init(cellObj);
                     item.SetInfo(list[j], shop_id, (uint) (j + (page * 6)));
                     this.m_FashionItemList.Add(item);
                 }

@@ -612,8 +612,8 @@ public class GameUIManager : MonoBehaviour
             return;
         }
 
-        int num = panelInfos.Count;
-        for (int idx = 0; idx < num; ++idx)
+        int count = panelInfos.Count;
+        for (int idx = 0; idx < count; ++idx)
         {
             if (panelInfos[idx] != null && panelInfos[idx].IsMask)
             {
@@ -793,13 +793,13 @@ public class GameUIManager : MonoBehaviour
             {
                 // When the panel is not already a child of the manager, it is loaded from
                 // Resources and parented under uiRoot.
-                GameObject obj1 = Resources.Load(name) as GameObject;
-                if (obj1 == null)
+                GameObject prefab = Resources.Load(name) as GameObject;
+                if (prefab == null)
                 {
                     continue;
                 }
 
-                obj = Instantiate(obj1) as GameObject;
+                obj = Instantiate(prefab) as GameObject;
                 obj.name = name;
                 if (uiRoot == null)
                 {

@@ -498,15 +498,15 @@ public class GuildManager : Singleton<GuildManager>
         {
             return string.Empty;
         }
-        int num = m_ClanManifestoList.Count;
-        if (num < 1)
+        int count = m_ClanManifestoList.Count;
+        if (count < 1)
         {
             return string.Empty;
         }
-        // The int overload of Random.Range excludes the upper bound, so the index is in 0..num-1.
+        // The int overload of Random.Range excludes the upper bound, so the index is in 0..count-1.
         // With 4 slogans the result is 0 to 3.
-        int temp = UnityEngine.Random.Range(0, num);
-        return m_ClanManifestoList[temp];
+        int index = UnityEngine.Random.Range(0, count);
+        return m_ClanManifestoList[index];
     }
     /// <summary>
     /// Selection sort done in place: online members first, then higher combat power first within

@@ -619,13 +619,13 @@ public class LoadGameControl : MonoBehaviour
         if (null == mConfigBatch)
             return 0.0f;
 
-        int num = mConfigBatch.totalAssetNumInQueue;
-        int num2 = mConfigBatch.BatchCmpLoaderNum;
-        if (num == 0)
+        int totalCount = mConfigBatch.totalAssetNumInQueue;
+        int doneCount = mConfigBatch.BatchCmpLoaderNum;
+        if (totalCount == 0)
         {
             return 0.0f;
         }
-        return (float)num2 / (float)num;
+        return (float)doneCount / (float)totalCount;
     }
 
     /// <summary>

@@ -816,7 +816,7 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             return null;
         }
         List<INVENTORY.TInvLocation> list = new List<INVENTORY.TInvLocation>();
-        List<GameItemSlot> list2 = new List<GameItemSlot>();
+        List<GameItemSlot> slots = new List<GameItemSlot>();
         int slotCount = invBase.GetSlotCount();
         for (int i = 0; i < slotCount; i++)
         {
@@ -825,12 +825,12 @@ public class PlayerInvManager : Singleton<PlayerInvManager>
             {
                 continue;
             }
-            list2.Add(itemSlot);
+            slots.Add(itemSlot);
         }
-        this.SortSlotList(ref list2);
-        for (int j = 0; j < list2.Count; j++)
+        this.SortSlotList(ref slots);
+        for (int j = 0; j < slots.Count; j++)
         {
-            GameItemSlot gameItemSlot = list2[j];
+            GameItemSlot gameItemSlot = slots[j];
             if (gameItemSlot == null)
             {
                 continue;
