@@ -116,8 +116,8 @@ internal class DailyTabItem
             return;
         }
         // The dot shows whenever the count is non-zero, and that includes negative values.
-        bool flag = (T3GameClient.Singleton<T3GameClient.WelfareManager>.GetInstance().mNewerSignDotNum != 0) ? true : false;
-        SetRedDot( flag );
+        bool showDot = (T3GameClient.Singleton<T3GameClient.WelfareManager>.GetInstance().mNewerSignDotNum != 0) ? true : false;
+        SetRedDot( showDot );
     }
     //---------------------------------
     //刷新全部条目上的红点
@@ -143,8 +143,8 @@ internal class DailyTabItem
 
         System.Collections.Generic.List<T3GameClient.Activity7DaysData> list = T3GameClient.Singleton<T3GameClient.Activity7DaysManager>.GetInstance().GetActivity7DaysData(mIndex - 1);
         T3GameClient.Activity7DaysData data = null;
-        bool flag = false;
-        // A null list or an empty list leaves flag false, so the dot is cleared rather than left
+        bool canGetAward = false;
+        // A null list or an empty list leaves canGetAward false, so the dot is cleared rather than left
         // as it was.
         if ( null != list)
         {
@@ -159,13 +159,13 @@ internal class DailyTabItem
                 if (data.GetServerStatus() ==
                     (int)T3GameClient.Activity7DaysStauts.TAWARD_CAN_GET)
                 {
-                    flag = true;
+                    canGetAward = true;
                     break;
                 }
             }
         }
 
-        SetRedDot(flag);
+        SetRedDot(canGetAward);
     }
 
     void OnRefreshNewComerFoundationRedDot(ClientEvent evt)

@@ -135,15 +135,15 @@ internal class DungeonStatPanel : GameUIPanelBase
 		}
 		// Rounded up so a fractional second still shows, e.g. 59.2 becomes 60. A zero main time
 		// means only the dynamic timer is running.
-		float num = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeRemaining());
-		if (num == 0f)
+		float remainTime = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeRemaining());
+		if (remainTime == 0f)
 		{
-			num = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeDynRemaining());
-			registInfo = T3GameClient.Singleton<CountDownManager>.GetInstance().RegisterCountDown(num, OnTimeChanged, OnTimeUp, CountDownManager.TimeChangeType.Second, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
+			remainTime = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeDynRemaining());
+			registInfo = T3GameClient.Singleton<CountDownManager>.GetInstance().RegisterCountDown(remainTime, OnTimeChanged, OnTimeUp, CountDownManager.TimeChangeType.Second, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
 		}
 		else
 		{
-			registInfo = T3GameClient.Singleton<CountDownManager>.GetInstance().RegisterCountDown(num, OnTimeRemainingChanged, OnTimeUp, CountDownManager.TimeChangeType.Second, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
+			registInfo = T3GameClient.Singleton<CountDownManager>.GetInstance().RegisterCountDown(remainTime, OnTimeRemainingChanged, OnTimeUp, CountDownManager.TimeChangeType.Second, 0f, CountDownManager.TimeType.UnityEngineTime, CountDownManager.TimeTrendType.Down);
 		}
 	}
 
@@ -231,8 +231,8 @@ internal class DungeonStatPanel : GameUIPanelBase
 		}
 		// These Update methods poll the statistics directly instead of using the countdown
 		// callbacks.
-		float num = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeRemaining());
-		if (num <= 60f)
+		float remainTime = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeRemaining());
+		if (remainTime <= 60f)
 		{
 			mStatTime.color = Color.red;
 		}
@@ -240,15 +240,15 @@ internal class DungeonStatPanel : GameUIPanelBase
 		{
 			mStatTime.color = mOriginalColor;
 		}
-		mStatTime.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteHourStr(num);
+		mStatTime.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteHourStr(remainTime);
 	}
 
 	private void UpdateOtherLabelTime()
 	{
-		float num = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeRemaining());
+		float remainTime = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeRemaining());
 		if (mStatTimePVP != null)
 		{
-			if (num <= 60f)
+			if (remainTime <= 60f)
 			{
 				mStatTimePVP.color = Color.red;
 			}
@@ -256,11 +256,11 @@ internal class DungeonStatPanel : GameUIPanelBase
 			{
 				mStatTimePVP.color = mOriginalColorPVP;
 			}
-			mStatTimePVP.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteStr(num);
+			mStatTimePVP.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteStr(remainTime);
 		}
 		if (mStatTimeWorldBoss != null)
 		{
-			if (num <= 60f)
+			if (remainTime <= 60f)
 			{
 				mStatTimeWorldBoss.color = Color.red;
 			}
@@ -268,7 +268,7 @@ internal class DungeonStatPanel : GameUIPanelBase
 			{
 				mStatTimeWorldBoss.color = mOriginalColorWorldBoss;
 			}
-			mStatTimeWorldBoss.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteStr(num);
+			mStatTimeWorldBoss.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteStr(remainTime);
 		}
 	}
 
@@ -278,8 +278,8 @@ internal class DungeonStatPanel : GameUIPanelBase
 		{
 			return;
 		}
-		float num = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeDynRemaining());
-		if (num <= 10f)
+		float remainTime = Mathf.Ceil(T3GameClient.Singleton<DungeonManager>.GetInstance().GetStatistics().GetTimeDynRemaining());
+		if (remainTime <= 10f)
 		{
 			mStatTimeDyn.color = Color.red;
 		}
@@ -287,8 +287,8 @@ internal class DungeonStatPanel : GameUIPanelBase
 		{
 			mStatTimeDyn.color = mOriginalColorDyn;
 		}
-		mStatTimeDyn.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteStr(num);
-		if (num <= 0f)
+		mStatTimeDyn.text = T3GameClient.Singleton<CountDownManager>.GetInstance().GetSecondMinuteStr(remainTime);
+		if (remainTime <= 0f)
 		{
 			mStatTimeDyn.gameObject.SetActive(value: false);
 		}

@@ -41,8 +41,8 @@ public class KakaoManager : Singleton<KakaoManager>
 		//未到达等级
 		if(userLevel < grantLevel) return;
 		
-		int flag = PlayerPrefs.GetInt(mStringSign, 0);
-		if(flag == grentOKFlag) return;
+		int storedFlag = PlayerPrefs.GetInt(mStringSign, 0);
+		if(storedFlag == grentOKFlag) return;
 		
 		string emoticonUrl = UserCommentManger.GetInstance().GetUrl(UserCommentManger.ConfigType.KaKaoEmoticonURL);
 		if(string.IsNullOrEmpty(emoticonUrl) || string.IsNullOrEmpty(userId)) return;

@@ -238,11 +238,11 @@ class VoiceManager : MonoBehaviour
         string url = msg.Substring(index + 1);
 
         // 发送
-        int num = Mathf.CeilToInt(Time.time - duringTime);
+        int durationSeconds = Mathf.CeilToInt(Time.time - duringTime);
         // The message is only prepared here. It is sent when the upload finishes, and only if a
         // send delegate is set.
-        mSendText = string.Format(mSendVoiceEvent, num, url, text);
-        mPrivateText = string.Format(mPrivateVoiceEvent,num,url,text,"5","1");
+        mSendText = string.Format(mSendVoiceEvent, durationSeconds, url, text);
+        mPrivateText = string.Format(mPrivateVoiceEvent,durationSeconds,url,text,"5","1");
     }
 
     // 录音上传完成

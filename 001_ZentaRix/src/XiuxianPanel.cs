@@ -469,17 +469,17 @@ class XiuxianPanel : GameUIPanelBase
         //重置cd
         if (m_LeftCDTime > 0)
         {
-            int num = m_LeftCDTime / 60;
+            int leftMinutes = m_LeftCDTime / 60;
             T3GameClient.Singleton<AffrimManager>.GetInstance().OnAffirmed = ResetCDResquest;
-            T3GameClient.Singleton<AffrimManager>.GetInstance().WarningWords = String.Format(StringManagerParser.instance().GetStaticStringVal("SpendResetCD"), num);
+            T3GameClient.Singleton<AffrimManager>.GetInstance().WarningWords = String.Format(StringManagerParser.instance().GetStaticStringVal("SpendResetCD"), leftMinutes);
             GameUIManager.instance.ShowWindow("affirm_panel");
         }
     }
 
     void ResetCDAffirm()
     {
-        int num = m_LeftCDTime / 60;
-        T3GameClient.Singleton<VItemManager>.GetInstance().WantConsume(Common.TConsumeFunction.ClearXiuxianCd, num, ResetCDResquest, null, OnCanNotAfford, false, null, 0);
+        int leftMinutes = m_LeftCDTime / 60;
+        T3GameClient.Singleton<VItemManager>.GetInstance().WantConsume(Common.TConsumeFunction.ClearXiuxianCd, leftMinutes, ResetCDResquest, null, OnCanNotAfford, false, null, 0);
     }
 
     void ResetCDResquest()
