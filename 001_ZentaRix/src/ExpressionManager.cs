@@ -252,10 +252,10 @@ class ExpressionManager : T3GameClient.Singleton<ExpressionManager>
         {
             if (!string.IsNullOrEmpty(mFaceIconList[i].mPhrases) && words.Contains(mFaceIconList[i].mPhrases))
             {
-                int num = 0;
-                GetSameStringCount(words, mFaceIconList[i].mPhrases, 0, ref num);
+                int matchCount = 0;
+                GetSameStringCount(words, mFaceIconList[i].mPhrases, 0, ref matchCount);
 
-                count += num;
+                count += matchCount;
             }
         }
         return count;

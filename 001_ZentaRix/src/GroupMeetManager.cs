@@ -60,10 +60,10 @@ public class GroupMeetManager : Singleton<GroupMeetManager>
         for (int i = 0; i < count; i++)
         {
             uint sheetId = 0;
-            uint num = 0;
+            uint quantity = 0;
             impulse.Serial(ref sheetId);
-            impulse.Serial(ref num);
-            RewardTipsManager.GetInstance().AddReward(sheetId, num);
+            impulse.Serial(ref quantity);
+            RewardTipsManager.GetInstance().AddReward(sheetId, quantity);
         }
     }
 

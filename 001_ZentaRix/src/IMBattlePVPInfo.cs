@@ -54,9 +54,9 @@ public class IMBattlePVPInfo
             impulse.Serial(ref campBScore);
             impulse.SerialUnicodeString(ref campAName);
             impulse.SerialUnicodeString(ref campBName);
-            bool flag = false;
-            impulse.Serial(ref flag);
-            if(flag)
+            bool hasMembers = false;
+            impulse.Serial(ref hasMembers);
+            if(hasMembers)
             {
                 System.Int32 memberCount = 0;
                 impulse.Serial(ref memberCount);

@@ -121,12 +121,12 @@ internal class LevelUpItem
             for ( int i = 0;i < m_Data.item_list.Count ; i++ )
             {
                 string sheetName = m_Data.item_list[i].sheet;
-                int num = m_Data.item_list[i].quantity;
+                int quantity = m_Data.item_list[i].quantity;
                 BellaZo.ItemSheet itemSheet =  T3GameClient.Singleton<SheetManager>.GetInstance().GetItemSheet(sheetName);
                 if ( null != m_AwardItemList[i] )
                 {
                     m_AwardItemList[i].gameObject.SetActive(true);
-                    m_AwardItemList[i].SetSheet(itemSheet, num, true);
+                    m_AwardItemList[i].SetSheet(itemSheet, quantity, true);
                 }
             }
         }

@@ -705,7 +705,7 @@ class UIRankPanelDev : GameUIPanelBase
     /// <summary>截至选中刷新右侧界面</summary>
     public void PlushRightList(ZentaRix.ERankScope rankScope, ZentaRix.ERankType rankType)
     {
-        int num = 0;
+        int rowCount = 0;
 
         RankNewManager.RankInfo rankInfo = Singleton<RankNewManager>.GetInstance().getRankInfo(rankScope, rankType);
         RankNewManager.RankMineInfo mineInfo = Singleton<RankNewManager>.GetInstance().getRankMineInfo(rankScope, rankType);
@@ -783,14 +783,14 @@ class UIRankPanelDev : GameUIPanelBase
                     return;
                 }
 
-                num = tmpPlayerList.Count;
+                rowCount = tmpPlayerList.Count;
 
-                mRightListView.AddItem<ListViewRightItem>(num, false);
+                mRightListView.AddItem<ListViewRightItem>(rowCount, false);
                 mRightListView.SetSelectByIndex(0);
 
                 if (m_NoneRankInfoObj != null)
                 {
-                    m_NoneRankInfoObj.SetActive(num == 0);
+                    m_NoneRankInfoObj.SetActive(rowCount == 0);
                 }
             }
 
@@ -869,13 +869,13 @@ class UIRankPanelDev : GameUIPanelBase
                     return;
                 }
 
-                num = tmpPlayerList.Count;
-                mRightListView.AddItem<ListViewRightItem>(num, false);
+                rowCount = tmpPlayerList.Count;
+                mRightListView.AddItem<ListViewRightItem>(rowCount, false);
                 mRightListView.SetSelectByIndex(0);
 
                 if (m_NoneRankInfoObj != null)
                 {
-                    m_NoneRankInfoObj.SetActive(num == 0);
+                    m_NoneRankInfoObj.SetActive(rowCount == 0);
                 }
             }
 

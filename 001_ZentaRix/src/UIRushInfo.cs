@@ -87,7 +87,7 @@ class UIRushInfo : UIListItem
             {
                 mNum.text = string.Format(StringManagerParser.instance().GetStaticStringVal("dungeon_rush_times"), rushInfo.m_Num);
             }
-            int num = 0;
+            int shownCount = 0;
 
             for (int i = 0; i < rushInfo.m_AwardList.Count; i++)
             {
@@ -103,20 +103,20 @@ class UIRushInfo : UIListItem
                 {
                     mUIItemList[i].SetSheet(itemSheet, rushInfo.m_AwardList[i].m_Count, false);
                     mUIItemList[i].gameObject.SetActive(true);
-                    num++;
+                    shownCount++;
                 }
 
             }
 
             // Hides the trailing slots, assuming every slot was found in Awake; a missing child
             // would throw here.
-            for (int i = num; i < mUIItemList.Length; i++)
+            for (int i = shownCount; i < mUIItemList.Length; i++)
             {
                 mUIItemList[i].gameObject.SetActive(false);
             }
 
             // The empty marker is shown only when no reward could be displayed.
-            if (num == 0)
+            if (shownCount == 0)
             {
                 if (null != mNull)
                     mNull.SetActive(true);

@@ -246,17 +246,17 @@ class UITaskItem : EXUIListItemTest {
         }
         else//追踪任务状态-进行
         {
-            string str2 = string.Empty;
+            string goalText = string.Empty;
             if (null != mPbQuest.goal)
             {
-                str2 = StrMgrEx.GetInstance().GetStr(mPbQuest.goal.dyn_str);
+                goalText = StrMgrEx.GetInstance().GetStr(mPbQuest.goal.dyn_str);
            
             // Battlefield goal text drops every "$" before display.
             if (mPbQuest.event_type == (int)ZentaRix.EventType.EVENT_BATTLEFIELD)
             {
-                if(str2.Contains("$"))
+                if(goalText.Contains("$"))
                 {
-                    str2 =  str2.Replace("$", string.Empty);
+                    goalText =  goalText.Replace("$", string.Empty);
                 }
             }
             }
@@ -326,14 +326,14 @@ class UITaskItem : EXUIListItemTest {
                 // N" note, e.g. level 20 vs sheet 25 shows 25.
                 if (user.GetLevelValue() < sheet.LevelValue)
                 {
-                    str2 = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Level_Open"), sheet.LevelValue.ToString());
-                    str2 = string.Format("<S=TextGreen>{0}</S>", str2);
+                    goalText = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("Level_Open"), sheet.LevelValue.ToString());
+                    goalText = string.Format("<S=TextGreen>{0}</S>", goalText);
                 }
             }
 
-            // str2 is used as a format string, so a brace in goal text would make AppendFormat
+            // goalText is used as a format string, so a brace in goal text would make AppendFormat
             // throw.
-            mStrBuilder.AppendFormat(str2);
+            mStrBuilder.AppendFormat(goalText);
 
             if (null != m_TaskLabel)
             {
