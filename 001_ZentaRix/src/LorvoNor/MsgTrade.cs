@@ -38,12 +38,12 @@ namespace LorvoNor
                 return null;
             }
             List<uint> list = new List<uint>();
-            List<string> list2 = Singleton<StrMgrEx>.GetInstance().SearchItemByKey(strKey);
+            List<string> itemNames = Singleton<StrMgrEx>.GetInstance().SearchItemByKey(strKey);
             // A null result from the search is treated as zero matches.
-            int num = (list2 == null) ? 0 : list2.Count;
-            for (int i = 0; i < num; i++)
+            int nameCount = (itemNames == null) ? 0 : itemNames.Count;
+            for (int i = 0; i < nameCount; i++)
             {
-                uint sheetIDByName = Singleton<SheetManager>.GetInstance().GetSheetIDByName(list2[i]);
+                uint sheetIDByName = Singleton<SheetManager>.GetInstance().GetSheetIDByName(itemNames[i]);
                 // Names with no sheet (id 0) are dropped. If every name is dropped the list is
                 // empty rather than null.
                 if (sheetIDByName != 0)
@@ -143,80 +143,80 @@ namespace LorvoNor
 
         public static void OnMessageConsignBuyResponse(ref BitMemStream msg)
         {
-            PBMsgConsignBuyResponse obj2 = msg.ReadPB<PBMsgConsignBuyResponse>();
-            if (obj2 != null)
+            PBMsgConsignBuyResponse response = msg.ReadPB<PBMsgConsignBuyResponse>();
+            if (response != null)
             {
-                if (obj2.ret_code != 1)
+                if (response.ret_code != 1)
                 {
-                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(obj2.ret_code.ToString());
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
                 }
                 else
                 {
-                    Singleton<ConsignManager>.GetInstance().DisposeConsignBuyResponse(obj2);
+                    Singleton<ConsignManager>.GetInstance().DisposeConsignBuyResponse(response);
                 }
             }
         }
 
         public static void OnMessageConsignDownResponse(ref BitMemStream msg)
         {
-            PBMsgConsignDownResponse obj2 = msg.ReadPB<PBMsgConsignDownResponse>();
-            if (obj2 != null)
+            PBMsgConsignDownResponse response = msg.ReadPB<PBMsgConsignDownResponse>();
+            if (response != null)
             {
-                if (obj2.ret_code != 1)
+                if (response.ret_code != 1)
                 {
-                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(obj2.ret_code.ToString());
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
                 }
                 else
                 {
-                    Singleton<ConsignManager>.GetInstance().DisposeConsignDownResponse(obj2);
+                    Singleton<ConsignManager>.GetInstance().DisposeConsignDownResponse(response);
                 }
             }
         }
 
         public static void OnMessageConsignGetRewardResponse(ref BitMemStream msg)
         {
-            PBMsgConsignGetRewardResponse obj2 = msg.ReadPB<PBMsgConsignGetRewardResponse>();
-            if (obj2 != null)
+            PBMsgConsignGetRewardResponse response = msg.ReadPB<PBMsgConsignGetRewardResponse>();
+            if (response != null)
             {
-                if (obj2.ret_code != 1)
+                if (response.ret_code != 1)
                 {
-                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(obj2.ret_code.ToString());
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
                 }
                 else
                 {
-                    Singleton<ConsignManager>.GetInstance().DisposeConsignGetRewardResponse(obj2);
+                    Singleton<ConsignManager>.GetInstance().DisposeConsignGetRewardResponse(response);
                 }
             }
         }
 
         public static void OnMessageConsignListResponse(ref BitMemStream msg)
         {
-            PBMsgConsignListResponse obj2 = msg.ReadPB<PBMsgConsignListResponse>();
-            if (obj2 != null)
+            PBMsgConsignListResponse response = msg.ReadPB<PBMsgConsignListResponse>();
+            if (response != null)
             {
-                if (obj2.ret_code != 1)
+                if (response.ret_code != 1)
                 {
-                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(obj2.ret_code.ToString());
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
                 }
                 else
                 {
-                    Singleton<ConsignManager>.GetInstance().DisposeConsignListResponse(obj2);
+                    Singleton<ConsignManager>.GetInstance().DisposeConsignListResponse(response);
                 }
             }
         }
 
         public static void OnMessageConsignMyListResponse(ref BitMemStream msg)
         {
-            PBMsgConsignMyListResponse obj2 = msg.ReadPB<PBMsgConsignMyListResponse>();
-            if (obj2 != null)
+            PBMsgConsignMyListResponse response = msg.ReadPB<PBMsgConsignMyListResponse>();
+            if (response != null)
             {
-                if (obj2.ret_code != 1)
+                if (response.ret_code != 1)
                 {
-                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(obj2.ret_code.ToString());
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
                 }
                 else
                 {
-                    Singleton<ConsignManager>.GetInstance().DisposeConsignMyListResponse(obj2);
+                    Singleton<ConsignManager>.GetInstance().DisposeConsignMyListResponse(response);
                 }
             }
         }
@@ -239,16 +239,16 @@ namespace LorvoNor
 
         public static void OnMessageConsignUpResponse(ref BitMemStream msg)
         {
-            PBMsgConsignUpResponse obj2 = msg.ReadPB<PBMsgConsignUpResponse>();
-            if (obj2 != null)
+            PBMsgConsignUpResponse response = msg.ReadPB<PBMsgConsignUpResponse>();
+            if (response != null)
             {
-                if (obj2.ret_code != 1)
+                if (response.ret_code != 1)
                 {
-                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(obj2.ret_code.ToString());
+                    Singleton<MessageCodeMgr>.GetInstance().ShowMessage(response.ret_code.ToString());
                 }
                 else
                 {
-                    Singleton<ConsignManager>.GetInstance().DisposeConsignUpResponse(obj2);
+                    Singleton<ConsignManager>.GetInstance().DisposeConsignUpResponse(response);
                 }
             }
         }
@@ -429,10 +429,10 @@ namespace LorvoNor
         /// </summary>
         public static void SendBuyBackInfoRequest(ulong item_id)
         {
-            PBBackGoodsBuyRequest obj2 = new PBBackGoodsBuyRequest {
+            PBBackGoodsBuyRequest request = new PBBackGoodsBuyRequest {
                 item_id = item_id
             };
-            SendToServer<PBBackGoodsBuyRequest>(EDalrotecMessageId.MSG_BackGoodsBuy_Request, obj2);
+            SendToServer<PBBackGoodsBuyRequest>(EDalrotecMessageId.MSG_BackGoodsBuy_Request, request);
         }
 
         public static void SendBuyConsign(ulong slot)
@@ -460,26 +460,26 @@ namespace LorvoNor
 
         public static void SendConsignBuyRequest(ulong consign_id)
         {
-            PBMsgConsignBuyRequire obj2 = new PBMsgConsignBuyRequire {
+            PBMsgConsignBuyRequire request = new PBMsgConsignBuyRequire {
                 consign_id = consign_id
             };
-            SendToServer<PBMsgConsignBuyRequire>(EDalrotecMessageId.MSG_Consign_Buy_Request, obj2);
+            SendToServer<PBMsgConsignBuyRequire>(EDalrotecMessageId.MSG_Consign_Buy_Request, request);
         }
 
         public static void SendConsignDownRequest(ulong consign_id)
         {
-            PBMsgConsignDownRequire obj2 = new PBMsgConsignDownRequire {
+            PBMsgConsignDownRequire request = new PBMsgConsignDownRequire {
                 consign_id = consign_id
             };
-            SendToServer<PBMsgConsignDownRequire>(EDalrotecMessageId.MSG_Consign_Down_Request, obj2);
+            SendToServer<PBMsgConsignDownRequire>(EDalrotecMessageId.MSG_Consign_Down_Request, request);
         }
 
         public static void SendConsignGetRewardRequest(ulong consign_id)
         {
-            PBMsgConsignGetRewardRequire obj2 = new PBMsgConsignGetRewardRequire {
+            PBMsgConsignGetRewardRequire request = new PBMsgConsignGetRewardRequire {
                 consign_id = consign_id
             };
-            SendToServer<PBMsgConsignGetRewardRequire>(EDalrotecMessageId.MSG_Consign_GetReward_Request, obj2);
+            SendToServer<PBMsgConsignGetRewardRequire>(EDalrotecMessageId.MSG_Consign_GetReward_Request, request);
         }
 
         public static void SendConsignMyListRequest()
@@ -490,20 +490,20 @@ namespace LorvoNor
 
         public static void SendConsignToolTipRequest(ulong consign_id)
         {
-            PBMsgConsignToolTipRequire obj2 = new PBMsgConsignToolTipRequire {
+            PBMsgConsignToolTipRequire request = new PBMsgConsignToolTipRequire {
                 consign_id = consign_id
             };
-            SendToServer<PBMsgConsignToolTipRequire>(EDalrotecMessageId.MSG_Consign_Tip_Request, obj2);
+            SendToServer<PBMsgConsignToolTipRequire>(EDalrotecMessageId.MSG_Consign_Tip_Request, request);
         }
 
         public static void SendConsignUpRequest(uint slot, int quantity, int price)
         {
-            PBMsgConsignUpRequire obj2 = new PBMsgConsignUpRequire {
+            PBMsgConsignUpRequire request = new PBMsgConsignUpRequire {
                 item_slot = slot,
                 price = price,
                 quantity = quantity
             };
-            SendToServer<PBMsgConsignUpRequire>(EDalrotecMessageId.MSG_Consign_Up_Request, obj2);
+            SendToServer<PBMsgConsignUpRequire>(EDalrotecMessageId.MSG_Consign_Up_Request, request);
         }
 
         public static void SendGiftBuy(int goodsId, uint quantity, uint recieverId, int shopType)
@@ -535,12 +535,12 @@ namespace LorvoNor
 
         public static void SendMallGoodsBuyRequest(int shop_id, int goodsId, int quantity)
         {
-            PBMallGoodsBuyRequest obj2 = new PBMallGoodsBuyRequest();
-            obj2.shop_id = shop_id;
+            PBMallGoodsBuyRequest request = new PBMallGoodsBuyRequest();
+            request.shop_id = shop_id;
             // A negative goodsId becomes a large uint through the cast.
-            obj2.goods_id = (uint) goodsId;
-            obj2.quantity = quantity;
-            PBMallGoodsBuyRequest p = obj2;
+            request.goods_id = (uint) goodsId;
+            request.quantity = quantity;
+            PBMallGoodsBuyRequest p = request;
             SendToServer<PBMallGoodsBuyRequest>(EDalrotecMessageId.MSG_MallGoodsBuy_Request, p);
         }
 
@@ -555,13 +555,13 @@ namespace LorvoNor
         /// </summary>
         public static void SendRequestConsignList(int typeKey, string keyWord, uint beginPos, uint number)
         {
-            PBMsgConsignListRequest obj2 = new PBMsgConsignListRequest {
+            PBMsgConsignListRequest request = new PBMsgConsignListRequest {
                 type_key = typeKey,
                 id_list = GetSearchItemIdList(keyWord),
                 start_index = (int) beginPos,
                 number = (int) number
             };
-            SendToServer<PBMsgConsignListRequest>(EDalrotecMessageId.MSG_Consign_List_Request, obj2);
+            SendToServer<PBMsgConsignListRequest>(EDalrotecMessageId.MSG_Consign_List_Request, request);
         }
 
         public static void SendRequireShop(TSHOPTYPE shopType)
@@ -578,19 +578,19 @@ namespace LorvoNor
 
         public static void SendShopGoodsBuyRequest(int shop_id, int goods_index, uint goods_price, uint npc_id = 0)
         {
-            PBShopGoodsBuyRequest obj2 = new PBShopGoodsBuyRequest {
+            PBShopGoodsBuyRequest request = new PBShopGoodsBuyRequest {
                 shop_id = shop_id
             };
             // The new request's goods field is filled in only if it is null. Field values are then
             // set on whatever object is there.
-            if (obj2.goods == null)
+            if (request.goods == null)
             {
-                obj2.goods = new PBShopGoodsBuyInfo();
+                request.goods = new PBShopGoodsBuyInfo();
             }
-            obj2.goods.goods_index = goods_index;
-            obj2.goods.goods_price = goods_price;
-            obj2.goods.npc_id = npc_id;
-            SendToServer<PBShopGoodsBuyRequest>(EDalrotecMessageId.MSG_ShopGoodsBuy_Request, obj2);
+            request.goods.goods_index = goods_index;
+            request.goods.goods_price = goods_price;
+            request.goods.npc_id = npc_id;
+            SendToServer<PBShopGoodsBuyRequest>(EDalrotecMessageId.MSG_ShopGoodsBuy_Request, request);
         }
 
         /// <summary>
@@ -598,19 +598,19 @@ namespace LorvoNor
         /// </summary>
         public static void SendShopGoodsBuyRequest(int shop_id, string goodsSheetName, uint goods_count, uint goods_price, int sel_index = 1, uint npc_id = 0)
         {
-            PBShopGoodsBuyRequest obj2 = new PBShopGoodsBuyRequest {
+            PBShopGoodsBuyRequest request = new PBShopGoodsBuyRequest {
                 shop_id = shop_id
             };
-            if (obj2.goods == null)
+            if (request.goods == null)
             {
-                obj2.goods = new PBShopGoodsBuyInfo();
+                request.goods = new PBShopGoodsBuyInfo();
             }
-            obj2.goods.goods_sheet_name = goodsSheetName;
-            obj2.goods.goods_count = goods_count;
-            obj2.goods.goods_price = goods_price;
-            obj2.goods.npc_id = npc_id;
-            obj2.goods.sel_index = sel_index;
-            SendToServer<PBShopGoodsBuyRequest>(EDalrotecMessageId.MSG_ShopGoodsBuy_Request, obj2);
+            request.goods.goods_sheet_name = goodsSheetName;
+            request.goods.goods_count = goods_count;
+            request.goods.goods_price = goods_price;
+            request.goods.npc_id = npc_id;
+            request.goods.sel_index = sel_index;
+            SendToServer<PBShopGoodsBuyRequest>(EDalrotecMessageId.MSG_ShopGoodsBuy_Request, request);
         }
 
         /// <summary>
@@ -618,18 +618,18 @@ namespace LorvoNor
         /// </summary>
         public static void SendShopGoodsBuyRequest(int shop_id, uint goods_count, uint goods_id, uint goods_price, uint npc_id = 0)
         {
-            PBShopGoodsBuyRequest obj2 = new PBShopGoodsBuyRequest {
+            PBShopGoodsBuyRequest request = new PBShopGoodsBuyRequest {
                 shop_id = shop_id
             };
-            if (obj2.goods == null)
+            if (request.goods == null)
             {
-                obj2.goods = new PBShopGoodsBuyInfo();
+                request.goods = new PBShopGoodsBuyInfo();
             }
-            obj2.goods.goods_count = goods_count;
-            obj2.goods.goods_id = goods_id;
-            obj2.goods.goods_price = goods_price;
-            obj2.goods.npc_id = npc_id;
-            SendToServer<PBShopGoodsBuyRequest>(EDalrotecMessageId.MSG_ShopGoodsBuy_Request, obj2);
+            request.goods.goods_count = goods_count;
+            request.goods.goods_id = goods_id;
+            request.goods.goods_price = goods_price;
+            request.goods.npc_id = npc_id;
+            SendToServer<PBShopGoodsBuyRequest>(EDalrotecMessageId.MSG_ShopGoodsBuy_Request, request);
         }
 
         public static void SendShopInfoRequest(int shop_id)
@@ -639,10 +639,10 @@ namespace LorvoNor
 
         public static void SendShopRefreshRequest(int shop_id)
         {
-            PBShopRefreshRequest obj2 = new PBShopRefreshRequest {
+            PBShopRefreshRequest request = new PBShopRefreshRequest {
                 shop_id = shop_id
             };
-            SendToServer<PBShopRefreshRequest>(EDalrotecMessageId.MSG_ShopRefresh_Request, obj2);
+            SendToServer<PBShopRefreshRequest>(EDalrotecMessageId.MSG_ShopRefresh_Request, request);
         }
 
         public static void SendStartBotTrade()
