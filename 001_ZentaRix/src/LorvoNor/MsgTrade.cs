@@ -540,8 +540,7 @@ namespace LorvoNor
             // A negative goodsId becomes a large uint through the cast.
             request.goods_id = (uint) goodsId;
             request.quantity = quantity;
-            PBMallGoodsBuyRequest p = request;
-            SendToServer<PBMallGoodsBuyRequest>(EDalrotecMessageId.MSG_MallGoodsBuy_Request, p);
+            SendToServer<PBMallGoodsBuyRequest>(EDalrotecMessageId.MSG_MallGoodsBuy_Request, request);
         }
 
         public static void SendMallInfoRequest(int shop_id)
