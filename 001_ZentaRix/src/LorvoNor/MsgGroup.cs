@@ -180,9 +180,9 @@ namespace LorvoNor
             List<uint> openSkill = new List<uint>();
             for (int i = 0; i < opSkillListCount; i++)
             {
-                uint tempData = 0;
-                impluse.Serial(ref tempData);
-                openSkill.Add(tempData);
+                uint skillId = 0;
+                impluse.Serial(ref skillId);
+                openSkill.Add(skillId);
             }
             if(mOnReciveIUOpenSkills!=null)
             {
@@ -227,9 +227,9 @@ namespace LorvoNor
             List<uint> openSkill = new List<uint>();
             for (int i = 0; i < skillOpenCount; i++)
             {
-                uint tempData = 0;
-                impluse.Serial(ref tempData);
-                openSkill.Add(tempData);
+                uint skillId = 0;
+                impluse.Serial(ref skillId);
+                openSkill.Add(skillId);
             }
 
             // The learned count is only read after every opened id. It cannot be moved ahead of
@@ -239,9 +239,9 @@ namespace LorvoNor
             List<uint> learnSkill = new List<uint>();
             for (int i = 0; i < skillLearnCount; i++)
             {
-                uint tempData = 0;
-                impluse.Serial(ref tempData);
-                learnSkill.Add(tempData);
+                uint skillId = 0;
+                impluse.Serial(ref skillId);
+                learnSkill.Add(skillId);
             }
 
             if(mOnReciveIUSkills!=null)
@@ -438,11 +438,11 @@ namespace LorvoNor
                     break;
                 case 33:
                     MsgPanelManager.GetInstance().msgType = Common.TMsgType.MsgString;
-                    string tip4 = GalsaTix.StringManagerParser.instance().GetStaticStringVal("need_more_capital");
+                    string capitalTip = GalsaTix.StringManagerParser.instance().GetStaticStringVal("need_more_capital");
                     // The localized text takes the server's param as {0}. For example, a param of
                     // 500 is shown as the capital still needed.
-                    tip4 = string.Format(tip4, param);
-                    MsgPanelManager.GetInstance().msgText = tip4;
+                    capitalTip = string.Format(capitalTip, param);
+                    MsgPanelManager.GetInstance().msgText = capitalTip;
                     GameUIManager.instance.ShowWindow("bulletin_board_panel", true);
                     break;
                 case 34:
@@ -499,8 +499,8 @@ namespace LorvoNor
                     break;
                 case 49:
                     MsgPanelManager.GetInstance().msgType = Common.TMsgType.MsgString;
-                    string tip2 = GalsaTix.StringManagerParser.instance().GetStaticStringVal("need_more_per_contribute");
-                    MsgPanelManager.GetInstance().msgText = string.Format(tip2, param);
+                    string contributionTip = GalsaTix.StringManagerParser.instance().GetStaticStringVal("need_more_per_contribute");
+                    MsgPanelManager.GetInstance().msgText = string.Format(contributionTip, param);
                     GameUIManager.instance.ShowWindow("bulletin_board_panel", true);
                     break;
 
@@ -678,8 +678,8 @@ namespace LorvoNor
         {
             try
             {
-                uint result = 0;
-                impluse.Serial(ref result);
+                uint groupCount = 0;
+                impluse.Serial(ref groupCount);
 
                 // The application count is rebuilt from the list itself. It counts only the
                 // entries whose hadAppliedFor is exactly 1. For example, three entries with flags
@@ -688,7 +688,7 @@ namespace LorvoNor
                 GroupManager.GetInstance().mGroupList.Clear();
                 // A parse error inside the try is swallowed. The list then keeps the entries read
                 // before the error, and the count matches those entries.
-                for (long i = 0; i < result; i++)
+                for (long i = 0; i < groupCount; i++)
                 {
                     MyGroupInfo myGroupInfo = new MyGroupInfo();
                     myGroupInfo.SerialInfo(ref impluse);
@@ -722,12 +722,12 @@ namespace LorvoNor
         {
             try
             {
-                uint result = 0;
-                impluse.Serial(ref result);
+                uint memberCount = 0;
+                impluse.Serial(ref memberCount);
                 // The list is cleared before the read. If parsing fails midway, it holds only the
                 // members read so far.
                 GroupManager.GetInstance().mAllMemberList.Clear();
-                for (long i = 0; i < result; i++)
+                for (long i = 0; i < memberCount; i++)
                 {
                     MemberInfo member = new MemberInfo();
                     member.SerialInfo(ref impluse);
