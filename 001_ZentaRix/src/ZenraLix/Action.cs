@@ -88,17 +88,17 @@ namespace ZenraLix
             // follows.
             if ( action.Code < 4 ) // Position or generic
             {
-                bool b = true;
-                uint c = action.Code;
-                message.Serial(ref b);
-                message.SerialAndLog(ref c, 2);
+                bool shortCode = true;
+                uint code = action.Code;
+                message.Serial(ref shortCode);
+                message.SerialAndLog(ref code, 2);
             }
             else // Sint64 various size
             {
-                bool b = false;
-                byte c = action.Code;
-                message.Serial(ref b);
-                message.Serial(ref c);
+                bool shortCode = false;
+                byte code = action.Code;
+                message.Serial(ref shortCode);
+                message.Serial(ref code);
             }
 
             action.Pack(ref message);

@@ -328,17 +328,17 @@ namespace ZenraLix
             try
             {
                 msg.FixMsg();
-                byte[] array = msg.Buffer();
+                byte[] buffer = msg.Buffer();
 
                 int length = (int)msg.Length() + 4;
-                int num = 0;
-                int num2;
+                int totalSent = 0;
+                int sent;
                 do
                 {
-                    num2 = this._Socket.Send(array, num, length - num, SocketFlags.None);
-                    num += num2;
+                    sent = this._Socket.Send(buffer, totalSent, length - totalSent, SocketFlags.None);
+                    totalSent += sent;
                 }
-                while (num < length);
+                while (totalSent < length);
 
                 _TotalSendLength += length + 40;//40是sockect的header
             }
