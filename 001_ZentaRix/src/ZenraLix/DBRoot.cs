@@ -238,19 +238,16 @@ namespace ZenraLix
         public long GetChildLeaf(long parentId, long childIndex)
         {
 
-            long id = GetChildNodeId(parentId, childIndex);
-            return id;
+            return GetChildNodeId(parentId, childIndex);
         }
         public long GetChildBranch(long parentId, long childIndex)
         {
 
-            long id = GetChildNodeId(parentId, childIndex);
-            return id;
+            return GetChildNodeId(parentId, childIndex);
         }
         public long GetServerDBBranch(string branchName)
         {
-            long id = GetNodeBranch(branchName);
-            return id;
+            return GetNodeBranch(branchName);
         }
         QuickList<string> Names;
 
@@ -265,20 +262,17 @@ namespace ZenraLix
                 return 0;
             }
             string n = leafName.Substring(1);
-            long ret = FindLeaf(parentID, n);
-            return ret;
+            return FindLeaf(parentID, n);
         }
 
         public long FindLeaf(long parentID, string leafName)
         {
             int index = GetNameIndex(leafName);
-            long ret = GetChildByName(parentID, index);
-            return ret;
+            return GetChildByName(parentID, index);
         }
         public long FindLeaf(long parentID, int nameIndex)
         {
-            long ret = GetChildByName(parentID, nameIndex);
-            return ret;
+            return GetChildByName(parentID, nameIndex);
         }
 
 
@@ -415,8 +409,7 @@ namespace ZenraLix
 
         public long GetOldValue64(long nodeID)
         {
-            long prop = GetOldProperty(nodeID);
-            return prop;
+            return GetOldProperty(nodeID);
         }
 
         public int GetOldValue32(long nodeID)

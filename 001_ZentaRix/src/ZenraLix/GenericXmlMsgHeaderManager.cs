@@ -236,7 +236,6 @@ namespace ZenraLix
 
 			public string           selectNodeName(uint index)
 			{
-				string result;
 				CMessageNode ret = this;
 
 				if (index >= ret.m_Nodes.Count)
@@ -244,8 +243,7 @@ namespace ZenraLix
 					return null;
 				}
 
-				result = ret.m_Nodes[(int)index].m_Name;
-				return result;
+				return ret.m_Nodes[(int)index].m_Name;
 			}
 		};
 
