@@ -1715,16 +1715,16 @@ namespace LorvoNor
             if (msg == null || msg.player_wildbossdmg_list == null)
                 return;
             List<WildBossData> list = new List<WildBossData>();
-            WildBossData temp = null;
+            WildBossData bossDamage = null;
             for (int i = 0; i < msg.player_wildbossdmg_list.Count; i++)
             {
                 if (msg.player_wildbossdmg_list[i] == null)
                     continue;
-                temp = new WildBossData();
-                temp.playerName = msg.player_wildbossdmg_list[i].name;
-                temp.playerDamage = msg.player_wildbossdmg_list[i].damage;
-                temp.playerHurt = msg.player_wildbossdmg_list[i].dmg_percent;
-                list.Add(temp);
+                bossDamage = new WildBossData();
+                bossDamage.playerName = msg.player_wildbossdmg_list[i].name;
+                bossDamage.playerDamage = msg.player_wildbossdmg_list[i].damage;
+                bossDamage.playerHurt = msg.player_wildbossdmg_list[i].dmg_percent;
+                list.Add(bossDamage);
             }
             ClientEvent cb = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEWildBossListChange);
             if (cb != null)
@@ -1739,15 +1739,15 @@ namespace LorvoNor
 
             if (msg == null)
                 return;
-            WildBossData temp = new WildBossData();
+            WildBossData bossDamage = new WildBossData();
             // player_dmg is read without a null check.
-            temp.playerName = msg.player_dmg.name;
-            temp.playerDamage = msg.player_dmg.damage;
-            temp.playerHurt = msg.player_dmg.dmg_percent;
+            bossDamage.playerName = msg.player_dmg.name;
+            bossDamage.playerDamage = msg.player_dmg.damage;
+            bossDamage.playerHurt = msg.player_dmg.dmg_percent;
             ClientEvent cb = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEWildBossPlayerDamageChange);
             if (cb != null)
             {
-                cb.AddParameter(temp);
+                cb.AddParameter(bossDamage);
             }
         }
 
@@ -1825,18 +1825,18 @@ namespace LorvoNor
                 Singleton<MessageCodeMgr>.GetInstance().ShowMessage("WILD_BOSS_DEATH");
                 return;
             }
-            List<PBIsSearchingWildBoss> temp = msg.is_searching_list;
+            List<PBIsSearchingWildBoss> searchingList = msg.is_searching_list;
 
             // The death list is cleared and rebuilt from scratch, so bosses the server leaves out
             // disappear.
             Singleton<ActivityManager>.GetInstance().m_WildBossDeath.Clear();
-            for (int i = 0; i < temp.Count; i++)
+            for (int i = 0; i < searchingList.Count; i++)
             {
-                if (temp[i] == null)
+                if (searchingList[i] == null)
                     continue;
                 WildBossDeath death = new WildBossDeath();
-                death.m_BossIsFind = temp[i].is_searching;
-                death.m_BossSheetId = temp[i].sheet_id;
+                death.m_BossIsFind = searchingList[i].is_searching;
+                death.m_BossSheetId = searchingList[i].sheet_id;
                 Singleton<ActivityManager>.GetInstance().m_WildBossDeath.Add(death);
             }
             Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GEActiveStateChange);
@@ -1892,17 +1892,17 @@ namespace LorvoNor
                 return;
             }
 
-            DungeonManager.starInfo tmpInfo = new DungeonManager.starInfo();
-            tmpInfo.starIndex = pb.star_idx;
-            tmpInfo.starVal = pb.star_count;
-            tmpInfo.starType = pb.star_state;
-            tmpInfo.starPercent = pb.star_percent;
-            tmpInfo.startick = pb.star_tick;
+            DungeonManager.starInfo starRating = new DungeonManager.starInfo();
+            starRating.starIndex = pb.star_idx;
+            starRating.starVal = pb.star_count;
+            starRating.starType = pb.star_state;
+            starRating.starPercent = pb.star_percent;
+            starRating.startick = pb.star_tick;
 
             ClientEvent cb = Singleton<ClientEventManager>.GetInstance().AddEvent(GameEventID.GERefreshDungeonStar);
             if (cb != null)
             {
-                cb.AddParameter(tmpInfo);
+                cb.AddParameter(starRating);
             }
         }
         #endregion
