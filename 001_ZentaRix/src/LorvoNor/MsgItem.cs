@@ -867,11 +867,11 @@ namespace LorvoNor
 
         public static void OnItemEchInfoResponse(ref BitMemStream msg)
         {
-            PBMsgEchInfoResponse respons = msg.ReadPB<PBMsgEchInfoResponse>();
+            PBMsgEchInfoResponse response = msg.ReadPB<PBMsgEchInfoResponse>();
             ClientEvent pItemEchInfoResponse = ClientEventManager.Instance.AddEvent(Common.GameEventID.enGEItemEchInfoRet);
             if (pItemEchInfoResponse != null)
             {
-                pItemEchInfoResponse.AddParameter(respons);
+                pItemEchInfoResponse.AddParameter(response);
             }
         }
 
@@ -910,12 +910,12 @@ namespace LorvoNor
 
         public static void OnItemEchResponse(ref BitMemStream msg)
         {
-            PBMsgEchResponse respons = msg.ReadPB<PBMsgEchResponse>();
+            PBMsgEchResponse response = msg.ReadPB<PBMsgEchResponse>();
 
             ClientEvent pItemEchResponse = ClientEventManager.Instance.AddEvent(Common.GameEventID.enGEItemEchRet);
             if (pItemEchResponse != null)
             {
-                pItemEchResponse.AddParameter(respons);
+                pItemEchResponse.AddParameter(response);
             }
         }
 
@@ -1180,9 +1180,9 @@ namespace LorvoNor
 
         public static void OnGiftItemOpen(ref BitMemStream msg)
         {
-            PBMsgOpenGiftNotice add = msg.ReadPB<PBMsgOpenGiftNotice>();
+            PBMsgOpenGiftNotice giftNotice = msg.ReadPB<PBMsgOpenGiftNotice>();
             // The gift notice opens a selection panel rather than updating inventory directly.
-            PlayerInvManager.Instance.OpenGiftInfoSelectPanel(add);
+            PlayerInvManager.Instance.OpenGiftInfoSelectPanel(giftNotice);
         }
 
         public static void OnItemRemove(ref BitMemStream msg)
