@@ -141,7 +141,7 @@ namespace ZenraLix
                 msgin.Serial(ref currentNode.a().BranchHasPayload);
 				if (currentNode.a().BranchHasPayload)
 				{
-					ActionPosition positionAction = (ActionPosition)ActionFactory.Create(slot, 0);
+					ActionPosition positionAction = (ActionPosition)ActionFactory.Create(slot, ActionPosition.ACTION_POSITION_CODE);
 					positionAction.Unpack(ref msgin);
 
 					_PropertyDecoder.Receive(_CurrentReceivedNumber, positionAction);
@@ -201,7 +201,7 @@ namespace ZenraLix
             
             if (propIndex == 6) // entity_name
             {
-                ActionString nameAction = (ActionString)ActionFactory.Create(slot, 6);
+                ActionString nameAction = (ActionString)ActionFactory.Create(slot, ActionString.ACTION_NAME_STRING);
 				nameAction.Unpack(ref msgin);						
                 mTempChange.Reset(slot, 6,TVPNodeClient.SlotContext.Timestamp, nameAction.GetValue());
 				_Changes.Enqueue(mTempChange);

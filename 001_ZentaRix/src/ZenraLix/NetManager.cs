@@ -363,7 +363,7 @@ public class NetManager : ThreadReviceConnection
 		}
         // Only action code 1 is cast to ActionGeneric and executed. Any other unpacked action is
         // dropped.
-        if (action.Code != 1)
+        if (action.Code != ActionGeneric.ACTION_GENERIC_CODE)
         {
             return;
         }
