@@ -257,8 +257,13 @@ public class Jobs_Guild2_Tests
             GameUIPanelBase members = Management("it5", "guild_members_control_panel", "CGuildMembersControlPanel");
             Transform rows = members.transform.Find(Rows);
             Assert.True(TestSupport.StepUntil(() => Jobs_Social_Tests.Shown(rows, "NameLabel").Length == 2));
-            Assert.Equal(new[] { "Ann", "Bo" }, Jobs_Social_Tests.Shown(rows, "NameLabel"));
-            TestSupport.Click(rows.Find("it2").gameObject, "cb");
+            // The list reuses its freed rows in the order they were freed, so after an earlier
+            // fill of the same window it2 may hold the first member: the list's slots give the
+            // order shown.
+            ExUIListViewTest list = rows.GetComponent<ExUIListViewTest>();
+            Func<int, Transform> slot = i => list.GetElmBySlot(i).GetMObj().transform;
+            Assert.Equal(new[] { "Ann", "Bo" }, new[] { slot(0), slot(1) }.Select(r => r.Find("NameLabel").GetComponent<UILabel>().text));
+            TestSupport.Click(slot(1).gameObject, "cb");
             TestSupport.Click(members.gameObject, "Anchor/Window/Btn1");
             Assert.Equal("MSG_GuildKickout_Request 1=42", TestSupport.Request(EDalrotecMessageId.MSG_GuildKickout_Request));
             SocialWorld.Answer(EDalrotecMessageId.MSG_GuildKickout_Response, null);
