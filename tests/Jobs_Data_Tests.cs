@@ -29,7 +29,7 @@ public class Jobs_Data_Tests
             Assert.Equal("AddOtherPet", Text(list, "3/tip"));
             Assert.Equal("AddUpperlimit", Text(list, "4/tip"));
 
-            Jobs_Guild2_Tests.Confirmed(PetsWorld.Train().transform, "Anchor/zizhi/P1/btn3");
+            Jobs_Guild_Tests.Confirmed(PetsWorld.Train().transform, "Anchor/zizhi/P1/btn3");
             Assert.Equal("MSG_PetContainer_Request 1=90", TestSupport.Request(EDalrotecMessageId.MSG_PetContainer_Request));
             TestSupport.Deliver(EDalrotecMessageId.MSG_PetContainer_Response, new PBPetContainerResponse { ret_code = 1 });
         }
@@ -134,9 +134,9 @@ public class Jobs_Data_Tests
     [Fact]
     public void TheGuildActivityTabListsTheGuildBossAndOpensIt()
     {
-        Jobs_Guild2_Tests.Leader(1, guild =>
+        Jobs_Guild_Tests.Leader(1, guild =>
         {
-            Jobs_Guild2_Tests.Details();
+            Jobs_Guild_Tests.Details();
             TestSupport.Click(GameUIManager.instance.GetWindow("guild_background_panel").gameObject, "rAnchor/Tab2");
             TestSupport.Request(EDalrotecMessageId.MSG_GuildBossStatus_Request);
             PBMsgGuildBossStatusResponse status = new PBMsgGuildBossStatusResponse();
@@ -171,7 +171,7 @@ public class Jobs_Data_Tests
     public void APaidRewardCardAsksItsPrice()
     {
         TestSupport.EnterWorld();
-        Jobs_Dungeons2_Tests.Running(true);
+        Jobs_DungeonsAndArenas_Tests.Running(true);
         TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = 50 });
         try
         {
@@ -207,8 +207,8 @@ public class Jobs_Data_Tests
             Jobs_Gems_Tests.CloseAll("affirm_panel");
             TestSupport.Deliver(EDalrotecMessageId.MSG_UpdateCharMoney_Notice, new PBMsgUpdateCharMoneyNotice { unbound_yuanbao = 0 });
             TestSupport.Close("battle_summary_panel");
-            Jobs_Dungeons2_Tests.Running(false);
-            Jobs_Dungeons2_Tests.BackOnTheStartMap();
+            Jobs_DungeonsAndArenas_Tests.Running(false);
+            Jobs_DungeonsAndArenas_Tests.BackOnTheStartMap();
         }
     }
 }

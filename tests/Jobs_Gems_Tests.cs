@@ -147,7 +147,7 @@ public class Jobs_Gems_Tests
             Assert.Equal(2u, places.Find("0/it").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
             Assert.False(places.Find("0/tip").gameObject.activeSelf);
 
-            Jobs_Guild2_Tests.Confirmed(places, "0/b_buy_M");
+            Jobs_Guild_Tests.Confirmed(places, "0/b_buy_M");
             Assert.Equal("MSG_Consign_Down_Request 1=9", TestSupport.Request(EDalrotecMessageId.MSG_Consign_Down_Request));
             TestSupport.Deliver(EDalrotecMessageId.MSG_Consign_Down_Response, new PBMsgConsignDownResponse { ret_code = 1 });
             Assert.Equal("", places.Find("0/price").GetComponent<UILabel>().text);
@@ -228,7 +228,7 @@ public class Jobs_Gems_Tests
             Assert.Equal("3", place.text);
             // Its break-down gives the two fire items of its sheet's list (bell.item_list).
             Assert.Equal("2", rewards.text);
-            Jobs_Guild2_Tests.Confirmed(collect.transform, "Anchor/Collect/p1/Btn0");
+            Jobs_Guild_Tests.Confirmed(collect.transform, "Anchor/Collect/p1/Btn0");
             Assert.Equal("MSG_MagicWeaponDecompose_Request 1=7002", TestSupport.Request(EDalrotecMessageId.MSG_MagicWeaponDecompose_Request));
 
             ServerDatabase.Send(("MAGIC_WEAPON:1:ID", 0), ("MAGIC_WEAPON:1:SHEET", 0), ("MAGIC_WEAPON:1:LEVEL", 0));

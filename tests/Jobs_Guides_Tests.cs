@@ -202,7 +202,7 @@ public class Jobs_Guides_Tests
                 user.Selection = 255;
             }
 
-            Jobs_Guild2_Tests.Confirmed(GameUIManager.instance.GetWindow("battle_interface_panel").transform, "menu_panel/MAnchor/Window/Btn1");
+            Jobs_Guild_Tests.Confirmed(GameUIManager.instance.GetWindow("battle_interface_panel").transform, "menu_panel/MAnchor/Window/Btn1");
             server.WaitFor("DUNGN:LEAVE");
         });
     }

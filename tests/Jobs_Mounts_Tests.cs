@@ -103,7 +103,7 @@ public class Jobs_Mounts_Tests
 
             // Raised with 10 lingqi held, confirmed: ball 0 of the sword in bag slot 0 is asked.
             Jobs_Equip_Tests.Lingqi(10);
-            Jobs_Guild2_Tests.Confirmed(high.transform, "Anchor/up");
+            Jobs_Guild_Tests.Confirmed(high.transform, "Anchor/up");
             Assert.Equal("MSG_Vita_Request 1={1=2}", TestSupport.Request(EDalrotecMessageId.MSG_Vita_Request));
 
             // The server raises it to quality 2, worth 4%: the window shows the sword's new bonus.
@@ -261,7 +261,7 @@ public class Jobs_Mounts_Tests
             Assert.Equal(3502u, page.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
 
             // Classed up, confirmed: mount slot 1's class-up is asked (ZigZag 2).
-            Jobs_Guild2_Tests.Confirmed(page, "Btn2");
+            Jobs_Guild_Tests.Confirmed(page, "Btn2");
             Assert.Equal("MSG_MountClassUp_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_MountClassUp_Request));
 
             // The server makes it the class-1 horse (sheet 3500), the top class: no material is
@@ -308,7 +308,7 @@ public class Jobs_Mounts_Tests
             Assert.True(looks.Find("mount_info1/days/cb0").GetComponent<ExUICheckbox>().isChecked);
 
             // Bought, confirmed: mount slot 1's look 1 for seven days (0) is asked.
-            Jobs_Guild2_Tests.Confirmed(looks, "mount_info1/Btn0");
+            Jobs_Guild_Tests.Confirmed(looks, "mount_info1/Btn0");
             Assert.Equal("MSG_MountBuyFashion_Request 1=1 2=1", TestSupport.Request(EDalrotecMessageId.MSG_MountBuyFashion_Request));
 
             // The server gives it: the look is marked as had.
@@ -444,7 +444,7 @@ public class Jobs_Mounts_Tests
 
             // One draw, its price confirmed (the consume table's lingqi; the lottery config names
             // none), is asked (not the ten: is_ten left out).
-            Jobs_Guild2_Tests.Confirmed(page, "fuwen2/p3/b_one");
+            Jobs_Guild_Tests.Confirmed(page, "fuwen2/p3/b_one");
             Assert.Equal("MSG_RuneLottery_Request", TestSupport.Request(EDalrotecMessageId.MSG_RuneLottery_Request));
 
             // The server draws a fire rune: the drawn list shows it.

@@ -169,7 +169,7 @@ public class Jobs_Pets_Tests
             Assert.Equal("100", PetsWorld.Text(back, "Anchor/huantong/l1"));
             Assert.Equal("Baby", PetsWorld.Text(back, "Anchor/huantong/l2"));
 
-            Jobs_Guild2_Tests.Confirmed(back.transform, "Anchor/huantong/btn1");
+            Jobs_Guild_Tests.Confirmed(back.transform, "Anchor/huantong/btn1");
             Assert.Equal("MSG_PetRenascence_Request 1=74", TestSupport.Request(EDalrotecMessageId.MSG_PetRenascence_Request));
 
             // The answer, and the server's new aptitudes (modify_type 32).

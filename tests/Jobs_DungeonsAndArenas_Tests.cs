@@ -9,7 +9,7 @@ using ZentaRix;
 // server's notice or the user's press opens the window, its request is seen at the stand-in server and
 // the answer drawn.
 [Collection("Engine")]
-public class Jobs_Dungeons2_Tests
+public class Jobs_DungeonsAndArenas_Tests
 {
     static string Text(Component panel, string path)
     {

@@ -10,7 +10,7 @@ using ZentaRix;
 // skill button and the server's tavern notice; each request seen at the stand-in server, its answer
 // sent back through NetManager and drawn in the window.
 [Collection("Engine")]
-public class Jobs_Guild2_Tests
+public class Jobs_Guild_Tests
 {
     const string Rows = "Anchor/Window/List/sv/ExUIGrid/ExUIDragPanelContents/lv1";
 

@@ -7,7 +7,7 @@ using ZentaRix;
 // The shop, mount, rune and equipment jobs from the main game state, with the helpers of TestSupport
 // and Jobs_Items_Tests (ItemsWorld); each test closes the windows it opened.
 [Collection("Engine")]
-public class Jobs_Items2_Tests
+public class Jobs_ShopAndMounts_Tests
 {
     static readonly string[] Panels = { "buy_panel", "store_panel", "mount_panel" };
 
