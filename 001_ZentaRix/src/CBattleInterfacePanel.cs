@@ -175,27 +175,27 @@ public class CBattleInterfacePanel : GameUIPanelBase
         GameObject child = ObjectCommon.GetChild(base.gameObject, "head_panel", false);
         if (child != null)
         {
-            GameObject gameObject = ObjectCommon.GetChild(child, "HAnchor/Window", false);
-            if (gameObject != null)
+            GameObject headWindow = ObjectCommon.GetChild(child, "HAnchor/Window", false);
+            if (headWindow != null)
             {
-                this.m_HeadGo = gameObject;
-                this.m_HeadBtn = ObjectCommon.GetChildExUIButton(gameObject, "b1");
+                this.m_HeadGo = headWindow;
+                this.m_HeadBtn = ObjectCommon.GetChildExUIButton(headWindow, "b1");
                 if (this.m_HeadBtn != null)
                 {
                 }
-                this.m_HeadBuffBtn = ObjectCommon.GetChildUIButton(gameObject, "buffBtn");
+                this.m_HeadBuffBtn = ObjectCommon.GetChildUIButton(headWindow, "buffBtn");
                 if (this.m_HeadBuffBtn != null)
                 {
                     NGUITools.SetActive(this.m_HeadBuffBtn.gameObject, false);
                 }
-                this.m_HeadIconSp = ObjectCommon.GetChildUISlicedSprite(gameObject, "head");
+                this.m_HeadIconSp = ObjectCommon.GetChildUISlicedSprite(headWindow, "head");
                 this.m_SpriteIconBase.SetSprite(this.m_HeadIconSp);
-                this.m_HeadLevelLabel = ObjectCommon.GetChildUILabel(gameObject, "l3");
+                this.m_HeadLevelLabel = ObjectCommon.GetChildUILabel(headWindow, "l3");
                 if (this.m_HeadLevelLabel != null)
                 {
                     this.m_HeadLevelLabel.text = string.Empty;
                 }
-                this.m_PetGo = ObjectCommon.GetChild(gameObject, "Pet", false);
+                this.m_PetGo = ObjectCommon.GetChild(headWindow, "Pet", false);
                 if (this.m_PetGo != null)
                 {
                     // The pet-dead particle is searched for from the panel root, not from under
@@ -216,17 +216,17 @@ public class CBattleInterfacePanel : GameUIPanelBase
                     }
                     this.mPetEffect = ObjectCommon.GetChildComponent<UIDynamicEffect>(this.m_PetGo, "effect");
                 }
-                this.m_VipGo = ObjectCommon.GetChild(gameObject, "b_vip", false);
+                this.m_VipGo = ObjectCommon.GetChild(headWindow, "b_vip", false);
                 if (this.m_VipGo != null)
                 {
                     this.m_VipGo.SetActive(false);
                 }
-                ExUIButton exUIButton = ObjectCommon.GetChildExUIButton(gameObject, "Btn0");
+                ExUIButton exUIButton = ObjectCommon.GetChildExUIButton(headWindow, "Btn0");
                 if (exUIButton != null)
                 {
                     exUIButton.gameObject.SetActive(false);
                 }
-                                                this.m_BattleModeBtn = ObjectCommon.GetChildUIButton(gameObject, "battle_mode");
+                                                this.m_BattleModeBtn = ObjectCommon.GetChildUIButton(headWindow, "battle_mode");
                                                 if (this.m_BattleModeBtn != null)
                                                 {
                                                     EventDelegate.Set(this.m_BattleModeBtn.onClick, new EventDelegate.Callback(this.OnClickBattleModeBtn));
@@ -234,12 +234,12 @@ public class CBattleInterfacePanel : GameUIPanelBase
                                                     this.m_BattleImg = ObjectCommon.GetChildUISprite(this.m_BattleModeBtn.gameObject, "img");
                                                 }
                                             }
-            GameObject gameObject2 = ObjectCommon.GetChild(child, "EAnchor/Window", false);
-            if (gameObject2 != null)
+            GameObject expWindow = ObjectCommon.GetChild(child, "EAnchor/Window", false);
+            if (expWindow != null)
             {
-                this.m_ExpGo = gameObject2;
-                this.AddTweenPos(gameObject2);
-                this.m_PlayerExpSlider = ObjectCommon.GetChildComponent<UISlider>(gameObject2, "Exp");
+                this.m_ExpGo = expWindow;
+                this.AddTweenPos(expWindow);
+                this.m_PlayerExpSlider = ObjectCommon.GetChildComponent<UISlider>(expWindow, "Exp");
                 if (this.m_PlayerExpSlider != null)
                 {
                     this.m_BackgroudSp = ObjectCommon.GetChildUISprite(this.m_PlayerExpSlider.gameObject, "Background");
@@ -249,48 +249,48 @@ public class CBattleInterfacePanel : GameUIPanelBase
                     }
                     this.m_ExpPos = this.m_PlayerExpSlider.gameObject.transform.localPosition;
                 }
-                this.m_ExpLabel = ObjectCommon.GetChildUILabel(gameObject2, "Label");
-                this.m_LineGo = ObjectCommon.GetChild(gameObject2, "Line", false);
+                this.m_ExpLabel = ObjectCommon.GetChildUILabel(expWindow, "Label");
+                this.m_LineGo = ObjectCommon.GetChild(expWindow, "Line", false);
                 NGUITools.SetActive(this.m_LineGo, false);
             }
-            GameObject gameObject3 = ObjectCommon.GetChild(child, "ToprightAnchor/normal", false);
-            if (gameObject3 != null)
+            GameObject targetGo = ObjectCommon.GetChild(child, "ToprightAnchor/normal", false);
+            if (targetGo != null)
             {
-                this.m_SmallMonsterGo = gameObject3;
+                this.m_SmallMonsterGo = targetGo;
                 this.m_NormalTargetUIInfo = new CBattleInterfacePanel.CTargetInfoUI();
-                this.m_NormalTargetUIInfo.Init(gameObject3);
+                this.m_NormalTargetUIInfo.Init(targetGo);
                 this.m_NormalTargetUIInfo.SetShowFlag(false);
-                ExUIButton exUIButton2 = ObjectCommon.GetChildExUIButton(gameObject3, "window/button");
-                if (exUIButton2 != null)
+                ExUIButton headInfoButton = ObjectCommon.GetChildExUIButton(targetGo, "window/button");
+                if (headInfoButton != null)
                 {
-                    exUIButton2.OnButtonClick = new TmUiEvent(this.OnClickHeadInfoBtn);
+                    headInfoButton.OnButtonClick = new TmUiEvent(this.OnClickHeadInfoBtn);
                 }
             }
-            gameObject3 = ObjectCommon.GetChild(child, "CAnchor/boss", false);
-            if (gameObject3 != null)
+            targetGo = ObjectCommon.GetChild(child, "CAnchor/boss", false);
+            if (targetGo != null)
             {
-                this.m_BossGo = gameObject3;
+                this.m_BossGo = targetGo;
                 this.m_BossTargetUIInfo = new CBattleInterfacePanel.CTargetInfoUI();
-                this.m_BossTargetUIInfo.Init(gameObject3);
+                this.m_BossTargetUIInfo.Init(targetGo);
                 this.m_BossTargetUIInfo.SetShowFlag(false);
             }
-            GameObject gameObject4 = ObjectCommon.GetChild(base.gameObject, "menu_panel", false);
-            if (gameObject4 != null)
+            GameObject menuPanel = ObjectCommon.GetChild(base.gameObject, "menu_panel", false);
+            if (menuPanel != null)
             {
-                GameObject gameObject5 = ObjectCommon.GetChild(gameObject4, "MAnchor/Window", false);
-                if (gameObject5 != null)
+                GameObject mAnchorWindow = ObjectCommon.GetChild(menuPanel, "MAnchor/Window", false);
+                if (mAnchorWindow != null)
                 {
-                    this.m_LeaveBtn = ObjectCommon.GetChildUIButton(gameObject5, "Btn1");
+                    this.m_LeaveBtn = ObjectCommon.GetChildUIButton(mAnchorWindow, "Btn1");
                     if (this.m_LeaveBtn != null)
                     {
                         EventDelegate.Set(this.m_LeaveBtn.onClick, new EventDelegate.Callback(this.OnLeaveClick));
                     }
-                    this.m_HangUpParticle = ObjectCommon.GetChildComponent<UIDynamicEffect>(gameObject5, "Btn0/particle");
+                    this.m_HangUpParticle = ObjectCommon.GetChildComponent<UIDynamicEffect>(mAnchorWindow, "Btn0/particle");
                     if (this.m_HangUpParticle != null)
                     {
                         this.m_HangUpParticle.gameObject.SetActive(false);
                     }
-                    this.m_AutoBattleSetting = ObjectCommon.GetChildUIButton(gameObject5, "Btn2");
+                    this.m_AutoBattleSetting = ObjectCommon.GetChildUIButton(mAnchorWindow, "Btn2");
                     if (this.m_AutoBattleSetting != null)
                     {
                         this.m_AutoBattleSetting.gameObject.SetActive(false);
@@ -299,16 +299,16 @@ public class CBattleInterfacePanel : GameUIPanelBase
                 }
                 // The array always has six slots. Slots whose child is missing stay null.
                 this.mShortcutButtons = new ShorttcutButton[6];
-                GameObject gameObject6 = ObjectCommon.GetChild(gameObject4, "SAnchor/Window", false);
-                if (gameObject6 != null)
+                GameObject sAnchorWindow = ObjectCommon.GetChild(menuPanel, "SAnchor/Window", false);
+                if (sAnchorWindow != null)
                 {
-                    this.AddTweenPos(gameObject6);
-                    GameObject gameObject7 = ObjectCommon.GetChild(gameObject6, "feijian", false);
-                    if (gameObject7 != null)
+                    this.AddTweenPos(sAnchorWindow);
+                    GameObject mountGo = ObjectCommon.GetChild(sAnchorWindow, "feijian", false);
+                    if (mountGo != null)
                     {
-                        this.m_MountBtn = gameObject7.AddComponent<MountBtnUI>();
+                        this.m_MountBtn = mountGo.AddComponent<MountBtnUI>();
                     }
-                    this.m_MallBtn = ObjectCommon.GetChildUIButton(gameObject6, "mail");
+                    this.m_MallBtn = ObjectCommon.GetChildUIButton(sAnchorWindow, "mail");
                     if (this.m_MallBtn != null)
                     {
                         this.m_MallDot = ObjectCommon.GetChildUISprite(this.m_MallBtn.gameObject, "Dot");
@@ -318,18 +318,18 @@ public class CBattleInterfacePanel : GameUIPanelBase
                         }
                         EventDelegate.Set(this.m_MallBtn.onClick, new EventDelegate.Callback(this.OnClickMailBtn));
                     }
-                    this.m_NpcBtn = ObjectCommon.GetChildUIButton(gameObject6, "Btn2");
+                    this.m_NpcBtn = ObjectCommon.GetChildUIButton(sAnchorWindow, "Btn2");
                     if (this.m_NpcBtn != null)
                     {
                         EventDelegate.Set(this.m_NpcBtn.onClick, new EventDelegate.Callback(this.OnClickNpcBtn));
                     }
-                    this.m_TradeBtn = ObjectCommon.GetChildUIButton(gameObject6, "jiaoyi");
+                    this.m_TradeBtn = ObjectCommon.GetChildUIButton(sAnchorWindow, "jiaoyi");
                     if (this.m_TradeBtn != null)
                     {
                         EventDelegate.Set(this.m_TradeBtn.onClick, new EventDelegate.Callback(this.OnTradeClicked));
                     }
-                    this.m_TalkBtnParticle = ObjectCommon.GetChildComponent<UIDynamicEffect>(gameObject6, "Btn2/particle");
-                    this.m_SelectAttackTargetType = ObjectCommon.GetChild(gameObject6, "selectTarget", false);
+                    this.m_TalkBtnParticle = ObjectCommon.GetChildComponent<UIDynamicEffect>(sAnchorWindow, "Btn2/particle");
+                    this.m_SelectAttackTargetType = ObjectCommon.GetChild(sAnchorWindow, "selectTarget", false);
                     this.m_SelectAttackPlayer = ObjectCommon.GetChildComponent<ExUITab>(this.m_SelectAttackTargetType, "tab0");
                     if (this.m_SelectAttackPlayer != null)
                     {
@@ -342,8 +342,8 @@ public class CBattleInterfacePanel : GameUIPanelBase
                     }
                     this.SetTalkBtnEffectShowFlag(false);
                 }
-                GameObject gameObject8 = ObjectCommon.GetChild(gameObject4, "SAnchor/Window/dungeon", false);
-                if (gameObject8 != null)
+                GameObject dungeonGo = ObjectCommon.GetChild(menuPanel, "SAnchor/Window/dungeon", false);
+                if (dungeonGo != null)
                 {
                     for (int i = 0; i < 6; i++)
                     {
@@ -353,34 +353,34 @@ public class CBattleInterfacePanel : GameUIPanelBase
                         // slot table in OnShortcutDBInitFinish must stay lined up with this
                         // naming.
                         this.mSB.AppendFormat("it{0}", i - 1);
-                        GameObject gameObject9 = ObjectCommon.GetChild(gameObject8, this.mSB.ToString(), false);
-                        if (gameObject9 != null)
+                        GameObject slotGo = ObjectCommon.GetChild(dungeonGo, this.mSB.ToString(), false);
+                        if (slotGo != null)
                         {
-                            ShorttcutButton value = gameObject9.AddComponent<ShorttcutButton>();
-                            this.mShortcutButtons[i] = value;
+                            ShorttcutButton shortcutButton = slotGo.AddComponent<ShorttcutButton>();
+                            this.mShortcutButtons[i] = shortcutButton;
                             // Slot 1 is the button that gets SetRunSpring(true). The gamepad up
                             // handler also sends its release to slot 1, so these two must stay in
                             // step.
                             if (i == 1)
                             {
-                                value.SetRunSpring(true);
+                                shortcutButton.SetRunSpring(true);
                             }
                         }
                     }
-                    GameObject gameObject10 = ObjectCommon.GetChild(gameObject8, "medicine", false);
-                    if (gameObject10 != null)
+                    GameObject medicineGo = ObjectCommon.GetChild(dungeonGo, "medicine", false);
+                    if (medicineGo != null)
                     {
-                        ShorttcutButton value2 = gameObject10.AddComponent<ShorttcutButton>();
-                        this.mMedicinalButton = value2;
+                        ShorttcutButton medicineButton = medicineGo.AddComponent<ShorttcutButton>();
+                        this.mMedicinalButton = medicineButton;
                     }
-                    UISlicedSprite componentEx = ObjectCommon.GetChildComponent<UISlicedSprite>(gameObject10, "ss3");
+                    UISlicedSprite componentEx = ObjectCommon.GetChildComponent<UISlicedSprite>(medicineGo, "ss3");
                     if (componentEx != null)
                     {
                         componentEx.onPostFill = new UIWidget.OnPostFillCallback(ExUIRichCommon.ChangeSimpleSpriteToCircle);
                         componentEx.type = UIBasicSprite.Type.Simple;
                     }
                 }
-                this.m_HangUpBtn = ObjectCommon.GetChildUIButton(gameObject4, "Btn0");
+                this.m_HangUpBtn = ObjectCommon.GetChildUIButton(menuPanel, "Btn0");
                 if (this.m_HangUpBtn != null)
                 {
                     EventDelegate.Set(this.m_HangUpBtn.onClick, new EventDelegate.Callback(this.OnHangUpClick));
@@ -396,15 +396,15 @@ public class CBattleInterfacePanel : GameUIPanelBase
                 this.skillWindow.SetActive(false);
                 this.skillAnimation = this.skillWindow.GetComponent<Animation>();
                 this.skillNameSpriteArray = new UISprite[4];
-                UISprite component = ObjectCommon.GetChild(this.skillWindow, "img0", false).GetComponent<UISprite>();
-                UISprite component2 = ObjectCommon.GetChild(this.skillWindow, "img1", false).GetComponent<UISprite>();
-                UISprite component3 = ObjectCommon.GetChild(this.skillWindow, "img2", false).GetComponent<UISprite>();
-                UISprite component4 = ObjectCommon.GetChild(this.skillWindow, "img3", false).GetComponent<UISprite>();
+                UISprite skillNameSprite0 = ObjectCommon.GetChild(this.skillWindow, "img0", false).GetComponent<UISprite>();
+                UISprite skillNameSprite1 = ObjectCommon.GetChild(this.skillWindow, "img1", false).GetComponent<UISprite>();
+                UISprite skillNameSprite2 = ObjectCommon.GetChild(this.skillWindow, "img2", false).GetComponent<UISprite>();
+                UISprite skillNameSprite3 = ObjectCommon.GetChild(this.skillWindow, "img3", false).GetComponent<UISprite>();
                 this.bgSprite = ObjectCommon.GetChild(this.skillWindow, "progressBg/bg", false).GetComponent<UISprite>();
-                this.skillNameSpriteArray[0] = component;
-                this.skillNameSpriteArray[1] = component2;
-                this.skillNameSpriteArray[2] = component3;
-                this.skillNameSpriteArray[3] = component4;
+                this.skillNameSpriteArray[0] = skillNameSprite0;
+                this.skillNameSpriteArray[1] = skillNameSprite1;
+                this.skillNameSpriteArray[2] = skillNameSprite2;
+                this.skillNameSpriteArray[3] = skillNameSprite3;
                 this.skillNameBar = ObjectCommon.GetChild(this.skillWindow, "progressBg", false).GetComponent<UIProgressBar>();
             }
         }
@@ -659,15 +659,15 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        TweenPosition component = go.GetComponent<TweenPosition>();
-        if (component == null)
+        TweenPosition tweenPosition = go.GetComponent<TweenPosition>();
+        if (tweenPosition == null)
         {
             return;
         }
-        this.m_TweenPosList.Add(component);
+        this.m_TweenPosList.Add(tweenPosition);
         TweenPosVec tweenPosVec = new TweenPosVec();
-        tweenPosVec.m_From = component.from;
-        tweenPosVec.m_To = component.to;
+        tweenPosVec.m_From = tweenPosition.from;
+        tweenPosVec.m_To = tweenPosition.to;
         this.m_TweenPosVecList.Add(tweenPosVec);
     }
 
@@ -717,7 +717,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        float num = 0f;
+        float expRatio = 0f;
         if (this.mMaxExp == 0L)
         {
             this.m_PlayerExpSlider.value = 0f;
@@ -727,11 +727,11 @@ public class CBattleInterfacePanel : GameUIPanelBase
             // The integer exp is turned into a 0..1 fraction. For example, 250 of 1000 exp gives
             // 0.25 and a label of "25%". A max of 0 shows an empty bar and "0%" rather than
             // dividing by zero.
-            num = this.mCurExp / (float)this.mMaxExp;
-            this.m_PlayerExpSlider.value = num;
+            expRatio = this.mCurExp / (float)this.mMaxExp;
+            this.m_PlayerExpSlider.value = expRatio;
         }
         // "f0" rounds to whole percent, so 0.996 shows as "100%" while the bar is not yet full.
-        this.m_ExpLabel.text = string.Format("{0}%", (num * 100f).ToString("f0"));
+        this.m_ExpLabel.text = string.Format("{0}%", (expRatio * 100f).ToString("f0"));
     }
 
     private void ExpSliderShow()
@@ -756,22 +756,22 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        GameObject gameObject = null;
+        GameObject lineGo = null;
         for (int i = 0; i < expBreakList.Count; i++)
         {
             if (i >= this.m_LineGoList.Count)
             {
-                gameObject = NGUITools.AddChild(this.m_ExpGo, this.m_LineGo);
-                this.m_LineGoList.Add(gameObject);
+                lineGo = NGUITools.AddChild(this.m_ExpGo, this.m_LineGo);
+                this.m_LineGoList.Add(lineGo);
             }
             else
             {
-                gameObject = this.m_LineGoList[i];
+                lineGo = this.m_LineGoList[i];
             }
-            if (!(gameObject == null))
+            if (!(lineGo == null))
             {
-                gameObject.transform.localPosition = this.CacularLinePos(expBreakList[i]);
-                gameObject.SetActive(true);
+                lineGo.transform.localPosition = this.CacularLinePos(expBreakList[i]);
+                lineGo.SetActive(true);
             }
         }
     }
@@ -932,8 +932,8 @@ public class CBattleInterfacePanel : GameUIPanelBase
         if (clientEvent != null)
         {
             // This opens UI id 6, passed as a string.
-            int num = 6;
-            clientEvent.AddParameter(num.ToString());
+            int windowId = 6;
+            clientEvent.AddParameter(windowId.ToString());
         }
     }
 
@@ -1007,7 +1007,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
         });
         if (this.spriteArray.Length >= 1)
         {
-            string[] array = this.spriteArray[0].Split(new char[]
+            string[] firstAtlasAndSprite = this.spriteArray[0].Split(new char[]
             {
                 '#'
             });
@@ -1022,7 +1022,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
             }
             // If the atlas is not loaded yet, null is returned and OnAtlasLoadComplete does the
             // fill later. When it is already loaded, the sprites are filled straight away.
-            UIAtlas atlasResource = UIResourceManager.instance.GetAtlasResource(array[0], sprite, new WWWLoaderBatch.BatchComplete(this.OnAtlasLoadComplete));
+            UIAtlas atlasResource = UIResourceManager.instance.GetAtlasResource(firstAtlasAndSprite[0], sprite, new WWWLoaderBatch.BatchComplete(this.OnAtlasLoadComplete));
             if (atlasResource != null)
             {
                 for (int i = 0; i < this.spriteArray.Length; i++)
@@ -1037,16 +1037,16 @@ public class CBattleInterfacePanel : GameUIPanelBase
                     {
                         continue;
                     }
-                    string[] array2 = this.spriteArray[i].Split(new char[]
+                    string[] atlasAndSprite = this.spriteArray[i].Split(new char[]
                     {
                         '#'
                     });
-                    if (array2 == null || array2.Length < 2)
+                    if (atlasAndSprite == null || atlasAndSprite.Length < 2)
                     {
                         continue;
                     }
                     this.skillNameSpriteArray[i].atlas = atlasResource;
-                    this.skillNameSpriteArray[i].spriteName = array2[1];
+                    this.skillNameSpriteArray[i].spriteName = atlasAndSprite[1];
                 }
                 if (this.bgSprite == null || this.skillWindow == null || this.skillAnimation == null)
                 {
@@ -1078,18 +1078,18 @@ public class CBattleInterfacePanel : GameUIPanelBase
             }
             if (this.spriteArray[i] != null)
             {
-                string[] array = this.spriteArray[i].Split(new char[]
+                string[] atlasAndSprite = this.spriteArray[i].Split(new char[]
                 {
                     '#'
                 });
-                if (array != null && array.Length > 1)
+                if (atlasAndSprite != null && atlasAndSprite.Length > 1)
                 {
                     UISprite uISprite = this.skillNameSpriteArray[i];
-                    UIAtlas atlasResource = UIResourceManager.instance.GetAtlasResource(array[0], uISprite, null);
+                    UIAtlas atlasResource = UIResourceManager.instance.GetAtlasResource(atlasAndSprite[0], uISprite, null);
                     if (atlasResource != null)
                     {
                         uISprite.atlas = atlasResource;
-                        uISprite.spriteName = array[1];
+                        uISprite.spriteName = atlasAndSprite[1];
                         uIAtlas = atlasResource;
                     }
                 }
@@ -1139,9 +1139,9 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        bool flag = false;
-        eve.GetParameterBool(ref flag, 0);
-        bool isShow = !flag;
+        bool isHidden = false;
+        eve.GetParameterBool(ref isHidden, 0);
+        bool isShow = !isHidden;
         this.OnInterfaceShowChange(isShow);
     }
 
@@ -1151,9 +1151,9 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        bool flag = false;
-        eve.GetParameterBool(ref flag, 0);
-        this.ShowBloodSlider(flag);
+        bool isShow = false;
+        eve.GetParameterBool(ref isShow, 0);
+        this.ShowBloodSlider(isShow);
     }
 
     /// <summary>
@@ -1236,14 +1236,14 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        bool flag = false;
+        bool isShow = false;
         uint datasetID = 0u;
-        eve.GetParameterBool(ref flag, 0);
+        eve.GetParameterBool(ref isShow, 0);
         if (eve.GetParametersCout() > 1)
         {
             eve.GetParameterUInt32(ref datasetID, 1);
         }
-        this.SetTargetInfoShowFlag(flag, datasetID);
+        this.SetTargetInfoShowFlag(isShow, datasetID);
     }
 
     private void SetTargetInfoShowFlag(bool isShow, uint datasetID = 0)
@@ -1361,7 +1361,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             // Entry i here is the skill slot for mShortcutButtons[i]. Reordering this table
             // changes which dungeon child shows which skill, and which gamepad button fires it.
-            BattleModule.EmSkillSlot[] array = new BattleModule.EmSkillSlot[]
+            BattleModule.EmSkillSlot[] skillSlots = new BattleModule.EmSkillSlot[]
             {
                 BattleModule.EmSkillSlot.MagicWeapon,
                 BattleModule.EmSkillSlot.PlayerNormalAttack,
@@ -1370,15 +1370,15 @@ public class CBattleInterfacePanel : GameUIPanelBase
                 BattleModule.EmSkillSlot.Skill3,
                 BattleModule.EmSkillSlot.Skill4
             };
-            if (array == null)
+            if (skillSlots == null)
             {
                 return;
             }
             for (int i = 0; i < 6; i++)
             {
-                if (i < this.mShortcutButtons.Length && this.mShortcutButtons[i] != null && i < array.Length)
+                if (i < this.mShortcutButtons.Length && this.mShortcutButtons[i] != null && i < skillSlots.Length)
                 {
-                    this.mShortcutButtons[i].ResetSkillSlot(array[i]);
+                    this.mShortcutButtons[i].ResetSkillSlot(skillSlots[i]);
                     // The slot is always reset, but the icon is only redrawn while the button is
                     // active in the hierarchy. An inactive button keeps its old icon until
                     // something redraws it.
@@ -1466,9 +1466,9 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        bool flag = false;
-        eve.GetParameterBool(ref flag, 0);
-        GameUIManager.instance.ShowWindow("battle_interface_panel", flag, null, null);
+        bool isShow = false;
+        eve.GetParameterBool(ref isShow, 0);
+        GameUIManager.instance.ShowWindow("battle_interface_panel", isShow, null, null);
     }
 
     private void OnClickNpcBtn()
@@ -1756,25 +1756,25 @@ public class CBattleInterfacePanel : GameUIPanelBase
         {
             return;
         }
-        bool flag = false;
+        bool hasPet = false;
         PetEntity myPetEntity = T3GameClient.Singleton<PetAIController>.GetInstance().GetMyPetEntity();
         if (myPetEntity == null)
         {
             // With no live pet entity, the panel can still show pet data that PetManager keeps for
             // the battle pet. A live pet makes PetManager.Clear run before the labels are filled.
-            flag = (PetManager.GetInstance().m_BattlePetUIData != null);
+            hasPet = (PetManager.GetInstance().m_BattlePetUIData != null);
         }
         else
         {
-            flag = true;
+            hasPet = true;
             PetManager.GetInstance().Clear();
         }
-        if (!flag)
+        if (!hasPet)
         {
             this.FightNotice();
             return;
         }
-        this.m_PetGo.SetActive(flag);
+        this.m_PetGo.SetActive(hasPet);
         if (myPetEntity != null)
         {
             if (this.m_PetNameLabel != null)
@@ -2019,14 +2019,14 @@ public class CBattleInterfacePanel : GameUIPanelBase
         // This first read is overwritten. The remembered default always wins, and -1 means none
         // stored yet, in which case 2 (monsters) is used. Type 1 presses the player tab and type 2
         // presses the monster tab.
-        int num = userEntity.GetAttackTargetType();
+        int attackTargetType = userEntity.GetAttackTargetType();
         if (userEntity.m_nDefaultAttackTargetType == -1)
         {
             userEntity.m_nDefaultAttackTargetType = 2;
         }
         userEntity.SetAttactTargetType(userEntity.m_nDefaultAttackTargetType);
-        num = userEntity.GetAttackTargetType();
-        switch (num)
+        attackTargetType = userEntity.GetAttackTargetType();
+        switch (attackTargetType)
         {
             case 1:
                 if (this.m_SelectAttackPlayer != null)
@@ -2318,11 +2318,11 @@ public class CBattleInterfacePanel : GameUIPanelBase
             {
                 this.m_TargetHead.SetImageClipCircle();
             }
-            TweenPosition component = parent.GetComponent<TweenPosition>();
-            if (component != null)
+            TweenPosition tweenPosition = parent.GetComponent<TweenPosition>();
+            if (tweenPosition != null)
             {
-                this.m_FromVec = component.from;
-                this.m_ToVec = component.to;
+                this.m_FromVec = tweenPosition.from;
+                this.m_ToVec = tweenPosition.to;
             }
         }
 
