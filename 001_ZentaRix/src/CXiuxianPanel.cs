@@ -82,14 +82,14 @@ internal class CXiuxianPanel : GameUIPanelBase
         // The indicator array below is sized from the client setting, which is separate from the
         // fixed 8 channel nodes.
         this.KINDS_OF_XIUXIAN = xyjClient.Setting.KindsOfXiuXian;
-        UnityEngine.GameObject obj2 = ObjectCommon.GetChild(base.gameObject, "Anchor/Window", false);
-        if (obj2 == null)
+        UnityEngine.GameObject window = ObjectCommon.GetChild(base.gameObject, "Anchor/Window", false);
+        if (window == null)
         {
             return;
         }
-        ExUITab tab = ObjectCommon.GetChildExUITab(obj2, "Tab0");
-        this.m_SingleChannelTab = ObjectCommon.GetChildExUITab(obj2, "Tab1");
-        this.m_ChannelsPicGo = ObjectCommon.GetChild(obj2, "P0", false);
+        ExUITab tab = ObjectCommon.GetChildExUITab(window, "Tab0");
+        this.m_SingleChannelTab = ObjectCommon.GetChildExUITab(window, "Tab1");
+        this.m_ChannelsPicGo = ObjectCommon.GetChild(window, "P0", false);
         if (this.m_ChannelsPicGo != null)
         {
             NGUITools.SetActive(this.m_ChannelsPicGo, true);
@@ -98,10 +98,10 @@ internal class CXiuxianPanel : GameUIPanelBase
             {
                 EventDelegate.Set(childUIButton.onClick, new EventDelegate.Callback(this.OnClickClassUpBtn));
             }
-            UnityEngine.GameObject obj3 = ObjectCommon.GetChild(this.m_ChannelsPicGo, "Group", false);
+            UnityEngine.GameObject groupGo = ObjectCommon.GetChild(this.m_ChannelsPicGo, "Group", false);
             int index = 0;
             System.Text.StringBuilderEx TempStrBuilder = new System.Text.StringBuilderEx(0x20);
-            if (obj3 != null)
+            if (groupGo != null)
             {
                 while (index < this.m_ChannelNodes.Length)
                 {
@@ -111,21 +111,21 @@ internal class CXiuxianPanel : GameUIPanelBase
                     }
                     TempStrBuilder.Remove(0, TempStrBuilder.Length);
                     TempStrBuilder.AppendFormat("Btn{0}", index.ToString());
-                    this.m_ChannelNodes[index].m_ChannelButton = ObjectCommon.GetChildUIButton(obj3, TempStrBuilder.ToString());
+                    this.m_ChannelNodes[index].m_ChannelButton = ObjectCommon.GetChildUIButton(groupGo, TempStrBuilder.ToString());
                     if (this.m_ChannelNodes[index].m_ChannelButton != null)
                     {
                         // Each button passes its own index, which is taken to be the channel index
                         // in OnClickChannelNode.
                         EventDelegate.Set(this.m_ChannelNodes[index].m_ChannelButton.onClick, new EventDelegate.CallbackByParameter(this.OnClickChannelNode), index);
                     }
-                    this.m_ChannelNodes[index].m_ChannelSlider = ObjectCommon.GetChildUISlider(obj3, TempStrBuilder.ToString() + "/Bar");
+                    this.m_ChannelNodes[index].m_ChannelSlider = ObjectCommon.GetChildUISlider(groupGo, TempStrBuilder.ToString() + "/Bar");
                     if (this.m_ChannelNodes[index].m_ChannelSlider != null)
                     {
                         this.m_ChannelNodes[index].m_ChannelSlider.value = 0f;
                     }
-                    this.m_ChannelNodes[index].m_ChannelNameLabel = ObjectCommon.GetChildUILabel(obj3, TempStrBuilder.ToString() + "/l0");
-                    this.m_ChannelNodes[index].m_OpenClassLabel = ObjectCommon.GetChildUILabel(obj3, TempStrBuilder.ToString() + "/l1");
-                    this.m_ChannelNodes[index].m_ChannelIcon = ObjectCommon.GetChild(obj3, TempStrBuilder.ToString() + "/icon", false);
+                    this.m_ChannelNodes[index].m_ChannelNameLabel = ObjectCommon.GetChildUILabel(groupGo, TempStrBuilder.ToString() + "/l0");
+                    this.m_ChannelNodes[index].m_OpenClassLabel = ObjectCommon.GetChildUILabel(groupGo, TempStrBuilder.ToString() + "/l1");
+                    this.m_ChannelNodes[index].m_ChannelIcon = ObjectCommon.GetChild(groupGo, TempStrBuilder.ToString() + "/icon", false);
                     index++;
                 }
             }
@@ -148,14 +148,14 @@ internal class CXiuxianPanel : GameUIPanelBase
                 this.m_LingqiLabel.text = string.Empty;
             }
         }
-        this.m_ChannelsUpGo = ObjectCommon.GetChild(obj2, "P1", false);
+        this.m_ChannelsUpGo = ObjectCommon.GetChild(window, "P1", false);
         if (this.m_ChannelsUpGo != null)
         {
             NGUITools.SetActive(this.m_ChannelsUpGo, false);
-            UIButton component = ObjectCommon.GetChildUIButton(this.m_ChannelsUpGo, "Btn0");
-            if (component != null)
+            UIButton forgeBtn = ObjectCommon.GetChildUIButton(this.m_ChannelsUpGo, "Btn0");
+            if (forgeBtn != null)
             {
-                EventDelegate.Set(component.onClick, new EventDelegate.Callback(this.OnClickForgeBtn));
+                EventDelegate.Set(forgeBtn.onClick, new EventDelegate.Callback(this.OnClickForgeBtn));
             }
             this.m_CDTimeGo = ObjectCommon.GetChild(this.m_ChannelsUpGo, "top/cdtime", false);
             if (this.m_CDTimeGo != null)
@@ -553,27 +553,27 @@ internal class CXiuxianPanel : GameUIPanelBase
                 // channels are expected to be flushed in rising order from 0.
                 if (channelIndex >= this.mXiuxianDetailItemList.Count)
                 {
-                    float num5;
-                    UnityEngine.GameObject obj2 = NGUITools.AddChild(this.m_PointsPrefabParentObj, this.m_PointsPrefabObj);
-                    if (obj2 != null)
+                    float posX;
+                    UnityEngine.GameObject ballGo = NGUITools.AddChild(this.m_PointsPrefabParentObj, this.m_PointsPrefabObj);
+                    if (ballGo != null)
                     {
-                        obj2.SetActive(true);
+                        ballGo.SetActive(true);
                     }
-                    // obj2 is checked for null above, but it is used here without that check.
-                    obj2.name = "it" + channelIndex.ToString();
+                    // ballGo is checked for null above, but it is used here without that check.
+                    ballGo.name = "it" + channelIndex.ToString();
                     item = new XiuxianDetailBallItem();
                     if (this.m_ExUiGrid != null)
                     {
                         // Each clone is placed one grid cell further along x. Example: with a cell
                         // width of 200, channel 3 sits at x = 600.
-                        num5 = this.m_ExUiGrid.cellWidth * channelIndex;
+                        posX = this.m_ExUiGrid.cellWidth * channelIndex;
                     }
                     else
                     {
-                        num5 = 0f;
+                        posX = 0f;
                     }
-                    obj2.transform.localPosition = new UnityEngine.Vector3(num5, obj2.transform.localPosition.y, 0f);
-                    item.Init(obj2, channelIndex);
+                    ballGo.transform.localPosition = new UnityEngine.Vector3(posX, ballGo.transform.localPosition.y, 0f);
+                    item.Init(ballGo, channelIndex);
                     this.mXiuxianDetailItemList.Add(item);
                 }
                 else
@@ -607,28 +607,28 @@ internal class CXiuxianPanel : GameUIPanelBase
                 int pointsCount = Singleton<XiuxianManager>.GetInstance().GetPointsCount(this.m_CurSelectChannelIndex);
                 if (pointsCount != 0)
                 {
-                    int num3 = channelOpenPointIndex / pointsCount;
-                    int num4 = channelOpenPointIndex % pointsCount;
+                    int fullClassNum = channelOpenPointIndex / pointsCount;
+                    int pointIndex = channelOpenPointIndex % pointsCount;
                     // This is the same full-stage and breakthrough rule as in FlushSignleChannel,
                     // so the right-hand progress text matches the ball view. Keep the two in step.
-                    if ((num3 * pointsCount) == channelOpenPointIndex)
+                    if ((fullClassNum * pointsCount) == channelOpenPointIndex)
                     {
-                        if ((num3 + this.m_CurSelectChannelIndex) == Singleton<XiuxianManager>.GetInstance().m_DujieIndex)
+                        if ((fullClassNum + this.m_CurSelectChannelIndex) == Singleton<XiuxianManager>.GetInstance().m_DujieIndex)
                         {
-                            num4 = 0;
+                            pointIndex = 0;
                         }
                         else
                         {
-                            num4 = pointsCount;
+                            pointIndex = pointsCount;
                         }
                     }
                     if (this.m_ArriveMaxDujie)
                     {
-                        num4 = pointsCount;
+                        pointIndex = pointsCount;
                     }
                     if (this.m_PointUpProcessLabel != null)
                     {
-                        this.m_PointUpProcessLabel.text = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PointUpProcess"), num4, pointsCount);
+                        this.m_PointUpProcessLabel.text = string.Format(GalsaTix.StringManagerParser.instance().GetStaticStringVal("PointUpProcess"), pointIndex, pointsCount);
                     }
                     // The next point to buy is the one after the open index. Past the end of the
                     // table, the channel is maxed and the cost widgets are hidden.
@@ -657,7 +657,7 @@ internal class CXiuxianPanel : GameUIPanelBase
                     }
                     // A channel waiting on a breakthrough still reads as maxed here, even though a
                     // next point exists in the table.
-                    if (num4 == pointsCount)
+                    if (pointIndex == pointsCount)
                     {
                         this.m_PropertyUpLabel.text = GalsaTix.StringManagerParser.instance().GetStaticStringVal("XiuxianLevelUpEnough");
                     }
@@ -688,7 +688,7 @@ internal class CXiuxianPanel : GameUIPanelBase
                             {
                                 // The single-channel slider is only updated on the path where a
                                 // cost exists. On the other returns it keeps its last value.
-                                this.m_SingleChannelSlider.value = ((float) num4) / ((float) pointsCount);
+                                this.m_SingleChannelSlider.value = ((float) pointIndex) / ((float) pointsCount);
                             }
                             return;
                         }
@@ -795,27 +795,27 @@ internal class CXiuxianPanel : GameUIPanelBase
                     {
                         return;
                     }
-                    int num5 = channelOpenPointIndex / pointsCount;
-                    int num6 = channelOpenPointIndex % pointsCount;
-                    if ((num5 * pointsCount) == channelOpenPointIndex)
+                    int fullClassNum = channelOpenPointIndex / pointsCount;
+                    int pointIndex = channelOpenPointIndex % pointsCount;
+                    if ((fullClassNum * pointsCount) == channelOpenPointIndex)
                     {
-                        if ((num5 + index) == Singleton<XiuxianManager>.GetInstance().m_DujieIndex)
+                        if ((fullClassNum + index) == Singleton<XiuxianManager>.GetInstance().m_DujieIndex)
                         {
-                            num6 = 0;
+                            pointIndex = 0;
                         }
                         else
                         {
-                            num6 = pointsCount;
+                            pointIndex = pointsCount;
                         }
                     }
                     if (this.m_ArriveMaxDujie)
                     {
-                        num6 = pointsCount;
+                        pointIndex = pointsCount;
                     }
                     // value and maxValue are summed but are not read after the loop.
-                    value += num6;
+                    value += pointIndex;
                     maxValue += pointsCount;
-                    this.SetMeridianValueByIndex(index, num6, pointsCount, curChannel, null);
+                    this.SetMeridianValueByIndex(index, pointIndex, pointsCount, curChannel, null);
                 }
                 index++;
             }
