@@ -151,62 +151,62 @@ internal class CPropertyFashionPanel : GameUIPanelBase
             return;
         }
         FashionPage page;
-        int num2;
+        int pageIndex;
         this.m_FashionList.Clear();
         System.Collections.Generic.List<CSuperGoods> shop = T3GameClient.Singleton<SuperTradeManager>.GetInstance().GetShop(Common.TSHOPTYPE.Vip, Common.GoodsSubTab.Tab2);
-        int num = shop.Count;
+        int goodsCount = shop.Count;
         // Ceiling division: 13 goods give 2 + 1 = 3 pages, 12 give 2, 0 give 0.
-        int num3 = ((num % 6) > 0) ? ((num / 6) + 1) : (num / 6);
-        for (num2 = 0; num2 < num3; num2++)
+        int pageCount = ((goodsCount % 6) > 0) ? ((goodsCount / 6) + 1) : (goodsCount / 6);
+        for (pageIndex = 0; pageIndex < pageCount; pageIndex++)
         {
             page = this.m_FashionList.AddElmToList<FashionPage>();
             if (page != null)
             {
-                System.Collections.Generic.List<CSuperGoods> list2 = new System.Collections.Generic.List<CSuperGoods>();
+                System.Collections.Generic.List<CSuperGoods> pageGoods = new System.Collections.Generic.List<CSuperGoods>();
                 // Full pages take six goods; the last page takes the rest, for example goods 12 to
                 // 12 when there are 13.
-                if (shop.Count > ((num2 + 1) * 6))
+                if (shop.Count > ((pageIndex + 1) * 6))
                 {
-                    for (int k = 6 * num2; k < ((num2 + 1) * 6); k++)
+                    for (int k = 6 * pageIndex; k < ((pageIndex + 1) * 6); k++)
                     {
-                        list2.Add(shop[k]);
+                        pageGoods.Add(shop[k]);
                     }
                 }
                 else
                 {
-                    for (int m = 6 * num2; m < shop.Count; m++)
+                    for (int m = 6 * pageIndex; m < shop.Count; m++)
                     {
-                        list2.Add(shop[m]);
+                        pageGoods.Add(shop[m]);
                     }
                 }
                 // Shop id 2 and the page number go to the page so each item gets an index in the
                 // whole shop list.
-                page.PlushItemList(list2, num2, 2);
+                page.PlushItemList(pageGoods, pageIndex, 2);
             }
         }
         // Page objects are read back by slot so the centring control can snap between them.
-        System.Collections.Generic.List<GameObject> list3 = new System.Collections.Generic.List<GameObject>();
-        for (num2 = 0; num2 < num3; num2++)
+        System.Collections.Generic.List<GameObject> pageObjects = new System.Collections.Generic.List<GameObject>();
+        for (pageIndex = 0; pageIndex < pageCount; pageIndex++)
         {
-            EXUIListItemTest test = this.m_FashionList.GetElmBySlot(num2);
+            EXUIListItemTest test = this.m_FashionList.GetElmBySlot(pageIndex);
             if (test != null)
             {
                 GameObject mObj = test.GetMObj();
                 if (mObj != null)
                 {
-                    list3.Add(mObj);
+                    pageObjects.Add(mObj);
                 }
             }
         }
         if (this.m_UICenterOnChildEx != null)
         {
-            this.m_UICenterOnChildEx.SetPage(list3);
+            this.m_UICenterOnChildEx.SetPage(pageObjects);
         }
         if (this.m_PageList != null)
         {
             this.m_PageList.Clear();
-            this.mPoints = new GameObject[num3];
-            for (int i = 0; i < num3; i++)
+            this.mPoints = new GameObject[pageCount];
+            for (int i = 0; i < pageCount; i++)
             {
                 // A dot whose sprite is missing leaves a null entry in mPoints, so the array
                 // always has one entry per page.
@@ -259,34 +259,34 @@ internal class CPropertyFashionPanel : GameUIPanelBase
                 }
             }
         }
-        int num2 = sortedList.Count;
+        int itemCount = sortedList.Count;
         // Same ceiling division as the shop tab, six items per page.
-        int num3 = ((num2 % 6) > 0) ? ((num2 / 6) + 1) : (num2 / 6);
-        for (int j = 0; j < num3; j++)
+        int pageCount = ((itemCount % 6) > 0) ? ((itemCount / 6) + 1) : (itemCount / 6);
+        for (int j = 0; j < pageCount; j++)
         {
             FashionPage page = this.m_FashionList.AddElmToList<FashionPage>();
             if (page != null)
             {
-                System.Collections.Generic.List<INVENTORY.TInvLocation> list2 = new System.Collections.Generic.List<INVENTORY.TInvLocation>();
+                System.Collections.Generic.List<INVENTORY.TInvLocation> pageItems = new System.Collections.Generic.List<INVENTORY.TInvLocation>();
                 if (sortedList.Count > ((j + 1) * 6))
                 {
                     for (int k = 6 * j; k < ((j + 1) * 6); k++)
                     {
-                        list2.Add(sortedList[k]);
+                        pageItems.Add(sortedList[k]);
                     }
                 }
                 else
                 {
                     for (int m = 6 * j; m < sortedList.Count; m++)
                     {
-                        list2.Add(sortedList[m]);
+                        pageItems.Add(sortedList[m]);
                     }
                 }
-                page.PlushItemList(list2, j);
+                page.PlushItemList(pageItems, j);
             }
         }
-        System.Collections.Generic.List<GameObject> list3 = new System.Collections.Generic.List<GameObject>();
-        for (int n = 0; n < num3; n++)
+        System.Collections.Generic.List<GameObject> pageObjects = new System.Collections.Generic.List<GameObject>();
+        for (int n = 0; n < pageCount; n++)
         {
             EXUIListItemTest test = this.m_FashionList.GetElmBySlot(n);
             if (test != null)
@@ -294,19 +294,19 @@ internal class CPropertyFashionPanel : GameUIPanelBase
                 GameObject mObj = test.GetMObj();
                 if (mObj != null)
                 {
-                    list3.Add(mObj);
+                    pageObjects.Add(mObj);
                 }
             }
         }
         if (this.m_UICenterOnChildEx != null)
         {
-            this.m_UICenterOnChildEx.SetPage(list3);
+            this.m_UICenterOnChildEx.SetPage(pageObjects);
         }
         if (this.m_PageList != null)
         {
             this.m_PageList.Clear();
-            this.mPoints = new GameObject[num3];
-            for (int i = 0; i < num3; i++)
+            this.mPoints = new GameObject[pageCount];
+            for (int i = 0; i < pageCount; i++)
             {
                 PabkagePageItem item2 = this.m_PageList.AddElmToList<PabkagePageItem>();
                 if (item2.mSprite != null)

@@ -43,45 +43,45 @@ class CSkillSelectPanel : GameUIPanelBase
     void Awake()
     {
         UIButton btn;
-        GameObject obj = ObjectCommon.GetChild(this.gameObject, "Anchor/window", false);
-        if (null != obj)
+        GameObject window = ObjectCommon.GetChild(this.gameObject, "Anchor/window", false);
+        if (null != window)
         {
-            m_ListView = ObjectCommon.GetChildUIListView(obj, "listview/ListView");
+            m_ListView = ObjectCommon.GetChildUIListView(window, "listview/ListView");
 
-            btn = ObjectCommon.GetChildUIButton(obj, "btn0");
+            btn = ObjectCommon.GetChildUIButton(window, "btn0");
             if (null != btn)
             {
                 EventDelegate.Set(btn.onClick, OnClickCloseBtn);
             }
 
-            m_Style1Obj = ObjectCommon.GetChild(obj, "style1", false);
-            m_Style2Obj = ObjectCommon.GetChild(obj, "style2", false);
-            m_OkBtn = ObjectCommon.GetChildUIButton(obj, "style1/Btn1");
+            m_Style1Obj = ObjectCommon.GetChild(window, "style1", false);
+            m_Style2Obj = ObjectCommon.GetChild(window, "style2", false);
+            m_OkBtn = ObjectCommon.GetChildUIButton(window, "style1/Btn1");
             if (null != m_OkBtn)
             {
                 EventDelegate.Set(m_OkBtn.onClick, OnClickOKBtn);
             }
 
-            btn = ObjectCommon.GetChildUIButton(obj, "style2/Btn2");
+            btn = ObjectCommon.GetChildUIButton(window, "style2/Btn2");
             if (null != btn)
             {
                 EventDelegate.Set(btn.onClick, OnClickSelectAllBtn);
             }
 
-            btn = ObjectCommon.GetChildUIButton(obj, "style2/Btn4");
+            btn = ObjectCommon.GetChildUIButton(window, "style2/Btn4");
             if (null != btn)
             {
                 EventDelegate.Set(btn.onClick, OnClickSelectAllBtn);
             }
 
-            btn = ObjectCommon.GetChildUIButton(obj, "style2/Btn3");
+            btn = ObjectCommon.GetChildUIButton(window, "style2/Btn3");
             if (null != btn)
             {
                 EventDelegate.Set(btn.onClick, OnClickOKBtn);
             }
 
-            m_TitleLabel = ObjectCommon.GetChildUILabel(obj, "Label");
-            m_NoDataObj = ObjectCommon.GetChild(obj, "none", false);
+            m_TitleLabel = ObjectCommon.GetChildUILabel(window, "Label");
+            m_NoDataObj = ObjectCommon.GetChild(window, "none", false);
             if (null != m_NoDataObj)
             {
                 m_NoDataObj.gameObject.SetActive(false);
@@ -375,8 +375,8 @@ class CSkillSelectPanel : GameUIPanelBase
 
         m_ListView.Clear();
 
-        int num = m_SkillList.Count;
-        m_ListView.AddItem<CSkillSelectItem>(num);
+        int itemCount = m_SkillList.Count;
+        m_ListView.AddItem<CSkillSelectItem>(itemCount);
 
         // A special id of zero or less means nothing is equipped, so the first skill is
         // preselected. An id that is not in the list also falls back to row 0.
@@ -478,15 +478,15 @@ class CSkillSelectPanel : GameUIPanelBase
             return;
         }
         List<TInvLocation> list = showParam.mItemList;
-        int num = null == list ? 0 : list.Count;
-        m_ListView.AddItem<CJewelSelectItem>(num);
+        int itemCount = null == list ? 0 : list.Count;
+        m_ListView.AddItem<CJewelSelectItem>(itemCount);
 
         // Row 0 is the fallback. The loop below then moves the selection to the first entry whose
         // gem type is not yet inlaid.
         m_ListView.SetSelectByIndex(0);
 
         CJewelSelectItem item = null;
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < itemCount; ++i)
         {
             // The item is fetched but not used; entries with a null location or a missing slot are
             // skipped.
@@ -524,8 +524,8 @@ class CSkillSelectPanel : GameUIPanelBase
             return;
         }
         // The null check above already returned, so num is always list.Count here.
-        int num = null == list ? 0 : list.Count;
-        m_ListView.AddItem<CPetSavvyItem>(num);
+        int itemCount = null == list ? 0 : list.Count;
+        m_ListView.AddItem<CPetSavvyItem>(itemCount);
         m_ListView.SetSelectByIndex(0);
     }
 
@@ -543,8 +543,8 @@ class CSkillSelectPanel : GameUIPanelBase
         {
             return;
         }
-        int num = null == list ? 0 : list.Count;
-        m_ListView.AddItem<CPetLevelItem>(num);
+        int itemCount = null == list ? 0 : list.Count;
+        m_ListView.AddItem<CPetLevelItem>(itemCount);
         m_ListView.SetSelectByIndex(0);
     }
 
@@ -557,13 +557,13 @@ class CSkillSelectPanel : GameUIPanelBase
 		
 		m_ListView.Clear();
 
-		int num = 0;
+		int itemCount = 0;
 		List<TInvLocation> pInvList = Singleton<PlayerInvManager>.GetInstance().GetOpenGiftIvnLocationList();
 		if (null != pInvList)
 		{
-			num = pInvList.Count;
+			itemCount = pInvList.Count;
 		}
-		m_ListView.AddItem<CItemGiftUseItem>(num);
+		m_ListView.AddItem<CItemGiftUseItem>(itemCount);
 		m_ListView.SetSelectByIndex(0);
 	}
 
@@ -576,13 +576,13 @@ class CSkillSelectPanel : GameUIPanelBase
 
         m_ListView.Clear();
 
-        int num = 0;
+        int itemCount = 0;
         var members = Singleton<IMBattleManager>.GetInstance().GetLastestEnemyMembers();
         if (members != null && members.members != null)
         {
-            num = members.members.Count;
+            itemCount = members.members.Count;
         }
-        m_ListView.AddItem<CGuildEnemyItem>(num);
+        m_ListView.AddItem<CGuildEnemyItem>(itemCount);
         m_ListView.SetSelectByIndex(0);
     }
 
@@ -595,13 +595,13 @@ class CSkillSelectPanel : GameUIPanelBase
 
         m_ListView.Clear();
 
-        int num = 0;
+        int itemCount = 0;
         List<PBBattlefieldStatInfo> list = Singleton<BattlefieldManager>.GetInstance().EnemyInfoList;
         if (null != list)
         {
-            num = list.Count;
+            itemCount = list.Count;
         }
-        m_ListView.AddItem<CFengMoEnemyItem>(num);
+        m_ListView.AddItem<CFengMoEnemyItem>(itemCount);
         m_ListView.SetSelectByIndex(0);
     }
 
@@ -685,8 +685,8 @@ class CSkillSelectPanel : GameUIPanelBase
         {
             return;
         }
-        int num = list.Count;
-        m_ListView.AddItem<CStateTipItem>(num);
+        int itemCount = list.Count;
+        m_ListView.AddItem<CStateTipItem>(itemCount);
         m_ListView.SetSelectByIndex(0);
     }
 
@@ -705,8 +705,8 @@ class CSkillSelectPanel : GameUIPanelBase
         {
             return;
         }
-        int num = list.Count;
-        m_ListView.AddItem<CAutoBattleMedicineItem>(num);
+        int itemCount = list.Count;
+        m_ListView.AddItem<CAutoBattleMedicineItem>(itemCount);
         m_ListView.SetSelectByIndex(0);
     }
 
