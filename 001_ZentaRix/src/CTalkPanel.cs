@@ -1399,10 +1399,10 @@ public class CTalkPanel : GameUIPanelBase
         {
             // The progress suffix is 1-based. For example, the second question of five reads
             // "2/5".
-            string num = string.Format("{0}/{1}", (mQuestionNum + 1).ToString(), mCurAnswerList.Count.ToString());
+            string progressText = string.Format("{0}/{1}", (mQuestionNum + 1).ToString(), mCurAnswerList.Count.ToString());
             if (m_TextLExRLabel != null)
             {
-                m_TextLExRLabel.text = mCurAnswerList[mQuestionNum].mQuestion + num;
+                m_TextLExRLabel.text = mCurAnswerList[mQuestionNum].mQuestion + progressText;
             }
 
             mCurAnswer = mCurAnswerList[mQuestionNum].mAnswer;

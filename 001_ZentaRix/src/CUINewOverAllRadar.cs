@@ -264,13 +264,13 @@ public class CUINewOverAllRadar : GameUIPanelBase
         this.mTempVector3 = SceneManager.GetInstance().GetScene2ShowPoint(entity.GetPosition());
         // Converts a scene point to a local offset from the map centre, scaled by mCurrentZoom.
         // Scene z becomes the horizontal axis and scene x the vertical axis, inverted. With
-        // mMapOriSize 300 and zoom 0.5, the point x=100, z=200 gives num=(200-150)*0.5=25 and
-        // num2=(150-100)*0.5=25.
-        float num = (this.mTempVector3.z - this.mMapOriSize / 2f) * this.mCurrentZoom;
-        float num2 = (this.mMapOriSize / 2f - this.mTempVector3.x) * this.mCurrentZoom;
-        // Rotates (num, num2) by mMapRotationAngle using the rows from ComputeTransMatrix. At 0°
+        // mMapOriSize 300 and zoom 0.5, the point x=100, z=200 gives mapX=(200-150)*0.5=25 and
+        // mapY=(150-100)*0.5=25.
+        float mapX = (this.mTempVector3.z - this.mMapOriSize / 2f) * this.mCurrentZoom;
+        float mapY = (this.mMapOriSize / 2f - this.mTempVector3.x) * this.mCurrentZoom;
+        // Rotates (mapX, mapY) by mMapRotationAngle using the rows from ComputeTransMatrix. At 0°
         // the example stays (25, 25). At 45° it becomes about (35.4, 0).
-        localPosition.Set(num * this.mTransMatrixX.x + num2 * this.mTransMatrixX.y, num * this.mTransMatrixY.x + num2 * this.mTransMatrixY.y, 0f);
+        localPosition.Set(mapX * this.mTransMatrixX.x + mapY * this.mTransMatrixX.y, mapX * this.mTransMatrixY.x + mapY * this.mTransMatrixY.y, 0f);
     }
 
     public void UpdateUserPosition(bool forceUpdate = false)
@@ -324,7 +324,7 @@ public class CUINewOverAllRadar : GameUIPanelBase
         {
             return;
         }
-        for (int num = this.mRadarObjArray.Length, i = 0; i < num; i++)
+        for (int count = this.mRadarObjArray.Length, i = 0; i < count; i++)
         {
             if (this.mRadarObjArray[i] != null)
             {
@@ -431,10 +431,10 @@ public class CUINewOverAllRadar : GameUIPanelBase
     {
         // Builds a 2D rotation: X row (cos, sin), Y row (-sin, cos). At 45° both sin and cos are
         // about 0.7071. Must run after mMapRotationAngle is set in SetSceneMap.
-        float num = Mathf.Sin(this.mMapRotationAngle / 180f * 3.14159274f);
-        float num2 = Mathf.Cos(this.mMapRotationAngle / 180f * 3.14159274f);
-        this.mTransMatrixX.Set(num2, num);
-        this.mTransMatrixY.Set(-num, num2);
+        float sin = Mathf.Sin(this.mMapRotationAngle / 180f * 3.14159274f);
+        float cos = Mathf.Cos(this.mMapRotationAngle / 180f * 3.14159274f);
+        this.mTransMatrixX.Set(cos, sin);
+        this.mTransMatrixY.Set(-sin, cos);
     }
 
     private void FlushUserIcon()
@@ -508,11 +508,11 @@ public class CUINewOverAllRadar : GameUIPanelBase
         this.mMapID = Singleton<GameClient>.Instance.MapID;
         if (SmoothCameraAdvanced.Instance != null && SmoothCameraAdvanced.Instance.camera != null)
         {
-            CameraState component = SmoothCameraAdvanced.Instance.camera.gameObject.GetComponent<CameraState>();
+            CameraState cameraState = SmoothCameraAdvanced.Instance.camera.gameObject.GetComponent<CameraState>();
             // Without a CameraState the previous mMapOriSize is kept.
-            if (component != null)
+            if (cameraState != null)
             {
-                this.mMapOriSize = component.mWidth;
+                this.mMapOriSize = cameraState.mWidth;
             }
         }
         // SetSceneMap must run before SetBackGroundSize, which reads the rotation angle it sets.
@@ -628,12 +628,12 @@ public class CUINewOverAllRadar : GameUIPanelBase
 
     public void OnTokenChange(ClientEvent eve)
     {
-        uint num = 0u;
+        uint datasetId = 0u;
         if (eve == null || eve.GetParametersCout() < 1)
         {
             return;
         }
-        eve.GetParameterUInt32(ref num, 0);
+        eve.GetParameterUInt32(ref datasetId, 0);
         for (int i = 0; i < this.mRadarObjArray.Length; i++)
         {
             NewRadarObjectInfo newRadarObjectInfo = this.mRadarObjArray[i];
@@ -643,7 +643,7 @@ public class CUINewOverAllRadar : GameUIPanelBase
                 {
                     // Only the icon whose entity has the given dataset id is marked. All others
                     // are cleared, so a previous holder loses the mark.
-                    if (newRadarObjectInfo.GetRelateEntity().GetDatasetId() == num)
+                    if (newRadarObjectInfo.GetRelateEntity().GetDatasetId() == datasetId)
                     {
                         newRadarObjectInfo.SetTokenPlayer(true);
                     }
