@@ -28,7 +28,7 @@ class CGuildMemberApplyPanel : GameUIPanelBase
     /// When true, only applicants whose combat power is at least the guild's limit are listed;
     /// toggled by the sift button.
     /// </summary>
-    bool flag = false;
+    bool m_PowerSift = false;
 
     bool mEveListen = false;
 
@@ -61,7 +61,7 @@ class CGuildMemberApplyPanel : GameUIPanelBase
 				m_SiftValue = ObjectCommon.GetChildUILabel(thSiftBtn.gameObject, "Label");
 				if (m_SiftValue != null)
 				{
-					if (flag == false)
+					if (m_PowerSift == false)
 					{
 						m_SiftValue.text = StringManagerParser.instance().GetStaticStringVal("GuildPowerSift");
 					}
@@ -83,7 +83,7 @@ class CGuildMemberApplyPanel : GameUIPanelBase
     {
         // Rebuilds the rows before listening, so an event arriving after show always sees a filled
         // list.
-        PlushMemberApplyList(flag);
+        PlushMemberApplyList(m_PowerSift);
 		// 监听事件
 		SetEventListen(true);
     }
@@ -226,11 +226,11 @@ class CGuildMemberApplyPanel : GameUIPanelBase
     /// </summary>
     void OnClickPowerBtn()
     {
-        flag =! flag;
+        m_PowerSift =! m_PowerSift;
 
 		if (m_SiftValue != null)
 		{
-			if (flag == false)
+			if (m_PowerSift == false)
 			{
 				m_SiftValue.text = StringManagerParser.instance().GetStaticStringVal("GuildPowerSift");
 			}
@@ -239,7 +239,7 @@ class CGuildMemberApplyPanel : GameUIPanelBase
 				m_SiftValue.text = StringManagerParser.instance().GetStaticStringVal("CancelPowerSift");
 			}
 		}
-        PlushMemberApplyList(flag);
+        PlushMemberApplyList(m_PowerSift);
     }
 	#endregion
 
@@ -248,7 +248,7 @@ class CGuildMemberApplyPanel : GameUIPanelBase
 	{
 		// After a confirm the row count is kept and only row contents are refreshed; surplus rows
 		// hide themselves in OnInitItem.
-		ChangeMemberList(flag);
+		ChangeMemberList(m_PowerSift);
 		if (m_ApplyList != null)
 		{
 			m_ApplyList.ChangeAllItem();
@@ -259,17 +259,17 @@ class CGuildMemberApplyPanel : GameUIPanelBase
 	{
 		// A new applicant list may change the count, so the rows are rebuilt rather than
 		// refreshed.
-		PlushMemberApplyList(flag);
+		PlushMemberApplyList(m_PowerSift);
 	}
 
     //通知刷新帮会申请列表
-	private void ChangeMemberList(bool flag)
+	private void ChangeMemberList(bool powerSift)
 	{
 		PBGuildSummary thPBGuildSummary = Singleton<GuildManager>.GetInstance().m_MyGuildSummary;
 		if (thPBGuildSummary == null)
 			return;
 
-		if (flag)
+		if (powerSift)
 		{
 			m_GuildApplicantList.Clear();
 			for (int thIndex = 0; thIndex < Singleton<GuildManager>.GetInstance().m_PBGuildApplicantList.Count; thIndex++)
