@@ -242,12 +242,12 @@ internal class CGuildDonationPanel : GameUIPanelBase
         if (guildDonateConfig == null)
             return;
 
-        int result = 0;
-        bool rv = int.TryParse(UIInput.current.value, out result);
+        int amount = 0;
+        bool rv = int.TryParse(UIInput.current.value, out amount);
 
         // Text that is not a number, or zero, empties the field; since setting the value raises
         // onChange again, the next call sees an empty string and also clears it.
-        if (!rv || result == 0)
+        if (!rv || amount == 0)
         {
             UIInput.current.value = string.Empty;
             return;
@@ -257,13 +257,13 @@ internal class CGuildDonationPanel : GameUIPanelBase
         {
             // Amounts at or above the copper balance are clamped to the balance, so the preview
             // never shows more than the player owns.
-            if (result < MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_MONEY))
+            if (amount < MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_MONEY))
             {
                 m_InputMoney.value = UIInput.current.value;
             }
             else
             {
-                result = MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_MONEY);
+                amount = MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_MONEY);
                 m_InputMoney.value = MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_MONEY).ToString();
             }
 
@@ -271,36 +271,36 @@ internal class CGuildDonationPanel : GameUIPanelBase
             {
                 // Integer division drops the remainder: with item_rate 5000, 12000 copper previews
                 // +2, and anything under 5000 previews +0.
-                m_ContributionAddValue.text = string.Format("+{0}", (result / guildDonateConfig.item_rate).ToString());
+                m_ContributionAddValue.text = string.Format("+{0}", (amount / guildDonateConfig.item_rate).ToString());
             }
             if (m_TreasureAddValue != null)
             {
                 // Divided a second time by contribution_rate; with contribution_rate 1 this
                 // matches the contribution value.
-                m_TreasureAddValue.text = string.Format("+{0}", (result / guildDonateConfig.item_rate / guildDonateConfig.contribution_rate).ToString());
+                m_TreasureAddValue.text = string.Format("+{0}", (amount / guildDonateConfig.item_rate / guildDonateConfig.contribution_rate).ToString());
             }
 
         }
         else if (m_type == PBEGuildDonateType.eGuildDonate_Blue)
         {
             // The same clamp as for copper, applied to the unbound premium balance.
-            if (result < MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_YUANBAO))
+            if (amount < MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_YUANBAO))
             {
                 m_InputMoney.value = UIInput.current.value;
             }
             else
             {
-                result = MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_YUANBAO);
+                amount = MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_YUANBAO);
                 m_InputMoney.value = MoneyManger.GetInstance().GetMoneyValue(T3MoneyType.UNBOUND_YUANBAO).ToString();
             }
 
             if (m_ContributionAddValue != null)
             {
-                m_ContributionAddValue.text = string.Format("+{0}", (result / guildDonateConfig.blue_rate).ToString());
+                m_ContributionAddValue.text = string.Format("+{0}", (amount / guildDonateConfig.blue_rate).ToString());
             }
             if (m_TreasureAddValue != null)
             {
-                m_TreasureAddValue.text = string.Format("+{0}", (result / guildDonateConfig.blue_rate / guildDonateConfig.contribution_rate).ToString());
+                m_TreasureAddValue.text = string.Format("+{0}", (amount / guildDonateConfig.blue_rate / guildDonateConfig.contribution_rate).ToString());
             }
         }
     }

@@ -174,11 +174,11 @@ class CGuildSettingPanel : GameUIPanelBase
     }
     private void OnChangeVip()
     {
-        int result = 0;
+        int vipValue = 0;
         // UIInput.current is the input whose onChange is firing. Text that is not a number, or is
         // 0, is rewritten to "0".
-        bool bValue = int.TryParse(UIInput.current.value, out result);
-        if (bValue == false || result == 0)
+        bool bValue = int.TryParse(UIInput.current.value, out vipValue);
+        if (bValue == false || vipValue == 0)
         {
             UIInput.current.value = "0";
             m_VipValue = 0;
@@ -186,27 +186,27 @@ class CGuildSettingPanel : GameUIPanelBase
         }
 
         // Only the stored value is capped, for example 20 is kept as 15; the box still shows 20.
-        if (result > mMaxVipValue)
+        if (vipValue > mMaxVipValue)
         {
-            result = mMaxVipValue;
+            vipValue = mMaxVipValue;
         }
 
-        m_VipValue = result;
+        m_VipValue = vipValue;
     }
 
     private void OnChangeScore()
     {
-        int result = 0;
-        bool bValue = int.TryParse(UIInput.current.value, out result);
+        int scoreValue = 0;
+        bool bValue = int.TryParse(UIInput.current.value, out scoreValue);
         // Battle score has no upper limit, and a negative number is stored as it is.
-        if (bValue == false || result == 0)
+        if (bValue == false || scoreValue == 0)
         {
             UIInput.current.value = "0";
             m_ScoreValue = 0;
             return;
         }
 
-        m_ScoreValue = result;
+        m_ScoreValue = scoreValue;
     }
     void OnClickCloseBtn()
     {

@@ -801,20 +801,20 @@ class CMallSellPanel : GameUIPanelBase
 
         // An entry that does not parse, or parses to 0, empties the box; negative numbers are kept
         // and only rejected at sell time by MinPrice.
-        int num = 0;
+        int price = 0;
         bool convertSucceded = false;
 
         try
         {
             // TryParse does not throw on bad text, so the catch only logs unexpected failures.
-            convertSucceded = int.TryParse(UIInput.current.value, out num);
+            convertSucceded = int.TryParse(UIInput.current.value, out price);
         }
         catch (System.Exception ex)
         {
             Common.DebugLog.LogError(UIInput.current.value + "convert to int32 faild! " + ex.Message);
         }
 
-        if (!convertSucceded || num == 0)
+        if (!convertSucceded || price == 0)
         {
             UIInput.current.value = string.Empty;
             return;
@@ -832,12 +832,12 @@ class CMallSellPanel : GameUIPanelBase
             return;
         }
 
-        int num = 0;
+        int quantity = 0;
         bool convertSucceded = false;
 
         try
         {
-            convertSucceded = int.TryParse(UIInput.current.value, out num);
+            convertSucceded = int.TryParse(UIInput.current.value, out quantity);
         }
         catch (System.Exception ex)
         {
@@ -845,7 +845,7 @@ class CMallSellPanel : GameUIPanelBase
         }
 
         // An emptied box does not reset mQuantity, so the last valid quantity stays in effect.
-        if (!convertSucceded || num == 0)
+        if (!convertSucceded || quantity == 0)
         {
             UIInput.current.value = string.Empty;
             return;
@@ -853,14 +853,14 @@ class CMallSellPanel : GameUIPanelBase
 
         // Typing more than the stack holds is clamped, e.g. 50 becomes 20 for a stack of 20.
         // Negative numbers pass through unclamped.
-        if (num > mMaxQuantity)
+        if (quantity > mMaxQuantity)
         {
             mQuantity = mMaxQuantity;
             m_NumInput.value = mQuantity.ToString();
         }
         else
         {
-            mQuantity = num;
+            mQuantity = quantity;
             m_NumInput.value = UIInput.current.value;
         }
     }

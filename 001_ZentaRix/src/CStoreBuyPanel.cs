@@ -338,12 +338,12 @@ internal class CStoreBuyPanel : GameUIPanelBase
 
     private void OnInputChanged()
     {
-        int num = 0;
+        int count = 0;
         // UIInput.current is the input that raised this change event, here mInput.
-        bool IsNum = int.TryParse(UIInput.current.value, out num);
+        bool IsNum = int.TryParse(UIInput.current.value, out count);
         // Text that is not a number, and zero or below, all reset the count to 1. Writing the value back
         // raises this handler again with "1".
-        if (!IsNum || num <= 0)
+        if (!IsNum || count <= 0)
         {
             m_NumValue = 1;
             UIInput.current.value = "1";
@@ -352,13 +352,13 @@ internal class CStoreBuyPanel : GameUIPanelBase
         {
             // Typed counts above the cap are clamped, and the field is rewritten to show the
             // clamped value.
-            if (num > m_MaxNumValue)
+            if (count > m_MaxNumValue)
             {
-                num = m_MaxNumValue;
-                UIInput.current.value = num.ToString();
+                count = m_MaxNumValue;
+                UIInput.current.value = count.ToString();
             }
 
-            m_NumValue = num;
+            m_NumValue = count;
         }
 
         SetPrice(m_NumValue);
