@@ -255,12 +255,12 @@ public class ActivityManager : Singleton<ActivityManager>
             return 0;
         }
         int level = GetUserLevel();
-        DfnActiveLiveness[] array = entrySheet.GetActiveLiveness();
-        for (int i = 0; i < array.Length; i++)
+        DfnActiveLiveness[] livenessRanges = entrySheet.GetActiveLiveness();
+        for (int i = 0; i < livenessRanges.Length; i++)
         {
-            if (array[i] != null && level >= array[i].StartLevel && level <= array[i].EndLevel)
+            if (livenessRanges[i] != null && level >= livenessRanges[i].StartLevel && level <= livenessRanges[i].EndLevel)
             {
-                return array[i].MaxLiveness;
+                return livenessRanges[i].MaxLiveness;
             }
         }
         return 0;

@@ -504,10 +504,10 @@ public class CFriendPanel :
 			{
 				// The count subtracts the "mishu" entry. Example: 11 rows show as 10 against the
 				// friend limit.
-				var num = FriendManager.GetInstance().mCurList.Count - 1;
+				var friendCount = FriendManager.GetInstance().mCurList.Count - 1;
 				mFriendNum.text = string.Format("{0}{1}/{2}",
 				                                StringManagerParser.instance().GetStaticStringVal("MyFriendNum"),
-				                                num.ToString(),
+				                                friendCount.ToString(),
 				                                FriendManager.GetInstance().GetFriendLimit().ToString());
 			}
 		}

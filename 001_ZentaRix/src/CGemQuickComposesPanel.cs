@@ -769,7 +769,7 @@ public class CGemQuickComposesPanel : GameUIPanelBase
     {
         int totalPoint = 0;
         int level = 0;
-        int num = 0;
+        int gemCount = 0;
         if (mGemItemList == null)
         {
             return 0;
@@ -780,14 +780,14 @@ public class CGemQuickComposesPanel : GameUIPanelBase
             {
                 continue;
             }
-            if (mGemItemList[j].IsSelect() && mGemItemList[j].GetGemData(out level, out num))
+            if (mGemItemList[j].IsSelect() && mGemItemList[j].GetGemData(out level, out gemCount))
             {
                 // Each selected stack adds 4^(level-1) points per gem. For example, a stack of 5
                 // level-2 gems adds 4 * 5 = 20 points. The level and count are reset so a failed
                 // GetGemData on a later item cannot reuse them.
-                totalPoint += Pow(4, level - 1) * num;
+                totalPoint += Pow(4, level - 1) * gemCount;
                 level = 0;
-                num = 0;
+                gemCount = 0;
             }
         }
         return totalPoint;
@@ -844,15 +844,15 @@ public class CGemQuickComposesPanel : GameUIPanelBase
     /// Integer power by repeated multiplication. A power of zero or below returns 1, so a level-0
     /// or level-1 gem counts as one point. Large results overflow int without any check.
     /// </summary>
-    private int Pow(int num, int power)
+    private int Pow(int value, int power)
     {
-        int num2 = 1;
+        int result = 1;
         while (power > 0)
         {
             power--;
-            num2 *= num;
+            result *= value;
         }
-        return num2;
+        return result;
     }
 
     /// <summary>

@@ -171,12 +171,12 @@ public class CPetSkillPickPanel : GameUIPanelBase
         }
         // The book count is re-read from the bag after it changes. Once the last copy is gone the
         // slot is cleared, so a book the player no longer owns is never sent.
-        int num = Singleton<PlayerInvManager>.GetInstance().GetItemCount(mPickSkillBook.GetSheet(), TItemAssemble.enBag, false);
-        if (num > 0)
+        int bookCount = Singleton<PlayerInvManager>.GetInstance().GetItemCount(mPickSkillBook.GetSheet(), TItemAssemble.enBag, false);
+        if (bookCount > 0)
         {
             if (mPickSkillBook != null)
             {
-                mPickSkillBook.SetSheet(mPickSkillBook.GetSheet(), num, 1, true);
+                mPickSkillBook.SetSheet(mPickSkillBook.GetSheet(), bookCount, 1, true);
             }
         }
         else
@@ -209,8 +209,8 @@ public class CPetSkillPickPanel : GameUIPanelBase
         }
         if(null != mPickSkillBook)
         {
-            int num = Singleton<PlayerInvManager>.GetInstance().GetItemCount(itemSlot.GetSheet(), TItemAssemble.enBag, false);
-            mPickSkillBook.SetSheet(itemSlot.GetSheet(), num, 1, true);
+            int bookCount = Singleton<PlayerInvManager>.GetInstance().GetItemCount(itemSlot.GetSheet(), TItemAssemble.enBag, false);
+            mPickSkillBook.SetSheet(itemSlot.GetSheet(), bookCount, 1, true);
             if(mAddObj != null)
             {
                 mAddObj.SetActive(false);

@@ -329,9 +329,9 @@ class CPropertyTitlePanel : GameUIPanelBase
             if (index >= PropertyTitleManager.GetInstance().TypeSheetsMap.Length)
                 return;
             List<DataSheet> list = PropertyTitleManager.GetInstance().TypeSheetsMap[index];
-            int num = list.Count;
+            int itemCount = list.Count;
             m_InfoListView.Clear();
-            m_InfoListView.AddItem<UIPropertyTitleItem>(num, false);
+            m_InfoListView.AddItem<UIPropertyTitleItem>(itemCount, false);
         }
     }
 

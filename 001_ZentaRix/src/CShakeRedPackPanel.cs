@@ -238,13 +238,13 @@ public class CShakeRedPackPanel : GameUIPanelBase
 
 		if (m_LeftTicketLabel != null)
 		{
-			var num = Singleton<PlayerInvManager>.Instance.GetItemCount(sheetItem, TItemAssemble.enBag);
+			var ticketCount = Singleton<PlayerInvManager>.Instance.GetItemCount(sheetItem, TItemAssemble.enBag);
 
 			// The shake request checks this flag, so ticket checks rely on this panel having
 			// refreshed.
-			Singleton<RedPackManager>.GetInstance().m_TicketEnough = num > 0 ? true : false;
+			Singleton<RedPackManager>.GetInstance().m_TicketEnough = ticketCount > 0 ? true : false;
 
-			m_LeftTicketLabel.text = num.ToString();
+			m_LeftTicketLabel.text = ticketCount.ToString();
 		}
 
 		if (m_TicketItem != null)
