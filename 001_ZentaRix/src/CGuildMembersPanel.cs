@@ -343,7 +343,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
         }
     }
 
-    void UpdateMemberList(bool flag)
+    void UpdateMemberList(bool showOutLine)
     {
         if (Singleton<GuildManager>.GetInstance().m_MyGuildMemberList == null)
         {
@@ -357,7 +357,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
             {
                 continue;
             }
-            if (flag)
+            if (showOutLine)
             {
                 m_PBGuildMemberList.Add(Singleton<GuildManager>.GetInstance().m_MyGuildMemberList[i]);
             }
@@ -676,7 +676,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
     /// Same filtering as UpdateMemberList but without rebuilding the view, so the item count stays
     /// as it was.
     /// </summary>
-    void ChangeMemberList(bool flag)
+    void ChangeMemberList(bool showOutLine)
     {
         if (Singleton<GuildManager>.GetInstance().m_MyGuildMemberList == null)
         {
@@ -690,7 +690,7 @@ internal class CGuildMembersPanel : GameUIPanelBase
             {
                 continue;
             }
-            if (flag)
+            if (showOutLine)
             {
                 m_PBGuildMemberList.Add(Singleton<GuildManager>.GetInstance().m_MyGuildMemberList[i]);
             }

@@ -567,22 +567,22 @@ public class CTalkPanel : GameUIPanelBase
     }
 
     /// <summary>
-    /// Returns the text between the first str1 and the str2 after it. If either marker is missing,
-    /// s comes back unchanged. For example, "&lt;S=NameNPC&gt;Bob&lt;/S&gt;" with those markers
-    /// gives "Bob".
+    /// Returns the text between the first startMarker and the endMarker after it. If either
+    /// marker is missing, s comes back unchanged. For example, "&lt;S=NameNPC&gt;Bob&lt;/S&gt;"
+    /// with those markers gives "Bob".
     /// </summary>
-    string SearchString(string s, string str1, string str2)
+    string SearchString(string s, string startMarker, string endMarker)
     {
-        if (s.IndexOf(str1, 0) < 0)
+        if (s.IndexOf(startMarker, 0) < 0)
         {
             return s;
         }
-        int start = s.IndexOf(str1, 0) + str1.Length;
-        if (s.IndexOf(str2, start) < 0)
+        int start = s.IndexOf(startMarker, 0) + startMarker.Length;
+        if (s.IndexOf(endMarker, start) < 0)
         {
             return s;
         }
-        int end = s.IndexOf(str2, start);
+        int end = s.IndexOf(endMarker, start);
         return s.Substring(start, end - start);
     }
 
