@@ -457,8 +457,8 @@ public class CActivityTipPanel : GameUIPanelBase
             if (m_ExpGameItem != null)
             {
                 ItemSheet expItemSheet = SheetManager.GetInstance().GetItemSheet(Setting.ActivityShowExpItemSheetName);
-                int num = PlayerInvManager.GetInstance().GetItemCount(Setting.ActivityShowExpItemSheetName, TItemAssemble.enBagEquip);
-                m_ExpGameItem.SetSheet(expItemSheet, num);
+                int expItemCount = PlayerInvManager.GetInstance().GetItemCount(Setting.ActivityShowExpItemSheetName, TItemAssemble.enBagEquip);
+                m_ExpGameItem.SetSheet(expItemSheet, expItemCount);
             }
 
             if (m_ExpLabel != null)

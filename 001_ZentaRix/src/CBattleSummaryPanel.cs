@@ -904,7 +904,7 @@ class CBattleSummaryPanel : GameUIPanelBase
             
             //_卡片_
             int index = 0;
-            for (int num = m_CardArray.Length; index < num; ++index)
+            for (int cardCount = m_CardArray.Length; index < cardCount; ++index)
             {
                 UICard uiCard = m_CardArray[index];
 
@@ -1125,7 +1125,7 @@ class CBattleSummaryPanel : GameUIPanelBase
     int GetClickedCardCount()
     {
         int count = 0;
-        for (int i = 0, num = m_CardArray.Length; i < num; ++i)
+        for (int i = 0, cardCount = m_CardArray.Length; i < cardCount; ++i)
         {
             if (m_CardArray[i] == null)
             {

@@ -973,8 +973,8 @@ public class CChooseMaterial : GameUIPanelBase
             return;
         }
 
-        int num = m_SelectUnitList.Count;
-        for(int i = 0; i < num; ++i)
+        int unitCount = m_SelectUnitList.Count;
+        for(int i = 0; i < unitCount; ++i)
         {
             bool isSel = false;
             if((null != m_MagicIndexList) && (m_MagicIndexList.Contains(i)))

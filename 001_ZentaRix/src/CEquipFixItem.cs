@@ -160,11 +160,11 @@ public class CEquipFixItem : UIListItem
         // configured threshold. Integer division is avoided by the 1.0f factor.
         float value = pb.cur_endurance*1.0f / pb.max_endurance;
 
-        bool flag = value < xyjClient.Setting.EquipEnduranceStateTipMax; //装备耐久阈值配表
+        bool lowEndurance = value < xyjClient.Setting.EquipEnduranceStateTipMax; //装备耐久阈值配表
 
         if (mFixTipLabel != null)
         {
-            mFixTipLabel.gameObject.SetActive(flag);
+            mFixTipLabel.gameObject.SetActive(lowEndurance);
         }
     }
 	

@@ -237,10 +237,10 @@ public class CMountBasePanel : GameUIPanelBase
 
   private bool FuncOpenHadler()
   {
-    bool flag = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountAttribute);
-    if (!flag)
+    bool isOpened = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountAttribute);
+    if (!isOpened)
       Singleton<UIController>.GetInstance().ShowMesage(125);
-    return flag;
+    return isOpened;
   }
 
   private void OnClickTab(ExUIWidget sender)
@@ -290,10 +290,10 @@ public class CMountBasePanel : GameUIPanelBase
   {
     // Same gate as the attribute tab, but it checks MountRune and shows message 124 when that
     // window is not open.
-    bool flag = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountRune);
-    if (!flag)
+    bool isOpened = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountRune);
+    if (!isOpened)
       Singleton<UIController>.GetInstance().ShowMesage(124);
-    return flag;
+    return isOpened;
   }
 
   private void RefreshMoneyInfo(ClientEvent eve)
