@@ -154,8 +154,7 @@ public class AccountPrefs
         }
         string account = tmpAccount.GetAccount();
         string pwd = tmpAccount.GetPwd();
-        AccountInfo account1 = UpdateAccountPrefs(account, pwd, true);
-        return account1;
+        return UpdateAccountPrefs(account, pwd, true);
     }
 
     public AccountInfo UpdateAccountPrefs(string account, string pwd, bool isSave = true)
@@ -200,8 +199,7 @@ public class AccountPrefs
         {
             return 0;
         }
-        int Count = mAccountList.Count;
-        return Count;
+        return mAccountList.Count;
     }
 
     public AccountInfo GetAccountInfo(int nIndex)

@@ -175,8 +175,7 @@ public class AutoBattleSettingPanel : GameUIPanelBase
         }
         if (isBattle)
         {
-            bool result = Singleton<AutoBattleManager>.GetInstance().AutoBattleStart();
-            if (result == false)
+            if (Singleton<AutoBattleManager>.GetInstance().AutoBattleStart() == false)
             {
                 return false;
             }

@@ -1249,8 +1249,7 @@ public class CBattleInterfacePanel : GameUIPanelBase
     private void SetTargetInfoShowFlag(bool isShow, uint datasetID = 0)
     {
         // A global switch can force the target window off, whatever the event asked for.
-        bool flag = GameClient.Instance.isCanShowSelectTargetInfo();
-        if (!flag)
+        if (!GameClient.Instance.isCanShowSelectTargetInfo())
         {
             isShow = false;
         }

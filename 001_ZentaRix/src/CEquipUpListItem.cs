@@ -168,8 +168,7 @@ public class CEquipUpListItem : UIListItem
             EventDelegate.Execute(this.m_EventBtn.onClick);
         }
         // During a forced guide the row is still selected, but the tooltip is not shown.
-        bool flag = T3GameClient.Singleton<CGuideManager>.GetInstance().IsShowForceGuide();
-        if (flag)
+        if (T3GameClient.Singleton<CGuideManager>.GetInstance().IsShowForceGuide())
         {
             return;
         }

@@ -215,8 +215,7 @@ public class CTalkPanel : GameUIPanelBase
 
         // On false, the activity map panel is closed and the quest or function view is filled at
         // once, without playing dialogue.
-        bool result = PraseShowArgs(showParam);
-        if (result == false)
+        if (PraseShowArgs(showParam) == false)
         {
             GameUIManager.instance.CloseWindowToRollback("activity_map_panel");
             isTalk = false;

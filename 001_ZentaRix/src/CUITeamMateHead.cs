@@ -591,8 +591,7 @@ public class CUITeamMateHead
             return 0;
         if (cur >= max)
             return 1;
-        float f = (float)cur / (float)max;
-        return f;
+        return (float)cur / (float)max;
     }
     private void OnMateClick()
     {

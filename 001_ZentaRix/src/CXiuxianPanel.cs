@@ -420,8 +420,7 @@ internal class CXiuxianPanel : GameUIPanelBase
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         // Clearing costs one unit per started minute, which is the whole minutes plus one.
         // Example: 125 seconds left gives 2 + 1 = 3.
-        int num = (this.m_LeftCDTime / 0x3c) + 1;
-        int count = num;
+        int count = (this.m_LeftCDTime / 0x3c) + 1;
         TConsumeType type = Singleton<VItemManager>.GetInstance().GetConsumeReplaceType(TConsumeFunction.ClearXiuxianCd);
         int moneyValue = Singleton<MoneyManger>.GetInstance().GetMoneyValue(type);
         // Only the colour of the number shows a shortfall here; the request is sent once the
