@@ -431,8 +431,8 @@ public class CUINewOverAllRadar : GameUIPanelBase
     {
         // Builds a 2D rotation: X row (cos, sin), Y row (-sin, cos). At 45° both sin and cos are
         // about 0.7071. Must run after mMapRotationAngle is set in SetSceneMap.
-        float sin = Mathf.Sin(this.mMapRotationAngle / 180f * 3.14159274f);
-        float cos = Mathf.Cos(this.mMapRotationAngle / 180f * 3.14159274f);
+        float sin = Mathf.Sin(this.mMapRotationAngle / 180f * Mathf.PI);
+        float cos = Mathf.Cos(this.mMapRotationAngle / 180f * Mathf.PI);
         this.mTransMatrixX.Set(cos, sin);
         this.mTransMatrixY.Set(-sin, cos);
     }
