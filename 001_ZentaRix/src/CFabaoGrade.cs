@@ -70,14 +70,14 @@ public class CFabaoGrade : GameUIPanelBase
 
 	private void Awake()
 	{
-		GameObject gameObject = ObjectCommon.GetChild(base.gameObject, "Anchor/UpGrade", false);
-		if (null == gameObject)
+		GameObject upGradeWindow = ObjectCommon.GetChild(base.gameObject, "Anchor/UpGrade", false);
+		if (null == upGradeWindow)
 		{
 			Debug.LogError("can't find win obj in Grade");
 			return;
 		}
-		GameObject levelPage = ObjectCommon.GetChild(gameObject, "P0", false);
-		this.mTab0 = ObjectCommon.GetChildComponent<ExUITab>(gameObject, "Tab0");
+		GameObject levelPage = ObjectCommon.GetChild(upGradeWindow, "P0", false);
+		this.mTab0 = ObjectCommon.GetChildComponent<ExUITab>(upGradeWindow, "Tab0");
 		if (this.mTab0 != null)
 		{
 			this.mTab0.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickLevel);
@@ -86,8 +86,8 @@ public class CFabaoGrade : GameUIPanelBase
 				this.mTab0.relateObject = levelPage;
 			}
 		}
-		GameObject gradePage = ObjectCommon.GetChild(gameObject, "P1", false);
-		this.mTab1 = ObjectCommon.GetChildComponent<ExUITab>(gameObject, "Tab1");
+		GameObject gradePage = ObjectCommon.GetChild(upGradeWindow, "P1", false);
+		this.mTab1 = ObjectCommon.GetChildComponent<ExUITab>(upGradeWindow, "Tab1");
 		if (this.mTab1 != null)
 		{
 			this.mTab1.OnClickHandler = new ExUITab.VoidDelegate(this.OnClickGrade);
@@ -101,51 +101,51 @@ public class CFabaoGrade : GameUIPanelBase
 		// SetUIIndex ties each slot to its position in m_ItemNum and m_ItemSelect.
 		for (int i = 0; i < 3; i++)
 		{
-			this.m_ItemArray[i] = ObjectCommon.AddChildComponent<UIGameItemEx2>(gameObject, "P0/it" + i);
+			this.m_ItemArray[i] = ObjectCommon.AddChildComponent<UIGameItemEx2>(upGradeWindow, "P0/it" + i);
 			if (null != this.m_ItemArray[i])
 			{
 				this.m_ItemArray[i].SetOnClicked(new UIGameItemEx2.HandleItemClicked(this.OnButtonDrugClicked));
 				this.m_ItemArray[i].SetUIIndex(i);
 			}
-			current = ObjectCommon.GetChild(gameObject, string.Format("P0/it{0}" + "/ss_select", i), false);
+			current = ObjectCommon.GetChild(upGradeWindow, string.Format("P0/it{0}" + "/ss_select", i), false);
 			this.m_ItemSelect.Add(current);
 		}
-		this.m_Tip = ObjectCommon.GetChildUILabel(gameObject, "P0/Tip");
-		this.m_Slider = ObjectCommon.GetChildComponent<UISlider>(gameObject, "P0/Bar0");
+		this.m_Tip = ObjectCommon.GetChildUILabel(upGradeWindow, "P0/Tip");
+		this.m_Slider = ObjectCommon.GetChildComponent<UISlider>(upGradeWindow, "P0/Bar0");
 		if (null != this.m_Slider)
 		{
 			this.m_LabelNum = ObjectCommon.GetChildUILabel(this.m_Slider.gameObject, "Label");
 		}
-		ExUIButton reduceButton = ObjectCommon.GetChildComponent<ExUIButton>(gameObject, "P0/b-");
+		ExUIButton reduceButton = ObjectCommon.GetChildComponent<ExUIButton>(upGradeWindow, "P0/b-");
 		if (null != reduceButton)
 		{
 			reduceButton.OnButtonClick = new TmUiEvent(this.OnClickReduceBtn);
 		}
-		ExUIButton addButton = ObjectCommon.GetChildComponent<ExUIButton>(gameObject, "P0/b+");
+		ExUIButton addButton = ObjectCommon.GetChildComponent<ExUIButton>(upGradeWindow, "P0/b+");
 		if (null != addButton)
 		{
 			addButton.OnButtonClick = new TmUiEvent(this.OnClickAddBtn);
 		}
-		ExUIButton maxButton = ObjectCommon.GetChildComponent<ExUIButton>(gameObject, "P0/bMax");
+		ExUIButton maxButton = ObjectCommon.GetChildComponent<ExUIButton>(upGradeWindow, "P0/bMax");
 		if (null != maxButton)
 		{
 			maxButton.OnButtonClick = new TmUiEvent(this.OnClickMaxBtn);
 		}
-		this.m_InputNum = ObjectCommon.GetChildUILabel(gameObject, "P0/num");
-		this.m_LabelDes = ObjectCommon.GetChildUILabel(gameObject, "P0/l5");
-		this.m_LabelLevel = ObjectCommon.GetChildUILabel(gameObject, "P0/l6");
-		this.m_CurItem = ObjectCommon.AddChildComponent<UIGameItemEx2>(gameObject, "P0/it4");
+		this.m_InputNum = ObjectCommon.GetChildUILabel(upGradeWindow, "P0/num");
+		this.m_LabelDes = ObjectCommon.GetChildUILabel(upGradeWindow, "P0/l5");
+		this.m_LabelLevel = ObjectCommon.GetChildUILabel(upGradeWindow, "P0/l6");
+		this.m_CurItem = ObjectCommon.AddChildComponent<UIGameItemEx2>(upGradeWindow, "P0/it4");
 		if (null != this.m_CurItem)
 		{
 			this.m_CurItem.SetOnClicked(new UIGameItemEx2.HandleItemClicked(this.OnButtonTipClicked));
 		}
-		UIButton useButton = ObjectCommon.GetChildUIButton(gameObject, "P0/Btn0");
+		UIButton useButton = ObjectCommon.GetChildUIButton(upGradeWindow, "P0/Btn0");
 		if (null != useButton)
 		{
 			EventDelegate.Set(useButton.onClick, new EventDelegate.Callback(this.OnClickUseBtn));
 			this.m_BtnRed = ObjectCommon.GetChild(useButton.gameObject, "img1", false);
 		}
-		GameObject materialObject = ObjectCommon.GetChild(gameObject, "P1/it2", false);
+		GameObject materialObject = ObjectCommon.GetChild(upGradeWindow, "P1/it2", false);
 		if (null != materialObject)
 		{
 			this.m_MaterialItem = materialObject.AddComponent<UIGameItemEx2>();
@@ -154,7 +154,7 @@ public class CFabaoGrade : GameUIPanelBase
 				this.m_MaterialItem.SetOnClicked(new UIGameItemEx2.HandleItemClicked(this.OnButtonTipClicked));
 			}
 		}
-		UIButton gradeButton = ObjectCommon.GetChildUIButton(gameObject, "P1/Btn0");
+		UIButton gradeButton = ObjectCommon.GetChildUIButton(upGradeWindow, "P1/Btn0");
 		if (null != gradeButton)
 		{
 			EventDelegate.Set(gradeButton.onClick, new EventDelegate.Callback(this.OnClickGradeBtn));
@@ -162,22 +162,22 @@ public class CFabaoGrade : GameUIPanelBase
 			// one under the use button.
 			this.m_BtnRed = ObjectCommon.GetChild(gradeButton.gameObject, "img1", false);
 		}
-		this.mGradeLabel = ObjectCommon.GetChildUILabel(gameObject, "P1/l1");
-		this.mGradeGlod = ObjectCommon.GetChildUILabel(gameObject, "P1/rl1");
-		this.mGrowItem = ObjectCommon.AddChildComponent<UIGameItemEx2>(gameObject, "P1/it0");
+		this.mGradeLabel = ObjectCommon.GetChildUILabel(upGradeWindow, "P1/l1");
+		this.mGradeGlod = ObjectCommon.GetChildUILabel(upGradeWindow, "P1/rl1");
+		this.mGrowItem = ObjectCommon.AddChildComponent<UIGameItemEx2>(upGradeWindow, "P1/it0");
 		if (null != this.mGrowItem)
 		{
 			this.mGrowItem.SetOnClicked(new UIGameItemEx2.HandleItemClicked(this.OnButtonTipClicked));
 		}
-		this.mGrowItemNew = ObjectCommon.AddChildComponent<UIGameItemEx2>(gameObject, "P1/it1");
+		this.mGrowItemNew = ObjectCommon.AddChildComponent<UIGameItemEx2>(upGradeWindow, "P1/it1");
 		if (null != this.mGrowItemNew)
 		{
 			this.mGrowItemNew.SetOnClicked(new UIGameItemEx2.HandleItemClicked(this.OnButtonTipClicked));
 		}
 		for (int j = 0; j < 6; j++)
 		{
-			this.m_GrowOld[j] = ObjectCommon.GetChildUILabel(gameObject, string.Format("P1/A{0}" + "/v0", j));
-			this.m_GrowNew[j] = ObjectCommon.GetChildUILabel(gameObject, string.Format("P1/A{0}" + "/v1", j));
+			this.m_GrowOld[j] = ObjectCommon.GetChildUILabel(upGradeWindow, string.Format("P1/A{0}" + "/v0", j));
+			this.m_GrowNew[j] = ObjectCommon.GetChildUILabel(upGradeWindow, string.Format("P1/A{0}" + "/v1", j));
 		}
 		// The three handlers registered here are removed again in OnRemove with matching
 		// delegates. Both lists have to be kept in step.

@@ -31,34 +31,34 @@ public class CMountBasePanel : GameUIPanelBase
 
   private void Awake()
   {
-    GameObject child1 = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
-    if ((UnityEngine.Object) child1 != (UnityEngine.Object) null)
+    GameObject closeBtnAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
+    if ((UnityEngine.Object) closeBtnAnchor != (UnityEngine.Object) null)
     {
-      this.m_CloseBtn = ObjectCommon.GetChildUIButton(child1, "Btn0");
+      this.m_CloseBtn = ObjectCommon.GetChildUIButton(closeBtnAnchor, "Btn0");
       if ((UnityEngine.Object) this.m_CloseBtn != (UnityEngine.Object) null)
         EventDelegate.Set(this.m_CloseBtn.onClick, new EventDelegate.Callback(this.OnClickCloseBtn));
     }
     // The same "trAnchor" child is looked up again. The balance panel lives on the object that
     // holds the close button.
-    GameObject child2 = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
-    if ((UnityEngine.Object) child2 != (UnityEngine.Object) null)
+    GameObject balanceAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
+    if ((UnityEngine.Object) balanceAnchor != (UnityEngine.Object) null)
     {
-      this.m_UserBalancePanel = child2.GetComponent<CUserBalancePanel>();
+      this.m_UserBalancePanel = balanceAnchor.GetComponent<CUserBalancePanel>();
       if ((UnityEngine.Object) this.m_UserBalancePanel == (UnityEngine.Object) null)
-        this.m_UserBalancePanel = child2.AddComponent<CUserBalancePanel>();
+        this.m_UserBalancePanel = balanceAnchor.AddComponent<CUserBalancePanel>();
     }
-    GameObject child3 = ObjectCommon.GetChild(((Component) this).gameObject, "Anchor");
+    GameObject panelsAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "Anchor");
     // If "Anchor" or "rAnchor" is missing, Awake returns early, leaving the tab fields and panel
     // objects null. Every later use is null-checked for this reason.
-    if ((UnityEngine.Object) child3 == (UnityEngine.Object) null)
+    if ((UnityEngine.Object) panelsAnchor == (UnityEngine.Object) null)
       return;
-    this.m_AttributeGo = ObjectCommon.GetChild(child3, "attribute");
-    this.m_RuneGo = ObjectCommon.GetChild(child3, "fuwen");
-    this.m_FashionGo = ObjectCommon.GetChild(child3, "fashion");
-    GameObject child4 = ObjectCommon.GetChild(((Component) this).gameObject, "rAnchor");
-    if ((UnityEngine.Object) child4 == (UnityEngine.Object) null)
+    this.m_AttributeGo = ObjectCommon.GetChild(panelsAnchor, "attribute");
+    this.m_RuneGo = ObjectCommon.GetChild(panelsAnchor, "fuwen");
+    this.m_FashionGo = ObjectCommon.GetChild(panelsAnchor, "fashion");
+    GameObject tabsAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "rAnchor");
+    if ((UnityEngine.Object) tabsAnchor == (UnityEngine.Object) null)
       return;
-    this.m_AttributeTab = ObjectCommon.GetChildExUITab(child4, "Tab0");
+    this.m_AttributeTab = ObjectCommon.GetChildExUITab(tabsAnchor, "Tab0");
     if ((UnityEngine.Object) this.m_AttributeTab != (UnityEngine.Object) null)
     {
       ((ExUIWidget) this.m_AttributeTab).data = 0;
@@ -68,7 +68,7 @@ public class CMountBasePanel : GameUIPanelBase
       // shows message 125 and refuses.
       this.m_AttributeTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.FuncOpenHadler);
     }
-    this.m_RuneTab = ObjectCommon.GetChildExUITab(child4, "Tab1");
+    this.m_RuneTab = ObjectCommon.GetChildExUITab(tabsAnchor, "Tab1");
     if ((UnityEngine.Object) this.m_RuneTab != (UnityEngine.Object) null)
     {
       ((ExUIWidget) this.m_RuneTab).data = 1;
@@ -76,7 +76,7 @@ public class CMountBasePanel : GameUIPanelBase
       this.m_RuneTab.mRelateObj = this.m_RuneGo;
       this.m_RuneTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.OnFuncOpenHadler);
     }
-    this.m_IllusionTab = ObjectCommon.GetChildExUITab(child4, "Tab2");
+    this.m_IllusionTab = ObjectCommon.GetChildExUITab(tabsAnchor, "Tab2");
     if (!((UnityEngine.Object) this.m_IllusionTab != (UnityEngine.Object) null))
       return;
     ((ExUIWidget) this.m_IllusionTab).data = 2;
