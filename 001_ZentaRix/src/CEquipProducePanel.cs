@@ -982,18 +982,18 @@ class CEquipProducePanel : GameUIPanelBase
             {
                 continue;
             }
-            long count2 = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItemCount(info.Material, TItemAssemble.enBagEquip, mIsUnBind);
+            long ownedCount = T3GameClient.Singleton<PlayerInvManager>.GetInstance().GetItemCount(info.Material, TItemAssemble.enBagEquip, mIsUnBind);
             // Owning fewer than one craft's worth of any material makes the result 0, regardless
             // of count.
-            if (count2 < info.Count)
+            if (ownedCount < info.Count)
             {
                 return 0;
             }
             // Integer division caps crafts per material: 7 owned, 2 per craft gives 3, so count is
             // lowered to 3 if it was higher.
-            if (count > count2 / info.Count)
+            if (count > ownedCount / info.Count)
             {
-                count = (int)(count2 / info.Count);
+                count = (int)(ownedCount / info.Count);
             }
         }
         return count;
