@@ -31,34 +31,34 @@ public class CMountBasePanel : GameUIPanelBase
 
   private void Awake()
   {
-    GameObject child1 = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
-    if (child1 != null)
+    GameObject closeBtnAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
+    if (closeBtnAnchor != null)
     {
-      this.m_CloseBtn = ObjectCommon.GetChildUIButton(child1, "Btn0");
+      this.m_CloseBtn = ObjectCommon.GetChildUIButton(closeBtnAnchor, "Btn0");
       if (this.m_CloseBtn != null)
         EventDelegate.Set(this.m_CloseBtn.onClick, new EventDelegate.Callback(this.OnClickCloseBtn));
     }
     // The same "trAnchor" child is looked up again. The balance panel lives on the object that
     // holds the close button.
-    GameObject child2 = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
-    if (child2 != null)
+    GameObject balanceAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "trAnchor");
+    if (balanceAnchor != null)
     {
-      this.m_UserBalancePanel = child2.GetComponent<CUserBalancePanel>();
+      this.m_UserBalancePanel = balanceAnchor.GetComponent<CUserBalancePanel>();
       if (this.m_UserBalancePanel == null)
-        this.m_UserBalancePanel = child2.AddComponent<CUserBalancePanel>();
+        this.m_UserBalancePanel = balanceAnchor.AddComponent<CUserBalancePanel>();
     }
-    GameObject child3 = ObjectCommon.GetChild(((Component) this).gameObject, "Anchor");
+    GameObject panelsAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "Anchor");
     // If "Anchor" or "rAnchor" is missing, Awake returns early, leaving the tab fields and panel
     // objects null. Every later use is null-checked for this reason.
-    if (child3 == null)
+    if (panelsAnchor == null)
       return;
-    this.m_AttributeGo = ObjectCommon.GetChild(child3, "attribute");
-    this.m_RuneGo = ObjectCommon.GetChild(child3, "fuwen");
-    this.m_FashionGo = ObjectCommon.GetChild(child3, "fashion");
-    GameObject child4 = ObjectCommon.GetChild(((Component) this).gameObject, "rAnchor");
-    if (child4 == null)
+    this.m_AttributeGo = ObjectCommon.GetChild(panelsAnchor, "attribute");
+    this.m_RuneGo = ObjectCommon.GetChild(panelsAnchor, "fuwen");
+    this.m_FashionGo = ObjectCommon.GetChild(panelsAnchor, "fashion");
+    GameObject tabsAnchor = ObjectCommon.GetChild(((Component) this).gameObject, "rAnchor");
+    if (tabsAnchor == null)
       return;
-    this.m_AttributeTab = ObjectCommon.GetChildExUITab(child4, "Tab0");
+    this.m_AttributeTab = ObjectCommon.GetChildExUITab(tabsAnchor, "Tab0");
     if (this.m_AttributeTab != null)
     {
       ((ExUIWidget) this.m_AttributeTab).data = 0;
@@ -68,7 +68,7 @@ public class CMountBasePanel : GameUIPanelBase
       // shows message 125 and refuses.
       this.m_AttributeTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.FuncOpenHadler);
     }
-    this.m_RuneTab = ObjectCommon.GetChildExUITab(child4, "Tab1");
+    this.m_RuneTab = ObjectCommon.GetChildExUITab(tabsAnchor, "Tab1");
     if (this.m_RuneTab != null)
     {
       ((ExUIWidget) this.m_RuneTab).data = 1;
@@ -76,7 +76,7 @@ public class CMountBasePanel : GameUIPanelBase
       this.m_RuneTab.mRelateObj = this.m_RuneGo;
       this.m_RuneTab.OnGetFuncOpenHandler = new ExUITab.GetFuncOpenState(this.OnFuncOpenHadler);
     }
-    this.m_IllusionTab = ObjectCommon.GetChildExUITab(child4, "Tab2");
+    this.m_IllusionTab = ObjectCommon.GetChildExUITab(tabsAnchor, "Tab2");
     if (!(this.m_IllusionTab != null))
       return;
     ((ExUIWidget) this.m_IllusionTab).data = 2;
@@ -237,10 +237,10 @@ public class CMountBasePanel : GameUIPanelBase
 
   private bool FuncOpenHadler()
   {
-    bool flag = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountAttribute);
-    if (!flag)
+    bool isOpened = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountAttribute);
+    if (!isOpened)
       Singleton<UIController>.GetInstance().ShowMesage(125);
-    return flag;
+    return isOpened;
   }
 
   private void OnClickTab(ExUIWidget sender)
@@ -290,10 +290,10 @@ public class CMountBasePanel : GameUIPanelBase
   {
     // Same gate as the attribute tab, but it checks MountRune and shows message 124 when that
     // window is not open.
-    bool flag = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountRune);
-    if (!flag)
+    bool isOpened = Singleton<UIController>.GetInstance().IsWindowOpened(Common.Window.MountRune);
+    if (!isOpened)
       Singleton<UIController>.GetInstance().ShowMesage(124);
-    return flag;
+    return isOpened;
   }
 
   private void RefreshMoneyInfo(ClientEvent eve)
