@@ -498,10 +498,10 @@ public class AIController
                         // Arrival waits while the NPC is not yet loaded, first looked up by sheet
                         // id, then by alias. The move mode stays Talk and this check repeats each
                         // tick.
-                        NPCEntity temp2 = EntityManager.GetInstance().GetEntityBySheetID(mTargetSheetId) as NPCEntity;
-                        if (temp2 == null)
-                            temp2 = EntityManager.GetInstance().GetEntityByAlias(mTargetNpc) as NPCEntity;
-                        if (temp2 == null)
+                        NPCEntity targetNpc = EntityManager.GetInstance().GetEntityBySheetID(mTargetSheetId) as NPCEntity;
+                        if (targetNpc == null)
+                            targetNpc = EntityManager.GetInstance().GetEntityByAlias(mTargetNpc) as NPCEntity;
+                        if (targetNpc == null)
                             return;
 
                         StopToTalk();
@@ -933,11 +933,11 @@ public class AIController
     //-----------------------------------
     private void StopToTalk()
     {
-        NPCEntity temp2 = EntityManager.GetInstance().GetEntityBySheetID(mTargetSheetId) as NPCEntity;
-        if (temp2 == null)
-            temp2 = EntityManager.GetInstance().GetEntityByAlias(mTargetNpc) as NPCEntity;
+        NPCEntity targetNpc = EntityManager.GetInstance().GetEntityBySheetID(mTargetSheetId) as NPCEntity;
+        if (targetNpc == null)
+            targetNpc = EntityManager.GetInstance().GetEntityByAlias(mTargetNpc) as NPCEntity;
         Stop();
-        if (temp2 != null)
+        if (targetNpc != null)
         {
             PBEScenePlayType type = CMapManager.GetInstance().CurScenePlayType;
             // Talk follow-up (selection, dialogue effect, quest plot, NPC info request) runs only
@@ -946,17 +946,17 @@ public class AIController
             {
                 if (mUser != null)
                 {
-                    mUser.Selection = temp2.GetSlot();
+                    mUser.Selection = targetNpc.GetSlot();
                 }
 
                 //npc剧情特效
-                temp2.PlayCharacterEventFx(TCharacterStaticFXType.Dialogue, 5f);
+                targetNpc.PlayCharacterEventFx(TCharacterStaticFXType.Dialogue, 5f);
 
                 // Quest id 0 means none was supplied. The quest shown on the NPC is taken instead,
                 // so the plot guide and NPC info match it.
                 if (mQuestId == 0)
                 {
-                    PBQuest quest = QuestMgrEx.GetInstance().GetShowQuest(temp2.GetNpcAlias(), temp2.GetEntitySheetName());
+                    PBQuest quest = QuestMgrEx.GetInstance().GetShowQuest(targetNpc.GetNpcAlias(), targetNpc.GetEntitySheetName());
                     if (quest != null)
                     {
                         mQuestId = quest.quest_id;                  //由于投石问路的原因这里要修正一下

@@ -119,20 +119,20 @@ public class UIIconBase : MonoBehaviour
 
 	public void SetClickDelegate(GameObject go)
 	{
-		GameObject go2 = null;
+		GameObject clickTarget = null;
 		if (go == null)
 		{
-			go2 = base.gameObject;
+			clickTarget = base.gameObject;
 		}
 		else
 		{
-			go2 = go;
+			clickTarget = go;
 		}
 
-		SendEventBase sendEventBase = go2.GetComponent<SendEventBase>();
+		SendEventBase sendEventBase = clickTarget.GetComponent<SendEventBase>();
 		if (sendEventBase == null)
 		{
-			sendEventBase = go2.AddComponent<SendEventBase>();
+			sendEventBase = clickTarget.AddComponent<SendEventBase>();
 		}
 		sendEventBase.trigger = SendEventBase.Trigger.OnClick;
 		sendEventBase.SetDelegate(OnMouseClick);
