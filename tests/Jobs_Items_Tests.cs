@@ -499,6 +499,20 @@ public class Jobs_Items_Tests
         Assert.Equal("Potion", TestSupport.Open("tips_panel", "UIToolTipPanel").transform.Find("Anchor/Window1/name").GetComponent<UILabel>().text);
     }
 
+    // The mall opened on a goods by its sheet name (as a tip's trade button opens it) selects its row;
+    // the server's notice of the goods' stock refills that row, and no buy window opens unpressed.
+    [Fact]
+    public void MallRowOfTheNamedGoodsRefilledOpensNoBuyWindow()
+    {
+        ItemsWorld.Enter();
+        GameUIManager.instance.ShowWindow("mall_panel", true, new System.Collections.Generic.List<string> { "4", "0", "potion.sitem" }, null);
+        TestSupport.Open("mall_panel", "CMallPanel");
+        ItemsWorld.MallOpenedWithGoods();
+        TestSupport.Deliver(EDalrotecMessageId.MSG_ShopGoodsSold_Notice, new PBShopGoodsSoldNotice { goods_id = 31, remian_count = 5 });
+        TestSupport.Steps(5);
+        Assert.False(GameUIManager.instance.IsPanelVisible("mallbuy_panel"));
+    }
+
     [Fact]
     public void VipRewardOfALevelIsClaimedOnTheVipPage()
     {

@@ -152,9 +152,6 @@ public class MallItem : UIListItem
             if (mSelectIndex == mIndex)
             {
                 mFittingFlag = true;
-                // A reused row that matches the selected index runs the buy handler straight away,
-                // so filling it may open a notice, the buy panel or a link.
-                OnClickBuyBtn();
             }
             else
             {
