@@ -122,4 +122,29 @@ public class Plugins_NguiTests
             Object.DestroyImmediate(window);
         }
     }
+
+    // The slider template given a new value: its thumb stands at that value along the bar (600 wide).
+    [Fact]
+    public void SliderTemplateThumbStandsAtItsNewValue()
+    {
+        GameObject go = new GameObject("slider_template");
+        UISlider slider = go.AddComponent<UISlider>();
+        go.AddComponent<BoxCollider>();
+        UISprite thumb = new GameObject("thumb").AddComponent<UISprite>();
+        UISliderController controller = go.AddComponent<UISliderController>();
+        // The template's fields as its inspector fills them.
+        System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        typeof(UIProgressBarController).GetField("_Slider", field).SetValue(controller, slider);
+        typeof(UISliderController).GetField("_Thumb", field).SetValue(controller, thumb);
+        try
+        {
+            controller.Value = 0.5f;
+            Assert.Equal(300f, thumb.transform.localPosition.x);
+        }
+        finally
+        {
+            Object.DestroyImmediate(go);
+            Object.DestroyImmediate(thumb.gameObject);
+        }
+    }
 }

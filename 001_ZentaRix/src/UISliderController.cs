@@ -42,10 +42,9 @@ public class UISliderController : UIProgressBarController
 		// move slider to new position, because sprite Thumb's size changed, its position is not at bar now.
 		if (Slider != null && Thumb != null)
 		{
-			// The thumb is placed at Width times the slider's current value before base sets the
-			// new value, so it uses the old value. For example, at 0.5 and width 600 it sits at x
-			// = 300.
-			var val = Slider.value;
+			// The thumb is placed at Width times the new value, which base only then hands to the
+			// slider. For example, at 0.5 and width 600 it sits at x = 300.
+			var val = Value;
 			var posX = Width * val;
 			var originPosition = Thumb.transform.localPosition;
 			Thumb.transform.localPosition = new Vector3(posX, originPosition.y, originPosition.z);
