@@ -116,9 +116,9 @@ internal class FocusPanel : GameUIPanelBase
     {
         CGuideManager guide = Singleton<CGuideManager>.GetInstance();
         if (guide == null) { return; }
-        // The name passed is always empty here, so SelectEffect returns null and OnShow stops at
-        // the next check without positioning anything.
-        string effect = string.Empty;
+        // The current step names its effect; without one SelectEffect returns null and OnShow
+        // stops at the next check without positioning anything.
+        string effect = guide.GetCurGuide() != null ? guide.GetCurGuide().m_Effect : string.Empty;
         mEffect = SelectEffect(effect);
         if (mEffect == null) { return; }
 
