@@ -207,7 +207,7 @@ public class CameraRender : MonoBehaviour
 					oneProperty.HalfCameraPos = FullAvatarCam.transform.position - CharacterObj.transform.position;
 					oneProperty.HalfCameraRot = FullAvatarCam.transform.rotation;
 					oneProperty.HalfCameraOrthoGraphicSize = FullAvatarCam.orthographicSize;
-					oneProperty.FullCameraProjFov = FullAvatarCam.fieldOfView;
+					oneProperty.HalfCameraProjFov = FullAvatarCam.fieldOfView;
 					
 					oneProperty.HalfCameraIsProjection = !FullAvatarCam.isOrthoGraphic;
 				}
@@ -216,7 +216,7 @@ public class CameraRender : MonoBehaviour
 					oneProperty.HeadCameraPos = FullAvatarCam.transform.position - CharacterObj.transform.position;
 					oneProperty.HeadCameraRot = FullAvatarCam.transform.rotation;
 					oneProperty.HeadCameraOrthoGraphicSize = FullAvatarCam.orthographicSize;
-					oneProperty.FullCameraProjFov = FullAvatarCam.fieldOfView;
+					oneProperty.HeadCameraProjFov = FullAvatarCam.fieldOfView;
 					
 					oneProperty.HeadCameraIsProjection = !FullAvatarCam.isOrthoGraphic;
 				}
@@ -453,6 +453,7 @@ public class CameraRender : MonoBehaviour
 		tem.HeadCameraRotW = property.HeadCameraRot.w;
 		tem.HeadCameraIsProjection = property.HeadCameraIsProjection;
 		tem.HeadCameraOrthoGraphicSize = property.HeadCameraOrthoGraphicSize;
+		tem.HeadCameraProjFov = property.HeadCameraProjFov;
 		
 		tem.HalfCameraPosX = property.HalfCameraPos.x;
 		tem.HalfCameraPosY = property.HalfCameraPos.y;
@@ -463,6 +464,7 @@ public class CameraRender : MonoBehaviour
 		tem.HalfCameraRotW = property.HalfCameraRot.w;
 		tem.HalfCameraIsProjection = property.HalfCameraIsProjection;
 		tem.HalfCameraOrthoGraphicSize = property.HalfCameraOrthoGraphicSize;
+		tem.HalfCameraProjFov = property.HalfCameraProjFov;
 		
 		tem.FullCameraPosX = property.FullCameraPos.x;
 		tem.FullCameraPosY = property.FullCameraPos.y;

@@ -19,15 +19,17 @@ public class CameraRenderProperty : MonoBehaviour
 	/// </summary>
 	public Quaternion HeadCameraRot 	=	Quaternion.identity;
 	public float HeadCameraOrthoGraphicSize		=	8.5f;
+	public float	HeadCameraProjFov		=	60;
 	
 	public Vector3 HalfCameraPos		=	Vector3.zero;
 	public Quaternion HalfCameraRot 	=	Quaternion.identity;
 	public float HalfCameraOrthoGraphicSize		=	8.5f;
+	public float	HalfCameraProjFov		=	60;
 	
 	public Vector3 FullCameraPos		=	 Vector3.zero;
 	public Quaternion FullCameraRot =	Quaternion.identity;
 	/// <summary>
-	/// Only a single field of view is kept, and all three modes write to it when saving.
+	/// Each mode saves its own field of view; the game's full avatar reads this one.
 	/// </summary>
 	public float	FullCameraProjFov		=	60;
 	public float FullCameraOrthoGraphicSize		=	8.5f;

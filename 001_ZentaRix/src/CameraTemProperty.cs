@@ -9,6 +9,7 @@ public class CameraTemProperty
 {
     public bool HeadCameraIsProjection;
     public float HeadCameraOrthoGraphicSize;
+    public float HeadCameraProjFov;
     public float HeadCameraPosX;
     public float HeadCameraPosY;
     public float HeadCameraPosZ;
@@ -18,6 +19,7 @@ public class CameraTemProperty
     public float HeadCameraRotW;
     public bool HalfCameraIsProjection;
     public float HalfCameraOrthoGraphicSize;
+    public float HalfCameraProjFov;
     public float HalfCameraPosX;
     public float HalfCameraPosY;
     public float HalfCameraPosZ;
