@@ -596,8 +596,8 @@ internal class CGuildChateauPanel : GameUIPanelBase
             return;
         if (m_Index < gc.guild_building.drunkery.wine_type.Count && m_Index >= 0 && gc.guild_building.drunkery.wine_type[m_Index] != null)
         {
-            // Brewing sends the banquet request carrying the wine type; the feast button sends the
-            // same request with no argument.
+            // The one-argument form sends the make-wine request with the wine type; the feast button
+            // sends the banquet request with no argument.
             LorvoNor.MsgGuild.SendGuildOpenBanquetRequest(gc.guild_building.drunkery.wine_type[m_Index].type);
         }
 	}
