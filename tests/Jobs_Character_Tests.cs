@@ -201,6 +201,34 @@ public class Jobs_Character_Tests
         }
     }
 
+    // The auto-battle page's pet-revive toggle pressed and the window closed keep the pet-revive
+    // setting alone; the magic-weapon skill setting, which has no toggle on this page, stays.
+    [Fact]
+    public void SettingsPetReviveToggleLeavesTheMagicWeaponSkillSetting()
+    {
+        TestSupport.EnterWorld();
+        bool magicWeapon = PlayerPrefs.GetInt("ss.AutoUseMagicWeaponSkill", 1) != 0;
+        try
+        {
+            GameUIPanelBase options = Settings();
+            TestSupport.Click(options.gameObject, "Anchor/Window/b2");
+            bool petRevive = options.transform.Find("Anchor/Window/p2/notes4").GetComponent<UIToggle>().value;
+            TestSupport.Click(options.gameObject, "Anchor/Window/p2/notes4");
+            TestSupport.Close("option_panel");
+            Assert.Equal(!petRevive, PlayerPrefs.GetInt("ss.AutoReliveWhenPetDead") != 0);
+            Assert.Equal(magicWeapon, PlayerPrefs.GetInt("ss.AutoUseMagicWeaponSkill") != 0);
+
+            // Pressed again, as it was.
+            options = Settings();
+            TestSupport.Click(options.gameObject, "Anchor/Window/b2");
+            TestSupport.Click(options.gameObject, "Anchor/Window/p2/notes4");
+        }
+        finally
+        {
+            TestSupport.Close("option_panel");
+        }
+    }
+
     // The display page's fashion toggle asks the server to show (or hide) the fashion head,
     // weapon, wings and the base look; the shadow, fashion and others' effects toggles are kept
     // and shown so when the window opens again.

@@ -128,7 +128,7 @@ public class AutoBattlePanel : MonoBehaviour
         }
         {
             //自动使用法宝技能
-            mAutoUseMagicWeaponSkillCheckBox = ObjectCommon.GetChildComponent<UIToggle>(gameObject, "notes4");
+            mAutoUseMagicWeaponSkillCheckBox = ObjectCommon.GetChildComponent<UIToggle>(gameObject, "notes5");
         }
     }
 
