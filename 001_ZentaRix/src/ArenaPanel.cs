@@ -901,6 +901,7 @@ public class ItemAwardNode
         }
 
         m_Sheet = itemSheet;
+        m_IconBase.FlushItemIcon(itemSheet.m_Atlas, itemSheet.m_Icon);
         // Counts of 100000 or more are shown in units of 10000 with the "Myriad" suffix. Integer
         // division truncates, so 123456 is shown as 12 followed by the suffix, while 99999 is
         // shown as is.
