@@ -473,7 +473,8 @@ class InvitaItem : EXUIListItemTest
 
     /// <summary>
     /// Compares the current invite count with this tier's threshold, e.g. 3 invites against a
-    /// number of 5 is below the threshold; both branches currently hide both markers.
+    /// number of 5 is below the threshold; the received marker shows at or above it, the
+    /// unreceived marker below it.
     /// </summary>
     public void SetInviteState()
     {
@@ -484,12 +485,12 @@ class InvitaItem : EXUIListItemTest
             if (mUnGetObj != null)
                 mUnGetObj.SetActive(false);
             if (mGetObj != null)
-                mGetObj.SetActive(false);
+                mGetObj.SetActive(true);
         }
         else
         {
             if (mUnGetObj != null)
-                mUnGetObj.SetActive(false);
+                mUnGetObj.SetActive(true);
             if (mGetObj != null)
                 mGetObj.SetActive(false);
         }
