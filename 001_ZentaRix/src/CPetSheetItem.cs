@@ -38,13 +38,13 @@ internal class CPetSheetItem : UIListItem
         if (lGameObject != null)
         {
             m_UIItem = lGameObject.GetComponent<UIGameItemEx2>();
-            // The click handler is only attached when the component is newly added here, so a
-            // prefab that already carries UIGameItemEx2 gets no icon click callback.
+            // The component is added only when the prefab does not carry it; the click handler is
+            // attached either way.
             if (m_UIItem == null)
             {
                 m_UIItem = lGameObject.AddComponent<UIGameItemEx2>();
-                m_UIItem.SetOnClicked(OnClickPetIconBtn);
             }
+            m_UIItem.SetOnClicked(OnClickPetIconBtn);
         }
     }
 
