@@ -489,8 +489,8 @@ class CPropertyTitlePanel : GameUIPanelBase
     }
 
     /// <summary>
-    /// Expects exactly one parameter, the sheet sent by a list row. The details are filled before
-    /// SetButtonState, so the time label uses the previous m_IsActive until the next refresh.
+    /// Expects exactly one parameter, the sheet sent by a list row. SetButtonState runs before the
+    /// details are filled, so the time label reads this title's m_IsActive.
     /// </summary>
     private void OnPropertyTitleItemChanged(ClientEvent eve)
     {
@@ -502,8 +502,8 @@ class CPropertyTitlePanel : GameUIPanelBase
         if (sheet != null)
         {
             m_SelectedSheet = sheet;
-            PlushSheetInfo(sheet);
             SetButtonState(sheet.sheetID.ID, true);
+            PlushSheetInfo(sheet);
         }
     }
 }
