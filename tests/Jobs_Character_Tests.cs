@@ -135,14 +135,15 @@ public class Jobs_Character_Tests
 
     // The auto-battle page's potion cells (HP, MP and pet HP) show the shipped potion
     // (medicine.xml), and a cell pressed opens the potion choice listing it; its potion, auto-buy,
-    // auto-team and pet-revive toggles pressed, its HP, MP and pet HP levels for potions and the
-    // potion to buy are kept (the window closed saves them) and shown so when it opens again.
+    // auto-team, pet-revive and magic-weapon skill toggles pressed, its HP, MP and pet HP levels
+    // for potions and the potion to buy are kept (the window closed saves them) and shown so when
+    // it opens again.
     [Fact]
     public void SettingsKeepTheAutoBattleSettings()
     {
         TestSupport.EnterWorld();
-        string[] toggles = { "notes1", "notes2", "notes3", "notes4" };
-        string[] kept = { "ss.AutoUseMedicine", "ss.AutoBuyMedicine", "ss.AllowAddTeam", "ss.AutoReliveWhenPetDead" };
+        string[] toggles = { "notes1", "notes2", "notes3", "notes4", "notes5" };
+        string[] kept = { "ss.AutoUseMedicine", "ss.AutoBuyMedicine", "ss.AllowAddTeam", "ss.AutoReliveWhenPetDead", "ss.AutoUseMagicWeaponSkill" };
         string[] levels = { "ss.PlayerUseHPValue", "ss.PlayerUseMPValue", "ss.PetUseHPValue" };
         bool[] before = new bool[toggles.Length];
         float[] beforeLevels = new float[levels.Length];
@@ -201,8 +202,8 @@ public class Jobs_Character_Tests
         }
     }
 
-    // The auto-battle page's pet-revive toggle pressed and the window closed keep the pet-revive
-    // setting alone; the magic-weapon skill setting, which has no toggle on this page, stays.
+    // The auto-battle page's pet-revive toggle pressed and the window closed change the pet-revive
+    // setting alone; the magic-weapon skill setting, which has its own toggle, stays.
     [Fact]
     public void SettingsPetReviveToggleLeavesTheMagicWeaponSkillSetting()
     {
