@@ -250,6 +250,46 @@ public class Jobs_Guides_Tests
         }
     }
 
+    // On the battlefield the herb tapped is harvested (MSG_BtlHarvest_Request); while the server
+    // reports the harvest under way, the user moving off cancels it, naming the herb's sheet (3700).
+    [Fact]
+    public void BattlefieldHarvestCancelNamesTheHarvestedHerb()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        const byte Slot = 46;
+        const uint Herb = 3700, Dataset = 4671;
+        EntityManager entities = Singleton<EntityManager>.GetInstance();
+        int x = 0, y = 0, z = 0;
+        OnTheBattlefield(board =>
+        {
+            // The server places the user at (50, 50) of the battlefield, the herb half a step beside him.
+            GameClient.ClientPosToServerPos(50f, 0f, 50f, ref x, ref y, ref z);
+            TestSupport.Deliver(EDalrotecMessageId.MSG_Teleport_Inform, new PBCharPosition { map_id = Battlefield, x = x, y = y });
+            x += 500;
+            try
+            {
+                server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long> { { 4, ((long)Dataset << 32) | Herb } }, null);
+                NPCEntity herb = null;
+                Assert.True(TestSupport.StepUntil(() => (herb = entities.GetEntity(Slot) as NPCEntity) != null));
+                server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null);
+                Assert.True(TestSupport.StepUntil(() => herb.GetPosition().x > 50f));
+
+                Singleton<UserController>.GetInstance().ProcessTarget(Slot);
+                TestSupport.Request(EDalrotecMessageId.MSG_BtlHarvest_Request);
+                TestSupport.Deliver(EDalrotecMessageId.MSG_BtlHarvestStatus_Response, new PBBattlefieldHarvestStatusResponse { harvest_status = (int)THarvestStatus.enHarvestingStatus, harvest_time = 3 });
+                Singleton<MainGame>.GetInstance().ChangeGameLogic(TAnimStateStateId.Stand, TAnimStateStateId.Run);
+                Assert.Equal("MSG_BtlHarvestCancel_Request 1=" + Herb, TestSupport.Request(EDalrotecMessageId.MSG_BtlHarvestCancel_Request));
+            }
+            finally
+            {
+                TestSupport.Deliver(EDalrotecMessageId.MSG_BtlHarvestStatus_Response, new PBBattlefieldHarvestStatusResponse { harvest_status = (int)THarvestStatus.enNormalStatus });
+                TestSupport.Close("collect_panel");
+                server.SendVisualProperties(Slot, x, y, new Dictionary<byte, long>(), null, 0, 2);
+                Assert.True(TestSupport.StepUntil(() => entities.GetEntity(Slot) == null));
+            }
+        });
+    }
+
     // A quest item with a using time (scroll.sitem, 3710: three seconds) from the quest's tracking
     // link: the use window's button opens the progress (collect_panel) instead of using it; it
     // fills for the item's three seconds, then the scroll in the bag is used (MSG_ItemUse_Request,

@@ -275,10 +275,10 @@ namespace T3GameClient
 			if (mHarvestStatus != THarvestStatus.enHarvestingStatus)
 				return;
 
+			MsgDungeon.SendBtlCancelHarverst(mMaterialSheetId);
 			mMaterialSheetId = 0;
 			mHarvestStatus = THarvestStatus.enNormalStatus;
 			mMatEntity = null;
-			MsgDungeon.SendBtlCancelHarverst(mMaterialSheetId);
 		}
 
 		public void OnHarvestStatusResponse(THarvestStatus status, int time)
