@@ -490,6 +490,29 @@ public class Jobs_Mounts_Tests
         }
     }
 
+    // The server puts the user on the horse (slot 1), which, seated, flies low (its attach's
+    // ChangeMountFlyState(1), the user not flying high): the fly toggle asks to fly high (type 2).
+    [Fact]
+    public void FlyToggleOfALowFlyingMountAsksToFlyHigh()
+    {
+        TestSupport.EnterWorld();
+        UserEntity user = Singleton<EntityManager>.GetInstance().GetUserEntity();
+        try
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MountRideOrRest_Response, new PBMsgMountRideOrRestResponse { ret_code = 1, mount_slotid = 1, ride_or_rest = 1 });
+            Assert.NotNull(user.GetMountEntity());
+            user.ChangeMountFlyState(1);
+            Assert.Equal(Common.EMountFlyState.eMFS_FlyLow, user.m_MountFlyState);
+            MountManager.GetInstance().SendChangeFlyStateRequest();
+            Assert.Equal("MSG_MountFly_Request 1=2", TestSupport.Request(EDalrotecMessageId.MSG_MountFly_Request));
+        }
+        finally
+        {
+            TestSupport.Deliver(EDalrotecMessageId.MSG_MountRideOrRest_Response, new PBMsgMountRideOrRestResponse { ret_code = 1, mount_slotid = 1, ride_or_rest = 2 });
+            user.ChangeMountFlyState2(Common.EMountFlyState.eMFS_None);
+        }
+    }
+
     // ---- forge ----
 
     [Fact]

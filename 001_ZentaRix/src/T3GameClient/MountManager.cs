@@ -1340,15 +1340,15 @@ namespace T3GameClient
             }
             
 
-            // Each state sends its own fly type. The arrows in the comments describe the intended
-            // switch direction.
+            // Each state asks for the other fly type, in the switch direction the arrows in the
+            // comments show.
             switch (user.m_MountFlyState)
             {
                 case EMountFlyState.eMFS_FlyLow://低->高
-                    MsgMount.SendMountFlyRequest(PBMsgFlyType.enFlyType_Low);
+                    MsgMount.SendMountFlyRequest(PBMsgFlyType.enFlyType_High);
                     break;
                 case EMountFlyState.eMFS_FlyHigh://高->低
-                    MsgMount.SendMountFlyRequest(PBMsgFlyType.enFlyType_High);
+                    MsgMount.SendMountFlyRequest(PBMsgFlyType.enFlyType_Low);
                     break;
             }
         }
