@@ -28,4 +28,32 @@ public class GameState_Tests
         Assert.False(states.SetActiveState(GameStateType.ELogin));
         Assert.IsType<LoginState>(states.GetCurrentState());
     }
+
+    [Fact]
+    public void CharacterSelectOfAnAccountWithCharactersChecksTheConnection()
+    {
+        GameStateManager states = Singleton<GameStateManager>.GetInstance();
+        GameClient client = Singleton<GameClient>.GetInstance();
+        ZenraLix.NetManager net = client.GetNetManager();
+        states.SetActiveState(GameStateType.ELogin);
+        // The login's character list named characters (CreatePlayerManager.OnLoginEnd); the link is
+        // closed as the return to character select closes it.
+        Singleton<CreatePlayerManager>.GetInstance().m_bHasChars = true;
+        net.DisconnectServer(105);
+        try
+        {
+            states.SetActiveState(GameStateType.EChrSelect);
+            // Nothing received for longer than the silence allowance (10000 ticks).
+            uint silentSince = net.GetTickTime() - 20000;
+            net._LastRecvPkgTime = silentSince;
+            client.UpdateGameClient(0f);
+            // The check timed the link out (the disconnect's Reset stamps the receive time anew).
+            Assert.NotEqual(silentSince, net._LastRecvPkgTime);
+        }
+        finally
+        {
+            Singleton<CreatePlayerManager>.GetInstance().m_bHasChars = false;
+            states.SetActiveState(GameStateType.ELogin);
+        }
+    }
 }

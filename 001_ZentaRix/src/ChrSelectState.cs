@@ -37,11 +37,6 @@ public class ChrSelectState : GameState
         // Clears the shared enter flag each time this state is entered.
         GameStateManager.mIsEnter = false;
 
-        // If the account already has characters, the method returns before the panel listener and
-        // the connection check are enabled.
-        if (Singleton<CreatePlayerManager>.GetInstance().m_bHasChars)
-            return;
-
         GameUIPanelBase uiPanel = GameUIManager.instance.GetWindow("char_select_panel");
         if (uiPanel != null)
         {
