@@ -95,14 +95,14 @@ public class UIFrameFxManager : Singleton<UIFrameFxManager>
                 FrameFxInfo it = fxToRemove[i];
                 if (it.IsOutTime())
                 {
-                    // A record goes back to the pool only if it holds a spawned object; a record
-                    // without one is dropped from the list but not returned.
+                    // The spawned object is destroyed if it still exists; the record goes back to
+                    // the pool either way, also when its object was never made or is gone already.
                     if (it.fx != null)
                     {
                         UnityEngine.GameObject.Destroy(it.fx);
                         it.fx = null;
-                        fxInfoPool.GiveBackObject(it.GetHashCode());
                     }
+                    fxInfoPool.GiveBackObject(it.GetHashCode());
                     fxToRemove.Remove(it);
                 }
                 else
