@@ -373,7 +373,7 @@ public class ExUIRichTextNodeEx
 	/// Returns 0 with nRetCopylen 0 for an out-of-range start, empty text, a null target or a
 	/// non-positive maximum.
 	/// </summary>
-	public int Copy(int nStartCharIndex, int nCharLength, string strRetCopyTo, int nMaxCopylen, ref int nRetCopylen) 
+	public int Copy(int nStartCharIndex, int nCharLength, ref string strRetCopyTo, int nMaxCopylen, ref int nRetCopylen) 
 	{	
 		int nRet = 0;
 		int nLen = GetCharLen();
@@ -431,12 +431,14 @@ public class ExUIRichTextNodeEx
 		
 		int nTextLen = mTextLen - nTextIndex;
 		int nCopyLen = 0;
-		for( int nI = 0; nI < nTextLen && nCopyLen <= nMaxCopylen + 1; nI++ ) 
+		nLen = 0;
+		for( int nI = 0; nI < nTextLen && nCopyLen < nMaxCopylen; nI++ ) 
 		{
 			if( nCharLength == nLen ) 
 			{
 				break;
 			}
+			strRetCopyTo += mText[nTextIndex + nI];
 			nCopyLen++;
 			nLen++;
 		}
