@@ -37,6 +37,18 @@ public class Jobs_Runes_Tests
     // rune slot 1, a second fire rune in the rune bag; the rune's level-up window opened from its tip.
     static GameUIPanelBase OpenLevelUp()
     {
+        GameUIPanelBase mounts = OpenRunePage();
+        TestSupport.Click(mounts.gameObject, "Anchor/fuwen/fuwen1/p1/it" + RuneSlot);
+        GameUIPanelBase tip = TestSupport.Open("rune_tips_panel", "RuneTipsExPanel");
+        // The fitted rune's first tip button: LevelUp.
+        TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
+        return TestSupport.Open("feijian_fuwen_level_panel", "CMountRunesUpgradePanel");
+    }
+
+    // The mount window on its rune page, the horse (mount slot 1) carrying a level-1 fire rune in its
+    // rune slot 1 and a level-2 one in its rune slot 0, a second fire rune in the rune bag.
+    static GameUIPanelBase OpenRunePage()
+    {
         ItemsWorld.Enter();
         // The server opens the rune function (Common.Window.MountRune) and fills the rune bag.
         PBMsgUIOpenInfoNotice open = new PBMsgUIOpenInfoNotice();
@@ -74,11 +86,7 @@ public class Jobs_Runes_Tests
         Transform slots = mounts.transform.Find("Anchor/fuwen/fuwen1/p1");
         Assert.Equal(41u, slots.Find("it0").GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
         Assert.Equal(40u, slots.Find("it" + RuneSlot).GetComponent<UIGameItemEx2>().GetSheet().sheetID.ID);
-        TestSupport.Click(mounts.gameObject, "Anchor/fuwen/fuwen1/p1/it" + RuneSlot);
-        GameUIPanelBase tip = TestSupport.Open("rune_tips_panel", "RuneTipsExPanel");
-        // The fitted rune's first tip button: LevelUp.
-        TestSupport.Click(tip.gameObject, "Anchor/button/btn0");
-        return TestSupport.Open("feijian_fuwen_level_panel", "CMountRunesUpgradePanel");
+        return mounts;
     }
 
     [Fact]
@@ -115,6 +123,45 @@ public class Jobs_Runes_Tests
             TestSupport.Click(levelUp.gameObject, "Anchor/btn");
             Assert.False(GameUIManager.instance.IsPanelVisible("feijian_fuwen_level_panel"));
             Assert.True(TestSupport.Visible("mount_panel"));
+        }
+        finally
+        {
+            CloseMine();
+        }
+    }
+
+    // The fitted rune taken off twice before the server answers (its tip's second button,
+    // RuneEquipOff): the second answer names a rune slot already empty, and still brings the mount's
+    // battle score the server gives.
+    [Fact]
+    public void ARuneTakenOffTwiceKeepsTheSecondAnswersBattleScore()
+    {
+        try
+        {
+            GameUIPanelBase mounts = OpenRunePage();
+            for (int press = 0; press < 2; press++)
+            {
+                TestSupport.Click(mounts.gameObject, "Anchor/fuwen/fuwen1/p1/it" + RuneSlot);
+                GameUIPanelBase tip = TestSupport.Open("rune_tips_panel", "RuneTipsExPanel");
+                TestSupport.Click(tip.gameObject, "Anchor/button/btn1");
+                // mount_slotid 1, rune_index 1.
+                string sent = TestSupport.Request(EDalrotecMessageId.MSG_RuneUnMountRequest);
+                Assert.Equal(1ul, ItemsWorld.Field(sent, 1));
+                Assert.Equal((ulong)RuneSlot, ItemsWorld.Field(sent, 2));
+            }
+
+            MountUnit horse = MountManager.GetInstance().GetMountUnitBySlotID(1);
+            foreach (int score in new[] { 300, 280 })
+            {
+                PBMsgRuneUnMountResponse reply = new PBMsgRuneUnMountResponse();
+                reply.mount_slotid = 1;
+                reply.rune_slotid = RuneSlot;
+                reply.battle_score = score;
+                TestSupport.Deliver(EDalrotecMessageId.MSG_RuneUnMountResponse, reply);
+            }
+            Assert.Null(horse.m_RuneList.Find(r => r.m_SlotIndex == RuneSlot));
+            Assert.NotNull(horse.m_RuneList.Find(r => r.m_SlotIndex == 0));
+            Assert.Equal(280, horse.m_MountBattleScore);
         }
         finally
         {

@@ -1372,7 +1372,8 @@ namespace T3GameClient
         }
         public void ReponseRuneAfterBaptize( int mountSlotId, int runeIndex, List<PBProperty> mainPro, List<PBProperty> addPro, List<PBProperty> mainTmpPro, List<PBProperty> addTmpPro )
         {
-            if (m_AllMounts == null || m_AllMounts.Count == 0 || m_AllMounts[0] == null)
+            MountUnit mount = GetMountUnitBySlotID(mountSlotId);
+            if (mount == null)
             {
                 return;
             }
@@ -1382,14 +1383,14 @@ namespace T3GameClient
             pUnit.m_RuneTmpAddPros.LoadNewProperty(addTmpPro);
             pUnit.m_RuneTmpMainPros.LoadNewProperty(mainTmpPro);
             pUnit.m_SlotIndex = runeIndex;
-            // Only the first mount's rune properties are updated, and mountSlotId is not used.
-            m_AllMounts[0].SetRuneProperty(pUnit);
+            mount.SetRuneProperty(pUnit);
             ClientEventManager.GetInstance().AddEvent(GameEventID.GERuneAttributeBaptize);
         }
 
         public void ResponseRuneBaptizeSave(int mountSlotId, int runeIndex, List<PBMsgProp> mainPro, List<PBMsgProp> addPro)
         {
-            if (m_AllMounts == null || m_AllMounts.Count == 0 || m_AllMounts[0] == null )
+            MountUnit mount = GetMountUnitBySlotID(mountSlotId);
+            if (mount == null)
             {
                 return;
             }
@@ -1400,7 +1401,7 @@ namespace T3GameClient
             pUnit.m_RuneTmpAddPros = null;
             pUnit.m_RuneTmpMainPros = null;
             pUnit.m_SlotIndex = runeIndex;
-            m_AllMounts[0].SetRuneProperty(pUnit);
+            mount.SetRuneProperty(pUnit);
             ClientEventManager.GetInstance().AddEvent(GameEventID.GERuneAttributeSave);
         }
 
@@ -1827,10 +1828,12 @@ namespace T3GameClient
                 index = i;
             }
 
-            // index stays -1 when no rune matches response.rune_slotid, and RemoveAt(-1) then
-            // throws ArgumentOutOfRangeException. If several runes match, the loop keeps the last
-            // one.
-            unit.m_RuneList.RemoveAt(index);
+            // index stays -1 when no rune matches response.rune_slotid (already taken off), and
+            // nothing is removed then. If several runes match, the loop keeps the last one.
+            if (index >= 0)
+            {
+                unit.m_RuneList.RemoveAt(index);
+            }
 
             unit.ChangeMountSelfBattleScore(response.battle_score);
         }
