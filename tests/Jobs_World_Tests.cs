@@ -348,6 +348,38 @@ public class Jobs_World_Tests
         SendQuests(server, 2, quest);
     }
 
+    // A cutscene's LUT event (SetColorCorrectionLutEvent) gives the main camera's death grayscale its
+    // ramp texture, the cutscene's own; the grayscale taken off again (ScreenEffectManager, None)
+    // leaves that texture whole for the cutscene's next play.
+    [Fact]
+    public void GrayscaleTakenOffLeavesTheCutscenesRampTexture()
+    {
+        TestSupport.EnterWorld();
+        GameObject camera = Camera.main.gameObject;
+        ScreenEffectManager effects = Singleton<ScreenEffectManager>.GetInstance();
+        Texture2D ramp = new Texture2D(4, 4);
+        GameObject item = new GameObject("set_lut");
+        try
+        {
+            effects.SetScreenEffect(EmScreenEffect.Death);
+            CinemaDirector.SetColorCorrectionLutEvent lut = item.AddComponent<CinemaDirector.SetColorCorrectionLutEvent>();
+            lut.tex = ramp;
+            lut.Value = true;
+            lut.Trigger(camera);
+            Assert.Same(ramp, camera.GetComponent<GrayscaleEffect>().textureRamp);
+
+            effects.SetScreenEffect(EmScreenEffect.None);
+            TestSupport.Steps(2);
+            Assert.Null(camera.GetComponent<GrayscaleEffect>());
+            Assert.True(ramp);
+        }
+        finally
+        {
+            effects.SetScreenEffect(EmScreenEffect.None);
+            Object.Destroy(item);
+        }
+    }
+
     // A quest not yet taken is tracked on the main screen with a travel link to its giver (<E=28,…>, GEUIFindPath);
     // the giver stands on another map, so a click on the row asks the server for the way (PathFind_Request),
     // and the way's option on this map sends the user walking there.

@@ -23,12 +23,10 @@ public class GrayscaleEffect : PostEffectsBase {
 
     /// <summary>
     /// DestroyImmediate is needed because this also runs in edit mode, where Destroy is not
-    /// allowed. Both the ramp texture and the material are destroyed.
+    /// allowed. Only the material made here is destroyed; the ramp texture is an assigned asset
+    /// that others share, so it is only let go.
     /// </summary>
     void OnDestroy() {
-        if(textureRamp) {
-            DestroyImmediate(textureRamp);
-        }
         textureRamp = null;
         if(material) {
             DestroyImmediate(material);
