@@ -564,4 +564,49 @@ public class Jobs_Items_Tests
         Assert.True(done.gameObject.activeSelf);
         Assert.False(vipTab.Find("prompt/s1").gameObject.activeSelf);
     }
+
+    // An item record whose modifiers raise two characteristics (energy by 7, dexterity by 3): its
+    // default tooltip names each by its characteristic (CEne, CDex: static_string gives them no
+    // phrase, so the key shows), not by the property group.
+    [Fact]
+    public void AnItemsDefaultTooltipNamesTheCharacteristicsItRaises()
+    {
+        ItemsWorld.Enter();
+        // The record's modifier block: the characteristics list (each entry its length, then
+        // modifier, multiplier and characteristic), then the empty battle, score and special
+        // lists and the two absent bounds.
+        ZenraLix.MemStream mods = new ZenraLix.MemStream(false);
+        int entries = 2, entryLength = 12, zero = 0;
+        mods.Serial(ref entries);
+        foreach (int[] entry in new[] { new[] { 7, 0, (int)Common.CharacteristicsType.CEne }, new[] { 3, 0, (int)Common.CharacteristicsType.CDex } })
+        {
+            mods.Serial(ref entryLength);
+            for (int i = 0; i < 3; i++)
+                mods.Serial(ref entry[i]);
+        }
+        for (int i = 0; i < 5; i++)
+            mods.Serial(ref zero);
+        byte[] modBytes = TestSupport.Bytes(mods);
+
+        // The item record: the four blocks before the modifiers absent, the modifiers, then the
+        // thirteen blocks and list after them absent.
+        ZenraLix.MemStream record = new ZenraLix.MemStream(false);
+        for (int i = 0; i < 4; i++)
+            record.Serial(ref zero);
+        int modLength = modBytes.Length - 4;
+        record.Serial(ref modLength);
+        for (int i = 4; i < modBytes.Length; i++)
+            record.Serial(ref modBytes[i]);
+        for (int i = 0; i < 13; i++)
+            record.Serial(ref zero);
+        byte[] bytes = TestSupport.Bytes(record);
+        ZenraLix.MemStream read = new ZenraLix.MemStream(bytes, bytes.Length, false);
+        BellaZo.ItemSheet sheet = new BellaZo.ItemSheet();
+        sheet.Serial(ref read);
+
+        string tip = sheet.GetDefaultToolTip();
+        Assert.Contains("\nCEne:7\n", tip);
+        Assert.Contains("\nCDex:3\n", tip);
+        Assert.DoesNotContain("Characteristic:", tip);
+    }
 }

@@ -1467,12 +1467,11 @@ namespace BellaZo
                     switch (CharType)
                     {
                         case CharacterPropertyType.Characteristic:
-                            // Characteristic indices 4 and up are skipped. The other groups are
-                            // bounded by their MAX enum values so the enum-to-name lookup stays in
-                            // range.
-                            if (TypeIndex < 4)
+                            // Each group is bounded by its enum's count so the enum-to-name
+                            // lookup stays in range.
+                            if (TypeIndex < (int)Common.CharacteristicsType.CEnd)
                             {
-                                builer.AppendFormat("{0}:{1}", StringManagerParser.instance().GetStaticStringVal(((Common.CharacterPropertyType)TypeIndex).ToString()), Data.mModifierValue.Modifier);
+                                builer.AppendFormat("{0}:{1}", StringManagerParser.instance().GetStaticStringVal(((Common.CharacteristicsType)TypeIndex).ToString()), Data.mModifierValue.Modifier);
                                 builer.Append("\n");
                             }
                             break;
