@@ -1330,16 +1330,15 @@ public class OtherCharManager : Singleton<OtherCharManager>
         // PlayerEntity.
         ClearCharacter();
 
-        CharSummary charater = GameClient.GetInstance().GetSelectChar();
-
-        // With no selected character or no sheet, the old preview has already been cleared and
+        // The model is the shown player's own character sheet, which his looks below are applied to.
+        // With no information about him or no sheet, the old preview has already been cleared and
         // nothing new is built.
-        if (charater == null) return;
+        if (mPBMsgCharInfo == null || mPBMsgCharInfo.char_base == null) return;
 
         if (mPlayerEntity == null)
             mPlayerEntity = new PlayerEntity();
 
-        BellaZo.CharacterSheet sheet = SheetManager.GetInstance().GetSheetByID(charater.SheetID) as BellaZo.CharacterSheet;
+        BellaZo.CharacterSheet sheet = SheetManager.GetInstance().GetSheetByID(mPBMsgCharInfo.char_base.char_sheet_id) as BellaZo.CharacterSheet;
         if (sheet == null) return;
         mPlayerEntity.LoadLight = false;
         mPlayerEntity.BuildEntity(254, sheet);
