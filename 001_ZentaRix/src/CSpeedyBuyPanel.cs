@@ -64,6 +64,7 @@ public class CSpeedyBuyPanel : GameUIPanelBase
                 UIEventListener btnEnentLister = UIEventListener.Get(inputBtnObj);
                 if (btnEnentLister != null)
                 {
+                    btnEnentLister.onClick = OnClickShowNumPanelBtn;
                 }
             }
 

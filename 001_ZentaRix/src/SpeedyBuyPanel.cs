@@ -118,6 +118,7 @@ public class SpeedyBuyPanel : GameUIPanelBase
                 UIEventListener listener = UIEventListener.Get(showNumPanelObj);
                 if (listener != null)
                 {
+                    listener.onClick = OnClickShowNumPanelBtn;
                 }
             }
 
