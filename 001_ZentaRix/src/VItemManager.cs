@@ -1057,12 +1057,14 @@ public class VItemManager : Singleton<VItemManager>
         {
             return 0;
         }
-        if(ConvertTable == null || (int)item.MainConsume.ConsumeType >= ConvertTable.Length ||
-            (int)item.MainConsume.ConsumeType >= ConvertTable[(int)item.MainConsume.ConsumeType].Length)
+        // The rate is the main consume's to its first replacement's; with no replacement there
+        // is none.
+        if(ConvertTable == null || item.ReplaceConsume == null || item.ReplaceConsume.Length == 0 || (int)item.MainConsume.ConsumeType >= ConvertTable.Length ||
+            (int)item.ReplaceConsume[0].ConsumeType >= ConvertTable[(int)item.MainConsume.ConsumeType].Length)
         {
             return 0;
         }
-        return ConvertTable[(int)consumeItem.ConsumeType][(int)item.MainConsume.ConsumeType];
+        return ConvertTable[(int)consumeItem.ConsumeType][(int)item.ReplaceConsume[0].ConsumeType];
     }
 
     /// <summary>
