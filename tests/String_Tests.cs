@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using GalsaTix;
+using T3GameClient;
 using Xunit;
 
 // Phrase strings as GalsaTix.StringManagerParser (an internal class, so reached by name) parses a
@@ -51,5 +52,25 @@ public class String_Tests
         ScriptsLoader.LoadSystemLangPhraseFile(Encoding.UTF8.GetBytes(text));
 
         Assert.Equal("Confirm", Lookup(type, parser, "SYSTEM_OK"));
+    }
+
+    // The sheet language file read by the loader the start registers for it (Init, as
+    // T3MemoryManager.Init calls it, hands it to ConfigLoaderManager, whose LoadAllLangConfig calls
+    // it with the file): a sheet's "^" key then reads its entry, and a key it lacks stays the key.
+    [Fact]
+    public void SheetKeysReadTheSheetLanguageFile()
+    {
+        Type type;
+        object parser = Parser(out type);
+        type.GetMethod("Init").Invoke(parser, null);
+        ConfigLoaderManager loaders = Singleton<ConfigLoaderManager>.GetInstance();
+        ConfigLoaderManager.LoadLangDelegate[] langLoaders = (ConfigLoaderManager.LoadLangDelegate[])typeof(ConfigLoaderManager)
+            .GetField("mLoadLangList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loaders);
+        langLoaders[(int)Common.ELangConfigID.eLCSheetLang](Encoding.UTF8.GetBytes(
+            "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<root>\n  <text id=\"iron_sword\" value=\"Iron Sword\" />\n</root>\n"));
+
+        Assert.Equal("Iron Sword", BellaZo.SheetSerialCommon.KeyToValue("^iron_sword"));
+        Assert.Equal("oak_bow", BellaZo.SheetSerialCommon.KeyToValue("^oak_bow"));
+        Assert.Equal("iron_sword", BellaZo.SheetSerialCommon.KeyToValue("iron_sword"));
     }
 }

@@ -121,8 +121,8 @@ namespace GalsaTix
             // from whichever file is parsed first.
             Singleton<ConfigLoaderManager>.GetInstance().AddLoadLangFunction(ELangConfigID.eLCStatic_Help, "static_help_string", ParseStaticString, Clear);
             Singleton<ConfigLoaderManager>.GetInstance().AddLoadLangFunction(ELangConfigID.eLCGameLang, "game_lang", LoadFuncGameLangConf, Clear);
-            // Game and sheet language files both fill mZhCNStringMap; mSheetStringMap is not
-            // filled by any loader here.
+            // Game and sheet language files both fill mZhCNStringMap, which GetSheetStringVal
+            // reads; mSheetStringMap is not filled by any loader here.
             Singleton<ConfigLoaderManager>.GetInstance().AddLoadLangFunction(ELangConfigID.eLCSheetLang, "sheet_lang", LoadFuncGameLangConf, Clear);
         }
 
@@ -183,8 +183,9 @@ namespace GalsaTix
         }
 
         /// <summary>
-        /// Only keys prefixed with "^" are looked up; "^abc" looks up "abc" and returns "abc" when
-        /// missing, while "abc" comes back unchanged.
+        /// Only keys prefixed with "^" are looked up, among the language files' entries (those of
+        /// sheet_lang); "^abc" looks up "abc" and returns "abc" when missing, while "abc" comes
+        /// back unchanged.
         /// </summary>
         public string GetSheetStringVal(string key)
         {
@@ -197,7 +198,7 @@ namespace GalsaTix
 
             key = key.Substring (1);
 
-            if (mSheetStringMap.TryGetValue(key, out strData))
+            if (mZhCNStringMap.TryGetValue(key, out strData))
             {
                 return strData;
             }            
