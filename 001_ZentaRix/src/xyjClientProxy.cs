@@ -164,10 +164,13 @@ public class xyjClientProxy : MonoBehaviour
     void OnADIDComplete(Loader DepWWWLoader)
     {
         Loader WWWLoader = DepWWWLoader;
-        // A failure here only logs. mADIDConfigLoaded stays false, which still blocks OnInit.
+        // A failure here only logs: the channel settings keep ADIDConfg's defaults (as they do
+        // when the file fails to parse) and the start goes on.
         if (WWWLoader == null || !string.IsNullOrEmpty(WWWLoader.GetError()))
         {
             Debug.LogWarning("File not OnADIDComplete on path======" + (WWWLoader == null ? string.Empty : WWWLoader.url + " " + WWWLoader.GetError()));
+            mADIDConfigLoaded = true;
+            OnInit();
             return;
         }
 
