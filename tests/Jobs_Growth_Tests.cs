@@ -741,4 +741,86 @@ public class Jobs_Growth_Tests
         TestSupport.Close("property_property_panel");
         TestSupport.Close("property_background_panel");
     }
+
+    // A growth title's sheet as the sheets file gives it: its id and name, no time limit.
+    static BellaZo.TitleSheet GrowthTitle(uint id, string sheetName, string name)
+    {
+        ZenraLix.MemStream w = new ZenraLix.MemStream(false);
+        int titleId = (int)id, buff = 0;
+        uint titleTime = 0, timeType = 0, titleClass = 0;
+        string empty = string.Empty, growUp = "GrowUp";
+        w.Serial(ref titleId);
+        w.SerialUnicodeString(ref name);
+        w.SerialUnicodeString(ref empty);
+        w.Serial(ref titleTime);
+        w.SerialUnicodeString(ref empty);
+        w.SerialUnicodeString(ref empty);
+        w.Serial(ref buff);
+        w.SerialUnicodeString(ref empty);
+        w.SerialUnicodeString(ref empty);
+        w.Serial(ref timeType);
+        w.SerialUnicodeString(ref empty);
+        w.Serial(ref titleClass);
+        w.SerialUnicodeString(ref growUp);
+        w.SerialUnicodeString(ref empty);
+        ZenraLix.MemStream r = new ZenraLix.MemStream(w.Buffer(), 4 + w.Length(), false);
+        BellaZo.TitleSheet sheet = new BellaZo.TitleSheet();
+        Assert.True(sheet.Serial(ref r));
+        sheet.sheetID = new BellaZo.SheetID();
+        sheet.sheetID.BuildSheetID(id, sheetName);
+        return sheet;
+    }
+
+    // A second growth title (title.elder, 1902) listed after the first: chosen and worn, the
+    // server's answer keeps it chosen, so the button hides it and, pressed again, asks for it, not
+    // for the first row's title.
+    [Fact]
+    public void TitleWornFromTheSecondRowStaysChosenAsTheServerAnswers()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        TestSupport.Press("main_interface_panel", "head_panel/HAnchor/Window/b1");
+        GameUIPanelBase background = TestSupport.Open("property_background_panel", "CPropertyBackgroundPanel");
+        TestSupport.Click(background.gameObject, "rAnchor/Tab1");
+        GameUIPanelBase property = Open<GameUIPanelBase>("property_property_panel");
+        TestSupport.Click(property.gameObject, "cAnchor/Window/information/Btn1");
+        GameUIPanelBase titles = Open<GameUIPanelBase>("property_title_panel");
+        List<BellaZo.TitleSheet> growth = TitleManager.GetInstance().GetTypeSheetsMap()[(int)EPropertyTitleType.EPropertyTitleType_CZ];
+        BellaZo.TitleSheet elder = GrowthTitle(1902, "title.elder", "Elder");
+        growth.Add(elder);
+        try
+        {
+            // The title button again: the list shows both titles.
+            TestSupport.Click(property.gameObject, "cAnchor/Window/information/Btn1");
+            Transform rows = titles.transform.Find("Anchor/Window/ListView");
+            Assert.True(TestSupport.StepUntil(() => rows.Find("1") != null && rows.Find("1").gameObject.activeSelf));
+            UICamera.Notify(rows.Find("1").gameObject, "OnClick", null);
+            TestSupport.StepUntil(() => false, 3);
+            Assert.Equal("Deactive", Text(titles, "Anchor/Window/use/Label"));
+
+            TestSupport.Click(titles.gameObject, "Anchor/Window/use");
+            // The sheet id 1902 (0x76E).
+            Assert.Equal("TITLE:USE 0000076e00", server.WaitFor("TITLE:USE"));
+            server.SendGeneric("TITLE:ACTIVE", w =>
+            {
+                uint sheetId = 1902, remain = 0;
+                bool active = true, worn = true;
+                w.Serial(ref sheetId);
+                w.Serial(ref active);
+                w.Serial(ref worn);
+                w.Serial(ref remain);
+            });
+            Assert.True(TestSupport.StepUntil(() => TitleManager.GetInstance().GetTitleStateInfoBySheetId(1902) != null));
+            TestSupport.StepUntil(() => false, 10);
+            Assert.Equal("Hide", Text(titles, "Anchor/Window/use/Label"));
+            TestSupport.Click(titles.gameObject, "Anchor/Window/use");
+            Assert.Equal("TITLE:USE 0000076e00", server.WaitFor("TITLE:USE"));
+        }
+        finally
+        {
+            growth.Remove(elder);
+            TestSupport.Close("property_title_panel");
+            TestSupport.Close("property_property_panel");
+            TestSupport.Close("property_background_panel");
+        }
+    }
 }

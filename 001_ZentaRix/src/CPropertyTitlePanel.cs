@@ -58,6 +58,8 @@ class CPropertyTitlePanel : GameUIPanelBase
 
         private void OnBtnClicked()
         {
+            // The row clicked becomes the one a rebuild of the list selects again.
+            PropertyTitleManager.GetInstance().CurIndex = mIndex;
             ClientEvent eve = ClientEventManager.GetInstance().AddEvent(Common.GameEventID.GEPropertyTitleItemChanged);
             if(eve != null)
             {
@@ -84,8 +86,8 @@ class CPropertyTitlePanel : GameUIPanelBase
 
             int curIndex = PropertyTitleManager.GetInstance().CurIndex;
             // The row matching CurIndex raises its own click event, so the details pane is filled
-            // without the player clicking. CurIndex is never changed in the shown code, so this is
-            // the first row.
+            // without the player clicking. CurIndex is the row last clicked, the first row after a
+            // change of category, so a rebuild keeps the chosen title selected.
             if(mIndex == curIndex)
             {
                 OnBtnClicked();

@@ -23,6 +23,8 @@ class PropertyTitleManager : T3GameClient.Singleton<PropertyTitleManager>
             if (m_EPropertyTitleType != value)
             {
                 m_EPropertyTitleType = value;
+                // Another category's list starts from its first row.
+                m_CurIndex = 0;
             }
         }
     }
