@@ -324,6 +324,34 @@ public class Jobs_TeamChat_Tests
         }
     }
 
+    // A wait box shown as the duel's is, but for 3 seconds: its label counts down from 3 and the box
+    // closes when they have run out, taking the challenge back.
+    [Fact]
+    public void MessageBoxClosesWhenItsOwnTimeRunsOut()
+    {
+        GameServer server = TestSupport.EnterWorld();
+        int cancels = server.Received.Count(l => l.StartsWith("MSG_PlayerPKCancel_Report"));
+        var param = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "buttonCount", "1" }, { "time", "3" }, { "desc", "challenge_wait" }, { "type", ((int)TypeRequest.request_pk).ToString() },
+        };
+        try
+        {
+            GameUIManager.instance.ShowWindow("message_box_panel", true, param, null);
+            GameUIPanelBase box = TestSupport.Open("message_box_panel", "UIMessageBoxPanel");
+            UILabel countdown = box.transform.Find("Anchor/Window/countDownTime").GetComponent<UILabel>();
+            Assert.Equal("3", countdown.text);
+            TestSupport.Steps(45); // a second and a half
+            Assert.Equal("1", countdown.text);
+            Assert.True(TestSupport.StepUntil(() => !GameUIManager.instance.IsPanelVisible("message_box_panel"), 60));
+            Assert.True(TestSupport.StepUntil(() => server.Received.Count(l => l.StartsWith("MSG_PlayerPKCancel_Report")) == cancels + 1, 60));
+        }
+        finally
+        {
+            TestSupport.Close("message_box_panel");
+        }
+    }
+
     // The red-packet window, its event open and a ticket (a potion, item sheet 2) in the bag: the
     // server's answer to a shake that won a packet shows the packet won.
     [Fact]

@@ -108,10 +108,10 @@ public class UIMessageBoxPanel : GameUIPanelBase
                     break;
             }
             contentLabel.text = desc;
-            // This label shows the parsed time at first. The registered countdown below always
-            // runs 10 seconds and then overwrites the label each second.
+            // This label shows the parsed time at first. The registered countdown below runs that
+            // many seconds and then overwrites the label each second.
             countdownLabel.text = time.ToString();
-            info = CountDownManager.GetInstance().RegisterCountDown(10.0f, OnTimeRemainingChanged, OnTimeEnd, CountDownManager.TimeChangeType.Second);
+            info = CountDownManager.GetInstance().RegisterCountDown(time, OnTimeRemainingChanged, OnTimeEnd, CountDownManager.TimeChangeType.Second);
         }
     }
 
