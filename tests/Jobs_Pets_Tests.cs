@@ -154,6 +154,26 @@ public class Jobs_Pets_Tests
         }
     }
 
+    // The attribute page's level button opens the level page on the chosen pet.
+    [Fact]
+    public void AttributePagesLevelButtonOpensTheLevelPage()
+    {
+        PBPetInfo cat = PetsWorld.Pet(86, PetsWorld.Cat, "Tom", 2);
+        PetsWorld.Open(cat);
+        try
+        {
+            TestSupport.Click(PetsWorld.Train().gameObject, "Anchor/zizhi/P1/btn4");
+            GameUIPanelBase attributes = TestSupport.Open("pet_attribute_panel", "CPetAttributePanel");
+            TestSupport.Click(attributes.gameObject, "Anchor/Attribute/btn0");
+            GameUIPanelBase level = TestSupport.Open("pet_level_panel", "CPetLevelPanel");
+            Assert.Equal("Lv.2", PetsWorld.Text(level, "Anchor/levelup/Bar0/Title"));
+        }
+        finally
+        {
+            PetsWorld.Leave("pet_attribute_panel");
+        }
+    }
+
     // The return page's button asks to confirm; confirmed, the return goes out and the server's new
     // aptitudes show on its bars.
     [Fact]

@@ -283,6 +283,7 @@ public class CPetAttributePanel : GameUIPanelBase
         {
             mUpgradeObj.SetActive(false);
         }
+        GameUIManager.instance.ShowWindow("pet_level_panel");
     }
 
     void OnClickOpenGrow()
