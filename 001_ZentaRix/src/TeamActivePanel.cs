@@ -50,6 +50,7 @@ public class TeamActivePanel : MonoBehaviour
         {
             mActivityBase = new UIIconBaseEx();
         }
+        mActivityBase.SetSprite(ObjectCommon.GetChildUISprite(this.gameObject, "icon"));
 
         mCostItem = ObjectCommon.AddChildComponent<UIGameItemEx2>(this.gameObject, "p0/costitem/it");
         mHaveActivityGo = ObjectCommon.GetChild(this.gameObject, "p0", false);
